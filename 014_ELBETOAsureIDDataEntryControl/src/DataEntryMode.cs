@@ -1,0 +1,18 @@
+namespace ELBETO.AsureID.DataEntry.Control
+{
+    /// <summary>
+    /// The mode set for a particular DataEntry instance.
+    /// </summary>
+    public enum DataEntryMode
+    {
+        /// <summary>
+        /// A template is used to display the data for a single dataset at a time.
+        /// </summary>
+        Template,
+
+        /// <summary>
+        /// A data view is used to display data from many datasets simultaneously.
+        /// </summary>
+        DataView
+    }
+}

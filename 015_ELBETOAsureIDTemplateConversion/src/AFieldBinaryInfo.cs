@@ -1,0 +1,9 @@
+namespace ELBETO.AsureID.TemplateConversion
+{
+    /// <summary>
+    /// WCad BinaryData
+    /// </summary>
+    public class AFieldBinaryInfo : AFieldInfo
+    {
+    }
+}

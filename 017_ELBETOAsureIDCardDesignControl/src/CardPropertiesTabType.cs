@@ -1,0 +1,12 @@
+namespace ELBETO.AsureID.CardDesign.Control
+{
+    /// <summary>
+    /// Selects which tab of the card properties dialog is shown.
+    /// </summary>
+    public enum CardPropertiesTabType
+    {
+        DataFieldTab,
+        TechnologyTab,
+        PanelsTab
+    }
+}

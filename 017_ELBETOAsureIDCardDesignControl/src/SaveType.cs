@@ -1,0 +1,12 @@
+namespace ELBETO.AsureID.CardDesign.Control
+{
+    /// <summary>
+    /// Kind of save operation being performed.
+    /// </summary>
+    internal enum SaveType
+    {
+        Save,
+        SaveAs,
+        Bind
+    }
+}

@@ -1,0 +1,12 @@
+namespace ELBETO.AsureID.CardDesign.Control
+{
+    /// <summary>
+    /// Result of an unbind; a save failure and an unbind failure are reported separately.
+    /// </summary>
+    internal enum UnbindResult
+    {
+        Success,
+        SaveError,
+        UnbindError
+    }
+}

@@ -1,0 +1,33 @@
+namespace ELBETO.Laser.Synchronizer
+{
+    /// <summary>
+    /// Command to sync service, motion is complete
+    /// </summary>
+    public enum ApplicationToSyncCommand : int
+    {
+        /// <summary>
+        /// Causes the service to move to the Barcode station
+        /// </summary>
+        EncodingComplete = 0,
+
+        /// <summary>
+        /// Causes service to begin the printing coordination process
+        /// </summary>
+        BarcodeComplete = 1,
+
+        /// <summary>
+        /// Causes the service to move to Laser if required
+        /// </summary>
+        PrintJobSent = 2,
+
+        /// <summary>
+        /// Causes the service to move to the LaserWriter if required
+        /// </summary>
+        LaserComplete = 3,
+
+        /// <summary>
+        /// Causes the service to eject the card if required
+        /// </summary>
+        LaserWriterComplete = 4,
+    }
+}

@@ -1,0 +1,11 @@
+namespace ELBETO.Laser.Synchronizer
+{
+    /// <summary>
+    /// PrinterCountIncrease is zero and is the default reason.
+    /// </summary>
+    public enum PrintingCompleteReason : int
+    {
+        PrinterCountIncrease = 0,
+        EngraverReadyForCard
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace ELBETO.Laser.Synchronizer
+{
+    /// <summary>
+    /// Bit flags; a job combines them. For example Print with Laser gives 3.
+    /// </summary>
+    [Flags]
+    public enum SyncJobType : int
+    {
+        Print = 1,
+        Laser = 2,
+        ProxEncoding = 4,
+        iClassEncoding = 8,
+        mifareEncoding = 16,
+        ContactEncoding = 32,
+        LaserWriter = 64,
+        Barcode = 128
+    }
+}

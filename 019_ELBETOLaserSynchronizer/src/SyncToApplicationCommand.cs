@@ -1,0 +1,21 @@
+namespace ELBETO.Laser.Synchronizer
+{
+    /// <summary>
+    /// Commands to the application; they pair with ApplicationToSyncCommand replies. Barcode
+    /// reading has a Begin and an End step.
+    /// </summary>
+    public enum SyncToApplicationCommand : int
+    {
+        EncodeProx = 0,
+        EncodeiClass,
+        EncodeMifare,
+        EncodeContact,
+        ReadBarcodeBegin,
+        ReadBarcodeEnd,
+        Print,
+        Laser,
+        LaserWriter,
+        Complete,
+        Cancelled
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+
+namespace ELBETO.ImageCapture
+{
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Drawing;
+
+namespace ELBETO.ImageCapture
+{
+    public enum CaptureResult
+    {
+        Success,
+        Failure,
+        Pending
+    }
+
+    public delegate void ImageEventHandler(object sender, ImageEventArgs e);
+    
+    /// <summary>
+    /// The constructor always sets Result. TheImage stays null unless the sender assigns it.
+    /// </summary>
+    public class ImageEventArgs : EventArgs
+    {
+        public CaptureResult Result = CaptureResult.Failure;
+        public Image TheImage;
+        public ImageEventArgs(CaptureResult result)
+        {
+            Result = result;
+        }
+    }
+
+}

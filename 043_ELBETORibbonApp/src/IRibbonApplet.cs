@@ -1,0 +1,73 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraNavBar;
+using DevExpress.XtraBars.Ribbon;
+
+namespace ELBETO.RibbonApp
+{
+    #region Interfaces
+
+    /// <summary>
+    /// Available is the zero value, so a default-initialised field reads as available.
+    /// </summary>
+    public enum AppletAvailability
+    {
+        Available,
+        NoUserPermission,
+        NoLicensePermission
+    }
+
+    public interface IOptionsDialogControl
+    {
+        string OptionName { get; }
+        Control OptionControl { get; }
+        void OnOptionControlSelected(bool selected);
+        /// <summary>
+        /// Receives the options dialog's result, so an implementation can commit or discard its
+        /// changes.
+        /// </summary>
+        void OnOptionsDialogClosing(DialogResult dialogResult);
+    }
+
+    public interface IRibbonApplet : IDisposable
+    {
+        // general applet accessors
+        string AppletName { get; set; }
+        Image AppletIconImage { get; set; }
+        Control AppletControl { get; }
+        Version AppletVersion { get; set; }
+        SuiteRibbonForm AppletParentForm { get; set; }
+        RibbonControl AppletRibbon { get; }
+        RibbonStatusBar AppletStatusBar { get; }
+        ApplicationMenu AppletApplicationMenu { get; }
+        Keys AppletApplicationShortcut { get; }
+        Boolean AppletModified { get; }
+
+        // general functionality
+        IOptionsDialogControl AppletGenerateOptionsDialogControl();
+        void AppletSelectionNotification(bool selected);
+        void AppletLoad();
+        bool AppletKeyUp(KeyEventArgs e);
+
+        // inter-applet communications
+        void AppletBroadcastMessage(string messageName, params object[] messageInfo);
+        void AppletProcessMessage(string messageName, params object[] messageInfo);
+    }
+
+    /// <summary>
+    /// Allow is the zero value and therefore the default action.
+    /// </summary>
+    public enum MultipleInstanceAction
+    {
+        Allow,
+        ActivateFirstInstance,
+        DisplayError,
+        Shutdown
+    }
+
+    public delegate void NextInstanceStartupHandler(object sender, NextInstanceStartupEventArgs e);
+
+    #endregion
+}

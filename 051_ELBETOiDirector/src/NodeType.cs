@@ -1,0 +1,10 @@
+namespace ELBETO.iDirector
+{
+    internal enum NodeType
+    {
+        Category,
+        Volume,
+        Device,
+        Application
+    }
+}

@@ -1,0 +1,9 @@
+namespace ELBETO.AsureID.Printing
+{
+    internal class CardPrintingControl
+    {
+        public CardPrintingControl()
+        {
+        }
+    }
+}
