@@ -1,0 +1,27 @@
+// Stand-in for DevExpress (not the real library): mask settings of a text editor (kept; the text is not forced).
+using System.Globalization;
+
+namespace DevExpress.XtraEditors.Mask
+{
+    /// <summary>Mask settings. The stand-in keeps the entered text as typed; a numeric or date mask formats the shown value.</summary>
+    public class MaskProperties
+    {
+        public MaskType MaskType { get; set; }
+        public string EditMask { get; set; } = string.Empty;
+        public bool UseMaskAsDisplayFormat { get; set; }
+        public bool SaveLiteral { get; set; } = true;
+        public bool ShowPlaceHolders { get; set; } = true;
+        public bool IgnoreMaskBlank { get; set; } = true;
+        public char PlaceHolder { get; set; } = '_';
+        public bool BeepOnError { get; set; }
+        public AutoCompleteType AutoComplete { get; set; }
+        public CultureInfo Culture { get; set; }
+
+        public void Assign(MaskProperties source)
+        {
+            MaskType = source.MaskType; EditMask = source.EditMask; UseMaskAsDisplayFormat = source.UseMaskAsDisplayFormat;
+            SaveLiteral = source.SaveLiteral; ShowPlaceHolders = source.ShowPlaceHolders; IgnoreMaskBlank = source.IgnoreMaskBlank;
+            PlaceHolder = source.PlaceHolder; BeepOnError = source.BeepOnError; AutoComplete = source.AutoComplete; Culture = source.Culture;
+        }
+    }
+}
