@@ -88,6 +88,9 @@ namespace DevExpress.Utils
         public TextOptions TextOptions { get; private set; }
         public LinearGradientMode GradientMode { get; set; }
         public object Tag { get; set; }
+        public Image PressedImage { get; set; }
+        public Image HoverImage { get; set; }
+        public Image DisabledImage { get; set; }
 
         public Color BackColor { get { return backColor; } set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
         public Color BackColor2 { get { return backColor2; } set { backColor2 = value; OnChanged(); } }

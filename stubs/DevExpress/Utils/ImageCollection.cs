@@ -34,7 +34,7 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A component holding images by index and key.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection() { }
 

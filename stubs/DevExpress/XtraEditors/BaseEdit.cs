@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors
 {
     /// <summary>Base of the stand-in's controls: look and feel, tool tips and super tips.</summary>
-    public class BaseControl : Control
+    public class BaseControl : Control, ISupportInitialize
     {
         private ToolTipController toolTipController;
         private string toolTip;
@@ -46,16 +46,20 @@ namespace DevExpress.XtraEditors
             set { toolTipController = value; value?.Attach(this); }
         }
 
+        /// <summary>The menu manager for the context menu (a bar manager or ribbon); kept, not used.</summary>
+        public object MenuManager { get; set; }
+        public bool AutoSizeInLayoutControl { get; set; }
+
         public bool IsLoading { get; private set; }
-        public void BeginInit() { IsLoading = true; }
-        public void EndInit() { IsLoading = false; }
+        public virtual void BeginInit() { IsLoading = true; }
+        public virtual void EndInit() { IsLoading = false; }
     }
 
     /// <summary>
     /// Base of the editors. Holds the edit value and the settings (<see cref="Properties"/>) and hosts a WinForms
     /// control that shows and edits the value; user input sets <see cref="EditValue"/> and raises the change events.
     /// </summary>
-    public class BaseEdit : BaseControl, ISupportInitialize
+    public class BaseEdit : BaseControl
     {
         private RepositoryItem properties;
         private object editValue;
@@ -155,12 +159,24 @@ namespace DevExpress.XtraEditors
             EditValue = null;
         }
 
+        /// <summary>Passes a mouse click at <paramref name="point"/> (client coordinates) to the editor.</summary>
+        public void SendMouse(Point point, MouseButtons buttons)
+        {
+            var args = new MouseEventArgs(buttons, 1, point.X, point.Y, 0);
+            OnMouseDown(args);
+            OnMouseUp(args);
+            if (buttons == MouseButtons.Right)
+            {
+                (Inner?.ContextMenuStrip ?? ContextMenuStrip)?.Show(this, point);
+            }
+        }
+
         public virtual void SelectAll() { }
         public virtual void DeselectAll() { }
         public virtual void SendKey(object message, KeyPressEventArgs e) { }
 
-        void ISupportInitialize.BeginInit() { properties.BeginInit(); }
-        void ISupportInitialize.EndInit() { properties.EndInit(); }
+        public override void BeginInit() { base.BeginInit(); properties.BeginInit(); }
+        public override void EndInit() { base.EndInit(); properties.EndInit(); }
 
         /// <summary>Sets the value; a cancelled EditValueChanging keeps the old one.</summary>
         protected void SetEditValue(object value, bool fromUser)

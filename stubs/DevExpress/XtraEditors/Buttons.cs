@@ -19,6 +19,7 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+        private BorderStyles borderStyle;
 
         public LabelControl()
         {
@@ -43,6 +44,17 @@ namespace DevExpress.XtraEditors
         public Padding Indent { get; set; }
         public string ToolTip { get; set; }
         public SuperToolTip SuperTip { get; set; }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None
+                    : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+            }
+        }
 
         public LabelAutoSizeMode AutoSizeMode
         {
@@ -145,6 +157,10 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
         public ToolTipController ToolTipController { get; set; }
         public PaintStyles PaintStyle { get; set; }
+        public bool ShowToolTips { get; set; } = true;
+
+        /// <summary>The size that fits the caption and image.</summary>
+        public Size CalcBestSize() => GetPreferredSize(Size.Empty);
         public Image PressedImage { get; set; }
         public Image HoverImage { get; set; }
         public Image DisabledImage { get; set; }
@@ -259,15 +275,28 @@ namespace DevExpress.XtraEditors
             {
                 strip.Show(point);
             }
+            else if (DropDownControl is Utils.Menu.DXPopupMenu menu)
+            {
+                menu.ToContextMenuStrip().Show(point);
+            }
             else if (DropDownControl != null)
             {
                 DropDownControl.GetType().GetMethod("ShowPopup", new[] { typeof(Point) })?.Invoke(DropDownControl, new object[] { point });
             }
         }
 
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (ShowArrowButton && DropDownControl != null)
+            {
+                TextRenderer.DrawText(e.Graphics, "\u25BE", Font, new Rectangle(Width - 16, 0, 14, Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+            }
+        }
+
         protected override void OnClick(EventArgs e)
         {
-            if (ActAsDropDown || (ShowArrowButton && PointToClient(Cursor.Position).X > Width - 16))
+            if (DropDownControl != null && (ActAsDropDown || (ShowArrowButton && PointToClient(Cursor.Position).X > Width - 16)))
             {
                 ArrowButtonClick?.Invoke(this, EventArgs.Empty);
                 ShowDropDown();

@@ -410,7 +410,52 @@ namespace DevExpress.XtraEditors
     /// <summary>An image editor (shown as a picture).</summary>
     public class ImageEdit : PopupBaseEdit
     {
+        private Popup.ImagePopupForm popupForm;
+
+        public ImageEdit()
+        {
+            Properties.Buttons.Add(new EditorButton(ButtonPredefines.Combo));
+            Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+        }
+
         public new RepositoryItemImageEdit Properties => (RepositoryItemImageEdit)base.Properties;
+
+        public override Form PopupWindow => popupForm;
+
+        /// <summary>Opens a window showing the image; Popup is raised once it is open.</summary>
+        public override void ShowPopup()
+        {
+            if (popupForm != null || Properties.ShowDropDown == ShowDropDown.Never || !Properties.RaiseQueryPopUp(this))
+            {
+                return;
+            }
+            popupForm = new Popup.ImagePopupForm(this) { Location = PointToScreen(new Point(0, Height)) };
+            IsPopupOpen = true;
+            popupForm.Show(FindForm());
+            Properties.RaisePopup(this);
+        }
+
+        public override void ClosePopup()
+        {
+            CloseImagePopup(PopupCloseMode.Normal);
+        }
+
+        internal void CancelImagePopup()
+        {
+            CloseImagePopup(PopupCloseMode.Cancel);
+        }
+
+        private void CloseImagePopup(PopupCloseMode mode)
+        {
+            if (popupForm == null)
+            {
+                return;
+            }
+            ClosePopup(mode);
+            popupForm.Close();
+            popupForm.Dispose();
+            popupForm = null;
+        }
 
         public Image Image
         {

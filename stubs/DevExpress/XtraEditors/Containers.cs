@@ -74,6 +74,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; private set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool FireScrollEventOnMouseWheel { get; set; }
+        public int ScrollBarSmallChange { get; set; } = 5;
         public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
 
         protected override void OnScroll(ScrollEventArgs se)
@@ -95,7 +96,7 @@ namespace DevExpress.XtraEditors
     public delegate void XtraScrollEventHandler(object sender, XtraScrollEventArgs e);
 
     /// <summary>A panel with a border style and an appearance.</summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         private BorderStyles borderStyle;
 
@@ -113,6 +114,9 @@ namespace DevExpress.XtraEditors
         public bool AutoSizeInLayoutControl { get; set; }
         public Point ContentImageAlignment { get; set; }
         public Image ContentImage { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public new BorderStyles BorderStyle
         {

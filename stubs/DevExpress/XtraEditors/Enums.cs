@@ -19,8 +19,6 @@ namespace DevExpress.XtraEditors
 
     public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
 
-    public enum ShowDropDown { SingleClick, DoubleClick, Never }
-
     public enum SplitFixedPanel { None, Panel1, Panel2 }
 
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
@@ -45,6 +43,8 @@ namespace DevExpress.XtraEditors.Controls
     public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
 
     public enum EditValueChangedFiringMode { Default, Buffered }
+
+    public enum ShowDropDown { SingleClick, DoubleClick, Never }
 
     public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }
 

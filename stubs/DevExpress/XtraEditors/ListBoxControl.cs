@@ -147,6 +147,14 @@ namespace DevExpress.XtraEditors
         }
 
         public int FindString(string text) => ListBox.FindString(text);
+
+        public void MakeItemVisible(int index)
+        {
+            if (index >= 0 && index < ItemCount && (index < ListBox.TopIndex || index >= ListBox.TopIndex + Math.Max(1, ListBox.ClientSize.Height / Math.Max(1, ListBox.ItemHeight))))
+            {
+                ListBox.TopIndex = index;
+            }
+        }
         public int IndexFromPoint(Point point) => ListBox.IndexFromPoint(point);
         public Rectangle GetItemRectangle(int index) => ListBox.GetItemRectangle(index);
         public void SetSelected(int index, bool value) { ListBox.SetSelected(index, value); }

@@ -217,8 +217,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A button editor that opens a drop-down.</summary>
-    public class PopupBaseEdit : ButtonEdit
+    public class PopupBaseEdit : ButtonEdit, Utils.Win.IPopupControl
     {
+        /// <summary>The open popup window, if the editor shows one.</summary>
+        public virtual Form PopupWindow => null;
+
         public new RepositoryItemPopupBase Properties => (RepositoryItemPopupBase)base.Properties;
 
         public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
@@ -284,6 +287,7 @@ namespace DevExpress.XtraEditors
                 }
             };
             combo.DropDown += (s, e) => { IsPopupOpen = true; };
+            combo.DrawItem += OnDrawComboItem;
             combo.DropDownClosed += (s, e) => ClosePopup(PopupCloseMode.Normal);
             FillItems();
         }
@@ -292,6 +296,7 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
         public event EventHandler SelectedValueChanged { add { Properties.SelectedValueChanged += value; } remove { Properties.SelectedValueChanged -= value; } }
+        public event ListBoxDrawItemEventHandler DrawItem { add { Properties.DrawItem += value; } remove { Properties.DrawItem -= value; } }
 
         public int SelectedIndex
         {
@@ -387,6 +392,7 @@ namespace DevExpress.XtraEditors
                 combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
                 combo.Enabled = Enabled && Properties.Enabled && !Properties.ReadOnly;
                 combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
+                combo.DrawMode = Properties.HasDrawItem ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
                 UpdateInnerFromValue();
             }
         }
@@ -401,6 +407,29 @@ namespace DevExpress.XtraEditors
             combo.Items.Clear();
             combo.Items.AddRange(Properties.Items.Select(DisplayOf).ToArray());
             combo.EndUpdate();
+        }
+
+        private void OnDrawComboItem(object sender, DrawItemEventArgs e)
+        {
+            var combo = (ComboBox)Inner;
+            if (e.Index < 0 || e.Index >= combo.Items.Count)
+            {
+                return;
+            }
+            bool selected = (e.State & DrawItemState.Selected) != 0;
+            var appearance = new AppearanceObject();
+            appearance.Assign(Properties.AppearanceDropDown);
+            appearance.BackColor = selected ? SystemColors.Highlight : e.BackColor;
+            appearance.ForeColor = selected ? SystemColors.HighlightText : e.ForeColor;
+            appearance.Font = e.Font;
+            var args = new ListBoxDrawItemEventArgs(new Utils.Drawing.GraphicsCache(e.Graphics), appearance, e.Bounds, Properties.Items[e.Index], e.Index, e.State);
+            Properties.RaiseDrawItem(this, args);
+            if (!args.Handled)
+            {
+                e.DrawBackground();
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(combo.Items[e.Index]), e.Font, e.Bounds, appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                e.DrawFocusRectangle();
+            }
         }
 
         /// <summary>What the drop-down list shows for an item.</summary>
@@ -781,6 +810,8 @@ namespace DevExpress.XtraEditors
     /// <summary>The panel shown in a <see cref="PopupContainerEdit"/>'s drop-down.</summary>
     public class PopupContainerControl : PanelControl
     {
+        public bool FireScrollEventOnMouseWheel { get; set; }
+
         public PopupContainerEdit OwnerEdit { get; internal set; }
     }
 }

@@ -39,3 +39,28 @@ namespace DevExpress.Utils.Drawing
         public void Dispose() { }
     }
 }
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>What a painter draws: bounds, state and the cache to draw with.</summary>
+    public class ObjectInfoArgs
+    {
+        public ObjectInfoArgs() { }
+
+        public ObjectInfoArgs(GraphicsCache cache)
+        {
+            Cache = cache;
+        }
+
+        public ObjectInfoArgs(GraphicsCache cache, System.Drawing.Rectangle bounds, ObjectState state) : this(cache)
+        {
+            Bounds = bounds;
+            State = state;
+        }
+
+        public GraphicsCache Cache { get; set; }
+        public System.Drawing.Graphics Graphics => Cache?.Graphics;
+        public System.Drawing.Rectangle Bounds { get; set; }
+        public ObjectState State { get; set; }
+    }
+}

@@ -10,7 +10,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2, User3, User4, User5, User6, User7, User8, User9, Success }
 
     /// <summary>Shows an error icon with a message beside a control.</summary>
-    public class DXErrorProvider : Component
+    public class DXErrorProvider : Component, ISupportInitialize
     {
         private static readonly List<WeakReference<DXErrorProvider>> providers = new List<WeakReference<DXErrorProvider>>();
         private readonly ErrorProvider provider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
@@ -37,6 +37,9 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public ContainerControl ContainerControl { get => provider.ContainerControl; set => provider.ContainerControl = value; }
         public object DataSource { get => provider.DataSource; set => provider.DataSource = value; }
         public string DataMember { get => provider.DataMember; set => provider.DataMember = value; }
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public bool HasErrors => errors.Values.Any(e => !string.IsNullOrEmpty(e));
 
         public void SetError(Control control, string errorText)
@@ -157,7 +160,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     }
 
     /// <summary>Checks controls against their rules and marks the ones that fail.</summary>
-    public class DXValidationProvider : Component
+    public class DXValidationProvider : Component, ISupportInitialize
     {
         private readonly Dictionary<Control, ValidationRuleBase> rules = new Dictionary<Control, ValidationRuleBase>();
         private readonly DXErrorProvider errorProvider = new DXErrorProvider();
@@ -168,6 +171,9 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             container?.Add(this);
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public ValidationMode ValidationMode { get; set; }
         public ContainerControl ContainerControl { get => errorProvider.ContainerControl; set => errorProvider.ContainerControl = value; }

@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors.Repository
     /// The settings and events of an editor. A <see cref="BaseEdit"/> owns one (its Properties); grids hold them as column
     /// editors and call <see cref="CreateEditor"/> and <see cref="GetDisplayText(object)"/>.
     /// </summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
         private bool readOnly;
         private bool enabled = true;
@@ -71,7 +71,7 @@ namespace DevExpress.XtraEditors.Repository
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public int EditValueChangedDelay { get; set; }
         public ExportMode ExportMode { get; set; }
-        public bool AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
         public DefaultBoolean AllowMouseWheel { get; set; }
         public virtual string EditorTypeName => "BaseEdit";
 

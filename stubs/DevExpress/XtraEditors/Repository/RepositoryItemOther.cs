@@ -32,6 +32,7 @@ namespace DevExpress.XtraEditors.Repository
         public Image PictureUnchecked { get; set; }
         public Image PictureGrayed { get; set; }
         public bool FullFocusRect { get; set; }
+        public bool AutoWidth { get; set; }
         public override string EditorTypeName => "CheckEdit";
 
         public override BaseEdit CreateEditor() => new CheckEdit();
@@ -133,6 +134,8 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowLabels { get; set; }
         public bool HighlightSelectedRange { get; set; }
         public int DistanceFromTickToLabel { get; set; }
+        public AppearanceObject LabelAppearance { get; } = new AppearanceObject();
+        public VertAlignment Alignment { get; set; }
         public override string EditorTypeName => "TrackBarControl";
 
         public override BaseEdit CreateEditor() => new TrackBarControl();
@@ -194,6 +197,7 @@ namespace DevExpress.XtraEditors.Repository
         public PictureStoreMode PictureStoreMode { get; set; }
         public bool ShowCameraMenuItem { get; set; }
         public int ZoomPercent { get; set; } = 100;
+        public int CustomHeight { get; set; }
         public override string EditorTypeName => "PictureEdit";
 
         public override BaseEdit CreateEditor() => new PictureEdit();

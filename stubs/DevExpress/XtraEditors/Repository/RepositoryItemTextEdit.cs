@@ -25,6 +25,9 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment HorizontalAlignment { get; set; }
         public override string EditorTypeName => "TextEdit";
 
+        /// <summary>The mask text (the same as Mask.EditMask).</summary>
+        public string EditMask { get => Mask.EditMask; set => Mask.EditMask = value; }
+
         public int MaxLength { get => maxLength; set { maxLength = value; OnPropertiesChanged(); } }
         public char PasswordChar { get => passwordChar; set { passwordChar = value; OnPropertiesChanged(); } }
         public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; OnPropertiesChanged(); } }
@@ -151,7 +154,17 @@ namespace DevExpress.XtraEditors.Repository
 
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
-        public event ListBoxDrawItemEventHandler DrawItem;
+        public event ListBoxDrawItemEventHandler DrawItem
+        {
+            add { drawItem += value; OnPropertiesChanged(); }
+            remove { drawItem -= value; OnPropertiesChanged(); }
+        }
+
+        private ListBoxDrawItemEventHandler drawItem;
+
+        internal bool HasDrawItem => drawItem != null;
+
+        internal void RaiseDrawItem(object sender, ListBoxDrawItemEventArgs e) { drawItem?.Invoke(sender, e); }
 
         public ComboBoxItemCollection Items { get; private set; }
         public bool Sorted { get => sorted; set { sorted = value; OnPropertiesChanged(); } }
@@ -266,8 +279,9 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean VistaDisplayMode { get; set; }
         public DefaultBoolean VistaEditTime { get; set; }
         public DefaultBoolean ShowToday { get; set; }
-        public DefaultBoolean ShowClear { get; set; }
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
+        public DefaultBoolean CalendarTimeEditing { get; set; }
+        public bool ShowClear { get; set; }
         public override string EditorTypeName => "DateEdit";
 
         public override BaseEdit CreateEditor() => new DateEdit();
