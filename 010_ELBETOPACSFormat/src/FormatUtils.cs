@@ -191,7 +191,7 @@ namespace ELBETO.PACSFormat
 
                         }
 
-                        data = data.Reverse().ToArray();
+                        data = Enumerable.Reverse(data).ToArray();
                         data.CopyTo(crData, i * 4 + 1);
 
                     }

@@ -38,7 +38,7 @@ namespace ELBETO.PACSFormat
 
         public static byte[] BoolArrayToByteArray(bool[] boolArray)
         {
-            List<bool> bits = new List<bool>(boolArray.Reverse());
+            List<bool> bits = new List<bool>(Enumerable.Reverse(boolArray));
             List<byte> vals = new List<byte>(bits.Count / 8 + 1);
             for (int i = 0; i < bits.Count; i += 8)
             {
