@@ -1,4 +1,4 @@
-namespace ELBETO.SecureIssuance.SymeNia
+namespace ELBETO.SecureIssuance.CredentialEncoder
 {
     public enum CredentialType
     {

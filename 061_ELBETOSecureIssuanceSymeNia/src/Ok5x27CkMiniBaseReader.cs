@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Collections.Generic;
+using ELBETO.SecureIssuance.CredentialEncoder;
 
 namespace ELBETO.SecureIssuance.SymeNia
 {

@@ -3,7 +3,6 @@ namespace ELBETO.SecureIssuance.SymeNia.ASN1 {
     using org.bn.attributes;
     using org.bn.attributes.constraints;
     using org.bn.coders;
-    using org.bn.ctypes;
     
     
     /// <summary>
