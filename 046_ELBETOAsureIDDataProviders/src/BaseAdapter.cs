@@ -48,7 +48,15 @@ namespace ELBETO.AsureID.Data.Providers
             Select,
             Insert,
             Delete,
-            Update
+            Update,
+            SELECT = Select,
+            INSERT = Insert,
+            DELETE = Delete,
+            UPDATE = Update,
+            atSelect = Select,
+            atInsert = Insert,
+            atDelete = Delete,
+            atUpdate = Update
         }
 
         #region Public Properties

@@ -11,6 +11,10 @@ namespace ELBETO.AsureID.Data.Providers.Exceptions
         public ProviderException(string message, Exception inner) : base(message,inner)
         {
         }
+
+        public ProviderException(string message) : base(message)
+        {
+        }
     }
     /// <summary>
     /// Raised for a null key.
