@@ -18,7 +18,7 @@ namespace ELBETO.AsureID.Data.Providers
         {
             try 
             {
-                string sqlCmd = string.Format("SELECT TOP 1 * FROM [{0}]", tableName);
+                string sqlCmd = string.Format("SELECT * FROM `{0}` LIMIT 1", tableName);
                 new MySqlCommand(sqlCmd, connection as MySqlConnection).ExecuteNonQuery();                
                 return true;                
             }
@@ -43,7 +43,7 @@ namespace ELBETO.AsureID.Data.Providers
         {
             try
             {
-                string sqlCmd = string.Format("SELECT TOP 1 [{0}] FROM [{1}]", columnName, tableName);
+                string sqlCmd = string.Format("SELECT `{0}` FROM `{1}` LIMIT 1", columnName, tableName);
                 new MySqlCommand(sqlCmd, connection as MySqlConnection).ExecuteNonQuery();
                 return true;
             }

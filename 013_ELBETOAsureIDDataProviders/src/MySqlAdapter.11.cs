@@ -55,7 +55,7 @@ namespace ELBETO.AsureID.Data.Providers
 
             string cmdText_drop = string.Format("DROP TABLE IF EXISTS `{0}`; ", tableName);
             string cmdText_create = string.Format(
-                            "CREATE TABLE `{0}` ({1}) TYPE=InnoDB", tableName, sqlfields.ToString());
+                            "CREATE TABLE `{0}` ({1}) ENGINE=InnoDB", tableName, sqlfields.ToString());
             new MySqlCommand(cmdText_drop + cmdText_create, connection as MySqlConnection).ExecuteNonQuery();
 
             var provInfo = new ProviderLinkInfo(MYSQL_PROVIDER, new ProviderInfo(typeof(MySqlProvider)));
@@ -91,7 +91,7 @@ namespace ELBETO.AsureID.Data.Providers
         protected override void RemoveCardTable(DbConnection connection, string tableName)
         {
             new MySqlCommand(
-                string.Format("DROP TABLE [{0}]", tableName), connection as MySqlConnection)
+                string.Format("DROP TABLE `{0}`", tableName), connection as MySqlConnection)
                     .ExecuteNonQuery();
         }
 
@@ -105,7 +105,7 @@ namespace ELBETO.AsureID.Data.Providers
             IDataFieldDefinition fieldDefinition)
         {           
             string cmdText;
-            cmdText = string.Format("ALTER TABLE [{0}] ADD [{1}]", tableName, fieldDefinition.Name);
+            cmdText = string.Format("ALTER TABLE `{0}` ADD `{1}`", tableName, fieldDefinition.Name);
             cmdText += string.Format(" {0}", MySqlDBTypeConverter.DbTypeToMySqlStr(fieldDefinition.PreferredDBType));
             if (fieldDefinition.DataType == typeof(string) && fieldDefinition.Size > 0)
                 cmdText += string.Format("({0})", fieldDefinition.Size);
@@ -124,7 +124,7 @@ namespace ELBETO.AsureID.Data.Providers
         protected override void RemoveCardTableColumn(DbConnection connection, string tableName, string columnName)
         {
             string cmdText = string.Format(
-                "ALTER TABLE [{0}] DROP COLUMN [{1}]", tableName, columnName);
+                "ALTER TABLE `{0}` DROP COLUMN `{1}`", tableName, columnName);
 
             new MySqlCommand(cmdText, connection as MySqlConnection).ExecuteNonQuery();
         }

@@ -23,6 +23,12 @@ namespace ELBETO.AsureID.Data.Providers
             }
                 
 
+            // A negative start is a flag (read with images), its value the page start; the
+            // OFFSET of the first page is 0.
+            if (startIdx < 0)
+                startIdx = -startIdx;
+            long offset = Math.Max(startIdx - 1, 0);
+
             string sortBy = "";
             if (qContext.SortBy.Length > 0)
                 sortBy = "ORDER BY " + qContext.SortBy;
@@ -40,19 +46,19 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 if (filterBy.Trim().Length > 0)
                     query = string.Format(format, 
-                        m_selectWithImages, m_from, " WHERE ", filterBy, sortBy, groupBy, pageSize, startIdx - 1);
+                        m_selectWithImages, m_from, " WHERE ", filterBy, sortBy, groupBy, pageSize, offset);
                 else
                     query = string.Format(format, 
-                        m_selectWithImages, m_from, " ", filterBy, sortBy, groupBy, pageSize, startIdx - 1);
+                        m_selectWithImages, m_from, " ", filterBy, sortBy, groupBy, pageSize, offset);
             }
             else
             {
                 if (filterBy.Trim().Length > 0)
                     query = string.Format(format, 
-                        m_select, m_from, " WHERE ", filterBy, sortBy, groupBy, pageSize, startIdx - 1);
+                        m_select, m_from, " WHERE ", filterBy, sortBy, groupBy, pageSize, offset);
                 else
                     query = string.Format(format, 
-                        m_select, m_from, " ", filterBy, sortBy, groupBy, pageSize, startIdx - 1);
+                        m_select, m_from, " ", filterBy, sortBy, groupBy, pageSize, offset);
             }
             return query;
         }

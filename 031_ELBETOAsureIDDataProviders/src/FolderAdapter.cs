@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.OleDb;
+using System.Data.Odbc;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -49,32 +49,32 @@ namespace ELBETO.AsureID.Data.Providers
 
         protected override DbDataAdapter BuildDataAdapter(DbConnection connection)
         {
-            OleDbDataAdapter dataAdapter = new OleDbDataAdapter();
+            OdbcDataAdapter dataAdapter = new OdbcDataAdapter();
 
-            dataAdapter.SelectCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
-            dataAdapter.InsertCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
-            dataAdapter.UpdateCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
-            dataAdapter.DeleteCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
+            dataAdapter.SelectCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
+            dataAdapter.InsertCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
+            dataAdapter.UpdateCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
+            dataAdapter.DeleteCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
 
             return dataAdapter;
         }
 
         protected override DbDataAdapter BuildDataAdapter(DbConnection connection, BaseAdapter.AdapterType adapterType)
         {
-            OleDbDataAdapter dataAdapter = new OleDbDataAdapter();
+            OdbcDataAdapter dataAdapter = new OdbcDataAdapter();
             switch (adapterType)
             {
                 case AdapterType.Select:
-                    dataAdapter.SelectCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
+                    dataAdapter.SelectCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
                     break;
                 case AdapterType.Insert:
-                    dataAdapter.InsertCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
+                    dataAdapter.InsertCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
                     break;
                 case AdapterType.Update:
-                    dataAdapter.UpdateCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
+                    dataAdapter.UpdateCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
                     break;
                 case AdapterType.Delete:
-                    dataAdapter.DeleteCommand = new OleDbCommand(String.Empty, connection as OleDbConnection);
+                    dataAdapter.DeleteCommand = new OdbcCommand(String.Empty, connection as OdbcConnection);
                     break;
                 default:
                     break;
@@ -85,7 +85,7 @@ namespace ELBETO.AsureID.Data.Providers
 
         protected override DbParameter BuildParameter(string name, DbType dbType)
         {
-            return new OleDbParameter(name, TypeConverters.DbTypeToSqlDbType(dbType));
+            return new OdbcParameter(name, TypeConverters.DbTypeToSqlDbType(dbType));
         }
 
         protected override void BuildSortingForBrowsing(QueryContext context)
@@ -101,7 +101,7 @@ namespace ELBETO.AsureID.Data.Providers
 
         protected override void AddWithValue(DbCommand command, string paramName, object paramValue)
         {
-            (command as OleDbCommand).Parameters.AddWithValue(paramName, paramValue);
+            (command as OdbcCommand).Parameters.AddWithValue(paramName, paramValue);
         }
 
         protected override string BuildSelectCommandForBrowsing(long startIdx, long pageSize, QueryContext context, bool keysOnly, bool includeImages)

@@ -1,7 +1,7 @@
 using ELBETO.AsureID.Data.Providers.Exceptions;
 using System;
 using System.Data.Common;
-using System.Data.OleDb;
+using System.Data.Odbc;
 
 namespace ELBETO.AsureID.Data.Providers
 {
@@ -55,7 +55,7 @@ namespace ELBETO.AsureID.Data.Providers
             }
             // Only the exact lowercase "true" counts. "True" is read as writable.
             bool isReadOnly = strIsReadOnly == "true" ? true : false;
-            _folderParms = new FolderParms(strFolderPath, strNoImageFileName, strKeyFieldName, strImageFormat, isReadOnly, useTemplateKeyField);
+            _folderParms = new FolderParms(strFolderPath, strNoImageFileName, strKeyFieldName, strImageFormat, useTemplateKeyField, isReadOnly);
             // Config and adapter are rebuilt from the new parameters. The adapter takes whatever
             // record set is set at this point.
             ProviderConfig = BuildProviderConfig();
@@ -114,27 +114,27 @@ namespace ELBETO.AsureID.Data.Providers
 
         public override DbConnection BuildConnection()
         {
-            return new OleDbConnection();
+            return new OdbcConnection();
         }
 
         public override DbConnection BuildConnection(string connectionString)
         {
-            return new OleDbConnection(connectionString);
+            return new OdbcConnection(connectionString);
         }
 
         public override DbDataAdapter BuildDataAdaptor()
         {
-            return new OleDbDataAdapter();
+            return new OdbcDataAdapter();
         }
 
         public override DbCommand BuildCommand()
         {
-            return new OleDbCommand();
+            return new OdbcCommand();
         }
 
         public override DbCommandBuilder BuildCommandBuilder()
         {
-            return new OleDbCommandBuilder();
+            return new OdbcCommandBuilder();
         }
 
         #endregion

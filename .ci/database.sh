@@ -1,0 +1,40 @@
+#!/bin/bash
+# Starts MariaDB, creates the AsureID native database and its user from
+# 011_ELBETOAsureID/Database/AsureID.sql, and writes the connection values that
+# AppData.DA reads (HKLM\SOFTWARE\ELBETO Global\Asure ID) into Mono's registry,
+# pointing at this machine. Run as root; safe to run again (nothing is dropped).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+DB_NAME=${ASUREID_DB_NAME:-asureid}
+DB_USER=${ASUREID_DB_USER:-asureid}
+DB_PASSWORD=${ASUREID_DB_PASSWORD:-asureid}
+
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
+  service mariadb start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
+  for _ in $(seq 1 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
+fi
+
+mysql -uroot <<SQL
+CREATE DATABASE IF NOT EXISTS \`$DB_NAME\` CHARACTER SET utf8mb4;
+CREATE USER IF NOT EXISTS '$DB_USER'@'localhost' IDENTIFIED BY '$DB_PASSWORD';
+CREATE USER IF NOT EXISTS '$DB_USER'@'127.0.0.1' IDENTIFIED BY '$DB_PASSWORD';
+GRANT ALL PRIVILEGES ON \`$DB_NAME\`.* TO '$DB_USER'@'localhost';
+GRANT ALL PRIVILEGES ON \`$DB_NAME\`.* TO '$DB_USER'@'127.0.0.1';
+FLUSH PRIVILEGES;
+SQL
+mysql -uroot "$DB_NAME" < 011_ELBETOAsureID/Database/AsureID.sql
+
+# Mono keeps HKEY_LOCAL_MACHINE as XML, one folder per key (names in lower case).
+KEY_DIR="/etc/mono/registry/LocalMachine/software/elbeto global/asure id"
+mkdir -p "$KEY_DIR"
+cat > "$KEY_DIR/values.xml" <<XML
+<values>
+<value name="DatabaseType" type="string">MYSQL</value>
+<value name="DataSource" type="string">127.0.0.1</value>
+<value name="DataSourcePort" type="string">3306</value>
+<value name="DatabaseName" type="string">$DB_NAME</value>
+<value name="DatabaseUserID" type="string">$DB_USER</value>
+<value name="DatabasePassword" type="string">$DB_PASSWORD</value>
+</values>
+XML
+echo "database: $DB_NAME on 127.0.0.1:3306 ready"

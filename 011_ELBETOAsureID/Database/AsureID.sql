@@ -1,0 +1,185 @@
+-- The AsureID application (native) database on MariaDB / MySQL.
+-- Tables and columns as AppData.DA reads and writes them; template card tables are created
+-- at run time by the MySQL data provider. Safe to run again: nothing is dropped.
+
+CREATE TABLE IF NOT EXISTS `Config` (
+  `ConfigName` VARCHAR(100) NOT NULL PRIMARY KEY,
+  `ConfigValue` LONGTEXT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `ActivityLog` (
+  `ActivityLogID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `TemplateName` VARCHAR(255) NULL,
+  `TableName` VARCHAR(255) NULL,
+  `RecordID` BIGINT NULL,
+  `KeyName` VARCHAR(255) NULL,
+  `KeyValue` VARCHAR(255) NULL,
+  `ActivityDateTime` DATETIME NULL,
+  `ActivityBy` VARCHAR(100) NULL,
+  `ActivityCode` BIGINT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `Template` (
+  `TemplateID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL UNIQUE,
+  `Design` LONGTEXT NULL,
+  `Layout` LONGTEXT NULL,
+  `GridLayout` LONGTEXT NULL,
+  `CardTechnology` BIGINT NULL,
+  `CardSize` BIGINT NULL,
+  `CardSide` BIGINT NULL,
+  `CardOrientation` BIGINT NULL,
+  `DataViewID` BIGINT NULL,
+  `CreateBy` VARCHAR(100) NULL,
+  `CreateDateTime` DATETIME NULL,
+  `ModifyBy` VARCHAR(100) NULL,
+  `ModifyDateTime` DATETIME NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Users and groups share this table; a group is a row with IsGroup set.
+CREATE TABLE IF NOT EXISTS `User` (
+  `UserID` VARCHAR(100) NOT NULL PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Password` VARCHAR(255) NULL,
+  `IsGroup` BOOL NOT NULL DEFAULT 0,
+  `GroupID` VARCHAR(100) NULL,
+  `UseWindowsAuthentication` BOOL NOT NULL DEFAULT 0,
+  `CardDesignAuth` BOOL NOT NULL DEFAULT 0,
+  `CardPrintingAuth` BOOL NOT NULL DEFAULT 0,
+  `LaserAuth` BOOL NOT NULL DEFAULT 0,
+  `ProgramOptionsAuth` BOOL NOT NULL DEFAULT 0,
+  `ReportsAuth` BOOL NOT NULL DEFAULT 0,
+  `UserConfigAuth` BOOL NOT NULL DEFAULT 0,
+  `DataEntryAuthLevel` BIGINT NOT NULL DEFAULT 0,
+  `iClassSeAuthLevel` BIGINT NOT NULL DEFAULT 0,
+  `TemplateID` LONGTEXT NULL,
+  `TemplateGroup` VARCHAR(255) NULL,
+  `WorkOrderID` LONGTEXT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `DataView` (
+  `DataViewID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `DataViewName` VARCHAR(255) NOT NULL UNIQUE,
+  `Design` LONGTEXT NULL,
+  `Layout` LONGTEXT NULL,
+  `GridLayout` LONGTEXT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `Printer` (
+  `PrinterID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `EjectCmd` VARCHAR(255) NULL,
+  `PrintFeedCmd` VARCHAR(255) NULL,
+  `ContactFeedCmd` VARCHAR(255) NULL,
+  `ContactlessFeedCmd` VARCHAR(255) NULL,
+  `MifareFeedCmd` VARCHAR(255) NULL,
+  `ProxFeedCmd` VARCHAR(255) NULL,
+  `MagTrack1StartCmd` VARCHAR(255) NULL,
+  `MagTrack1EndCmd` VARCHAR(255) NULL,
+  `MagTrack2StartCmd` VARCHAR(255) NULL,
+  `MagTrack2EndCmd` VARCHAR(255) NULL,
+  `MagTrack3StartCmd` VARCHAR(255) NULL,
+  `MagTrack3EndCmd` VARCHAR(255) NULL,
+  `MagTildaOnBack` BOOL NOT NULL DEFAULT 0,
+  `EncodeAsync` BOOL NOT NULL DEFAULT 0,
+  `EncodeDelay` BIGINT NOT NULL DEFAULT 0,
+  `LaserSupport` BOOL NOT NULL DEFAULT 0,
+  `KpanelSupport` BOOL NOT NULL DEFAULT 0
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `PrinterKeyWord` (
+  `PrinterKeyWordID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `PrinterID` BIGINT NOT NULL,
+  `KeyWord` VARCHAR(255) NOT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `Report` (
+  `ReportID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `ReportInfo` LONGTEXT NULL,
+  `UserID` VARCHAR(100) NULL,
+  `IsPublic` BOOL NOT NULL DEFAULT 0
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `LaserTextPens` (
+  `ID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `Power` DOUBLE NULL,
+  `Speed` DOUBLE NULL,
+  `Frequency` DOUBLE NULL,
+  `BeamComp` DOUBLE NULL,
+  `CharSpacing` DOUBLE NULL,
+  `HatchDistance` DOUBLE NULL,
+  `HatchStyle` BIGINT NULL,
+  `MarkContour` BOOL NOT NULL DEFAULT 0,
+  `MarkHatch` BOOL NOT NULL DEFAULT 0
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `LaserImagePens` (
+  `ID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `Power` DOUBLE NULL,
+  `Speed` DOUBLE NULL,
+  `Frequency` DOUBLE NULL,
+  `Brightness` DOUBLE NULL,
+  `Intensity` DOUBLE NULL,
+  `Ditherstep` DOUBLE NULL,
+  `ImageMode` BIGINT NULL,
+  `ScanDirection` BIGINT NULL,
+  `Bidirectional` BOOL NOT NULL DEFAULT 0,
+  `InvertImage` BOOL NOT NULL DEFAULT 0
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `SamAuthentication` (
+  `SamAuthID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `EngineID` VARCHAR(100) NULL,
+  `UserName` VARCHAR(100) NULL,
+  `AuthData` LONGBLOB NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `WorkOrders` (
+  `WorkOrderID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `WorkOrderData` LONGBLOB NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `CustomKey` (
+  `CustomKeyID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `EngineID` VARCHAR(100) NULL,
+  `KeyOID` VARCHAR(255) NULL,
+  `KeyLabel` VARCHAR(255) NULL,
+  `KeyLength` BIGINT NULL,
+  `KeyData` LONGBLOB NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `KnownKey` (
+  `KnownKeyID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `EngineID` VARCHAR(100) NULL,
+  `Configuration` VARCHAR(255) NULL,
+  `KeyID` VARCHAR(255) NULL,
+  `Loaded` BOOL NOT NULL DEFAULT 0,
+  `KeyData` LONGBLOB NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `KeySetItem` (
+  `KeySetItemID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `EngineID` VARCHAR(100) NULL,
+  `KeySetName` VARCHAR(255) NULL,
+  `Configuration` VARCHAR(255) NULL,
+  `KeyID` VARCHAR(255) NULL,
+  `KeyOID` VARCHAR(255) NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `ReaderConfiguration` (
+  `ReaderConfigID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NOT NULL,
+  `ConfigData` LONGBLOB NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- The database version DA compares with the program's (Major.Minor.Build).
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '1.0.0');
+
+-- The first user the login needs: the administrator, every right, no password yet.
+INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,
+  `LaserAuth`, `ProgramOptionsAuth`, `ReportsAuth`, `UserConfigAuth`, `DataEntryAuthLevel`, `iClassSeAuthLevel`)
+VALUES ('admin', 'Administrator', '', 0, 1, 1, 1, 1, 1, 1, 1, 1);

@@ -1,0 +1,146 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using ELBETO.AsureID.CardData;
+using ELBETO.AsureID.Data;
+using ELBETO.AsureID.Data.Providers;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    public class DataProviderTests
+    {
+        [Fact]
+        public void ProviderManagerFindsTheProvidersByTheirAttribute()
+        {
+            var names = ProviderManager.Instance.Providers.Select(p => p.DisplayName).ToList();
+            Assert.Contains("AsureID MySQL Data Provider", names);
+            Assert.Contains("Folder Provider", names);
+            Assert.Contains("Oracle Provider", names);
+            Assert.Contains("AsureID MS SQL Provider", names);
+            var dataSource = new DataSource { ProviderType = DataSource.ProviderTypeEnum.MySQL };
+            Assert.IsType<MySqlProvider>(dataSource.DataProvider);
+            Assert.Equal("Link to AsureID MySQL Data Provider", dataSource.ProviderLinkInfo.ProviderName);
+        }
+
+        /// <summary>
+        /// A card table made by the MySQL provider on MariaDB, written and read through CardDB
+        /// the way the application tables are bound.
+        /// </summary>
+        [Fact]
+        public void MySqlProviderCreatesACardTableAndKeepsItsRecords()
+        {
+            DataSource dataSource = NativeDatabase.CreateDataSource();
+            string tableName = "ProviderTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var definition = new CardRecordDefinition(tableName, Guid.NewGuid());
+            var key = new TextField("BadgeID", 1) { Size = 20 };
+            definition.FieldDefinitions.Add(key);
+            definition.FieldDefinitions.Add(new TextField("LastName", 2));
+            definition.FieldDefinitions.Add(new Int64Field("Level", 3));
+            definition.KeyField = key;
+            IBaseProvider provider = dataSource.DataProvider;
+            Assert.False(provider.CardRecordDBExists(dataSource.ConnectionString, definition));
+            provider.CreateCardRecordDB(dataSource.ConnectionString, definition, null);
+            try
+            {
+                Assert.True(provider.CardRecordDBExists(dataSource.ConnectionString, definition));
+                CardDB cardDB = Open(dataSource, definition);
+                CardRecordSet set = cardDB.QueryDB(1, 10, cardDB.NewQueryContext());
+                set.CardDataSet.Tables[0].Rows.Add("B2", "Brown", 2L);
+                set.CardDataSet.Tables[0].Rows.Add("A1", "Adams", 1L);
+                set.CardDataSet.Tables[0].Rows.Add("C3", "Clark", 3L);
+                cardDB.Update(set);
+
+                QueryContext sorted = cardDB.NewQueryContext();
+                sorted.SortingItems.Add(new SortCriteria("LastName", SortDirection.Descending));
+                set = cardDB.QueryDB(1, 10, sorted);
+                Assert.Equal(new[] { "Clark", "Brown", "Adams" }, set.CardRecords.Select(r => (string)r.Fields["LastName"].Value));
+
+                QueryContext filtered = cardDB.NewQueryContext();
+                filtered.FilterItems.Add(new Filter("BadgeID", Filter.Operator.Equal, "B2"));
+                set = cardDB.QueryDB(1, 10, filtered);
+                Assert.Single(set.CardRecords);
+                set.CardRecords[0].Fields["LastName"].Value = "Baker";
+                cardDB.Update(set);
+                filtered = cardDB.NewQueryContext();
+                filtered.FilterItems.Add(new Filter("LastName", Filter.Operator.Like, "B%"));
+                Assert.Equal("Baker", cardDB.QueryDB(1, 10, filtered).CardRecords.Single().Fields["LastName"].Value);
+
+                set = cardDB.QueryDB(1, 10, filtered);
+                set.CardDataSet.Tables[0].Rows[0].Delete();
+                cardDB.Update(set);
+                Assert.Equal(2, cardDB.QueryDB(1, 10, cardDB.NewQueryContext()).CardRecords.Count);
+                cardDB.Close();
+            }
+            finally
+            {
+                provider.RemoveCardRecordDB(dataSource.ConnectionString, definition);
+            }
+        }
+
+        private static CardDB Open(DataSource dataSource, CardRecordDefinition definition)
+        {
+            var link = new CardDBLink(definition);
+            IProviderConfig config = dataSource.ProviderConfig;
+            ProviderLinkInfo providerLink = dataSource.ProviderLinkInfo;
+            link.ProviderLinks.Add(providerLink);
+            var node = new NodeLinkInfo { DataItemPath = new[] { definition.Name, "BadgeID" }, LinkingInfo = new[] { ProviderConfig.AsureTemplateName, "BadgeID" } };
+            providerLink.NodeLinks.Add(node);
+            config.SetNodeBinding(node.DataItemPath, node.LinkingInfo);
+            foreach (IDataFieldDefinition field in definition.FieldDefinitions)
+            {
+                var data = new DataLinkInfo { FieldName = field.Name, LinkPath = new[] { definition.Name, field.Name } };
+                providerLink.DataLinks.Add(data);
+                config.SetDataBinding(data.FieldName, data.LinkPath);
+            }
+            config.SetBindingKey("BadgeID", new[] { definition.Name, "BadgeID" });
+            providerLink.ProviderConfig = config.SaveConfig();
+            providerLink.Schema = config.Schema;
+            var cardDB = new CardDB(definition, link);
+            cardDB.Open();
+            return cardDB;
+        }
+
+        [Fact]
+        public void FolderProviderFillsTheImagesOfAFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "asureid-folder-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var image = new Bitmap(4, 3))
+                {
+                    image.Save(Path.Combine(folder, "A1.png"), ImageFormat.Png);
+                    image.Save(Path.Combine(folder, "C3.jpg"), ImageFormat.Jpeg);
+                }
+                var dataSource = new DataSource(DataSource.ProviderTypeEnum.Folder) { FolderPath = folder, FolderImageFieldName = "Photo", FolderKeyFieldName = "BadgeID" };
+                IBaseProvider provider = dataSource.DataProvider;
+                IProviderConfig config = provider.ProviderConfig;
+                config.SetNodeBinding(new[] { "#FOLDER#", "BadgeID" }, new[] { ProviderConfig.AsureTemplateName, "BadgeID" });
+                config.SetDataBinding("Photo", new[] { "#FOLDER#", "Photo" });
+                config.SetBindingKey("BadgeID", new[] { "#FOLDER#", "BadgeID" });
+                provider.Bind(dataSource.ConnectionString, config.SaveConfig(), null);
+
+                var data = new DataSet(BaseAdapter.CardRecordDataSetName);
+                DataTable fields = data.Tables.Add(BaseAdapter.CardRecordTableName);
+                fields.Columns.Add("BadgeID", typeof(string));
+                fields.Columns.Add("Photo", typeof(byte[]));
+                fields.Columns.Add("Photo" + BaseAdapter.IMAGE_EXITS_SUFFIX, typeof(bool));
+                foreach (string badge in new[] { "A1", "B2", "C3" })
+                    fields.Rows.Add(badge, null, false);
+                provider.FillData(data, 0, 3, null, false, true);
+
+                Assert.Equal(new[] { true, false, true }, fields.Rows.Cast<DataRow>().Select(r => (bool)r[2]));
+                using (var loaded = Image.FromStream(new MemoryStream((byte[])fields.Rows[0]["Photo"])))
+                    Assert.Equal(new Size(4, 3), loaded.Size);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
