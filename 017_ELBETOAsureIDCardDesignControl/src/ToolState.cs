@@ -64,6 +64,27 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// <summary>
         /// A fingerprint can be added.
         /// </summary>
-        Fingerprint
+        Fingerprint,
+
+        /// <summary>
+        /// Names callers use for the tools above.
+        /// </summary>
+        Pointer = Arrow,
+        TOOL_SELECT = Arrow,
+        TOOL_INSERT_BARCODE = Barcode,
+        TOOL_INSERT_TEXT = Text,
+        TOOL_INSERT_DATA_FIELD = DataField,
+        Field = DataField,
+        TOOL_INSERT_COMPOUND_DATA = CompoundField,
+        TOOL_INSERT_RICH_TEXT = RichText,
+        TOOL_INSERT_LINE = Line,
+        TOOL_INSERT_POLY = Polyline,
+        TOOL_INSERT_RECT = Rectangle,
+        TOOL_INSERT_ELLIPSE = Ellipse,
+        TOOL_INSERT_IMAGE = Image,
+        ImageField = Image,
+        TOOL_INSERT_PHOTO_FIELD = Portrait,
+        TOOL_INSERT_SIGNATURE = Signature,
+        TOOL_INSERT_FINGERPRINT = Fingerprint
     }
 }

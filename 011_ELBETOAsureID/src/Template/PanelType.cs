@@ -28,6 +28,36 @@ namespace ELBETO.AsureID.Template
 		/// <summary>
 		/// Invisible panel for overlay encoding.
 		/// </summary>
-		I_PANEL = 4
+		I_PANEL = 4,
+
+		/// <summary>
+		/// Names callers use for the panels above.
+		/// </summary>
+		Color = CYM_PANEL,
+		Front = CYM_PANEL,
+		Default = CYM_PANEL,
+		Panel = CYM_PANEL,
+		K = K_PANEL,
+		KPanel = K_PANEL,
+		Keyed = K_PANEL,
+		Back = K_PANEL,
+		Film = F_PANEL,
+		FPanel = F_PANEL,
+		Foil = F_PANEL,
+		Overlay = O_PANEL,
+		Image = I_PANEL,
+
+		/// <summary>
+		/// Not printed on any ribbon panel.
+		/// </summary>
+		None = 5,
+
+		/// <summary>
+		/// Layers of the back of the card.
+		/// </summary>
+		BackPvc = 6,
+		Magstripe = 7,
+		Signature = 8,
+		Takeover = 9
 	}
 }

@@ -60,5 +60,69 @@ namespace ELBETO.AsureID.Template.DataField
         /// <summary> Biometrics type</summary>
         Biometrics      = 0x2DBE,
 
+        /// <summary> Compound field made of other fields</summary>
+        CompoundField   = 0x2E22,
+
+        /// <summary> Field that copies the value of another field</summary>
+        CloneField      = 0x2E23,
+
+        /// <summary> Multi-line text</summary>
+        Memo            = 0x2E24,
+
+        /// <summary> Value computed from other fields</summary>
+        Calculation     = 0x2E25,
+
+        /// <summary> Time of day</summary>
+        Time            = 0x2E26,
+
+        /// <summary> Hexadecimal text</summary>
+        Hex             = 0x2E27,
+
+        /// <summary> Field kept only for export</summary>
+        ExportOnly      = 0x2E28,
+
+        /// <summary> Letters and digits</summary>
+        AlphaNumeric    = 0x2E29,
+
+        /// <summary> Custom text</summary>
+        CustString      = 0x2E2A,
+
+        /// <summary> List allowing several choices</summary>
+        MultiPicklist   = 0x2E2B,
+
+        /// <summary> List whose shown entries map to stored codes</summary>
+        MappedPicklist  = 0x2E2C,
+
+        /// <summary> Small copy of a photo</summary>
+        PhotoThumbnail  = 0x2E2D,
+
+        /// <summary> Hand-drawn image</summary>
+        Sketch          = 0x2E2E,
+
+        // Names callers use for the types above.
+        String = Text, TextField = Text, DataText = Text, DataTextField = Text, SingleLine = Text,
+        Alpha = Text, Char = Text, PIV_TEXT = Text,
+        CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
+        Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
+        Integer = Number32, Int = Number32, Number = Number32,
+        Numeric32Bits = Number32, FieldNum = Number32, DataNumericField = Number32,
+        Num64 = Number64, Numeric = Number64, Int64 = Number64, Numeric64Bits = Number64, FieldNum64 = Number64,
+        AutoIncrement = Number64, DataNumericSequenceField = Number64,
+        DATE_TIME = Date, DataDateField = Date, FieldDate = Date, TimeStamp = Date,
+        StaticText = Label, STATIC = Label, TextLabel = Label,
+        Picklist = List, DataListField = List, FieldList = List,
+        Boolean = Bool, BOOLEAN = Bool, CheckBox = Bool, DataBooleanField = Bool, FieldBool = Bool,
+        Picture = Image, Bitmap = Image, ImageBmp = Image, OleImage = Image, Logo = Image,
+        SystemImage = Image, FieldImage = Image, BitStreamImage = Image, STREAM = Image,
+        BackgroundImage = Background,
+        Portrait = Photo, PhotoField = Photo, DT_PHOTO = Photo, EMPLOYEE_PHOTO = Photo,
+        FieldImagePrinted = Photo,
+        ImageSignature = Signature, EMPLOYEE_SIGNATURE = Signature, FieldImageAuthorise = Signature,
+        BarCode = Barcode,
+        MAGSTRIPE_TRACK_1 = MagStripe, MAGSTRIPE_TRACK_2_3 = MagStripe,
+        Biometric = Biometrics, Fingerprint = Biometrics, FingerPrint = Biometrics,
+        OEMFingerprint = Biometrics, EMPLOYEE_FINGERPRINT_1 = Biometrics,
+        NotDefined = Unknown, NoData = Unknown, Dummy = Unknown,
+
     }
 }
