@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using ELBETO.AsureID.CardData.DataSource; // enum
+using static ELBETO.AsureID.CardData.DataSource; // enum
 
 namespace ELBETO.AsureID.Template
 {

@@ -2,18 +2,11 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using ELBETO.UniversalProgrammer.Core;
-using AsureIDIntegration;
-using iDLib;
 using Leadtools.Codecs;
 
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
-using LeadPoint = Leadtools.LeadPoint;
-using LeadRect = Leadtools.LeadRect;
-using LeadSize = Leadtools.LeadSize;
-using IDXMLSettings = ELBETO.AsureID.Core.IDXMLSettings;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.CardData;
 

@@ -1,8 +1,5 @@
 using System;
 
-using AsureIDIntegration;
-
-using ELBETO.UniversalProgrammer.Core;
 
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template.DataField;

@@ -9,7 +9,6 @@ using Leadtools.Codecs;
 using ELBETO.AsureID.CardData.DataSource;
 using ELBETO.AsureID.AppData.DA;
 using System.Drawing.Drawing2D;
-using Leadtools.ImageProcessing;
 using ImageFormat = ELBETO.AsureID.CardData.DataSource.ImageFormat;
 
 namespace ELBETO.AsureID.Template

@@ -1,6 +1,4 @@
 using System;
-using ELBETO.UniversalProvider;
-using ELBETO.UniversalProvider.Desfire;
 
 namespace ELBETO.AsureID.Template
 {

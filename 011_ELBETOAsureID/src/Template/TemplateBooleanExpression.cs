@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.SmartCardEncoding;
 using ELBETO.AsureID.Template.Objects;
 
 namespace ELBETO.AsureID.Template

@@ -8,7 +8,7 @@ namespace ELBETO.AsureID.Core.Common
     using System.Text;
     using System.Xml.Serialization;
     using ELBETO.AsureID.Common;
-    using ELBETO.AsureID.AppData.DA;
+    using static ELBETO.AsureID.AppData.DA;
 
     /// <summary>
     /// Launch Application Configuration

@@ -1,4 +1,3 @@
-using ELBETO.AsureID.Template.Serialize;
 using ELBETO.iDirector;
 
 namespace ELBETO.AsureID.Template.Objects

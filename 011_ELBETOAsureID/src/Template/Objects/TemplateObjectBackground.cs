@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ELBETO.AsureID.CardData.DataSource;
+using static ELBETO.AsureID.CardData.DataSource;
 using ELBETO.AsureID.Printing;
 using System.ComponentModel;
 using System;

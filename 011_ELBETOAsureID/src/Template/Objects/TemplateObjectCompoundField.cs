@@ -33,7 +33,7 @@ namespace ELBETO.AsureID.Template.Objects
 			Version=INDIVIDUAL_FIELD_FONT_VERSION;
 		}
         [XmlIgnore]
-		public override ELBETO.AsureID.Template.DataField.DataFieldManager DataFieldManager
+		public override ELBETO.AsureID.Template.DataFieldManager DataFieldManager
 		{
 			get
 			{
@@ -152,7 +152,7 @@ namespace ELBETO.AsureID.Template.Objects
 
         #region ITemplateDataContainer Members
 
-		public override string GetDrawString(ELBETO.AsureID.Template.Objects.CardMode displayMode)
+		public override string GetDrawString(CardMode displayMode)
         {
             switch ( displayMode )
             {
@@ -546,7 +546,7 @@ namespace ELBETO.AsureID.Template.Objects
 
         #region IDisposable Implementation
 
-        public override void Dispose( ELBETO.Template.ICard card, bool disposeDataField )
+        public override void Dispose( ICard card, bool disposeDataField )
         {
             foreach ( TemplateObjectText obj in this.CompoundFieldList )
             {

@@ -215,7 +215,7 @@ namespace ELBETO.AsureID.Template.Objects
         #endregion
 
         #region Public Methods
-        public virtual string GetDrawString(ELBETO.AsureID.Template.Objects.CardMode displayMode)
+        public virtual string GetDrawString(CardMode displayMode)
 	    {
             CardMode retrievedMode;
             return GetDrawString( displayMode, out retrievedMode );
@@ -227,7 +227,7 @@ namespace ELBETO.AsureID.Template.Objects
 		/// <param name="displayMode">Current card mode</param>
 		/// <param name="retrievedMode">Actual data used are from the retrieved mode.</param>
 		/// <returns>A valid string value to be displayed.</returns>
-		public virtual string GetDrawString(ELBETO.AsureID.Template.Objects.CardMode displayMode, out CardMode retrievedMode)
+		public virtual string GetDrawString(CardMode displayMode, out CardMode retrievedMode)
 		{
 			retrievedMode = displayMode;
 			// The base returns empty text and reports the requested mode back unchanged.
@@ -305,7 +305,7 @@ namespace ELBETO.AsureID.Template.Objects
 
         #region IDisposable Implementation
 
-        public override void Dispose( ELBETO.Template.ICard card, bool disposeDataField )
+        public override void Dispose( ICard card, bool disposeDataField )
         {
             Field.Dispose( card, disposeDataField );
         }

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.Rules;
 
 namespace ELBETO.AsureID.Template.Objects
 {
