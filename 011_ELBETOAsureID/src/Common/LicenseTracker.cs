@@ -281,8 +281,8 @@ namespace ELBETO.AsureID.Common
             if (response == InstallLicenseResponse.Success)
                 SaveLicenseFile(newLicenseFile);
 
-            // Relies on InstallLicenseResponse converting to InstallResponse.
-            return response;
+            // InstallLicenseResponse matches InstallResponse member for member.
+            return (InstallResponse)response;
         }
 
         public bool DeactivateLicense()
