@@ -6,6 +6,17 @@ namespace ELBETO.Common.Crypto
     public class RabbitCryptoAscii : IDisposable
     {
         unsafe private ECRYPT_ctx* ctx;
+
+        /// <summary>
+        /// Sets up the cipher with a 16-character key (128 bits, one ANSI byte per character).
+        /// </summary>
+        public unsafe RabbitCryptoAscii(string key)
+        {
+            this.ctx = (ECRYPT_ctx*)Module1.@new((uint)sizeof(ECRYPT_ctx));
+            IntPtr nstrKey = Marshal.StringToHGlobalAnsi(key);
+            Module1.ECRYPT_keysetup(this.ctx, (byte*)nstrKey.ToPointer(), 128, 64);
+            Marshal.FreeHGlobal(nstrKey);
+        }
         
         unsafe private void init()
         {
