@@ -27,6 +27,7 @@ namespace IxtaTia
             Cancelling,
             Cancelled,
             Initializing,
+            Initialized = Initializing,
             NoUserInterface,
             UserInterface,
             Finished

@@ -1,5 +1,5 @@
 using IxtaTia.Models;
-using IxtaTia.Models.Defs;
+using static IxtaTia.Defs;
 using IxtaTia.Properties;
 using System.Windows;
 

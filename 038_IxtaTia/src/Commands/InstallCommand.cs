@@ -1,4 +1,4 @@
-using global::IxtaTia.Models.Defs;
+using static global::IxtaTia.Defs;
 using IxtaTia.Models;
 using IxtaTia.Navigation;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;

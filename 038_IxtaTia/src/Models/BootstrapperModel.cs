@@ -16,9 +16,9 @@ using MessageBox = System.Windows.Forms.MessageBox;
 
 using Application = System.Windows.Application;
 using RelationType = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.RelationType;
-using BootstrapperState = IxtaTia.Models.Defs.BootstrapperState;
-using InstallState = IxtaTia.Models.Defs.InstallState;
-using ProductState = IxtaTia.Models.Defs.ProductState;
+using BootstrapperState = IxtaTia.Defs.BootstrapperState;
+using InstallState = IxtaTia.Defs.InstallState;
+using ProductState = IxtaTia.Defs.ProductState;
 
 namespace IxtaTia.Models
 {
