@@ -1,0 +1,775 @@
+// Stand-in for DevExpress XtraGrid.Views.Base (not the real library): views over a grid's rows: row handles, focus, selection, filter, edits and events.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    /// <summary>A view of a grid control; ColumnView holds the row logic.</summary>
+    public abstract class BaseView : Component, ISupportInitialize
+    {
+        private GridControl m_grid;
+
+        /// <summary>The grid showing this view; setting it adds the view to the grid's views.</summary>
+        public GridControl GridControl
+        {
+            get { return m_grid; }
+            set { m_grid = value; value?.ViewCollection.Add(this); }
+        }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public string ViewCaption { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public DevExpress.Utils.DefaultBoolean LayoutVersionFlag { get; set; }
+        public string LayoutVersion { get; set; }
+        public bool IsDisposing { get; private set; }
+        public virtual bool IsFocusedView => GridControl != null && GridControl.FocusedView == this;
+
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseMove;
+        public event MouseEventHandler MouseWheel;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+        public event KeyPressEventHandler KeyPress;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
+        public event EventHandler Layout;
+        public event DevExpress.Utils.LayoutAllowEventHandler BeforeLoadLayout;
+
+        internal virtual void SetGridControl(GridControl grid) { m_grid = grid; }
+        internal virtual void Detach() { }
+
+        public virtual void BeginInit() { }
+        public virtual void EndInit() { GridControl?.Bind(); }
+        public void Focus() { GridControl?.Table.Focus(); }
+        public void Invalidate() { GridControl?.Table.Invalidate(); }
+        public void LayoutChanged() { GridControl?.Table.Invalidate(); Layout?.Invoke(this, EventArgs.Empty); }
+
+        internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
+        internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
+        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
+        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
+        internal void RaiseMouseMove(MouseEventArgs e) { MouseMove?.Invoke(this, e); }
+        internal void RaiseMouseWheel(MouseEventArgs e) { MouseWheel?.Invoke(this, e); }
+        internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
+        internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
+        internal void RaiseKeyPress(KeyPressEventArgs e) { KeyPress?.Invoke(this, e); }
+
+        /// <summary>Saves column order, widths, visibility and sort as XML.</summary>
+        public virtual void SaveLayoutToStream(Stream stream) { }
+        public virtual void RestoreLayoutFromStream(Stream stream) { }
+        public void SaveLayoutToXml(string path) { using (var s = File.Create(path)) SaveLayoutToStream(s); }
+        public void RestoreLayoutFromXml(string path) { using (var s = File.OpenRead(path)) RestoreLayoutFromStream(s); }
+
+        protected override void Dispose(bool disposing) { IsDisposing = true; base.Dispose(disposing); }
+
+        public abstract object GetRow(int rowHandle);
+        public abstract DevExpress.XtraEditors.BaseEdit ActiveEditor { get; }
+        public abstract bool PostEditor();
+        public abstract int DataRowCount { get; }
+        public abstract void RefreshData();
+        public abstract bool UpdateCurrentRow();
+        public abstract void ShowEditor();
+    }
+
+
+    /// <summary>
+    /// Rows of the data source under handles 0..RowCount-1 (in the view's sort and filter order);
+    /// the focused row, the selection, cell values and edits, all written back to the source.
+    /// </summary>
+    public abstract class ColumnView : BaseView
+    {
+        public const int InvalidRowHandle = GridControl.InvalidRowHandle;
+        private IList m_source;
+        private DataView m_dataView;
+        private IList m_rows = new object[0];
+        private PropertyDescriptorCollection m_properties;
+        private int m_focusedRowHandle = InvalidRowHandle;
+        private GridColumn m_focusedColumn;
+        private readonly SortedSet<int> m_selected = new SortedSet<int>();
+        private string m_filter = string.Empty;
+        private bool m_filterEnabled = true;
+        private int m_updateCount, m_syncing;
+        private readonly Dictionary<int, Dictionary<GridColumn, string>> m_columnErrors = new Dictionary<int, Dictionary<GridColumn, string>>();
+
+        protected ColumnView()
+        {
+            Columns = new GridColumnCollection(this);
+            SortInfo = new GridColumnSortInfoCollection(this);
+        }
+
+        public GridColumnCollection Columns { get; private set; }
+        public GridColumnSortInfoCollection SortInfo { get; private set; }
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
+        public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
+        public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
+        public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
+        public override DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
+        public object EditingValue { get; set; }
+        public bool IsEditing => GridControl != null && GridControl.Table.IsCurrentCellInEditMode;
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
+        public event EventHandler SelectionChanged;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CellValueChangedEventHandler CellValueChanging;
+        public event ValidateRowEventHandler ValidateRow;
+        public event InvalidRowExceptionEventHandler InvalidRowException;
+        public event RowObjectEventHandler RowUpdated;
+        public event RowAllowEventHandler BeforeLeaveRow;
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler ShownEditor;
+        public event EventHandler HiddenEditor;
+        public event EventHandler ColumnFilterChanged;
+        public event EventHandler DataSourceChanged;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
+        public event DevExpress.XtraGrid.Views.Grid.InitNewRowEventHandler InitNewRow;
+        public event CustomRowCellEditEventHandler CustomRowCellEdit;
+
+        // ---- rows
+
+        /// <summary>Takes the grid's list: a DataTable/DataView gets a private DataView for sorting and filtering.</summary>
+        internal void Attach(IList source)
+        {
+            m_source = source;
+            m_dataView = null;
+            var dv = source as DataView;
+            if (dv != null)
+            {
+                m_dataView = new DataView(dv.Table, dv.RowFilter, dv.Sort, dv.RowStateFilter);
+                m_dataView.AllowNew = dv.AllowNew;
+                m_rows = m_dataView;
+            }
+            else
+            {
+                m_rows = source ?? new object[0];
+            }
+            m_properties = source == null ? new PropertyDescriptorCollection(null) : ListBindingHelper.GetListItemProperties(source);
+            if (Columns.Count == 0 && source != null) PopulateColumns();
+            ApplyFilterAndSort();
+            m_selected.Clear();
+            BuildTable();
+            int prev = m_focusedRowHandle;
+            m_focusedRowHandle = InvalidRowHandle;
+            SetFocusedRow(RowCount > 0 ? 0 : InvalidRowHandle, prev, true);
+            DataSourceChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal override void Detach() { var grid = GridControl; if (grid != null) { grid.Table.DataSource = null; grid.Table.Columns.Clear(); } }
+
+        public object DataSource => m_source;
+        public int RowCount => m_rows.Count;
+        public override int DataRowCount => m_rows.Count;
+        public int SelectedRowsCount => GetSelectedRows().Length;
+
+        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < m_rows.Count;
+        public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
+        public bool IsGroupRow(int rowHandle) => false;
+        public bool IsNewItemRow(int rowHandle) => false;
+        public bool IsFirstRow => m_focusedRowHandle == 0;
+        public bool IsLastRow => m_focusedRowHandle == m_rows.Count - 1;
+        public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle);
+        public int GetVisibleIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
+        public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : InvalidRowHandle;
+        public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < m_rows.Count ? visibleIndex + 1 : InvalidRowHandle;
+
+        public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? m_rows[rowHandle] : null;
+        public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
+        public object GetFocusedRow() => GetRow(m_focusedRowHandle);
+        public DataRow GetFocusedDataRow() => GetDataRow(m_focusedRowHandle);
+
+        /// <summary>Index of a row in the data source list (the grid's DataSource), -1 if none.</summary>
+        public int GetDataSourceRowIndex(int rowHandle)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null || m_source == null) return -1;
+            if (m_dataView == null) return rowHandle;
+            var dataRow = ((DataRowView)row).Row;
+            for (int i = 0; i < m_source.Count; i++) if (((DataRowView)m_source[i]).Row == dataRow) return i;
+            return -1;
+        }
+
+        public int ViewRowHandleToDataSourceIndex(int rowHandle) => GetDataSourceRowIndex(rowHandle);
+        public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(m_focusedRowHandle);
+
+        /// <summary>Row handle of the data source row at <paramref name="dataSourceIndex"/>, or InvalidRowHandle.</summary>
+        public int GetRowHandle(int dataSourceIndex)
+        {
+            if (m_source == null || dataSourceIndex < 0 || dataSourceIndex >= m_source.Count) return InvalidRowHandle;
+            if (m_dataView == null) return dataSourceIndex;
+            var dataRow = ((DataRowView)m_source[dataSourceIndex]).Row;
+            for (int i = 0; i < m_rows.Count; i++) if (((DataRowView)m_rows[i]).Row == dataRow) return i;
+            return InvalidRowHandle;
+        }
+
+        private PropertyDescriptor Property(string fieldName) => fieldName == null || m_properties == null ? null : m_properties.Find(fieldName, true);
+
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null) return null;
+            var drv = row as DataRowView;
+            if (drv != null) return drv.Row.Table.Columns.Contains(fieldName) ? drv.Row[fieldName] : null;
+            return Property(fieldName)?.GetValue(row);
+        }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
+        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(m_focusedRowHandle, fieldName);
+        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(m_focusedRowHandle, column);
+        public object GetFocusedValue() => GetRowCellValue(m_focusedRowHandle, FocusedColumn);
+
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        {
+            if (column == null) return string.Empty;
+            var value = GetRowCellValue(rowHandle, column);
+            string text = value == null || value is DBNull ? string.Empty : column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value) : Convert.ToString(value);
+            if (CustomColumnDisplayText != null)
+            {
+                var e = new CustomColumnDisplayTextEventArgs(column, value, text, GetDataSourceRowIndex(rowHandle));
+                CustomColumnDisplayText(this, e);
+                text = e.DisplayText;
+            }
+            return text;
+        }
+
+        public string GetRowCellDisplayText(int rowHandle, string fieldName) => GetRowCellDisplayText(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName });
+        public string GetFocusedRowCellDisplayText(GridColumn column) => GetRowCellDisplayText(m_focusedRowHandle, column);
+        public string GetFocusedRowCellDisplayText(string fieldName) => GetRowCellDisplayText(m_focusedRowHandle, fieldName);
+        public string GetFocusedDisplayText() => GetRowCellDisplayText(m_focusedRowHandle, FocusedColumn);
+
+        /// <summary>Writes a cell to the source row and raises CellValueChanged.</summary>
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null) return;
+            var column = Columns[fieldName];
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            var drv = row as DataRowView;
+            if (drv != null) drv.Row[fieldName] = value ?? DBNull.Value;
+            else Property(fieldName)?.SetValue(row, value);
+            GridControl?.Table.InvalidateRow(rowHandle < (GridControl?.Table.RowCount ?? 0) ? rowHandle : 0);
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+        }
+
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value) { if (column != null) SetRowCellValue(rowHandle, column.FieldName, value); }
+        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(m_focusedRowHandle, fieldName, value); }
+        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(m_focusedRowHandle, column, value); }
+        public void SetFocusedValue(object value) { SetRowCellValue(m_focusedRowHandle, FocusedColumn, value); }
+        public void SetFocusedRowModified() { }
+
+        // ---- focus
+
+        public int FocusedRowHandle
+        {
+            get { return m_focusedRowHandle; }
+            set { SetFocusedRow(IsValidRowHandle(value) ? value : (m_rows.Count > 0 && value >= m_rows.Count ? m_rows.Count - 1 : InvalidRowHandle), m_focusedRowHandle, false); }
+        }
+
+        /// <summary>Moves the focus; BeforeLeaveRow may refuse; FocusedRowChanged reports a change.</summary>
+        private void SetFocusedRow(int handle, int prev, bool force)
+        {
+            if (handle == m_focusedRowHandle && !force) return;
+            if (BeforeLeaveRow != null && IsValidRowHandle(m_focusedRowHandle) && handle != m_focusedRowHandle)
+            {
+                var allow = new RowAllowEventArgs(m_focusedRowHandle, true);
+                BeforeLeaveRow(this, allow);
+                if (!allow.Allow) return;
+            }
+            m_focusedRowHandle = handle;
+            if (!OptionsSelection.MultiSelect || m_selected.Count <= 1)
+            {
+                m_selected.Clear();
+                if (IsValidRowHandle(handle)) m_selected.Add(handle);
+            }
+            SyncTableFocus();
+            if (prev != handle || force) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, handle));
+        }
+
+        public GridColumn FocusedColumn
+        {
+            get { return m_focusedColumn ?? Columns.FirstOrDefault(c => c.Visible); }
+            set
+            {
+                if (m_focusedColumn == value) return;
+                var prev = m_focusedColumn;
+                m_focusedColumn = value;
+                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, value));
+            }
+        }
+
+        public void MoveFirst() { FocusedRowHandle = 0; }
+        public void MoveLast() { FocusedRowHandle = m_rows.Count - 1; }
+        public void MoveLastVisible() { MoveLast(); }
+        public void MoveNext() { if (m_focusedRowHandle + 1 < m_rows.Count) FocusedRowHandle = m_focusedRowHandle + 1; }
+        public void MovePrev() { if (m_focusedRowHandle > 0) FocusedRowHandle = m_focusedRowHandle - 1; }
+        public void MoveBy(int delta) { FocusedRowHandle = Math.Max(0, Math.Min(m_rows.Count - 1, m_focusedRowHandle + delta)); }
+        public void MakeRowVisible(int rowHandle) { MakeRowVisible(rowHandle, false); }
+        public void MakeRowVisible(int rowHandle, bool invalidate)
+        {
+            var table = GridControl?.Table;
+            if (table != null && rowHandle >= 0 && rowHandle < table.RowCount) table.FirstDisplayedScrollingRowIndex = rowHandle;
+        }
+
+        /// <summary>First row whose text in <paramref name="column"/> equals <paramref name="text"/>.</summary>
+        public int LocateByDisplayText(int startRowHandle, GridColumn column, string text)
+        {
+            for (int i = Math.Max(0, startRowHandle); i < m_rows.Count; i++) if (GetRowCellDisplayText(i, column) == text) return i;
+            return InvalidRowHandle;
+        }
+
+        public int LocateByValue(string fieldName, object value)
+        {
+            for (int i = 0; i < m_rows.Count; i++) if (Equals(GetRowCellValue(i, fieldName), value)) return i;
+            return InvalidRowHandle;
+        }
+
+        // ---- selection
+
+        public int[] GetSelectedRows() => m_selected.Where(IsValidRowHandle).ToArray();
+        public bool IsRowSelected(int rowHandle) => m_selected.Contains(rowHandle);
+
+        public void SelectRow(int rowHandle)
+        {
+            if (!IsValidRowHandle(rowHandle)) return;
+            if (!OptionsSelection.MultiSelect) m_selected.Clear();
+            if (m_selected.Add(rowHandle) || !OptionsSelection.MultiSelect) { SyncTableSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
+        }
+
+        public void UnselectRow(int rowHandle) { if (m_selected.Remove(rowHandle)) { SyncTableSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); } }
+        public void ClearSelection() { if (m_selected.Count == 0) return; m_selected.Clear(); SyncTableSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
+        public void SelectAll() { if (!OptionsSelection.MultiSelect) return; for (int i = 0; i < m_rows.Count; i++) m_selected.Add(i); SyncTableSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
+        public void SelectRange(int start, int end) { for (int i = Math.Min(start, end); i <= Math.Max(start, end); i++) if (IsValidRowHandle(i)) m_selected.Add(i); SyncTableSelection(); SelectionChanged?.Invoke(this, EventArgs.Empty); }
+
+        // ---- editing rows
+
+        public void DeleteRow(int rowHandle)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null) return;
+            int prev = m_focusedRowHandle;
+            var drv = row as DataRowView;
+            if (drv != null) drv.Delete();
+            else if (!m_rows.IsFixedSize) m_rows.RemoveAt(rowHandle);
+            AfterRowsChanged(prev);
+        }
+
+        public void DeleteSelectedRows() { foreach (var h in GetSelectedRows().OrderByDescending(h => h)) DeleteRow(h); }
+
+        /// <summary>Adds a row to the source, focuses it and raises InitNewRow.</summary>
+        public void AddNewRow()
+        {
+            int prev = m_focusedRowHandle;
+            if (m_dataView != null)
+            {
+                var row = m_dataView.Table.NewRow();
+                InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(m_rows.Count));
+                m_dataView.Table.Rows.Add(row);
+            }
+            else if (m_source is IBindingList)
+            {
+                ((IBindingList)m_source).AddNew();
+            }
+            AfterRowsChanged(prev);
+            FocusedRowHandle = m_rows.Count - 1;
+            InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(m_focusedRowHandle));
+        }
+
+        private void AfterRowsChanged(int prev)
+        {
+            m_selected.Clear();
+            BuildTable();
+            int handle = m_rows.Count == 0 ? InvalidRowHandle : Math.Min(Math.Max(prev, 0), m_rows.Count - 1);
+            m_focusedRowHandle = InvalidRowHandle;
+            SetFocusedRow(handle, prev, true);
+        }
+
+        /// <summary>Validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
+        public override bool UpdateCurrentRow()
+        {
+            if (!IsValidRowHandle(m_focusedRowHandle)) return true;
+            var row = GetRow(m_focusedRowHandle);
+            var e = new ValidateRowEventArgs(m_focusedRowHandle, row);
+            ValidateRow?.Invoke(this, e);
+            if (!e.Valid)
+            {
+                var ex = new InvalidRowExceptionEventArgs(m_focusedRowHandle, row, e.ErrorText, null);
+                InvalidRowException?.Invoke(this, ex);
+                return false;
+            }
+            (row as DataRowView)?.EndEdit();
+            RowUpdated?.Invoke(this, new RowObjectEventArgs(m_focusedRowHandle, row));
+            return true;
+        }
+
+        public void CancelUpdateCurrentRow() { (GetFocusedRow() as DataRowView)?.CancelEdit(); RefreshData(); }
+        public override bool PostEditor() { var t = GridControl?.Table; if (t != null && t.IsCurrentCellInEditMode) t.EndEdit(); return true; }
+        public void CloseEditor() { PostEditor(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        public void HideEditor() { GridControl?.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
+
+        public override void ShowEditor()
+        {
+            var e = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, e);
+            if (e.Cancel) return;
+            GridControl?.Table.BeginEdit(true);
+            ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void SetColumnError(GridColumn column, string errorText)
+        {
+            Dictionary<GridColumn, string> errors;
+            if (!m_columnErrors.TryGetValue(m_focusedRowHandle, out errors)) m_columnErrors[m_focusedRowHandle] = errors = new Dictionary<GridColumn, string>();
+            if (string.IsNullOrEmpty(errorText)) errors.Remove(column ?? new GridColumn()); else errors[column ?? new GridColumn()] = errorText;
+        }
+
+        public bool HasColumnErrors
+        {
+            get { Dictionary<GridColumn, string> e; return m_columnErrors.TryGetValue(m_focusedRowHandle, out e) && e.Count > 0; }
+        }
+
+        public string GetColumnError(GridColumn column)
+        {
+            Dictionary<GridColumn, string> e; string text;
+            return m_columnErrors.TryGetValue(m_focusedRowHandle, out e) && e.TryGetValue(column ?? new GridColumn(), out text) ? text : string.Empty;
+        }
+
+        public void ClearColumnErrors() { m_columnErrors.Remove(m_focusedRowHandle); }
+
+        // ---- refresh, filter, sort
+
+        public void BeginUpdate() { m_updateCount++; }
+        public void EndUpdate() { if (--m_updateCount <= 0) { m_updateCount = 0; BuildTable(); } }
+        public void BeginDataUpdate() { BeginUpdate(); }
+        public void EndDataUpdate() { EndUpdate(); RefreshData(); }
+        public void BeginSort() { BeginUpdate(); }
+        public void EndSort() { EndUpdate(); ApplyFilterAndSort(); }
+        public void BeginGrouping() { BeginUpdate(); }
+        public void EndGrouping() { EndUpdate(); }
+        public void EndSorting() { EndSort(); }
+        public void CancelUpdate() { m_updateCount = 0; }
+
+        /// <summary>Re-reads the source (rows added or removed there) keeping the focused handle where it can.</summary>
+        public override void RefreshData()
+        {
+            int prev = m_focusedRowHandle;
+            if (m_dataView == null && GridControl != null) m_rows = GridControl.ResolveList() ?? m_rows;
+            ApplyFilterAndSort();
+            GridControl?.Table.Refresh();
+            if (!IsValidRowHandle(prev)) { m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? Math.Min(Math.Max(prev, 0), m_rows.Count - 1) : InvalidRowHandle, prev, true); }
+        }
+
+        public void RefreshRow(int rowHandle) { var t = GridControl?.Table; if (t != null && rowHandle >= 0 && rowHandle < t.RowCount) t.InvalidateRow(rowHandle); }
+        public void RefreshRowCell(int rowHandle, GridColumn column) { RefreshRow(rowHandle); }
+
+        public string ActiveFilterString
+        {
+            get { return m_filter; }
+            set { m_filter = value ?? string.Empty; ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+        }
+
+        public bool ActiveFilterEnabled
+        {
+            get { return m_filterEnabled; }
+            set { m_filterEnabled = value; ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+        }
+
+        public DevExpress.Data.Filtering.CriteriaOperator ActiveFilterCriteria
+        {
+            get { return string.IsNullOrEmpty(m_filter) ? null : DevExpress.Data.Filtering.CriteriaOperator.Parse(m_filter); }
+            set { ActiveFilterString = ReferenceEquals(value, null) ? string.Empty : value.ToString(); }
+        }
+
+        public ViewFilter ActiveFilter => new ViewFilter(this);
+        public void ShowFilterEditor(GridColumn column) { }
+        public void ClearColumnsFilter() { foreach (var c in Columns) c.FilterInfo = new ColumnFilterInfo(); ActiveFilterString = string.Empty; }
+
+        internal void ColumnFiltersChanged() { ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+        internal void SortChanged() { ApplyFilterAndSort(); }
+
+        /// <summary>The filter as a DataView row filter: the active filter and each column's filter, joined by AND.</summary>
+        internal string RowFilterExpression()
+        {
+            var parts = new List<string>();
+            if (m_filterEnabled && !string.IsNullOrEmpty(m_filter)) parts.Add(ToDataViewFilter(m_filter));
+            foreach (var c in Columns) if (c.FilterInfo != null && !string.IsNullOrEmpty(c.FilterInfo.FilterString)) parts.Add(ToDataViewFilter(c.FilterInfo.FilterString));
+            return string.Join(" AND ", parts.Select(p => "(" + p + ")"));
+        }
+
+        /// <summary>Turns the criteria functions DataView lacks (Contains, StartsWith, EndsWith, IsNull) into its syntax.</summary>
+        internal static string ToDataViewFilter(string criteria)
+        {
+            string s = criteria;
+            s = Regex.Replace(s, @"Contains\(\s*(\[[^\]]+\])\s*,\s*'((?:[^']|'')*)'\s*\)", "$1 LIKE '%$2%'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"StartsWith\(\s*(\[[^\]]+\])\s*,\s*'((?:[^']|'')*)'\s*\)", "$1 LIKE '$2%'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"EndsWith\(\s*(\[[^\]]+\])\s*,\s*'((?:[^']|'')*)'\s*\)", "$1 LIKE '%$2'", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"IsNullOrEmpty\(\s*(\[[^\]]+\])\s*\)", "($1 IS NULL OR $1 = '')", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"IsNull\(\s*(\[[^\]]+\])\s*\)", "$1 IS NULL", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"\bIs\s+Null\b", "IS NULL", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"(?<![<>!])==", "=");
+            s = s.Replace("!=", "<>").Replace("&&", " AND ").Replace("||", " OR ");
+            return s;
+        }
+
+        private void ApplyFilterAndSort()
+        {
+            if (m_dataView == null) return;
+            var sort = string.Join(", ", SortInfo.Select(s => "[" + s.Column.FieldName + "]" + (s.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : "")));
+            try
+            {
+                m_dataView.RowFilter = RowFilterExpression();
+            }
+            catch (Exception ex) when (ex is EvaluateException || ex is SyntaxErrorException)
+            {
+                // a criteria DataView cannot read leaves the rows unfiltered, as an unknown filter
+                m_dataView.RowFilter = string.Empty;
+            }
+            if (sort.Length > 0) m_dataView.Sort = sort;
+            if (m_focusedRowHandle >= m_rows.Count) { int prev = m_focusedRowHandle; m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? m_rows.Count - 1 : InvalidRowHandle, prev, true); }
+        }
+
+        public void PopulateColumns()
+        {
+            Columns.Clear();
+            if (m_properties == null) return;
+            int index = 0;
+            foreach (PropertyDescriptor p in m_properties)
+            {
+                if (typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue;
+                var column = CreateColumn();
+                column.FieldName = p.Name;
+                column.Caption = p.DisplayName;
+                column.Name = "col" + p.Name;
+                column.VisibleIndex = index++;
+                Columns.Add(column);
+            }
+        }
+
+        internal virtual GridColumn CreateColumn() => new GridColumn();
+
+        public void PopulateColumns(object dataSource) { PopulateColumns(); }
+        public void BestFitColumns() { GridControl?.Table.AutoResizeColumns(); }
+        public GridColumn GetColumnByFieldName(string fieldName) => Columns[fieldName];
+
+        // ---- the DataGridView
+
+        internal void ColumnsChanged() { BuildTable(); }
+
+        /// <summary>Shows the rows on the grid's DataGridView with one column per visible GridColumn.</summary>
+        internal void BuildTable()
+        {
+            var grid = GridControl;
+            if (grid == null || grid.MainView != this || m_updateCount > 0) return;
+            var table = grid.Table;
+            m_syncing++;
+            try
+            {
+                Unhook(table);
+                table.DataSource = null;
+                table.Columns.Clear();
+                foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+                {
+                    var type = Property(c.FieldName)?.PropertyType ?? typeof(string);
+                    DataGridViewColumn col = type == typeof(bool) ? new DataGridViewCheckBoxColumn()
+                        : type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
+                        : new DataGridViewTextBoxColumn();
+                    col.DataPropertyName = c.FieldName;
+                    col.HeaderText = c.GetCaption();
+                    col.Name = c.Name ?? c.FieldName;
+                    col.Tag = c;
+                    if (c.Width > 0) col.Width = c.Width;
+                    col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
+                    col.SortMode = c.OptionsColumn.AllowSort ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+                    if (c.DisplayFormat != null && !string.IsNullOrEmpty(c.DisplayFormat.FormatString)) col.DefaultCellStyle.Format = c.DisplayFormat.FormatString;
+                    table.Columns.Add(col);
+                }
+                table.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
+                table.MultiSelect = OptionsSelection.MultiSelect;
+                table.DataSource = m_rows;
+                Hook(table);
+            }
+            finally { m_syncing--; }
+            SyncTableFocus();
+        }
+
+        private void Hook(DataGridView t)
+        {
+            t.CurrentCellChanged += Table_CurrentCellChanged;
+            t.SelectionChanged += Table_SelectionChanged;
+            t.CellValueChanged += Table_CellValueChanged;
+            t.CellBeginEdit += Table_CellBeginEdit;
+            t.RowValidating += Table_RowValidating;
+            t.CellMouseClick += Table_CellMouseClick;
+            t.DoubleClick += Table_DoubleClick;
+            t.Click += Table_Click;
+            t.MouseDown += Table_MouseDown;
+            t.MouseUp += Table_MouseUp;
+            t.KeyDown += Table_KeyDown;
+            t.KeyUp += Table_KeyUp;
+            t.DataError += Table_DataError;
+            t.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
+        }
+
+        private void Unhook(DataGridView t)
+        {
+            t.CurrentCellChanged -= Table_CurrentCellChanged;
+            t.SelectionChanged -= Table_SelectionChanged;
+            t.CellValueChanged -= Table_CellValueChanged;
+            t.CellBeginEdit -= Table_CellBeginEdit;
+            t.RowValidating -= Table_RowValidating;
+            t.CellMouseClick -= Table_CellMouseClick;
+            t.DoubleClick -= Table_DoubleClick;
+            t.Click -= Table_Click;
+            t.MouseDown -= Table_MouseDown;
+            t.MouseUp -= Table_MouseUp;
+            t.KeyDown -= Table_KeyDown;
+            t.KeyUp -= Table_KeyUp;
+            t.DataError -= Table_DataError;
+            t.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
+        }
+
+        private void SyncTableFocus()
+        {
+            var t = GridControl?.Table;
+            if (t == null || GridControl.MainView != this || t.RowCount != m_rows.Count || t.ColumnCount == 0) return;
+            m_syncing++;
+            try
+            {
+                if (IsValidRowHandle(m_focusedRowHandle))
+                {
+                    var col = t.CurrentCell?.ColumnIndex ?? t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index;
+                    if (t.CurrentCell == null || t.CurrentCell.RowIndex != m_focusedRowHandle) t.CurrentCell = t.Rows[m_focusedRowHandle].Cells[col];
+                }
+                SyncTableSelection();
+            }
+            catch (InvalidOperationException) { }
+            finally { m_syncing--; }
+        }
+
+        private void SyncTableSelection()
+        {
+            var t = GridControl?.Table;
+            if (t == null || GridControl.MainView != this || t.RowCount != m_rows.Count) return;
+            m_syncing++;
+            try { foreach (DataGridViewRow r in t.Rows) r.Selected = m_selected.Contains(r.Index); }
+            finally { m_syncing--; }
+        }
+
+        private void Table_CurrentCellChanged(object sender, EventArgs e)
+        {
+            if (m_syncing > 0) return;
+            var cell = ((DataGridView)sender).CurrentCell;
+            if (cell == null) return;
+            FocusedColumn = ((DataGridView)sender).Columns[cell.ColumnIndex].Tag as GridColumn;
+            if (cell.RowIndex != m_focusedRowHandle) SetFocusedRow(cell.RowIndex, m_focusedRowHandle, false);
+        }
+
+        private void Table_SelectionChanged(object sender, EventArgs e)
+        {
+            if (m_syncing > 0) return;
+            m_selected.Clear();
+            foreach (DataGridViewRow r in ((DataGridView)sender).SelectedRows) m_selected.Add(r.Index);
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void Table_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (m_syncing > 0 || e.RowIndex < 0) return;
+            var column = ((DataGridView)sender).Columns[e.ColumnIndex].Tag as GridColumn;
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+        }
+
+        private void Table_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            var args = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, args);
+            e.Cancel = args.Cancel;
+            if (!args.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void Table_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            if (m_syncing > 0 || ValidateRow == null || !IsValidRowHandle(e.RowIndex)) return;
+            var row = GetRow(e.RowIndex);
+            var drv = row as DataRowView;
+            if (drv != null && !drv.IsEdit) return;
+            var args = new ValidateRowEventArgs(e.RowIndex, row);
+            ValidateRow(this, args);
+            if (args.Valid) { RowUpdated?.Invoke(this, new RowObjectEventArgs(e.RowIndex, row)); return; }
+            var ex = new InvalidRowExceptionEventArgs(e.RowIndex, row, args.ErrorText, null);
+            InvalidRowException?.Invoke(this, ex);
+            if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
+            e.Cancel = ex.ExceptionMode != DevExpress.XtraEditors.Controls.ExceptionMode.Ignore;
+        }
+
+        private void Table_DataError(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; }
+
+        private void Table_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            var column = ((DataGridView)sender).Columns[e.ColumnIndex].Tag as GridColumn;
+            if (column == null || m_dataView == null || !column.OptionsColumn.AllowSort) return;
+            // the DataGridView sorted its DataView; keep the view's sort info in step
+            var order = column.SortOrder == DevExpress.Data.ColumnSortOrder.Ascending ? DevExpress.Data.ColumnSortOrder.Descending : DevExpress.Data.ColumnSortOrder.Ascending;
+            SortInfo.ClearAndAddRange(new[] { new GridColumnSortInfo(column, order) });
+        }
+
+        internal virtual void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e) { }
+        private void Table_DoubleClick(object sender, EventArgs e) { RaiseDoubleClick(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)); }
+        private void Table_Click(object sender, EventArgs e) { RaiseClick(e); }
+        private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }
+        private void Table_MouseUp(object sender, MouseEventArgs e) { RaiseMouseUp(e); }
+        private void Table_KeyDown(object sender, KeyEventArgs e) { RaiseKeyDown(e); }
+        private void Table_KeyUp(object sender, KeyEventArgs e) { RaiseKeyUp(e); }
+
+        // ---- print and export of the visible columns and rows
+
+        /// <summary>The visible columns' captions and each row's display texts, as exports write them.</summary>
+        public DevExpress.XtraPrinting.TableData GetExportData()
+        {
+            var columns = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+            var data = new DevExpress.XtraPrinting.TableData(columns.Select(c => c.GetCaption()).ToArray());
+            for (int i = 0; i < RowCount; i++) data.Rows.Add(columns.Select(c => GetRowCellDisplayText(i, c)).ToArray());
+            return data;
+        }
+
+        public void ExportToXls(string path) { DevExpress.XtraPrinting.TableExporter.ExportToXlsx(GetExportData(), path); }
+        public void ExportToXlsx(string path) { DevExpress.XtraPrinting.TableExporter.ExportToXlsx(GetExportData(), path); }
+        public void ExportToPdf(string path) { DevExpress.XtraPrinting.TableExporter.ExportToPdf(GetExportData(), path); }
+        public void ExportToRtf(string path) { DevExpress.XtraPrinting.TableExporter.ExportToRtf(GetExportData(), path); }
+        public void ExportToHtml(string path) { DevExpress.XtraPrinting.TableExporter.ExportToHtml(GetExportData(), path); }
+        public void ExportToCsv(string path) { DevExpress.XtraPrinting.TableExporter.ExportToCsv(GetExportData(), path, ","); }
+        public void ExportToText(string path) { DevExpress.XtraPrinting.TableExporter.ExportToCsv(GetExportData(), path, "\t"); }
+        public void ExportToText(string path, DevExpress.XtraPrinting.TextExportOptions options) { DevExpress.XtraPrinting.TableExporter.ExportToCsv(GetExportData(), path, options?.Separator ?? "\t"); }
+        public void ExportToXls(string path, DevExpress.XtraPrinting.XlsExportOptions options) { ExportToXls(path); }
+        public void ExportToXlsx(string path, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportToXlsx(path); }
+        public void ExportToPdf(string path, DevExpress.XtraPrinting.PdfExportOptions options) { ExportToPdf(path); }
+        public void ShowPrintPreview() { DevExpress.XtraPrinting.TableExporter.ShowPreview(GetExportData(), ViewCaption); }
+        public void Print() { DevExpress.XtraPrinting.TableExporter.Print(GetExportData(), ViewCaption); }
+        public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
+    }
+
+    /// <summary>The active filter of a view as a set of column filters.</summary>
+    public class ViewFilter
+    {
+        private readonly ColumnView m_view;
+        internal ViewFilter(ColumnView view) { m_view = view; }
+        public void Clear() { m_view.ClearColumnsFilter(); }
+        public bool IsEmpty => string.IsNullOrEmpty(m_view.RowFilterExpression());
+        public string Expression => m_view.ActiveFilterString;
+        public void NonColumnFilter(string filter) { m_view.ActiveFilterString = filter; }
+        public void Add(GridColumn column, ColumnFilterInfo info) { column.FilterInfo = info; }
+    }
+}

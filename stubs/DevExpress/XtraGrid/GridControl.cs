@@ -1,0 +1,143 @@
+// Stand-in for DevExpress XtraGrid (not the real library): a grid control showing the rows of its DataSource on a WinForms DataGridView.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+    public class ViewRepositoryCollection : Collection<BaseView>
+    {
+        private readonly GridControl m_grid;
+        internal ViewRepositoryCollection(GridControl grid) { m_grid = grid; }
+        public void AddRange(BaseView[] views) { foreach (var v in views) Add(v); }
+        protected override void InsertItem(int index, BaseView view) { if (Contains(view)) return; base.InsertItem(index, view); view.SetGridControl(m_grid); }
+    }
+
+    public class GridLevelNode
+    {
+        public string RelationName { get; set; }
+        public BaseView LevelTemplate { get; set; }
+    }
+
+    public class GridLevelTree
+    {
+        public List<GridLevelNode> Nodes { get; } = new List<GridLevelNode>();
+    }
+
+    /// <summary>Holds views over a data source; the main view draws the rows on a DataGridView filling the control.</summary>
+    public class GridControl : UserControl, ISupportInitialize, DevExpress.XtraPrinting.ITableDataSource
+    {
+        private object m_dataSource;
+        private string m_dataMember = string.Empty;
+        public const int InvalidRowHandle = -2147483648;
+        public const int NewItemRowHandle = -2147483647;
+        private BaseView m_mainView;
+        private int m_init;
+        internal readonly DataGridView Table;
+
+        public GridControl()
+        {
+            ViewCollection = new ViewRepositoryCollection(this);
+            Table = new DataGridView
+            {
+                Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 24, MultiSelect = false,
+                BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None
+            };
+            Controls.Add(Table);
+        }
+
+        public ViewRepositoryCollection ViewCollection { get; private set; }
+        public GridLevelTree LevelTree { get; } = new GridLevelTree();
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+        public DevExpress.XtraEditors.Repository.PersistentRepository ExternalRepository { get; set; }
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+        public bool UseEmbeddedNavigator { get; set; }
+        public bool ShowOnlyPredefinedDetails { get; set; }
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
+        public BaseView DefaultView => m_mainView;
+        public BaseView FocusedView { get { return m_mainView; } set { if (value != null) MainView = value; } }
+        public object EmbeddedNavigator { get; } = new object();
+        public ViewRepositoryCollection Views => ViewCollection;
+        public object MenuManager { get; set; }
+        public bool IsPrintingAvailable => true;
+
+        public BaseView MainView
+        {
+            get { return m_mainView; }
+            set
+            {
+                if (m_mainView == value) return;
+                m_mainView?.Detach();
+                m_mainView = value;
+                if (value != null) { ViewCollection.Add(value); value.SetGridControl(this); }
+                Bind();
+            }
+        }
+
+        public object DataSource
+        {
+            get { return m_dataSource; }
+            set { m_dataSource = value; Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
+        }
+
+        public string DataMember
+        {
+            get { return m_dataMember; }
+            set { m_dataMember = value ?? string.Empty; Bind(); }
+        }
+
+        public new event EventHandler DataSourceChanged;
+
+        public void BeginInit() { m_init++; }
+        public void EndInit() { if (--m_init <= 0) { m_init = 0; Bind(); } }
+        public void BeginUpdate() { m_init++; }
+        public void EndUpdate() { EndInit(); }
+        public void ForceInitialize() { Bind(); }
+        public void RefreshDataSource() { Bind(); }
+
+        /// <summary>Resolves DataSource/DataMember to a list (a DataTable becomes its default view).</summary>
+        internal IList ResolveList()
+        {
+            if (m_dataSource == null) return null;
+            var list = ListBindingHelper.GetList(m_dataSource, m_dataMember) as IList;
+            if (list == null && m_dataSource is DataTable) list = ((DataTable)m_dataSource).DefaultView;
+            return list;
+        }
+
+        internal void Bind()
+        {
+            if (m_init > 0) return;
+            var view = m_mainView as ColumnView;
+            if (view != null) view.Attach(ResolveList());
+        }
+
+        public DevExpress.XtraGrid.Views.Base.ViewInfo.BaseHitInfo GetViewAt(Point p) => null;
+
+        public void ShowPrintPreview() { (m_mainView as ColumnView)?.ShowPrintPreview(); }
+        public void Print() { (m_mainView as ColumnView)?.Print(); }
+        public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
+        public void ExportToXls(string path) { ExportView().ExportToXls(path); }
+        public void ExportToXlsx(string path) { ExportView().ExportToXlsx(path); }
+        public void ExportToPdf(string path) { ExportView().ExportToPdf(path); }
+        public void ExportToRtf(string path) { ExportView().ExportToRtf(path); }
+        public void ExportToHtml(string path) { ExportView().ExportToHtml(path); }
+        public void ExportToCsv(string path) { ExportView().ExportToCsv(path); }
+        public void ExportToText(string path) { ExportView().ExportToText(path); }
+        public void ExportToXls(string path, DevExpress.XtraPrinting.XlsExportOptions options) { ExportView().ExportToXls(path); }
+        public void ExportToXlsx(string path, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportView().ExportToXlsx(path); }
+        public void ExportToPdf(string path, DevExpress.XtraPrinting.PdfExportOptions options) { ExportView().ExportToPdf(path); }
+        public void ExportToText(string path, DevExpress.XtraPrinting.TextExportOptions options) { ExportView().ExportToText(path, options); }
+        public void ExportToCsv(string path, DevExpress.XtraPrinting.CsvExportOptions options) { ExportView().ExportToCsv(path); }
+
+        private ColumnView ExportView() => (ColumnView)m_mainView;
+
+        public DevExpress.XtraPrinting.TableData GetExportData() => (m_mainView as ColumnView)?.GetExportData() ?? new DevExpress.XtraPrinting.TableData(new string[0]);
+    }
+}
