@@ -143,7 +143,7 @@ namespace ELBETO.AsureID.Common
                         // A boolean is filtered by its displayed text ('Yes', 'True' and so on per
                         // fld.Format), but the database stores a key value. Only the top-level
                         // operator is examined here.
-                        if ((int)fld.FieldType == DataFieldType.BOOLEAN)
+                        if (fld.FieldType == DataFieldType.BOOLEAN)
                         {
                             if (criteriaOperator is BinaryOperator)
                             {
@@ -345,7 +345,7 @@ namespace ELBETO.AsureID.Common
                         // The '#' date delimiters are turned into single quotes for every provider
                         // except Jet, FoxPro and Oracle ODBC. This replaces every '#' in the whole
                         // filter, including any inside text values.
-                        if (((int)fld.FieldType == DataFieldType.DATE_TIME))
+                        if ((fld.FieldType == DataFieldType.DATE_TIME))
                         {
                             //add quotes
                             if (fld.DataSource.ProviderType != DataSource.ProviderTypeEnum.JET &&
@@ -357,7 +357,7 @@ namespace ELBETO.AsureID.Common
 
 
                             //Oracle Native dates work with to_date function.
-                            if (((int)fld.FieldType == DataFieldType.DATE_TIME) &&
+                            if ((fld.FieldType == DataFieldType.DATE_TIME) &&
                                 fld.DataSource.ProviderType == DataSource.ProviderTypeEnum.ORACLE)
                             {
                                 // This depends on the quotes added just above. It expects a fixed
@@ -399,7 +399,7 @@ namespace ELBETO.AsureID.Common
                         }
 
                         //adjust is null comparison for streams
-                        if ((int)fld.FieldType == DataFieldType.STREAM)
+                        if (fld.FieldType == DataFieldType.STREAM)
                         {        
                             // These texts cover only the spacing shown. A comparison written any
                             // other way is left as it is.

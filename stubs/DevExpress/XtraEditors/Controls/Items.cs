@@ -70,7 +70,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void AddRange(System.Collections.ICollection items)
         {
-            AddRange(items.Cast<object>().ToArray());
+            base.AddRange(items.Cast<object>().ToArray());
         }
     }
 
