@@ -83,7 +83,7 @@ namespace DevExpress.XtraBars.Ribbon
             PageHeaderItemLinks = new BarItemLinkCollection(this);
             Toolbar = new RibbonQuickAccessToolbar(this);
             Dock = DockStyle.Top;
-            Height = 140;
+            Height = 150;
             Controls.Add(m_tabs);
             Controls.Add(m_header);
             m_tabs.SelectedIndexChanged += (s, e) =>
@@ -291,7 +291,7 @@ namespace DevExpress.XtraBars.Ribbon
                     if (!tabsByText.TryGetValue(page.Text ?? string.Empty, out tab))
                     {
                         tab = new TabPage(page.Text) { Tag = page };
-                        tab.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true });
+                        tab.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false });
                         tabsByText[page.Text ?? string.Empty] = tab;
                         m_tabPages[tab] = page;
                         m_tabs.TabPages.Add(tab);

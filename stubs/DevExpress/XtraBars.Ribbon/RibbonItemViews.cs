@@ -8,7 +8,7 @@ namespace DevExpress.XtraBars.Ribbon
     /// <summary>Makes the controls of a page group and keeps them in step with their items.</summary>
     internal static class RibbonItemViews
     {
-        private const int GroupHeight = 96;
+        private const int GroupHeight = 90;
 
         public static Control CreateGroupBox(RibbonControl ribbon, RibbonPageGroup group)
         {

@@ -176,8 +176,8 @@ namespace DevExpress.XtraBars
     /// <summary>An item that lists strings; a click on one raises ListItemClick with its index.</summary>
     public class BarListItem : BarItem
     {
-        public BarListItem() { Strings = new List<string>(); }
-        public List<string> Strings { get; private set; }
+        public BarListItem() { Strings = new BarListStrings(); }
+        public BarListStrings Strings { get; private set; }
         public int ItemIndex { get; set; } = -1;
         public bool ShowChecks { get; set; }
         public MenuDrawMode MenuDrawMode { get; set; }
@@ -188,6 +188,12 @@ namespace DevExpress.XtraBars
             ItemIndex = index;
             ListItemClick?.Invoke(this, new ListItemClickEventArgs(this, index));
         }
+    }
+
+    /// <summary>The entries of a list item; the designer adds them as objects.</summary>
+    public class BarListStrings : System.Collections.ObjectModel.Collection<string>
+    {
+        public void AddRange(object[] items) { foreach (var i in items) Add(Convert.ToString(i)); }
     }
 
     public class BarToolbarsListItem : BarItem { }

@@ -154,7 +154,13 @@ namespace DevExpress.XtraBars
     {
         public BarAndDockingController() { }
         public BarAndDockingController(IContainer container) { container?.Add(this); }
-        public object PropertiesBar { get; } = new object();
+        public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();
+    }
+
+    public class BarManagerProperties
+    {
+        public bool AllowLinkLighting { get; set; } = true;
+        public bool AllowDisabledItemHint { get; set; }
     }
 
     /// <summary>A strip of item links (toolbar, main menu or status bar).</summary>
@@ -237,7 +243,7 @@ namespace DevExpress.XtraBars
     {
         private ToolStripDropDown m_dropDown;
 
-        public PopupControlContainer() { Visible = false; BorderStyle = BorderStyle.FixedSingle; }
+        public PopupControlContainer() { Visible = false; base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
         public PopupControlContainer(IContainer container) : this() { container?.Add(this); }
 
         public BarManager Manager { get; set; }
@@ -246,6 +252,7 @@ namespace DevExpress.XtraBars
         public bool ShowSizeGrip { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public event EventHandler Popup;
         public event EventHandler CloseUp;
 

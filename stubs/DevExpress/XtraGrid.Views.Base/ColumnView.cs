@@ -541,12 +541,30 @@ namespace DevExpress.XtraGrid.Views.Base
             if (m_focusedRowHandle >= m_rows.Count) { int prev = m_focusedRowHandle; m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? m_rows.Count - 1 : InvalidRowHandle, prev, true); }
         }
 
-        public void PopulateColumns()
+        public void PopulateColumns() { PopulateColumns(m_properties); }
+
+        /// <summary>One visible column per field of <paramref name="dataSource"/> (a table, view or list).</summary>
+        public void PopulateColumns(object dataSource)
+        {
+            var list = dataSource as DataTable != null ? ((DataTable)dataSource).DefaultView : dataSource;
+            PopulateColumns(list == null ? null : ListBindingHelper.GetListItemProperties(list));
+        }
+
+        private void PopulateColumns(PropertyDescriptorCollection properties)
+        {
+            m_updateCount++;
+            try { AddColumns(properties); }
+            finally { m_updateCount--; }
+            BuildTable();
+        }
+
+        private void AddColumns(PropertyDescriptorCollection properties)
         {
             Columns.Clear();
-            if (m_properties == null) return;
+            if (properties == null) return;
+            if (m_properties == null || m_properties.Count == 0) m_properties = properties;
             int index = 0;
-            foreach (PropertyDescriptor p in m_properties)
+            foreach (PropertyDescriptor p in properties)
             {
                 if (typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue;
                 var column = CreateColumn();
@@ -560,13 +578,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual GridColumn CreateColumn() => new GridColumn();
 
-        public void PopulateColumns(object dataSource) { PopulateColumns(); }
         public void BestFitColumns() { GridControl?.Table.AutoResizeColumns(); }
         public GridColumn GetColumnByFieldName(string fieldName) => Columns[fieldName];
 
         // ---- the DataGridView
 
         internal void ColumnsChanged() { BuildTable(); }
+
+        /// <summary>Whether the columns share the grid's width.</summary>
+        internal virtual bool AutoFillColumns => true;
 
         /// <summary>Shows the rows on the grid's DataGridView with one column per visible GridColumn.</summary>
         internal void BuildTable()
@@ -592,10 +612,11 @@ namespace DevExpress.XtraGrid.Views.Base
                     col.Tag = c;
                     if (c.Width > 0) col.Width = c.Width;
                     col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
-                    col.SortMode = c.OptionsColumn.AllowSort ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+                    col.SortMode = c.OptionsColumn.AllowSort != DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
                     if (c.DisplayFormat != null && !string.IsNullOrEmpty(c.DisplayFormat.FormatString)) col.DefaultCellStyle.Format = c.DisplayFormat.FormatString;
                     table.Columns.Add(col);
                 }
+                table.AutoSizeColumnsMode = AutoFillColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 table.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
                 table.MultiSelect = OptionsSelection.MultiSelect;
                 table.DataSource = m_rows;
@@ -720,7 +741,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Table_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             var column = ((DataGridView)sender).Columns[e.ColumnIndex].Tag as GridColumn;
-            if (column == null || m_dataView == null || !column.OptionsColumn.AllowSort) return;
+            if (column == null || m_dataView == null || column.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False) return;
             // the DataGridView sorted its DataView; keep the view's sort info in step
             var order = column.SortOrder == DevExpress.Data.ColumnSortOrder.Ascending ? DevExpress.Data.ColumnSortOrder.Descending : DevExpress.Data.ColumnSortOrder.Ascending;
             SortInfo.ClearAndAddRange(new[] { new GridColumnSortInfo(column, order) });

@@ -122,6 +122,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             set { MakeRowVisible(value); }
         }
 
+        internal override bool AutoFillColumns => OptionsView.ColumnAutoWidth;
+
         public event RowCellClickEventHandler RowCellClick;
         public event RowClickEventHandler RowClick;
         public event RowStyleEventHandler RowStyle;
