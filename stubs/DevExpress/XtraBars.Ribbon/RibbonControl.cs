@@ -168,7 +168,15 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPage SelectedPage
         {
             get { return m_selectedPage ?? FirstVisiblePage(); }
-            set { SetSelectedPage(value); LayoutChanged(); }
+            set
+            {
+                SetSelectedPage(value);
+                foreach (var entry in m_tabPages)
+                {
+                    if (entry.Value == value) { m_building = true; m_tabs.SelectedTab = entry.Key; m_building = false; return; }
+                }
+                LayoutChanged();
+            }
         }
 
         private RibbonPage FirstVisiblePage()

@@ -73,9 +73,20 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 var panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
                 var label = new Label { AutoSize = true, Margin = new Padding(3, 5, 3, 3) };
-                var box = new TextBox { Width = edit.EditWidth > 0 ? edit.EditWidth : 100 };
-                box.Leave += (s, e) => { if (!Equals(Convert.ToString(edit.EditValue), box.Text)) edit.EditValue = box.Text; };
-                box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) edit.EditValue = box.Text; };
+                // the item's repository item makes the editor (combo, spin, colour...); its value is the item's EditValue
+                var box = edit.Edit != null ? (Control)edit.Edit.CreateEditor() : new TextBox();
+                box.Width = edit.EditWidth > 0 ? edit.EditWidth : 100;
+                var editor = box as DevExpress.XtraEditors.BaseEdit;
+                if (editor != null)
+                {
+                    editor.EditValue = edit.EditValue;
+                    editor.EditValueChanged += (s, e) => edit.EditValue = editor.EditValue;
+                }
+                else
+                {
+                    box.Leave += (s, e) => { if (!Equals(Convert.ToString(edit.EditValue), box.Text)) edit.EditValue = box.Text; };
+                    box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) edit.EditValue = box.Text; };
+                }
                 panel.Controls.Add(label);
                 panel.Controls.Add(box);
                 return panel;
@@ -147,7 +158,9 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 box.Controls[0].Text = item.Caption;
                 var edit = item as BarEditItem;
-                if (edit != null && !box.Controls[1].Focused) box.Controls[1].Text = Convert.ToString(edit.EditValue);
+                var editor = box.Controls[1] as DevExpress.XtraEditors.BaseEdit;
+                if (edit != null && editor != null && !Equals(editor.EditValue, edit.EditValue)) editor.EditValue = edit.EditValue;
+                else if (edit != null && editor == null && !box.Controls[1].Focused) box.Controls[1].Text = Convert.ToString(edit.EditValue);
                 return;
             }
             control.Text = item.Caption;

@@ -236,7 +236,9 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (column == null) return string.Empty;
             var value = GetRowCellValue(rowHandle, column);
-            string text = value == null || value is DBNull ? string.Empty : column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value) : Convert.ToString(value);
+            string text = value == null || value is DBNull ? string.Empty
+                : column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value)
+                : column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : Convert.ToString(value);
             if (CustomColumnDisplayText != null)
             {
                 var e = new CustomColumnDisplayTextEventArgs(column, value, text, GetDataSourceRowIndex(rowHandle));
@@ -642,6 +644,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.KeyUp += Table_KeyUp;
             t.DataError += Table_DataError;
             t.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
+            t.CellFormatting += Table_CellFormatting;
         }
 
         private void Unhook(DataGridView t)
@@ -660,6 +663,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.KeyUp -= Table_KeyUp;
             t.DataError -= Table_DataError;
             t.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
+            t.CellFormatting -= Table_CellFormatting;
         }
 
         private void SyncTableFocus()
@@ -735,6 +739,23 @@ namespace DevExpress.XtraGrid.Views.Base
             if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
             e.Cancel = ex.ExceptionMode != DevExpress.XtraEditors.Controls.ExceptionMode.Ignore;
         }
+
+        /// <summary>Cells show the view's display text (repository item, format, CustomColumnDisplayText) and row styles.</summary>
+        private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            var table = (DataGridView)sender;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !IsValidRowHandle(e.RowIndex)) return;
+            var column = table.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (column == null) return;
+            if (table.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn && (column.ColumnEdit != null || CustomColumnDisplayText != null || !column.DisplayFormat.IsEmpty))
+            {
+                e.Value = GetRowCellDisplayText(e.RowIndex, column);
+                e.FormattingApplied = true;
+            }
+            StyleCell(e.RowIndex, column, e.CellStyle);
+        }
+
+        internal virtual void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style) { }
 
         private void Table_DataError(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; }
 

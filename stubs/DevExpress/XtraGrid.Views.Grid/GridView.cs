@@ -124,6 +124,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override bool AutoFillColumns => OptionsView.ColumnAutoWidth;
 
+        /// <summary>RowStyle and RowCellStyle handlers colour the cells.</summary>
+        internal override void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style)
+        {
+            if (RowStyle == null && RowCellStyle == null) return;
+            var appearance = new AppearanceObject();
+            RowStyle?.Invoke(this, new RowStyleEventArgs(rowHandle, appearance));
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
+            if (!appearance.BackColor.IsEmpty) style.BackColor = appearance.BackColor;
+            if (!appearance.ForeColor.IsEmpty) style.ForeColor = appearance.ForeColor;
+            if (appearance.Font != null && appearance.Options.UseFont) style.Font = appearance.Font;
+        }
+
         public event RowCellClickEventHandler RowCellClick;
         public event RowClickEventHandler RowClick;
         public event RowStyleEventHandler RowStyle;
