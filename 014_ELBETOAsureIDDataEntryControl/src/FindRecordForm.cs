@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 
 namespace ELBETO.AsureID.DataEntry.Control

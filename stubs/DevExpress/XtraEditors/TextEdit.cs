@@ -199,20 +199,37 @@ namespace DevExpress.XtraEditors
             buttonPanel.Controls.Clear();
             foreach (var editorButton in Properties.Buttons.Where(ShowsButton))
             {
-                var button = new Button
+                var button = new SideButton
                 {
-                    Text = editorButton.DisplayText,
+                    Caption = editorButton.DisplayText,
                     Image = editorButton.Image ?? editorButton.ImageOptions.Image,
                     Enabled = editorButton.Enabled && !Properties.ReadOnly,
                     Width = editorButton.Width > 0 ? editorButton.Width : Properties.TextEditStyle == TextEditStyles.HideTextEditor ? Math.Max(22, Width - 2) : 22,
                     Height = Math.Max(18, Height - 2),
                     Margin = Padding.Empty,
+                    Padding = Padding.Empty,
                     Tag = editorButton,
                 };
                 button.Click += (s, e) => OnButtonClick((EditorButton)((Button)s).Tag);
                 buttonPanel.Controls.Add(button);
             }
             buttonPanel.ResumeLayout();
+        }
+    }
+
+    /// <summary>A small button that draws its caption itself (the stock button leaves it out when narrow).</summary>
+    internal sealed class SideButton : Button
+    {
+        public string Caption { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Image == null && !string.IsNullOrEmpty(Caption))
+            {
+                TextRenderer.DrawText(e.Graphics, Caption, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            }
         }
     }
 
