@@ -101,11 +101,16 @@ namespace DevExpress.XtraEditors.Repository
         public void BeginUpdate() { }
         public void EndUpdate() { OnPropertiesChanged(); }
 
-        /// <summary>A new standalone editor using a copy of these settings (used for in-place editing).</summary>
-        public virtual BaseEdit CreateEditor()
+        /// <summary>A new standalone editor with a copy of these settings and events (used for in-place editing).</summary>
+        public BaseEdit CreateEditor()
         {
-            return new TextEdit();
+            var edit = NewEditor();
+            edit.Properties.Assign(this);
+            edit.Properties.OnPropertiesChanged();
+            return edit;
         }
+
+        protected virtual BaseEdit NewEditor() => new TextEdit();
 
         /// <summary>The text shown for <paramref name="editValue"/>: the display format, then CustomDisplayText.</summary>
         public virtual string GetDisplayText(object editValue)
@@ -143,6 +148,8 @@ namespace DevExpress.XtraEditors.Repository
             EditFormat.Assign(item.EditFormat);
             EditValueChanged = item.EditValueChanged; EditValueChanging = item.EditValueChanging;
             CustomDisplayText = item.CustomDisplayText; ParseEditValue = item.ParseEditValue; FormatEditValue = item.FormatEditValue;
+            Click = item.Click; DoubleClick = item.DoubleClick; KeyDown = item.KeyDown; KeyUp = item.KeyUp; KeyPress = item.KeyPress;
+            Enter = item.Enter; Leave = item.Leave; MouseUp = item.MouseUp; MouseDown = item.MouseDown; Validating = item.Validating;
         }
 
         public virtual RepositoryItem Clone()

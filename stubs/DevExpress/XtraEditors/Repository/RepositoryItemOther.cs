@@ -35,7 +35,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoWidth { get; set; }
         public override string EditorTypeName => "CheckEdit";
 
-        public override BaseEdit CreateEditor() => new CheckEdit();
+        protected override BaseEdit NewEditor() => new CheckEdit();
 
         /// <summary>The check state a value stands for.</summary>
         public CheckState GetStateByValue(object value)
@@ -64,6 +64,18 @@ namespace DevExpress.XtraEditors.Repository
                 case CheckState.Unchecked: return DisplayValueUnchecked ?? "Unchecked";
                 default: return DisplayValueGrayed ?? string.Empty;
             }
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemCheckEdit source)
+            {
+                caption = source.caption; checkStyle = source.checkStyle; RadioGroupIndex = source.RadioGroupIndex;
+                ValueChecked = source.ValueChecked; ValueUnchecked = source.ValueUnchecked; ValueGrayed = source.ValueGrayed; AllowGrayed = source.AllowGrayed;
+                DisplayValueChecked = source.DisplayValueChecked; DisplayValueUnchecked = source.DisplayValueUnchecked; DisplayValueGrayed = source.DisplayValueGrayed;
+                CheckedChanged = source.CheckedChanged; CheckStateChanged = source.CheckStateChanged;
+            }
+            base.Assign(item);
         }
 
         internal void RaiseCheckedChanged(object sender)
@@ -102,7 +114,7 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment GlyphAlignment { get; set; }
         public override string EditorTypeName => "RadioGroup";
 
-        public override BaseEdit CreateEditor() => new RadioGroup();
+        protected override BaseEdit NewEditor() => new RadioGroup();
 
         protected override string FormatValue(FormatInfo format, object value)
         {
@@ -111,6 +123,18 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         internal void RaiseSelectedIndexChanged(object sender) { SelectedIndexChanged?.Invoke(sender, EventArgs.Empty); }
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemRadioGroup source)
+            {
+                Items.Clear();
+                Items.AddRange(source.Items.ToArray());
+                columns = source.columns;
+                SelectedIndexChanged = source.SelectedIndexChanged;
+            }
+            base.Assign(item);
+        }
     }
 
     public enum RadioGroupItemsLayout { Default, Column, Flow }
@@ -138,9 +162,20 @@ namespace DevExpress.XtraEditors.Repository
         public VertAlignment Alignment { get; set; }
         public override string EditorTypeName => "TrackBarControl";
 
-        public override BaseEdit CreateEditor() => new TrackBarControl();
+        protected override BaseEdit NewEditor() => new TrackBarControl();
 
         internal void RaiseValueChanged(object sender) { ValueChanged?.Invoke(sender, EventArgs.Empty); }
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemTrackBar source)
+            {
+                minimum = source.minimum; maximum = source.maximum; tickFrequency = source.tickFrequency;
+                smallChange = source.smallChange; largeChange = source.largeChange; orientation = source.orientation; tickStyle = source.tickStyle;
+                ValueChanged = source.ValueChanged;
+            }
+            base.Assign(item);
+        }
     }
 
     public class RepositoryItemRangeTrackBar : RepositoryItemTrackBar
@@ -175,7 +210,16 @@ namespace DevExpress.XtraEditors.Repository
         public int Step { get => step; set { step = value; OnPropertiesChanged(); } }
         public override string EditorTypeName => "ProgressBarControl";
 
-        public override BaseEdit CreateEditor() => new ProgressBarControl();
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemProgressBar source)
+            {
+                minimum = source.minimum; maximum = source.maximum; step = source.step;
+            }
+            base.Assign(item);
+        }
+
+        protected override BaseEdit NewEditor() => new ProgressBarControl();
     }
 
     public class RepositoryItemMarqueeProgressBar : RepositoryItemBaseProgressBar
@@ -184,7 +228,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool Stopped { get; set; }
         public override string EditorTypeName => "MarqueeProgressBarControl";
 
-        public override BaseEdit CreateEditor() => new MarqueeProgressBarControl();
+        protected override BaseEdit NewEditor() => new MarqueeProgressBarControl();
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -200,7 +244,16 @@ namespace DevExpress.XtraEditors.Repository
         public int CustomHeight { get; set; }
         public override string EditorTypeName => "PictureEdit";
 
-        public override BaseEdit CreateEditor() => new PictureEdit();
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemPictureEdit source)
+            {
+                sizeMode = source.sizeMode; PictureStoreMode = source.PictureStoreMode;
+            }
+            base.Assign(item);
+        }
+
+        protected override BaseEdit NewEditor() => new PictureEdit();
 
         protected override string FormatValue(FormatInfo format, object value) => value == null ? NullText : string.Empty;
     }
@@ -212,7 +265,7 @@ namespace DevExpress.XtraEditors.Repository
         public PictureStoreMode PictureStoreMode { get; set; }
         public override string EditorTypeName => "ImageEdit";
 
-        public override BaseEdit CreateEditor() => new ImageEdit();
+        protected override BaseEdit NewEditor() => new ImageEdit();
 
         protected override string FormatValue(FormatInfo format, object value) => value == null ? NullText : string.Empty;
     }

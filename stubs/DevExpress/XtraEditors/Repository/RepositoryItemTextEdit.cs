@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors.Repository
         public char PasswordChar { get => passwordChar; set { passwordChar = value; OnPropertiesChanged(); } }
         public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; OnPropertiesChanged(); } }
 
-        public override BaseEdit CreateEditor() => new TextEdit();
+        protected override BaseEdit NewEditor() => new TextEdit();
 
         /// <summary>Numeric and date values are shown through the display format, else through the numeric/date mask.</summary>
         protected override string FormatValue(FormatInfo format, object value)
@@ -82,7 +82,7 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public override string EditorTypeName => "ButtonEdit";
 
-        public override BaseEdit CreateEditor() => new ButtonEdit();
+        protected override BaseEdit NewEditor() => new ButtonEdit();
 
         internal void RaiseButtonClick(object sender, EditorButton button)
         {
@@ -99,6 +99,7 @@ namespace DevExpress.XtraEditors.Repository
                 textEditStyle = source.textEditStyle;
                 ButtonClick = source.ButtonClick;
                 ButtonPressed = source.ButtonPressed;
+                Buttons.Clear();
                 foreach (var button in source.Buttons)
                 {
                     Buttons.Add(button);
@@ -134,6 +135,16 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         internal void RaisePopup(object sender) { Popup?.Invoke(sender, EventArgs.Empty); }
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemPopupBase source)
+            {
+                CloseUp = source.CloseUp; Closed = source.Closed; QueryPopUp = source.QueryPopUp; QueryCloseUp = source.QueryCloseUp; Popup = source.Popup;
+                ShowDropDown = source.ShowDropDown; PopupFormSize = source.PopupFormSize;
+            }
+            base.Assign(item);
+        }
 
         internal void RaiseClosed(object sender, CloseUpEventArgs closeUp, PopupCloseMode mode)
         {
@@ -181,7 +192,7 @@ namespace DevExpress.XtraEditors.Repository
 
         protected virtual ComboBoxItemCollection CreateItems() => new ComboBoxItemCollection();
 
-        public override BaseEdit CreateEditor() => new ComboBoxEdit();
+        protected override BaseEdit NewEditor() => new ComboBoxEdit();
 
         internal void RaiseSelectedIndexChanged(object sender)
         {
@@ -194,9 +205,12 @@ namespace DevExpress.XtraEditors.Repository
             base.Assign(item);
             if (item is RepositoryItemComboBox source)
             {
+                Items.Clear();
                 Items.AddRange(source.Items.ToArray());
                 sorted = source.sorted;
                 SelectedIndexChanged = source.SelectedIndexChanged;
+                SelectedValueChanged = source.SelectedValueChanged;
+                drawItem = source.drawItem;
             }
         }
     }
@@ -210,7 +224,7 @@ namespace DevExpress.XtraEditors.Repository
 
         protected override ComboBoxItemCollection CreateItems() => new ImageComboBoxItemCollection();
 
-        public override BaseEdit CreateEditor() => new ImageComboBoxEdit();
+        protected override BaseEdit NewEditor() => new ImageComboBoxEdit();
 
         protected override string FormatValue(FormatInfo format, object value)
         {
@@ -231,7 +245,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowOnlyTrueTypeFonts { get; set; }
         public override string EditorTypeName => "FontEdit";
 
-        public override BaseEdit CreateEditor() => new FontEdit();
+        protected override BaseEdit NewEditor() => new FontEdit();
     }
 
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
@@ -246,7 +260,7 @@ namespace DevExpress.XtraEditors.Repository
         public SpinStyles SpinStyle { get; set; }
         public override string EditorTypeName => "SpinEdit";
 
-        public override BaseEdit CreateEditor() => new SpinEdit();
+        protected override BaseEdit NewEditor() => new SpinEdit();
 
         /// <summary>Keeps <paramref name="value"/> within MinValue..MaxValue (no limits when both are 0).</summary>
         public decimal CheckValue(decimal value)
@@ -284,7 +298,16 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowClear { get; set; }
         public override string EditorTypeName => "DateEdit";
 
-        public override BaseEdit CreateEditor() => new DateEdit();
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemDateEdit source)
+            {
+                MinValue = source.MinValue; MaxValue = source.MaxValue; NullDate = source.NullDate;
+            }
+            base.Assign(item);
+        }
+
+        protected override BaseEdit NewEditor() => new DateEdit();
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
@@ -292,7 +315,7 @@ namespace DevExpress.XtraEditors.Repository
         public TimeEditStyle TimeEditStyle { get; set; }
         public override string EditorTypeName => "TimeEdit";
 
-        public override BaseEdit CreateEditor() => new TimeEdit();
+        protected override BaseEdit NewEditor() => new TimeEdit();
     }
 
     public enum TimeEditStyle { SpinButtons, TouchUI }
@@ -306,7 +329,16 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment ColorAlignment { get; set; }
         public override string EditorTypeName => "ColorEdit";
 
-        public override BaseEdit CreateEditor() => new ColorEdit();
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemColorEdit source)
+            {
+                StoreColorAsInteger = source.StoreColorAsInteger;
+            }
+            base.Assign(item);
+        }
+
+        protected override BaseEdit NewEditor() => new ColorEdit();
 
         protected override string FormatValue(FormatInfo format, object value)
         {
@@ -331,7 +363,7 @@ namespace DevExpress.XtraEditors.Repository
         public int LinesCount { get; set; }
         public override string EditorTypeName => "MemoEdit";
 
-        public override BaseEdit CreateEditor() => new MemoEdit();
+        protected override BaseEdit NewEditor() => new MemoEdit();
     }
 
     public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
@@ -345,9 +377,18 @@ namespace DevExpress.XtraEditors.Repository
         public Image Image { get; set; }
         public override string EditorTypeName => "HyperLinkEdit";
 
-        public override BaseEdit CreateEditor() => new HyperLinkEdit();
+        protected override BaseEdit NewEditor() => new HyperLinkEdit();
 
         internal void RaiseOpenLink(object sender, OpenLinkEventArgs e) { OpenLink?.Invoke(sender, e); }
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemHyperLinkEdit source)
+            {
+                OpenLink = source.OpenLink; Caption = source.Caption;
+            }
+            base.Assign(item);
+        }
     }
 
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
@@ -358,7 +399,16 @@ namespace DevExpress.XtraEditors.Repository
         public event QueryDisplayTextEventHandler QueryDisplayText;
         public override string EditorTypeName => "PopupContainerEdit";
 
-        public override BaseEdit CreateEditor() => new PopupContainerEdit();
+        protected override BaseEdit NewEditor() => new PopupContainerEdit();
+
+        public override void Assign(RepositoryItem item)
+        {
+            if (item is RepositoryItemPopupContainerEdit source)
+            {
+                PopupControl = source.PopupControl; QueryResultValue = source.QueryResultValue; QueryDisplayText = source.QueryDisplayText;
+            }
+            base.Assign(item);
+        }
 
         internal object RaiseQueryResultValue(object sender, object value)
         {
