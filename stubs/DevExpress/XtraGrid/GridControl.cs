@@ -51,6 +51,14 @@ namespace DevExpress.XtraGrid
                 BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None
             };
             Controls.Add(Table);
+            // the table fills the control: its mouse and key events are the grid's
+            Table.Click += (s, e) => OnClick(e);
+            Table.DoubleClick += (s, e) => OnDoubleClick(e);
+            Table.MouseDown += (s, e) => OnMouseDown(e);
+            Table.MouseUp += (s, e) => OnMouseUp(e);
+            Table.MouseMove += (s, e) => OnMouseMove(e);
+            Table.KeyDown += (s, e) => OnKeyDown(e);
+            Table.KeyUp += (s, e) => OnKeyUp(e);
         }
 
         public ViewRepositoryCollection ViewCollection { get; private set; }
