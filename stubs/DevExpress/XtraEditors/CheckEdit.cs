@@ -414,8 +414,8 @@ namespace DevExpress.XtraEditors
 
         public ImageEdit()
         {
-            Properties.Buttons.Add(new EditorButton(ButtonPredefines.Combo));
             Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            Inner.Click += (s, e) => ShowPopup();
         }
 
         public new RepositoryItemImageEdit Properties => (RepositoryItemImageEdit)base.Properties;

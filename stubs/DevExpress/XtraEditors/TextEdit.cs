@@ -677,8 +677,8 @@ namespace DevExpress.XtraEditors
     {
         public ColorEdit()
         {
-            Properties.Buttons.Add(new EditorButton(ButtonPredefines.Combo));
             Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            Inner.Click += (s, e) => ShowPopup();
         }
 
         public new RepositoryItemColorEdit Properties => (RepositoryItemColorEdit)base.Properties;
