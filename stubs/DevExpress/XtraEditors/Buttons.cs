@@ -20,6 +20,8 @@ namespace DevExpress.XtraEditors
     {
         private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
         private BorderStyles borderStyle;
+        private string toolTip;
+        private SuperToolTip superTip;
 
         public LabelControl()
         {
@@ -42,8 +44,8 @@ namespace DevExpress.XtraEditors
         public LabelControlImageOptions ImageOptions { get; } = new LabelControlImageOptions();
         public bool ShowLineShadow { get; set; }
         public Padding Indent { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
+        public string ToolTip { get => toolTip; set { toolTip = value; ToolTipController.DefaultController.SetToolTip(this, value); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; ToolTipController.DefaultController.SetSuperTip(this, value); } }
 
         public new BorderStyles BorderStyle
         {
@@ -133,6 +135,8 @@ namespace DevExpress.XtraEditors
     public class SimpleButton : Button
     {
         private ImageLocation imageLocation;
+        private string toolTip;
+        private SuperToolTip superTip;
 
         public SimpleButton()
         {
@@ -153,8 +157,8 @@ namespace DevExpress.XtraEditors
         public DefaultBoolean ShowFocusRectangle { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
         public bool AllowHtmlDraw { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
+        public string ToolTip { get => toolTip; set { toolTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetToolTip(this, ShowToolTips ? value : null); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetSuperTip(this, ShowToolTips ? value : null); } }
         public ToolTipController ToolTipController { get; set; }
         public PaintStyles PaintStyle { get; set; }
         public bool ShowToolTips { get; set; } = true;
