@@ -9,6 +9,7 @@ namespace DevExpress.XtraBars.Ribbon
     internal static class RibbonItemViews
     {
         private const int GroupHeight = 90;
+        private static readonly ToolTip Hints = new ToolTip();
 
         public static Control CreateGroupBox(RibbonControl ribbon, RibbonPageGroup group)
         {
@@ -171,7 +172,7 @@ namespace DevExpress.XtraBars.Ribbon
                 var image = large ? (item.LargeGlyph ?? item.Glyph) : (item.Glyph ?? item.LargeGlyph);
                 if (image != null && !large && image.Height > 20) image = new Bitmap(image, new Size(16, 16));
                 button.Image = image;
-                if (!string.IsNullOrEmpty(item.Hint)) new ToolTip().SetToolTip(button, item.Hint);
+                Hints.SetToolTip(button, string.IsNullOrEmpty(item.Hint) ? null : item.Hint);
             }
             var check = control as CheckBox;
             var pressable = item as BarBaseButtonItem;
