@@ -135,6 +135,9 @@ namespace AsureID.Tests
             edit.SelectedIndex = 2;
             Assert.Equal(2, edit.EditValue);
             Assert.Equal(1, edit.SelectedIndex);
+            edit.Properties.Items.Add(4);
+            edit.Properties.ReadOnly = true;
+            Assert.Equal(2, edit.EditValue);
             Assert.Equal(1, changes);
 
             var spin = new SpinEdit();

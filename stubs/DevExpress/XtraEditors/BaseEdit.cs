@@ -217,10 +217,16 @@ namespace DevExpress.XtraEditors
         /// <summary>Copies the value into the inner control without taking it as user input.</summary>
         protected void UpdateInnerFromValue()
         {
+            WhileUpdatingInner(() => ShowValue(editValue));
+        }
+
+        /// <summary>Runs <paramref name="action"/> with the inner control's change events not taken as user input.</summary>
+        protected void WhileUpdatingInner(Action action)
+        {
             updatingInner++;
             try
             {
-                ShowValue(editValue);
+                action();
             }
             finally
             {

@@ -212,16 +212,21 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             if (Inner is TrackBar bar)
             {
-                bar.Minimum = Properties.Minimum;
-                bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-                bar.TickFrequency = Properties.TickFrequency;
-                bar.SmallChange = Properties.SmallChange;
-                bar.LargeChange = Properties.LargeChange;
-                bar.Orientation = Properties.Orientation;
-                bar.TickStyle = Properties.TickStyle;
-                bar.Enabled = Enabled && !Properties.ReadOnly;
+                WhileUpdatingInner(() => ApplyBarProperties(bar));
                 UpdateInnerFromValue();
             }
+        }
+
+        private void ApplyBarProperties(TrackBar bar)
+        {
+            bar.Minimum = Properties.Minimum;
+            bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
+            bar.TickFrequency = Properties.TickFrequency;
+            bar.SmallChange = Properties.SmallChange;
+            bar.LargeChange = Properties.LargeChange;
+            bar.Orientation = Properties.Orientation;
+            bar.TickStyle = Properties.TickStyle;
+            bar.Enabled = Enabled && !Properties.ReadOnly;
         }
     }
 

@@ -96,6 +96,11 @@ namespace DevExpress.XtraEditors
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
+            WhileUpdatingInner(ApplyTextBoxProperties);
+        }
+
+        private void ApplyTextBoxProperties()
+        {
             if (Inner is TextBox box)
             {
                 box.ReadOnly = Properties.ReadOnly;
@@ -306,7 +311,7 @@ namespace DevExpress.XtraEditors
             combo.DropDown += (s, e) => { IsPopupOpen = true; };
             combo.DrawItem += OnDrawComboItem;
             combo.DropDownClosed += (s, e) => ClosePopup(PopupCloseMode.Normal);
-            FillItems();
+            WhileUpdatingInner(FillItems);
         }
 
         public new RepositoryItemComboBox Properties => (RepositoryItemComboBox)base.Properties;
@@ -402,11 +407,11 @@ namespace DevExpress.XtraEditors
 
         protected override void ApplyProperties()
         {
-            FillItems();
+            WhileUpdatingInner(FillItems);
             base.ApplyProperties();
             if (Inner is ComboBox combo)
             {
-                combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                WhileUpdatingInner(() => combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList);
                 combo.Enabled = Enabled && Properties.Enabled && !Properties.ReadOnly;
                 combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
                 combo.DrawMode = Properties.HasDrawItem ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
@@ -555,15 +560,20 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             if (Inner is NumericUpDown spin)
             {
-                bool limited = Properties.MinValue != 0 || Properties.MaxValue != 0;
-                spin.Minimum = limited ? Properties.MinValue : decimal.MinValue;
-                spin.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
-                spin.Increment = Properties.Increment;
-                spin.DecimalPlaces = Properties.IsFloatValue ? DecimalPlacesOf(Properties.Mask.EditMask) : 0;
-                spin.ReadOnly = Properties.ReadOnly;
-                spin.InterceptArrowKeys = !Properties.ReadOnly;
+                WhileUpdatingInner(() => ApplySpinProperties(spin));
                 UpdateInnerFromValue();
             }
+        }
+
+        private void ApplySpinProperties(NumericUpDown spin)
+        {
+            bool limited = Properties.MinValue != 0 || Properties.MaxValue != 0;
+            spin.Minimum = limited ? Properties.MinValue : decimal.MinValue;
+            spin.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
+            spin.Increment = Properties.Increment;
+            spin.DecimalPlaces = Properties.IsFloatValue ? DecimalPlacesOf(Properties.Mask.EditMask) : 0;
+            spin.ReadOnly = Properties.ReadOnly;
+            spin.InterceptArrowKeys = !Properties.ReadOnly;
         }
 
         private static int DecimalPlacesOf(string mask)
