@@ -481,11 +481,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A combo box listing the installed font families.</summary>
     public class FontEdit : ComboBoxEdit
     {
-        public FontEdit()
-        {
-            Properties.Items.AddRange(FontFamily.Families.Select(f => (object)f.Name).ToArray());
-        }
-
         public new RepositoryItemFontEdit Properties => (RepositoryItemFontEdit)base.Properties;
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemFontEdit();

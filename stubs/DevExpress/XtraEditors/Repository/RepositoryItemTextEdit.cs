@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not the real library): settings of the text-based editors.
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -239,8 +240,14 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "MRUEdit";
     }
 
+    /// <summary>Settings of a font editor; its items are the installed font family names.</summary>
     public class RepositoryItemFontEdit : RepositoryItemComboBox
     {
+        public RepositoryItemFontEdit()
+        {
+            Items.AddRange(FontFamily.Families.Select(f => (object)f.Name).ToArray());
+        }
+
         public bool ShowOnlyRegularStyleFonts { get; set; }
         public bool ShowOnlyTrueTypeFonts { get; set; }
         public override string EditorTypeName => "FontEdit";
