@@ -168,7 +168,7 @@ namespace ELBETO.AsureID.ReportsControl.Reports
 
                     case DataFieldType.Date:
                         RepositoryItemDateEdit dateEdit = new RepositoryItemDateEdit();
-                        dateEdit.DisplayFormat.FormatType = FormatType.DateTime;
+                        dateEdit.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
                         // "g" is the current culture's short date plus short time pattern.
                         dateEdit.DisplayFormat.FormatString = "g";
                         columnEditorTable.Add(field.Name, dateEdit);
