@@ -73,7 +73,17 @@ namespace DevExpress.XtraEditors
                     }
                 }
             }
+            UpdateAutoCheck();
             Properties.RaiseCheckedChanged(this);
+        }
+
+        /// <summary>A read-only box, or a checked one of a radio group, does not toggle on a click.</summary>
+        private void UpdateAutoCheck()
+        {
+            if (Inner is CheckBox box)
+            {
+                box.AutoCheck = !Properties.ReadOnly && !(Properties.RadioGroupIndex >= 0 && Checked);
+            }
         }
 
         protected override void ApplyProperties()
@@ -82,7 +92,7 @@ namespace DevExpress.XtraEditors
             if (Inner is CheckBox box)
             {
                 box.Text = Properties.Caption;
-                box.AutoCheck = !Properties.ReadOnly && !(Properties.RadioGroupIndex >= 0 && box.Checked);
+                UpdateAutoCheck();
                 box.ThreeState = Properties.AllowGrayed;
                 if (Properties.Appearance.Options.UseTextOptions)
                 {

@@ -610,6 +610,8 @@ namespace DevExpress.XtraEditors
 
         protected override Control CreateInner() => new DateTimePicker { Format = DateTimePickerFormat.Short };
 
+        protected override object ParseText(string text) => ((DateTimePicker)Inner).Value;
+
         protected override bool ShowsButton(EditorButton button) => false;
 
         protected override void ShowValue(object value)
@@ -664,6 +666,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTimeEdit();
 
         protected override Control CreateInner() => new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+
+        protected override object ParseText(string text) => ((DateTimePicker)Inner).Value;
 
         protected override bool ShowsButton(EditorButton button) => false;
 
