@@ -52,6 +52,14 @@ namespace DevExpress.XtraEditors
 
         public bool IsLoading { get; private set; }
         public virtual void BeginInit() { IsLoading = true; }
+
+        /// <summary>Lays the inner controls out again once they have handles (Mono resizes a text box then).</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
+
         public virtual void EndInit() { IsLoading = false; }
     }
 

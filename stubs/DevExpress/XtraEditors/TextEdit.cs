@@ -105,9 +105,9 @@ namespace DevExpress.XtraEditors
             {
                 box.ReadOnly = Properties.ReadOnly;
                 box.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
-                box.PasswordChar = Properties.PasswordChar;
-                box.UseSystemPasswordChar = Properties.UseSystemPasswordChar;
-                box.CharacterCasing = Properties.CharacterCasing;
+                if (box.PasswordChar != Properties.PasswordChar) box.PasswordChar = Properties.PasswordChar;
+                if (box.UseSystemPasswordChar != Properties.UseSystemPasswordChar) box.UseSystemPasswordChar = Properties.UseSystemPasswordChar;
+                if (box.CharacterCasing != Properties.CharacterCasing) box.CharacterCasing = Properties.CharacterCasing;
                 if (Properties.Appearance.Options.UseTextOptions)
                 {
                     var align = Properties.Appearance.TextOptions.HAlignment;
@@ -134,7 +134,7 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();
 
-        protected override Control CreateInner() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
+        protected override Control CreateInner() => new TextBox { Multiline = true, AutoSize = false, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
 
         protected override void ApplyProperties()
         {
