@@ -52,6 +52,7 @@ namespace DevExpress.XtraEditors
 
         public bool IsLoading { get; private set; }
         public virtual void BeginInit() { IsLoading = true; }
+        public virtual void EndInit() { IsLoading = false; }
 
         /// <summary>Lays the inner controls out again once they have handles (Mono resizes a text box then).</summary>
         protected override void OnCreateControl()
@@ -59,8 +60,6 @@ namespace DevExpress.XtraEditors
             base.OnCreateControl();
             PerformLayout();
         }
-
-        public virtual void EndInit() { IsLoading = false; }
     }
 
     /// <summary>
