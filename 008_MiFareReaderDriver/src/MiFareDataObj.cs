@@ -161,7 +161,7 @@ namespace MiFareReaderDriver
                 //get its authentication object
                 bool bKeyA = Reader.AuthenDataBlock(Block, at == AccessType.Write, null);
 
-                IDrvAuthentication  keyObj  = new MiFareKeyObj(m_driver, keyAuthObjID, Sector, bKeyA, at);
+                MiFareKeyObj  keyObj  = new MiFareKeyObj(m_driver, keyAuthObjID, Sector, bKeyA, at);
                 // The final answer comes from the trailer's key-A write condition, not from the
                 // data block's condition.
                 return keyObj.GetAuthenObject(at, out authHandlerObj);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using ELBETO.iDirector.Driver.OKiClassReader;
 
 namespace ELBETO.iDirector.Driver.OkMiFareReader
 {

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Resources;
 using ELBETO.iDirector;
 using MiFareReaderDriver;
+using ELBETO.iDirector.Driver.OKiClassReader;
 
 namespace ELBETO.iDirector.Driver.OkMiFareReader
 {

@@ -2,6 +2,7 @@ namespace ELBETO.iDirector.Driver.OkMiFareReader
 {
     using System;
     using MiFareReaderDriver;
+    using ELBETO.iDirector.Driver.OKiClassReader;
 
     public class OkMiFareReader : MiFareReader
     {

@@ -436,6 +436,7 @@ internal class DirReg
 		byte[] enc = new byte[fs.Length];
 
 		fs.Read(enc, 0, enc.Length);
+		fs.Close();
 
 		XmlTextReader reader = new XmlTextReader(new MemoryStream(DirCrypto.DoCrypto(GetEncKey(), enc, enc.Length, DirCryptography.DES3, false)));
 		FromXML(reader);
@@ -486,9 +487,10 @@ internal class DirReg
 	internal void SaveEnc(string filename)
 	{
 		MemoryStream ms = new MemoryStream();
-		XmlTextWriter writer = new XmlTextWriter(ms, System.Text.Encoding.Unicode);
+		XmlTextWriter writer = new XmlTextWriter(ms, System.Text.Encoding.ASCII);
 
 		ToXML(writer);
+		writer.Flush();
 
 		byte[] props = DirHelper.EnsureArrayLengthMulti(ms.ToArray(), 16, -1, 32);
 		byte[] enc = DirCrypto.DoCrypto(GetEncKey(), props, props.Length, DirCryptography.DES3, true);
@@ -733,12 +735,14 @@ internal class DirReg
 					rd.m_uriType = UriType.ENC7811;
 				else if (string.Compare(reader.Value, UriType.VC.ToString(), true) == 0)
 					rd.m_uriType = UriType.VC;
+				else if (string.Compare(reader.Value, UriType.Any.ToString(), true) == 0)
+					rd.m_uriType = UriType.Any;
 				else
 					throw new DirExceptionFailedLoadingDirRegistry();
 			}
 			else if (reader.Name == "default")
 			{
-				rd.m_bDefault = reader.Value == "true";
+				rd.m_bDefault = string.Compare(reader.Value, "true", true) == 0;
 			}
 			else if (reader.Name == "category")
 			{
@@ -788,7 +792,7 @@ internal class DirReg
 	{
 		string dir = Assembly.GetAssembly(typeof(DirRootObject)).Location;
 
-		return dir.Replace("ELBETO.iDirector.dll", "iDirector.Net\\");
+		return dir.Replace("ELBETO.AsureID.Core.dll", "iDirector.Net\\");
 	}
 	internal static string GetDriverFullPath(string dllName)
 	{
@@ -800,7 +804,7 @@ internal class DirReg
 	}
 
 	#region "Licensing Stuff"
-	private static string LICENSE_FILE_PATH = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\QuaroFen\Asure ID\AsureID.lic";
+	private static string LICENSE_FILE_PATH = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ELBETO Global\Asure ID\AsureID.lic";
 
 	private static string GetLicenseString()
 	{
@@ -846,7 +850,7 @@ internal class DirReg
 
 		try
 		{
-			string settingsFilePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\QuaroFen\Asure ID\Settings.xml";
+			string settingsFilePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ELBETO Global\Asure ID\Settings.xml";
 
 			using (XmlReader reader = XmlReader.Create(new StreamReader(settingsFilePath)))
 			{

@@ -224,6 +224,11 @@ namespace ELBETO.iDirector.Driver.CustomApplication
         {
             return m_resMan.GetString("DescPattern");
         }
+        // The framework's IDriver.AddObject form: no data type (byte array) and no fixed id.
+        public void AddObject(uint curId, ref uint id, ref string objName, ObjectType objType, object customParam)
+        {
+            AddObject(curId, ref id, ref objName, objType, customParam, null, false);
+        }
         // Basic growable structure can allow external drivers or editors attach sub objects dynamically
         public void AddObject(uint curId, ref uint id, ref string objName, ObjectType objType,
             object customParam, object p2, bool bFixId)

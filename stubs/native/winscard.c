@@ -56,3 +56,50 @@ LONG SCardControl(SCARDHANDLE card, DWORD controlCode, const void *inBuffer, DWO
     *bytesReturned = 0;
     return SCARD_E_INVALID_HANDLE;
 }
+
+/* Further calls of the iDirector PC/SC readers (030, 027): the context calls succeed, and every
+   call on a card handle fails, as there is never a card connected. */
+LONG SCardIsValidContext(SCARDCONTEXT context)
+{
+    return context != 0 ? SCARD_S_SUCCESS : (LONG)SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardCancel(SCARDCONTEXT context)
+{
+    return SCardIsValidContext(context);
+}
+
+LONG SCardFreeMemory(SCARDCONTEXT context, void *memory)
+{
+    return SCARD_S_SUCCESS;
+}
+
+LONG SCardReconnect(SCARDHANDLE card, DWORD shareMode, DWORD preferredProtocols, DWORD initialization, DWORD *activeProtocol)
+{
+    return SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardBeginTransaction(SCARDHANDLE card)
+{
+    return SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardEndTransaction(SCARDHANDLE card, DWORD disposition)
+{
+    return SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardStatus(SCARDHANDLE card, char *reader, DWORD *readerLen, DWORD *state, DWORD *protocol, uint8_t *atr, DWORD *atrLen)
+{
+    return SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardGetAttrib(SCARDHANDLE card, DWORD attribute, uint8_t *buffer, DWORD *length)
+{
+    return SCARD_E_INVALID_HANDLE;
+}
+
+LONG SCardSetAttrib(SCARDHANDLE card, DWORD attribute, const uint8_t *buffer, DWORD length)
+{
+    return SCARD_E_INVALID_HANDLE;
+}

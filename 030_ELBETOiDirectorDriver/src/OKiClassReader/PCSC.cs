@@ -127,6 +127,36 @@ namespace ELBETO.iDirector.Driver.OKiClassReader
 			return iRecvLength;
 		}
 
+		// The card handle of the connection, for APDUs sent through PcscAPI.
+		public nint HCARD
+		{
+			get { return m_hCard; }
+		}
+
+		// Retrieve the ATR as long as the reader gives it.
+		public byte[] ReadATR()
+		{
+			byte[] atr = new byte[36];
+			uint len = (uint)atr.Length;
+			this.CheckErrorCode(PcscAPI.SCardGetAttrib(m_hCard, DeviceAttribute.SCARD_ATTR_ATR_STRING, atr, ref len));
+			Array.Resize(ref atr, (int)len);
+			return atr;
+		}
+
+		// Retrieve the card's UID with the PC/SC Get Data command (FF CA 00 00 00).
+		public byte[] GetUID()
+		{
+			IORequest iorq = new IORequest(m_ap);
+			byte[] cmd = new byte[] { 0xFF, 0xCA, 0x00, 0x00, 0x00 };
+			byte[] recv = new byte[32];
+			uint len = (uint)recv.Length;
+			this.CheckErrorCode(PcscAPI.SCardTransmit(m_hCard, ref iorq, cmd, (uint)cmd.Length, 0, recv, ref len));
+			if (len < 2 || recv[len - 2] != 0x90 || recv[len - 1] != 0x00)
+				throw new DirExceptionDataNotAvailable();
+			Array.Resize(ref recv, (int)len - 2);
+			return recv;
+		}
+
 		public void BeginTransaction()
 		{
 			this.CheckErrorCode(PcscAPI.SCardBeginTransaction(m_hCard));

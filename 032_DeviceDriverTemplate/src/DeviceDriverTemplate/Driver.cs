@@ -21,7 +21,7 @@ namespace DeviceDriverTemplate {
 			// Name, Description and the config strings are looked up through this manager, not
 			// through the strings class, so the base name must match the compiled resource or
 			// every lookup returns null.
-			m_resMan = new ResourceManager("namespace.resourcename", Assembly.GetAssembly(GetType()));
+			m_resMan = new ResourceManager("ELBETO.iDirector.Driver.DeviceDriverTemplate.strings", Assembly.GetAssembly(GetType()));
 		}
 
 		/// <summary>

@@ -49,7 +49,7 @@ namespace ELBETO.iDirector.Plugin
             if (vol == null)
                 throw new DirExceptionVolumeNotRegistered(volName);
 
-            DirRegApplication app = m_reg.FindApplication(volName, devName);
+            DirRegApplication app = m_reg.FindApplication(volName, appName);
             if (app != null)
                 throw new DirExceptionApplicationNotRegistered(appName);
 
