@@ -27,6 +27,7 @@ namespace ELBETO.iDirector
 
         public string ConfigType { get { return (m_driver as IDrvConfig)?.ConfigType ?? string.Empty; } }
         public string[] SupportedConfigTypes { get { return (m_driver as IDrvConfig)?.SupportedConfigTypes ?? new string[0]; } }
+        public object ConfigParam { get { return (m_driver as IDrvConfig)?.ConfigParam; } }
 
         /// <summary>
         /// Switches the driver to another configuration (e.g. a card type); false when it was already.
@@ -110,6 +111,14 @@ namespace ELBETO.iDirector
             byte[] sn;
             DeviceDriver.GetVolumeSerialNumber(out sn, bForceRead);
             return sn;
+        }
+
+        /// <summary>
+        /// The serial number's last four bytes as a number (big-endian), e.g. to tell one card from another.
+        /// </summary>
+        public uint VolumeSerialNumber
+        {
+            get { return GetVolumeSerialNumber(false).Aggregate(0u, (v, b) => v << 8 | b); }
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 
 namespace ELBETO.iDirector
 {
-    public delegate void DirDriverEventHandler(object sender, DirEventArgs e);
+    public delegate void DirDriverEventHandler(ELBETO.iDirector.Driver.IDriver sender, DirEventArgs e);
 
     public delegate void DirVolumeChangedEventHandler(DirDeviceObject sender, DirVolumeChangedEventArgs e);
 
@@ -10,10 +10,10 @@ namespace ELBETO.iDirector
     {
         public DirEventArgs(DirEventArgType type)
         {
-            Type = type;
+            EventType = type;
         }
 
-        public DirEventArgType Type { get; private set; }
+        public DirEventArgType EventType { get; private set; }
     }
 
     public class DirPropertyEventArgs : DirEventArgs

@@ -1,5 +1,6 @@
 using ELBETO.iDirector;
 using ELBETO.iDirector.Driver;
+using iClassVolumeDriver = ELBETO.iDirector.Driver.iClassVolumeDriver;
 using System;
 
 namespace NorvoLio

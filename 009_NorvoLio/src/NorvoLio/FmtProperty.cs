@@ -164,7 +164,7 @@ namespace NorvoLio
                 if (m_id == PropertyID.ReaderType)
                     return new string[] { ReaderType.USB.ToString(), ReaderType.RS232.ToString() };
                 // The key names offered depend on the reader's connection type, USB or RS232.
-                return (m_driver.RdrType == RFIDAppDriver.ReaderType.USB) ? KeyStroke.EnumKeyCodeUSB() : KeyStroke.EnumKeyCodeRS232();
+                return (m_driver.RdrType == ReaderType.USB) ? KeyStroke.EnumKeyCodeUSB() : KeyStroke.EnumKeyCodeRS232();
             }
         }
         public object MinValue

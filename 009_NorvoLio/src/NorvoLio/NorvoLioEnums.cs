@@ -29,7 +29,8 @@ namespace NorvoLio
     internal enum ReaderType
     {
         USB = 0x0000,
-        RS232 = 0x0001
+        RS232 = 0x0001,
+        KeyboardWedge = USB
     } ;
 
 
