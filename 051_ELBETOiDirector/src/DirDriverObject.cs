@@ -28,6 +28,7 @@ namespace ELBETO.iDirector
         public string ConfigType { get { return (m_driver as IDrvConfig)?.ConfigType ?? string.Empty; } }
         public string[] SupportedConfigTypes { get { return (m_driver as IDrvConfig)?.SupportedConfigTypes ?? new string[0]; } }
         public object ConfigParam { get { return (m_driver as IDrvConfig)?.ConfigParam; } }
+        public string ConfigTypeName { get { return (m_driver as IDrvConfig)?.ConfigTypeName; } }
 
         /// <summary>
         /// Switches the driver to another configuration (e.g. a card type); false when it was already.
@@ -42,26 +43,28 @@ namespace ELBETO.iDirector
             return cfg.DoConfig(configType, configParam);
         }
 
-        public DirProperty[] Properties
+        public uint[] GetPropertyIDs()
         {
-            get
-            {
-                IDrvPropertyContainer pc = m_driver as IDrvPropertyContainer;
-                return pc == null ? new DirProperty[0] : pc.GetPropertyIDs().Select(id => GetProperty(id)).ToArray();
-            }
+            IDrvPropertyContainer pc = m_driver as IDrvPropertyContainer;
+            return pc == null ? new uint[0] : pc.GetPropertyIDs().Select(id => (uint)id).ToArray();
         }
 
-        public DirProperty GetProperty(ushort id)
+        public string[] GetPropertyNames()
+        {
+            return GetPropertyIDs().Select(id => GetProperty(id).Name).ToArray();
+        }
+
+        public DirProperty GetProperty(uint id)
         {
             IDrvPropertyContainer pc = m_driver as IDrvPropertyContainer;
             if (pc == null)
                 throw new DirExceptionPropertyNotFound();
-            return new DirProperty(id, pc.GetPropertyName(id), pc.GetPropertyDescription(id), pc.GetProperty(id));
+            return new DirProperty((ushort)id, pc.GetPropertyName((ushort)id), pc.GetPropertyDescription((ushort)id), pc.GetProperty((ushort)id));
         }
 
         public DirProperty GetProperty(string name)
         {
-            DirProperty prop = Properties.FirstOrDefault(p => DirHelper.EqualString(p.Name, name));
+            DirProperty prop = GetPropertyIDs().Select(id => GetProperty(id)).FirstOrDefault(p => DirHelper.EqualString(p.Name, name));
             if (prop == null)
                 throw new DirExceptionPropertyNotFound(name);
             return prop;
@@ -150,6 +153,10 @@ namespace ELBETO.iDirector
 
         public DirDeviceObject Device { get; private set; }
         internal IApplicationDriver AppDriver { get { return (IApplicationDriver)m_driver; } }
+        /// <summary>
+        /// The registry category of the volume type the application runs on.
+        /// </summary>
+        public string Category { get { return ((DirRegApplication)m_reg).VolumeType?.Category.Name; } }
 
         public bool Reserve(bool bAutoMapMemory)
         {

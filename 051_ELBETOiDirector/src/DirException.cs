@@ -42,4 +42,9 @@ namespace ELBETO.iDirector
     public class DirExceptionVolumeTypeWrong : DirException { public DirExceptionVolumeTypeWrong() { } public DirExceptionVolumeTypeWrong(string message) : base(message) { } public DirExceptionVolumeTypeWrong(Exception inner) : base(inner) { } }
     public class DirExceptionWrongPassword : DirException { public DirExceptionWrongPassword() { } public DirExceptionWrongPassword(string message) : base(message) { } public DirExceptionWrongPassword(Exception inner) : base(inner) { } }
     public class DirExceptionLowLevelProtocolError : DirException { public DirExceptionLowLevelProtocolError() { } public DirExceptionLowLevelProtocolError(string message) : base(message) { } public DirExceptionLowLevelProtocolError(Exception inner) : base(inner) { } public DirExceptionLowLevelProtocolError(int error) : base(string.Format("0x{0:X8}", error)) { } }
+
+    /// <summary>
+    /// A property took its new value only after the driver was configured again (its configuration changed).
+    /// </summary>
+    public class DirLateConfiguration : DirException { public DirLateConfiguration() { } public DirLateConfiguration(string message) : base(message) { } }
 }

@@ -12,9 +12,13 @@ namespace ELBETO.iDirector
     {
         string Name { get; }
         AccessLevel GetAccessLevel(AccessType at);
+        AccessLevel GetChangePasswordLevel(AccessType at);
         bool ReadyAccess(AccessType at);
         bool Authenticate(string userName, byte[] pwd, AccessType at);
+        bool Authenticate(string userName, string pwd, AccessType at);
         void ChangePassword(byte[] pwd, AccessType at);
+        int GetMaxPasswordLength(AccessType at);
+        int GetMinPasswordLength(AccessType at);
     }
 
     /// <summary>
@@ -35,11 +39,16 @@ namespace ELBETO.iDirector
     {
         protected internal DirDriverObject m_owner;
         protected internal uint m_id;
+        /// <summary>
+        /// The access the calls without an access type ask for.
+        /// </summary>
+        protected AccessType m_access;
 
-        internal DirObject(DirDriverObject owner, uint id)
+        internal DirObject(DirDriverObject owner, uint id, AccessType at = AccessType.Read)
         {
             m_owner = owner ?? (DirDriverObject)this;
             m_id = id;
+            m_access = at;
         }
 
         internal IDriver Driver { get { return m_owner.m_driver; } }
@@ -49,6 +58,16 @@ namespace ELBETO.iDirector
         public virtual string Description { get { return Driver.GetObjectDescription(m_id); } }
         public IDrvObject DrvObject { get { return Driver.GetObject(m_id); } }
         public uint[] SubObjectIDs { get { return Driver.GetSubObjectIDs(m_id) ?? new uint[0]; } }
+
+        public IEnumerable<DirObject> SubObjects
+        {
+            get { return SubObjectIDs.Select(id => GetObject(id)); }
+        }
+
+        /// <summary>
+        /// The object as the memory map views show it.
+        /// </summary>
+        public IDirMemoryMap MemoryMapper { get { return this; } }
 
         /// <summary>
         /// An object with children comes back as a <see cref="DirContainerObject"/>.
@@ -82,6 +101,15 @@ namespace ELBETO.iDirector
                     ((IDrvLogicalData)obj).Value = value;
                 else
                     throw new DirExceptionDataNotWritable();
+            }
+        }
+
+        public string StringValue
+        {
+            get
+            {
+                object value = Value;
+                return value is byte[] ? DirHelper.BinaryToHexString((byte[])value) : Convert.ToString(value);
             }
         }
 
@@ -167,6 +195,23 @@ namespace ELBETO.iDirector
             return AuthTypes(obj, at).All(t => auth.Authenticate(userName, pwd, t));
         }
 
+        /// <summary>
+        /// A password typed as text: its ASCII bytes.
+        /// </summary>
+        public bool Authenticate(string userName, string pwd, AccessType at)
+        {
+            return Authenticate(userName, (byte[])DirDataConverter.ConvertType(pwd, typeof(byte[])), at);
+        }
+
+        public AccessLevel GetChangePasswordLevel(AccessType at)
+        {
+            IDrvObject obj = DrvObject;
+            IDrvAuthentication auth = obj as IDrvAuthentication;
+            if (obj == null || !Allows(obj, at))
+                return AccessLevel.Denied;
+            return AuthTypes(obj, at).Any(t => auth.AllowChangePassword(t) != AccessStatus.Denied) ? AccessLevel.BasedOnHash_SameKey : AccessLevel.Denied;
+        }
+
         public void Deauthen(AccessType at)
         {
             IDrvObject obj = DrvObject;
@@ -216,6 +261,24 @@ namespace ELBETO.iDirector
             }
         }
 
+        /// <summary>
+        /// The device objects the memory map names, on the device the application runs on.
+        /// </summary>
+        public IEnumerable<DirObject> MemoryMapByObjects
+        {
+            get
+            {
+                DirDriverObject device = (m_owner as DirApplicationObject)?.Device ?? m_owner;
+                return (MemoryMap ?? new uint[0]).Select(id => device.GetObject(id));
+            }
+        }
+
+        public AccessLevel GetAccessLevel() { return GetAccessLevel(m_access); }
+        public AccessStatus GetAccessStatus() { return GetAccessStatus(m_access); }
+        public bool ReadyAccess() { return ReadyAccess(m_access); }
+        public bool Authenticate(string userName, byte[] pwd) { return Authenticate(userName, pwd, m_access); }
+        public void Deauthen() { Deauthen(m_access); }
+
         public void Remove()
         {
             Driver.RemoveObject(m_id);
@@ -229,13 +292,29 @@ namespace ELBETO.iDirector
     /// <summary>
     /// An object with children (a sector, a folder, the driver root).
     /// </summary>
-    public class DirContainerObject : DirObject
+    public class DirContainerObject : DirObject, IEnumerable<DirObject>
     {
         internal DirContainerObject(DirDriverObject owner, uint id) : base(owner, id) { }
 
-        public IEnumerable<DirObject> SubObjects
+        /// <summary>
+        /// The child of that name, with its own children to enumerate.
+        /// </summary>
+        public DirContainerObject GetObject(string name)
         {
-            get { return SubObjectIDs.Select(id => GetObject(id)); }
+            DirObject obj = SubObjects.FirstOrDefault(o => DirHelper.EqualString(o.Name, name));
+            if (obj == null)
+                throw new DirExceptionObjectNotFound(name);
+            return new DirContainerObject(m_owner, obj.m_id);
+        }
+
+        public IEnumerator<DirObject> GetEnumerator()
+        {
+            return SubObjects.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 

@@ -8,20 +8,12 @@ namespace ELBETO.iDirector
     /// </summary>
     public class DirProtectedObject : DirObject
     {
-        private AccessType m_access;
-
-        internal DirProtectedObject(DirDriverObject owner, uint id, AccessType at) : base(owner, id)
+        internal DirProtectedObject(DirDriverObject owner, uint id, AccessType at) : base(owner, id, at)
         {
-            m_access = at;
         }
 
         public bool Locked { get; private set; }
-        public AccessLevel GetAccessLevel() { return GetAccessLevel(m_access); }
-        public AccessLevel GetChangePasswordLevel() { return GetAccessLevel(m_access); }
-        public AccessStatus GetAccessStatus() { return GetAccessStatus(m_access); }
-        public bool ReadyAccess() { return ReadyAccess(m_access); }
-        public bool Authenticate(string userName, byte[] pwd) { return Authenticate(userName, pwd, m_access); }
-        public void Deauthen() { Deauthen(m_access); }
+        public AccessLevel GetChangePasswordLevel() { return GetChangePasswordLevel(m_access); }
         public bool ReadyChangePassword() { return ReadyChangePassword(m_access); }
         public void ChangePassword(byte[] pwd) { ChangePassword(pwd, m_access); }
         public int GetMaxPasswordLength() { return GetMaxPasswordLength(m_access); }
