@@ -231,6 +231,46 @@ sealed class ArtemisNativeMethods
     [DllImport("ArtemisCore_x64.dll", EntryPoint = "lowLevelPanelInput_setHoldControlLineState")]
     public static extern void LowLevelPanelInputSetHoldControlLineStateX64([MarshalAs(UnmanagedType.U1)]HoldControlLineState p0);
 
+    /// <summary>
+    /// Names the peripheral managers call the registrations above by.
+    /// </summary>
+    public static void RegisterCallbacks(TamperManager.TamperDriveStateHandler p0)
+    {
+        LowLevelTamperDriveRegisterCallback(p0);
+    }
+
+    public static void RegisterCallbacks(TamperManager.TamperSensorGetStateDelegate p0)
+    {
+        LowLevelTamperSensorRegisterCallback(p0);
+    }
+
+    public static void RegisterCallbacks(SecondaryFrontEndManager.SetProtocolDelegate p0, SecondaryFrontEndManager.SetSpeedDelegate p1, SecondaryFrontEndManager.TransceiveDelegate p2)
+    {
+        LowLevelSecondaryHfRegisterCallbacks(p0, p1, p2);
+    }
+
+    public static void aj(I2CManager.I2cReadCallback p0, I2CManager.I2cWriteCallback p1)
+    {
+        I2cRegisterCallbacks(p0, p1);
+    }
+
+    public static void WiegandCallbackSubscriberListener(WiegandDataManager.WiegandDataCallback p0)
+    {
+        LowLevelWiegandRegisterCallback(p0);
+    }
+
+    /* Break into the core: a hardware reboot */
+    public static void CoreBreak()
+    {
+        MainHardwareReboot();
+    }
+
+    /* End the core's default loop */
+    public static void CoreDispose()
+    {
+        MainKill();
+    }
+
     public ArtemisNativeMethods()
     {
     }

@@ -5,7 +5,8 @@ namespace QuaroFen.Smartcard.Simulators.Readers
     /// </summary>
     public enum LedState : byte {
         Off = 0x00,
-        On = 0x01
+        On = 0x01,
+        Unlit = Off
     };
 }
 

@@ -105,7 +105,7 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
                 if (this.BusReadMessage != null)
                 {
                     byte[] message_out = null;
-                    this.BusReadMessage(moduleAddress, out message_out);
+                    this.BusReadMessage(moduleAddress, ref message_out);
                     if (message_out != null)
                     {
                         for (int i = 0; i < message_out.Length; i++)
