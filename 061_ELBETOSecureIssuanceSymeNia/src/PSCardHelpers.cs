@@ -48,7 +48,8 @@ namespace ELBETO.SecureIssuance.SymeNia
         SCARD_LEAVE_CARD = 0,
         SCARD_RESET_CARD = 1,
         SCARD_UNPOWER_CARD = 2,
-        SCARD_EJECT_CARD = 3
+        SCARD_EJECT_CARD = 3,
+        LeaveCard = SCARD_LEAVE_CARD
     }
 
     public enum ProtocolType
@@ -57,6 +58,9 @@ namespace ELBETO.SecureIssuance.SymeNia
         SCARD_PROTOCOL_T0 = 0x00000001,
         SCARD_PROTOCOL_T1 = 0x00000002,
         SCARD_PROTOCOL_RAW = 0x00010000,
+        Undefined = SCARD_PROTOCOL_UNDEFINED,
+        PCSC_T0 = SCARD_PROTOCOL_T0,
+        PCSC_T1 = SCARD_PROTOCOL_T1
     }
 
     /// <summary>

@@ -11,9 +11,19 @@ namespace ELBETO.SecureIssuance.SymeNia
     {
         [DllImport("winscard.dll", EntryPoint = "SCardEstablishContext")]
         public static extern ErrorType SCardEstablishContext(
-            uint scope, nint reserved1, nint reserved2,
+            Scope scope, nint reserved1, nint reserved2,
             ref nint hContext
             );
+
+        /// <summary>
+        /// Scope of a service context.
+        /// </summary>
+        public enum Scope : uint
+        {
+            User = 0,
+            Terminal = 1,
+            System = 2
+        }
 
         [DllImport("winscard.dll", EntryPoint = "SCardReleaseContext")]
         public static extern ErrorType SCardReleaseContext(nint hContext);
@@ -159,6 +169,22 @@ namespace ELBETO.SecureIssuance.SymeNia
             IORequest ior = new IORequest(activeProtocol);
 
             return SCardTransmit(hCard, ior, sendBuffer, (uint)sendBuffer.Length, 0, recBuffer, ref recBufferLen);
+        }
+
+        /// <summary>
+        /// Opens a user-scope context and connects to the card in the named reader, shared, with
+        /// the protocols asked for; protocol comes back as the one the card uses.
+        /// </summary>
+        public static ErrorType SCardConnect(string readerName, ref ProtocolType protocol, out nint hContext, out nint hCard)
+        {
+            hContext = IntPtr.Zero;
+            hCard = IntPtr.Zero;
+            ErrorType retVal = SCardEstablishContext(Scope.User, IntPtr.Zero, IntPtr.Zero, ref hContext);
+            if (retVal != ErrorType.Success)
+            {
+                return retVal;
+            }
+            return SCardConnect(hContext, readerName, ShareMode.SCARD_SHARE_SHARED, protocol, ref hCard, ref protocol);
         }
 
         public static ErrorType SCardCLICCTransmit(

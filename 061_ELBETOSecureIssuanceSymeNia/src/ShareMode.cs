@@ -7,6 +7,9 @@ namespace ELBETO.SecureIssuance.SymeNia
         /// </summary>
         SCARD_SHARE_EXCLUSIVE = 0x00000001,
         SCARD_SHARE_SHARED    = 0x00000002,
-        SCARD_SHARE_DIRECT    = 0x00000003
+        SCARD_SHARE_DIRECT    = 0x00000003,
+        Exclusive = SCARD_SHARE_EXCLUSIVE,
+        Shared = SCARD_SHARE_SHARED,
+        Direct = SCARD_SHARE_DIRECT
     }
 }
