@@ -19,6 +19,9 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+        private BorderStyles borderStyle;
+        private string toolTip;
+        private SuperToolTip superTip;
 
         public LabelControl()
         {
@@ -41,8 +44,19 @@ namespace DevExpress.XtraEditors
         public LabelControlImageOptions ImageOptions { get; } = new LabelControlImageOptions();
         public bool ShowLineShadow { get; set; }
         public Padding Indent { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
+        public string ToolTip { get => toolTip; set { toolTip = value; ToolTipController.DefaultController.SetToolTip(this, value); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; ToolTipController.DefaultController.SetSuperTip(this, value); } }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None
+                    : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+            }
+        }
 
         public LabelAutoSizeMode AutoSizeMode
         {
@@ -121,6 +135,8 @@ namespace DevExpress.XtraEditors
     public class SimpleButton : Button
     {
         private ImageLocation imageLocation;
+        private string toolTip;
+        private SuperToolTip superTip;
 
         public SimpleButton()
         {
@@ -141,10 +157,14 @@ namespace DevExpress.XtraEditors
         public DefaultBoolean ShowFocusRectangle { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
         public bool AllowHtmlDraw { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
+        public string ToolTip { get => toolTip; set { toolTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetToolTip(this, ShowToolTips ? value : null); } }
+        public SuperToolTip SuperTip { get => superTip; set { superTip = value; (ToolTipController ?? ToolTipController.DefaultController).SetSuperTip(this, ShowToolTips ? value : null); } }
         public ToolTipController ToolTipController { get; set; }
         public PaintStyles PaintStyle { get; set; }
+        public bool ShowToolTips { get; set; } = true;
+
+        /// <summary>The size that fits the caption and image.</summary>
+        public Size CalcBestSize() => GetPreferredSize(Size.Empty);
         public Image PressedImage { get; set; }
         public Image HoverImage { get; set; }
         public Image DisabledImage { get; set; }
@@ -259,15 +279,28 @@ namespace DevExpress.XtraEditors
             {
                 strip.Show(point);
             }
+            else if (DropDownControl is Utils.Menu.DXPopupMenu menu)
+            {
+                menu.ToContextMenuStrip().Show(point);
+            }
             else if (DropDownControl != null)
             {
                 DropDownControl.GetType().GetMethod("ShowPopup", new[] { typeof(Point) })?.Invoke(DropDownControl, new object[] { point });
             }
         }
 
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (ShowArrowButton && DropDownControl != null)
+            {
+                TextRenderer.DrawText(e.Graphics, "\u25BE", Font, new Rectangle(Width - 16, 0, 14, Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+            }
+        }
+
         protected override void OnClick(EventArgs e)
         {
-            if (ActAsDropDown || (ShowArrowButton && PointToClient(Cursor.Position).X > Width - 16))
+            if (DropDownControl != null && (ActAsDropDown || (ShowArrowButton && PointToClient(Cursor.Position).X > Width - 16)))
             {
                 ArrowButtonClick?.Invoke(this, EventArgs.Empty);
                 ShowDropDown();
