@@ -97,11 +97,13 @@ namespace ELBETO.iDirector
         Array_Editable
     }
 
+    /// <summary>
+    /// Kind of object a driver is asked to add (none is refused).
+    /// </summary>
     public enum ObjectType
     {
         none,
-        Data,
-        Container
+        Data
     }
 
     /// <summary>
