@@ -11,7 +11,8 @@ namespace AsureID.Tests
 {
     /// <summary>
     /// The iDirector registry must load, and its licence check passes only in a running trial:
-    /// the settings a fresh installation has (installed today, 30 trial days).
+    /// the settings a fresh installation has (installed today, 30 trial days). A date and a trial
+    /// period already there are kept, so the trial runs out as it would.
     /// </summary>
     public class iDirectorTrialFixture
     {
@@ -32,8 +33,8 @@ namespace AsureID.Tests
 
         private static void Set(XmlDocument doc, string name, string value)
         {
-            XmlNode node = doc.DocumentElement.SelectSingleNode(name) ?? doc.DocumentElement.AppendChild(doc.CreateElement(name));
-            node.InnerText = value;
+            if (doc.DocumentElement.SelectSingleNode(name) == null)
+                doc.DocumentElement.AppendChild(doc.CreateElement(name)).InnerText = value;
         }
     }
 
