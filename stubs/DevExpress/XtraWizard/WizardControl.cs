@@ -125,18 +125,55 @@ namespace DevExpress.XtraWizard
         public string DescriptionText { get => descriptionText; set { descriptionText = value; Owner?.UpdateHeader(); } }
     }
 
-    /// <summary>The first page: introduction text beside the side image.</summary>
-    public class WelcomeWizardPage : BaseWizardPage
+    /// <summary>A first or last page: its title and text are drawn at its top, its controls lie below.</summary>
+    public abstract class ExteriorWizardPage : BaseWizardPage
     {
-        public string IntroductionText { get; set; }
-        public string ProceedText { get; set; }
+        private string proceedText;
+
+        protected ExteriorWizardPage()
+        {
+            ResizeRedraw = true;
+        }
+
+        public string ProceedText { get => proceedText; set { proceedText = value; Invalidate(); } }
+
+        protected abstract string BodyText { get; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            using (var titleFont = new Font(Font.FontFamily, Font.Size * 1.5f, FontStyle.Bold))
+            {
+                var bounds = new Rectangle(12, 12, Math.Max(0, Width - 24), titleFont.Height * 2);
+                TextRenderer.DrawText(e.Graphics, Text, titleFont, bounds, ForeColor, TextFormatFlags.WordBreak);
+                var body = new Rectangle(12, bounds.Bottom + 8, bounds.Width, Math.Max(0, Height - bounds.Bottom - 16));
+                TextRenderer.DrawText(e.Graphics, BodyText, Font, body, ForeColor, TextFormatFlags.WordBreak);
+                if (!string.IsNullOrEmpty(proceedText))
+                {
+                    TextRenderer.DrawText(e.Graphics, proceedText, Font, new Rectangle(12, Height - Font.Height - 8, bounds.Width, Font.Height + 4), ForeColor, TextFormatFlags.Default);
+                }
+            }
+        }
+    }
+
+    /// <summary>The first page: introduction text beside the side image.</summary>
+    public class WelcomeWizardPage : ExteriorWizardPage
+    {
+        private string introductionText;
+
+        public string IntroductionText { get => introductionText; set { introductionText = value; Invalidate(); } }
+
+        protected override string BodyText => introductionText;
     }
 
     /// <summary>The last page: finish text beside the side image.</summary>
-    public class CompletionWizardPage : BaseWizardPage
+    public class CompletionWizardPage : ExteriorWizardPage
     {
-        public string FinishText { get; set; }
-        public string ProceedText { get; set; }
+        private string finishText;
+
+        public string FinishText { get => finishText; set { finishText = value; Invalidate(); } }
+
+        protected override string BodyText => finishText;
     }
 
     /// <summary>The pages of a wizard; adding a page adds it to the wizard's controls.</summary>
