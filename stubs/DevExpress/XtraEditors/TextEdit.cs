@@ -23,8 +23,18 @@ namespace DevExpress.XtraEditors
                 }
             };
             Inner.Leave += (s, e) => UpdateInnerFromValue();
+            Inner.GotFocus += (s, e) =>
+            {
+                if (showingPrompt)
+                {
+                    UpdateInnerFromValue();
+                }
+            };
+            Inner.LostFocus += (s, e) => UpdateInnerFromValue();
             ApplyProperties();
         }
+
+        private bool showingPrompt;
 
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
 
@@ -55,7 +65,7 @@ namespace DevExpress.XtraEditors
         }
 
         public bool CanUndo => TextBox?.CanUndo ?? false;
-        public string[] Lines { get => (Inner.Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'); set => EditValue = string.Join(Environment.NewLine, value); }
+        public string[] Lines { get => (Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'); set => EditValue = string.Join(Environment.NewLine, value); }
 
         public void Select(int start, int length)
         {
@@ -75,7 +85,7 @@ namespace DevExpress.XtraEditors
         public void Copy() { TextBox?.Copy(); }
         public void Cut() { TextBox?.Cut(); }
         public void Paste() { TextBox?.Paste(); }
-        public void AppendText(string text) { EditValue = Inner.Text + text; }
+        public void AppendText(string text) { EditValue = Text + text; }
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTextEdit();
 
@@ -87,10 +97,27 @@ namespace DevExpress.XtraEditors
         protected override void ShowValue(object value)
         {
             string text = Properties.GetDisplayText(value);
+            bool prompt = ShowsPrompt(value, text);
+            if (prompt)
+            {
+                text = Properties.NullValuePrompt;
+            }
+            if (prompt != showingPrompt)
+            {
+                showingPrompt = prompt;
+                Inner.ForeColor = prompt ? SystemColors.GrayText : Properties.Appearance.Options.UseForeColor ? Properties.Appearance.ForeColor : SystemColors.WindowText;
+            }
             if (Inner.Text != text)
             {
                 Inner.Text = text;
             }
+        }
+
+        /// <summary>The null value prompt is shown (greyed) in an unfocused plain text box whose value is null (or empty, if asked).</summary>
+        private bool ShowsPrompt(object value, string text)
+        {
+            return !string.IsNullOrEmpty(Properties.NullValuePrompt) && Inner is TextBox box && !box.Focused && box.PasswordChar == '\0' && !box.UseSystemPasswordChar
+                && text.Length == 0 && (value == null || value is DBNull || Properties.NullValuePromptShowForEmptyValue);
         }
 
         protected override void ApplyProperties()
