@@ -28,6 +28,15 @@ namespace ELBETO.AsureID.Template
 		/// <summary>
 		/// 270 degree rotation.
 		/// </summary>
-		Rotate270 = 0x0003,	
+		Rotate270 = 0x0003,
+
+		// Names callers use for the rotations above.
+		rotate_None = None,
+		Clockwise90 = Rotate90,
+		RotateCW90 = Rotate90,
+		Clockwise180 = Rotate180,
+		RotateCW180 = Rotate180,
+		Clockwise270 = Rotate270,
+		RotateCCW90 = Rotate270
 	}
 }

@@ -768,6 +768,14 @@ namespace ELBETO.AsureID.Template
         }
 
         /// <summary>
+        /// Creates a new data-entry field named fieldName, its DB name made from the name.
+        /// </summary>
+        public ITemplateField CreateAndAddDataField(DataFieldType fieldType, string fieldName)
+        {
+            return CreateAndAddDataField(fieldType, fieldName, null, null, string.Empty, string.Empty, false);
+        }
+
+        /// <summary>
         /// Adds the specified data field to this list of template fields, and optionally keeps the record
         /// definition in sync with the template field list.
         /// </summary>

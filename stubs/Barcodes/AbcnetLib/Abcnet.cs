@@ -114,16 +114,21 @@ namespace AbcnetLib
             }
         }
 
+        /// <summary>
+        /// The symbology a type name means; the name may be any of the caller's spellings.
+        /// </summary>
         private static BarcodeFormat FormatFor(string name)
         {
-            if (name.StartsWith("Code39")) return BarcodeFormat.CODE_39;
-            if (name.StartsWith("Code93")) return BarcodeFormat.CODE_93;
-            if (name == "Codabar") return BarcodeFormat.CODABAR;
-            if (name.Contains("2of5")) return BarcodeFormat.ITF;
-            if (name.StartsWith("EAN13") || name == "ISBN") return BarcodeFormat.EAN_13;
-            if (name.StartsWith("EAN8")) return BarcodeFormat.EAN_8;
-            if (name.StartsWith("UPCA")) return BarcodeFormat.UPC_A;
-            if (name == "UPCE") return BarcodeFormat.UPC_E;
+            name = name.ToLowerInvariant();
+            if (name.Contains("128")) return BarcodeFormat.CODE_128;
+            if (name.Contains("39")) return BarcodeFormat.CODE_39;
+            if (name.Contains("93")) return BarcodeFormat.CODE_93;
+            if (name.Contains("codabar")) return BarcodeFormat.CODABAR;
+            if (name.Contains("2of5") || name.Contains("twooffive")) return BarcodeFormat.ITF;
+            if (name.Contains("ean13") || name.Contains("isbn") || name.Contains("bookland")) return BarcodeFormat.EAN_13;
+            if (name.Contains("ean8")) return BarcodeFormat.EAN_8;
+            if (name.Contains("upca")) return BarcodeFormat.UPC_A;
+            if (name.Contains("upce")) return BarcodeFormat.UPC_E;
             return BarcodeFormat.CODE_128;
         }
     }

@@ -23,6 +23,32 @@ namespace ELBETO.AsureID.Template.DataField
 		/// <summary>
 		/// The value from a field in LiveLink.
 		/// </summary>
-		LiveLinkField
+		LiveLinkField,
+
+		/// <summary>
+		/// No default date.
+		/// </summary>
+		None,
+
+		/// <summary>
+		/// The date the print job starts.
+		/// </summary>
+		JobStart,
+
+		/// <summary>
+		/// The print date, written in the field's own format.
+		/// </summary>
+		PrintDateWithCustomFormat,
+
+		/// <summary>
+		/// The date the card is laser engraved.
+		/// </summary>
+		UpdateOnLaserEngraveDate,
+
+		// Names callers use for the sources above.
+		Today = TodaysDate,
+		Printing = LiveLinkPrintDate,
+		PrintDate = LiveLinkPrintDate,
+		Disabled = None
 	}
 }

@@ -180,7 +180,37 @@ namespace ELBETO.AsureID.Template.Objects
             UPCE = 21,
             PDF417,
             DataStrip,
-            QR_Code
+            QR_Code,
+
+            // Names callers use for the types above.
+            ExtendedCode39 = Code39Extended,
+            Code39FullASCII = Code39Extended,
+            StandardTwoOfFive = Standard2of5,
+            InterleavedTwoOfFive = Interleaved2of5,
+            Interleaved2Of5 = Interleaved2of5,
+            ExtendedCode93 = Code93Extended,
+            UccEan128 = EAN128,
+            UpcEanBarcodeEan128 = EAN128,
+            Ean13 = EAN13,
+            UpcEanBarcodeEan13 = EAN13,
+            Ean13_Plus_2 = EAN13_Plus_2,
+            UpcEanBarcodeEan13Plus2 = EAN13_Plus_2,
+            Ean13_Plus_5 = EAN13_Plus_5,
+            UpcEanBarcodeEan13Plus5 = EAN13_Plus_5,
+            Ean8 = EAN8,
+            UpcEanBarcodeEan8 = EAN8,
+            Ean8_Plus_2 = EAN8_Plus_2,
+            UpcEanBarcodeEan8Plus2 = EAN8_Plus_2,
+            Ean8_Plus_5 = EAN8_Plus_5,
+            UpcEanBarcodeEan8Plus5 = EAN8_Plus_5,
+            UpcA = UPCA,
+            UpcA_Plus_2 = UPCA_Plus_2,
+            UpcA_Plus_5 = UPCA_Plus_5,
+            UpcE = UPCE,
+            Isbn = ISBN,
+            BookLand = ISBN,
+            Pdf417 = PDF417,
+            QRCode = QR_Code
         }
         public enum QrEncodingType
         {

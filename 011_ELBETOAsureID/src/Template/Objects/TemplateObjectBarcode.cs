@@ -1330,7 +1330,13 @@ namespace ELBETO.AsureID.Template.Objects
 			None = 0,
 			Rotate90,
 			Rotate180,
-			Rotate270
+			Rotate270,
+
+			// Names callers use for the rotations above.
+			RotationNone = None,
+			Rotation90 = Rotate90,
+			Rotation180 = Rotate180,
+			Rotation270 = Rotate270
 		}
 		public enum BarcodeError
 		{
