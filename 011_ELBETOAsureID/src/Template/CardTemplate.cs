@@ -11,7 +11,7 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template.DataField;

@@ -6,8 +6,8 @@ using System.IO;
 using System.Windows.Forms;
 using Leadtools;
 using Leadtools.Codecs;
-using ELBETO.AsureID.CardData.DataSource;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.CardData.DataSource;
+using static ELBETO.AsureID.AppData.DA;
 using System.Drawing.Drawing2D;
 using ImageFormat = ELBETO.AsureID.CardData.DataSource.ImageFormat;
 

@@ -12,6 +12,24 @@ namespace ELBETO.AsureID.Template
 		Prox = 1,
 		Contact = 2,
 		Contactless = 3,
-		MiFare = 4
+		MiFare = 4,
+		Print = 5,
+		FeedWithoutPrint = 6,
+		Eject = 7,
+		Retract = 8,
+		ProxFromContactless = 9,
+		ContactlessFromContact = 10,
+		ContactFromProx = 11,
+		MifareFromContact = 12,
+		MagCardWrite = 13,
+		MagCardHiCo = 14,
+		MagCardManualHiCo = 15,
+		MagCardLoCo = 16,
+
+		// Names callers use for the commands above.
+		Unknown = None,
+		ProxEncode = Prox,
+		IsoEncode = Contact,
+		HP_Feed = FeedWithoutPrint
 	}
 }

@@ -101,7 +101,7 @@ namespace ELBETO.AsureID.Template.Objects
             }
         }
 
-        protected void FirePropertiesChanged(bool bBoundsChanged)
+        protected void FirePropertiesChanged(bool bBoundsChanged = false)
         {
             if (this.PropertiesChanged != null)
                 this.PropertiesChanged(this, new PropertiesChangedEventArgs(bBoundsChanged));
