@@ -12,7 +12,6 @@ using System.Reflection;
 using System.Globalization;
 using System.Security.Principal;
 using ELBETO.UniversalProgrammer.Core;
-using ELBETO.AsureID.Template.DataField.Primitive;
 using System.Diagnostics;
 using System.Threading;
 using Microsoft.Win32;
