@@ -5,6 +5,7 @@ using ELBETO.PACSFormat;
 using ELBETO.AsureID.Core.Properties;
 using System.Xml.Serialization;
 using ELBETO.AsureID.AppData;
+using ELBETO.UniversalProgrammer.Base;
 using System.Windows.Forms;
 
 namespace ELBETO.AsureID.Template

@@ -189,9 +189,9 @@ namespace ELBETO.AsureID.Template
         {
             get
             {
-                foreach (ITemplateField field in this)
-                    if (field.IsKeyField)
-                        return field;
+                foreach (ITemplateField @field in this)
+                    if (@field.IsKeyField)
+                        return @field;
                 return null;
             }
             set
@@ -201,16 +201,16 @@ namespace ELBETO.AsureID.Template
                 // CardRecordDefinition.KeyField unchanged.
                 Debug.Assert(
                     value == null || this.Find((
-                    ITemplateField field) =>
+                    ITemplateField @field) =>
                     {
-                        return field == value;
+                        return @field == value;
                     }) != null);
 
-                foreach (ITemplateField field in this)
-                    if (field.Equals(value))
-                        field.IsKeyField = true;
+                foreach (ITemplateField @field in this)
+                    if (@field.Equals(value))
+                        @field.IsKeyField = true;
                     else
-                        field.IsKeyField = false; // there can be only one!
+                        @field.IsKeyField = false; // there can be only one!
             }
         }
 

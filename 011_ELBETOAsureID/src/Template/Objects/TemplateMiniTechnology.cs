@@ -8,11 +8,12 @@ using System.Xml;
 using System.Xml.Serialization;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.DataManager;
 using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
 using ELBETO.SecureIssuance.SymeNia;
+using ProtocolType = ELBETO.SecureIssuance.SymeNia.ProtocolType;
+using ShareMode = ELBETO.SecureIssuance.SymeNia.ShareMode;
 using ELBETO.AsureID.Core.Properties;
 
 namespace ELBETO.AsureID.Template.Objects

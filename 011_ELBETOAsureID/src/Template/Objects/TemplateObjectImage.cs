@@ -46,10 +46,10 @@ namespace ELBETO.AsureID.Template.Objects
         {
             get
             {
-                FieldImage field = InternalDataField as FieldImage;
-                if (field != null && DataFieldManager != null)
+                FieldImage imageField = InternalDataField as FieldImage;
+                if (imageField != null && DataFieldManager != null)
                 {
-                    Image fieldImage = field.GetImage(DataFieldManager);
+                    Image fieldImage = imageField.GetImage(DataFieldManager);
                     if (fieldImage != null)
                         return fieldImage;
                 }
