@@ -1873,7 +1873,9 @@ namespace ELBETO.AsureID.Template
                                 }
                                 else
                                 {
-                                    XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://cardtemplates.example/schema");
+                                    // The design's own namespace: Mono finds the derived object types
+                                    // only when it is the serializer's default namespace too.
+                                    XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://asureid.net/schema");
                                     m_design = xmlSerializer.Deserialize(reader) as AsTemplateDesign;
                                 }
                                 break;
@@ -1962,7 +1964,8 @@ namespace ELBETO.AsureID.Template
 
             this.DataFieldManager.SerializeFields(writer);
 
-            XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://cardtemplates.example/schema");
+            // As in DeserializeInternal, the design's own namespace.
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://asureid.net/schema");
             xmlSerializer.Serialize(writer, m_design, namespaces);
         }
 
