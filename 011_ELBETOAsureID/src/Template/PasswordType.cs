@@ -20,6 +20,10 @@ namespace ELBETO.AsureID.Template
 		/// <summary>
 		/// Change both Read and Write passwords.
 		/// </summary>
-		ChangePassword = 0x0002
+		ChangePassword = 0x0002,
+
+		// Names callers use for the passwords above.
+		FIRST_AUTHENTICATION = Read,
+		CHANGE = ChangePassword
 	}
 }

@@ -64,6 +64,30 @@ namespace ELBETO.AsureID.Template
 		/// cKMini encoding technology
     /// 000000000000000000000100000000
 		/// </summary>
-    cKMiniEncoding = 0x00000100
+    cKMiniEncoding = 0x00000100,
+
+    /// <summary>The printer's own encoding modules.</summary>
+    Cp1000 = 0x00000200,
+    Sipass = 0x00000400,
+    Contactless = 0x00000800,
+    Imony = 0x00001000,
+    UniversalProgrammer = 0x00002000,
+    MiFareSe = 0x00004000,
+    ElbetoProximity = 0x00008000,
+
+    // Names callers use for the technologies above.
+    iClass = iCLASS,
+    MiFare = MIFARE,
+    Mifare = MIFARE,
+    Prox_LF125 = Prox,
+    Contact = ContactSmartCard,
+    MagStripe = Magstripe,
+    Magnetic = Magstripe,
+    Command = CommandLineEncoding,
+    CommandLine = CommandLineEncoding,
+    IclassSe = iClassSeEncoding,
+    ElbetoIClassSeActive = iClassSeEncoding,
+    IseSeActive = iClassSeEncoding,
+    MiniSe = cKMiniEncoding
   }
 }
