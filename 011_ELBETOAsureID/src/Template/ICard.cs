@@ -43,6 +43,11 @@ namespace ELBETO.AsureID.Template
 		bool MirrorFrontToBack { get; set; }
 
 		/// <summary>
+		/// Format new image fields of the card store their images in.
+		/// </summary>
+		CardData.DataSource.ImageFormat DefaultImageFormat { get; set; }
+
+		/// <summary>
 		/// The data containers of every side.
 		/// </summary>
 		DataFieldList TemplateDataFieldList { get; }
