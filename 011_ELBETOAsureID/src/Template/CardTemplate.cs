@@ -11,7 +11,7 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template.DataField;
@@ -1873,7 +1873,9 @@ namespace ELBETO.AsureID.Template
                                 }
                                 else
                                 {
-                                    XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://cardtemplates.example/schema");
+                                    // The design's own namespace: Mono finds the derived object types
+                                    // only when it is the serializer's default namespace too.
+                                    XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://asureid.net/schema");
                                     m_design = xmlSerializer.Deserialize(reader) as AsTemplateDesign;
                                 }
                                 break;
@@ -1962,7 +1964,8 @@ namespace ELBETO.AsureID.Template
 
             this.DataFieldManager.SerializeFields(writer);
 
-            XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://cardtemplates.example/schema");
+            // As in DeserializeInternal, the design's own namespace.
+            XmlSerializer xmlSerializer = new XmlSerializer(typeof(AsTemplateDesign), "http://asureid.net/schema");
             xmlSerializer.Serialize(writer, m_design, namespaces);
         }
 

@@ -189,9 +189,9 @@ namespace ELBETO.AsureID.Template
         {
             get
             {
-                foreach (ITemplateField field in this)
-                    if (field.IsKeyField)
-                        return field;
+                foreach (ITemplateField @field in this)
+                    if (@field.IsKeyField)
+                        return @field;
                 return null;
             }
             set
@@ -201,16 +201,16 @@ namespace ELBETO.AsureID.Template
                 // CardRecordDefinition.KeyField unchanged.
                 Debug.Assert(
                     value == null || this.Find((
-                    ITemplateField field) =>
+                    ITemplateField @field) =>
                     {
-                        return field == value;
+                        return @field == value;
                     }) != null);
 
-                foreach (ITemplateField field in this)
-                    if (field.Equals(value))
-                        field.IsKeyField = true;
+                foreach (ITemplateField @field in this)
+                    if (@field.Equals(value))
+                        @field.IsKeyField = true;
                     else
-                        field.IsKeyField = false; // there can be only one!
+                        @field.IsKeyField = false; // there can be only one!
             }
         }
 
@@ -765,6 +765,14 @@ namespace ELBETO.AsureID.Template
                 SetKeyField(newField);
 
             return newField;
+        }
+
+        /// <summary>
+        /// Creates a new data-entry field named fieldName, its DB name made from the name.
+        /// </summary>
+        public ITemplateField CreateAndAddDataField(DataFieldType fieldType, string fieldName)
+        {
+            return CreateAndAddDataField(fieldType, fieldName, null, null, string.Empty, string.Empty, false);
         }
 
         /// <summary>
