@@ -22,9 +22,9 @@ CREATE TABLE IF NOT EXISTS `ActivityLog` (
 CREATE TABLE IF NOT EXISTS `Template` (
   `TemplateID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `Name` VARCHAR(255) NOT NULL UNIQUE,
-  `Design` LONGTEXT NULL,
-  `Layout` LONGTEXT NULL,
-  `GridLayout` LONGTEXT NULL,
+  `Design` LONGBLOB NULL,
+  `Layout` LONGBLOB NULL,
+  `GridLayout` LONGBLOB NULL,
   `CardTechnology` BIGINT NULL,
   `CardSize` BIGINT NULL,
   `CardSide` BIGINT NULL,
@@ -60,30 +60,30 @@ CREATE TABLE IF NOT EXISTS `User` (
 CREATE TABLE IF NOT EXISTS `DataView` (
   `DataViewID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `DataViewName` VARCHAR(255) NOT NULL UNIQUE,
-  `Design` LONGTEXT NULL,
-  `Layout` LONGTEXT NULL,
-  `GridLayout` LONGTEXT NULL
+  `Design` LONGBLOB NULL,
+  `Layout` LONGBLOB NULL,
+  `GridLayout` LONGBLOB NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `Printer` (
   `PrinterID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `Name` VARCHAR(255) NOT NULL,
-  `EjectCmd` VARCHAR(255) NULL,
-  `PrintFeedCmd` VARCHAR(255) NULL,
-  `ContactFeedCmd` VARCHAR(255) NULL,
-  `ContactlessFeedCmd` VARCHAR(255) NULL,
-  `MifareFeedCmd` VARCHAR(255) NULL,
-  `ProxFeedCmd` VARCHAR(255) NULL,
-  `MagTrack1StartCmd` VARCHAR(255) NULL,
-  `MagTrack1EndCmd` VARCHAR(255) NULL,
-  `MagTrack2StartCmd` VARCHAR(255) NULL,
-  `MagTrack2EndCmd` VARCHAR(255) NULL,
-  `MagTrack3StartCmd` VARCHAR(255) NULL,
-  `MagTrack3EndCmd` VARCHAR(255) NULL,
+  `EjectCmd` BLOB NULL,
+  `PrintFeedCmd` BLOB NULL,
+  `ContactFeedCmd` BLOB NULL,
+  `ContactlessFeedCmd` BLOB NULL,
+  `MifareFeedCmd` BLOB NULL,
+  `ProxFeedCmd` BLOB NULL,
+  `MagTrack1StartCmd` BLOB NULL,
+  `MagTrack1EndCmd` BLOB NULL,
+  `MagTrack2StartCmd` BLOB NULL,
+  `MagTrack2EndCmd` BLOB NULL,
+  `MagTrack3StartCmd` BLOB NULL,
+  `MagTrack3EndCmd` BLOB NULL,
   `MagTildaOnBack` BOOL NOT NULL DEFAULT 0,
   `EncodeAsync` BOOL NOT NULL DEFAULT 0,
   `EncodeDelay` BIGINT NOT NULL DEFAULT 0,
-  `LaserSupport` BOOL NOT NULL DEFAULT 0,
+  `LaserSupport` BIGINT NOT NULL DEFAULT 0,
   `KpanelSupport` BOOL NOT NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 

@@ -23,7 +23,17 @@ namespace ELBETO.AsureID.AppData
             ImportUpdated,
             CardVoided,
             Login,
-            Logout
+            Logout,
+            CardRecordAdded = CardEntered,
+            CardRecordModified = CardModified,
+            CardRecordDeleted = CardDeleted,
+            CardRecordPrinted = CardPrinted,
+            Printed = CardPrinted,
+            CardRecordVoided = CardVoided,
+            InsertedData = ImportCreated,
+            UpdatedData = ImportUpdated,
+            LoginSuccess = Login,
+            SoftwareExit = Logout
         }
 
         #endregion ActivityType

@@ -499,6 +499,9 @@ namespace ELBETO.AsureID.AppData
                         case "ORACLETNS": // Use when connecting to ODP or DLL, using tns name
                             dataSource.ProviderType = DataSource.ProviderTypeEnum.OracleTns;
                             break;
+                        case "MYSQL": // MySQL or MariaDB: host, port and database name
+                            dataSource.ProviderType = DataSource.ProviderTypeEnum.MySQL;
+                            break;
                         default:
                             dataSource.ProviderType = DataSource.ProviderTypeEnum.Jet;
                             break;

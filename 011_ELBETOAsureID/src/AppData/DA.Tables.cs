@@ -1,0 +1,1015 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBETO.AsureID.CardData;
+using ELBETO.AsureID.Common;
+using ELBETO.AsureID.Data;
+using ELBETO.AsureID.License;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
+
+namespace ELBETO.AsureID.AppData
+{
+    /// <summary>
+    /// Raised when a Config value is written, so other parts of the program can read it again.
+    /// </summary>
+    public delegate void ConfigValueUpdated(string keyName, string value);
+
+    /// <summary>
+    /// Receives the errors of a database update.
+    /// </summary>
+    public delegate void ErrorMessageHandler(string errorMsg);
+
+    public static partial class DA
+    {
+        #region Native table
+
+        /// <summary>
+        /// One application table, bound as ActivityLog binds its own: a field manager over a copy
+        /// of the native data source (every field's name is its column), a CardDB linked through
+        /// SetProviderLinkInfo, queries by filter and sort, and writes through the record set. The
+        /// first column is the key.
+        /// </summary>
+        internal class NativeTable
+        {
+            private readonly string _tableName;
+            private readonly string[] _names;
+            private readonly DataFieldType[] _types;
+            private DataFieldManager _dataFieldManager;
+            private CardDB _cardDB;
+
+            /// <param name="columns">Pairs of column name and DataFieldType, key first.</param>
+            internal NativeTable(string tableName, params object[] columns)
+            {
+                _tableName = tableName;
+                _names = new string[columns.Length / 2];
+                _types = new DataFieldType[columns.Length / 2];
+                for (int i = 0; i < _names.Length; i++)
+                {
+                    _names[i] = (string)columns[2 * i];
+                    _types[i] = (DataFieldType)columns[2 * i + 1];
+                }
+            }
+
+            internal string KeyName
+            {
+                get { return _names[0]; }
+            }
+
+            internal bool Open()
+            {
+                DataSource nativeDataSource = new DataSource(DA.Database.NativeDataSource);
+                _dataFieldManager = new DataFieldManager(true);
+                for (int i = 0; i < _names.Length; i++)
+                    _dataFieldManager.CreateAndAddDataField(_types[i], _names[i], null, nativeDataSource, _tableName, _names[i], i == 0);
+                CardDBLink cardDBLink = new CardDBLink(_dataFieldManager.CardRecordDefinition);
+                DA.SetProviderLinkInfo(_dataFieldManager, ref cardDBLink);
+                _cardDB = new CardDB(_dataFieldManager.CardRecordDefinition as CardRecordDefinition, cardDBLink);
+                _cardDB.Open();
+                return true;
+            }
+
+            /// <summary>
+            /// The rows matching every filter, sorted ascending on sortField (the key if null),
+            /// at most Global.MaxRecords.
+            /// </summary>
+            internal CardRecordSet Query(string sortField, params Filter[] filters)
+            {
+                QueryContext queryContext = _cardDB.NewQueryContext();
+                queryContext.FilterItems.AddRange(filters);
+                queryContext.SortingItems.Add(new SortCriteria(sortField ?? KeyName, SortDirection.ASC));
+                return _cardDB.QueryDB(1, Global.MaxRecords, queryContext);
+            }
+
+            internal CardRecordSet Find(string column, object value)
+            {
+                return Query(null, new Filter(column, Filter.Operator.Is, value));
+            }
+
+            /// <summary>
+            /// An empty record set of this table, for adding rows.
+            /// </summary>
+            internal CardRecordSet NewRecordSet()
+            {
+                CardRecordSet cardRecordSet = new CardRecordSet(_cardDB.CardRecordDefinition);
+                cardRecordSet.CreateDataSet(_cardDB.LinkingInfo);
+                return cardRecordSet;
+            }
+
+            /// <summary>
+            /// Adds one row; values are by column name, columns not given stay null.
+            /// </summary>
+            internal bool Add(Dictionary<string, object> values)
+            {
+                CardRecordSet cardRecordSet = NewRecordSet();
+                DataColumnCollection columns = cardRecordSet.CardDataSet.Tables[0].Columns;
+                object[] items = new object[columns.Count];
+                foreach (KeyValuePair<string, object> value in values)
+                    items[columns.IndexOf(value.Key)] = value.Value ?? DBNull.Value;
+                return AddRecord(_cardDB, cardRecordSet, items);
+            }
+
+            /// <summary>
+            /// Writes the given values into the row whose key is keyValue.
+            /// </summary>
+            internal bool Update(object keyValue, Dictionary<string, object> values)
+            {
+                CardRecordSet cardRecordSet = Find(KeyName, keyValue);
+                if (cardRecordSet.CardRecords.Count == 0)
+                    return false;
+                foreach (KeyValuePair<string, object> value in values)
+                {
+                    if (value.Key != KeyName)
+                        cardRecordSet.CardRecords[0].Fields[value.Key].Value = value.Value;
+                }
+                _cardDB.Update(cardRecordSet);
+                return true;
+            }
+
+            /// <summary>
+            /// Deletes every row whose column holds value.
+            /// </summary>
+            internal bool Delete(string column, object value)
+            {
+                CardRecordSet cardRecordSet = Find(column, value);
+                if (cardRecordSet.CardRecords.Count == 0)
+                    return false;
+                foreach (DataRow row in cardRecordSet.CardDataSet.Tables[0].Select())
+                    row.Delete();
+                _cardDB.Update(cardRecordSet);
+                return true;
+            }
+
+            /// <summary>
+            /// Every row as a DataTable whose columns are renamed by displayNames (database column
+            /// to shown name); columns not in the map keep their names.
+            /// </summary>
+            internal DataTable GetDataTable(Dictionary<string, string> displayNames, params Filter[] filters)
+            {
+                DataTable table = Query(null, filters).CardDataSet.Tables[0].Copy();
+                foreach (DataColumn column in table.Columns)
+                {
+                    string displayName;
+                    if (displayNames.TryGetValue(column.ColumnName, out displayName))
+                        column.ColumnName = displayName;
+                }
+                table.AcceptChanges();
+                return table;
+            }
+
+            /// <summary>
+            /// Writes the added, changed and deleted rows of a table from GetDataTable back.
+            /// </summary>
+            internal void UpdateRecords(DataTable table, Dictionary<string, string> displayNames)
+            {
+                string keyColumn = displayNames.ContainsKey(KeyName) ? displayNames[KeyName] : KeyName;
+                foreach (DataRow row in table.Rows)
+                {
+                    if (row.RowState == DataRowState.Deleted)
+                    {
+                        Delete(KeyName, row[keyColumn, DataRowVersion.Original]);
+                        continue;
+                    }
+                    if (row.RowState != DataRowState.Added && row.RowState != DataRowState.Modified)
+                        continue;
+                    Dictionary<string, object> values = new Dictionary<string, object>();
+                    foreach (string name in _names)
+                    {
+                        string column = displayNames.ContainsKey(name) ? displayNames[name] : name;
+                        if (table.Columns.Contains(column))
+                            values[name] = row[column];
+                    }
+                    if (row.RowState == DataRowState.Added || !Update(row[keyColumn, DataRowVersion.Original], values))
+                        Add(values);
+                }
+                table.AcceptChanges();
+            }
+        }
+
+        #endregion
+
+        #region Config
+
+        public static class Config
+        {
+            private static readonly NativeTable _table = new NativeTable("Config",
+                "ConfigName", DataFieldType.Text,
+                "ConfigValue", DataFieldType.Text);
+
+            /// <summary>
+            /// The settings whose values are stored KeyEncoder-encoded.
+            /// </summary>
+            public static readonly List<string> Encrypted = new List<string>();
+
+            public static event ConfigValueUpdated ConfigValueInternallyUpdated;
+
+            internal static bool Open()
+            {
+                try
+                {
+                    return _table.Open();
+                }
+                catch (Exception ex)
+                {
+                    Logging.Instance.LogException("ELBETO.AsureID.AppData.DA.Config", System.Diagnostics.TraceEventType.Error, ex);
+                    return false;
+                }
+            }
+
+            /// <summary>
+            /// The setting, or null when there is none.
+            /// </summary>
+            public static AppData.Config Get(string configName)
+            {
+                CardRecordSet cardRecordSet = _table.Find("ConfigName", configName);
+                if (cardRecordSet.CardRecords.Count == 0)
+                    return null;
+                return new AppData.Config(configName, GetFieldStringValue(cardRecordSet, 0, "ConfigValue"));
+            }
+
+            public static bool Find(string configName)
+            {
+                return _table.Find("ConfigName", configName).CardRecords.Count > 0;
+            }
+
+            public static bool Add(string configName, string configValue)
+            {
+                bool added = _table.Add(new Dictionary<string, object> { { "ConfigName", configName }, { "ConfigValue", configValue } });
+                if (added && ConfigValueInternallyUpdated != null)
+                    ConfigValueInternallyUpdated(configName, configValue);
+                return added;
+            }
+
+            /// <summary>
+            /// Writes the value, adding the setting when it is not there yet.
+            /// </summary>
+            public static bool Update(string configName, string configValue)
+            {
+                if (!_table.Update(configName, new Dictionary<string, object> { { "ConfigValue", configValue } }))
+                    return Add(configName, configValue);
+                if (ConfigValueInternallyUpdated != null)
+                    ConfigValueInternallyUpdated(configName, configValue);
+                return true;
+            }
+
+            public static bool Update(string configName, bool configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
+            public static bool Update(string configName, int configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
+            public static bool Update(string configName, long configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
+            public static bool Update(string configName, byte[] configValue)
+            {
+                return Update(configName, configValue == null ? string.Empty : Convert.ToBase64String(configValue));
+            }
+
+            /// <summary>
+            /// The value, decoded when the setting is stored encoded; empty when there is none.
+            /// </summary>
+            public static string GetStringValue(string configName)
+            {
+                AppData.Config config = Get(configName);
+                if (config == null || config.ConfigValue.Length == 0)
+                    return string.Empty;
+                return Encrypted.Contains(configName) ? KeyEncoder.Decode(config.ConfigValue) : config.ConfigValue;
+            }
+
+            /// <summary>
+            /// The value as a whole number; 0 when there is none or it is not one.
+            /// </summary>
+            public static int GetIntValue(string configName)
+            {
+                int value;
+                return int.TryParse(GetStringValue(configName), out value) ? value : 0;
+            }
+
+            /// <summary>
+            /// True only for a stored "True" (any case).
+            /// </summary>
+            public static bool GetBoolValue(string configName)
+            {
+                bool value;
+                return bool.TryParse(GetStringValue(configName), out value) && value;
+            }
+
+            /// <summary>
+            /// A value stored by Update(string, byte[]); an empty array when there is none.
+            /// </summary>
+            public static byte[] GetByteArrayValue(string configName)
+            {
+                try
+                {
+                    return Convert.FromBase64String(GetStringValue(configName));
+                }
+                catch (FormatException)
+                {
+                    return new byte[0];
+                }
+            }
+        }
+
+        #endregion
+
+        #region ActivityLog
+
+        public static partial class ActivityLog
+        {
+            private static DataFieldManager _dataFieldManager = new DataFieldManager(true);
+
+            /// <summary>
+            /// Records one activity on a template's table, stamped now and by the current user.
+            /// </summary>
+            public static bool Add(string templateName, long recordID, string keyName, string keyValue, AsureID.AppData.ActivityLog.ActivityType activityCode)
+            {
+                _cardRecordSet = new CardRecordSet(_cardDB.CardRecordDefinition);
+                _cardRecordSet.CreateDataSet(_cardDB.LinkingInfo);
+                DataColumnCollection columns = _cardRecordSet.CardDataSet.Tables[0].Columns;
+                object[] items = new object[columns.Count];
+                items[columns.IndexOf("ActivityLogID")] = DBNull.Value;
+                items[columns.IndexOf("TemplateName")] = (templateName ?? string.Empty).Replace(' ', '_');
+                items[columns.IndexOf("TableName")] = templateName ?? string.Empty;
+                items[columns.IndexOf("RecordID")] = recordID;
+                items[columns.IndexOf("KeyName")] = keyName ?? string.Empty;
+                items[columns.IndexOf("KeyValue")] = keyValue ?? string.Empty;
+                items[columns.IndexOf("ActivityDateTime")] = DateTime.Now;
+                items[columns.IndexOf("ActivityBy")] = Global.CurrentUserID ?? string.Empty;
+                items[columns.IndexOf("ActivityCode")] = (long)activityCode;
+                return AddRecord(_cardDB, _cardRecordSet, items);
+            }
+
+            /// <summary>
+            /// Records one activity on a card record: its template, "Record ID" and key.
+            /// </summary>
+            public static bool Add(CardData.CardRecord cardRecord, AsureID.AppData.ActivityLog.ActivityType activityCode)
+            {
+                CardTemplate cardTemplate = cardRecord.CardDatabase.CardTemplate;
+                string keyName = cardTemplate.DataFieldManager.KeyField.Name;
+                IDataField keyField = cardRecord.Fields[keyName];
+                IDataField recordIDField = cardRecord.Fields["Record ID"];
+                long recordID = 0;
+                if (recordIDField != null)
+                    long.TryParse(recordIDField.Value.ToString(), out recordID);
+                return Add(cardTemplate.TableName, recordID, keyName, keyField == null ? string.Empty : keyField.Value.ToString(), activityCode);
+            }
+        }
+
+        #endregion
+
+        #region Template
+
+        public static class Template
+        {
+            private static readonly NativeTable _table = new NativeTable("Template",
+                "TemplateID", DataFieldType.Number64,
+                "Name", DataFieldType.Text,
+                "Design", DataFieldType.Image,
+                "Layout", DataFieldType.Image,
+                "GridLayout", DataFieldType.Image,
+                "CardTechnology", DataFieldType.Number64,
+                "CardSize", DataFieldType.Number64,
+                "CardSide", DataFieldType.Number64,
+                "CardOrientation", DataFieldType.Number64,
+                "DataViewID", DataFieldType.Number64,
+                "CreateBy", DataFieldType.Text,
+                "CreateDateTime", DataFieldType.Date,
+                "ModifyBy", DataFieldType.Text,
+                "ModifyDateTime", DataFieldType.Date);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<AppData.Template> ToList(CardRecordSet cardRecordSet)
+            {
+                List<AppData.Template> list = new List<AppData.Template>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    list.Add(new AppData.Template(cardRecordSet, i));
+                return list;
+            }
+
+            private static Dictionary<string, object> Values(AppData.Template template)
+            {
+                return new Dictionary<string, object>
+                {
+                    { "Name", template.Name },
+                    { "Design", template.Design },
+                    { "Layout", template.Layout },
+                    { "GridLayout", template.GridLayout },
+                    { "CardTechnology", (long)template.CardTechnology },
+                    { "CardSize", (long)template.CardSize },
+                    { "CardSide", (long)template.CardSide },
+                    { "CardOrientation", (long)template.CardOrientation },
+                    { "DataViewID", template.DataViewID },
+                    { "CreateBy", template.CreateBy },
+                    { "CreateDateTime", template.CreateDateTime == DateTime.MinValue ? DateTime.Now : template.CreateDateTime },
+                    { "ModifyBy", template.ModifyBy },
+                    { "ModifyDateTime", template.ModifyDateTime == DateTime.MinValue ? DateTime.Now : template.ModifyDateTime },
+                };
+            }
+
+            /// <summary>
+            /// Every template, by name.
+            /// </summary>
+            public static List<AppData.Template> GetList()
+            {
+                return ToList(_table.Query("Name"));
+            }
+
+            public static List<AppData.Template> GetListByDataViewName(string dataViewName)
+            {
+                AppData.DataView dataView = DataView.GetByName(dataViewName);
+                if (dataView == null)
+                    return new List<AppData.Template>();
+                return ToList(_table.Query("Name", new Filter("DataViewID", Filter.Operator.Is, dataView.DataViewID)));
+            }
+
+            public static AppData.Template Get(long templateID)
+            {
+                List<AppData.Template> list = ToList(_table.Find("TemplateID", templateID));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            public static AppData.Template GetByName(string name)
+            {
+                List<AppData.Template> list = ToList(_table.Find("Name", name));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            /// <summary>
+            /// The template's id, or 0 when there is no template of that name.
+            /// </summary>
+            public static long GetIDByName(string name)
+            {
+                AppData.Template template = GetByName(name);
+                return template == null ? 0 : template.TemplateID;
+            }
+
+            public static bool Find(long templateID)
+            {
+                return Get(templateID) != null;
+            }
+
+            public static bool FindByName(string name)
+            {
+                return GetByName(name) != null;
+            }
+
+            /// <summary>
+            /// Adds the template; its TemplateID is set to the id the database gave it.
+            /// </summary>
+            public static bool Add(AppData.Template template)
+            {
+                if (!_table.Add(Values(template)))
+                    return false;
+                template.TemplateID = GetIDByName(template.Name);
+                return true;
+            }
+
+            public static bool Update(AppData.Template template)
+            {
+                return _table.Update(template.TemplateID, Values(template));
+            }
+
+            public static bool Delete(long templateID)
+            {
+                return _table.Delete("TemplateID", templateID);
+            }
+
+            /// <summary>
+            /// Every template row, in a data set.
+            /// </summary>
+            public static DataSet GetDataSet()
+            {
+                return _table.Query("Name").CardDataSet;
+            }
+        }
+
+        #endregion
+
+        #region User and Group
+
+        /// <summary>
+        /// Users and groups share the User table; a group is a row with IsGroup set. The grids
+        /// show the columns under these names.
+        /// </summary>
+        private static readonly Dictionary<string, string> UserDisplayNames = new Dictionary<string, string>
+        {
+            { "UserID", "User ID" },
+            { "UseWindowsAuthentication", "Use Windows Authentication" },
+            { "CardDesignAuth", "Card Design" },
+            { "CardPrintingAuth", "Card Printing" },
+            { "LaserAuth", "Laser Engraving" },
+            { "ProgramOptionsAuth", "Program Options" },
+            { "ReportsAuth", "Reports" },
+            { "UserConfigAuth", "User Config" },
+            { "DataEntryAuthLevel", "Data Entry" },
+            { "iClassSeAuthLevel", "iCLASS SE" },
+        };
+
+        private static readonly NativeTable _userTable = new NativeTable("User",
+            "UserID", DataFieldType.Text,
+            "Name", DataFieldType.Text,
+            "Password", DataFieldType.Text,
+            "IsGroup", DataFieldType.Bool,
+            "GroupID", DataFieldType.Text,
+            "UseWindowsAuthentication", DataFieldType.Bool,
+            "CardDesignAuth", DataFieldType.Bool,
+            "CardPrintingAuth", DataFieldType.Bool,
+            "LaserAuth", DataFieldType.Bool,
+            "ProgramOptionsAuth", DataFieldType.Bool,
+            "ReportsAuth", DataFieldType.Bool,
+            "UserConfigAuth", DataFieldType.Bool,
+            "DataEntryAuthLevel", DataFieldType.Number64,
+            "iClassSeAuthLevel", DataFieldType.Number64,
+            "TemplateID", DataFieldType.Text,
+            "TemplateGroup", DataFieldType.Text,
+            "WorkOrderID", DataFieldType.Text);
+
+        private static AppData.User GetUserRow(string userID, bool isGroup)
+        {
+            CardRecordSet cardRecordSet = _userTable.Query(null,
+                new Filter("UserID", Filter.Operator.Is, userID), new Filter("IsGroup", Filter.Operator.Is, isGroup));
+            return cardRecordSet.CardRecords.Count > 0 ? new AppData.User(cardRecordSet, 0) : null;
+        }
+
+        private static bool IsOtherRowWithTheSameName(string id, string name, bool isGroup)
+        {
+            foreach (DataRow row in _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, isGroup)).CardDataSet.Tables[0].Rows)
+            {
+                if (!row["UserID"].ToString().Equals(id, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
+        }
+
+        private static DataTable GetUserDataTable(bool isGroup)
+        {
+            DataTable table = _userTable.GetDataTable(UserDisplayNames, new Filter("IsGroup", Filter.Operator.Is, isGroup));
+            if (!isGroup)
+            {
+                table.Columns.Add("Group Name", typeof(string));
+                table.AcceptChanges();
+            }
+            return table;
+        }
+
+        public static class User
+        {
+            internal static bool Open()
+            {
+                return _userTable.Open();
+            }
+
+            public static AppData.User Get(string userID)
+            {
+                return GetUserRow(userID, false);
+            }
+
+            /// <summary>
+            /// Every user (not groups), with the grid's column names and an empty "Group Name".
+            /// </summary>
+            public static DataTable GetDataTable()
+            {
+                return GetUserDataTable(false);
+            }
+
+            public static void UpdateRecords(DataTable table)
+            {
+                _userTable.UpdateRecords(table, UserDisplayNames);
+            }
+
+            public static bool IsName(string name)
+            {
+                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, false)).CardRecords.Count > 0;
+            }
+
+            public static bool IsOtherUserWithTheSameName(string userID, string name)
+            {
+                return IsOtherRowWithTheSameName(userID, name, false);
+            }
+
+            public static string GetEncodedPassword(string password)
+            {
+                return KeyEncoder.Encode(password);
+            }
+
+            public static string GetDecodedPassword(string encodedPassword)
+            {
+                return string.IsNullOrEmpty(encodedPassword) ? string.Empty : KeyEncoder.Decode(encodedPassword);
+            }
+        }
+
+        public static class Group
+        {
+            internal static bool Open()
+            {
+                return true;
+            }
+
+            public static AppData.User Get(string groupID)
+            {
+                return GetUserRow(groupID, true);
+            }
+
+            /// <summary>
+            /// Every group, with the grid's column names.
+            /// </summary>
+            public static DataTable GetDataTable()
+            {
+                return GetUserDataTable(true);
+            }
+
+            /// <summary>
+            /// Writes a group table back; new rows are stored as groups.
+            /// </summary>
+            public static void UpdateRecords(DataTable table)
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    if (row.RowState == DataRowState.Added && table.Columns.Contains("IsGroup"))
+                        row["IsGroup"] = true;
+                }
+                _userTable.UpdateRecords(table, UserDisplayNames);
+            }
+
+            public static bool IsId(string groupID)
+            {
+                return _userTable.Find("UserID", groupID).CardRecords.Count > 0;
+            }
+
+            public static bool IsName(string name)
+            {
+                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, true)).CardRecords.Count > 0;
+            }
+
+            public static bool IsOtherGroupWithTheSameName(string groupID, string name)
+            {
+                return IsOtherRowWithTheSameName(groupID, name, true);
+            }
+
+            /// <summary>
+            /// The users that belong to the group.
+            /// </summary>
+            public static List<AppData.User> GetUserFromByGroup(string groupID)
+            {
+                List<AppData.User> users = new List<AppData.User>();
+                CardRecordSet cardRecordSet = _userTable.Find("GroupID", groupID);
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    users.Add(new AppData.User(cardRecordSet, i));
+                return users;
+            }
+        }
+
+        #endregion
+
+        #region DataView
+
+        public static class DataView
+        {
+            private static readonly NativeTable _table = new NativeTable("DataView",
+                "DataViewID", DataFieldType.Number64,
+                "DataViewName", DataFieldType.Text,
+                "Design", DataFieldType.Image,
+                "Layout", DataFieldType.Image,
+                "GridLayout", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            public static AppData.DataView GetByName(string dataViewName)
+            {
+                CardRecordSet cardRecordSet = _table.Find("DataViewName", dataViewName);
+                return cardRecordSet.CardRecords.Count > 0 ? new AppData.DataView(cardRecordSet, 0) : null;
+            }
+
+            public static AppData.DataView Get(long dataViewID)
+            {
+                CardRecordSet cardRecordSet = _table.Find("DataViewID", dataViewID);
+                return cardRecordSet.CardRecords.Count > 0 ? new AppData.DataView(cardRecordSet, 0) : null;
+            }
+
+            public static List<string> GetNameList()
+            {
+                List<string> names = new List<string>();
+                CardRecordSet cardRecordSet = _table.Query("DataViewName");
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    names.Add(GetFieldStringValue(cardRecordSet, i, "DataViewName"));
+                return names;
+            }
+
+            private static Dictionary<string, object> Values(AppData.DataView dataView)
+            {
+                return new Dictionary<string, object>
+                {
+                    { "DataViewName", dataView.DataViewName },
+                    { "Design", dataView.Design },
+                    { "Layout", dataView.Layout },
+                    { "GridLayout", dataView.GridLayout },
+                };
+            }
+
+            /// <summary>
+            /// Adds the data view; its DataViewID is set to the id the database gave it.
+            /// </summary>
+            public static bool Add(AppData.DataView dataView)
+            {
+                if (!_table.Add(Values(dataView)))
+                    return false;
+                dataView.DataViewID = GetByName(dataView.DataViewName).DataViewID;
+                return true;
+            }
+
+            public static bool Update(AppData.DataView dataView)
+            {
+                return _table.Update(dataView.DataViewID, Values(dataView));
+            }
+
+            public static bool Delete(long dataViewID)
+            {
+                return _table.Delete("DataViewID", dataViewID);
+            }
+        }
+
+        #endregion
+
+        #region Printer
+
+        public static class Printer
+        {
+            private static readonly NativeTable _table = new NativeTable("Printer",
+                "PrinterID", DataFieldType.Number64,
+                "Name", DataFieldType.Text,
+                "EjectCmd", DataFieldType.Image,
+                "PrintFeedCmd", DataFieldType.Image,
+                "ContactFeedCmd", DataFieldType.Image,
+                "ContactlessFeedCmd", DataFieldType.Image,
+                "MifareFeedCmd", DataFieldType.Image,
+                "ProxFeedCmd", DataFieldType.Image,
+                "MagTrack1StartCmd", DataFieldType.Image,
+                "MagTrack1EndCmd", DataFieldType.Image,
+                "MagTrack2StartCmd", DataFieldType.Image,
+                "MagTrack2EndCmd", DataFieldType.Image,
+                "MagTrack3StartCmd", DataFieldType.Image,
+                "MagTrack3EndCmd", DataFieldType.Image,
+                "MagTildaOnBack", DataFieldType.Bool,
+                "EncodeAsync", DataFieldType.Bool,
+                "EncodeDelay", DataFieldType.Number64,
+                "LaserSupport", DataFieldType.Number64,
+                "KpanelSupport", DataFieldType.Bool);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static Dictionary<string, object> Values(AppData.Printer printer)
+            {
+                return new Dictionary<string, object>
+                {
+                    { "Name", printer.Name },
+                    { "EjectCmd", printer.EjectCmd },
+                    { "PrintFeedCmd", printer.PrintFeedCmd },
+                    { "ContactFeedCmd", printer.ContactFeedCmd },
+                    { "ContactlessFeedCmd", printer.ContactlessFeedCmd },
+                    { "MifareFeedCmd", printer.MifareFeedCmd },
+                    { "ProxFeedCmd", printer.ProxFeedCmd },
+                    { "MagTrack1StartCmd", printer.MagTrack1StartCmd },
+                    { "MagTrack1EndCmd", printer.MagTrack1EndCmd },
+                    { "MagTrack2StartCmd", printer.MagTrack2StartCmd },
+                    { "MagTrack2EndCmd", printer.MagTrack2EndCmd },
+                    { "MagTrack3StartCmd", printer.MagTrack3StartCmd },
+                    { "MagTrack3EndCmd", printer.MagTrack3EndCmd },
+                    { "MagTildaOnBack", printer.MagTildaOnBack },
+                    { "EncodeAsync", printer.EncodeAsync },
+                    { "EncodeDelay", (long)printer.EncodeDelay },
+                    { "LaserSupport", (long)printer.LaserSupport },
+                    { "KpanelSupport", printer.KpanelSupport },
+                };
+            }
+
+            public static List<AppData.Printer> GetList()
+            {
+                List<AppData.Printer> list = new List<AppData.Printer>();
+                CardRecordSet cardRecordSet = _table.Query("Name");
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    list.Add(new AppData.Printer(cardRecordSet, i));
+                return list;
+            }
+
+            public static AppData.Printer Get(long printerID)
+            {
+                CardRecordSet cardRecordSet = _table.Find("PrinterID", printerID);
+                return cardRecordSet.CardRecords.Count > 0 ? new AppData.Printer(cardRecordSet, 0) : null;
+            }
+
+            /// <summary>
+            /// Adds the printer; its PrinterID is set to the id the database gave it.
+            /// </summary>
+            public static bool Add(AppData.Printer printer)
+            {
+                if (!_table.Add(Values(printer)))
+                    return false;
+                CardRecordSet cardRecordSet = _table.Find("Name", printer.Name);
+                printer.PrinterID = GetFieldInt64Value(cardRecordSet, cardRecordSet.CardRecords.Count - 1, "PrinterID");
+                return true;
+            }
+
+            public static bool Update(AppData.Printer printer)
+            {
+                return _table.Update(printer.PrinterID, Values(printer));
+            }
+
+            public static bool Delete(long printerID)
+            {
+                return _table.Delete("PrinterID", printerID);
+            }
+        }
+
+        public static class PrinterKeyWord
+        {
+            private static readonly NativeTable _table = new NativeTable("PrinterKeyWord",
+                "PrinterKeyWordID", DataFieldType.Number64,
+                "PrinterID", DataFieldType.Number64,
+                "KeyWord", DataFieldType.Text);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<AppData.PrinterKeyWord> ToList(CardRecordSet cardRecordSet)
+            {
+                List<AppData.PrinterKeyWord> list = new List<AppData.PrinterKeyWord>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    list.Add(new AppData.PrinterKeyWord(GetFieldInt64Value(cardRecordSet, i, "PrinterID"), GetFieldStringValue(cardRecordSet, i, "KeyWord")));
+                return list;
+            }
+
+            public static List<AppData.PrinterKeyWord> GetList()
+            {
+                return ToList(_table.Query("KeyWord"));
+            }
+
+            public static List<AppData.PrinterKeyWord> GetList(long printerID)
+            {
+                return ToList(_table.Query("KeyWord", new Filter("PrinterID", Filter.Operator.Is, printerID)));
+            }
+
+            public static bool Add(string keyWord, long printerID)
+            {
+                return _table.Add(new Dictionary<string, object> { { "PrinterID", printerID }, { "KeyWord", keyWord } });
+            }
+
+            public static bool Delete(string keyWord)
+            {
+                return _table.Delete("KeyWord", keyWord);
+            }
+
+            /// <summary>
+            /// Deletes every keyword of the printer.
+            /// </summary>
+            public static bool Delete(long printerID)
+            {
+                return _table.Delete("PrinterID", printerID);
+            }
+        }
+
+        #endregion
+
+        #region Report
+
+        public static class Report
+        {
+            private static readonly NativeTable _table = new NativeTable("Report",
+                "ReportID", DataFieldType.Number64,
+                "Name", DataFieldType.Text,
+                "ReportInfo", DataFieldType.Text,
+                "UserID", DataFieldType.Text,
+                "IsPublic", DataFieldType.Bool);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<AppData.Report> ToList(CardRecordSet cardRecordSet)
+            {
+                List<AppData.Report> list = new List<AppData.Report>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    list.Add(new AppData.Report(cardRecordSet, i));
+                return list;
+            }
+
+            /// <summary>
+            /// The reports the user keeps for himself.
+            /// </summary>
+            public static List<AppData.Report> GetPrivateListByUser(string userID)
+            {
+                return ToList(_table.Query("Name", new Filter("UserID", Filter.Operator.Is, userID), new Filter("IsPublic", Filter.Operator.Is, false)));
+            }
+
+            public static List<AppData.Report> GetPublicList()
+            {
+                return ToList(_table.Query("Name", new Filter("IsPublic", Filter.Operator.Is, true)));
+            }
+
+            public static bool Add(AppData.Report report)
+            {
+                return _table.Add(new Dictionary<string, object>
+                {
+                    { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
+                });
+            }
+        }
+
+        #endregion
+
+        #region iCLASS SE tables
+
+        // These tables open with the database; their records are read and written by the
+        // iCLASS SE data managers through the Universal Programmer types.
+
+        public static partial class SamAuthData
+        {
+            private static readonly NativeTable _table = new NativeTable("SamAuthentication",
+                "SamAuthID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "UserName", DataFieldType.Text, "AuthData", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        public static partial class iClassSeWorkOrders
+        {
+            private static readonly NativeTable _table = new NativeTable("WorkOrders",
+                "WorkOrderID", DataFieldType.Number64, "Name", DataFieldType.Text, "WorkOrderData", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        public static partial class iClassSeCustomKey
+        {
+            private static readonly NativeTable _table = new NativeTable("CustomKey",
+                "CustomKeyID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "KeyOID", DataFieldType.Text,
+                "KeyLabel", DataFieldType.Text, "KeyLength", DataFieldType.Number64, "KeyData", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        public static partial class iClassSeKnownKey
+        {
+            private static readonly NativeTable _table = new NativeTable("KnownKey",
+                "KnownKeyID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "Configuration", DataFieldType.Text,
+                "KeyID", DataFieldType.Text, "Loaded", DataFieldType.Bool, "KeyData", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        public static partial class iClassSeKeySetItem
+        {
+            private static readonly NativeTable _table = new NativeTable("KeySetItem",
+                "KeySetItemID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "KeySetName", DataFieldType.Text,
+                "Configuration", DataFieldType.Text, "KeyID", DataFieldType.Text, "KeyOID", DataFieldType.Text);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        public static partial class iClassSeReaderConfig
+        {
+            private static readonly NativeTable _table = new NativeTable("ReaderConfiguration",
+                "ReaderConfigID", DataFieldType.Number64, "Name", DataFieldType.Text, "ConfigData", DataFieldType.Image);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+        }
+
+        #endregion
+    }
+}
