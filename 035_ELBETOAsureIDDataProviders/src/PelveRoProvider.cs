@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.Odbc;
 
 using ELBETO.AsureID.Data;
-using ELBETO.AsureID.Data.Providers.QueryParser;
 using ELBETO.AsureID.Data.Providers.Exceptions;
 
 
