@@ -89,9 +89,17 @@ namespace ELBETO.AsureID.Data
         }
     }
 
+    /// <summary>
+    /// A field whose value has the type T (the typed template fields).
+    /// </summary>
+    public interface IDataField<T>
+    {
+    }
+
     public interface ICardRecord
     {
         ICardRecordDefinition CardRecordDefinition { get; }
+        DataRow CardRow { get; }
         DataFieldCollection Fields { get; }
         void Bind(DataRow row);
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Reflection;
 
 namespace ELBETO.AsureID.Data
@@ -150,6 +151,11 @@ namespace ELBETO.AsureID.Data
         Dictionary<string, TableInfo> Tables { get; set; }
         IProviderConfig ProviderConfig { get; set; }
         List<string> DisallowedColumnNames { get; set; }
+        DbConnection BuildConnection();
+        DbConnection BuildConnection(string connectionString);
+        DbDataAdapter BuildDataAdaptor();
+        DbCommand BuildCommand();
+        DbCommandBuilder BuildCommandBuilder();
         CardDBLink CreateCardRecordDB(string connectionString, ICardRecordDefinition cardRecordDefinition, string tableSchema);
         void RemoveCardRecordDB(string connectionString, ICardRecordDefinition cardRecordDefinition);
         void AddCardRecordColumn(string connectionString, ICardRecordDefinition cardRecordDefinition, IDataFieldDefinition dataFieldDefinition);

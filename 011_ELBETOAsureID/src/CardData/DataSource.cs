@@ -93,6 +93,8 @@ namespace ELBETO.AsureID.CardData
             public bool IsList { get; set; }
             public DataSource ListDataSource { get; set; }
             public string ListTableName { get; set; }
+            public string ListKeyFieldName { get; set; }
+            public string ListDisplayFieldName { get; set; }
         }
 
         /// <summary>
@@ -155,6 +157,7 @@ namespace ELBETO.AsureID.CardData
         private string _folderImageFieldName = string.Empty;
         private Dictionary<string, TableInfo> _tables = new Dictionary<string, TableInfo>();
         private Dictionary<string, string> _flexKeyTableDictionary = new Dictionary<string, string>();
+        private string _connectionString;
 
         #endregion
 
@@ -202,6 +205,7 @@ namespace ELBETO.AsureID.CardData
             LDAPObjectClass = other.LDAPObjectClass;
             LDAPDistingushedName = other.LDAPDistingushedName;
             _flexKeyTableDictionary = new Dictionary<string, string>(other._flexKeyTableDictionary);
+            _connectionString = other._connectionString;
         }
 
         #endregion
@@ -429,13 +433,16 @@ namespace ELBETO.AsureID.CardData
         }
 
         /// <summary>
-        /// The connection string for this engine, built from the settings.
+        /// The connection string: as set (the data source wizard builds one for the engines it
+        /// configures), else built from the settings for this engine.
         /// </summary>
-        [XmlIgnore]
         public string ConnectionString
         {
+            set { _connectionString = value; }
             get
             {
+                if (_connectionString != null)
+                    return _connectionString;
                 string credentials = UseIntegratedSecurity ? "Integrated Security=SSPI;" : string.Format("User ID={0};Password={1};", UserID, Password);
                 switch (ProviderType)
                 {
@@ -480,6 +487,14 @@ namespace ELBETO.AsureID.CardData
         }
 
         #endregion
+
+        /// <summary>
+        /// Only a connection string that was set is saved; a built one follows the settings.
+        /// </summary>
+        public bool ShouldSerializeConnectionString()
+        {
+            return _connectionString != null;
+        }
 
         #region Initialization
 
