@@ -81,13 +81,13 @@ namespace AsureID.Tests
             }
         }
 
-        private static CardDB Open(DataSource dataSource, CardRecordDefinition definition)
+        internal static CardDB Open(DataSource dataSource, CardRecordDefinition definition, string keyName = "BadgeID")
         {
             var link = new CardDBLink(definition);
             IProviderConfig config = dataSource.ProviderConfig;
             ProviderLinkInfo providerLink = dataSource.ProviderLinkInfo;
             link.ProviderLinks.Add(providerLink);
-            var node = new NodeLinkInfo { DataItemPath = new[] { definition.Name, "BadgeID" }, LinkingInfo = new[] { ProviderConfig.AsureTemplateName, "BadgeID" } };
+            var node = new NodeLinkInfo { DataItemPath = new[] { definition.Name, keyName }, LinkingInfo = new[] { ProviderConfig.AsureTemplateName, keyName } };
             providerLink.NodeLinks.Add(node);
             config.SetNodeBinding(node.DataItemPath, node.LinkingInfo);
             foreach (IDataFieldDefinition field in definition.FieldDefinitions)
@@ -96,7 +96,7 @@ namespace AsureID.Tests
                 providerLink.DataLinks.Add(data);
                 config.SetDataBinding(data.FieldName, data.LinkPath);
             }
-            config.SetBindingKey("BadgeID", new[] { definition.Name, "BadgeID" });
+            config.SetBindingKey(keyName, new[] { definition.Name, keyName });
             providerLink.ProviderConfig = config.SaveConfig();
             providerLink.Schema = config.Schema;
             var cardDB = new CardDB(definition, link);

@@ -338,8 +338,8 @@ namespace ELBETO.AsureID.CardData
         }
 
         /// <summary>
-        /// True when the data source is the program's own database, where data entry stores
-        /// its records.
+        /// True for the data entry source a field manager makes (database "DataEntry", not yet
+        /// placed) and for the program's own database, where data entry stores its records.
         /// </summary>
         [XmlIgnore]
         public bool IsDataEntryDataSource
@@ -347,7 +347,8 @@ namespace ELBETO.AsureID.CardData
             get
             {
                 DataSource native = GetNativeDataSource();
-                return TemplateBind || (native != null && native.ProviderType == ProviderType &&
+                return TemplateBind || (DataSourceName.Length == 0 && DatabaseName == "DataEntry") ||
+                    (native != null && native.ProviderType == ProviderType &&
                     native.DataSourceName == DataSourceName && native.DatabaseName == DatabaseName);
             }
         }
