@@ -469,7 +469,7 @@ namespace ELBETO.AsureID.CardData
                             Template.DataField.ITemplateField imageDate 
                                 = cardTemplate.DataFieldManager.CreateAndAddDataField(Template.DataField.DataFieldType.Date,
                                 dataField.Name + IMAGE_DATE_FIELD_SUFFIX, null, _nativeDataSource,
-                                cardTemplate.TableName, dataField.Name.Replace(' ', '_') + IMAGE_DATE_FIELD_SUFFIX);
+                                cardTemplate.TableName, dataField.Name.Replace(' ', '_') + IMAGE_DATE_FIELD_SUFFIX, false);
                             imageDate.IsReadOnlyField = true;
                             if (!CardRecordColumnExists(imageDate.Name))
                                 AddCardRecordColumn(imageDate);
@@ -489,7 +489,7 @@ namespace ELBETO.AsureID.CardData
                                 Template.DataField.ITemplateField imageDate 
                                     = cardTemplate.DataFieldManager.CreateAndAddDataField(Template.DataField.DataFieldType.Date, 
                                     dataField.Name + IMAGE_DATE_FIELD_SUFFIX, null, _nativeDataSource, 
-                                    cardTemplate.TableName, dataField.Name.Replace(' ', '_') + IMAGE_DATE_FIELD_SUFFIX);
+                                    cardTemplate.TableName, dataField.Name.Replace(' ', '_') + IMAGE_DATE_FIELD_SUFFIX, false);
                                 imageDate.IsReadOnlyField = true;
                             }
                         }
@@ -509,7 +509,7 @@ namespace ELBETO.AsureID.CardData
                         Template.DataField.ITemplateField imageDoesExist
                             = cardTemplate.DataFieldManager.CreateAndAddDataField(Template.DataField.DataFieldType.Bool,
                             dataField.Name + IMAGE_EXITS_SUFFIX, null, dataField.DataSource,
-                            dataField.TableName, dataField.DBName.Replace(' ', '_') + IMAGE_EXITS_DBNAME_SUFFIX);
+                            dataField.TableName, dataField.DBName.Replace(' ', '_') + IMAGE_EXITS_DBNAME_SUFFIX, false);
                         imageDoesExist.IsInternal = true;
                         imageDoesExist.IsReadOnlyField = true;
                     }
