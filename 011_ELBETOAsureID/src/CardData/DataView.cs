@@ -69,6 +69,14 @@ namespace ELBETO.AsureID.CardData
             }
 
             /// <summary>
+            /// The view column of a table column, or null when the view does not show it.
+            /// </summary>
+            public DataViewColumnInfo GetColumnInfo(string columnName)
+            {
+                return _columns.Find(column => column.ColumnName == columnName);
+            }
+
+            /// <summary>
             /// The name a table goes by in a view: its data source and table.
             /// </summary>
             public static string CreateDataViewTableName(DataSource dataSource, string tableName)
