@@ -1,5 +1,4 @@
 using QuaroFen.Smartcard.Reader.Artemis.Configuration;
-using QuaroFen.Smartcard.Reader.Artemis.KeyManagement;
 
 namespace ELBETO.UniversalProgrammer.Base
 {

@@ -6,6 +6,8 @@ namespace ELBETO.UniversalProgrammer.Base
     public enum OperatingRole
     {
         Operator = 40,
-        Admin = 100
+        Admin = 100,
+        PowerUser = Operator,
+        Administrator = Admin
     }
 }

@@ -12,5 +12,8 @@ namespace ELBETO.UniversalProgrammer.Base
 		DirExistsError = 2,
 		ConfigFileMissingError = 3,
 		NoSameHiveFileDefined = 4,
+		ConfigMissingFile = ConfigFileMissingError,
+		ConfigMissingRevokedKeyFile = 5,
+		FileAlreadyExists = DirExistsError,
 	}
 }

@@ -14,6 +14,10 @@ namespace ELBETO.UniversalProgrammer.Base
         MissingEncoderID = 3,
         EncoderIdMismatch = 4,
         KeyRevocationError = 5,
-        Error = 6
+        Error = 6,
+        AlreadyLoadedRevokedKeys = 7,
+        CertificateUploadFailure = 8,
+        CounterAlreadyLoaded = CounterAlreadyUploaded,
+        CreditStoredForLaterUse = CounterStoredInDB
     }
 }

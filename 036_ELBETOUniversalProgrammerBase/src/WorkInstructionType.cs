@@ -10,6 +10,27 @@ namespace ELBETO.UniversalProgrammer.Base
         RollKeys = 2,
         MoveGenuineSo = 3,
         DeleteApplication = 4,
-        FormatPICC = 5
+        FormatPICC = 5,
+        // Names the work-order callers use: appended after FormatPICC, or equal to the member they mean.
+        Encode = Write,
+        Erase = DeleteApplication,
+        None = 6,
+        CredentialValidateOnly = 7,
+        AddOn = 8,
+        Execute = 9,
+        GeneratedData = 10,
+        StoredData = 11,
+        Test = 12,
+        ReadBackCredential = 13,
+        IClassReadBackCredential = 14,
+        DiversifyCard = 15,
+        CredentialReadAndValidate = 16,
+        CredentialWrite = 17,
+        EncodeTechnology = 18,
+        Issuance = 19,
+        ReadWrite = 20,
+        ReadOnly = 21,
+        ProgramCard = 22,
+        ReadBack = 23
 	}
 }

@@ -1,4 +1,5 @@
 using System.Data.SQLite;
+using System.IO;
 
 namespace ELBETO.UniversalProgrammer.DataManager
 {
@@ -15,6 +16,11 @@ namespace ELBETO.UniversalProgrammer.DataManager
     private Base.ISamAuthManager _samAuthManager = null;
     private Base.IWorkOrderManager _workOrderManager = null;
 
+    /// <summary>
+    /// Stands for the engine ID when the primary user's password is turned into a key.
+    /// </summary>
+    private const string LOCAL_STORE_ID = "LocalKeyStore";
+
     public static char[] INVALID_SQLITE_CHARS = new char[] { ' ', '(', ')', '/', '+', '-' };
 
     public string ConnectionString { get; set; }
@@ -26,6 +32,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
       // Set before the sub-managers are built so anything reading the shared configuration sees
       // this database.
       Base.SQLiteDbConfiguration.SetConnString(ConnectionString);
+      CreateFixedTables(dbPath);
 
       _samAuthManager = new SQLiteSamAuthManager(ConnectionString);
       _keyManager = new SQLiteKeyManager();
@@ -37,7 +44,85 @@ namespace ELBETO.UniversalProgrammer.DataManager
       _dynamicWorkOrderDataMan = new SQLiteDynamicWorkOrderDataManager(this);
     }
 
+    /// <summary>
+    /// Creates the database file and its fixed tables (iCLASS_SE_Encoder.sql) where missing.
+    /// </summary>
+    private void CreateFixedTables(string dbPath)
+    {
+      string folder = Path.GetDirectoryName(Path.GetFullPath(dbPath));
+      if (!Directory.Exists(folder))
+      {
+        Directory.CreateDirectory(folder);
+      }
+
+      string schema;
+      using (Stream stream = typeof(SQLiteDataManager).Assembly.GetManifestResourceStream("ELBETO.UniversalProgrammer.DataManager.iCLASS_SE_Encoder.sql"))
+      using (StreamReader reader = new StreamReader(stream))
+      {
+        schema = reader.ReadToEnd();
+      }
+
+      using (SQLiteConnection connection = new SQLiteConnection(ConnectionString))
+      using (SQLiteCommand cmd = new SQLiteCommand(schema, connection))
+      {
+        connection.Open();
+        cmd.ExecuteNonQuery();
+      }
+    }
+
+    /// <summary>
+    /// Reads one value of the Settings table; null when it is not set.
+    /// </summary>
+    private string GetSetting(string name)
+    {
+      using (SQLiteConnection connection = new SQLiteConnection(ConnectionString))
+      using (SQLiteCommand cmd = new SQLiteCommand("SELECT Value FROM Settings WHERE Name = @name", connection))
+      {
+        cmd.Parameters.AddWithValue("@name", name);
+        connection.Open();
+        return cmd.ExecuteScalar() as string;
+      }
+    }
+
+    private void SetSetting(string name, string value)
+    {
+      using (SQLiteConnection connection = new SQLiteConnection(ConnectionString))
+      using (SQLiteCommand cmd = new SQLiteCommand("INSERT OR REPLACE INTO Settings (Name, Value) VALUES (@name, @value)", connection))
+      {
+        cmd.Parameters.AddWithValue("@name", name);
+        cmd.Parameters.AddWithValue("@value", value);
+        connection.Open();
+        cmd.ExecuteNonQuery();
+      }
+    }
+
     #region IDataManager Members
+
+    /// <summary>
+    /// The logged-on user's password in key form (the primary user of this store); null when no
+    /// user is logged on.
+    /// </summary>
+    public byte[] PrimaryUserObfuscatedPassword
+    {
+      get
+      {
+        Base.UserCredential user = Base.UserAuthentication.CurrentUser;
+        return user == null ? null : Base.SamAuthentication.BuildKeyFromPassword(user, LOCAL_STORE_ID);
+      }
+    }
+
+    /// <summary>
+    /// Kept in the Settings table; 0 until one is entered.
+    /// </summary>
+    public int LocalMachinePIN
+    {
+      get
+      {
+        int pin;
+        return int.TryParse(GetSetting("LocalMachinePIN"), out pin) ? pin : 0;
+      }
+      set { SetSetting("LocalMachinePIN", value.ToString()); }
+    }
 
     public Base.IKeyManager KeyManager
     {

@@ -385,6 +385,19 @@ namespace ELBETO.UniversalProgrammer.DataManager
     }
 
     /// <summary>
+    /// Writes every row of the table back, each matched on its primary key.
+    /// </summary>
+    public bool UpdateRecords(DataTable dataTable, string primaryKeyColumnName)
+    {
+      bool result = true;
+      for (int i = 0; i < dataTable.Rows.Count; i++)
+      {
+        result &= UpdateRecords(dataTable, primaryKeyColumnName, i);
+      }
+      return result;
+    }
+
+    /// <summary>
     /// Replace all column values of a specified row number of a specified table.
     /// </summary>
     /// <param name="dataTable">The table holding the new values.</param>

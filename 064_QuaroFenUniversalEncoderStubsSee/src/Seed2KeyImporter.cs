@@ -3,7 +3,6 @@ using QuaroFen.UniversalEncoder.Stubs.BaseProgrammer;
 using QuaroFen.Asn1.Messaging.Artemis.Support;
 using QuaroFen.Asn1.Messaging.Artemis;
 using QuaroFen.Smartcard.CardEdge.Artemis;
-using QuaroFen.Smartcard.Cryptography;
 using log4net;
 
 namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
@@ -12,7 +11,7 @@ namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
     /// Loads one encrypted key into the SAM over the secure channel opened through the base class;
     /// disposing closes that channel.
     /// </summary>
-    public class Seed2KeyImporter : BaseProgrammer, IDisposable
+    public class Seed2KeyImporter : BaseProgrammer.BaseProgrammer, IDisposable
     {
         protected const string DEFAULT_APPDOMAIN_NAME = "Seed2KeyImporterApp_app";
         public Seed2KeyImporter(ArtemisSam artemisSAM):base(artemisSAM)

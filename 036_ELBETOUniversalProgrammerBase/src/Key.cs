@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml;
+using QuaroFen.Smartcard.CardEdge.Artemis;
+
+namespace ELBETO.UniversalProgrammer.Base
+{
+    /// <summary>
+    /// A key as the work orders and the export packages see it: label, OID, length, configuration
+    /// (key set) and engine, with the SNMP message that carries it to an encoder.
+    /// </summary>
+    [Serializable]
+    public class Key
+    {
+        public string KeyLabel { get; set; }
+        public string OID { get; set; }
+        public int KeyLength { get; set; }
+        public string Configuration { get; set; }
+        public string EngineID { get; set; }
+        public string SnmpExportMessage { get; set; }
+
+        /// <summary>
+        /// Keys derived on the encoder from a seed; they are never exported.
+        /// </summary>
+        public bool IsSeedToKey { get; set; }
+
+        public Key()
+        {
+        }
+
+        public Key(IKnownKey knownKey)
+        {
+            KeyLabel = knownKey.KeyID;
+            OID = knownKey.OID;
+            Configuration = knownKey.Configuration;
+            EngineID = knownKey.EngineID;
+            KeyLength = string.IsNullOrEmpty(knownKey.Value) ? 0 : knownKey.Value.Length / 2;
+        }
+
+        public override string ToString()
+        {
+            return KeyLabel;
+        }
+
+        /// <summary>
+        /// The customer keys stored for the engine. With checkEncoder, the keys are also looked up
+        /// on the named encoder; when it cannot be reached the stored list is returned as it is.
+        /// </summary>
+        public static IList<Key> RetrieveAllCustomerKeys(string engineID, IKeyManager keyManager, string encoderName, bool checkEncoder)
+        {
+            List<Key> keys = new List<Key>();
+            foreach (ICustomKey customKey in keyManager.GetCustomKeys(engineID))
+            {
+                keys.Add(new Key { KeyLabel = customKey.Label, OID = customKey.OID, KeyLength = customKey.KeyLength, EngineID = string.IsNullOrEmpty(customKey.EngineID) ? engineID : customKey.EngineID, Configuration = customKey.Label });
+            }
+
+            if (checkEncoder && !string.IsNullOrEmpty(encoderName) && keys.Count > 0)
+            {
+                try
+                {
+                    using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoderName))
+                    using (ArtemisSam sam = dispatcher.GetArtemisSam())
+                    {
+                        foreach (Key key in keys)
+                            key.SnmpExportMessage = ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.OID);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logging.Instance.LogException(typeof(Key), TraceEventType.Error, ex);
+                }
+            }
+            return keys;
+        }
+
+        /// <summary>
+        /// Reads each key's SNMP export message from the encoder.
+        /// </summary>
+        public static void GenerateCustomKeySnmpMessages(ISamAuthManager samAuthManager, string encoderName, IList<Key> keys)
+        {
+            using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoderName))
+            using (ArtemisSam sam = dispatcher.GetArtemisSam())
+            {
+                foreach (Key key in keys)
+                    key.SnmpExportMessage = ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.OID);
+            }
+        }
+
+        /// <summary>
+        /// A package that carries encrypted admin keys needs the passphrase it was written with.
+        /// </summary>
+        public static bool ImportRequirePassphrase(string xmlData)
+        {
+            return SelectAdminKeys(xmlData) != null;
+        }
+
+        /// <summary>
+        /// The passphrase check hash of the package and the engine ID it was hashed with.
+        /// </summary>
+        public static void GetPassCheckHash(string xmlData, out string checkHash, out string chipSpecificId)
+        {
+            XmlNode adminKeys = SelectAdminKeys(xmlData);
+            checkHash = adminKeys != null && adminKeys["checkhash"] != null ? adminKeys["checkhash"].InnerText : null;
+            chipSpecificId = adminKeys != null && adminKeys["engineid"] != null ? adminKeys["engineid"].InnerText : null;
+        }
+
+        private static XmlNode SelectAdminKeys(string xmlData)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.LoadXml(xmlData);
+            return doc.SelectSingleNode("//iseexportpackage/encadminkeys");
+        }
+
+        /// <summary>
+        /// Sends each key's SNMP export message to the encoder and records the key as a custom key;
+        /// a key the encoder did not take is recorded as not loaded.
+        /// </summary>
+        public static void ImportKeys(IList<Key> keys, IDataManager dataManager, string encoderName, SnmpEncoderAdminKeys adminKeys)
+        {
+            foreach (Key key in keys)
+            {
+                bool loaded = false;
+                if (!string.IsNullOrEmpty(key.SnmpExportMessage) && !string.IsNullOrEmpty(encoderName))
+                {
+                    try
+                    {
+                        using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoderName))
+                        using (ArtemisSam sam = dispatcher.GetArtemisSam())
+                        {
+                            ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.SnmpExportMessage);
+                            loaded = true;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Logging.Instance.LogException(typeof(Key), TraceEventType.Error, ex);
+                    }
+                }
+
+                ICustomKey customKey = dataManager.KeyManager.CreateCustomKey();
+                customKey.Label = key.KeyLabel;
+                customKey.OID = key.OID;
+                customKey.KeyLength = key.KeyLength;
+                customKey.EngineID = key.EngineID;
+                customKey.KeyLoaded = loaded;
+                customKey.Save();
+            }
+        }
+    }
+}
