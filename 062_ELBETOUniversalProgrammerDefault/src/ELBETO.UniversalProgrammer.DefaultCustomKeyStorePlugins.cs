@@ -303,7 +303,7 @@ namespace ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins
                 }
 
                 Key.ImportKeys(eKeys, dataManager, encoderName, snmpEncoderAdminKeys);
-                XmlNodeList workOrders = doc.SelectNodes("//iseexportpackage/workorders//workorder");
+                XmlNodeList workOrders = doc.SelectNodes("//iseexportpackage/workorders//WorkOrder");
                 foreach (XmlNode workOrder in workOrders)
                 {
                     WorkOrder workOrderObject = null;
@@ -465,7 +465,7 @@ namespace ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins
                 {
                     XmlDocument eKeyGroupDocument = new XmlDocument();
                     eKeyGroupDocument.LoadXml(eWorkOrder.WorkOrderData);
-                    XmlNode node = eKeyGroupDocument.SelectSingleNode("//workorder");
+                    XmlNode node = eKeyGroupDocument.SelectSingleNode("//WorkOrder");
                     node.WriteTo(xml);
                 }
                 xml.WriteEndElement();
