@@ -30,6 +30,9 @@ namespace ELBETO.UniversalProgrammer.Base
         LegacyAndSecureObject = 2,
         SIO = SecureObject,
         SIOAndLegacy = LegacyAndSecureObject,
+        SE = SecureObject,
+        SR = LegacyAndSecureObject,
+        Card = Legacy,
         CARD_CREDENTIAL_TYPE_ICLASS = Legacy,
         CARD_CREDENTIAL_TYPE_SE = SecureObject,
         CARD_CREDENTIAL_TYPE_SR = LegacyAndSecureObject

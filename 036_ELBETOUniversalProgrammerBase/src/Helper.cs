@@ -13,7 +13,7 @@ namespace ELBETO.UniversalProgrammer.Base
         /// <summary>
         /// Upper-case hex, two digits per byte; null gives an empty string.
         /// </summary>
-        public static string ByteArrayToHexString(byte[] bytes)
+        public static string ByteArrayToHexString(this byte[] bytes)
         {
             if (bytes == null)
                 return string.Empty;
@@ -51,6 +51,19 @@ namespace ELBETO.UniversalProgrammer.Base
             for (int i = 0; i < bytes.Length; i++)
                 bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
             return bytes;
+        }
+
+        /// <summary>
+        /// The bytes of a hex string.
+        /// </summary>
+        public static byte[] GetBytes(this string hex)
+        {
+            return HexStringToByteArray(hex);
+        }
+
+        public static byte[] GetBytes(this StringBuilder hex)
+        {
+            return HexStringToByteArray(hex.ToString());
         }
 
         public static byte[] GenerateRandomBytes(int count)

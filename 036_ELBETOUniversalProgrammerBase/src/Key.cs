@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Windows.Forms;
 using System.Xml;
 using QuaroFen.Smartcard.CardEdge.Artemis;
+using QuaroFen.Smartcard.Reader.Artemis.Configuration;
 
 namespace ELBETO.UniversalProgrammer.Base
 {
@@ -72,6 +74,46 @@ namespace ELBETO.UniversalProgrammer.Base
                 }
             }
             return keys;
+        }
+
+        /// <summary>
+        /// Creates the key (a new random value of KeyLength bytes) on the encoder's SAM, first
+        /// giving it an OID when asked; with saveToDatabase it is recorded as a custom key.
+        /// </summary>
+        public bool SaveKeyToSam(IWin32Window owner, IDataManager dataManager, EncoderInfo encoder, CustomKeyType keyType, bool saveToDatabase, bool generateOid)
+        {
+            if (generateOid)
+            {
+                OID = keyType == CustomKeyType.NonReference ? "03010709" + Helper.ByteArrayToHexString(Helper.GenerateRandomBytes(14))
+                    : "2B0601040181E43801010201038522" + Helper.ByteArrayToHexString(Helper.GenerateRandomBytes(4));
+            }
+            try
+            {
+                using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoder.EncoderName))
+                using (ArtemisSam sam = dispatcher.GetArtemisSam())
+                {
+                    ConfigurationManager config = new ConfigurationManager(sam, "03010704");
+                    config.ConfigurationMode = keyType == CustomKeyType.NonReference ? ConfigurationMode.ReplaceOem : ConfigurationMode.ReplaceCud;
+                    config.LoadKey(OID, Helper.ByteArrayToHexString(Helper.GenerateRandomBytes(KeyLength)), KeyLabel);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                return false;
+            }
+
+            if (saveToDatabase)
+            {
+                ICustomKey customKey = dataManager.KeyManager.CreateCustomKey();
+                customKey.Label = KeyLabel;
+                customKey.OID = OID;
+                customKey.KeyLength = KeyLength;
+                customKey.EngineID = encoder.EngineID;
+                customKey.KeyLoaded = true;
+                customKey.Save();
+            }
+            return true;
         }
 
         /// <summary>

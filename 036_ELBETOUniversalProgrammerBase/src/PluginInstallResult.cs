@@ -13,7 +13,7 @@ namespace ELBETO.UniversalProgrammer.Base
 		ConfigFileMissingError = 3,
 		NoSameHiveFileDefined = 4,
 		ConfigMissingFile = ConfigFileMissingError,
-		ConfigMissingRevokedKeyFile = 5,
+		ConfigMissingRevokedKeyFile = NoSameHiveFileDefined,
 		FileAlreadyExists = DirExistsError,
 	}
 }

@@ -30,5 +30,16 @@ namespace ELBETO.UniversalProgrammer.Base
                 return null;
             }
         }
+
+        /// <summary>
+        /// True (and logged) when the error says the SAM is out of memory.
+        /// </summary>
+        public static bool ProcessOutOfMemoryExceptions(ArtemisMessageException ex, string readerName)
+        {
+            if (ex.ErrorCode != QuaroFen.Asn1.Messaging.Artemis.ErrorCode.EnumType.Not_Enough_Memory)
+                return false;
+            Logging.Instance.LogEvent(typeof(SamManager), TraceEventType.Error, "The SAM of encoder {0} is out of memory.", readerName);
+            return true;
+        }
     }
 }

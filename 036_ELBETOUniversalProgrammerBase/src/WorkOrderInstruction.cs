@@ -72,6 +72,14 @@ namespace ELBETO.UniversalProgrammer.Base
             return Data == null ? 0 : (uint)Data.Length;
         }
 
+        /// <summary>
+        /// The write unit of the memory map; 0 without one.
+        /// </summary>
+        public uint GetBlockSize()
+        {
+            return MemoryMapConfig != null ? MemoryMapConfig.GetBlockSize() : 0;
+        }
+
         public virtual IList<string> GetReferencedKeyInfo(WorkOrderExecuteInfo executeInfo, out IList<string> referencedKeySetNames)
         {
             referencedKeySetNames = new List<string>();

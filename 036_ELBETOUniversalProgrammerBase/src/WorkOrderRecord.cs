@@ -13,6 +13,11 @@ namespace ELBETO.UniversalProgrammer.Base
         public DateTime LastOpenedDate { get; set; }
         public string WorkOrderData { get; set; }
 
+        /// <summary>
+        /// The saved layout of the work order's record grid.
+        /// </summary>
+        public byte[] GridLayout { get; set; }
+
         public override string ToString()
         {
             return Name;

@@ -16,11 +16,11 @@ namespace ELBETO.UniversalProgrammer.Core
     /// </summary>
     public class UpdateEvent : EventArgs
     {
-        public string Message { get; private set; }
+        public string StatusMessage { get; private set; }
 
-        public UpdateEvent(string message)
+        public UpdateEvent(string statusMessage)
         {
-            Message = message;
+            StatusMessage = statusMessage;
         }
     }
 
@@ -53,17 +53,17 @@ namespace ELBETO.UniversalProgrammer.Core
     public class PluginListItem
     {
         public uint PluginID { get; private set; }
-        public string PluginName { get; private set; }
+        public string Name { get; private set; }
 
-        public PluginListItem(uint pluginID, string pluginName)
+        public PluginListItem(uint pluginID, string name)
         {
             PluginID = pluginID;
-            PluginName = pluginName;
+            Name = name;
         }
 
         public override string ToString()
         {
-            return PluginName;
+            return Name;
         }
     }
 

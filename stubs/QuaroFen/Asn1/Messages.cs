@@ -64,6 +64,26 @@ namespace QuaroFen.Asn1.Messaging.Artemis
     }
 
     /// <summary>
+    /// A card found in the field: its serial number and its ATS/ATQB/ATR.
+    /// </summary>
+    [Serializable]
+    public class CardInfo
+    {
+        public byte[] Csn { get; set; }
+        public byte[] AtsOrAtqbOrAtr { get; set; }
+    }
+
+    public class FrameProtocol
+    {
+        public enum EnumType
+        {
+            ISO14443TypeA = 0,
+            ISO14443TypeB = 1,
+            ISO15693 = 2
+        }
+    }
+
+    /// <summary>
     /// Error code of an error response; Any names the codes by their meaning.
     /// </summary>
     [Serializable]

@@ -14,6 +14,14 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
     }
 
     /// <summary>
+    /// Firmware version of the SAM (major, minor, ...).
+    /// </summary>
+    public class SamVersionInfo
+    {
+        public byte[] Version { get; set; }
+    }
+
+    /// <summary>
     /// The SAM of an encoder, reached through its PC/SC reader.
     /// </summary>
     public class ArtemisSam : IDisposable
@@ -45,6 +53,25 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
         public string ExchangeSnmpMessage(string snmpMessage)
         {
             return Exchange(snmpMessage);
+        }
+
+        /// <summary>
+        /// Looks for a card in the encoder's field.
+        /// </summary>
+        public CardInfo ScanFieldForCard(FrameProtocol.EnumType protocol)
+        {
+            string answer = Exchange("SCAN " + protocol);
+            return new CardInfo { Csn = QuaroFen.Util.HexStringToByteArray(answer) };
+        }
+
+        public SamVersionInfo GetVersionInfo()
+        {
+            return new SamVersionInfo { Version = QuaroFen.Util.HexStringToByteArray(Exchange("VERSION")) };
+        }
+
+        public void TurnOffField()
+        {
+            Exchange("FIELDOFF");
         }
 
         public void Reset()
