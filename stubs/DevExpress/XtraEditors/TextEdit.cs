@@ -199,14 +199,15 @@ namespace DevExpress.XtraEditors
             buttonPanel.Controls.Clear();
             foreach (var editorButton in Properties.Buttons.Where(ShowsButton))
             {
-                var button = new Button
+                var button = new SideButton
                 {
-                    Text = editorButton.DisplayText,
+                    Caption = editorButton.DisplayText,
                     Image = editorButton.Image ?? editorButton.ImageOptions.Image,
                     Enabled = editorButton.Enabled && !Properties.ReadOnly,
                     Width = editorButton.Width > 0 ? editorButton.Width : Properties.TextEditStyle == TextEditStyles.HideTextEditor ? Math.Max(22, Width - 2) : 22,
                     Height = Math.Max(18, Height - 2),
                     Margin = Padding.Empty,
+                    Padding = Padding.Empty,
                     Tag = editorButton,
                 };
                 button.Click += (s, e) => OnButtonClick((EditorButton)((Button)s).Tag);
@@ -216,9 +217,28 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A button editor that opens a drop-down.</summary>
-    public class PopupBaseEdit : ButtonEdit
+    /// <summary>A small button that draws its caption itself (the stock button leaves it out when narrow).</summary>
+    internal sealed class SideButton : Button
     {
+        public string Caption { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Image == null && !string.IsNullOrEmpty(Caption))
+            {
+                TextRenderer.DrawText(e.Graphics, Caption, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            }
+        }
+    }
+
+    /// <summary>A button editor that opens a drop-down.</summary>
+    public class PopupBaseEdit : ButtonEdit, Utils.Win.IPopupControl
+    {
+        /// <summary>The open popup window, if the editor shows one.</summary>
+        public virtual Form PopupWindow => null;
+
         public new RepositoryItemPopupBase Properties => (RepositoryItemPopupBase)base.Properties;
 
         public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
@@ -284,6 +304,7 @@ namespace DevExpress.XtraEditors
                 }
             };
             combo.DropDown += (s, e) => { IsPopupOpen = true; };
+            combo.DrawItem += OnDrawComboItem;
             combo.DropDownClosed += (s, e) => ClosePopup(PopupCloseMode.Normal);
             FillItems();
         }
@@ -292,6 +313,7 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
         public event EventHandler SelectedValueChanged { add { Properties.SelectedValueChanged += value; } remove { Properties.SelectedValueChanged -= value; } }
+        public event ListBoxDrawItemEventHandler DrawItem { add { Properties.DrawItem += value; } remove { Properties.DrawItem -= value; } }
 
         public int SelectedIndex
         {
@@ -387,6 +409,7 @@ namespace DevExpress.XtraEditors
                 combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
                 combo.Enabled = Enabled && Properties.Enabled && !Properties.ReadOnly;
                 combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
+                combo.DrawMode = Properties.HasDrawItem ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
                 UpdateInnerFromValue();
             }
         }
@@ -401,6 +424,29 @@ namespace DevExpress.XtraEditors
             combo.Items.Clear();
             combo.Items.AddRange(Properties.Items.Select(DisplayOf).ToArray());
             combo.EndUpdate();
+        }
+
+        private void OnDrawComboItem(object sender, DrawItemEventArgs e)
+        {
+            var combo = (ComboBox)Inner;
+            if (e.Index < 0 || e.Index >= combo.Items.Count)
+            {
+                return;
+            }
+            bool selected = (e.State & DrawItemState.Selected) != 0;
+            var appearance = new AppearanceObject();
+            appearance.Assign(Properties.AppearanceDropDown);
+            appearance.BackColor = selected ? SystemColors.Highlight : e.BackColor;
+            appearance.ForeColor = selected ? SystemColors.HighlightText : e.ForeColor;
+            appearance.Font = e.Font;
+            var args = new ListBoxDrawItemEventArgs(new Utils.Drawing.GraphicsCache(e.Graphics), appearance, e.Bounds, Properties.Items[e.Index], e.Index, e.State);
+            Properties.RaiseDrawItem(this, args);
+            if (!args.Handled)
+            {
+                e.DrawBackground();
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(combo.Items[e.Index]), e.Font, e.Bounds, appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                e.DrawFocusRectangle();
+            }
         }
 
         /// <summary>What the drop-down list shows for an item.</summary>
@@ -631,8 +677,8 @@ namespace DevExpress.XtraEditors
     {
         public ColorEdit()
         {
-            Properties.Buttons.Add(new EditorButton(ButtonPredefines.Combo));
             Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
+            Inner.Click += (s, e) => ShowPopup();
         }
 
         public new RepositoryItemColorEdit Properties => (RepositoryItemColorEdit)base.Properties;
@@ -781,6 +827,8 @@ namespace DevExpress.XtraEditors
     /// <summary>The panel shown in a <see cref="PopupContainerEdit"/>'s drop-down.</summary>
     public class PopupContainerControl : PanelControl
     {
+        public bool FireScrollEventOnMouseWheel { get; set; }
+
         public PopupContainerEdit OwnerEdit { get; internal set; }
     }
 }
