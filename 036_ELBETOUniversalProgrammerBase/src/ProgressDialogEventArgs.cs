@@ -8,9 +8,9 @@ namespace ELBETO.UniversalProgrammer.Base
     public class ProgressDialogEventArgs : EventArgs
     {
         public string Message { get; private set; }
-        public int PercentComplete { get; private set; }
+        public uint PercentComplete { get; private set; }
 
-        public ProgressDialogEventArgs(string message, int percentComplete)
+        public ProgressDialogEventArgs(string message, uint percentComplete)
         {
             Message = message;
             PercentComplete = percentComplete;

@@ -8,6 +8,17 @@ using QuaroFen.Smartcard.CardEdge.Artemis;
 namespace ELBETO.UniversalProgrammer.Base
 {
     /// <summary>
+    /// The encoder did not take the new admin keys; the old ones stay in force.
+    /// </summary>
+    public class ChangingSamAdminKeysFailedException : Exception
+    {
+        public ChangingSamAdminKeysFailedException(Exception innerException)
+            : base("Changing the SAM admin keys failed.", innerException)
+        {
+        }
+    }
+
+    /// <summary>
     /// The SAM login of the current encoder for the current user (UserAuthentication). The login
     /// keys of each user and engine are kept in the SAM login store (ISamAuthManager); a user's
     /// keys are derived from the user's password and the engine ID.
@@ -130,17 +141,25 @@ namespace ELBETO.UniversalProgrammer.Base
         }
 
         /// <summary>
-        /// Asks for new admin keys, writes them to the SAM and stores them.
+        /// Asks for new admin keys, writes them to the SAM and stores them; throws
+        /// ChangingSamAdminKeysFailedException when the SAM does not take them.
         /// </summary>
         public void ChangeAdminKeys()
         {
             SnmpEncoderAdminKeys keys;
             if (PromptUserForAdminKeys == null || !PromptUserForAdminKeys(true, out keys) || keys == null)
                 return;
-            using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(ReaderName))
-            using (ArtemisSam sam = dispatcher.GetArtemisSam())
+            try
             {
-                ((SamWithSnmpSupport)sam).ChangeUserKeys(ADMIN_USER, keys.AuthKey, keys.PrivacyKey);
+                using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(ReaderName))
+                using (ArtemisSam sam = dispatcher.GetArtemisSam())
+                {
+                    ((SamWithSnmpSupport)sam).ChangeUserKeys(ADMIN_USER, keys.AuthKey, keys.PrivacyKey);
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new ChangingSamAdminKeysFailedException(ex);
             }
             ISamAuthEntry entry = SamAuthManager.GetByEngineIdAndUserName(EngineID, ADMIN_USER);
             entry.AuthKey = keys.AuthKey;
