@@ -42,6 +42,19 @@ namespace ELBETO.UniversalProgrammer.Core
             }
         }
 
+        /// <summary>
+        /// The name of the selected format; setting a name loads its fields from the FormatStore.
+        /// </summary>
+        public string SelectedFormatName
+        {
+            get { return _selectedFormat != null ? _selectedFormat.FormatName : string.Empty; }
+            set
+            {
+                string errorMsg;
+                SetSelectedFormat(string.IsNullOrEmpty(value) || FormatStore == null ? null : new Format(value, FormatStore.GetFormatFieldInfo(value, out errorMsg)));
+            }
+        }
+
         public void SetSelectedFormat(Format format)
         {
             _selectedFormat = format;

@@ -65,6 +65,11 @@ namespace ELBETO.UniversalProgrammer.Core
             _cycleTimer.Start();
         }
 
+        public ProgressDialog(string caption) : this()
+        {
+            Text = caption;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
