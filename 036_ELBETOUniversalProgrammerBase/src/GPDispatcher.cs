@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using QuaroFen.Smartcard.CardEdge.Artemis;
+using QuaroFen.Smartcard.PCSC;
 
 namespace ELBETO.UniversalProgrammer.Base
 {
@@ -16,9 +18,20 @@ namespace ELBETO.UniversalProgrammer.Base
             _readerName = readerName;
         }
 
+        /// <summary>
+        /// The SAM of the encoder; null when no encoder is attached on the reader.
+        /// </summary>
         public ArtemisSam GetArtemisSam()
         {
-            _sam = SamWithSnmpSupport.Open(_readerName);
+            try
+            {
+                _sam = SamWithSnmpSupport.Open(_readerName);
+            }
+            catch (PCSCException ex)
+            {
+                Logging.Instance.LogEvent(this, TraceEventType.Warning, ex.Message);
+                _sam = null;
+            }
             return _sam;
         }
 

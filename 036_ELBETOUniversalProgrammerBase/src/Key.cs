@@ -65,7 +65,7 @@ namespace ELBETO.UniversalProgrammer.Base
                     using (ArtemisSam sam = dispatcher.GetArtemisSam())
                     {
                         foreach (Key key in keys)
-                            key.SnmpExportMessage = ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.OID);
+                            key.SnmpExportMessage = Attached(sam, encoderName).ExchangeSnmpMessage(key.OID);
                     }
                 }
                 catch (Exception ex)
@@ -92,7 +92,7 @@ namespace ELBETO.UniversalProgrammer.Base
                 using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoder.EncoderName))
                 using (ArtemisSam sam = dispatcher.GetArtemisSam())
                 {
-                    ConfigurationManager config = new ConfigurationManager(sam, "03010704");
+                    ConfigurationManager config = new ConfigurationManager(Attached(sam, encoder.EncoderName), "03010704");
                     config.ConfigurationMode = keyType == CustomKeyType.NonReference ? ConfigurationMode.ReplaceOem : ConfigurationMode.ReplaceCud;
                     config.LoadKey(OID, Helper.ByteArrayToHexString(Helper.GenerateRandomBytes(KeyLength)), KeyLabel);
                 }
@@ -125,8 +125,18 @@ namespace ELBETO.UniversalProgrammer.Base
             using (ArtemisSam sam = dispatcher.GetArtemisSam())
             {
                 foreach (Key key in keys)
-                    key.SnmpExportMessage = ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.OID);
+                    key.SnmpExportMessage = Attached(sam, encoderName).ExchangeSnmpMessage(key.OID);
             }
+        }
+
+        /// <summary>
+        /// The SAM, or an error saying that no encoder is attached on the reader.
+        /// </summary>
+        private static SamWithSnmpSupport Attached(ArtemisSam sam, string encoderName)
+        {
+            if (sam == null)
+                throw new InvalidOperationException(string.Format("No encoder attached on reader '{0}'.", encoderName));
+            return (SamWithSnmpSupport)sam;
         }
 
         /// <summary>
@@ -171,7 +181,7 @@ namespace ELBETO.UniversalProgrammer.Base
                         using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(encoderName))
                         using (ArtemisSam sam = dispatcher.GetArtemisSam())
                         {
-                            ((SamWithSnmpSupport)sam).ExchangeSnmpMessage(key.SnmpExportMessage);
+                            Attached(sam, encoderName).ExchangeSnmpMessage(key.SnmpExportMessage);
                             loaded = true;
                         }
                     }

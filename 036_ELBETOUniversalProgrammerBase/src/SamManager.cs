@@ -21,7 +21,7 @@ namespace ELBETO.UniversalProgrammer.Base
                 using (IUniversalEncoderDispatcher dispatcher = DispatcherFactory.BuildDispatcher(readerName))
                 using (ArtemisSam sam = dispatcher.GetArtemisSam())
                 {
-                    return sam.ChipSpecificEngineId;
+                    return sam == null ? null : sam.ChipSpecificEngineId;
                 }
             }
             catch (Exception ex)

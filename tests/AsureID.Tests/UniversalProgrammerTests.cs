@@ -94,6 +94,30 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void KeyFilesAreRecordedForTheirEngineAndUnloadedWithoutAnEncoder()
+        {
+            IKeyManager keys = NewStore("keyfile.db").KeyManager;
+            KeyLoader loader = new KeyLoader(keys, "Encoder 1");
+            const string keyFile = "<Artemis><Configuration><TargetDevice DeviceID=\"E1\" />" +
+                "<Item Type=\"Key\" Oid=\"0A0B\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
+                "<Item Type=\"DeleteOperation\" Oid=\"03000303\" Value=\"0A0B\" SNMP=\"30DD\" />" +
+                "<Item Type=\"Counter\" Oid=\"0C0D\" Value=\"10\" /></Configuration></Artemis>";
+            int revoked, loaded;
+
+            // Recording only: the key counts as on the encoder.
+            Assert.True(loader.LoadKeysFromStream(new MemoryStream(Encoding.UTF8.GetBytes(keyFile)), "Main", false, null, out revoked, out loaded));
+            Assert.Equal(1, loaded);
+            IKnownKey key = keys.FindOid("E1", "Main", KeyIdentifier.CredentialDebitKey);
+            Assert.Equal("30DD", key.DeleteKeySnmpMessage);
+            Assert.True(key.IsLoadedOnEncoder);
+
+            // Uploading with no encoder of that engine attached: recorded, but not loaded.
+            Assert.True(loader.LoadKeysFromStream(new MemoryStream(Encoding.UTF8.GetBytes(keyFile)), "Site", true, null, out revoked, out loaded));
+            Assert.Equal(0, loaded);
+            Assert.Equal("0A0B", keys.GetUnloadedElbetoKeysForEngineID("E1").Single().OID);
+        }
+
+        [Fact]
         public void SamLoginsAndReaderConfigsRoundTrip()
         {
             SQLiteDataManager store = NewStore("sam.db");
