@@ -18,11 +18,12 @@ namespace ELBETO.UniversalProgrammer.Base
         }
 
         /// <summary>
-        /// Points the connection string at the database file.
+        /// Points the connection string at the database file (backslash paths in this platform's form,
+        /// as the native SQLite library opens the file itself).
         /// </summary>
         public static void SetDbLocation(string dbPath)
         {
-            _connString = string.Format("Data Source={0}", dbPath);
+            _connString = string.Format("Data Source={0}", dbPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
     }
 }

@@ -28,6 +28,9 @@ namespace ELBETO.UniversalProgrammer.DataManager
     public SQLiteDataManager(string dbPath, string pwd)
     {
       // The password argument is never used, so the connection string holds only the data source.
+      // The native SQLite library opens the file itself, so the code's backslash paths are turned
+      // into this platform's form first.
+      dbPath = dbPath.Replace('\\', Path.DirectorySeparatorChar);
       ConnectionString = string.Format("Data Source={0}", dbPath);
       // Set before the sub-managers are built so anything reading the shared configuration sees
       // this database.

@@ -26,9 +26,12 @@ namespace AsureID.Tests
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
+        /// <summary>
+        /// A new store in the temp folder; the path is given as the program gives it, with backslashes.
+        /// </summary>
         private SQLiteDataManager NewStore(string name)
         {
-            return new SQLiteDataManager(Path.Combine(_dir, name), null);
+            return new SQLiteDataManager(_dir + @"\" + name, null);
         }
 
         [Fact]
