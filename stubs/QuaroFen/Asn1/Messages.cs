@@ -100,8 +100,13 @@ namespace QuaroFen.Asn1.Messaging.Artemis
             Timeout = 6,
             CounterAlreadyInCreatedState = 7,
             IdentifierNotMatching = 8,
-            NoDeviceAttached = 9
+            FieldOff = 9
         }
+
+        /// <summary>
+        /// The RF field was off: no card answered.
+        /// </summary>
+        public const EnumType eErrorCode_Field_OFF = EnumType.FieldOff;
 
         public static class Any
         {
