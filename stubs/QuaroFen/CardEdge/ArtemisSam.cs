@@ -26,17 +26,28 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
     /// </summary>
     public class ArtemisSam : IDisposable
     {
-        private readonly QuaroFen.Smartcard.PCSC.PCSC _reader;
+        private readonly ITransmit _channel;
+        private readonly bool _ownsChannel;
 
+        /// <summary>
+        /// The SAM behind a PC/SC reader, which it closes when disposed.
+        /// </summary>
         protected ArtemisSam(QuaroFen.Smartcard.PCSC.PCSC reader)
         {
-            _reader = reader;
+            _channel = reader;
+            _ownsChannel = true;
+            ReaderName = reader.ReaderName;
         }
 
-        public string ReaderName
+        /// <summary>
+        /// The SAM reached through a reader core's command channel (the reader stays open).
+        /// </summary>
+        public ArtemisSam(ITransmit channel)
         {
-            get { return _reader.ReaderName; }
+            _channel = channel;
         }
+
+        public string ReaderName { get; private set; }
 
         public string ChipSpecificEngineId { get; protected set; }
 
@@ -47,7 +58,7 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
         /// </summary>
         public virtual string Exchange(string message)
         {
-            return _reader.Transmit(message);
+            return _channel.Transmit(message);
         }
 
         public string ExchangeSnmpMessage(string snmpMessage)
@@ -76,7 +87,7 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
 
         public void Reset()
         {
-            _reader.WarmReset();
+            Exchange("RESET");
         }
 
         public void SuspendAutonomousMode()
@@ -85,7 +96,8 @@ namespace QuaroFen.Smartcard.CardEdge.Artemis
 
         public void Dispose()
         {
-            _reader.Dispose();
+            if (_ownsChannel && _channel is IDisposable)
+                ((IDisposable)_channel).Dispose();
         }
     }
 

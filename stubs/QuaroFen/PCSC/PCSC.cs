@@ -34,7 +34,7 @@ namespace QuaroFen.Smartcard.PCSC
     /// <summary>
     /// A connection to one PC/SC reader.
     /// </summary>
-    public class PCSC : IDisposable
+    public class PCSC : ITransmit, IDisposable
     {
         public string ReaderName { get; private set; }
         public byte[] ATR { get; private set; }
@@ -64,6 +64,12 @@ namespace QuaroFen.Smartcard.PCSC
         public string Transmit(string command)
         {
             throw new PCSCException("No encoder attached.");
+        }
+
+        public string Transmit(string command, out string answer)
+        {
+            answer = Transmit(command);
+            return answer;
         }
 
         public string Control(ReaderControlCode code, string data)
