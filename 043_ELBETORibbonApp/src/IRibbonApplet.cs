@@ -16,7 +16,11 @@ namespace ELBETO.RibbonApp
     {
         Available,
         NoUserPermission,
-        NoLicensePermission
+        NoLicensePermission,
+        /// <summary>The user's rights do not reach the applet (the name the main form uses).</summary>
+        Unavailable = NoUserPermission,
+        /// <summary>The licence level does not include the applet (the name the main form uses).</summary>
+        Disabled = NoLicensePermission
     }
 
     public interface IOptionsDialogControl
@@ -64,7 +68,12 @@ namespace ELBETO.RibbonApp
         Allow,
         ActivateFirstInstance,
         DisplayError,
-        Shutdown
+        Shutdown,
+        /// <summary>
+        /// The Launcher's choice: the new instance goes on starting (no action is taken against the
+        /// instance already running).
+        /// </summary>
+        CloseOldAndRestartNew
     }
 
     public delegate void NextInstanceStartupHandler(object sender, NextInstanceStartupEventArgs e);
