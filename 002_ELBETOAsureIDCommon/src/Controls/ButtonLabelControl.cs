@@ -85,7 +85,7 @@ namespace ELBETO.AsureID.Common.Controls
         /// </summary>
         public ButtonLabelStyle TextLabelStyle
         {
-            get { return (captionLabel.Appearance.TextOptions.WordWrap != DevExpress.Utils.WordWrap.NoWrap) ? ButtonLabelStyle.SingleLineWithEllipses : ButtonLabelStyle.MultilineNoEllipses; }
+            get { return (captionLabel.Appearance.TextOptions.WordWrap == DevExpress.Utils.WordWrap.NoWrap) ? ButtonLabelStyle.SingleLineWithEllipses : ButtonLabelStyle.MultilineNoEllipses; }
             // Any style other than SingleLineWithEllipses turns wrapping on.
             set { captionLabel.Appearance.TextOptions.WordWrap = (value == ButtonLabelStyle.SingleLineWithEllipses) ? DevExpress.Utils.WordWrap.NoWrap : DevExpress.Utils.WordWrap.Wrap; }
         }
@@ -111,7 +111,7 @@ namespace ELBETO.AsureID.Common.Controls
         /// </summary>
         public ButtonLabelStyle DescriptionLabelStyle
         {
-            get { return (descriptionLabel.Appearance.TextOptions.WordWrap != DevExpress.Utils.WordWrap.NoWrap) ? ButtonLabelStyle.SingleLineWithEllipses : ButtonLabelStyle.MultilineNoEllipses; }
+            get { return (descriptionLabel.Appearance.TextOptions.WordWrap == DevExpress.Utils.WordWrap.NoWrap) ? ButtonLabelStyle.SingleLineWithEllipses : ButtonLabelStyle.MultilineNoEllipses; }
             set { descriptionLabel.Appearance.TextOptions.WordWrap = (value == ButtonLabelStyle.SingleLineWithEllipses) ? DevExpress.Utils.WordWrap.NoWrap : DevExpress.Utils.WordWrap.Wrap; }
         }
 

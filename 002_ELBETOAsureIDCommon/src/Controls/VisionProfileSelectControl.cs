@@ -94,7 +94,7 @@ namespace ELBETO.AsureID.Common.Controls
         }
 
         #region IVisionProfileSelectControl
-        Control IVisionProfileSelectControl.ActiveControl { get; }
+        Control IVisionProfileSelectControl.ActiveControl { get { return this; } }
         
         /// <summary>
         /// Determines whether to show card back controls (visionProfilesBackComboBox and lblCardBack)
