@@ -1,4 +1,4 @@
-namespace ELBETO.SoldaNex.Printing.Dialogs
+namespace ELBETO.AsureID.Printing.Dialogs
 {
     partial class CardPreviewControl
     {

@@ -1,13 +1,13 @@
 #region <<< using >>>
 
-using ELBETO.SoldaNex.Template;
+using ELBETO.AsureID.Template;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 #endregion
 
-namespace ELBETO.SoldaNex.Printing.Dialogs
+namespace ELBETO.AsureID.Printing.Dialogs
 {
     /// <summary>
     /// A <see cref="UserControl"/> which renders the preview for an <see cref="ICardSide"/>
