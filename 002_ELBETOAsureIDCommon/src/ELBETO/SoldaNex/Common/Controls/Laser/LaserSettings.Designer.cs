@@ -1,4 +1,4 @@
-namespace ELBETO.SoldaNex.Common.Controls.Laser
+namespace ELBETO.AsureID.Common.Controls.Laser
 {
     partial class LaserSettings
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using ELBETO.SoldaNex.AppData;
-using ELBETO.SoldaNex.Core.Common.Leonardo;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Core.Common.Leonardo;
 
-namespace ELBETO.SoldaNex.Common.Controls.Laser
+namespace ELBETO.AsureID.Common.Controls.Laser
 {
     /// <summary>
     /// User control for editing the settings of a laser pen.
