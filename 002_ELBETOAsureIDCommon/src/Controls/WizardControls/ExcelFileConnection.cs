@@ -1,4 +1,3 @@
-using ELBETO.AsureID.Common.Controls.CommonControls;
 using System;
 using System.Windows.Forms;
 

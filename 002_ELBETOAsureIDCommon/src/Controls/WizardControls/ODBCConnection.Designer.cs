@@ -1,4 +1,3 @@
-using ELBETO.AsureID.Common.Controls.CommonControls;
 
 namespace ELBETO.AsureID.Common.Controls.WizardControls
 {

@@ -1,4 +1,3 @@
-using ELBETO.AsureID.Common.Controls.CommonControls;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
