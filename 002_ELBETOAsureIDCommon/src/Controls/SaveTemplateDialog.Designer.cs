@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.DorneNor;
+using static ELBETO.AsureID.AppData.DA;
+using ELBETO.AsureID.ActivIdentity;
 namespace ELBETO.AsureID.Common.Controls
 {
 	partial class SaveTemplateDialog

@@ -5,8 +5,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using ELBETO.AsureID.AppData;
 using System.IO;
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.DorneNor;
+using static ELBETO.AsureID.AppData.DA;
+using ELBETO.AsureID.ActivIdentity;
 using System.Collections.Generic;
 
 namespace ELBETO.AsureID.Common.Controls
