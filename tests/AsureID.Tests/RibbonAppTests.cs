@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Threading;
+using ELBETO.RibbonApp;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>The ribbon framework's single-instance check and applet loader (part 043).</summary>
+    public class RibbonAppTests
+    {
+        [Fact]
+        public void SecondInstanceIsStoppedWhileTheFirstHoldsTheInstanceMutex()
+        {
+            // SingletonApp names its mutex and wake-up message after the entry assembly, which a
+            // test host has none of: the check runs in its own domain, started by a small program.
+            string folder = Path.Combine(Path.GetTempPath(), "RibbonAppTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SingletonProbe"), AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("SingletonProbe.exe", "SingletonProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(OpCodes.Call, typeof(RibbonAppTests).GetMethod(nameof(CheckInstances)));
+            il.Emit(OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("SingletonProbe.exe");
+
+            var domain = AppDomain.CreateDomain("SingletonProbe", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.Equal(0b1001, domain.ExecuteAssembly(Path.Combine(folder, "SingletonProbe.exe")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// The first check claims the instance; checks from another thread then see it running:
+        /// bit 0 first instance may start, bit 1 a second one activating the first may start,
+        /// bit 2 a second one shutting down may start, bit 3 a second one allowed may start.
+        /// </summary>
+        public static int CheckInstances()
+        {
+            int result = SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown) ? 1 : 0;
+            var other = new Thread(() =>
+            {
+                result |= SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.ActivateFirstInstance) ? 2 : 0;
+                result |= SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown) ? 4 : 0;
+                result |= SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Allow) ? 8 : 0;
+            });
+            other.Start();
+            other.Join();
+            return result;
+        }
+
+        [Fact]
+        public void AppletHelperFindsTheAppletTypeAndRefusesAMissingFile()
+        {
+            var missing = Assert.Throws<AppletLoadException>(() => new RibbonAppletHelper("NoSuchApplet.dll").CreateApplet());
+            Assert.Contains("NoSuchApplet.dll", missing.Message);
+
+            var helper = new RibbonAppletHelper("ELBETO.AsureID.Core.dll") { AppletAssembly = typeof(IRibbonApplet).Assembly };
+            Assert.Equal(typeof(RibbonAppletForm), helper.GetAppletTypeFromAssembly());
+
+            var noApplet = new RibbonAppletHelper("AsureID.Tests.dll") { AppletAssembly = typeof(RibbonAppTests).Assembly };
+            Assert.Throws<AppletLoadException>(() => noApplet.GetAppletTypeFromAssembly());
+        }
+    }
+}
