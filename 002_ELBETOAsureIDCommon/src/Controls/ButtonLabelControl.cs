@@ -13,6 +13,8 @@ namespace ELBETO.AsureID.Common.Controls
         Object Tag { set; get; }
         int Width { set; get; }
         int Height { set; get; }
+        event EventHandler Click;
+        event MouseEventHandler MouseDoubleClick;
     }
 
     /// <summary>
