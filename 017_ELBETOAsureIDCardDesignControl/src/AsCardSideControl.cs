@@ -22,6 +22,7 @@ using DevExpress.XtraTreeList.Nodes;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.CardDesign.Control.Properties;
 using Objects = ELBETO.AsureID.Template.Objects;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {   /// <summary>

@@ -28,6 +28,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ELBETO.iDirector;
 using ELBETO.AsureID.Common.Controls.iDirector;
 using ELBETO.AsureID.CardDesign.Control;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -7,6 +7,14 @@ namespace ELBETO.AsureID.CardDesign.Control
     {
         DataFieldTab,
         TechnologyTab,
-        PanelsTab
+        PanelsTab,
+        /// <summary>
+        /// No tab page selected
+        /// </summary>
+        None = -1,
+        /// <summary>
+        /// Alias of TechnologyTab
+        /// </summary>
+        Technology = TechnologyTab
     }
 }

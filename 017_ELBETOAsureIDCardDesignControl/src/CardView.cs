@@ -17,6 +17,14 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// <summary>
         /// Displays both sides of the card
         /// </summary>
-        DualSide
+        DualSide,
+        /// <summary>
+        /// Aliases used by the applet
+        /// </summary>
+        Front = FrontSide,
+        Back = BackSide,
+        Dual = DualSide,
+        DualSideView = DualSide,
+        CardViewBothSides = DualSide
     }
 }

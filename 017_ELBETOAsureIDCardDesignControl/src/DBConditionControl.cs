@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;
+using DataField = ELBETO.AsureID.Template.DataField;
 #endregion
 
 namespace ELBETO.AsureID.CardDesign.Control

@@ -11,6 +11,7 @@ using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.AsureID.Template.Interface;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

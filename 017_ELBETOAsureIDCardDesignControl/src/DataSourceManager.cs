@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 using System.ComponentModel;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.AsureID.CardData;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

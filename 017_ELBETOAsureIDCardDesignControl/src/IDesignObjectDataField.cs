@@ -1,6 +1,7 @@
 using System;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -1,5 +1,6 @@
 using System.Drawing;
 using ELBETO.AsureID.Template.DataField;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -17,7 +17,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 	/// This panel edits a card data field's name, type, flags and font. It hosts one type-specific
 	/// child control at a time and swaps it whenever the type changes.
 	/// </summary>
-	public class InsertDataFieldControl : DevExpress.XtraEditors.XtraUserControl, ICancelablePropertiesControl, IChangableNonPrintableStatus
+	public partial class InsertDataFieldControl : DevExpress.XtraEditors.XtraUserControl, ICancelablePropertiesControl, IChangableNonPrintableStatus
 	{
         #region Members
         private DataSourceManager m_dataSourceManager;

@@ -16,6 +16,14 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// <summary>
         /// Load a template gallery instance
         /// </summary>
-        LoadTemplateGallery
+        LoadTemplateGallery,
+        /// <summary>
+        /// A blank template bound to no data source (e.g. after closing a template)
+        /// </summary>
+        BindStandAlone,
+        /// <summary>
+        /// Alias of CreateNew
+        /// </summary>
+        Create = CreateNew
     }
 }

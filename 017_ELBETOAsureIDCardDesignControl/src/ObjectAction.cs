@@ -19,5 +19,17 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// Modify an object
         /// </summary>
         Modified,
+        /// <summary>
+        /// Alias of Add
+        /// </summary>
+        Added = Add,
+        /// <summary>
+        /// Alias of Add
+        /// </summary>
+        Created = Add,
+        /// <summary>
+        /// Alias of Remove
+        /// </summary>
+        Deleted = Remove,
     }
 }

@@ -6,6 +6,10 @@ namespace ELBETO.AsureID.CardDesign.Control
     internal enum SaveDestination
     {
         Database,
-        Stream
+        Stream,
+        /// <summary>
+        /// Alias of Database: the local (native) template database
+        /// </summary>
+        LocalFile = Database
     }
 }

@@ -9,6 +9,7 @@ using DevExpress.XtraLayout.Utils;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.Core;
 using ELBETO.AsureID.Template;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -7,6 +7,10 @@ namespace ELBETO.AsureID.CardDesign.Control
     {
         Success,
         SaveError,
-        UnbindError
+        UnbindError,
+        /// <summary>
+        /// Alias of SaveError: the template could not be written to the database
+        /// </summary>
+        DbError = SaveError
     }
 }

@@ -6,6 +6,14 @@ namespace ELBETO.AsureID.CardDesign.Control
     public enum ZoomDirection
     {
         In,
-        Out
+        Out,
+        /// <summary>
+        /// Alias of In
+        /// </summary>
+        ZoomUpOne = In,
+        /// <summary>
+        /// Alias of Out
+        /// </summary>
+        ZoomDownOne = Out
     }
 }
