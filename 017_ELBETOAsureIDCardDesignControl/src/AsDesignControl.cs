@@ -9,7 +9,6 @@ using ELBETO.AsureID;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Data;
-using ELBETO.AsureID.Data.Utility;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
@@ -20,7 +19,6 @@ using ELBETO.AsureID.Printing.Dialogs;
 using ELBETO.AsureID.DataMapping;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.Common.Controls.Laser;
-using ELBETO.AsureID.Template.ToolboxDataFields;
 
 using ELBETO.UniversalProgrammer.Base;
 

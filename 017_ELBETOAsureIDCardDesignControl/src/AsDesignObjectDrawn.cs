@@ -9,9 +9,7 @@ using DevExpress.XtraEditors;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Globalization;
 using ELBETO.AsureID.Printing;
-using ELBETO.RibbonApp.FormDisplay;
 using ELBETO.AsureID.CardDesign.Control.Properties;
 
 namespace ELBETO.AsureID.CardDesign.Control

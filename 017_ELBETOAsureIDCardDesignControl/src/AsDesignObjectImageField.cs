@@ -9,7 +9,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 	using ELBETO.AsureID.CardDesign.Control.Properties;
 	using AsureID.Common;
 	using ELBETO.AsureID.CardData;
-	using ELBETO.AsureID.CardData.DataSource;
+	using static ELBETO.AsureID.CardData.DataSource;
 	using ELBETO.AsureID.Template;
 	using ELBETO.AsureID.Template.DataField;
 	using ELBETO.AsureID.Template.Objects;

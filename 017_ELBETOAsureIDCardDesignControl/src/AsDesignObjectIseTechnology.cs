@@ -1,6 +1,5 @@
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.Now;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.ImageCapture;
 using ELBETO.iDirector.WorkOrder;

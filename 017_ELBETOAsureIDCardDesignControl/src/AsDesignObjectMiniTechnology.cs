@@ -1,7 +1,6 @@
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.Now;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.UniversalProgrammer.Base;
 using System;

@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList.Columns;
 
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.Core.Properties;
-using ELBETO.AsureID.Printing.Designer;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;

@@ -14,7 +14,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 {
     public partial class DataFieldPropertiesControl :
         DevExpress.XtraEditors.XtraUserControl,
-        ITextPropertiesControl
+        ITextPropertiesControl, ICancelablePropertiesControl
     {
         #region Member Variables
 

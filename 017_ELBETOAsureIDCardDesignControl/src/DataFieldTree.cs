@@ -10,7 +10,6 @@ using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
-using ELBETO.AsureID.Template.Interface;
 using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control

@@ -1,6 +1,5 @@
 using System;
 
-using ELBETO.AsureID.Common.ExtendedControls;
 using ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control

@@ -7,9 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBETO.AsureID.Common;
-using ELBETO.AsureID.CoreLib;
 using ELBETO.AsureID.Template;
-using ELBETO.AsureID.WorkOrderFive;
 using ELBETO.AsureID.AppData.DA;
 
 namespace ELBETO.AsureID.CardDesign.Control

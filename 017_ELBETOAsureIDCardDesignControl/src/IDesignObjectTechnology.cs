@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ELBETO.AsureID.Template.Objects;
-using ELBETO.AsureID.Technology;
 using ELBETO.AsureID.Template;
 
 namespace ELBETO.AsureID.CardDesign.Control

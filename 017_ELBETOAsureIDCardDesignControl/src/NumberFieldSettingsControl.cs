@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using AsureID.Common;
+using ELBETO.AsureID.Common;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Controls;
 using DevExpress.XtraEditors.Controls;

@@ -7,7 +7,7 @@ using ELBETO.AsureID.Common.Controls;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {
-    public partial class PicklistControl : DevExpress.XtraEditors.XtraUserControl, ELBETO.AsureID.CardDesign.Common.IPropertiesControl
+    public partial class PicklistControl : DevExpress.XtraEditors.XtraUserControl, ELBETO.AsureID.CardDesign.Control.IPropertiesControl
     {
 
         private bool _maxCharsEnforced;

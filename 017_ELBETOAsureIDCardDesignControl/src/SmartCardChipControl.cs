@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBETO.AsureID.CardDesign.Control.Properties;
-using ELBETO.AsureID.CardDesign.Utilities;
 using ELBETO.AsureID.Data;
 
 namespace ELBETO.AsureID.CardDesign.Control
