@@ -11,13 +11,6 @@ namespace ELBETO.AsureID.DataEntry.Control
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Layout;
     using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-    using ELBETO.AsureID.ImageCapture;
-    using ELBETO.UniversalID.Exceptions;
-    using ELBETO.UniversalID.Runtime;
-    using ELBETO.UniversalID.Utilities;
-    using ELBETO.UniversalID.Utilities.GUI;
-    using ELBETO.UniversalID.Utilities.LayoutManagerDataEntry;
-    using ELBETO.UniversalID.Utilities.LayoutManagerForm;
     using Instrumentation;
     using UniversalID.ImageCaptureControl;
 

@@ -3,17 +3,12 @@ using System.Data;
 using System.Data.SqlTypes;
 using System.Security.AccessControl;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
-using ELBETO.AsureID.Common.Controls.FilterManager;
 using ELBETO.AsureID.Core;
 using ELBETO.AsureID.Data;
-using ELBETO.AsureID.Data.DB;
-using ELBETO.AsureID.Image;
-using ELBETO.AsureID.OpticalEncoderData;
 using ELBETO.AsureID.Printing.Dialogs;
-using ELBETO.AsureID.Smartcard;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using System.Windows.Forms;
@@ -28,10 +23,7 @@ using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.Utils;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using ELBETO.AsureID.DataEntry.Control.EntryControlCommands;
 using DevExpress.XtraGrid.Views.Tile.ViewInfo;
-using ELBETO.AsureID.AppData.FieldMappings.Picklists;
-using ELBETO.AsureID.AppData.FieldMappings;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout.Events;
@@ -47,7 +39,6 @@ using CoreResources = ELBETO.AsureID.Core.Properties.Resources;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {
-    using ELBETO.UniversalProgrammer.Base.CardEncoder;
 
     /// <summary>
     /// The entry control.

@@ -29,10 +29,7 @@ using ELBETO.AsureID;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.Element;
 using ELBETO.AsureID.CardData;
-using ELBETO.AsureID.Template.Element.Rectangle;
-using ELBETO.AsureID.Template.Element.Text;
 using ELBETO.AsureID.DataEntry.Control.Properties;
 
 using ELBETO.AsureID.Printing;

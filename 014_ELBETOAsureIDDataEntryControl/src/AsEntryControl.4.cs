@@ -1,4 +1,4 @@
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.DataEntry.Control.Properties;
@@ -10,7 +10,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using ELBETO.AsureID.FieldFormatter;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -20,8 +19,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.Utils;
-using ELBETO.AsureID.ImageCapture;
-using ELBETO.AsureID.Template.Property;
 using DevExpress.XtraGrid.Views.Layout.Events;
 
 namespace ELBETO.AsureID.DataEntry.Control

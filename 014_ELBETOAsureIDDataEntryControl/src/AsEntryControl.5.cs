@@ -10,10 +10,8 @@ using ELBETO.AsureID.Template;
 using DevExpress.XtraEditors.Repository;
 using ELBETO.AsureID.Template.Objects;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using ELBETO.AsureID.Database;
 using ELBETO.AsureID.Template.DataField;
 using DevExpress.XtraEditors;
-using ELBETO.AsureID.Images;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using ELBETO.AsureID.DataEntry.Control.Properties;
@@ -24,15 +22,8 @@ using System.Data.Common;
 using DevExpress.XtraBars;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using ELBETO.AsureID.Data.DataView;
-using ELBETO.AsureID.DataEntry.WizardPages;
 using ELBETO.AsureID.Data;
-using ELBETO.AsureID.DataEntry.Control.Wizards;
 using AsureID.Wizards;
-using ELBETO.AsureID.DataEntry.Control.ImageCaptureWizard;
-using ELBETO.AsureID.Peripheral;
-using ELBETO.AsureID.Peripheral.SwipeReaders;
-using ELBETO.AsureID.Verify;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {

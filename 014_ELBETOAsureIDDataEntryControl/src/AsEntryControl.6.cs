@@ -9,12 +9,10 @@ using System.Threading;
 
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.Resources;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.Template.SearchData;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

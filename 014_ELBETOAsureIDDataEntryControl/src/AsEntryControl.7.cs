@@ -13,11 +13,9 @@ using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
-using ELBETO.AsureID.Common.Controls.ColumnChooser;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.DataEntry.Control.Properties;
 using ELBETO.AsureID.Printing;
-using ELBETO.AsureID.Printing.Reports;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
@@ -31,25 +29,11 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils.Drawing;
 using ELBETO.UniversalProgrammer;
-using ELBETO.UniversalProgrammer.Common;
-using ELBETO.UniversalProgrammer.ProgramMemoryCardCommands;
-using ELBETO.UniversalProgrammer.ProgramMemoryCardCommands.Forms;
-using ELBETO.AsureID.Comms.Devices;
-using ELBETO.UniversalProgrammer.CardProcessorDiagnosticCommands;
-using ELBETO.AsureID.CardData.CardStatus;
-using ELBETO.AsureID.CardData.CardStatusData;
-using ELBETO.UniversalProgrammer.TimeClockApp;
-using ELBETO.UniversalProgrammer.ProgramMemoryCardCommands.ServiceCardEnroll;
-using ELBETO.AsureID.DataEntry.Control.QuickBuilder;
-using ELBETO.UniversalProgrammer.PreIssuanceContactActiveInactiveApp;
-using ELBETO.AsureID.DataEntry.Control.QuickBuilder.CustomEvents;
 using DevExpress.Utils.Menu;
 using System.Security.Cryptography;
 using DevExpress.XtraPrinting;
 using ImageCaptureDialogs;
 using AsureID.Shared.Interfaces;
-using ELBETO.AsureID.Configuration.Enums;
-using ELBETO.AsureID.Configuration;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {

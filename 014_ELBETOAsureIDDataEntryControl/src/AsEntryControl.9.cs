@@ -15,7 +15,7 @@ using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.Printing.CardPrinting;
+using static ELBETO.AsureID.Printing.CardPrinting;
 
 
 namespace ELBETO.AsureID.DataEntry.Control

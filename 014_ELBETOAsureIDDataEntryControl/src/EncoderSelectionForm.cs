@@ -1,11 +1,7 @@
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
-using ELBETO.AsureID.Common.Controls.cKMiniEncoding;
-using ELBETO.AsureID.Common.Controls.DataEntry;
 using ELBETO.AsureID.Common.Controls.iDirector;
-using ELBETO.AsureID.Common.Imaging;
-using ELBETO.AsureID.Common.Windows;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;

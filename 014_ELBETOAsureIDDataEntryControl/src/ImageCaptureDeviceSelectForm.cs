@@ -1,6 +1,4 @@
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.Common.Controls.DataEntry.ImageCapture;
-using ELBETO.AsureID.Common.Imaging;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.ImageCapture;
 using System;
 using System.Collections.Generic;

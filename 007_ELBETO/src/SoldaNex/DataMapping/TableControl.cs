@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Collections.ObjectModel;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-namespace ELBETO.SoldaNex.DataMapping
+namespace ELBETO.AsureID.DataMapping
 {
     /// <summary>
     /// Box for one table's columns. Dragging the title raises the move events, and dragging the
@@ -19,7 +19,7 @@ namespace ELBETO.SoldaNex.DataMapping
        
         #region Fields
         private string _tableName;
-        private ELBETO.SoldaNex.CardData.DataSource _dataSource;
+        private ELBETO.AsureID.CardData.DataSource _dataSource;
 
         private Color DEFAULT_COLOR = SystemColors.GradientActiveCaption;
         private Color SELECTED_COLOR = Color.LawnGreen;
@@ -118,7 +118,7 @@ namespace ELBETO.SoldaNex.DataMapping
             get { return ((ColumnFieldInfo)listFields.SelectedItem).Name; } 
         }
 
-        public ELBETO.SoldaNex.CardData.DataSource DataSource
+        public ELBETO.AsureID.CardData.DataSource DataSource
         { 
             get{return _dataSource;}
             set{ _dataSource = value;}

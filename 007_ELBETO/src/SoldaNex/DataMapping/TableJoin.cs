@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace ELBETO.SoldaNex.DataMapping
+namespace ELBETO.AsureID.DataMapping
 {
     /// <summary>
     /// Link between a field of one table and a field of another, drawn as a four-point line.

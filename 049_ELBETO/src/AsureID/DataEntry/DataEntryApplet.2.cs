@@ -14,17 +14,15 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using ELBETO.RibbonApp;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.DataEntry;
 using ELBETO.AsureID.DataEntry.Control;
-using ELBETO.AsureID.DataEntry.Legacy;
 using ELBETO.ImageCapture;
 using AsureID_DataMapping.Controls;
 using AsureID.Core.SmartEncoder.Controls;
 using ELBETO.AsureID.Template.DataField;
-using ELBETO.AsureID.TemplateManager.Data;
 using DevExpress.XtraWaitForm;
 using System.Runtime;
 

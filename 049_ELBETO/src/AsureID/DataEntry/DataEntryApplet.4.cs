@@ -17,7 +17,6 @@ using ELBETO.AsureID.Printing.Dialogs;
 using ELBETO.RibbonApp;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Printing;
-using ELBETO.AsureID.Data.DB;
 using ELBETO.AsureID.Common;
 using DataManager;
 using ELBETO.AsureID.DataImportWizard;

@@ -16,8 +16,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Layout;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.PersistContracts.DTO;
-using ELBETO.AsureID.Archiving;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;

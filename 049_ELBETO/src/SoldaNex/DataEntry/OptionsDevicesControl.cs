@@ -1,6 +1,6 @@
-using ELBETO.SoldaNex.AppData.DA;
-using ELBETO.SoldaNex.Common;
-using ELBETO.SoldaNex.DataEntry.Properties;
+using static ELBETO.AsureID.AppData.DA;
+using ELBETO.AsureID.Common;
+using ELBETO.AsureID.DataEntry.Properties;
 using ELBETO.ImageCapture;
 using ELBETO.RibbonApp;
 using System;
@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-namespace ELBETO.SoldaNex.DataEntry
+namespace ELBETO.AsureID.DataEntry
 {
     /// <summary>
     /// Main option UI for editing available photo, signature, and fingerprint devices
@@ -282,7 +282,7 @@ namespace ELBETO.SoldaNex.DataEntry
         {
             // The page is disabled for this license level, but the values are still loaded so the
             // current settings are shown.
-            if (LicenseTracker.Instance.LicenseLevel == SoldaNexLicenseLevel.ePROFESSIONAL_FIX)
+            if (LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.ePROFESSIONAL_FIX)
             {
                 this.Enabled = false;
             }
