@@ -257,8 +257,8 @@ namespace ELBETO.AsureID.Core.CardData
                 }
                 catch (Exception ex)
                 {
-                    Common.Logging.Instance.LogEvent(this, TraceEventType.Error, "Error Saving/Export Photo: {0}", FileName);
-                    Common.Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                    ELBETO.AsureID.Common.Logging.Instance.LogEvent(this, TraceEventType.Error, "Error Saving/Export Photo: {0}", FileName);
+                    ELBETO.AsureID.Common.Logging.Instance.LogException(this, TraceEventType.Error, ex);
                 }
             }
         }
@@ -278,7 +278,8 @@ namespace ELBETO.AsureID.Core.CardData
         public enum ExportFileFormat
         {
             CSV,
-            Excel            
+            Excel,
+            Delimited = CSV
         }
         public enum PhotoNamingMode
         {

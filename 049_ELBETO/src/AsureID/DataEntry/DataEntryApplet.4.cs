@@ -24,7 +24,6 @@ using ELBETO.AsureID.DataMapping;
 using ELBETO.AsureID.DataEntry.Control;
 using System.Text.RegularExpressions;
 using DevExpress.Utils;
-using ELBETO.AsureID.ExportWizard;
 using ELBETO.AsureID.Core;
 
 namespace ELBETO.AsureID.DataEntry

@@ -22,7 +22,6 @@ using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.DataEntry.Control;
 using ELBETO.AsureID.DataEntry.Properties;
 using ELBETO.AsureID.DataImportWizard;
-using ELBETO.AsureID.ExportWizard;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Printing.Dialogs;
 using ELBETO.AsureID.Template;
