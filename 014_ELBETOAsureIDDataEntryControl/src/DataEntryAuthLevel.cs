@@ -29,7 +29,15 @@ namespace ELBETO.AsureID.DataEntry.Control
         /// Auth level is "Read Only No PACS", The user is allowed to act upon all datasets, but cannot otherwise make changes to the data fields, nor
         /// can the user view the PACS data.
         /// </summary>
-        ReadOnlyNoPacs
+        ReadOnlyNoPacs,
+
+        /// <summary>
+        /// The applet's names for the levels: Admin edits with PACS data (ReadWrite), DataEditor
+        /// edits without it (ReadWriteNoPacs), Normal views (ReadOnly).
+        /// </summary>
+        Admin = ReadWrite,
+        DataEditor = ReadWriteNoPacs,
+        Normal = ReadOnly
     }
 
 }
