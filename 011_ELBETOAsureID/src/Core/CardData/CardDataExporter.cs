@@ -278,7 +278,8 @@ namespace ELBETO.AsureID.Core.CardData
         public enum ExportFileFormat
         {
             CSV,
-            Excel            
+            Excel,
+            Delimited = CSV
         }
         public enum PhotoNamingMode
         {
