@@ -6,6 +6,7 @@ namespace ELBETO.Laser.Synchronizer
     public enum JobCancelledReason : int
     {
         NotCancelled = 0,
+        None = NotCancelled,
         Unknown,
         User,
         Printer,

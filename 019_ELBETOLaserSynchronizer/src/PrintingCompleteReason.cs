@@ -6,6 +6,7 @@ namespace ELBETO.Laser.Synchronizer
     public enum PrintingCompleteReason : int
     {
         PrinterCountIncrease = 0,
+        OK = PrinterCountIncrease,
         EngraverReadyForCard
     }
 }
