@@ -29,5 +29,9 @@ namespace ELBETO.Laser.Synchronizer
         /// Causes the service to eject the card if required
         /// </summary>
         LaserWriterComplete = 4,
+        // Names the printing path (060) uses.
+        PrintCompleted = PrintJobSent,
+        Cancel = 5,
+        Abort = 6,
     }
 }

@@ -15,6 +15,12 @@ namespace ELBETO.Laser.Synchronizer
         mifareEncoding = 16,
         ContactEncoding = 32,
         LaserWriter = 64,
-        Barcode = 128
+        Barcode = 128,
+        // Names the printing path (060) uses.
+        Printer = Print,
+        MagStripeDevice = 256,
+        MagStripeDeviceSupportingHico = 512,
+        MagStripeDeviceManualSupportingHico = 1024,
+        MagStripeDeviceSupportingLoco = 2048
     }
 }

@@ -16,6 +16,15 @@ namespace ELBETO.Laser.Synchronizer
         Laser,
         LaserWriter,
         Complete,
-        Cancelled
+        Cancelled,
+        // Names the printing path (060) uses for the requests above.
+        RequestPrintData = Print,
+        RequestLaserWriterData = LaserWriter,
+        PrintCompleted = Complete,
+        RequestLaserWriterEncodingData,
+        RequestLaserWriterEncodingDataCompletedCard,
+        RequestMagData,
+        MagCardPrintCompleted,
+        JobStateChanged
     }
 }
