@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using ELBETO.AsureID.Laser;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>
+    /// The laser engraver (003) through LaserManager and its TCP line client, against a loopback
+    /// peer that plays the engraver: it records each command line and answers with scripted lines.
+    /// </summary>
+    public class LaserTests
+    {
+        private sealed class FakeEngraver : IDisposable
+        {
+            private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+            private readonly Thread _thread;
+            public readonly List<string> Received = new List<string>();
+
+            public FakeEngraver(Func<string, string[]> reply)
+            {
+                _listener.Start();
+                _thread = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            using (TcpClient client = _listener.AcceptTcpClient())
+                            using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8))
+                            using (StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.UTF8) { NewLine = "\r\n", AutoFlush = true })
+                            {
+                                string line;
+                                while ((line = reader.ReadLine()) != null)
+                                {
+                                    lock (Received) Received.Add(line);
+                                    foreach (string answer in reply(line)) writer.WriteLine(answer);
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                _thread.Start();
+            }
+
+            public int Port { get { return ((IPEndPoint)_listener.LocalEndpoint).Port; } }
+
+            public void Dispose() { _listener.Stop(); }
+        }
+
+        [Fact]
+        public void GetPenSendsTheCommandAndReadsThePenFromTheExecutedReply()
+        {
+            using (FakeEngraver engraver = new FakeEngraver(cmd => new[]
+            {
+                "<command name=\"getpen\" valid=\"true\"/>",
+                "<command name=\"getpen\" executed=\"true\" number=\"3\" power=\"80\" speed=\"500\" frequency=\"40\"/>"
+            }))
+            {
+                LaserPen pen = new LaserManager("127.0.0.1", engraver.Port).GetPen(3);
+
+                Assert.Equal("<command name=\"getpen\" PenNumber=\"3\"/>", engraver.Received[0]);
+                Assert.NotNull(pen);
+                Assert.Equal(3, pen.Number);
+                Assert.Equal(80, pen.Power);
+                Assert.Equal(500, pen.Speed);
+                Assert.Equal(40, pen.Frequency);
+                Assert.Equal("LaserPen_3", pen.Name);
+            }
+        }
+
+        [Fact]
+        public void StatusComesFromTheMachineStatusReplyAndIsUnknownWithoutAnEngraver()
+        {
+            using (FakeEngraver engraver = new FakeEngraver(cmd => new[]
+            {
+                "<command name=\"machinestatus\" valid=\"true\" laserstatus=\"warming\" transportstatus=\"jam\"/>"
+            }))
+            {
+                LaserManager manager = new LaserManager("127.0.0.1", engraver.Port);
+                Assert.Equal(LaserDeviceStatus.Warming, manager.GetDeviceStatus());
+                Assert.Equal(LaserTransportStatus.CardJam, manager.GetTransportStatus());
+                Assert.Equal("<command name=\"machinestatus\"/>", engraver.Received[0]);
+            }
+
+            // Nothing listens on the port any more: the connection fails and the status is Unknown.
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Assert.Equal(LaserDeviceStatus.Unknown, new LaserManager("127.0.0.1", closedPort).GetDeviceStatus());
+        }
+
+        [Fact]
+        public void GetLogJoinsTheBase64LogSpreadOverSeveralReplyLines()
+        {
+            string log = Convert.ToBase64String(Encoding.ASCII.GetBytes("engraver started; pen 3 set"));
+            using (FakeEngraver engraver = new FakeEngraver(cmd => new[]
+            {
+                "<command name=\"getlog\" valid=\"true\" log=\"" + log.Substring(0, 10),
+                log.Substring(10, 10),
+                log.Substring(20) + "\"/>"
+            }))
+            {
+                string error;
+                string text = new LaserManager("127.0.0.1", engraver.Port).GetLog(out error);
+
+                Assert.Equal(string.Empty, error);
+                Assert.Equal("engraver started; pen 3 set", text);
+            }
+        }
+    }
+}
