@@ -7,13 +7,8 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.Settings;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.CardData;
-using ELBETO.AsureID.CardData.Settings;
-using ELBETO.AsureID.LaserUI;
-using ELBETO.DataBinding;
-using ELBETO.CardRenderer;
 
 namespace ELBETO.AsureID.Printing
 {

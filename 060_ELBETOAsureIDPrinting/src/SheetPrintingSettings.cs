@@ -6,7 +6,6 @@ using System.Drawing;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.CardData;
-using ELBETO.AsureID.CardData.Settings;
 using ELBETO.UniversalProgrammer;
 
 namespace ELBETO.AsureID.Printing
