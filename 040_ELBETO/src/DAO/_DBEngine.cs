@@ -5,9 +5,9 @@ using System.Runtime.InteropServices;
 namespace DAO
 {
     /// <summary>
-    /// Embedded interop type: the GUID must match DAO's engine interface, or casts to it fail.
+    /// The interop type of DAO's engine, built in stubs/AccessEngine: the GUID must match DAO's engine interface, or casts to it fail.
     /// </summary>
-    [CompilerGenerated, Guid("00000021-0000-0010-8000-00AA006D2EA4"), TypeIdentifier, DefaultMember("Workspaces")]
+    [CompilerGenerated, Guid("00000021-0000-0010-8000-00AA006D2EA4"), DefaultMember("Workspaces")]
     [ComImport]
     public interface _DBEngine : _DAO
     {

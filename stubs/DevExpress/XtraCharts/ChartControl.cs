@@ -27,7 +27,14 @@ namespace DevExpress.XtraCharts
 
     public class PiePointOptions : PointOptions { }
 
-    public class SeriesLabelBase
+    /// <summary>Designer code brackets each chart element's set-up in BeginInit/EndInit; nothing is deferred here.</summary>
+    public class ChartElement : ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class SeriesLabelBase : ChartElement
     {
         public bool Visible { get; set; } = true;
         public bool LineVisible { get; set; }
@@ -38,11 +45,11 @@ namespace DevExpress.XtraCharts
     public class PieSeriesLabel : SeriesLabelBase { public PieSeriesLabelPosition Position { get; set; } }
     public class Pie3DSeriesLabel : PieSeriesLabel { }
 
-    public class SeriesViewBase { }
+    public class SeriesViewBase : ChartElement { }
     public class PieSeriesView : SeriesViewBase { public int ExplodedDistancePercentage { get; set; } }
     public class Pie3DSeriesView : PieSeriesView { public int Depth { get; set; } }
 
-    public class Diagram { }
+    public class Diagram : ChartElement { }
     public class SimpleDiagram : Diagram { }
     public class SimpleDiagram3D : SimpleDiagram { public string RotationMatrixSerializable { get; set; } }
 
@@ -61,7 +68,7 @@ namespace DevExpress.XtraCharts
         public void AddRange(SeriesPoint[] points) { foreach (var p in points) Add(p); }
     }
 
-    public class Series
+    public class Series : ChartElement
     {
         public Series() { }
         public Series(string name, ViewType viewType) { Name = name; }

@@ -26,7 +26,7 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
     {
         #region Private Fields
 
-        private string _nativeDbPath = Global.DatabasePath + "AsureID.mdb";
+        private string _nativeDbPath = Global.DatabasePath + "\\AsureID.mdb";
         private DataSource.ProviderTypeEnum _nativeDbType = DataSource.ProviderTypeEnum.Access;
         private const string DEFAULT_LANG_CODE = "en-US";
         private const string DEFAULT_SKIN_NAME = "Blue";
