@@ -41,17 +41,17 @@ CREATE TABLE IF NOT EXISTS `User` (
   `UserID` VARCHAR(100) NOT NULL PRIMARY KEY,
   `Name` VARCHAR(255) NULL,
   `Password` VARCHAR(255) NULL,
-  `IsGroup` BOOL NOT NULL DEFAULT 0,
+  `IsGroup` BOOL NULL DEFAULT 0,
   `GroupID` VARCHAR(100) NULL,
-  `UseWindowsAuthentication` BOOL NOT NULL DEFAULT 0,
-  `CardDesignAuth` BOOL NOT NULL DEFAULT 0,
-  `CardPrintingAuth` BOOL NOT NULL DEFAULT 0,
-  `LaserAuth` BOOL NOT NULL DEFAULT 0,
-  `ProgramOptionsAuth` BOOL NOT NULL DEFAULT 0,
-  `ReportsAuth` BOOL NOT NULL DEFAULT 0,
-  `UserConfigAuth` BOOL NOT NULL DEFAULT 0,
-  `DataEntryAuthLevel` BIGINT NOT NULL DEFAULT 0,
-  `iClassSeAuthLevel` BIGINT NOT NULL DEFAULT 0,
+  `UseWindowsAuthentication` BOOL NULL DEFAULT 0,
+  `CardDesignAuth` BOOL NULL DEFAULT 0,
+  `CardPrintingAuth` BOOL NULL DEFAULT 0,
+  `LaserAuth` BOOL NULL DEFAULT 0,
+  `ProgramOptionsAuth` BOOL NULL DEFAULT 0,
+  `ReportsAuth` BOOL NULL DEFAULT 0,
+  `UserConfigAuth` BOOL NULL DEFAULT 0,
+  `DataEntryAuthLevel` BIGINT NULL DEFAULT 0,
+  `iClassSeAuthLevel` BIGINT NULL DEFAULT 0,
   `TemplateID` LONGTEXT NULL,
   `TemplateGroup` VARCHAR(255) NULL,
   `WorkOrderID` LONGTEXT NULL
@@ -80,11 +80,11 @@ CREATE TABLE IF NOT EXISTS `Printer` (
   `MagTrack2EndCmd` BLOB NULL,
   `MagTrack3StartCmd` BLOB NULL,
   `MagTrack3EndCmd` BLOB NULL,
-  `MagTildaOnBack` BOOL NOT NULL DEFAULT 0,
-  `EncodeAsync` BOOL NOT NULL DEFAULT 0,
-  `EncodeDelay` BIGINT NOT NULL DEFAULT 0,
-  `LaserSupport` BIGINT NOT NULL DEFAULT 0,
-  `KpanelSupport` BOOL NOT NULL DEFAULT 0
+  `MagTildaOnBack` BOOL NULL DEFAULT 0,
+  `EncodeAsync` BOOL NULL DEFAULT 0,
+  `EncodeDelay` BIGINT NULL DEFAULT 0,
+  `LaserSupport` BIGINT NULL DEFAULT 0,
+  `KpanelSupport` BOOL NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `PrinterKeyWord` (
@@ -98,7 +98,7 @@ CREATE TABLE IF NOT EXISTS `Report` (
   `Name` VARCHAR(255) NOT NULL,
   `ReportInfo` LONGTEXT NULL,
   `UserID` VARCHAR(100) NULL,
-  `IsPublic` BOOL NOT NULL DEFAULT 0
+  `IsPublic` BOOL NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `LaserTextPens` (
@@ -111,8 +111,8 @@ CREATE TABLE IF NOT EXISTS `LaserTextPens` (
   `CharSpacing` DOUBLE NULL,
   `HatchDistance` DOUBLE NULL,
   `HatchStyle` BIGINT NULL,
-  `MarkContour` BOOL NOT NULL DEFAULT 0,
-  `MarkHatch` BOOL NOT NULL DEFAULT 0
+  `MarkContour` BOOL NULL DEFAULT 0,
+  `MarkHatch` BOOL NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `LaserImagePens` (
@@ -126,8 +126,8 @@ CREATE TABLE IF NOT EXISTS `LaserImagePens` (
   `Ditherstep` DOUBLE NULL,
   `ImageMode` BIGINT NULL,
   `ScanDirection` BIGINT NULL,
-  `Bidirectional` BOOL NOT NULL DEFAULT 0,
-  `InvertImage` BOOL NOT NULL DEFAULT 0
+  `Bidirectional` BOOL NULL DEFAULT 0,
+  `InvertImage` BOOL NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `SamAuthentication` (
@@ -157,7 +157,7 @@ CREATE TABLE IF NOT EXISTS `KnownKey` (
   `EngineID` VARCHAR(100) NULL,
   `Configuration` VARCHAR(255) NULL,
   `KeyID` VARCHAR(255) NULL,
-  `Loaded` BOOL NOT NULL DEFAULT 0,
+  `Loaded` BOOL NULL DEFAULT 0,
   `KeyData` LONGBLOB NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -176,8 +176,9 @@ CREATE TABLE IF NOT EXISTS `ReaderConfiguration` (
   `ConfigData` LONGBLOB NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- The database version DA compares with the program's (Major.Minor.Build).
-INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '1.0.0');
+-- The database version DA compares with the program's (Major.Minor.Build of the core
+-- assembly, which the build leaves at 0.0.0.0); DatabaseUpdate raises it when they differ.
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '0.0.0');
 
 -- The first user the login needs: the administrator, every right, no password yet.
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,

@@ -71,19 +71,31 @@ namespace ELBETO.AsureID.AppData
 
             /// <summary>
             /// The rows matching every filter, sorted ascending on sortField (the key if null),
-            /// at most Global.MaxRecords.
+            /// at most Global.MaxRecords. Binary columns are left out of lists, as ActivityLog's
+            /// GetList does.
             /// </summary>
             internal CardRecordSet Query(string sortField, params Filter[] filters)
+            {
+                return Query(1, sortField, filters);
+            }
+
+            /// <summary>
+            /// A negative startIdx reads the binary columns too (see BaseAdapter.FillData).
+            /// </summary>
+            private CardRecordSet Query(long startIdx, string sortField, Filter[] filters)
             {
                 QueryContext queryContext = _cardDB.NewQueryContext();
                 queryContext.FilterItems.AddRange(filters);
                 queryContext.SortingItems.Add(new SortCriteria(sortField ?? KeyName, SortDirection.ASC));
-                return _cardDB.QueryDB(1, Global.MaxRecords, queryContext);
+                return _cardDB.QueryDB(startIdx, Global.MaxRecords, queryContext);
             }
 
+            /// <summary>
+            /// The rows whose column holds value, with their binary columns.
+            /// </summary>
             internal CardRecordSet Find(string column, object value)
             {
-                return Query(null, new Filter(column, Filter.Operator.Is, value));
+                return Query(-1, null, new[] { new Filter(column, Filter.Operator.Is, value) });
             }
 
             /// <summary>
@@ -555,6 +567,8 @@ namespace ELBETO.AsureID.AppData
         private static DataTable GetUserDataTable(bool isGroup)
         {
             DataTable table = _userTable.GetDataTable(UserDisplayNames, new Filter("IsGroup", Filter.Operator.Is, isGroup));
+            // Rows added to the table are users, or groups, as the table's rows are.
+            table.Columns["IsGroup"].DefaultValue = isGroup;
             if (!isGroup)
             {
                 table.Columns.Add("Group Name", typeof(string));
@@ -576,7 +590,8 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
-            /// Every user (not groups), with the grid's column names and an empty "Group Name".
+            /// Every user (not groups), with the grid's column names and an empty "Group Name";
+            /// rows added to it are users.
             /// </summary>
             public static DataTable GetDataTable()
             {
@@ -622,23 +637,15 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
-            /// Every group, with the grid's column names.
+            /// Every group, with the grid's column names; rows added to it are groups.
             /// </summary>
             public static DataTable GetDataTable()
             {
                 return GetUserDataTable(true);
             }
 
-            /// <summary>
-            /// Writes a group table back; new rows are stored as groups.
-            /// </summary>
             public static void UpdateRecords(DataTable table)
             {
-                foreach (DataRow row in table.Rows)
-                {
-                    if (row.RowState == DataRowState.Added && table.Columns.Contains("IsGroup"))
-                        row["IsGroup"] = true;
-                }
                 _userTable.UpdateRecords(table, UserDisplayNames);
             }
 
