@@ -22,10 +22,5 @@ namespace ELBETO.AsureID.CardData
             _schema = native._schema;
             UseIntegratedSecurity = native.UseIntegratedSecurity;
         }
-
-        static partial void GetNative(ref DataSource native)
-        {
-            native = AppData.DA.Database.NativeDataSource;
-        }
     }
 }

@@ -338,19 +338,13 @@ namespace ELBETO.AsureID.CardData
         }
 
         /// <summary>
-        /// True for the data entry source a field manager makes (database "DataEntry", not yet
-        /// placed) and for the program's own database, where data entry stores its records.
+        /// True for the data entry source a field manager makes (database "DataEntry"): its
+        /// fields are typed in by the user and stored in the template's own table.
         /// </summary>
         [XmlIgnore]
         public bool IsDataEntryDataSource
         {
-            get
-            {
-                DataSource native = GetNativeDataSource();
-                return TemplateBind || (DataSourceName.Length == 0 && DatabaseName == "DataEntry") ||
-                    (native != null && native.ProviderType == ProviderType &&
-                    native.DataSourceName == DataSourceName && native.DatabaseName == DatabaseName);
-            }
+            get { return DatabaseName == "DataEntry"; }
         }
 
         [XmlIgnore]
@@ -553,9 +547,10 @@ namespace ELBETO.AsureID.CardData
             IProviderConfig config = ProviderConfig;
             if (!config.GetProviderSchema(Schema).TryGetValue(tableName, out schema))
                 return;
-            foreach (DataFieldSchema field in schema.GetDataFields(Schema).Values)
+            foreach (KeyValuePair<string, DataFieldSchema> item in schema.GetDataFields(Schema))
             {
-                ColumnInfo column = new ColumnInfo(field.Name, field.DataType);
+                DataFieldSchema field = item.Value;
+                ColumnInfo column = new ColumnInfo(item.Key, field.DataType);
                 column.SystemType = field.SystemType;
                 column.Size = field.MaxCharacters;
                 column.IsKey = field.KeyField;
@@ -564,7 +559,7 @@ namespace ELBETO.AsureID.CardData
                 column.AllowNull = field.AllowDBNull;
                 table.AddColumn(column);
                 if (field.KeyField && table.KeyColumnName.Length == 0)
-                    table.KeyColumnName = field.Name;
+                    table.KeyColumnName = item.Key;
             }
             string flexKey;
             if (table.KeyColumnName.Length == 0 && _flexKeyTableDictionary.TryGetValue(tableName, out flexKey))
@@ -584,15 +579,6 @@ namespace ELBETO.AsureID.CardData
         /// Takes the native database's connection settings (see DataSource.Native.cs).
         /// </summary>
         partial void CopyNativeSettings();
-
-        private static DataSource GetNativeDataSource()
-        {
-            DataSource native = null;
-            GetNative(ref native);
-            return native;
-        }
-
-        static partial void GetNative(ref DataSource native);
 
         #endregion
 
