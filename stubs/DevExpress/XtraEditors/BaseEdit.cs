@@ -53,6 +53,13 @@ namespace DevExpress.XtraEditors
         public bool IsLoading { get; private set; }
         public virtual void BeginInit() { IsLoading = true; }
         public virtual void EndInit() { IsLoading = false; }
+
+        /// <summary>Lays the inner controls out again once they have handles (Mono resizes a text box then).</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
     }
 
     /// <summary>
@@ -217,10 +224,16 @@ namespace DevExpress.XtraEditors
         /// <summary>Copies the value into the inner control without taking it as user input.</summary>
         protected void UpdateInnerFromValue()
         {
+            WhileUpdatingInner(() => ShowValue(editValue));
+        }
+
+        /// <summary>Runs <paramref name="action"/> with the inner control's change events not taken as user input.</summary>
+        protected void WhileUpdatingInner(Action action)
+        {
             updatingInner++;
             try
             {
-                ShowValue(editValue);
+                action();
             }
             finally
             {

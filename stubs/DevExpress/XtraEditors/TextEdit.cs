@@ -23,8 +23,18 @@ namespace DevExpress.XtraEditors
                 }
             };
             Inner.Leave += (s, e) => UpdateInnerFromValue();
+            Inner.GotFocus += (s, e) =>
+            {
+                if (showingPrompt)
+                {
+                    UpdateInnerFromValue();
+                }
+            };
+            Inner.LostFocus += (s, e) => UpdateInnerFromValue();
             ApplyProperties();
         }
+
+        private bool showingPrompt;
 
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
 
@@ -55,7 +65,7 @@ namespace DevExpress.XtraEditors
         }
 
         public bool CanUndo => TextBox?.CanUndo ?? false;
-        public string[] Lines { get => (Inner.Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'); set => EditValue = string.Join(Environment.NewLine, value); }
+        public string[] Lines { get => (Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'); set => EditValue = string.Join(Environment.NewLine, value); }
 
         public void Select(int start, int length)
         {
@@ -75,7 +85,7 @@ namespace DevExpress.XtraEditors
         public void Copy() { TextBox?.Copy(); }
         public void Cut() { TextBox?.Cut(); }
         public void Paste() { TextBox?.Paste(); }
-        public void AppendText(string text) { EditValue = Inner.Text + text; }
+        public void AppendText(string text) { EditValue = Text + text; }
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTextEdit();
 
@@ -87,22 +97,44 @@ namespace DevExpress.XtraEditors
         protected override void ShowValue(object value)
         {
             string text = Properties.GetDisplayText(value);
+            bool prompt = ShowsPrompt(value, text);
+            if (prompt)
+            {
+                text = Properties.NullValuePrompt;
+            }
+            if (prompt != showingPrompt)
+            {
+                showingPrompt = prompt;
+                Inner.ForeColor = prompt ? SystemColors.GrayText : Properties.Appearance.Options.UseForeColor ? Properties.Appearance.ForeColor : SystemColors.WindowText;
+            }
             if (Inner.Text != text)
             {
                 Inner.Text = text;
             }
         }
 
+        /// <summary>The null value prompt is shown (greyed) in an unfocused plain text box whose value is null (or empty, if asked).</summary>
+        private bool ShowsPrompt(object value, string text)
+        {
+            return !string.IsNullOrEmpty(Properties.NullValuePrompt) && Inner is TextBox box && !box.Focused && box.PasswordChar == '\0' && !box.UseSystemPasswordChar
+                && text.Length == 0 && (value == null || value is DBNull || Properties.NullValuePromptShowForEmptyValue);
+        }
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
+            WhileUpdatingInner(ApplyTextBoxProperties);
+        }
+
+        private void ApplyTextBoxProperties()
+        {
             if (Inner is TextBox box)
             {
                 box.ReadOnly = Properties.ReadOnly;
                 box.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
-                box.PasswordChar = Properties.PasswordChar;
-                box.UseSystemPasswordChar = Properties.UseSystemPasswordChar;
-                box.CharacterCasing = Properties.CharacterCasing;
+                if (box.PasswordChar != Properties.PasswordChar) box.PasswordChar = Properties.PasswordChar;
+                if (box.UseSystemPasswordChar != Properties.UseSystemPasswordChar) box.UseSystemPasswordChar = Properties.UseSystemPasswordChar;
+                if (box.CharacterCasing != Properties.CharacterCasing) box.CharacterCasing = Properties.CharacterCasing;
                 if (Properties.Appearance.Options.UseTextOptions)
                 {
                     var align = Properties.Appearance.TextOptions.HAlignment;
@@ -129,7 +161,7 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();
 
-        protected override Control CreateInner() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
+        protected override Control CreateInner() => new TextBox { Multiline = true, AutoSize = false, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
 
         protected override void ApplyProperties()
         {
@@ -306,7 +338,7 @@ namespace DevExpress.XtraEditors
             combo.DropDown += (s, e) => { IsPopupOpen = true; };
             combo.DrawItem += OnDrawComboItem;
             combo.DropDownClosed += (s, e) => ClosePopup(PopupCloseMode.Normal);
-            FillItems();
+            WhileUpdatingInner(FillItems);
         }
 
         public new RepositoryItemComboBox Properties => (RepositoryItemComboBox)base.Properties;
@@ -402,11 +434,11 @@ namespace DevExpress.XtraEditors
 
         protected override void ApplyProperties()
         {
-            FillItems();
+            WhileUpdatingInner(FillItems);
             base.ApplyProperties();
             if (Inner is ComboBox combo)
             {
-                combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                WhileUpdatingInner(() => combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList);
                 combo.Enabled = Enabled && Properties.Enabled && !Properties.ReadOnly;
                 combo.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
                 combo.DrawMode = Properties.HasDrawItem ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
@@ -476,11 +508,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A combo box listing the installed font families.</summary>
     public class FontEdit : ComboBoxEdit
     {
-        public FontEdit()
-        {
-            Properties.Items.AddRange(FontFamily.Families.Select(f => (object)f.Name).ToArray());
-        }
-
         public new RepositoryItemFontEdit Properties => (RepositoryItemFontEdit)base.Properties;
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemFontEdit();
@@ -555,15 +582,20 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             if (Inner is NumericUpDown spin)
             {
-                bool limited = Properties.MinValue != 0 || Properties.MaxValue != 0;
-                spin.Minimum = limited ? Properties.MinValue : decimal.MinValue;
-                spin.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
-                spin.Increment = Properties.Increment;
-                spin.DecimalPlaces = Properties.IsFloatValue ? DecimalPlacesOf(Properties.Mask.EditMask) : 0;
-                spin.ReadOnly = Properties.ReadOnly;
-                spin.InterceptArrowKeys = !Properties.ReadOnly;
+                WhileUpdatingInner(() => ApplySpinProperties(spin));
                 UpdateInnerFromValue();
             }
+        }
+
+        private void ApplySpinProperties(NumericUpDown spin)
+        {
+            bool limited = Properties.MinValue != 0 || Properties.MaxValue != 0;
+            spin.Minimum = limited ? Properties.MinValue : decimal.MinValue;
+            spin.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
+            spin.Increment = Properties.Increment;
+            spin.DecimalPlaces = Properties.IsFloatValue ? DecimalPlacesOf(Properties.Mask.EditMask) : 0;
+            spin.ReadOnly = Properties.ReadOnly;
+            spin.InterceptArrowKeys = !Properties.ReadOnly;
         }
 
         private static int DecimalPlacesOf(string mask)
@@ -604,6 +636,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemDateEdit();
 
         protected override Control CreateInner() => new DateTimePicker { Format = DateTimePickerFormat.Short };
+
+        protected override object ParseText(string text) => ((DateTimePicker)Inner).Value;
 
         protected override bool ShowsButton(EditorButton button) => false;
 
@@ -659,6 +693,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTimeEdit();
 
         protected override Control CreateInner() => new DateTimePicker { Format = DateTimePickerFormat.Time, ShowUpDown = true };
+
+        protected override object ParseText(string text) => ((DateTimePicker)Inner).Value;
 
         protected override bool ShowsButton(EditorButton button) => false;
 
