@@ -962,11 +962,92 @@ namespace ELBETO.AsureID.AppData
         public static partial class iClassSeWorkOrders
         {
             private static readonly NativeTable _table = new NativeTable("WorkOrders",
-                "WorkOrderID", DataFieldType.Number64, "Name", DataFieldType.Text, "WorkOrderData", DataFieldType.Image);
+                "WorkOrderID", DataFieldType.Number64,
+                "Name", DataFieldType.Text,
+                "LastOpenedDate", DataFieldType.Date,
+                "WorkOrderData", DataFieldType.Text,
+                "GridLayout", DataFieldType.Image);
 
             internal static bool Open()
             {
                 return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.WorkOrderRecord> ToList(CardRecordSet cardRecordSet, bool retrieveWorkOrderData)
+            {
+                List<UniversalProgrammer.Base.WorkOrderRecord> list = new List<UniversalProgrammer.Base.WorkOrderRecord>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new UniversalProgrammer.Base.WorkOrderRecord
+                    {
+                        ID = GetFieldIntValue(cardRecordSet, i, "WorkOrderID"),
+                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                        LastOpenedDate = GetFieldDateValue(cardRecordSet, i, "LastOpenedDate"),
+                        WorkOrderData = retrieveWorkOrderData ? GetFieldStringValue(cardRecordSet, i, "WorkOrderData") : null,
+                        GridLayout = GetFieldByteValue(cardRecordSet, i, "GridLayout"),
+                    });
+                }
+                return list;
+            }
+
+            private static Dictionary<string, object> Values(UniversalProgrammer.Base.WorkOrderRecord workOrder)
+            {
+                return new Dictionary<string, object>
+                {
+                    { "Name", workOrder.Name },
+                    { "LastOpenedDate", workOrder.LastOpenedDate == DateTime.MinValue ? DateTime.Now : workOrder.LastOpenedDate },
+                    { "WorkOrderData", workOrder.WorkOrderData },
+                    { "GridLayout", workOrder.GridLayout },
+                };
+            }
+
+            /// <summary>
+            /// Every work order, by name; their XML only when asked for.
+            /// </summary>
+            public static List<UniversalProgrammer.Base.WorkOrderRecord> GetList(bool retrieveWorkOrderData)
+            {
+                return ToList(_table.Query("Name"), retrieveWorkOrderData);
+            }
+
+            public static UniversalProgrammer.Base.WorkOrderRecord Get(int workOrderID)
+            {
+                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("WorkOrderID", (long)workOrderID), true);
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            public static UniversalProgrammer.Base.WorkOrderRecord GetByName(string name)
+            {
+                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("Name", name), true);
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            /// <summary>
+            /// Adds the work order; its ID is set to the id the database gave it.
+            /// </summary>
+            public static bool Add(UniversalProgrammer.Base.WorkOrderRecord workOrder)
+            {
+                if (!_table.Add(Values(workOrder)))
+                    return false;
+                workOrder.ID = GetByName(workOrder.Name).ID;
+                return true;
+            }
+
+            public static bool Update(UniversalProgrammer.Base.WorkOrderRecord workOrder)
+            {
+                return _table.Update((long)workOrder.ID, Values(workOrder));
+            }
+
+            public static bool Delete(int workOrderID)
+            {
+                return _table.Delete("WorkOrderID", (long)workOrderID);
+            }
+
+            /// <summary>
+            /// Every work order row (without its XML), in a data set.
+            /// </summary>
+            public static DataSet GetDataSet()
+            {
+                return _table.Query("Name").CardDataSet;
             }
         }
 
