@@ -56,6 +56,11 @@ namespace ELBETO.AsureID.AppData
                 get { return _names[0]; }
             }
 
+            internal bool IsOpen
+            {
+                get { return _cardDB != null; }
+            }
+
             internal bool Open()
             {
                 DataSource nativeDataSource = new DataSource(DA.Database.NativeDataSource);
@@ -951,11 +956,351 @@ namespace ELBETO.AsureID.AppData
         public static partial class SamAuthData
         {
             private static readonly NativeTable _table = new NativeTable("SamAuthentication",
-                "SamAuthID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "UserName", DataFieldType.Text, "AuthData", DataFieldType.Image);
+                "SamAuthID", DataFieldType.Number64,
+                "EngineID", DataFieldType.Text,
+                "Username", DataFieldType.Text,
+                "AuthKey", DataFieldType.Text,
+                "PrivacyKey", DataFieldType.Text,
+                "SecureChannelKey", DataFieldType.Text,
+                "Dirty", DataFieldType.Bool);
 
             internal static bool Open()
             {
                 return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.ISamAuthEntry> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.ISamAuthEntry> list = new List<UniversalProgrammer.Base.ISamAuthEntry>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                    list.Add(new AppData.SamAuthData(cardRecordSet, i));
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.ISamAuthEntry> GetList()
+            {
+                return ToList(_table.Query("EngineID"));
+            }
+
+            public static List<UniversalProgrammer.Base.ISamAuthEntry> GetByEngineID(string engineID)
+            {
+                return ToList(_table.Query("Username", new Filter("EngineID", Filter.Operator.Is, engineID)));
+            }
+
+            public static List<UniversalProgrammer.Base.ISamAuthEntry> GetByUser(string username)
+            {
+                return ToList(_table.Query("EngineID", new Filter("Username", Filter.Operator.Is, username)));
+            }
+
+            internal static CardRecordSet Find(string engineID, string username)
+            {
+                return _table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Username", Filter.Operator.Is, username));
+            }
+
+            /// <summary>
+            /// Adds the entry, or writes it over the stored one of its id.
+            /// </summary>
+            internal static void Save(AppData.SamAuthData entry)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "EngineID", entry.EngineID }, { "Username", entry.Username }, { "AuthKey", entry.AuthKey },
+                    { "PrivacyKey", entry.PrivacyKey }, { "SecureChannelKey", entry.SecureChannelKey }, { "Dirty", entry.Dirty },
+                };
+                if (entry.ID == 0 || !_table.Update(entry.ID, values))
+                    _table.Add(values);
+            }
+
+            internal static void Delete(AppData.SamAuthData entry)
+            {
+                _table.Delete("SamAuthID", entry.ID);
+            }
+        }
+
+        public static partial class iClassSeCustomKey
+        {
+            private static readonly NativeTable _table = new NativeTable("CustomKey",
+                "CustomKeyID", DataFieldType.Number64,
+                "EngineID", DataFieldType.Text,
+                "OID", DataFieldType.Text,
+                "Label", DataFieldType.Text,
+                "KeyLength", DataFieldType.Number64,
+                "EncryptedKey", DataFieldType.Text,
+                "KeyLoaded", DataFieldType.Bool);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.ICustomKey> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.ICustomKey> list = new List<UniversalProgrammer.Base.ICustomKey>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new iClassSeCustomKeyData
+                    {
+                        ID = GetFieldInt64Value(cardRecordSet, i, "CustomKeyID"),
+                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                        Label = GetFieldStringValue(cardRecordSet, i, "Label"),
+                        KeyLength = GetFieldIntValue(cardRecordSet, i, "KeyLength"),
+                        EncryptedKey = GetFieldStringValue(cardRecordSet, i, "EncryptedKey"),
+                        KeyLoaded = GetFieldBoolValue(cardRecordSet, i, "KeyLoaded"),
+                    });
+                }
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.ICustomKey> GetList()
+            {
+                return ToList(_table.Query("Label"));
+            }
+
+            public static List<UniversalProgrammer.Base.ICustomKey> GetList(string engineID)
+            {
+                return ToList(_table.Query("Label", new Filter("EngineID", Filter.Operator.Is, engineID)));
+            }
+
+            public static List<UniversalProgrammer.Base.ICustomKey> GetList(string engineID, int keyLength)
+            {
+                return ToList(_table.Query("Label", new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("KeyLength", Filter.Operator.Is, (long)keyLength)));
+            }
+
+            public static UniversalProgrammer.Base.ICustomKey Get(string engineID, string oid)
+            {
+                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("OID", Filter.Operator.Is, oid)));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            public static UniversalProgrammer.Base.ICustomKey GetByName(string engineID, string label)
+            {
+                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Label", Filter.Operator.Is, label)));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            internal static void Save(iClassSeCustomKeyData key)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "EngineID", key.EngineID }, { "OID", key.OID }, { "Label", key.Label }, { "KeyLength", (long)key.KeyLength },
+                    { "EncryptedKey", key.EncryptedKey }, { "KeyLoaded", key.KeyLoaded },
+                };
+                if (key.ID == 0 || !_table.Update(key.ID, values))
+                {
+                    _table.Add(values);
+                    iClassSeCustomKeyData stored = (iClassSeCustomKeyData)Get(key.EngineID, key.OID);
+                    key.ID = stored == null ? 0 : stored.ID;
+                }
+            }
+
+            internal static void Delete(iClassSeCustomKeyData key)
+            {
+                _table.Delete("CustomKeyID", key.ID);
+            }
+        }
+
+        public static partial class iClassSeKnownKey
+        {
+            private static readonly NativeTable _table = new NativeTable("KnownKey",
+                "KnownKeyID", DataFieldType.Number64,
+                "EngineID", DataFieldType.Text,
+                "OID", DataFieldType.Text,
+                "Configuration", DataFieldType.Text,
+                "DisplayName", DataFieldType.Text,
+                "Value", DataFieldType.Text,
+                "Type", DataFieldType.Text,
+                "KeyID", DataFieldType.Text,
+                "IsLoadedOnEncoder", DataFieldType.Bool,
+                "DeleteKeySnmpMessage", DataFieldType.Text,
+                "CreateKeySnmpMessage", DataFieldType.Text);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.IKnownKey> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.IKnownKey> list = new List<UniversalProgrammer.Base.IKnownKey>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new iClassSeKnownKeyData
+                    {
+                        ID = GetFieldInt64Value(cardRecordSet, i, "KnownKeyID"),
+                        IsNew = false,
+                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                        Configuration = GetFieldStringValue(cardRecordSet, i, "Configuration"),
+                        DisplayName = GetFieldStringValue(cardRecordSet, i, "DisplayName"),
+                        Value = GetFieldStringValue(cardRecordSet, i, "Value"),
+                        Type = GetFieldStringValue(cardRecordSet, i, "Type"),
+                        KeyID = GetFieldStringValue(cardRecordSet, i, "KeyID"),
+                        IsLoadedOnEncoder = GetFieldBoolValue(cardRecordSet, i, "IsLoadedOnEncoder"),
+                        DeleteKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "DeleteKeySnmpMessage"),
+                        CreateKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "CreateKeySnmpMessage"),
+                    });
+                }
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.IKnownKey> GetList(string engineID)
+            {
+                return ToList(_table.Query("KeyID", new Filter("EngineID", Filter.Operator.Is, engineID)));
+            }
+
+            /// <summary>
+            /// The keys of the encoder that are not loaded on it yet.
+            /// </summary>
+            public static List<UniversalProgrammer.Base.IKnownKey> GetUnloadedKeysForEngineID(string engineID)
+            {
+                return GetList(engineID).FindAll(key => !key.IsLoadedOnEncoder);
+            }
+
+            public static UniversalProgrammer.Base.IKnownKey Get(string engineID, string configuration, string keyID)
+            {
+                List<UniversalProgrammer.Base.IKnownKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("Configuration", Filter.Operator.Is, configuration), new Filter("KeyID", Filter.Operator.Is, keyID)));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            /// <summary>
+            /// The keys of that key id in every configuration of the encoder.
+            /// </summary>
+            public static List<UniversalProgrammer.Base.IKnownKey> Get(string engineID, string keyID)
+            {
+                return ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("KeyID", Filter.Operator.Is, keyID)));
+            }
+
+            /// <summary>
+            /// Adds the key, or writes it over the stored one of its id.
+            /// </summary>
+            internal static void Save(iClassSeKnownKeyData key)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "EngineID", key.EngineID }, { "OID", key.OID }, { "Configuration", key.Configuration }, { "DisplayName", key.DisplayName },
+                    { "Value", key.Value }, { "Type", key.Type }, { "KeyID", key.KeyID }, { "IsLoadedOnEncoder", key.IsLoadedOnEncoder },
+                    { "DeleteKeySnmpMessage", key.DeleteKeySnmpMessage }, { "CreateKeySnmpMessage", key.CreateKeySnmpMessage },
+                };
+                if (key.ID == 0 || !_table.Update(key.ID, values))
+                {
+                    _table.Add(values);
+                    iClassSeKnownKeyData stored = (iClassSeKnownKeyData)Get(key.EngineID, key.Configuration, key.KeyID);
+                    key.ID = stored == null ? 0 : stored.ID;
+                }
+                key.IsNew = false;
+            }
+
+            public static bool Delete(iClassSeKnownKeyData key)
+            {
+                return key != null && _table.Delete("KnownKeyID", key.ID);
+            }
+        }
+
+        public static partial class iClassSeKeySetItem
+        {
+            private static readonly NativeTable _table = new NativeTable("KeySetItem",
+                "KeySetItemID", DataFieldType.Number64,
+                "EngineID", DataFieldType.Text,
+                "KeySetName", DataFieldType.Text,
+                "KeySetTypeName", DataFieldType.Text,
+                "KeyTypeValue", DataFieldType.Text,
+                "KeyOID", DataFieldType.Text);
+
+            internal static bool Open()
+            {
+                return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.IKeySetItem> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.IKeySetItem> list = new List<UniversalProgrammer.Base.IKeySetItem>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    iClassSeKeySetItemData item = new iClassSeKeySetItemData(GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                        GetFieldStringValue(cardRecordSet, i, "KeySetName"), GetFieldStringValue(cardRecordSet, i, "KeySetTypeName"));
+                    item.ID = GetFieldInt64Value(cardRecordSet, i, "KeySetItemID");
+                    item.KeyTypeValue = GetFieldStringValue(cardRecordSet, i, "KeyTypeValue");
+                    item.KeyOID = GetFieldStringValue(cardRecordSet, i, "KeyOID");
+                    list.Add(item);
+                }
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.IKeySetItem> GetList(string engineID)
+            {
+                return ToList(_table.Query("KeySetName", new Filter("EngineID", Filter.Operator.Is, engineID)));
+            }
+
+            public static List<UniversalProgrammer.Base.IKeySetItem> GetListByName(string engineID, string keySetName)
+            {
+                return ToList(_table.Query("KeySetName", new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("KeySetName", Filter.Operator.Is, keySetName)));
+            }
+
+            public static List<UniversalProgrammer.Base.IKeySetItem> GetListByName(string keySetName)
+            {
+                return ToList(_table.Query("EngineID", new Filter("KeySetName", Filter.Operator.Is, keySetName)));
+            }
+
+            /// <summary>
+            /// The items, of any key set, for that key (KeyTypeValue).
+            /// </summary>
+            public static List<UniversalProgrammer.Base.IKeySetItem> GetListByKeyIdentifier(string keyID)
+            {
+                return ToList(_table.Query("KeySetName", new Filter("KeyTypeValue", Filter.Operator.Is, keyID)));
+            }
+
+            /// <summary>
+            /// The item of the encoder's key set (configuration) for that key.
+            /// </summary>
+            public static UniversalProgrammer.Base.IKeySetItem Get(string engineID, string configuration, string keyID)
+            {
+                List<UniversalProgrammer.Base.IKeySetItem> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("KeySetName", Filter.Operator.Is, configuration), new Filter("KeyTypeValue", Filter.Operator.Is, keyID)));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            public static List<string> ListKeySetNames(string engineID)
+            {
+                List<string> names = new List<string>();
+                foreach (UniversalProgrammer.Base.IKeySetItem item in GetList(engineID))
+                {
+                    if (!names.Contains(item.KeySetName))
+                        names.Add(item.KeySetName);
+                }
+                return names;
+            }
+
+            public static List<string> ListKeySetNamesForAllEngineIDs()
+            {
+                List<string> names = new List<string>();
+                foreach (UniversalProgrammer.Base.IKeySetItem item in ToList(_table.Query("KeySetName")))
+                {
+                    if (!names.Contains(item.KeySetName))
+                        names.Add(item.KeySetName);
+                }
+                return names;
+            }
+
+            internal static void Save(iClassSeKeySetItemData item)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "EngineID", item.EngineID }, { "KeySetName", item.KeySetName }, { "KeySetTypeName", item.KeySetTypeName },
+                    { "KeyTypeValue", item.KeyTypeValue }, { "KeyOID", item.KeyOID },
+                };
+                if (item.ID == 0 || !_table.Update(item.ID, values))
+                {
+                    _table.Add(values);
+                    iClassSeKeySetItemData stored = (iClassSeKeySetItemData)Get(item.EngineID, item.KeySetName, item.KeyTypeValue);
+                    item.ID = stored == null ? 0 : stored.ID;
+                }
+            }
+
+            internal static void Delete(iClassSeKeySetItemData item)
+            {
+                _table.Delete("KeySetItemID", item.ID);
             }
         }
 
@@ -1051,50 +1396,190 @@ namespace ELBETO.AsureID.AppData
             }
         }
 
-        public static partial class iClassSeCustomKey
-        {
-            private static readonly NativeTable _table = new NativeTable("CustomKey",
-                "CustomKeyID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "KeyOID", DataFieldType.Text,
-                "KeyLabel", DataFieldType.Text, "KeyLength", DataFieldType.Number64, "KeyData", DataFieldType.Image);
-
-            internal static bool Open()
-            {
-                return _table.Open();
-            }
-        }
-
-        public static partial class iClassSeKnownKey
-        {
-            private static readonly NativeTable _table = new NativeTable("KnownKey",
-                "KnownKeyID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "Configuration", DataFieldType.Text,
-                "KeyID", DataFieldType.Text, "Loaded", DataFieldType.Bool, "KeyData", DataFieldType.Image);
-
-            internal static bool Open()
-            {
-                return _table.Open();
-            }
-        }
-
-        public static partial class iClassSeKeySetItem
-        {
-            private static readonly NativeTable _table = new NativeTable("KeySetItem",
-                "KeySetItemID", DataFieldType.Number64, "EngineID", DataFieldType.Text, "KeySetName", DataFieldType.Text,
-                "Configuration", DataFieldType.Text, "KeyID", DataFieldType.Text, "KeyOID", DataFieldType.Text);
-
-            internal static bool Open()
-            {
-                return _table.Open();
-            }
-        }
-
         public static partial class iClassSeReaderConfig
         {
             private static readonly NativeTable _table = new NativeTable("ReaderConfiguration",
-                "ReaderConfigID", DataFieldType.Number64, "Name", DataFieldType.Text, "ConfigData", DataFieldType.Image);
+                "ReaderConfigID", DataFieldType.Number64,
+                "ConfigName", DataFieldType.Text,
+                "FullClassName", DataFieldType.Text,
+                "ConfigData", DataFieldType.Text);
 
             internal static bool Open()
             {
                 return _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.IConfigCard> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.IConfigCard> list = new List<UniversalProgrammer.Base.IConfigCard>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new iClassSeReaderConfigData
+                    {
+                        ID = GetFieldInt64Value(cardRecordSet, i, "ReaderConfigID"),
+                        ConfigName = GetFieldStringValue(cardRecordSet, i, "ConfigName"),
+                        FullClassName = GetFieldStringValue(cardRecordSet, i, "FullClassName"),
+                        ConfigData = GetFieldStringValue(cardRecordSet, i, "ConfigData"),
+                    });
+                }
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.IConfigCard> GetList()
+            {
+                return ToList(_table.Query("ConfigName"));
+            }
+
+            public static UniversalProgrammer.Base.IConfigCard Get(string configName)
+            {
+                List<UniversalProgrammer.Base.IConfigCard> list = ToList(_table.Find("ConfigName", configName));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            internal static void Save(iClassSeReaderConfigData config)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "ConfigName", config.ConfigName }, { "FullClassName", config.FullClassName }, { "ConfigData", config.ConfigData },
+                };
+                if (config.ID == 0 || !_table.Update(config.ID, values))
+                {
+                    _table.Add(values);
+                    iClassSeReaderConfigData stored = (iClassSeReaderConfigData)Get(config.ConfigName);
+                    config.ID = stored == null ? 0 : stored.ID;
+                }
+            }
+
+            internal static void Delete(iClassSeReaderConfigData config)
+            {
+                _table.Delete("ReaderConfigID", config.ID);
+            }
+        }
+
+        /// <summary>
+        /// Encoder configuration records (EncoderConfiguration table); opened by their data
+        /// manager before each use.
+        /// </summary>
+        public static class iClassSeEncoderConfig
+        {
+            private static readonly NativeTable _table = new NativeTable("EncoderConfiguration",
+                "EncoderConfigID", DataFieldType.Number64,
+                "EngineID", DataFieldType.Text,
+                "Description", DataFieldType.Text,
+                "SnmpCreate", DataFieldType.Text);
+
+            public static bool Open()
+            {
+                return _table.IsOpen || _table.Open();
+            }
+
+            private static List<UniversalProgrammer.Base.IEncoderConfig> ToList(CardRecordSet cardRecordSet)
+            {
+                List<UniversalProgrammer.Base.IEncoderConfig> list = new List<UniversalProgrammer.Base.IEncoderConfig>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new iClassSeEncoderConfigData
+                    {
+                        EncoderConfigID = GetFieldInt64Value(cardRecordSet, i, "EncoderConfigID"),
+                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                        Description = GetFieldStringValue(cardRecordSet, i, "Description"),
+                        SnmpCreate = GetFieldStringValue(cardRecordSet, i, "SnmpCreate"),
+                    });
+                }
+                return list;
+            }
+
+            public static List<UniversalProgrammer.Base.IEncoderConfig> GetListForEngineID(string engineID)
+            {
+                return ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID)));
+            }
+
+            /// <summary>
+            /// The record of the encoder with exactly this SNMP create message, or null.
+            /// </summary>
+            public static UniversalProgrammer.Base.IEncoderConfig GetEngineIdAndSnmpCreateMessage(string engineID, string snmpCreate)
+            {
+                return GetListForEngineID(engineID).Find(config => config.SnmpCreate == snmpCreate);
+            }
+
+            internal static bool Save(iClassSeEncoderConfigData config)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object>
+                {
+                    { "EngineID", config.EngineID }, { "Description", config.Description }, { "SnmpCreate", config.SnmpCreate },
+                };
+                if (config.EncoderConfigID != 0 && _table.Update(config.EncoderConfigID, values))
+                    return true;
+                if (!_table.Add(values))
+                    return false;
+                config.EncoderConfigID = GetEngineIdAndSnmpCreateMessage(config.EngineID, config.SnmpCreate).EncoderConfigID;
+                return true;
+            }
+
+            internal static bool Delete(iClassSeEncoderConfigData config)
+            {
+                return _table.Delete("EncoderConfigID", config.EncoderConfigID);
+            }
+        }
+
+        /// <summary>
+        /// Installed iCLASS SE format files (Format table); opened by the format manager.
+        /// </summary>
+        public static class iClassSeFormat
+        {
+            private static readonly NativeTable _table = new NativeTable("Format",
+                "FormatID", DataFieldType.Number64,
+                "Name", DataFieldType.Text,
+                "EncryptedBytes", DataFieldType.Image);
+
+            public static bool Open()
+            {
+                return _table.IsOpen || _table.Open();
+            }
+
+            private static List<iClassSeFormatData> ToList(CardRecordSet cardRecordSet)
+            {
+                List<iClassSeFormatData> list = new List<iClassSeFormatData>();
+                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                {
+                    list.Add(new iClassSeFormatData
+                    {
+                        ID = GetFieldInt64Value(cardRecordSet, i, "FormatID"),
+                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                        EncryptedBytes = GetFieldByteValue(cardRecordSet, i, "EncryptedBytes"),
+                    });
+                }
+                return list;
+            }
+
+            /// <summary>
+            /// Every installed format, by name (without the file bytes).
+            /// </summary>
+            public static List<iClassSeFormatData> GetList()
+            {
+                return ToList(_table.Query("Name"));
+            }
+
+            public static iClassSeFormatData Get(string name)
+            {
+                List<iClassSeFormatData> list = ToList(_table.Find("Name", name));
+                return list.Count > 0 ? list[0] : null;
+            }
+
+            internal static void Save(iClassSeFormatData format)
+            {
+                Dictionary<string, object> values = new Dictionary<string, object> { { "Name", format.Name }, { "EncryptedBytes", format.EncryptedBytes } };
+                if (format.ID == 0 || !_table.Update(format.ID, values))
+                {
+                    _table.Add(values);
+                    iClassSeFormatData stored = Get(format.Name);
+                    format.ID = stored == null ? 0 : stored.ID;
+                }
+            }
+
+            internal static void Delete(iClassSeFormatData format)
+            {
+                _table.Delete("FormatID", format.ID);
             }
         }
 
