@@ -7,13 +7,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Dynamic;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardData;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using ELBETO.AsureID.Core.Properties;
 using System.Xml.Serialization;
-using ELBETO.AsureID.Integration;
 
 namespace ELBETO.AsureID.Common
 {
