@@ -179,6 +179,9 @@ CREATE TABLE IF NOT EXISTS `ReaderConfiguration` (
 -- The database version DA compares with the program's (Major.Minor.Build).
 INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '1.0.0');
 
+-- The trial period LicenseTracker counts from the install date (days).
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('TrialDays', '30');
+
 -- The first user the login needs: the administrator, every right, no password yet.
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,
   `LaserAuth`, `ProgramOptionsAuth`, `ReportsAuth`, `UserConfigAuth`, `DataEntryAuthLevel`, `iClassSeAuthLevel`)

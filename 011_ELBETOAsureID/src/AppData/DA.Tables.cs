@@ -197,9 +197,10 @@ namespace ELBETO.AsureID.AppData
                 "ConfigValue", DataFieldType.Text);
 
             /// <summary>
-            /// The settings whose values are stored KeyEncoder-encoded.
+            /// The settings whose values are stored KeyEncoder-encoded: the install date that
+            /// LicenseTracker keeps in the settings file.
             /// </summary>
-            public static readonly List<string> Encrypted = new List<string>();
+            public static readonly List<string> Encrypted = new List<string> { "InstallDate" };
 
             public static event ConfigValueUpdated ConfigValueInternallyUpdated;
 
