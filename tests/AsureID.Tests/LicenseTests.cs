@@ -5,6 +5,7 @@ using System.Text;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.License;
+using ELBETO.AsureID.Template;
 using Microsoft.Win32;
 using Xunit;
 
@@ -136,7 +137,7 @@ namespace AsureID.Tests
         }
 
         [Fact]
-        public void KeyEncoderDecodesWhatItEncodes()
+        public void KeyEncoderDecodesWhatItEncodesAndTemplatesOpenAgain()
         {
             string text = "Pässword 1234 <Settings/>";
             string encoded = KeyEncoder.Encode(text);
@@ -148,6 +149,18 @@ namespace AsureID.Tests
             byte[] encodedTemplate = KeyEncoder.Encode(template);
             Assert.NotEqual(template, encodedTemplate);
             Assert.Equal(template, KeyEncoder.Decode(encodedTemplate));
+
+            // A template file is written encoded and opens again.
+            CardTemplate card = new CardTemplate();
+            card.TemplateName = "KeyEncoder round trip";
+            byte[] file;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                card.Export(stream);
+                file = stream.ToArray();
+            }
+            Assert.DoesNotContain("CardTemplate", Encoding.UTF8.GetString(file));
+            Assert.Equal("KeyEncoder round trip", CardTemplate.Import(file).TemplateName);
         }
     }
 }
