@@ -66,7 +66,17 @@ namespace AsureID.Tests
         }
     }
 
-    public class LicenseTests : IClassFixture<LicenseTrialFixture>
+    /// <summary>
+    /// Runs on its own: while it runs, Global's data path and the registry install date are the
+    /// fixture's.
+    /// </summary>
+    [CollectionDefinition("Licence trial", DisableParallelization = true)]
+    public class LicenseTrialCollection : ICollectionFixture<LicenseTrialFixture>
+    {
+    }
+
+    [Collection("Licence trial")]
+    public class LicenseTests
     {
         private readonly LicenseTrialFixture _fixture;
 
