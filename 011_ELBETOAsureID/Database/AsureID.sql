@@ -205,6 +205,9 @@ CREATE TABLE IF NOT EXISTS `Format` (
 -- assembly, which the build leaves at 0.0.0.0); DatabaseUpdate raises it when they differ.
 INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '0.0.0');
 
+-- The trial period LicenseTracker counts from the install date (days).
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('TrialDays', '30');
+
 -- The first user the login needs: the administrator, every right, no password yet.
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,
   `LaserAuth`, `ProgramOptionsAuth`, `ReportsAuth`, `UserConfigAuth`, `DataEntryAuthLevel`, `iClassSeAuthLevel`)
