@@ -10,6 +10,19 @@ namespace QuaroFen
             return bytes == null ? string.Empty : BitConverter.ToString(bytes).Replace("-", string.Empty);
         }
 
+        /// <summary>
+        /// Hex of count bytes from offset.
+        /// </summary>
+        public static string ByteArrayToHexString(byte[] bytes, int offset, int count)
+        {
+            return bytes == null ? string.Empty : BitConverter.ToString(bytes, offset, count).Replace("-", string.Empty);
+        }
+
+        public static bool Is64BitProcess
+        {
+            get { return Environment.Is64BitProcess; }
+        }
+
         public static byte[] HexStringToByteArray(string hex)
         {
             byte[] bytes = new byte[(hex ?? string.Empty).Length / 2];

@@ -37,7 +37,10 @@ namespace QuaroFen.Smartcard.PCSC
     public class PCSC : ITransmit, IDisposable
     {
         public string ReaderName { get; private set; }
-        public byte[] ATR { get; private set; }
+        /// <summary>
+        /// The card's answer to reset, as hex.
+        /// </summary>
+        public string ATR { get; private set; }
         public int ColdResetDisconnectConnectWaitTime { get; set; }
 
         public PCSC(string readerName, ShareMode shareMode, ProtocolType protocol)
@@ -70,6 +73,17 @@ namespace QuaroFen.Smartcard.PCSC
         {
             answer = Transmit(command);
             return answer;
+        }
+
+        /// <summary>
+        /// Sends an APDU; returns the status word, the answer body goes to response.
+        /// </summary>
+        public ushort Transmit(byte[] command, out byte[] response)
+        {
+            byte[] answer = QuaroFen.Util.HexStringToByteArray(Transmit(QuaroFen.Util.ByteArrayToHexString(command)));
+            response = new byte[Math.Max(answer.Length - 2, 0)];
+            Array.Copy(answer, response, response.Length);
+            return answer.Length < 2 ? (ushort)0 : (ushort)((answer[answer.Length - 2] << 8) | answer[answer.Length - 1]);
         }
 
         public string Control(ReaderControlCode code, string data)
