@@ -131,7 +131,7 @@ namespace ELBETO.AsureID.Common.Controls
                             // delete. Child IDs with no matching row are ignored.
                             if (oldCardTemplate.ChildTemplateIDList.Count > 0)
                             {
-                                Collection<AppData.Template> templates = AppData.DA.Template.GetList();
+                                List<AppData.Template> templates = AppData.DA.Template.GetList();
                                 foreach (AppData.Template tempItem in templates)
                                 {
                                     if (oldCardTemplate.ChildTemplateIDList.Contains(tempItem.TemplateID))
@@ -332,7 +332,7 @@ namespace ELBETO.AsureID.Common.Controls
             }
             else
             {
-                Collection<AppData.Template> list = AppData.DA.Template.GetList();
+                List<AppData.Template> list = AppData.DA.Template.GetList();
 
                 if (list.Count > 0)
                 {
