@@ -1,7 +1,6 @@
 using System;
 using ELBETO.AsureID.Printing;
-using ELBETO.AsureID.Common.Settings;
-using AsureID.Common.Controls.Options;
+using static ELBETO.AsureID.Common.Settings;
 using ELBETO.RibbonApp;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;

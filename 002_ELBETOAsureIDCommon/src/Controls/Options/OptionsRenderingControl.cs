@@ -1,7 +1,7 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.CardData.DataSource;
+using static ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.CardData.DataSource;
 using ELBETO.AsureID.Common.Properties;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Template;
@@ -176,10 +176,10 @@ namespace ELBETO.AsureID.Common.Controls.Options
                 // For these four levels the hidden controls still hold their loaded values, so OK
                 // writes them back unchanged. The image group is stretched to end where the
                 // advanced group ends and is docked to the top.
-                if (ELBETO.AsureID.License.LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Essentials
-                    || ELBETO.AsureID.License.LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Express
-                    || ELBETO.AsureID.License.LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.StandardPlus
-                    || ELBETO.AsureID.License.LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Professional)
+                if (LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Essentials
+                    || LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Express
+                    || LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.StandardPlus
+                    || LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Professional)
                 {
                     dataQueryOptionsGroup.Visible = false;
                     doNotDisplayPhotoCropDialogCheckEdit.Visible = false;
@@ -189,7 +189,7 @@ namespace ELBETO.AsureID.Common.Controls.Options
                     grpImageSettings.Dock = DockStyle.Top;
                 }
                 // Express also hides the format choice. The loaded format is still re-saved on OK.
-                if (ELBETO.AsureID.License.LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Express)
+                if (LicenseTracker.Instance.LicenseLevel == AsureIDLicenseLevel.Express)
                 {
                     defaultImageFormatRadioGroup.Visible = false;
                 }

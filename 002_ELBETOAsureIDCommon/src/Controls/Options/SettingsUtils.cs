@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.CardData.DataSource;
+using static ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.CardData.DataSource;
 using ELBETO.AsureID.License;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;
