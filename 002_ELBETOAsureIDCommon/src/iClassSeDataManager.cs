@@ -1,6 +1,6 @@
 using System;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core.ConfigCard;
 using ELBETO.UniversalProgrammer.DataManager;

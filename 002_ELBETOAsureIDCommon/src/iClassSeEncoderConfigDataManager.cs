@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.UniversalProgrammer.Base;
 
 namespace ELBETO.AsureID.Common

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 
 namespace ELBETO.AsureID.Common
 {

@@ -4,7 +4,7 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common.Properties;
 using ELBETO.AsureID.Core.Common.Leonardo;
 
