@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading;
+using System.Windows.Forms;
 using ELBETO.RibbonApp;
 using Xunit;
 
@@ -71,6 +72,46 @@ namespace AsureID.Tests
 
             var noApplet = new RibbonAppletHelper("AsureID.Tests.dll") { AppletAssembly = typeof(RibbonAppTests).Assembly };
             Assert.Throws<AppletLoadException>(() => noApplet.GetAppletTypeFromAssembly());
+        }
+
+        private class Page : UserControl, IOptionsDialogControl
+        {
+            public Page(string name, bool failOnClosing) { OptionName = name; m_fail = failOnClosing; }
+            private readonly bool m_fail;
+            public string OptionName { get; }
+            public Control OptionControl => this;
+            public DialogResult? Closing;
+            public void OnOptionControlSelected(bool selected) { }
+            public void OnOptionsDialogClosing(DialogResult dialogResult)
+            {
+                Closing = dialogResult;
+                if (m_fail) throw new System.InvalidOperationException("page fails");
+            }
+        }
+
+        [Fact]
+        public void OptionsDialogSwitchesPagesByNameAndTellsEveryPageTheResult()
+        {
+            var general = new Page("General", true);
+            var printing = new Page("Printing", false);
+            using (var dialog = new OptionsDialog())
+            {
+                dialog.Add(general);
+                dialog.Add(printing);
+                Assert.Same(general, dialog.ActiveOptionControl);
+
+                Assert.True(dialog.SelectOptionDialogByName("Printing"));
+                Assert.Same(printing, dialog.ActiveOptionControl);
+                Assert.False(dialog.SelectOptionDialogByName("Missing"));
+                Assert.Same(printing, dialog.ActiveOptionControl);
+
+                // A page that throws while closing does not keep the others from hearing the result.
+                dialog.Show();
+                dialog.DialogResult = DialogResult.OK;
+                dialog.Close();
+            }
+            Assert.Equal(DialogResult.OK, general.Closing);
+            Assert.Equal(DialogResult.OK, printing.Closing);
         }
     }
 }
