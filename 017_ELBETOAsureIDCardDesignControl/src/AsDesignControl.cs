@@ -1743,7 +1743,8 @@ namespace ELBETO.AsureID.CardDesign.Control
         }
 		#endregion
         
-        public enum AlignDirection { Top, Bottom, Left, Right, Center, Middle }
+        public enum AlignDirection { Top, Bottom, Left, Right, Center, Middle,
+            AlignTop = Top, AlignBottom = Bottom, AlignLeft = Left, AlignRight = Right, AlignCenter = Center, AlignMiddle = Middle }
 		public enum Axis { Vertical, Horizontal}
 
         private void SetSplitterInCenter()

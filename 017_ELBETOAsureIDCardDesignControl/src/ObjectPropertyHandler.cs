@@ -17,7 +17,8 @@ namespace ELBETO.AsureID.CardDesign.Control
         public static int DEFAULT_FONT_SIZE = 12;
         public static uint DEFAULT_LINE_WIDTH = 1;
 
-        public enum ShapeFillStyle { OutlineOnly, FillOnly, FillWithOutline };
+        public enum ShapeFillStyle { OutlineOnly, FillOnly, FillWithOutline,
+            OutlinedShape = OutlineOnly, FilledShape = FillOnly, FilledShapeWithOutline = FillWithOutline };
 
         private AsCardSideControl m_cardSideCtrl;
         private DesignObjectList m_selectedObjects = new DesignObjectList(10);

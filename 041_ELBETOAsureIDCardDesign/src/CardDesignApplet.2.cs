@@ -8,23 +8,19 @@ using System.IO;
 using System.Text;
 
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
-using ELBETO.AsureID.BundledLicense;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls.Options;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.CardDesign.Properties;
-using ELBETO.AsureID.Common.CapturePlus;
 using ELBETO.AsureID.Core.Common;
-using ELBETO.AsureID.Log4Net;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Printing.Dialogs;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.RibbonApp;
 using DevExpress.XtraBars.Ribbon;
-using ELBETO.AsureID.Template.BarcodeParser;
 
 namespace ELBETO.AsureID.CardDesign
 {

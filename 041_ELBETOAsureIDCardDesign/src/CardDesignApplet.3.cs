@@ -12,25 +12,16 @@ using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraBars;
 
 using ELBETO.AsureID.CardDesign.Control;
-using ELBETO.AsureID.CardDesign.Control.SettingsViews;
 using ELBETO.AsureID.CardDesign.Properties;
 using ELBETO.UniversalProgrammer.Base;
-using ELBETO.AsureID.CardDesign.Control.ObjectPropertyHandler;
+using static ELBETO.AsureID.CardDesign.Control.ObjectPropertyHandler;
 using System.Collections.ObjectModel;
-using ELBETO.AsureID.CardData.DataSource;
+using static ELBETO.AsureID.CardData.DataSource;
 using DevExpress.XtraEditors;
-using ELBETO.AsureID.CardData.Schema;
-using ELBETO.AsureID.Template.Objects.Layers;
 using DevExpress.LookAndFeel;
-using ELBETO.AsureID.Template.Objects.Backgrounds;
 using ELBETO.AsureID.Template.Objects;
-using ELBETO.AsureID.Template.Service;
-using ELBETO.AsureID.Database;
-using ELBETO.AsureID.Database.CardData;
-using ELBETO.AsureID.Template.Common;
 using ELBETO.AsureID.Core.Common;
 using ELBETO.AsureID.Template;
-using ELBETO.AsureID.Core.Common.LauncherData;
 using ELBETO.AsureID.Common.Controls;
 
 namespace ELBETO.AsureID.CardDesign
@@ -476,7 +467,7 @@ namespace ELBETO.AsureID.CardDesign
 
         private void DataSourceManager_DataSourceDefaultTableSet(object sender, DataSourceEventArgs e)
         {
-            DataSourceInfo dataSource = e.DataSource;
+            CardData.DataSource dataSource = e.DataSource;
             // Only an Enrollment data source with a default table name does anything here. It
             // names the template only while the template has no name, so an existing name is never
             // overwritten. Both ActiveTemplate and the design control's template name get the same

@@ -19,13 +19,23 @@ namespace ELBETO.AsureID.CardDesign
         /// </summary>
         bool ICardDesignApplet.AppletModified
         {
+            // Both accessors forward to the form's own AppletModified property.
+            get
+            {
+                return AppletModified;
+            }
             set
             {
-                // The interface exposes only a setter. It forwards to the form's own
-                // AppletModified property, so callers holding ICardDesignApplet can flag a change
-                // but cannot read the flag.
                 AppletModified = value;
             }
+        }
+
+        /// <summary>
+        /// The card record database of the template being designed.
+        /// </summary>
+        public CardData.CardDatabase CardDatabase
+        {
+            get { return asDesignControl1.DataSourceManager.CardDatabase; }
         }
 
         private delegate void UnbindCompleteInvoker(UnbindResult result);

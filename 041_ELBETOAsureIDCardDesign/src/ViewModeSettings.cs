@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using ELBETO.AsureID.AppData.DA;
+using ELBETO.AsureID.AppData;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardDesign.Properties;
 
 namespace ELBETO.AsureID.CardDesign
