@@ -27,6 +27,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking;
 using DataField = ELBETO.AsureID.Template.DataField;
+using DataView = ELBETO.AsureID.CardData.DataView;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

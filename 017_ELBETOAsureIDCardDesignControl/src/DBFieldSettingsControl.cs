@@ -583,7 +583,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
 
                   // The columns come from a SortedList, so items appear in column-name order even
                   // when an alias is shown.
-                  SortedList<String, DataSource.ColumnInfo> _Columns = selectedTableInfo.Columns;
+                  SortedList<String, DataSource.ColumnInfo> _Columns = new SortedList<String, DataSource.ColumnInfo>(selectedTableInfo.Columns);
                   foreach ( String colName in _Columns.Keys ) {
 
                      DataSource.ColumnInfo columnInfo =  _Columns[colName];

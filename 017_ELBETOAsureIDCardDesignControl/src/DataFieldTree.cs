@@ -151,7 +151,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         public void PopulateControl()         
         {
             DataFieldManager dataFieldManager = DataSourceManager.DataFieldManager;
-            CardRecordDefinition recordDef = dataFieldManager.CardRecordDefinition;
+            ICardRecordDefinition recordDef = dataFieldManager.CardRecordDefinition;
 
             // Check to see if we should expand the nodes, prior to clearing it out
             // This will automatically get to the nodes below it also
@@ -346,7 +346,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 
             DataFieldManager dataFieldManager = DataSourceManager.DataFieldManager;
             // This will implicitly genreate the record definition.
-            CardRecordDefinition recordDef = dataFieldManager.CardRecordDefinition;
+            ICardRecordDefinition recordDef = dataFieldManager.CardRecordDefinition;
             return designObject;            
         }
 

@@ -99,7 +99,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 // manager, so the next call with the same name finds it in DataSourceList.
                 DataSource folderDataSource = new DataSource(DataSource.ProviderTypeEnum.Folder);
                 folderDataSource.FolderPath = FolderPath;
-                folderDataSource.FolderImageFieldName = FieldName.CreateValidDBName();
+                folderDataSource.FolderImageFieldName = Global.CreateValidDBName(FieldName);
                 dataSourceManager.AddDataSource(folderDataSource, null);
                 dataField.DataSource = folderDataSource;
             }
@@ -120,7 +120,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 dataField.DataSource.FolderKeyFieldName = FieldName2;
                 dataField.DataSource.FolderUsesTemplateKeyField = FolderUsesTemplateKeyField;
 
-                dataField.DBName = FieldName.CreateValidDBName();
+                dataField.DBName = Global.CreateValidDBName(FieldName);
 
                 return;
             }
@@ -149,7 +149,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 if (oldDataSource == null || !oldDataSource.IsDataEntryDataSource || 
                     String.IsNullOrEmpty(dataField.DBName))
                 {
-                    dataField.DBName = dataField.Name.CreateValidDBName();
+                    dataField.DBName = Global.CreateValidDBName(dataField.Name);
                 }
             }
             else if (!dataField.MasterBind)

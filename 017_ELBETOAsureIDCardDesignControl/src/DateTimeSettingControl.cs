@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardDesign.Control.Properties;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template.DataField;

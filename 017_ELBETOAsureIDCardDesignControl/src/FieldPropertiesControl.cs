@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -20,6 +20,14 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// <summary>
         /// The button has been toggled off (applicable only to toggle buttons)
         /// </summary>
-        Unchecked
+        Unchecked,
+        /// <summary>
+        /// Alias of Checked
+        /// </summary>
+        Enabled = Checked,
+        /// <summary>
+        /// Alias of Unchecked
+        /// </summary>
+        Disabled = Unchecked
     }
 }
