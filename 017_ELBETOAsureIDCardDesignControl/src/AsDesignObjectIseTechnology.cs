@@ -2,11 +2,11 @@ using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.ImageCapture;
-using ELBETO.iDirector.WorkOrder;
 using ELBETO.UniversalProgrammer.Base;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using ICSeField = ELBETO.AsureID.Template.DataField.DataFieldType;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {

@@ -6,6 +6,7 @@ using ELBETO.UniversalProgrammer.Base;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using ICSeField = ELBETO.AsureID.Template.DataField.DataFieldType;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {
@@ -233,6 +234,13 @@ namespace ELBETO.AsureID.CardDesign.Control
         public TechnologyDeviceInfo GetDeviceInfo()
         {
             return TechObject.GetDeviceInfo();
+        }
+
+        /// <summary>
+        /// The access of a mini encoder field is fixed by its application; nothing changes here.
+        /// </summary>
+        public void ChangeApplicationFieldAccess(DataSourceManager DataSourceManager, FieldTagInfo fieldInfo, FieldAccess fieldAccess)
+        {
         }
 
         public string GetFieldAccessDescription(uint appID, uint fieldID)
