@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using ELBETO.iDirector;
-using ELBETO.AsureID.DataMapping.DataSource;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {
