@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
 using DevExpress.XtraBars.Navigation;
 using ELBETO.AsureID.CardDesign.Control.Properties;

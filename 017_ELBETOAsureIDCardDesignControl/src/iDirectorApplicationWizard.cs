@@ -1,0 +1,144 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.Objects;
+using ELBETO.iDirector;
+using DataFieldType = ELBETO.AsureID.Template.DataField.DataFieldType;
+
+namespace ELBETO.AsureID.Common.Controls.iDirector
+{
+    /// <summary>
+    /// Adds an application of an iDirector chip technology (chosen from the applications the
+    /// technology offers), or a field to one of its applications, with the data field options:
+    /// field access, automatic data fields, data type, Unicode text and maximum length.
+    /// </summary>
+    public class iDirectorApplicationWizard : Form
+    {
+        private ITemplateIDirectorTechnology m_technology;
+        private DirApplicationObject m_application;
+        private bool m_addField;
+        private ComboBox m_applications = new ComboBox();
+        private TextBox m_fieldName = new TextBox();
+        private ComboBox m_dataType = new ComboBox();
+        private ComboBox m_access = new ComboBox();
+        private CheckBox m_autoCreate = new CheckBox();
+        private CheckBox m_unicode = new CheckBox();
+        private NumericUpDown m_maxChars = new NumericUpDown();
+
+        public iDirectorApplicationWizard(ITemplateIDirectorTechnology technology)
+            : this(technology, null, false)
+        {
+        }
+
+        public iDirectorApplicationWizard(ITemplateIDirectorTechnology technology, DirApplicationObject application, bool addField)
+        {
+            m_technology = technology;
+            m_application = application;
+            m_addField = addField;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            ShowInTaskbar = false;
+            ClientSize = new Size(420, 250);
+
+            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
+            m_applications.DropDownStyle = m_dataType.DropDownStyle = m_access.DropDownStyle = ComboBoxStyle.DropDownList;
+            m_applications.Width = m_fieldName.Width = 240;
+            if (technology != null && !addField)
+            {
+                foreach (TechnologyApplicationInfo info in technology.GetAvailableApplications())
+                    m_applications.Items.Add(info.Name);
+                if (m_applications.Items.Count > 0)
+                    m_applications.SelectedIndex = 0;
+            }
+            m_dataType.Items.AddRange(new object[] { DataFieldType.Text, DataFieldType.Number64, DataFieldType.Date, DataFieldType.Photo, DataFieldType.Signature });
+            m_dataType.SelectedIndex = 0;
+            m_access.Items.AddRange(new object[] { FieldAccess.ReadWrite, FieldAccess.ReadOnly, FieldAccess.WriteOnly });
+            m_access.SelectedIndex = 0;
+            m_autoCreate.Checked = true;
+            m_maxChars.Maximum = 100000;
+            m_maxChars.Value = 32;
+
+            if (addField)
+            {
+                AddRow(table, "Field", m_fieldName);
+                AddRow(table, "Data type", m_dataType);
+            }
+            else
+            {
+                AddRow(table, "Application", m_applications);
+                AddRow(table, "Create data fields", m_autoCreate);
+            }
+            AddRow(table, "Access", m_access);
+            AddRow(table, "Unicode text", m_unicode);
+            AddRow(table, "Maximum characters", m_maxChars);
+
+            Button ok = new Button { Text = "OK" };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            ok.Click += new EventHandler(ok_Click);
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            AcceptButton = ok;
+            CancelButton = cancel;
+            Controls.Add(table);
+            Controls.Add(buttons);
+        }
+
+        private static void AddRow(TableLayoutPanel table, string caption, System.Windows.Forms.Control editor)
+        {
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(editor);
+        }
+
+        private void ok_Click(object sender, EventArgs e)
+        {
+            if (m_addField)
+            {
+                if (m_application == null || m_fieldName.Text.Length == 0)
+                    return;
+                uint id = 0;
+                string name = m_fieldName.Text;
+                AddedField = m_application.AddObject(m_application.ID, ref id, ref name, ObjectType.Data, null);
+            }
+            else
+            {
+                DirDeviceObject device = m_technology == null ? null : m_technology.TechnologyDriver;
+                string appName = m_applications.SelectedItem as string;
+                if (device == null || appName == null)
+                    return;
+                AddedApplication = device.OpenApplication(appName);
+            }
+            DialogResult = DialogResult.OK;
+        }
+
+        public DirApplicationObject AddedApplication { get; private set; }
+
+        public DirObject AddedField { get; private set; }
+
+        public DataFieldType AddedFieldDataType
+        {
+            get { return (DataFieldType)m_dataType.SelectedItem; }
+        }
+
+        public FieldAccess FieldAccess
+        {
+            get { return (FieldAccess)m_access.SelectedItem; }
+        }
+
+        public bool AutoCreateDataFields
+        {
+            get { return m_autoCreate.Checked; }
+        }
+
+        public bool TextFieldIsUnicode
+        {
+            get { return m_unicode.Checked; }
+        }
+
+        public uint TextFieldMaxChars
+        {
+            get { return (uint)m_maxChars.Value; }
+        }
+    }
+}
