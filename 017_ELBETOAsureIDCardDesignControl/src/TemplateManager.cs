@@ -170,7 +170,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 template.Save();
                 designControl.ActiveTemplateName = template.TemplateName;
                 designControl.ActiveTableName = template.TableName;
-                designControl.DataFieldActionHandler.ProcessDataFieldActions(template.TableName, template.DataFieldManager);
+                designControl.DataFieldActionHandler.ProcessDataFieldActions(template.TemplateName, template.DataFieldManager);
             }
             catch (Exception e)
             {
