@@ -22,6 +22,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             m_swatch.Dock = DockStyle.Fill;
             m_swatch.FlatStyle = FlatStyle.Flat;
             m_swatch.Click += new EventHandler(m_swatch_Click);
+            m_swatch.Text = "None";
             m_menu.Items.Add("None", null, delegate { SelectedColor = Color.Transparent; });
             m_menu.Items.Add("More Colors...", null, delegate { ChooseColor(); });
             Controls.Add(m_swatch);
