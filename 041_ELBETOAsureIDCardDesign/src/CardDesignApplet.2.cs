@@ -9,6 +9,8 @@ using System.Text;
 
 using ELBETO.AsureID.AppData;
 using static ELBETO.AsureID.AppData.DA;
+using User = ELBETO.AsureID.AppData.User;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls.Options;
 using ELBETO.AsureID.CardData;

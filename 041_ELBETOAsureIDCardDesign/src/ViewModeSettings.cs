@@ -77,7 +77,7 @@ namespace ELBETO.AsureID.CardDesign
                 if (_unit != value)
                 {
                     _unit = value;
-                    DA.Config.Update("CardDesignRulerUnits", value);
+                    DA.Config.Update("CardDesignRulerUnits", value.ToString());
                     FirePropertyModifiedEvent();
                 }
             }
