@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using ELBETO.AsureID.Common;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Controls;
 using DevExpress.XtraEditors.Controls;
@@ -12,7 +11,6 @@ using DevExpress.XtraEditors.Mask;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.DataMapping;
-using ELBETO.AsureID.Properties;
 using ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.CardDesign.Control

@@ -20,7 +20,7 @@ namespace ELBETO.AsureID.CardDesign.Control
     /// by putting a CardTemplate's cards, objects, backgrounds and technologies on the design
     /// control.
     /// </summary>
-    internal static class TemplateManager
+    internal static partial class TemplateManager
     {
         /// <summary>
         /// Raised with the template's name (or file path) whenever one is opened or saved.
@@ -109,16 +109,6 @@ namespace ELBETO.AsureID.CardDesign.Control
             return true;
         }
 
-        internal static bool PromptUserToOpenTemplate(AsDesignControl designControl, ICardDesignApplet cardDesignApplet)
-        {
-            using (ManageTemplatesDialog dialog = new ManageTemplatesDialog())
-            {
-                if (dialog.ShowDialog(designControl.ParentForm) != DialogResult.OK || String.IsNullOrEmpty(dialog.TemplateOpenName))
-                    return false;
-                return OpenTemplate(designControl, cardDesignApplet, dialog.TemplateOpenName);
-            }
-        }
-
         private static CardTemplate OpenCardTemplate(string templateName)
         {
             try
@@ -142,25 +132,11 @@ namespace ELBETO.AsureID.CardDesign.Control
         #region Save, export and import
 
         /// <summary>
-        /// Saves the design under templateName. Save As, and Save of a template that has no name
-        /// yet, ask for the name first. Pending data field changes are then applied to the
-        /// template's card records.
+        /// Saves the design to the database under templateName (a new name for Save As) and
+        /// applies the pending data field changes to the template's card records.
         /// </summary>
-        internal static bool SaveTemplate(string templateName, ICardDesignApplet cardDesignApplet, AsDesignControl designControl, SaveType saveType, SaveDestination saveDestination)
+        internal static bool SaveTemplateAs(string templateName, AsDesignControl designControl, SaveType saveType)
         {
-            if (saveType == SaveType.SaveAs || String.IsNullOrEmpty(templateName))
-            {
-                using (SaveTemplateDialog dialog = new SaveTemplateDialog())
-                {
-                    dialog.TemplateSaveName = templateName ?? String.Empty;
-                    if (dialog.ShowDialog(designControl.ParentForm) != DialogResult.OK)
-                        return false;
-                    templateName = dialog.TemplateSaveName;
-                }
-            }
-            if (saveDestination == SaveDestination.Stream)
-                return ExportTemplate(cardDesignApplet, designControl);
-
             CardTemplate template = DesignControlToCardTemplate(designControl);
             template.TemplateName = templateName;
             if (String.IsNullOrEmpty(template.TableName) || saveType == SaveType.SaveAs)
@@ -247,72 +223,9 @@ namespace ELBETO.AsureID.CardDesign.Control
             return true;
         }
 
-        /// <summary>
-        /// Runs the 5.x import wizard (templates and data of the old version).
-        /// </summary>
-        internal static void ImportAsureID5XTemplate()
-        {
-            using (ELBETO.AsureID.FiveXImportWizard.XtraAID5ImportForm wizard = new ELBETO.AsureID.FiveXImportWizard.XtraAID5ImportForm())
-            {
-                wizard.ShowDialog();
-            }
-        }
-
-        /// <summary>
-        /// Converts a SwiftID template file and opens it as a new template.
-        /// </summary>
-        internal static bool LoadSwiftIdTemplate(AsDesignControl designControl, ICardDesignApplet cardDesignApplet)
-        {
-            using (OpenFileDialog dialog = new OpenFileDialog())
-            {
-                dialog.Filter = "SwiftID (*.xml)|*.xml|*.*|*.*";
-                if (dialog.ShowDialog(designControl.ParentForm) != DialogResult.OK)
-                    return false;
-                try
-                {
-                    CardTemplate template = new ELBETO.AsureID.TemplateConversion.SwiftIdTemplateConversion().ImportFromFile(dialog.FileName);
-                    if (template == null)
-                        return false;
-                    CardTemplateToDesignControl(template, cardDesignApplet, designControl);
-                    cardDesignApplet.AppletModified = true;
-                    return true;
-                }
-                catch (Exception e)
-                {
-                    XtraMessageBox.Show(String.Format("{0}\n\n{1}", Resources.ErrorOpeningTemplate, e.Message), Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return false;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Shows the rename/delete window for the saved templates.
-        /// </summary>
-        internal static void ManageTemplates(EventHandler<TemplateDeletedEventArgs> templateDeleted,
-            EventHandler<PreTemplateRenamedEventArgs> preTemplateRename, EventHandler<TemplateRenamedEventArgs> templateRenamed)
-        {
-            using (ManageTemplatesDialog dialog = new ManageTemplatesDialog())
-            {
-                dialog.TemplateDeleted += templateDeleted;
-                dialog.PreTemplateRename += preTemplateRename;
-                dialog.TemplateRenamed += templateRenamed;
-                dialog.ShowDialog();
-            }
-        }
-
         #endregion
 
         #region Binding and data sources
-
-        /// <summary>
-        /// Binds the template to its card record table by saving it under its name.
-        /// </summary>
-        internal static bool BindTemplate(ITemplate template, AsDesignControl designControl)
-        {
-            ICardDesignApplet cardDesignApplet = template as ICardDesignApplet;
-            return cardDesignApplet != null &&
-                SaveTemplate(designControl.ActiveTemplateName, cardDesignApplet, designControl, SaveType.Bind, SaveDestination.Database);
-        }
 
         /// <summary>
         /// Links the template to a data source chosen in the data source wizard.
