@@ -27,6 +27,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Docking;
 using DataField = ELBETO.AsureID.Template.DataField;
+using DataView = ELBETO.AsureID.CardData.DataView;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {
@@ -1743,7 +1744,8 @@ namespace ELBETO.AsureID.CardDesign.Control
         }
 		#endregion
         
-        public enum AlignDirection { Top, Bottom, Left, Right, Center, Middle }
+        public enum AlignDirection { Top, Bottom, Left, Right, Center, Middle,
+            AlignTop = Top, AlignBottom = Bottom, AlignLeft = Left, AlignRight = Right, AlignCenter = Center, AlignMiddle = Middle }
 		public enum Axis { Vertical, Horizontal}
 
         private void SetSplitterInCenter()

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using ELBETO.AsureID.AppData.DA;
+using ELBETO.AsureID.AppData;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardDesign.Properties;
 
 namespace ELBETO.AsureID.CardDesign
@@ -76,7 +77,7 @@ namespace ELBETO.AsureID.CardDesign
                 if (_unit != value)
                 {
                     _unit = value;
-                    DA.Config.Update("CardDesignRulerUnits", value);
+                    DA.Config.Update("CardDesignRulerUnits", value.ToString());
                     FirePropertyModifiedEvent();
                 }
             }
