@@ -11,8 +11,6 @@ namespace ELBETO.AsureID.DataEntry.Control
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Layout;
     using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-    using Instrumentation;
-    using UniversalID.ImageCaptureControl;
 
     public partial class AsEntryControl : UserControl, IEntryControlRecordAdder, IEntryControlRecordDeleter, IEntryControlRecordVoider
     {

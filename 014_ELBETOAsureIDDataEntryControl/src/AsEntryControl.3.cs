@@ -164,6 +164,14 @@ namespace ELBETO.AsureID.DataEntry.Control
             theControl.Text = GetBoolStringByColumn((gridControl1.FocusedView as ColumnView).FocusedColumn.FieldName, theControl.Checked);
         }
 
+        /// <summary>
+        /// The text a bool field shows for a state, in the field's format (e.g. "Yes"/"No").
+        /// </summary>
+        private string GetBoolStringByColumn(string columnName, bool boolState)
+        {
+            return FieldBool.GetBooleanString(boolState, ((FieldBool)CurrentTemplate.DataFieldManager[columnName]).Format);
+        }
+
         private void gridView1_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
             // The focused row uses the stored m_focusedRowVoided flag rather than a fresh lookup.

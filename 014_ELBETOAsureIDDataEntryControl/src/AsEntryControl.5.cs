@@ -23,7 +23,7 @@ using DevExpress.XtraBars;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using ELBETO.AsureID.Data;
-using AsureID.Wizards;
+using DBConcurrencyException = ELBETO.AsureID.Exceptions.DBConcurrencyException;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {

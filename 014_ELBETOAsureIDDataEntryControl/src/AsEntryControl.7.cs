@@ -20,7 +20,6 @@ using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.ImageCapture;
-using Customer = ELBETO.AsureID.CardData.Customization.Customer;
 using QueryContext = ELBETO.AsureID.Data.QueryContext;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -32,8 +31,6 @@ using ELBETO.UniversalProgrammer;
 using DevExpress.Utils.Menu;
 using System.Security.Cryptography;
 using DevExpress.XtraPrinting;
-using ImageCaptureDialogs;
-using AsureID.Shared.Interfaces;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {

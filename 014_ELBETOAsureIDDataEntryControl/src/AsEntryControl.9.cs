@@ -73,7 +73,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                         case OperableRecords.Current:
                             lock (m_cardDatabaseLock)
                             {
-                                recordIndexList = new List<int> { CurrentDatabase.CurrentIndex };
+                                recordIndexList = new List<int> { (int)CurrentDatabase.CurrentIndex };
                             }
                             break;
                         case OperableRecords.All:
@@ -339,7 +339,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                         case OperableRecords.Current:
                             lock (m_cardDatabaseLock)
                             {
-                                return new List<int> { CurrentDatabase.CurrentIndex };
+                                return new List<int> { (int)CurrentDatabase.CurrentIndex };
                             }
                         case OperableRecords.Selected:
                             return recordIndexList;

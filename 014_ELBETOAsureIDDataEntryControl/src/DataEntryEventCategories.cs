@@ -53,6 +53,20 @@ namespace ELBETO.AsureID.DataEntry.Control
         /// <summary>
         /// Event indicating that modifications have been made to the database.
         /// </summary>
-        dataModified
+        dataModified,
+
+        /// <summary>
+        /// The applet's names for the categories above, in the same order.
+        /// </summary>
+        All = actionOpenTemplate,
+        CreateTemplate = actionOpenTemplateDialog,
+        ChangeView = actionSetLayoutView,
+        EditRecord = actionFocusRow,
+        ArchiveRecord = actionUniqueActive,
+        AddRecord = actionLiveLinkActive,
+        CurrentCardChanged = actionMultiLiveLinkActive,
+        CardPrint = actionPrintCard,
+        CardPreview = actionPreviewCard,
+        AppletModified = dataModified
     }
 }

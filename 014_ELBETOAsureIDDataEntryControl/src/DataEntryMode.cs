@@ -13,6 +13,11 @@ namespace ELBETO.AsureID.DataEntry.Control
         /// <summary>
         /// A data view is used to display data from many datasets simultaneously.
         /// </summary>
-        DataView
+        DataView,
+
+        /// <summary>
+        /// The applet's name for editing a template's own records.
+        /// </summary>
+        DataEditor = Template
     }
 }

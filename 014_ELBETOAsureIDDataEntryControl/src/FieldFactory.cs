@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using ELBETO.AsureID.Template;
+using DataField = ELBETO.AsureID.Template.DataField;
 
 namespace ELBETO.AsureID.DataEntry.Control
 {

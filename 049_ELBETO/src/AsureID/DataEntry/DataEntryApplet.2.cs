@@ -20,8 +20,6 @@ using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.DataEntry;
 using ELBETO.AsureID.DataEntry.Control;
 using ELBETO.ImageCapture;
-using AsureID_DataMapping.Controls;
-using AsureID.Core.SmartEncoder.Controls;
 using ELBETO.AsureID.Template.DataField;
 using DevExpress.XtraWaitForm;
 using System.Runtime;
@@ -92,6 +90,21 @@ namespace ELBETO.AsureID.DataEntry
       }
 
 
+
+      /// <summary>
+      /// Checks or unchecks one item: a check item's Checked, a check-style button's Down.
+      /// </summary>
+      private static void SetItemChecks(BarItem barItem, bool checkState)
+      {
+         if (barItem is BarCheckItem)
+         {
+            ((BarCheckItem)barItem).Checked = checkState;
+         }
+         else if (barItem is BarButtonItem)
+         {
+            ((BarButtonItem)barItem).Down = checkState;
+         }
+      }
 
       private static void SetItemChecks(List<BarItem> barItems, bool checkState)
       {

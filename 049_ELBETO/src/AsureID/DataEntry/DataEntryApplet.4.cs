@@ -18,7 +18,6 @@ using ELBETO.RibbonApp;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Common;
-using DataManager;
 using ELBETO.AsureID.DataImportWizard;
 using ELBETO.AsureID.DataMapping;
 using ELBETO.AsureID.DataEntry.Control;
@@ -528,7 +527,7 @@ namespace ELBETO.AsureID.DataEntry
         {
             // The handle check uses the parent when there is one, but the dialog is invoked
             // through this form.
-            Control ControlInvoke = Parent != null ? Parent : this;
+            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : this;
 
             if (!ControlInvoke.IsDisposed && ControlInvoke.IsHandleCreated)
             {
@@ -541,7 +540,7 @@ namespace ELBETO.AsureID.DataEntry
         // update the user with a card encoding error notification
         private void CardPrintingManager_EncodingErrorNotificationPm(object sender, EncodingErrorEventArgs e)
         {
-            Control ControlInvoke = Parent != null ? Parent : this;
+            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : this;
 
             // When the target is disposed or has no handle, the error is not shown at all.
             if (!ControlInvoke.IsDisposed && ControlInvoke.IsHandleCreated)
@@ -556,7 +555,7 @@ namespace ELBETO.AsureID.DataEntry
         // prompt a user with a message dialog before background personalization continues
         private void CardPrintingManager_UserPromptBeforeContinueHandlerPm(object sender, ELBETO.AsureID.Template.UserPromptBeforeContinueEventArgs e)
         {
-            Control ControlInvoke = Parent != null ? Parent : this;
+            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : this;
 
             // When no prompt can be shown, e.Cancel is left unchanged and printing continues.
             if (!ControlInvoke.IsDisposed && ControlInvoke.IsHandleCreated)
@@ -575,7 +574,7 @@ namespace ELBETO.AsureID.DataEntry
         // prompt for a manual user command line entry (if required by the personalize agent that is in use)
         private void CardPrintingManager_PromptForUserEnteredCommandLineParamPm(object sender, ELBETO.AsureID.Template.ManualParameterEntryEventArgs e)
         {
-            Control ControlInvoke = Parent != null ? Parent : this;
+            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : this;
 
             // Invoke is synchronous, so e holds the user's text or Cancel before the printing code
             // resumes.
@@ -694,6 +693,19 @@ namespace ELBETO.AsureID.DataEntry
             {
                 statusBarPrintingGroup.RemoveLink(itemToRemove);
             }
+        }
+
+        // find the superTip of the status bar icon that stands for a given batch (null when none does)
+        private SuperToolTip FindSuperTip(CardPrintingManager.CardPrintingQueueItem printingItem)
+        {
+            foreach (BarItemLink item in statusBarPrintingGroup.ItemLinks)
+            {
+                if (printingItem == ((item.Item as BarButtonItem).Tag as CardPrintingManager.CardPrintingQueueItem))
+                {
+                    return item.Item.SuperTip;
+                }
+            }
+            return null;
         }
 
         // generate a superTip for a given printer icon
