@@ -20,8 +20,10 @@ namespace ELBETO.AsureID.DataEntry.Control
         public BatchOperationDialog(int numSelected, bool selectionEnabled)
         {
             InitializeComponent();
-            radioGroup1.Properties.Items[1].Description = String.Format(Properties.Resources.strSelected_0_Records, numSelected);
-            radioGroup1.Properties.Items[1].Enabled = selectionEnabled;
+            radioGroup1.Properties.Items.AddRange(new RadioGroupItem[] {
+                new RadioGroupItem(OperableRecords.Current, Properties.Resources.strInRecord.Replace("{0}", String.Empty)),
+                new RadioGroupItem(OperableRecords.Selected, String.Format(Properties.Resources.strSelected_0_Records, numSelected), selectionEnabled),
+                new RadioGroupItem(OperableRecords.All, Properties.Resources.strAll) });
             radioGroup1.SelectedIndex = selectionEnabled ? 1 : 0;
         }
 
@@ -41,10 +43,6 @@ namespace ELBETO.AsureID.DataEntry.Control
             this.SuspendLayout();
             this.radioGroup1.Location = new Point(12, 12);
             this.radioGroup1.Size = new Size(260, 76);
-            this.radioGroup1.Properties.Items.AddRange(new RadioGroupItem[] {
-                new RadioGroupItem(OperableRecords.Current, Properties.Resources.strInRecord.Replace("{0}", String.Empty)),
-                new RadioGroupItem(OperableRecords.Selected, Properties.Resources.strSelected_0_Records),
-                new RadioGroupItem(OperableRecords.All, Properties.Resources.strAll) });
             this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(116, 98);
             this.btnOK.Text = "OK";

@@ -38,9 +38,9 @@ namespace ELBETO.AsureID.DataEntry.Control
             m_entryControl.RecordDeleteProgressNotification += new EventHandler<ProgressNotificationEventArgs>(DeleteRecordProgressNotification);
             m_entryControl.NotifyRecordDeleteComplete += new EventHandler(DeleteRecordsComplete);
 
-            radioGroup1.Properties.Items[0].Enabled = focusedRow >= 0;
-            radioGroup1.Properties.Items[1].Enabled = numSelected > 0;
-            radioGroup1.Properties.Items[1].Description = String.Format(Properties.Resources.strSelected_0_Records, numSelected);
+            radioGroup1.Properties.Items.AddRange(new RadioGroupItem[] {
+                new RadioGroupItem(OperableRecords.Current, Properties.Resources.strDeleteQuestion, focusedRow >= 0),
+                new RadioGroupItem(OperableRecords.Selected, String.Format(Properties.Resources.strSelected_0_Records, numSelected), numSelected > 0) });
             radioGroup1.SelectedIndex = focusedRow < 0 ? 1 : 0;
         }
 
@@ -99,9 +99,6 @@ namespace ELBETO.AsureID.DataEntry.Control
             this.messageLabel.Text = Properties.Resources.strDeleteQuestion + "?";
             this.radioGroup1.Location = new Point(12, 34);
             this.radioGroup1.Size = new Size(260, 52);
-            this.radioGroup1.Properties.Items.AddRange(new RadioGroupItem[] {
-                new RadioGroupItem(OperableRecords.Current, Properties.Resources.strDeleteQuestion),
-                new RadioGroupItem(OperableRecords.Selected, Properties.Resources.strSelected_0_Records) });
             this.progressBarControl1.Location = new Point(12, 44);
             this.progressBarControl1.Size = new Size(260, 18);
             this.progressBarControl1.Visible = false;
