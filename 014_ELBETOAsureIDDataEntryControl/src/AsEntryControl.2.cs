@@ -6,6 +6,7 @@ using ELBETO.AsureID.AppData;
 using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
+using ELBETO.AsureID.Common.Controls.FilterManager;
 using ELBETO.AsureID.Core;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Printing.Dialogs;

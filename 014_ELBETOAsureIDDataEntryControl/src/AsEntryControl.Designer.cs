@@ -28,7 +28,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
 			this.cardPreviewControl2 = new ELBETO.AsureID.Printing.Dialogs.CardPreviewControl();
 			this.filterTabPage = new DevExpress.XtraTab.XtraTabPage();
-			this.filterManagerControl1 = new FilterManagerControl();
+			this.filterManagerControl1 = new ELBETO.AsureID.Common.Controls.FilterManager.FilterManagerControl();
 			this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
 			this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar3 = new DevExpress.XtraBars.Bar();

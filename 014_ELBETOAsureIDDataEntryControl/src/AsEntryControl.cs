@@ -25,6 +25,7 @@ using DevExpress.XtraTab;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
+using ELBETO.AsureID.Common.Controls.FilterManager;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.DataEntry.Control.Properties;
 using ELBETO.AsureID.Printing.Dialogs;
