@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using ELBETO.AsureID.Template;
+using CommonResources = ELBETO.AsureID.Common.Properties.Resources;
+
+namespace ELBETO.AsureID.Printing.Dialogs
+{
+    /// <summary>
+    /// The card printing dialog: the printer, the number of copies and the records to print, then
+    /// the print job (a sheet of cards on a page printer when the options ask for a page layout).
+    /// </summary>
+    public class CardPrintingForm : Form
+    {
+        private readonly CardPrintingOptions _options;
+        private readonly ComboBox _printerComboBox = new ComboBox();
+        private readonly NumericUpDown _copiesUpDown = new NumericUpDown();
+        private readonly RadioButton _currentRadio = new RadioButton();
+        private readonly RadioButton _allRadio = new RadioButton();
+        private readonly RadioButton _selectedRadio = new RadioButton();
+
+        private CardPrintingForm(CardPrintingOptions options)
+        {
+            _options = options;
+            this.Text = options.Template.TemplateName;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MinimizeBox = false;
+            this.MaximizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.ClientSize = new Size(320, 190);
+
+            _printerComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            _printerComboBox.SetBounds(12, 12, 296, 21);
+            foreach (string printer in PrinterSettings.InstalledPrinters)
+            {
+                _printerComboBox.Items.Add(printer);
+            }
+            _printerComboBox.SelectedItem = CardPrinting.GetLastPrinterUsed(options.Template.TemplateName);
+            if (_printerComboBox.SelectedIndex < 0 && _printerComboBox.Items.Count > 0)
+            {
+                _printerComboBox.SelectedItem = new PrinterSettings().PrinterName;
+            }
+
+            _copiesUpDown.SetBounds(12, 42, 80, 21);
+            _copiesUpDown.Minimum = 1;
+            _copiesUpDown.Maximum = 999;
+
+            _currentRadio.Text = CommonResources.PrintCurrentCard;
+            _allRadio.Text = CommonResources.PrintAllCards;
+            _selectedRadio.Text = CommonResources.PrintSelectedCards;
+            _currentRadio.SetBounds(12, 72, 296, 20);
+            _allRadio.SetBounds(12, 94, 296, 20);
+            _selectedRadio.SetBounds(12, 116, 296, 20);
+            bool dataBound = options.Template.IsDataBound;
+            _allRadio.Enabled = _selectedRadio.Enabled = dataBound;
+            switch (dataBound ? options.PrintCardRecords : PrintCardRecords.CurrentCard)
+            {
+                case PrintCardRecords.AllCards:
+                    _allRadio.Checked = true;
+                    break;
+                case PrintCardRecords.SelectedCards:
+                    _selectedRadio.Checked = true;
+                    break;
+                default:
+                    _currentRadio.Checked = true;
+                    break;
+            }
+
+            Button printButton = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            printButton.SetBounds(152, 152, 75, 25);
+            cancelButton.SetBounds(233, 152, 75, 25);
+            this.AcceptButton = printButton;
+            this.CancelButton = cancelButton;
+
+            this.Controls.AddRange(new Control[] { _printerComboBox, _copiesUpDown, _currentRadio, _allRadio, _selectedRadio, printButton, cancelButton });
+        }
+
+        private PrintRange SelectedRange
+        {
+            get
+            {
+                return _allRadio.Checked ? PrintRange.AllRecords : _selectedRadio.Checked ? PrintRange.SelectedRecords : PrintRange.CurrentRecord;
+            }
+        }
+
+        /// <summary>
+        /// Shows the dialog and prints what it is set to.
+        /// </summary>
+        /// <returns>The records printed; PrintRange.None when the dialog was cancelled.</returns>
+        public static PrintRange ShowForm(CardPrintingOptions options)
+        {
+            using (CardPrintingForm form = new CardPrintingForm(options))
+            {
+                if (form.ShowDialog(options.ParentForm) != DialogResult.OK || form._printerComboBox.SelectedItem == null)
+                {
+                    return PrintRange.None;
+                }
+                return Print(options, (string)form._printerComboBox.SelectedItem, (int)form._copiesUpDown.Value, form.SelectedRange);
+            }
+        }
+
+        /// <summary>
+        /// Prints at once to the printer last used for the template, with the options' records.
+        /// </summary>
+        public static PrintRange QuickPrint(CardPrintingOptions options)
+        {
+            PrintRange range = !options.Template.IsDataBound ? PrintRange.CurrentRecord :
+                options.PrintCardRecords == PrintCardRecords.AllCards ? PrintRange.AllRecords :
+                options.PrintCardRecords == PrintCardRecords.SelectedCards ? PrintRange.SelectedRecords : PrintRange.CurrentRecord;
+            string printer = CardPrinting.GetLastPrinterUsed(options.Template.TemplateName);
+            return Print(options, string.IsNullOrEmpty(printer) ? new PrinterSettings().PrinterName : printer, 1, range);
+        }
+
+        private static PrintRange Print(CardPrintingOptions options, string printerName, int copies, PrintRange range)
+        {
+            CardPrinting.SaveLastPrinterUsed(options.Template.TemplateName, printerName);
+            if (options.ShowPageLayout)
+            {
+                SheetPrinting sheetPrinting = new SheetPrinting(options.Template);
+                sheetPrinting.PrinterName = printerName;
+                sheetPrinting.Copies = copies;
+                switch (range)
+                {
+                    case PrintRange.AllRecords:
+                        sheetPrinting.PrintAllCards();
+                        break;
+                    case PrintRange.SelectedRecords:
+                        sheetPrinting.PrintSelectedCards();
+                        break;
+                    default:
+                        sheetPrinting.PrintCard();
+                        break;
+                }
+                return range;
+            }
+
+            CardPrinting cardPrinting = new CardPrinting(options.Template);
+            cardPrinting.PrinterName = printerName;
+            cardPrinting.Copies = copies;
+            cardPrinting.CardPrintRange = range;
+            cardPrinting.User = options.LoggedInUser;
+            cardPrinting.IClassSeDataManager = options.DataManager;
+            if (options.KeysProgrammed != null)
+            {
+                cardPrinting.PrintingCompleteEvent += options.KeysProgrammed;
+            }
+            if (options.Template.IsDataBound)
+            {
+                // Data-bound jobs go through the queue, which prints a batch per printer at a time.
+                CardPrintingManager.AddPrintJob(cardPrinting, options.QueryContext);
+            }
+            else
+            {
+                cardPrinting.Print();
+            }
+            return range;
+        }
+    }
+}
