@@ -17,7 +17,6 @@ using ELBETO.AsureID.Printing.Dialogs;
 using ELBETO.RibbonApp;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Printing;
-using ELBETO.AsureID.Data.DB;
 using ELBETO.AsureID.Common;
 using DataManager;
 using ELBETO.AsureID.DataImportWizard;
@@ -25,7 +24,6 @@ using ELBETO.AsureID.DataMapping;
 using ELBETO.AsureID.DataEntry.Control;
 using System.Text.RegularExpressions;
 using DevExpress.Utils;
-using ELBETO.AsureID.ExportWizard;
 using ELBETO.AsureID.Core;
 
 namespace ELBETO.AsureID.DataEntry
