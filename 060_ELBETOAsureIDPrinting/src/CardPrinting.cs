@@ -11,7 +11,7 @@ using System.Threading;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Template;
-using ELBETO.AsureID.Template.Data;
+using Logging = ELBETO.AsureID.Common.Logging;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
 using ELBETO.Laser.Synchronizer;
@@ -713,7 +713,7 @@ namespace ELBETO.AsureID.Printing
 
             if (_cardTemplate.IsDataBound)
             {
-                sortedIndex = _cardTemplate.CardDatabase.CurrentIndex;
+                sortedIndex = (int)_cardTemplate.CardDatabase.CurrentIndex;
 
                 // A voided current record aborts before anything is queued.
                 if (_cardTemplate.CardDatabase.RecordIsVoidedAt(sortedIndex))
