@@ -1223,7 +1223,8 @@ namespace ELBETO.AsureID.Printing
             if (_printerSettings == null)
                 _printerSettings = printDoc.PrinterSettings;
 
-            IntPtr pHdevmode = _printerSettings.GetHdevmode(_printerSettings.DefaultPageSettings);
+            // Mono has no DEVMODE (GetHdevmode throws): the K-panel settings are left out there.
+            IntPtr pHdevmode = Environment.OSVersion.Platform == PlatformID.Unix ? IntPtr.Zero : _printerSettings.GetHdevmode(_printerSettings.DefaultPageSettings);
             _pDevmode = PrinterHelper.GlobalLock(pHdevmode);
 
             try

@@ -21,6 +21,12 @@ namespace ELBETO.AsureID.Printing
     public class PrinterHelper
     {
         /// <summary>
+        /// On Mono under Linux the printers are CUPS queues, which the Win32 spooler calls do not
+        /// see: the queue, default printer and printer info come from System.Drawing.Printing.
+        /// </summary>
+        private static readonly bool IsUnix = Environment.OSVersion.Platform == PlatformID.Unix;
+
+        /// <summary>
         /// PRINTER_DEFAULTS structure specifies the default printer data type, the default 
         /// device mode, and the desired access for a printer object.
         /// </summary>
@@ -1398,6 +1404,8 @@ namespace ELBETO.AsureID.Printing
         /// <returns>Name of the system's default printer; otherwise a 0-length string.</returns>
         public static string GetDefaultPrinterName()
         {
+            if (IsUnix)
+                return new PrinterSettings().PrinterName;
             uint bufferSize;
             string rtnValue = "";
 
@@ -1440,6 +1448,8 @@ namespace ELBETO.AsureID.Printing
         /// <returns>Flag indicating if the printer exists</returns>
         public static bool CheckPrinterExists(string printerName)
         {
+            if (IsUnix)
+                return !string.IsNullOrEmpty(printerName) && new PrinterSettings { PrinterName = printerName }.IsValid;
             IntPtr ptrPrintHandle = new System.IntPtr(0x0);
             PRINTER_DEFAULTS_W defaults = new PRINTER_DEFAULTS_W();
             defaults.DesiredAccess = PRINTER_ACCESS_USE;
@@ -1522,6 +1532,9 @@ namespace ELBETO.AsureID.Printing
         /// <returns>Containing printer settings</returns>
         public static PRINTER_INFO_2 GetPrinter(string printerName)
         {
+            // A CUPS queue has no Windows driver name; the queue name stands in for it.
+            if (IsUnix)
+                return new PRINTER_INFO_2 { pPrinterName = printerName, pDriverName = printerName };
             return AutoRetryInsufficientBufferError("GetPrinter",
                 delegate()
                 {
