@@ -1449,7 +1449,7 @@ namespace ELBETO.AsureID.Printing
         public static bool CheckPrinterExists(string printerName)
         {
             if (IsUnix)
-                return !string.IsNullOrEmpty(printerName) && new PrinterSettings { PrinterName = printerName }.IsValid;
+                return Array.IndexOf(GetPrintersNames(), printerName) >= 0;
             IntPtr ptrPrintHandle = new System.IntPtr(0x0);
             PRINTER_DEFAULTS_W defaults = new PRINTER_DEFAULTS_W();
             defaults.DesiredAccess = PRINTER_ACCESS_USE;
