@@ -1394,7 +1394,9 @@ namespace ELBETO.AsureID.Printing
             // Copies the printer names out of the StringCollection. An empty installation yields a
             // zero-length array.
             string[] retArray = new string[backingCollection.Count];
-            backingCollection.CopyTo(retArray, 0);
+            // Mono's StringCollection.CopyTo is not implemented: the names are read one by one.
+            for (int i = 0; i < retArray.Length; i++)
+                retArray[i] = backingCollection[i];
             return retArray;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using ELBETO.AsureID.Printing;
 using ELBETO.Laser.Synchronizer;
 using Xunit;
 
@@ -9,6 +10,15 @@ namespace AsureID.Tests
     /// </summary>
     public class PrintingTests
     {
+        [Fact]
+        public void PrinterLookupFindsOnlyQueuesThatExistAndTheDefaultIsOneOfThem()
+        {
+            // CardPrinting falls back to the default printer when the chosen one is not there.
+            Assert.False(PrinterHelper.CheckPrinterExists("AsureID Tests No Printer"));
+            string defaultPrinter = PrinterHelper.GetDefaultPrinterName();
+            Assert.True(defaultPrinter.Length == 0 || PrinterHelper.CheckPrinterExists(defaultPrinter));
+        }
+
         [Fact]
         public void SynchronizerJobOnAPrinterWithoutSupervisorReportsTheCommunicationFailure()
         {
