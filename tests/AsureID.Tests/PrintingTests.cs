@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Microsoft.Win32;
 using ELBETO.AsureID.Printing;
 using ELBETO.Laser.Synchronizer;
 using Xunit;
@@ -35,6 +39,40 @@ namespace AsureID.Tests
             finally
             {
                 SyncMonitor.Shutdown();
+            }
+        }
+
+        [Fact]
+        public void SynchronizerOpensTheSessionWithThePrinterSupervisorOnItsNetworkPort()
+        {
+            // The printer sits on a Standard TCP/IP port whose address is this machine; the test
+            // plays the printer supervisor on its port and reads the first messages.
+            const string printer = "AsureID Tests Network Printer";
+            const string port = "AsureID_Tests_IP_127.0.0.1";
+            const string printersKey = @"SYSTEM\CurrentControlSet\Control\Print\Printers\" + printer;
+            const string portKey = @"SYSTEM\CurrentControlSet\Control\Print\Monitors\Standard TCP/IP Port\Ports\" + port;
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(printersKey)) key.SetValue("Port", port);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(portKey)) key.SetValue("IPAddress", "127.0.0.1");
+            TcpListener supervisor = new TcpListener(IPAddress.Loopback, 24222);
+            supervisor.Start();
+            SyncMonitor.Initialize();
+            try
+            {
+                SyncMonitor.BeginPrinterMonitoring(printer);
+                using (TcpClient client = supervisor.AcceptTcpClient())
+                using (BinaryReader reader = new BinaryReader(client.GetStream()))
+                {
+                    // eCONNECT (9 bytes, protocol 1), then eGET_STATUS and eGET_ERROR: a big-endian
+                    // message ID and the message length.
+                    Assert.Equal(new byte[] { 0, 0, 0, 1, 0, 0, 0, 9, 1, 0, 0, 0, 2, 0, 0, 0, 8, 0, 0, 0, 9, 0, 0, 0, 8 }, reader.ReadBytes(25));
+                }
+            }
+            finally
+            {
+                SyncMonitor.Shutdown();
+                supervisor.Stop();
+                Registry.LocalMachine.DeleteSubKeyTree(printersKey, false);
+                Registry.LocalMachine.DeleteSubKeyTree(portKey, false);
             }
         }
     }
