@@ -18,8 +18,9 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraWizard;
 using DevExpress.XtraEditors.DXErrorProvider;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.AsureID.Common;
+using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.DataConnectionWizard.Properties;
 using System.ComponentModel;
 using System.Data.Sql;
@@ -372,7 +373,7 @@ namespace ELBETO.AsureID.DataConnectionWizard
                 // Update the ConnectionParameters in the Registry
                 if (DBTypesListBox.SelectedItem.ToString() == Resources.DB_TYPE_SQL)
                 {
-                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.SQLServer;
+                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.MSSQL;
                     if (mssqlConnection1.UseWindowsAuth == false)
                     {
                         ConnectionParameters.DatabasePassword = mssqlConnection1.Password;
@@ -387,13 +388,13 @@ namespace ELBETO.AsureID.DataConnectionWizard
                 }
                 else if (DBTypesListBox.SelectedItem.ToString() == Resources.DB_TYPE_ACCESS)
                 {
-                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.Access; 
+                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.MSACCESS; 
                     ConnectionParameters.DataSource = msaccessConnection1.FileName;
                     ConnectionParameters.DatabasePassword = msaccessConnection1.DatabasePassword;
                 }
                 else if ((string)DBTypesListBox.SelectedItem == Resources.DB_TYPE_DEFAULT)
                 {
-                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.Access;
+                    ConnectionParameters.DBType = ConnectionParameters.DatabaseType.MSACCESS;
                     // This path must match the one used for the built-in database in
                     // BuildConnectionString.
                     ConnectionParameters.DataSource = Global.AppDataUserPath + @"\AsureID.mdb";
@@ -405,11 +406,11 @@ namespace ELBETO.AsureID.DataConnectionWizard
                     // treated as Oracle. UseTnsName decides which Oracle type is stored.
                     if (oracleConnection1.UseTnsName)
                     {
-                        ConnectionParameters.DBType = ConnectionParameters.DatabaseType.TnsName;
+                        ConnectionParameters.DBType = ConnectionParameters.DatabaseType.ORACLETNS;
                     }
                     else
                     {
-                        ConnectionParameters.DBType = ConnectionParameters.DatabaseType.Oracle;
+                        ConnectionParameters.DBType = ConnectionParameters.DatabaseType.ORACLE;
                     }
                     ConnectionParameters.DatabasePassword = oracleConnection1.Password;
                     ConnectionParameters.DatabaseUserID = oracleConnection1.UserName;
@@ -469,7 +470,7 @@ namespace ELBETO.AsureID.DataConnectionWizard
         {
             if (DBTypesListBox.SelectedItem.ToString() == Resources.DB_TYPE_SQL)
             {
-                ConnectionParameters.DBType = ConnectionParameters.DatabaseType.SQLServer;
+                ConnectionParameters.DBType = ConnectionParameters.DatabaseType.MSSQL;
                 if (mssqlConnection1.UseWindowsAuth == false)
                 {
                     ConnectionParameters.DatabasePassword = mssqlConnection1.Password;
@@ -485,7 +486,7 @@ namespace ELBETO.AsureID.DataConnectionWizard
             }
             else
             {
-                ConnectionParameters.DBType = ConnectionParameters.DatabaseType.Oracle;
+                ConnectionParameters.DBType = ConnectionParameters.DatabaseType.ORACLE;
                 ConnectionParameters.DatabasePassword = oracleConnection1.Password;
                 ConnectionParameters.DatabaseUserID = oracleConnection1.UserName;
                 ConnectionParameters.DataSource = oracleConnection1.ServerName;

@@ -11,7 +11,7 @@ using ELBETO.AsureID.License;
 
 public static class ConnectionParameters
 {
-	static string BaseRegKey = @"Software\Example Vendor\Asure ID\";
+	static string BaseRegKey = @"SOFTWARE\ELBETO Global\Asure ID";
 
 	static string _ConnectionString;
 
@@ -37,7 +37,9 @@ public static class ConnectionParameters
 	{
 		MSACCESS,
 		MSSQL,
-		ORACLE
+		ORACLE,
+		ORACLETNS,
+		MYSQL
 	}
 
 	static DatabaseType _DatabaseType;
