@@ -2,6 +2,10 @@ using System;
 using System.Data;
 using System.Linq;
 using DevExpress.Data.Filtering;
+using DataSource = ELBETO.AsureID.CardData.DataSource;
+using ELBETO.AsureID.Common;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWizard;
 using Xunit;
@@ -33,6 +37,21 @@ namespace AsureID.Tests
             string where = CriteriaToWhereClauseHelper.GetDataSetWhere(criteria);
             var view = new DataView(Cards()) { RowFilter = where, Sort = "Name" };
             return view.Cast<DataRowView>().Select(r => (string)r["Name"]).ToArray();
+        }
+
+        [Fact]
+        public void ConverterPutsTheTableColumnsInTheWhereClause()
+        {
+            var source = new DataSource { ProviderType = DataSource.ProviderTypeEnum.MySQL };
+            var fields = new DataFieldManager(false, false);
+            var key = new FieldText { Name = "Card ID", DBName = "card_id", TableName = "cards", DataSource = source };
+            fields.Add(key);
+            fields.Add(new FieldText { Name = "Last Name", DBName = "last_name", TableName = "cards", DataSource = source });
+            fields.KeyField = key;
+
+            var criteria = CriteriaOperator.Or(new BinaryOperator("Last Name", "O'Brien"), new NullOperator("Last Name"));
+            Assert.Equal("(([last_name] = 'O''Brien') Or ([last_name] Is Null))",
+                FilterCriteriaConverter.FilterCriteriaToQueryContext(criteria, fields).FilterBy);
         }
 
         [Fact]
