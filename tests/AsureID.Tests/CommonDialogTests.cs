@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using ELBETO.AsureID.Common.Controls;
 using Xunit;
@@ -33,6 +34,54 @@ namespace AsureID.Tests
             dialog.Close();
             Assert.True(dialog.IsDisposed);
             Assert.Equal("long enough", dialog.NewPassword);
+        }
+
+        /// <summary>
+        /// Runs the save dialog's name check, closing the message box it shows for a refused name;
+        /// returns that message's text, or null when none was shown.
+        /// </summary>
+        private static string RefusalOf(string name, out bool valid)
+        {
+            string message = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    message = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text).Where(t => t.Length > 0));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                valid = SaveTemplateDialog.TemplateNameIsValid(name);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return message;
+        }
+
+        [Fact]
+        public void TemplateNamesMustBeGivenShortAndNoTableOfTheApplication()
+        {
+            bool valid;
+            Assert.Null(RefusalOf("Visitor Badge", out valid));
+            Assert.True(valid);
+            Assert.Null(RefusalOf(new string('x', SaveTemplateDialog.TEMPLATE_NAME_MAX_CHARS), out valid));
+            Assert.True(valid);
+
+            Assert.NotNull(RefusalOf(string.Empty, out valid));
+            Assert.False(valid);
+            Assert.NotNull(RefusalOf(new string('x', SaveTemplateDialog.TEMPLATE_NAME_MAX_CHARS + 1), out valid));
+            Assert.False(valid);
+            // The application's own tables, in any casing.
+            Assert.NotNull(RefusalOf("config", out valid));
+            Assert.False(valid);
+            Assert.NotNull(RefusalOf("PrinterKeyWord", out valid));
+            Assert.False(valid);
         }
     }
 }
