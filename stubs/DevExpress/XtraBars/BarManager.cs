@@ -150,8 +150,11 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public BarAndDockingController() { }
         public BarAndDockingController(IContainer container) { container?.Add(this); }
         public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();
@@ -188,8 +191,11 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of item links, shown as a ContextMenuStrip.</summary>
-    public class PopupMenu : Component, IPopupControl
+    public class PopupMenu : Component, IPopupControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private ContextMenuStrip m_strip;
 
         public PopupMenu() { ItemLinks = new BarItemLinkCollection(this); LinksPersistInfo = new LinksInfo(ItemLinks); }
@@ -239,8 +245,11 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A panel of controls dropped down under a button.</summary>
-    public class PopupControlContainer : Panel, IPopupControl
+    public class PopupControlContainer : Panel, IPopupControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private ToolStripDropDown m_dropDown;
 
         public PopupControlContainer() { Visible = false; base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
