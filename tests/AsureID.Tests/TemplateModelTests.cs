@@ -1,0 +1,100 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
+using ELBETO.AsureID.Template.Objects;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    public class TemplateModelTests
+    {
+        /// <summary>
+        /// A two-sided template with text, image, line, rectangle, barcode and magstripe objects
+        /// and data fields is exported (its XML passed through KeyEncoder, as the template file
+        /// and table hold it) and imported back with the same objects and properties.
+        /// </summary>
+        [Fact]
+        public void TemplateWithObjectsOnBothSidesSavesAndOpensBack()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = "Badge";
+            template.TableName = "Badge";
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Portrait, CardNumberOfSides.TwoSides);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
+
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Last Name");
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Number64, "Badge No");
+            TemplateObjectText text = new TemplateObjectText(template.DataFieldManager, "Last Name", DataFieldType.Text);
+            text.Position = new Point(40, 60);
+            text.Size = new Size(500, 80);
+            text.FontName = "Courier New";
+            text.FontHeight = 14;
+            TemplateObjectImage logo = new TemplateObjectImage();
+            logo.Image = new Bitmap(16, 8);
+            logo.Position = new Point(600, 40);
+            logo.Size = new Size(160, 80);
+            logo.Rotation = ImageRotation.Rotate90;
+            TemplateObjectLine line = new TemplateObjectLine();
+            line.StartPoint = new Point(10, 500);
+            line.EndPoint = new Point(900, 520);
+            TemplateObjectRectangle box = new TemplateObjectRectangle();
+            box.Position = new Point(20, 20);
+            box.Size = new Size(300, 200);
+            box.FillColor = Color.Red;
+            foreach (ITemplateObjectVisual obj in new ITemplateObjectVisual[] { text, logo, line, box })
+                card.FrontSide.Panels[0].Add(obj);
+
+            TemplateObjectBarcode barcode = new TemplateObjectBarcode();
+            barcode.DataFieldManager = template.DataFieldManager;
+            barcode.Type = BarcodeHelper.BarcodeType.Code128;
+            barcode.DataFieldNames.Add("Badge No");
+            barcode.Position = new Point(100, 300);
+            TemplateObjectMagstripe stripe = new TemplateObjectMagstripe();
+            stripe.Track2DataFieldNames.Add("Badge No");
+            card.BackSide.Panels[0].Add(barcode);
+            card.BackSide.Panels[0].Add(stripe);
+
+            byte[] file;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                template.Export(ms);
+                file = ms.ToArray();
+            }
+            CardTemplate opened = CardTemplate.Import(file);
+
+            Assert.Equal("Badge", opened.TemplateName);
+            ICard openedCard = opened.Cards.Single();
+            Assert.Equal(CardOrientation.Portrait, openedCard.Orientation);
+            Assert.Equal(CardNumberOfSides.Dual, openedCard.CardNumberOfSides);
+            Assert.Equal(DataFieldType.Text, opened.DataFieldManager["Last Name"].FieldType);
+            Assert.IsType<FieldNum64>(opened.DataFieldManager["Badge No"]);
+
+            ITemplateObjectVisual[] front = openedCard.FrontSide.TemplateObjects.ToArray();
+            TemplateObjectText openedText = front.OfType<TemplateObjectText>().Single();
+            Assert.Equal("Last Name", openedText.FieldName);
+            Assert.Equal("Courier New", openedText.FontName);
+            Assert.Equal(new Rectangle(40, 60, 500, 80), openedText.BoundingRect);
+            TemplateObjectImage openedLogo = front.OfType<TemplateObjectImage>().Single();
+            Assert.Equal(new Size(16, 8), openedLogo.Image.Size);
+            Assert.Equal(ImageRotation.Rotate90, openedLogo.Rotation);
+            TemplateObjectLine openedLine = front.OfType<TemplateObjectLine>().Single();
+            Assert.Equal(new Point(10, 500), openedLine.StartPoint);
+            Assert.Equal(new Point(900, 520), openedLine.EndPoint);
+            Assert.Equal(Color.Red.ToArgb(), front.OfType<TemplateObjectRectangle>().Single().FillColor.ToArgb());
+
+            Assert.Equal(PanelType.K_PANEL, openedCard.BackSide.Panels[0].PanelType);
+            TemplateObjectBarcode openedBarcode = openedCard.BackSide.TemplateObjects.OfType<TemplateObjectBarcode>().Single();
+            Assert.Equal(BarcodeHelper.BarcodeType.Code128, openedBarcode.Type);
+            Assert.Equal(new[] { "Badge No" }, openedBarcode.DataFieldNames);
+            Assert.True(openedCard.HasMagstripe);
+            Assert.Equal(new[] { "Badge No" }, openedCard.MagstripeObject.Track2DataFieldNames);
+        }
+    }
+}
