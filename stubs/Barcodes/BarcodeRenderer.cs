@@ -10,11 +10,14 @@ namespace Barcodes
     {
         /// <summary>
         /// Encodes the text with no quiet zone; ZXing's WriterException reports text it cannot encode.
+        /// No text gives a blank symbol (one empty module) rather than an error.
         /// </summary>
         internal static BitMatrix Encode(string text, BarcodeFormat format, IDictionary<EncodeHintType, object> hints)
         {
+            if (string.IsNullOrEmpty(text))
+                return new BitMatrix(1, 1);
             hints[EncodeHintType.MARGIN] = 0;
-            return new MultiFormatWriter().encode(text ?? string.Empty, format, 0, 0, hints);
+            return new MultiFormatWriter().encode(text, format, 0, 0, hints);
         }
 
         /// <summary>
