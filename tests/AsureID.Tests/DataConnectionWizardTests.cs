@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.CardData;
@@ -29,14 +30,31 @@ namespace AsureID.Tests
             try
             {
                 DA.Database.PreOpen();
-                Assembly program = Assembly.Load("DataConnectionWizard");
-                using (Form wizard = (Form)Activator.CreateInstance(program.GetType("ELBETO.AsureID.DataConnectionWizard.XtraDMWizard")))
+                // Finish ends the thread's message loops (Application.Exit), so the wizard runs on
+                // a thread of its own.
+                Exception failure = null;
+                var thread = new Thread(() =>
                 {
-                    wizard.Show();
-                    // Welcome, database type (the trial offers the built-in database only), finish.
-                    for (int page = 0; page < 3; page++)
-                        ((IButtonControl)wizard.AcceptButton).PerformClick();
-                }
+                    try
+                    {
+                        Assembly program = Assembly.Load("DataConnectionWizard");
+                        using (Form wizard = (Form)Activator.CreateInstance(program.GetType("ELBETO.AsureID.DataConnectionWizard.XtraDMWizard")))
+                        {
+                            wizard.Show();
+                            // Welcome, database type (the trial offers the built-in database only), finish.
+                            for (int page = 0; page < 3; page++)
+                                ((IButtonControl)wizard.AcceptButton).PerformClick();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                thread.Join();
+                Assert.Null(failure);
                 DataSource native = DA.CreateNativeDataSource();
                 Assert.Equal(DataSource.ProviderTypeEnum.Jet, native.ProviderType);
                 Assert.EndsWith("AsureID.mdb", native.DataSourceName);
