@@ -16,6 +16,7 @@ namespace ELBETO.RibbonApp
         private static SplashForm s_splashForm;
         private static bool s_formClosed;
         private static float s_fadeInOpacityIncrement;
+        private static readonly System.Threading.ManualResetEvent s_shown = new System.Threading.ManualResetEvent(false);
         #endregion
 
         #region Internal Methods
@@ -23,16 +24,23 @@ namespace ELBETO.RibbonApp
         {
             // Stored statically before the thread starts, since ShowForm takes no parameters.
             s_options = options;
+            // On Mono, libgdiplus ties a font to the thread that first draws with it; the shared
+            // default font is measured here so the startup form's thread owns it, not the splash's.
+            System.Windows.Forms.TextRenderer.MeasureText("A", System.Windows.Forms.Control.DefaultFont);
 
             // The splash form runs its own message loop on a separate thread, so it keeps painting
             // and fading while the calling thread builds the startup form. As a background thread,
             // it never keeps the process alive.
             new System.Threading.Thread(ShowForm) { IsBackground = true }.Start();
+            // Mono draws text through pango, which two threads may not use at once: the caller
+            // waits until the splash has laid out and shown, after which it only paints its image.
+            s_shown.WaitOne(5000);
         }
 
         private static void ShowForm()
         {
             s_splashForm = new SplashForm(s_options);
+            s_splashForm.Shown += delegate { s_shown.Set(); };
 
             // If CloseSplashScreen ran before this form had a handle, it only set this flag, and
             // the loop is not started at all.

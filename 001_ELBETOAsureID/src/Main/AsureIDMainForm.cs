@@ -32,7 +32,8 @@ using ELBETO.RibbonApp;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Options;
 

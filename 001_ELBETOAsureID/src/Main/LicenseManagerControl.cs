@@ -2,7 +2,7 @@ using System;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Properties;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Core.Common;
 using ELBETO.AsureID.Properties;
@@ -353,7 +353,7 @@ namespace ELBETO.AsureID.Options
             {
                 // Removes the saved entry right away, without waiting for OK. The fields below are
                 // then reset to the same state as a first start.
-                Settings.Remove("LaunchApplication");
+                Common.Settings.Remove("LaunchApplication");
 
                 this.txtApplicationIconLocation.Text = string.Empty;
                 this.txtApplicationLocation.Text = string.Empty;

@@ -176,6 +176,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl Ribbon { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
         public bool AllowFormGlass { get; set; }
+        public bool AutoHideRibbon { get; set; }
         public bool AllowMdiBar { get; set; }
         public RibbonVisibility RibbonVisibility { get; set; }
 

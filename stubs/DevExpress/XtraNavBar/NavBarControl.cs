@@ -238,7 +238,7 @@ namespace DevExpress.XtraNavBar
             Groups = new NavGroupCollection(this);
             Items = new NavItemCollection(this);
             AvailableNavBarViews = new NavBarViewCollection();
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.SupportsTransparentBackColor, true);
             AutoScroll = true;
             RegisterAvailableNavBarViews();
         }
