@@ -28,9 +28,9 @@ namespace AsureID.Tests
 
         public LicenseTrialFixture()
         {
-            // As the program starts: the native database open before the licence check.
+            // The licence check reads its settings from the native database's Config table.
             NativeDatabase.EnsureReady();
-            DA.Database.Open();
+            DA.Database.PreOpen();
             Directory.CreateDirectory(Folder);
             _dataPath = (string)DataPath.GetValue(null);
             DataPath.SetValue(null, Folder);
