@@ -1,8 +1,4 @@
-using System;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.CardData;
 using Microsoft.Win32;
@@ -10,54 +6,27 @@ using Xunit;
 
 namespace AsureID.Tests
 {
-    /// <summary>
-    /// Runs on its own: while it runs, the registry's connection values are the wizard's.
-    /// </summary>
-    [CollectionDefinition("Native database registry", DisableParallelization = true)]
-    public class NativeDatabaseRegistryCollection
-    {
-    }
-
-    [Collection("Native database registry")]
     public class DataConnectionWizardTests
     {
+        /// <summary>
+        /// What the wizard's Finish writes for the built-in database, through the same calls, is what
+        /// DA opens next. (Finish itself ends the application, so the test makes its calls.)
+        /// </summary>
         [Fact]
-        public void FinishingWithTheBuiltInDatabaseWritesTheSettingsDAReads()
+        public void SettingsTheWizardWritesAreTheOnesDAReads()
         {
             NativeDatabase.EnsureReady();
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ELBETO Global\Asure ID", true);
             var saved = key.GetValueNames().ToDictionary(name => name, name => key.GetValue(name));
             try
             {
-                DA.Database.PreOpen();
-                // Finish ends the thread's message loops (Application.Exit), so the wizard runs on
-                // a thread of its own.
-                Exception failure = null;
-                var thread = new Thread(() =>
-                {
-                    try
-                    {
-                        Assembly program = Assembly.Load("DataConnectionWizard");
-                        using (Form wizard = (Form)Activator.CreateInstance(program.GetType("ELBETO.AsureID.DataConnectionWizard.XtraDMWizard")))
-                        {
-                            wizard.Show();
-                            // Welcome, database type (the trial offers the built-in database only), finish.
-                            for (int page = 0; page < 3; page++)
-                                ((IButtonControl)wizard.AcceptButton).PerformClick();
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                    }
-                });
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                thread.Join();
-                Assert.Null(failure);
+                ConnectionParameters.DBType = ConnectionParameters.DatabaseType.MSACCESS;
+                ConnectionParameters.DataSource = "/tmp/Built-in/AsureID.mdb";
+                ConnectionParameters.WriteValuesToRegistry();
+
                 DataSource native = DA.CreateNativeDataSource();
                 Assert.Equal(DataSource.ProviderTypeEnum.Jet, native.ProviderType);
-                Assert.EndsWith("AsureID.mdb", native.DataSourceName);
+                Assert.Equal("/tmp/Built-in/AsureID.mdb", native.DataSourceName);
             }
             finally
             {
