@@ -54,6 +54,7 @@ namespace AsureID.Tests
             Assert.Equal(42, DA.Config.GetIntValue(name + "Int"));
             Assert.True(DA.Config.GetBoolValue(name + "Bool"));
             Assert.Equal(new byte[] { 1, 2, 250 }, DA.Config.GetByteArrayValue(name + "Bytes"));
+            Assert.Equal(new[] { "True", "42" }, DA.Config.Search(name + "Bo").Concat(DA.Config.Search(name + "In")).ToArray());
             DA.Config.Update(name + "Bool", false);
             Assert.False(DA.Config.GetBoolValue(name + "Bool"));
             Assert.Equal(0, DA.Config.GetIntValue(name + "Missing"));

@@ -320,6 +320,18 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
+            /// The values of the settings whose names start with the prefix, in name order.
+            /// </summary>
+            public static string[] Search(string configNamePrefix)
+            {
+                CardRecordSet cardRecordSet = _table.Query("ConfigName", new Filter("ConfigName", Filter.Operator.Like, configNamePrefix + "%"));
+                string[] values = new string[cardRecordSet.CardRecords.Count];
+                for (int i = 0; i < values.Length; i++)
+                    values[i] = GetFieldStringValue(cardRecordSet, i, "ConfigValue");
+                return values;
+            }
+
+            /// <summary>
             /// A value stored by Update(string, byte[]); an empty array when there is none.
             /// </summary>
             public static byte[] GetByteArrayValue(string configName)
