@@ -99,6 +99,8 @@ namespace Garderio.AsureID.ExportWizard
                 XtraMessageBox.Show(Resources.ErrorNoTemplatesFound, Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // The wizard reads its own copy of the template's records.
+            new CardDatabase(_cardTemplate).Open();
             foreach (ITemplateField field in _cardTemplate.DataFieldManager)
             {
                 if (!field.IsInternal)
@@ -232,9 +234,10 @@ namespace Garderio.AsureID.ExportWizard
 
             if (IsArchive)
             {
+                // The rows go from the record set read last, which is then written back.
                 foreach (CardRecord record in records)
                     record.AsCardRecord.CardRow.Delete();
-                database.UpdateRecords();
+                database.UpdateRecords(false);
             }
         }
 
