@@ -37,4 +37,9 @@ cat > "$KEY_DIR/values.xml" <<XML
 <value name="DatabasePassword" type="string">$DB_PASSWORD</value>
 </values>
 XML
+# The program data folder (CommonApplicationData is /usr/share on Mono) with the settings file an
+# installation starts with; the trial keeps its install date there.
+DATA_DIR="/usr/share/ELBETO Global/Asure ID"
+mkdir -p "$DATA_DIR"
+[ -f "$DATA_DIR/Settings.xml" ] || echo '<Settings />' > "$DATA_DIR/Settings.xml"
 echo "database: $DB_NAME on 127.0.0.1:3306 ready"
