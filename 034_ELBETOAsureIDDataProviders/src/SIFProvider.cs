@@ -7,7 +7,7 @@ using System.Data.Common;
 namespace ELBETO.AsureID.Data.Providers
 {
 	[AsureIDDataProvider("2C1298AE-8081-4c94-83E2-6E18413B2C35", DisplayName="AsureID SIF Provider", Description="AsureID Data Provider for SIF")]
-	public class SIFProvider : ELBETO.AsureID.Data.BaseProvider
+	public class SIFProvider : ELBETO.AsureID.Data.Providers.BaseProvider
 	{
         public SIFProvider()
 		{
@@ -23,7 +23,7 @@ namespace ELBETO.AsureID.Data.Providers
             return new SIFQueryContext();
         }
 
-        protected override ELBETO.AsureID.Data.ProviderConfig BuildProviderConfig()
+        protected override ELBETO.AsureID.Data.Providers.ProviderConfig BuildProviderConfig()
         {
             return new SIFProviderConfig();
         }
@@ -53,7 +53,7 @@ namespace ELBETO.AsureID.Data.Providers
             return new System.Data.SqlClient.SqlCommandBuilder();
         }
 
-        protected override ELBETO.AsureID.Data.BaseAdapter BuildAdapter()
+        protected override ELBETO.AsureID.Data.Providers.BaseAdapter BuildAdapter()
         {
             return new SIFAdapter();
         }
