@@ -246,6 +246,10 @@ namespace ELBETO.AsureID.Printing
             Graphics bitmapContext = Graphics.FromImage(toReturn);
             bitmapContext.PageUnit = GraphicsUnit.Document;
             bitmapContext.PageScale = PrintResZoom * _printerResolution / ScreenResolution;
+            // Mono's libgdiplus keeps PageScale but does not draw with it: the same scale is put
+            // in the world transform there.
+            if (Type.GetType("Mono.Runtime") != null)
+                bitmapContext.ScaleTransform(bitmapContext.PageScale, bitmapContext.PageScale);
             // Clipping is set before the white fill, so rounded corners stay transparent.
             bitmapContext.SetClip(GetCardClipPath());
             bitmapContext.FillRectangle(Brushes.White, new Rectangle(Point.Empty, _pageSize));
