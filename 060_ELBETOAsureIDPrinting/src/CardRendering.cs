@@ -246,10 +246,15 @@ namespace ELBETO.AsureID.Printing
             Graphics bitmapContext = Graphics.FromImage(toReturn);
             bitmapContext.PageUnit = GraphicsUnit.Document;
             bitmapContext.PageScale = PrintResZoom * _printerResolution / ScreenResolution;
-            // Mono's libgdiplus keeps PageScale but does not draw with it: the same scale is put
-            // in the world transform there.
+            // Mono's libgdiplus keeps PageScale but does not draw with it, and draws images with
+            // attributes in pixels: there the same scale is drawn as pixels, one document unit
+            // being PrintResZoom * resolution / 300 pixels.
             if (Type.GetType("Mono.Runtime") != null)
+            {
+                bitmapContext.PageUnit = GraphicsUnit.Pixel;
+                bitmapContext.PageScale = PrintResZoom * _printerResolution / 300F;
                 bitmapContext.ScaleTransform(bitmapContext.PageScale, bitmapContext.PageScale);
+            }
             // Clipping is set before the white fill, so rounded corners stay transparent.
             bitmapContext.SetClip(GetCardClipPath());
             bitmapContext.FillRectangle(Brushes.White, new Rectangle(Point.Empty, _pageSize));

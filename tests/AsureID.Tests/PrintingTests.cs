@@ -1,9 +1,14 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Microsoft.Win32;
+using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Printing;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
+using ELBETO.AsureID.Template.Objects;
 using ELBETO.Laser.Synchronizer;
 using Xunit;
 
@@ -14,6 +19,66 @@ namespace AsureID.Tests
     /// </summary>
     public class PrintingTests
     {
+        /// <summary>
+        /// A one-sided CR80 template with a photo field whose record value is a red picture.
+        /// </summary>
+        private static CardTemplate PhotoCard(out TemplateObjectImage photo)
+        {
+            // As the program starts: the native database open (rendering reads its options).
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            CardTemplate template = new CardTemplate();
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            CardTemplate.CardPanel panel = new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL);
+            card.FrontSide.Panels.Add(panel);
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Image, "Photo");
+            photo = new TemplateObjectImage(template.DataFieldManager, "Photo", DataFieldType.Image);
+            photo.Position = new Point(600, 150);
+            photo.Size = new Size(300, 400);
+            using (Bitmap red = new Bitmap(30, 40))
+            using (MemoryStream png = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+                red.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                photo.Field.Value = png.ToArray();
+            }
+            panel.Add(photo);
+            return template;
+        }
+
+        private static int RedPixels(Bitmap bitmap, Rectangle area, bool inside)
+        {
+            int count = 0;
+            for (int y = 0; y < bitmap.Height; y++)
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    Color c = bitmap.GetPixel(x, y);
+                    if (area.Contains(x, y) == inside && c.R > 200 && c.G < 60 && c.B < 60)
+                        count++;
+                }
+            return count;
+        }
+
+        [Fact]
+        public void RenderedCardSideHoldsTheRecordValueInTheTemplatesPlace()
+        {
+            TemplateObjectImage photo;
+            CardTemplate template = PhotoCard(out photo);
+            ICardSide front = template.Cards[0].FrontSide;
+
+            // Rendered at printer resolution one document unit is one pixel, so the photo's
+            // bounds are its pixels.
+            using (Bitmap side = new CardRendering(front).RenderToImage(CardMode.Print))
+            {
+                Assert.Equal(front.CardSize, side.Size);
+                Assert.True(RedPixels(side, photo.BoundingRect, true) > photo.BoundingRect.Width * photo.BoundingRect.Height / 2);
+                Rectangle margin = photo.BoundingRect;
+                margin.Inflate(2, 2);
+                Assert.Equal(0, RedPixels(side, margin, false));
+            }
+        }
+
         [Fact]
         public void PrinterLookupFindsOnlyQueuesThatExistAndTheDefaultIsOneOfThem()
         {
