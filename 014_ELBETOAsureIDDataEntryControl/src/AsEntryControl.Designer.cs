@@ -95,6 +95,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.gridView1.CustomDrawCell += new DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventHandler(this.gridView1_CustomDrawCell);
 			this.gridView1.RowStyle += new DevExpress.XtraGrid.Views.Grid.RowStyleEventHandler(this.View_RowStyle);
 			this.gridView1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gridView_MouseDown);
+			this.gridView1.StartSorting += new System.EventHandler(this.gridView1_StartSorting);
 			this.gridView1.ShowingEditor += new System.ComponentModel.CancelEventHandler(this.View_ShowingEditor);
 			this.gridView1.ShownEditor += new System.EventHandler(this.View_ShownEditor);
 			this.gridView1.ShowCustomizationForm += new System.EventHandler(this.gridView1_ShowCustomizationForm);

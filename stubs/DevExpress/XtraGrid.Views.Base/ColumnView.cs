@@ -88,6 +88,8 @@ namespace DevExpress.XtraGrid.Views.Base
     /// Rows of the data source under handles 0..RowCount-1 (in the view's sort and filter order);
     /// the focused row, the selection, cell values and edits, all written back to the source.
     /// </summary>
+    public enum RowVisibleState { Hidden, Visible, Partially }
+
     public abstract class ColumnView : BaseView
     {
         public const int InvalidRowHandle = GridControl.InvalidRowHandle;
@@ -182,7 +184,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsNewItemRow(int rowHandle) => false;
         public bool IsFirstRow => m_focusedRowHandle == 0;
         public bool IsLastRow => m_focusedRowHandle == m_rows.Count - 1;
-        public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle);
+        public RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) ? RowVisibleState.Visible : RowVisibleState.Hidden;
         public int GetVisibleIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
         public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : InvalidRowHandle;
         public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < m_rows.Count ? visibleIndex + 1 : InvalidRowHandle;
@@ -500,7 +502,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnsFilter() { foreach (var c in Columns) c.FilterInfo = new ColumnFilterInfo(); ActiveFilterString = string.Empty; }
 
         internal void ColumnFiltersChanged() { ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
-        internal void SortChanged() { ApplyFilterAndSort(); }
+        /// <summary>Raised before the rows are sorted anew.</summary>
+        public event EventHandler StartSorting;
+        internal void SortChanged() { StartSorting?.Invoke(this, EventArgs.Empty); ApplyFilterAndSort(); }
 
         /// <summary>The filter as a DataView row filter: the active filter and each column's filter, joined by AND.</summary>
         internal string RowFilterExpression()

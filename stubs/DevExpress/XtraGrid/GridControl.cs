@@ -51,6 +51,8 @@ namespace DevExpress.XtraGrid
                 BackgroundColor = SystemColors.Window, BorderStyle = BorderStyle.None
             };
             Controls.Add(Table);
+            EmbeddedNavigator = new DevExpress.XtraEditors.ControlNavigator { Dock = DockStyle.Bottom, Visible = false, DoAction = NavigatorAction };
+            Controls.Add(EmbeddedNavigator);
             // the table fills the control: its mouse and key events are the grid's
             Table.Click += (s, e) => OnClick(e);
             Table.DoubleClick += (s, e) => OnDoubleClick(e);
@@ -66,12 +68,35 @@ namespace DevExpress.XtraGrid
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         public DevExpress.XtraEditors.Repository.PersistentRepository ExternalRepository { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
-        public bool UseEmbeddedNavigator { get; set; }
+        private bool m_useEmbeddedNavigator;
+        /// <summary>Shows the navigator strip under the rows.</summary>
+        public bool UseEmbeddedNavigator
+        {
+            get { return m_useEmbeddedNavigator; }
+            set { m_useEmbeddedNavigator = value; EmbeddedNavigator.Visible = value; if (value) EmbeddedNavigator.UpdateButtons(); }
+        }
         public bool ShowOnlyPredefinedDetails { get; set; }
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public BaseView DefaultView => m_mainView;
         public BaseView FocusedView { get { return m_mainView; } set { if (value != null) MainView = value; } }
-        public object EmbeddedNavigator { get; } = new object();
+        public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; private set; }
+
+        /// <summary>What an unhandled navigator click does to the main view's rows.</summary>
+        private void NavigatorAction(DevExpress.XtraEditors.NavigatorButtonType type)
+        {
+            var view = m_mainView as ColumnView;
+            if (view == null)
+                return;
+            switch (type)
+            {
+                case DevExpress.XtraEditors.NavigatorButtonType.First: view.MoveFirst(); break;
+                case DevExpress.XtraEditors.NavigatorButtonType.Prev: view.MovePrev(); break;
+                case DevExpress.XtraEditors.NavigatorButtonType.Next: view.MoveNext(); break;
+                case DevExpress.XtraEditors.NavigatorButtonType.Last: view.MoveLast(); break;
+                case DevExpress.XtraEditors.NavigatorButtonType.Append: view.AddNewRow(); break;
+                case DevExpress.XtraEditors.NavigatorButtonType.Remove: view.DeleteSelectedRows(); break;
+            }
+        }
         public ViewRepositoryCollection Views => ViewCollection;
         public object MenuManager { get; set; }
         public bool IsPrintingAvailable => true;
