@@ -23,7 +23,7 @@ namespace ELBETO.AsureID.ReportsControl
 		private const int TEMPLATE_DATA_FIELD_COLUMN_MAX = 7;
 
 		/// <summary>
-		/// Access quotes identifiers with brackets and SQL Server with double quotes. Any other
+		/// Access quotes identifiers with brackets, SQL Server with double quotes and MySQL with backticks. Any other
 		/// provider falls back to brackets.
 		/// </summary>
 		internal static char[] QuoteChar
@@ -39,6 +39,10 @@ namespace ELBETO.AsureID.ReportsControl
 					case CardData.DataSource.ProviderTypeEnum.SQLServer:
 						{
 							return new char[] { '\"', '\"' };
+						}
+					case CardData.DataSource.ProviderTypeEnum.MySQL:
+						{
+							return new char[] { '`', '`' };
 						}
 
 					default:

@@ -285,6 +285,14 @@ namespace ELBETO.AsureID.AppData
                 return Update(configName, configValue.ToString());
             }
 
+            /// <summary>
+            /// Stores an enum by its member name, so it reads back with Enum.Parse.
+            /// </summary>
+            public static bool Update(string configName, Enum configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
             public static bool Update(string configName, byte[] configValue)
             {
                 return Update(configName, configValue == null ? string.Empty : Convert.ToBase64String(configValue));
@@ -956,6 +964,19 @@ namespace ELBETO.AsureID.AppData
                 {
                     { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
                 });
+            }
+
+            public static bool Update(AppData.Report report)
+            {
+                return _table.Update(report.ReportID, new Dictionary<string, object>
+                {
+                    { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
+                });
+            }
+
+            public static bool Delete(long reportID)
+            {
+                return _table.Delete("ReportID", reportID);
             }
         }
 

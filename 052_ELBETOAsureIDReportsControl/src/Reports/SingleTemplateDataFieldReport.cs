@@ -5,7 +5,6 @@ namespace ELBETO.AsureID.ReportsControl.Reports
 
 	using DevExpress.XtraEditors.Repository;
 
-	using ELBETO.AsureID.Configuration;
 	using ELBETO.AsureID.Template;
 	using ELBETO.AsureID.Template.DataField;
 
