@@ -329,7 +329,7 @@ namespace ELBETO.AsureID.Reports
             {
                 // ReportInfo holds XML for a ReportInfo object. Only its ReportType is used, to
                 // pick the button icon.
-                using (MemoryStream memoryStream = new MemoryStream(report.ReportInfo))
+                using (MemoryStream memoryStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(report.ReportInfo)))
                 using (XmlReader reader = XmlReader.Create(memoryStream))
                 {
                     XmlSerializer deSerializer = new XmlSerializer(typeof(AsureID.ReportsControl.ReportInfo));
