@@ -212,3 +212,7 @@ INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('TrialDays', '
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,
   `LaserAuth`, `ProgramOptionsAuth`, `ReportsAuth`, `UserConfigAuth`, `DataEntryAuthLevel`, `iClassSeAuthLevel`)
 VALUES ('admin', 'Administrator', '', 0, 1, 1, 1, 1, 1, 1, 1, 1);
+
+-- The user list report (052) shows who created and last changed each user.
+ALTER TABLE `User` ADD COLUMN IF NOT EXISTS `CreateBy` VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS `CreateDateTime` DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS `ModifyBy` VARCHAR(100) NULL, ADD COLUMN IF NOT EXISTS `ModifyDateTime` DATETIME NULL;

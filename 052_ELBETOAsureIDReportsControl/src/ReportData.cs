@@ -434,7 +434,7 @@ namespace ELBETO.AsureID.ReportsControl
 				dt.Columns["Name"].Caption = Properties.Resources.UserColumnName;
 				dt.Columns["UseWindowsAuthentication"].Caption = Properties.Resources.UserColumnUseWindowsAuthentication;
 				dt.Columns["CardDesignAuth"].Caption = Properties.Resources.UserColumnCardDesignAuth;
-				dt.Columns["DataEntryAuth"].Caption = Properties.Resources.UserColumnDataEntryAuth;
+				dt.Columns["DataEntryAuthLevel"].Caption = Properties.Resources.UserColumnDataEntryAuth;
 				dt.Columns["CardPrintingAuth"].Caption = Properties.Resources.UserColumnPrintingAuth;
 				dt.Columns["UserConfigAuth"].Caption = Properties.Resources.UserColumnUserConfigAuth;
 				dt.Columns["ReportsAuth"].Caption = Properties.Resources.UserColumnReportsAuth;

@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.ReportsControl;
+using ELBETO.AsureID.ReportsControl.Reports;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>
+    /// The reports (052) on the MariaDB native database: their DataSets, the grid's export and custom reports.
+    /// </summary>
+    public class ReportsTests
+    {
+        private readonly string _unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public ReportsTests()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+        }
+
+        private static bool Holds(DataSet dataSet, string keyValue)
+        {
+            return dataSet.Tables["ActivityLog"].Rows.Cast<DataRow>().Any(r => (string)r["KeyValue"] == keyValue);
+        }
+
+        [Fact]
+        public void ActivityReportsSplitTheLogByActivityCode()
+        {
+            Assert.True(DA.ActivityLog.Add("Rpt" + _unique, 1, "ID", "login" + _unique, ActivityLog.ActivityType.Login));
+            Assert.True(DA.ActivityLog.Add("Rpt" + _unique, 2, "ID", "printed" + _unique, ActivityLog.ActivityType.CardPrinted));
+            string errorMsg;
+
+            DataSet logins = new UserLoginReport().GenerateReport(out errorMsg);
+            Assert.True(Holds(logins, "login" + _unique));
+            Assert.False(Holds(logins, "printed" + _unique));
+
+            DataSet prints = new PrintHistoryReport().GenerateReport(out errorMsg);
+            Assert.True(Holds(prints, "printed" + _unique));
+            Assert.False(Holds(prints, "login" + _unique));
+
+            DataSet activity = new UserActivityReport().GenerateReport(out errorMsg);
+            Assert.True(Holds(activity, "printed" + _unique));
+            Assert.False(Holds(activity, "login" + _unique));
+        }
+
+        [Fact]
+        public void GridExportsTheReportRowsToCsv()
+        {
+            Assert.True(DA.ActivityLog.Add("Csv" + _unique, 3, "ID", "csv" + _unique, ActivityLog.ActivityType.CardPrinted));
+            string path = Path.Combine(Path.GetTempPath(), "report" + _unique + ".csv");
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.DataEntryRecordPrintHistory);
+                Assert.True(Holds(grid.ReportDataSet, "csv" + _unique));
+                grid.ExportReport(ReportExportType.Csv, path);
+            }
+            string text = File.ReadAllText(path);
+            File.Delete(path);
+            Assert.Contains("Csv" + _unique, text);
+            Assert.Contains("csv" + _unique, text);
+        }
+
+        [Fact]
+        public void CustomReportSurvivesSaveRenameAndReload()
+        {
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.UserList);
+                grid.SaveCustomReport("Pub" + _unique, CustomReportAccessLevel.Public);
+                grid.RenameCustomReport("Pub" + _unique, "Ren" + _unique);
+            }
+            Assert.DoesNotContain(DA.Report.GetPublicList(), r => r.Name == "Pub" + _unique);
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.LoadCustomReport("Ren" + _unique);
+                Assert.Contains(grid.ReportDataSet.Tables["User"].Rows.Cast<DataRow>(), r => (string)r["UserID"] == "admin");
+            }
+            Assert.True(DA.Report.Delete(DA.Report.GetPublicList().Single(r => r.Name == "Ren" + _unique).ReportID));
+        }
+    }
+}
