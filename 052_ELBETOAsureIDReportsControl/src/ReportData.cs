@@ -408,7 +408,7 @@ namespace ELBETO.AsureID.ReportsControl
 					QuoteColumnName("CardSide"),
 					QuoteColumnName("CardSize"),
 					QuoteColumnName("CardTechnology"),
-					QuoteColumnName("Name"),
+					QuoteColumnName("DataViewName"),
 					QuoteColumnName("CreateDateTime"),
 					QuoteColumnName("CreateBy"),
 					QuoteColumnName("ModifyDateTime"),
