@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.ReportsControl;
 using ELBETO.AsureID.ReportsControl.Reports;
 using Xunit;
@@ -84,6 +86,37 @@ namespace AsureID.Tests
                 Assert.Contains(grid.ReportDataSet.Tables["User"].Rows.Cast<DataRow>(), r => (string)r["UserID"] == "admin");
             }
             Assert.True(DA.Report.Delete(DA.Report.GetPublicList().Single(r => r.Name == "Ren" + _unique).ReportID));
+        }
+
+        [Fact]
+        public void VoidedRecordsReportShowsOnlyVoidedRecords()
+        {
+            string name = "RptTemplate" + _unique;
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Boolean, "Voided");
+            template.Save();
+            string error;
+            new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, Voided) VALUES ('V1', 1), ('K2', 0)", connection).ExecuteNonQuery();
+            }
+            string path = Path.Combine(Path.GetTempPath(), name + ".csv");
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.DataEntryVoided, name);
+                Assert.Equal(2, grid.ReportDataSet.Tables[0].Rows.Count);
+                grid.ExportReport(ReportExportType.Csv, path);
+            }
+            string text = File.ReadAllText(path);
+            File.Delete(path);
+            Assert.Contains("V1", text);
+            Assert.DoesNotContain("K2", text);
         }
     }
 }
