@@ -7,7 +7,9 @@ namespace ELBETO.ImageCapture
     {
         Success = 0,
         UserCancelled = 1,
-        Failure = 2
-        
+        Failure = 2,
+        Pending = 3,
+        CaptureCompleted = Success,
+        IMAGE_CAPT_SUCCESS = Success
     }
 }

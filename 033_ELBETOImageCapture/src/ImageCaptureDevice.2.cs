@@ -23,7 +23,15 @@ namespace ELBETO.ImageCapture
         INK,
         VFW, 
         DirectShow,
-        Lumidigm
+        Lumidigm,
+        GenericSignature,
+        WacomSignature,
+        Twain = TWAIN,
+        Topaz = TOPAZ,
+        TopazPad = TOPAZ,
+        InkTab = INK,
+        InkPad = INK,
+        WebCam = DirectShow
     }
 
     #region ImageCaptureDeviceInfo

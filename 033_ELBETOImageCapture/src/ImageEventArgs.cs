@@ -3,15 +3,6 @@ using System.Drawing;
 
 namespace ELBETO.ImageCapture
 {
-    public enum CaptureResult
-    {
-        Success,
-        Failure,
-        Pending
-    }
-
-    public delegate void ImageEventHandler(object sender, ImageEventArgs e);
-    
     /// <summary>
     /// The constructor always sets Result. TheImage stays null unless the sender assigns it.
     /// </summary>

@@ -6,7 +6,8 @@ namespace ELBETO.ImageCapture
     public enum TemplateType
         {
         ANSI378 = 0,
-        ISO_IEC_19794_2 = 1
+        ISO_IEC_19794_2 = 1,
+        Layered_ANSI = 2
         }
 
     /// <summary>

@@ -213,7 +213,7 @@ namespace ELBETO.ImageCapture
                 foreach (DeviceInfo scannerInfo in deviceInfos)
                     {
                     m_deviceList.Add(scannerInfo);
-                    Properties properties = scannerInfo.Properties;
+                    WIA.Properties properties = scannerInfo.Properties;
                     }
                 }
             }

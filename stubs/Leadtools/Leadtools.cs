@@ -32,10 +32,53 @@ namespace Leadtools
             get { return Image.GetPixelFormatSize(Bitmap.PixelFormat); }
         }
 
+        public int XResolution { get; set; }
+
+        public int YResolution { get; set; }
+
+        /// <summary>
+        /// The bitmap is always a GDI+ bitmap, so it is always compatible.
+        /// </summary>
+        public RasterGdiPlusIncompatibleReason TestGdiPlusCompatible(bool ignoreResolution)
+        {
+            return RasterGdiPlusIncompatibleReason.Compatible;
+        }
+
+        public System.Drawing.Imaging.PixelFormat NearestGdiPlusPixelFormat
+        {
+            get { return Bitmap.PixelFormat; }
+        }
+
+        public void MakeGdiPlusCompatible(System.Drawing.Imaging.PixelFormat pixelFormat, bool ignoreResolution)
+        {
+            if (pixelFormat != Bitmap.PixelFormat)
+            {
+                Bitmap old = Bitmap;
+                Bitmap = old.Clone(new Rectangle(0, 0, old.Width, old.Height), pixelFormat);
+                old.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A GDI+ copy of the image, with the resolution set when one is given.
+        /// </summary>
+        public Image ConvertToGdiPlusImage()
+        {
+            Bitmap copy = new Bitmap(Bitmap);
+            if (XResolution > 0 && YResolution > 0)
+                copy.SetResolution(XResolution, YResolution);
+            return copy;
+        }
+
         public void Dispose()
         {
             Bitmap.Dispose();
         }
+    }
+
+    public enum RasterGdiPlusIncompatibleReason
+    {
+        Compatible = 0
     }
 
     /// <summary>
