@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using DevExpress.XtraEditors;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using Leadtools;
 using Leadtools.ImageProcessing;

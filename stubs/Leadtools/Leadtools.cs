@@ -15,7 +15,17 @@ namespace Leadtools
             Bitmap = bitmap;
         }
 
-        public Bitmap Bitmap { get; private set; }
+        /// <summary>
+        /// Holds a 32-bit copy of the image, so disposing this leaves the caller's image alone.
+        /// </summary>
+        public RasterImage(Image image)
+        {
+            Bitmap = new Bitmap(image);
+            XResolution = (int)image.HorizontalResolution;
+            YResolution = (int)image.VerticalResolution;
+        }
+
+        public Bitmap Bitmap { get; internal set; }
 
         public int Width
         {
