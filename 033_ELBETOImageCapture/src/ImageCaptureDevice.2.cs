@@ -26,6 +26,7 @@ namespace ELBETO.ImageCapture
         Lumidigm,
         GenericSignature,
         WacomSignature,
+        File,
         Twain = TWAIN,
         Topaz = TOPAZ,
         TopazPad = TOPAZ,
