@@ -23,7 +23,16 @@ namespace ELBETO.ImageCapture
         INK,
         VFW, 
         DirectShow,
-        Lumidigm
+        Lumidigm,
+        GenericSignature,
+        WacomSignature,
+        File,
+        Twain = TWAIN,
+        Topaz = TOPAZ,
+        TopazPad = TOPAZ,
+        InkTab = INK,
+        InkPad = INK,
+        WebCam = DirectShow
     }
 
     #region ImageCaptureDeviceInfo
