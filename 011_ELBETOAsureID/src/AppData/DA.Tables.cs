@@ -285,6 +285,14 @@ namespace ELBETO.AsureID.AppData
                 return Update(configName, configValue.ToString());
             }
 
+            /// <summary>
+            /// Stores an enum by its member name, so it reads back with Enum.Parse.
+            /// </summary>
+            public static bool Update(string configName, Enum configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
             public static bool Update(string configName, byte[] configValue)
             {
                 return Update(configName, configValue == null ? string.Empty : Convert.ToBase64String(configValue));
@@ -317,6 +325,18 @@ namespace ELBETO.AsureID.AppData
             {
                 bool value;
                 return bool.TryParse(GetStringValue(configName), out value) && value;
+            }
+
+            /// <summary>
+            /// The values of the settings whose names start with the prefix, in name order.
+            /// </summary>
+            public static string[] Search(string configNamePrefix)
+            {
+                CardRecordSet cardRecordSet = _table.Query("ConfigName", new Filter("ConfigName", Filter.Operator.Like, configNamePrefix + "%"));
+                string[] values = new string[cardRecordSet.CardRecords.Count];
+                for (int i = 0; i < values.Length; i++)
+                    values[i] = GetFieldStringValue(cardRecordSet, i, "ConfigValue");
+                return values;
             }
 
             /// <summary>
@@ -944,6 +964,19 @@ namespace ELBETO.AsureID.AppData
                 {
                     { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
                 });
+            }
+
+            public static bool Update(AppData.Report report)
+            {
+                return _table.Update(report.ReportID, new Dictionary<string, object>
+                {
+                    { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
+                });
+            }
+
+            public static bool Delete(long reportID)
+            {
+                return _table.Delete("ReportID", reportID);
             }
         }
 
