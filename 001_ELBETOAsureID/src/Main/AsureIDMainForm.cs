@@ -756,6 +756,8 @@ namespace ELBETO.AsureID.Main
             // If it is the Asure ID, do the Skin Initiailization
             string skinName = Config.GetStringValue( "SkinName" );
             UserLookAndFeel.Default.SkinName = String.IsNullOrEmpty( skinName ) ? DEFAULT_SKIN_NAME : skinName;
+            // The placement OnFormClosing saved.
+            RestoreFormPosition.GeometryFromString( Config.GetStringValue( "WindowGeometry" ), this );
             LoadCompanyLogo();
         }
 
