@@ -1,6 +1,7 @@
 using System;
 using ELBETO.AsureID.AppData;
 using static ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core.ConfigCard;
 using ELBETO.UniversalProgrammer.DataManager;

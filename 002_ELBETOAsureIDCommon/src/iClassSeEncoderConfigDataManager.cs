@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ELBETO.AsureID.AppData;
 using static ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.UniversalProgrammer.Base;
 
 namespace ELBETO.AsureID.Common

@@ -7,7 +7,8 @@ namespace ELBETO.ImageCapture
         {
         ANSI378 = 0,
         ISO_IEC_19794_2 = 1,
-        Layered_ANSI = 2
+        Layered_ANSI = 2,
+        ISO = ISO_IEC_19794_2
         }
 
     /// <summary>

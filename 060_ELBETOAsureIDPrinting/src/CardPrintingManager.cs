@@ -121,7 +121,13 @@ namespace ELBETO.AsureID.Printing
             Personalizing = 2,
             Cancelled = 3,
             Complete = 4,
-            Error = 5
+            Error = 5,
+            // Names Data Entry reads: a job starts when it is personalized; Printing and Canceling
+            // are never raised here.
+            Started = Personalizing,
+            Canceled = Cancelled,
+            Printing = 6,
+            Canceling = 7
         }
 
         public enum PersonalizingMessageType

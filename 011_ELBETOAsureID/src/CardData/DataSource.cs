@@ -381,6 +381,24 @@ namespace ELBETO.AsureID.CardData
         }
 
         /// <summary>
+        /// The name of the provider that serves this data source, or its engine's name where no
+        /// provider serves it here.
+        /// </summary>
+        [XmlIgnore]
+        public string ProviderName
+        {
+            get { return ProviderInfo != null ? ProviderInfo.DisplayName : ProviderType.ToString(); }
+        }
+
+        /// <summary>
+        /// Whether records of this data source can be written back.
+        /// </summary>
+        public bool IsDatabaseUpdateCapability()
+        {
+            return !IsReadOnly;
+        }
+
+        /// <summary>
         /// A new provider for this data source, set to its connection string.
         /// </summary>
         [XmlIgnore]

@@ -83,6 +83,7 @@ namespace ELBETO.AsureID.Common
         AssureIDLicenseLevel_StandardDEMO,
         AssureIDLicenseLevel_ProfessionalDEMO,
         AssureIDLicenseLevel_StandardEXPIREDDEMO,
+        ePROFESSIONAL_FIX,
 
         // Editions in rising order (compared with >= by DataSourceWizard and XtraDMWizard).
         Basic = 100,

@@ -122,7 +122,7 @@ namespace ELBETO.AsureID.Template.DataField
         MAGSTRIPE_TRACK_1 = MagStripe, MAGSTRIPE_TRACK_2_3 = MagStripe,
         Biometric = Biometrics, Fingerprint = Biometrics, FingerPrint = Biometrics,
         OEMFingerprint = Biometrics, EMPLOYEE_FINGERPRINT_1 = Biometrics,
-        NotDefined = Unknown, NoData = Unknown, Dummy = Unknown,
+        DynamicText = CompoundField, NotDefined = Unknown, NoData = Unknown, Dummy = Unknown,
 
     }
 }

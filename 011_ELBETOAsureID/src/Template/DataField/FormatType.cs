@@ -26,6 +26,13 @@ namespace ELBETO.AsureID.Template.DataField
 		/// <summary>
 		/// Specifies that the raw date should be converted to hexadecimal formatted value.
 		/// </summary>
-		HexNumber
+		HexNumber,
+
+		/// <summary>
+		/// Other names callers use for <see cref="HexNumber"/>.
+		/// </summary>
+		Hex = HexNumber,
+		HEX = HexNumber,
+		HexNumeric = HexNumber
 	}
 }

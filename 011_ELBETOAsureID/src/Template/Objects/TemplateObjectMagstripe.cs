@@ -67,7 +67,10 @@ namespace ELBETO.AsureID.Template.Objects
         /// <summary>
         /// Type is stored and cloned here but none of the checks below consult it.
         /// </summary>
-        public enum MagstripeType { ISO, NonISO, Custom };
+        /// <summary>
+        /// TRACKS is the name data entry checks the ISO tracks under.
+        /// </summary>
+        public enum MagstripeType { ISO, NonISO, Custom, TRACKS = ISO };
         private MagstripeType m_type = MagstripeType.ISO;
         public MagstripeType Type { get { return m_type; } set { m_type = value; } }
 

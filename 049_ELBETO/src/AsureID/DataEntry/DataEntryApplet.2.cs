@@ -617,7 +617,7 @@ namespace ELBETO.AsureID.DataEntry
                   foreach (object obj in dataEntryControl.CurrentTemplate.Cards[0].TemplateDataFieldList)
                   {
                      AsureID.Template.Objects.TemplateObjectDataContainer t1 = (AsureID.Template.Objects.TemplateObjectDataContainer)obj;
-                     if (t1.FieldType != AsureID.Data.DatabaseObjectType.DynamicText && t1.InternalDataField != null)
+                     if (t1.FieldType != AsureID.Template.DataField.DataFieldType.DynamicText && t1.InternalDataField != null)
                      {
                         if (!t1.InternalDataField.IsInternal)
                         {
@@ -630,7 +630,7 @@ namespace ELBETO.AsureID.DataEntry
                         {
                            foreach (AsureID.Template.Objects.TemplateObjectDataContainer field in ((AsureID.Template.Objects.TemplateObjectCompoundField)t1).CompoundFieldList)
                            {
-                              if (field.FieldType != AsureID.Data.DatabaseObjectType.DynamicText && field.InternalDataField != null)
+                              if (field.FieldType != AsureID.Template.DataField.DataFieldType.DynamicText && field.InternalDataField != null)
                               {
                                  if (!field.InternalDataField.IsInternal)
                                  {
