@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.ComponentModel;
 using ELBETO.AsureID.Common;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using DevExpress.Utils;
 using System.Resources;
 using ELBETO.AsureID.AppData;
@@ -825,14 +825,14 @@ namespace ELBETO.AsureID.UserConfig.Control
 		public void ChangeUserPassword()
 		{
 			int rowHandle = (this.gridControl1.FocusedView as ColumnView).FocusedRowHandle;
-			using (ChangePassword dlg = new ChangePassword())
+			using (ChangePasswordDialog dlg = new ChangePasswordDialog())
 			{
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					DataRowView dataRow = (DataRowView)this.gridControl1.FocusedView.GetRow(rowHandle);
 					string UserID = (string)dataRow.Row[User_ID];
 					string oldEncodedPassword = (string)dataRow.Row[Password];
-                    iClassSeAuthLevel authLevel = dataRow.Row["iCLASS SE"] == null || dataRow.Row["iCLASS SE"] == DBNull.Value ? iClassSeAuthLevel.None : (iClassSeAuthLevel)(long)dataRow.Row["iCLASS SE"];
+                    iClassSeAuthLevel authLevel = dataRow.Row["iCLASS SE"] == null || dataRow.Row["iCLASS SE"] == DBNull.Value ? iClassSeAuthLevel.NoAccess : (iClassSeAuthLevel)(long)dataRow.Row["iCLASS SE"];
 					dataRow.Row[Password] = AppData.DA.User.GetEncodedPassword(dlg.NewPassword);
 					if(!string.IsNullOrEmpty(oldEncodedPassword))
 					{

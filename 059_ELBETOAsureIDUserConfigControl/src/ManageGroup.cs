@@ -10,7 +10,8 @@ using System.Collections.Generic;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using ELBETO;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
+using Group = ELBETO.AsureID.AppData.DA.Group;
 using System.Text;
 
 namespace ELBETO.AsureID.UserConfig.Control

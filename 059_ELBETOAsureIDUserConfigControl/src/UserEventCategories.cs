@@ -6,6 +6,8 @@ namespace ELBETO.AsureID.UserConfig.Control
     public enum UserEventCategories
     {
         dataModified = 0,
-        DisableChangePassword = 1
+        DisableChangePassword = 1,
+        DataModified = dataModified,
+        SelectionAdvisory = DisableChangePassword
     }
 }

@@ -685,13 +685,9 @@ namespace ELBETO.AsureID.AppData
             /// <summary>
             /// The users that belong to the group.
             /// </summary>
-            public static List<AppData.User> GetUserFromByGroup(string groupID)
+            public static DataTable GetUserFromByGroup(string groupID)
             {
-                List<AppData.User> users = new List<AppData.User>();
-                CardRecordSet cardRecordSet = _userTable.Find("GroupID", groupID);
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    users.Add(new AppData.User(cardRecordSet, i));
-                return users;
+                return _userTable.Find("GroupID", groupID).CardDataSet.Tables[0];
             }
         }
 

@@ -71,7 +71,7 @@ namespace DevExpress.XtraGrid
         public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
         public BaseView DefaultView => m_mainView;
         public BaseView FocusedView { get { return m_mainView; } set { if (value != null) MainView = value; } }
-        public object EmbeddedNavigator { get; } = new object();
+        public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; } = new DevExpress.XtraEditors.ControlNavigator();
         public ViewRepositoryCollection Views => ViewCollection;
         public object MenuManager { get; set; }
         public bool IsPrintingAvailable => true;
