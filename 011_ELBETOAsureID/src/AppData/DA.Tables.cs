@@ -535,6 +535,7 @@ namespace ELBETO.AsureID.AppData
         private static readonly Dictionary<string, string> UserDisplayNames = new Dictionary<string, string>
         {
             { "UserID", "User ID" },
+            { "TemplateGroup", "Template Group" },
             { "UseWindowsAuthentication", "Use Windows Authentication" },
             { "CardDesignAuth", "Card Design" },
             { "CardPrintingAuth", "Card Printing" },
