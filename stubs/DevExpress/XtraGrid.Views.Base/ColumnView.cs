@@ -379,9 +379,9 @@ namespace DevExpress.XtraGrid.Views.Base
             int prev = m_focusedRowHandle;
             if (m_dataView != null)
             {
-                var row = m_dataView.Table.NewRow();
-                InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(m_rows.Count));
-                m_dataView.Table.Rows.Add(row);
+                // The new row stays pending (in edit) until UpdateCurrentRow ends its edit, so
+                // InitNewRow can fill columns that allow no null first.
+                m_dataView.AddNew();
             }
             else if (m_source is IBindingList)
             {
