@@ -256,8 +256,8 @@ namespace ELBETO.AsureID.Printing
             MoveToRecord();
 
             List<string>[] fieldNames = { magstripe.Track1DataFieldNames, magstripe.Track2DataFieldNames, magstripe.Track3DataFieldNames };
-            byte[][] startCommands = { settings.MagTrack1StartCmd, settings.MagTrack2StartCmd, settings.MagTrack3StartCmd };
-            byte[][] endCommands = { settings.MagTrack1EndCmd, settings.MagTrack2EndCmd, settings.MagTrack3EndCmd };
+            string[] startCommands = { settings.MagTrack1StartCmd, settings.MagTrack2StartCmd, settings.MagTrack3StartCmd };
+            string[] endCommands = { settings.MagTrack1EndCmd, settings.MagTrack2EndCmd, settings.MagTrack3EndCmd };
             using (Font font = new Font(FontFamily.GenericMonospace, 8))
             {
                 float y = 0;
@@ -266,16 +266,11 @@ namespace ELBETO.AsureID.Printing
                     string data = TrackData(fieldNames[track], card);
                     if (data.Length > 0)
                     {
-                        g.DrawString(Ascii(startCommands[track]) + data + Ascii(endCommands[track]), font, Brushes.Black, 0, y);
+                        g.DrawString(startCommands[track] + data + endCommands[track], font, Brushes.Black, 0, y);
                         y += font.GetHeight(g);
                     }
                 }
             }
-        }
-
-        private static string Ascii(byte[] command)
-        {
-            return command == null ? string.Empty : Encoding.ASCII.GetString(command);
         }
 
         /// <summary>

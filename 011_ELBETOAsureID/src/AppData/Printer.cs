@@ -25,12 +25,12 @@ namespace ELBETO.AsureID.AppData
                 ContactlessFeedCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "ContactlessFeedCmd");
                 MifareFeedCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MifareFeedCmd");
                 ProxFeedCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "ProxFeedCmd");
-                MagTrack1StartCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack1StartCmd");
-                MagTrack1EndCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack1EndCmd");
-                MagTrack2StartCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack2StartCmd");
-                MagTrack2EndCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack2EndCmd");
-                MagTrack3StartCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack3StartCmd");
-                MagTrack3EndCmd = DA.GetFieldByteValue(cardRecordSet, recordIndex, "MagTrack3EndCmd");
+                MagTrack1StartCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack1StartCmd");
+                MagTrack1EndCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack1EndCmd");
+                MagTrack2StartCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack2StartCmd");
+                MagTrack2EndCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack2EndCmd");
+                MagTrack3StartCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack3StartCmd");
+                MagTrack3EndCmd = DA.GetFieldStringValue(cardRecordSet, recordIndex, "MagTrack3EndCmd");
                 MagTildaOnBack = DA.GetFieldBoolValue(cardRecordSet, recordIndex, "MagTildaOnBack");
                 EncodeAsync = DA.GetFieldBoolValue(cardRecordSet, recordIndex, "EncodeAsync");
                 EncodeDelay = DA.GetFieldIntValue(cardRecordSet, recordIndex, "EncodeDelay");
@@ -47,12 +47,12 @@ namespace ELBETO.AsureID.AppData
         public byte[] ContactlessFeedCmd { get; set; }
         public byte[] MifareFeedCmd { get; set; }
         public byte[] ProxFeedCmd { get; set; }
-        public byte[] MagTrack1StartCmd { get; set; }
-        public byte[] MagTrack1EndCmd { get; set; }
-        public byte[] MagTrack2StartCmd { get; set; }
-        public byte[] MagTrack2EndCmd { get; set; }
-        public byte[] MagTrack3StartCmd { get; set; }
-        public byte[] MagTrack3EndCmd { get; set; }
+        public string MagTrack1StartCmd { get; set; }
+        public string MagTrack1EndCmd { get; set; }
+        public string MagTrack2StartCmd { get; set; }
+        public string MagTrack2EndCmd { get; set; }
+        public string MagTrack3StartCmd { get; set; }
+        public string MagTrack3EndCmd { get; set; }
         public bool MagTildaOnBack { get; set; }
         public bool EncodeAsync { get; set; }
         public int EncodeDelay { get; set; }

@@ -67,7 +67,8 @@ namespace ELBETO.AsureID.CardData
             BMP,
             PNG,
             GIF,
-            TIF
+            TIF,
+            Jpeg = JPG
         }
 
         /// <summary>
