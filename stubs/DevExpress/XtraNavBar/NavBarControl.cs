@@ -239,7 +239,7 @@ namespace DevExpress.XtraNavBar
             Items = new NavItemCollection(this);
             AvailableNavBarViews = new NavBarViewCollection();
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.SupportsTransparentBackColor, true);
-            AutoScroll = true;
+            // No auto-scroll: Mono's scroll bars throw when the bar is first laid out at no height.
             RegisterAvailableNavBarViews();
         }
 
@@ -345,7 +345,6 @@ namespace DevExpress.XtraNavBar
                     y += linkHeight;
                 }
             }
-            AutoScrollMinSize = new Size(0, y - AutoScrollPosition.Y);
             Invalidate();
         }
 
