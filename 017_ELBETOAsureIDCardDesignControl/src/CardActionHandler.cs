@@ -101,4 +101,26 @@ namespace ELBETO.AsureID.CardDesign.Control
                 stack.Pop().Dispose();
         }
     }
+
+    /// <summary>
+    /// Raised whenever an undoable change (or a change that marks the card modified) is made.
+    /// </summary>
+    public class CardModifiedEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
+    /// Tells whether undo and redo are available after the undo stacks changed.
+    /// </summary>
+    public class UndoRedoStatusChangeEventArgs : EventArgs
+    {
+        public UndoRedoStatusChangeEventArgs(bool undoAvailable, bool redoAvailable)
+        {
+            UndoAvailable = undoAvailable;
+            RedoAvailable = redoAvailable;
+        }
+
+        public bool UndoAvailable { get; private set; }
+        public bool RedoAvailable { get; private set; }
+    }
 }

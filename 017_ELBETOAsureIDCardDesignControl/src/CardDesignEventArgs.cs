@@ -81,26 +81,4 @@ namespace ELBETO.AsureID.CardDesign.Control
 
         public IList<AsCardSideControl.Background> Backgrounds { get; private set; }
     }
-
-    /// <summary>
-    /// Raised whenever an undoable change (or a change that marks the card modified) is made.
-    /// </summary>
-    public class CardModifiedEventArgs : EventArgs
-    {
-    }
-
-    /// <summary>
-    /// Tells whether undo and redo are available after the undo stacks changed.
-    /// </summary>
-    public class UndoRedoStatusChangeEventArgs : EventArgs
-    {
-        public UndoRedoStatusChangeEventArgs(bool undoAvailable, bool redoAvailable)
-        {
-            UndoAvailable = undoAvailable;
-            RedoAvailable = redoAvailable;
-        }
-
-        public bool UndoAvailable { get; private set; }
-        public bool RedoAvailable { get; private set; }
-    }
 }
