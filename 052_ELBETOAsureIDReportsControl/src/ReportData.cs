@@ -23,7 +23,7 @@ namespace ELBETO.AsureID.ReportsControl
 		private const int TEMPLATE_DATA_FIELD_COLUMN_MAX = 7;
 
 		/// <summary>
-		/// Access quotes identifiers with brackets and SQL Server with double quotes. Any other
+		/// Access quotes identifiers with brackets, SQL Server with double quotes and MySQL with backticks. Any other
 		/// provider falls back to brackets.
 		/// </summary>
 		internal static char[] QuoteChar
@@ -39,6 +39,10 @@ namespace ELBETO.AsureID.ReportsControl
 					case CardData.DataSource.ProviderTypeEnum.SQLServer:
 						{
 							return new char[] { '\"', '\"' };
+						}
+					case CardData.DataSource.ProviderTypeEnum.MySQL:
+						{
+							return new char[] { '`', '`' };
 						}
 
 					default:
@@ -404,7 +408,7 @@ namespace ELBETO.AsureID.ReportsControl
 					QuoteColumnName("CardSide"),
 					QuoteColumnName("CardSize"),
 					QuoteColumnName("CardTechnology"),
-					QuoteColumnName("Name"),
+					QuoteColumnName("DataViewName"),
 					QuoteColumnName("CreateDateTime"),
 					QuoteColumnName("CreateBy"),
 					QuoteColumnName("ModifyDateTime"),
@@ -430,7 +434,7 @@ namespace ELBETO.AsureID.ReportsControl
 				dt.Columns["Name"].Caption = Properties.Resources.UserColumnName;
 				dt.Columns["UseWindowsAuthentication"].Caption = Properties.Resources.UserColumnUseWindowsAuthentication;
 				dt.Columns["CardDesignAuth"].Caption = Properties.Resources.UserColumnCardDesignAuth;
-				dt.Columns["DataEntryAuth"].Caption = Properties.Resources.UserColumnDataEntryAuth;
+				dt.Columns["DataEntryAuthLevel"].Caption = Properties.Resources.UserColumnDataEntryAuth;
 				dt.Columns["CardPrintingAuth"].Caption = Properties.Resources.UserColumnPrintingAuth;
 				dt.Columns["UserConfigAuth"].Caption = Properties.Resources.UserColumnUserConfigAuth;
 				dt.Columns["ReportsAuth"].Caption = Properties.Resources.UserColumnReportsAuth;

@@ -32,7 +32,8 @@ using ELBETO.RibbonApp;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Options;
 
@@ -755,6 +756,8 @@ namespace ELBETO.AsureID.Main
             // If it is the Asure ID, do the Skin Initiailization
             string skinName = Config.GetStringValue( "SkinName" );
             UserLookAndFeel.Default.SkinName = String.IsNullOrEmpty( skinName ) ? DEFAULT_SKIN_NAME : skinName;
+            // The placement OnFormClosing saved.
+            RestoreFormPosition.GeometryFromString( Config.GetStringValue( "WindowGeometry" ), this );
             LoadCompanyLogo();
         }
 

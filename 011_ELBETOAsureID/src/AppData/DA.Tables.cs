@@ -285,6 +285,14 @@ namespace ELBETO.AsureID.AppData
                 return Update(configName, configValue.ToString());
             }
 
+            /// <summary>
+            /// Stores an enum by its member name, so it reads back with Enum.Parse.
+            /// </summary>
+            public static bool Update(string configName, Enum configValue)
+            {
+                return Update(configName, configValue.ToString());
+            }
+
             public static bool Update(string configName, byte[] configValue)
             {
                 return Update(configName, configValue == null ? string.Empty : Convert.ToBase64String(configValue));
@@ -535,6 +543,7 @@ namespace ELBETO.AsureID.AppData
         private static readonly Dictionary<string, string> UserDisplayNames = new Dictionary<string, string>
         {
             { "UserID", "User ID" },
+            { "TemplateGroup", "Template Group" },
             { "UseWindowsAuthentication", "Use Windows Authentication" },
             { "CardDesignAuth", "Card Design" },
             { "CardPrintingAuth", "Card Printing" },
@@ -685,13 +694,9 @@ namespace ELBETO.AsureID.AppData
             /// <summary>
             /// The users that belong to the group.
             /// </summary>
-            public static List<AppData.User> GetUserFromByGroup(string groupID)
+            public static DataTable GetUserFromByGroup(string groupID)
             {
-                List<AppData.User> users = new List<AppData.User>();
-                CardRecordSet cardRecordSet = _userTable.Find("GroupID", groupID);
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    users.Add(new AppData.User(cardRecordSet, i));
-                return users;
+                return _userTable.Find("GroupID", groupID).CardDataSet.Tables[0];
             }
         }
 
@@ -956,6 +961,19 @@ namespace ELBETO.AsureID.AppData
                 {
                     { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
                 });
+            }
+
+            public static bool Update(AppData.Report report)
+            {
+                return _table.Update(report.ReportID, new Dictionary<string, object>
+                {
+                    { "Name", report.Name }, { "ReportInfo", report.ReportInfo }, { "UserID", report.UserID }, { "IsPublic", report.IsPublic },
+                });
+            }
+
+            public static bool Delete(long reportID)
+            {
+                return _table.Delete("ReportID", reportID);
             }
         }
 
