@@ -259,11 +259,19 @@ namespace DevExpress.XtraEditors
 
     public enum DropDownArrowStyle { Default, SplitButton, Show, Hide }
 
+    public class ShowDropDownControlEventArgs : EventArgs
+    {
+        public ShowDropDownControlEventArgs(object dropDownControl) { DropDownControl = dropDownControl; }
+        public object DropDownControl { get; set; }
+    }
+
+    public delegate void ShowDropDownControlEventHandler(object sender, ShowDropDownControlEventArgs e);
+
     /// <summary>A button with a drop-down (a context menu strip or any object with ShowPopup(Point)).</summary>
     public class DropDownButton : SimpleButton
     {
         public event EventHandler ArrowButtonClick;
-        public event EventHandler ShowDropDownControl;
+        public event ShowDropDownControlEventHandler ShowDropDownControl;
 
         public object DropDownControl { get; set; }
         public bool ShowArrowButton { get; set; } = true;
@@ -273,7 +281,7 @@ namespace DevExpress.XtraEditors
 
         public void ShowDropDown()
         {
-            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+            ShowDropDownControl?.Invoke(this, new ShowDropDownControlEventArgs(DropDownControl));
             var point = PointToScreen(new Point(0, Height));
             if (DropDownControl is ContextMenuStrip strip)
             {

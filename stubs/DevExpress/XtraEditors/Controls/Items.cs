@@ -129,6 +129,7 @@ namespace DevExpress.XtraEditors.Controls
         public ImageComboBoxItem(object value) : this(value?.ToString(), value, -1) { }
         public ImageComboBoxItem(string description, object value) : this(description, value, -1) { }
         public ImageComboBoxItem(object value, int imageIndex) : this(value?.ToString(), value, imageIndex) { }
+        public ImageComboBoxItem(string description, int imageIndex) : this(description, description, imageIndex) { }
 
         public ImageComboBoxItem(string description, object value, int imageIndex)
         {
