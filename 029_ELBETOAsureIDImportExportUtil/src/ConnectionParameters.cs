@@ -39,7 +39,13 @@ public static class ConnectionParameters
 		MSSQL,
 		ORACLE,
 		ORACLETNS,
-		MYSQL
+		MYSQL,
+		// 050 and 005 name the same kinds.
+		DB_Access = MSACCESS,
+		DB_MSSQL = MSSQL,
+		DB_Oracle = ORACLE,
+		MSAccess = MSACCESS,
+		Oracle = ORACLE
 	}
 
 	static DatabaseType _DatabaseType;

@@ -999,6 +999,33 @@ namespace ELBETO.AsureID.ImportExportUtil
             return sb.ToString();
         }
 
+        /// <summary>
+        /// Creates the database an export writes to. Server databases already exist, so the base
+        /// reports success; file connectors create their file.
+        /// </summary>
+        protected virtual bool CreateDatabase(string name)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Creates the table an export writes to. The base writes into an existing table and
+        /// reports success; file connectors create theirs from the export columns.
+        /// </summary>
+        protected virtual bool CreateTable(string name)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Gives the column type name used in a created table for a DbType; the base uses the
+        /// DbType's own name.
+        /// </summary>
+        protected virtual string LookupDBType(DbType dbType)
+        {
+            return dbType.ToString();
+        }
+
         protected virtual void AddMissingTargetColumns()
         {
 
@@ -1238,6 +1265,8 @@ namespace ELBETO.AsureID.ImportExportUtil
                     return "pic";
                 case Linker.ImgType.PNG:
                     return "png";
+                case Linker.ImgType.PCX:
+                    return "pcx";
                 default:
                     // An unknown type gives an empty extension, so the constructed name ends with
                     // a bare dot.

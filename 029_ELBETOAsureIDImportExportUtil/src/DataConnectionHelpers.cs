@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Data.OracleClient;
 using Leadtools;
 using Leadtools.Codecs;
-using AsureID.Data;
+using ELBETO.AsureID.Data;
 
 namespace ELBETO.AsureID.ImportExportUtil
 {

@@ -164,7 +164,9 @@ namespace ELBETO.AsureID.ImportExportUtil
             BMP = 2,
             TIFF = 3,
             PICT = 4,
-            PNG = 5
+            PNG = 5,
+            PCX = 6,
+            JPG = JPEG
         }
 
         /// <summary>

@@ -145,7 +145,7 @@ namespace ELBETO.AsureID.ImportExportUtil
                                     {
                                         ITemplateDataContainer temp = template.Cards[0].TemplateDataFieldList.FindByName( obj.Name );
                                         if( temp != null )
-                                            fieldDefinitions[fieldDefinitions.Count-1].isBiometricData = temp.FieldType == FieldType.Signature;
+                                            fieldDefinitions[fieldDefinitions.Count-1].isBiometricData = temp.FieldType == DataFieldType.Signature;
                                         break;
                                     }
                                     catch

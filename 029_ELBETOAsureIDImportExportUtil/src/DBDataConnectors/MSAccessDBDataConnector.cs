@@ -11,7 +11,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.IO;
-using AsureID.Data;
+using ELBETO.AsureID.Data;
 using ADOX28;
 using ELBETO.AsureID.ImportExportUtil.Properties;
 

@@ -7,7 +7,7 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using AsureID.Data;
+using ELBETO.AsureID.Data;
 using ELBETO.AsureID.ImportExportUtil.Properties;
 
 namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraWizard;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.Common.Controls.WizardControls;

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ELBETO.SoldaNex.ImportExportUtil;
-using ELBETO.SoldaNex.DataImportWizard.Properties;
+using ELBETO.AsureID.ImportExportUtil;
+using ELBETO.AsureID.DataImportWizard.Properties;
 
 using DevExpress.XtraEditors;
 
-namespace ELBETO.SoldaNex.DataImportWizard
+namespace ELBETO.AsureID.DataImportWizard
 {
     /// <summary>
     /// Dialog that collects the image folder, the column naming each file, the image format, and
