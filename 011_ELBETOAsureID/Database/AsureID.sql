@@ -207,6 +207,8 @@ INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '0.
 
 -- The trial period LicenseTracker counts from the install date (days).
 INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('TrialDays', '30');
+-- Record limits the main window reads after login; empty keeps the built-in limits.
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('MaxRecords', ''), ('MaxQueryRecords', '');
 
 -- The first user the login needs: the administrator, every right, no password yet.
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,

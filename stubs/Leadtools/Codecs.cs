@@ -15,7 +15,7 @@ namespace Leadtools.Codecs
     /// <summary>
     /// What a file's header tells about its image.
     /// </summary>
-    public class CodecsImageInfo
+    public partial class CodecsImageInfo
     {
         public int Width { get; internal set; }
         public int Height { get; internal set; }
@@ -25,7 +25,7 @@ namespace Leadtools.Codecs
     /// <summary>
     /// Loads image files. Startup and Shutdown bracket its use, as the library asks.
     /// </summary>
-    public class RasterCodecs : IDisposable
+    public partial class RasterCodecs : IDisposable
     {
         public static void Startup()
         {

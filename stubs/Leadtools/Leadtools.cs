@@ -8,7 +8,7 @@ namespace Leadtools
     /// <summary>
     /// A loaded raster image, held as a GDI+ bitmap.
     /// </summary>
-    public class RasterImage : IDisposable
+    public partial class RasterImage : IDisposable
     {
         public RasterImage(Bitmap bitmap)
         {
