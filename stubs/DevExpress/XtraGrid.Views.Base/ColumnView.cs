@@ -649,6 +649,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.DataError += Table_DataError;
             t.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
             t.CellFormatting += Table_CellFormatting;
+            t.ColumnWidthChanged += Table_ColumnWidthChanged;
         }
 
         private void Unhook(DataGridView t)
@@ -668,6 +669,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.DataError -= Table_DataError;
             t.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
             t.CellFormatting -= Table_CellFormatting;
+            t.ColumnWidthChanged -= Table_ColumnWidthChanged;
         }
 
         private void SyncTableFocus()
@@ -773,6 +775,16 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal virtual void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e) { }
+
+        /// <summary>A column the user resized (fixed-width columns only; filled columns follow the grid's width).</summary>
+        private void Table_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+        {
+            var column = e.Column.Tag as GridColumn;
+            if (m_syncing > 0 || column == null || ((DataGridView)sender).AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.None) return;
+            OnColumnWidthChanged(column);
+        }
+
+        internal virtual void OnColumnWidthChanged(GridColumn column) { }
         private void Table_DoubleClick(object sender, EventArgs e) { RaiseDoubleClick(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)); }
         private void Table_Click(object sender, EventArgs e) { RaiseClick(e); }
         private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }

@@ -150,6 +150,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler EndGrouping;
         public event FilterPopupDateEventHandler ShowFilterPopupDate;
 
+        internal override void OnColumnWidthChanged(GridColumn column) { ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(column)); }
+
         internal override void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex < 0) return;
@@ -191,7 +193,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public override void SaveLayoutToStream(Stream stream)
         {
             var table = GridControl?.Table;
-            if (table != null) foreach (DataGridViewColumn c in table.Columns) { var gc = c.Tag as GridColumn; if (gc != null) { gc.Width = c.Width; } }
+            // each width set rebuilds the table, so the widths are read out before any is set
+            if (table != null)
+            {
+                BeginUpdate();
+                foreach (DataGridViewColumn c in table.Columns.Cast<DataGridViewColumn>().ToList()) { var gc = c.Tag as GridColumn; if (gc != null) { gc.Width = c.Width; } }
+                EndUpdate();
+            }
             var doc = new XElement("GridLayout", new XAttribute("Version", LayoutVersion ?? OptionsLayout.LayoutVersion ?? string.Empty),
                 Columns.Select(c => new XElement("Column", new XAttribute("FieldName", c.FieldName), new XAttribute("VisibleIndex", c.VisibleIndex),
                     new XAttribute("Width", c.Width), new XAttribute("Sort", (int)c.SortOrder))));
