@@ -124,13 +124,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override bool AutoFillColumns => OptionsView.ColumnAutoWidth;
 
-        /// <summary>RowStyle and RowCellStyle handlers colour the cells.</summary>
+        /// <summary>RowStyle, RowCellStyle and CustomDrawCell handlers colour the cells (the table paints them).</summary>
         internal override void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style)
         {
-            if (RowStyle == null && RowCellStyle == null) return;
+            if (RowStyle == null && RowCellStyle == null && CustomDrawCell == null) return;
             var appearance = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(rowHandle, appearance));
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
+            if (CustomDrawCell != null)
+            {
+                var value = GetRowCellValue(rowHandle, column);
+                CustomDrawCell(this, new RowCellCustomDrawEventArgs(null, Rectangle.Empty, rowHandle, column, value, Convert.ToString(value), appearance));
+            }
             if (!appearance.BackColor.IsEmpty) style.BackColor = appearance.BackColor;
             if (!appearance.ForeColor.IsEmpty) style.ForeColor = appearance.ForeColor;
             if (appearance.Font != null && appearance.Options.UseFont) style.Font = appearance.Font;
