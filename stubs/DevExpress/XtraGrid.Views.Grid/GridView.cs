@@ -124,13 +124,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override bool AutoFillColumns => OptionsView.ColumnAutoWidth;
 
-        /// <summary>RowStyle and RowCellStyle handlers colour the cells.</summary>
+        /// <summary>RowStyle, RowCellStyle and CustomDrawCell handlers colour the cells (the table paints them).</summary>
         internal override void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style)
         {
-            if (RowStyle == null && RowCellStyle == null) return;
+            if (RowStyle == null && RowCellStyle == null && CustomDrawCell == null) return;
             var appearance = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(rowHandle, appearance));
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
+            if (CustomDrawCell != null)
+            {
+                var value = GetRowCellValue(rowHandle, column);
+                CustomDrawCell(this, new RowCellCustomDrawEventArgs(null, Rectangle.Empty, rowHandle, column, value, Convert.ToString(value), appearance));
+            }
             if (!appearance.BackColor.IsEmpty) style.BackColor = appearance.BackColor;
             if (!appearance.ForeColor.IsEmpty) style.ForeColor = appearance.ForeColor;
             if (appearance.Font != null && appearance.Options.UseFont) style.Font = appearance.Font;
@@ -149,6 +154,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler EndSorting;
         public event EventHandler EndGrouping;
         public event FilterPopupDateEventHandler ShowFilterPopupDate;
+
+        internal override void OnColumnWidthChanged(GridColumn column) { ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(column)); }
 
         internal override void Table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -191,7 +198,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public override void SaveLayoutToStream(Stream stream)
         {
             var table = GridControl?.Table;
-            if (table != null) foreach (DataGridViewColumn c in table.Columns) { var gc = c.Tag as GridColumn; if (gc != null) { gc.Width = c.Width; } }
+            // each width set rebuilds the table, so the widths are read out before any is set
+            if (table != null)
+            {
+                BeginUpdate();
+                foreach (DataGridViewColumn c in table.Columns.Cast<DataGridViewColumn>().ToList()) { var gc = c.Tag as GridColumn; if (gc != null) { gc.Width = c.Width; } }
+                EndUpdate();
+            }
             var doc = new XElement("GridLayout", new XAttribute("Version", LayoutVersion ?? OptionsLayout.LayoutVersion ?? string.Empty),
                 Columns.Select(c => new XElement("Column", new XAttribute("FieldName", c.FieldName), new XAttribute("VisibleIndex", c.VisibleIndex),
                     new XAttribute("Width", c.Width), new XAttribute("Sort", (int)c.SortOrder))));
