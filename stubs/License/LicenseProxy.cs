@@ -13,8 +13,6 @@ namespace ELBETO.AsureID.License
     {
         public static readonly LicenseProxy Instance = new LicenseProxy();
 
-        private readonly List<string> _lics = new List<string>();
-
         private LicenseProxy()
         {
         }
@@ -24,7 +22,7 @@ namespace ELBETO.AsureID.License
         /// </summary>
         public IEnumerable<string> Lics
         {
-            get { return _lics; }
+            get { return new string[0]; }
         }
 
         /// <summary>

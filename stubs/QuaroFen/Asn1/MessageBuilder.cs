@@ -37,17 +37,14 @@ namespace QuaroFen.Asn1.Messaging.Artemis.Support
             using (StringWriter writer = new StringWriter())
             {
                 new XmlSerializer(typeof(T)).Serialize(writer, payload);
-                foreach (byte b in Encoding.UTF8.GetBytes(writer.ToString()))
-                    sb.Append(b.ToString("X2"));
+                sb.Append(Util.ByteArrayToHexString(Encoding.UTF8.GetBytes(writer.ToString())));
             }
             return sb.ToString();
         }
 
         public T Decode<T>(string message)
         {
-            byte[] bytes = new byte[message.Length / 2 - 3];
-            for (int i = 0; i < bytes.Length; i++)
-                bytes[i] = Convert.ToByte(message.Substring(6 + i * 2, 2), 16);
+            byte[] bytes = Util.HexStringToByteArray(message.Substring(6));
             using (StringReader reader = new StringReader(Encoding.UTF8.GetString(bytes)))
                 return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
         }

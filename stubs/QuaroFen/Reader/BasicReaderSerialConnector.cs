@@ -1,6 +1,5 @@
 // Stand-in for the encoder SDK (QuaroFen.Smartcard.Reader): commands over a reader's serial line.
 using System;
-using System.Text;
 
 namespace QuaroFen.Smartcard.Reader
 {
@@ -19,17 +18,9 @@ namespace QuaroFen.Smartcard.Reader
 
         public string Transmit(string command)
         {
-            byte[] data = new byte[command.Length / 2];
-            for (int i = 0; i < data.Length; i++)
-                data[i] = Convert.ToByte(command.Substring(i * 2, 2), 16);
-            m_uart.Write(data);
+            m_uart.Write(QuaroFen.Util.HexStringToByteArray(command));
             byte[] answer = m_uart.Read();
-            if (answer.Length == 0)
-                return null;
-            StringBuilder sb = new StringBuilder(answer.Length * 2);
-            foreach (byte b in answer)
-                sb.Append(b.ToString("X2"));
-            return sb.ToString();
+            return answer.Length == 0 ? null : QuaroFen.Util.ByteArrayToHexString(answer);
         }
 
         public void Dispose()
