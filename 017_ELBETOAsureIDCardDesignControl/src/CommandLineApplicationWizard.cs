@@ -60,13 +60,13 @@ namespace ELBETO.AsureID.CardDesign.Control
             m_appName.Width = m_executable.Width = m_text.Width = 260;
             if (mode == CmdLineAppWizardMode.AddApplication)
             {
-                AddRow(table, "Application", m_appName);
-                AddRow(table, "Executable", m_executable);
+                DialogLayout.AddRow(table, "Application", m_appName);
+                DialogLayout.AddRow(table, "Executable", m_executable);
             }
-            AddRow(table, "Parameter kind", m_paramKind);
-            AddRow(table, "Parameter name", m_paramName);
-            AddRow(table, "Prefix", m_prefix);
-            AddRow(table, "Text / data field", m_text);
+            DialogLayout.AddRow(table, "Parameter kind", m_paramKind);
+            DialogLayout.AddRow(table, "Parameter name", m_paramName);
+            DialogLayout.AddRow(table, "Prefix", m_prefix);
+            DialogLayout.AddRow(table, "Text / data field", m_text);
 
             if (parameter != null)
             {
@@ -81,22 +81,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 m_appName.Text = application.Name;
             }
 
-            Button ok = new Button { Text = "OK" };
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            ok.Click += new EventHandler(ok_Click);
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            Controls.Add(table);
-            Controls.Add(buttons);
-        }
-
-        private static void AddRow(TableLayoutPanel table, string caption, System.Windows.Forms.Control editor)
-        {
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            table.Controls.Add(editor);
+            DialogLayout.AddOkCancel(this, table, new EventHandler(ok_Click));
         }
 
         private void ok_Click(object sender, EventArgs e)

@@ -40,15 +40,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             table.Controls.Add(m_unit);
             table.SetColumnSpan(m_unit, 2);
 
-            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            Controls.Add(table);
-            Controls.Add(buttons);
+            DialogLayout.AddOkCancel(this, table, null);
             UnitOfMeasurement = GraphicsUnit.Inch;
         }
 

@@ -33,21 +33,12 @@ namespace ELBETO.AsureID.CardDesign.Control
                 m_appControls.Add(appControl);
             }
 
-            Button ok = new Button { Text = "OK" };
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            ok.Click += delegate
+            DialogLayout.AddOkCancel(this, tabs, delegate
             {
                 foreach (iDirectorAppControl appControl in m_appControls)
                     appControl.SaveProperties();
                 DialogResult = DialogResult.OK;
-            };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            Controls.Add(tabs);
-            Controls.Add(buttons);
+            });
         }
     }
 }

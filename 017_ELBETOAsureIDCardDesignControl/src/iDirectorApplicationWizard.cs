@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.iDirector;
+using DialogLayout = ELBETO.AsureID.CardDesign.Control.DialogLayout;
 using DataFieldType = ELBETO.AsureID.Template.DataField.DataFieldType;
 
 namespace ELBETO.AsureID.Common.Controls.iDirector
@@ -61,34 +62,19 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
 
             if (addField)
             {
-                AddRow(table, "Field", m_fieldName);
-                AddRow(table, "Data type", m_dataType);
+                DialogLayout.AddRow(table, "Field", m_fieldName);
+                DialogLayout.AddRow(table, "Data type", m_dataType);
             }
             else
             {
-                AddRow(table, "Application", m_applications);
-                AddRow(table, "Create data fields", m_autoCreate);
+                DialogLayout.AddRow(table, "Application", m_applications);
+                DialogLayout.AddRow(table, "Create data fields", m_autoCreate);
             }
-            AddRow(table, "Access", m_access);
-            AddRow(table, "Unicode text", m_unicode);
-            AddRow(table, "Maximum characters", m_maxChars);
+            DialogLayout.AddRow(table, "Access", m_access);
+            DialogLayout.AddRow(table, "Unicode text", m_unicode);
+            DialogLayout.AddRow(table, "Maximum characters", m_maxChars);
 
-            Button ok = new Button { Text = "OK" };
-            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            ok.Click += new EventHandler(ok_Click);
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = cancel;
-            Controls.Add(table);
-            Controls.Add(buttons);
-        }
-
-        private static void AddRow(TableLayoutPanel table, string caption, System.Windows.Forms.Control editor)
-        {
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
-            table.Controls.Add(editor);
+            DialogLayout.AddOkCancel(this, table, new EventHandler(ok_Click));
         }
 
         private void ok_Click(object sender, EventArgs e)
