@@ -144,6 +144,18 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
+            /// Writes values over the row whose key is id; when id is 0 or no row has it, adds
+            /// them instead. True when a row was added, so the caller can read its new key back.
+            /// </summary>
+            internal bool AddOrUpdate(long id, Dictionary<string, object> values)
+            {
+                if (id != 0 && Update(id, values))
+                    return false;
+                Add(values);
+                return true;
+            }
+
+            /// <summary>
             /// Deletes every row whose column holds value.
             /// </summary>
             internal bool Delete(string column, object value)
@@ -201,6 +213,14 @@ namespace ELBETO.AsureID.AppData
                 }
                 table.AcceptChanges();
             }
+        }
+
+        /// <summary>
+        /// The first item of a list read from a table, or null when it is empty.
+        /// </summary>
+        private static T First<T>(List<T> list) where T : class
+        {
+            return list.Count > 0 ? list[0] : null;
         }
 
         #endregion
@@ -473,14 +493,12 @@ namespace ELBETO.AsureID.AppData
 
             public static AppData.Template Get(long templateID)
             {
-                List<AppData.Template> list = ToList(_table.Find("TemplateID", templateID));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("TemplateID", templateID)));
             }
 
             public static AppData.Template GetByName(string name)
             {
-                List<AppData.Template> list = ToList(_table.Find("Name", name));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name)));
             }
 
             /// <summary>
@@ -1038,8 +1056,7 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", entry.EngineID }, { "Username", entry.Username }, { "AuthKey", entry.AuthKey },
                     { "PrivacyKey", entry.PrivacyKey }, { "SecureChannelKey", entry.SecureChannelKey }, { "Dirty", entry.Dirty },
                 };
-                if (entry.ID == 0 || !_table.Update(entry.ID, values))
-                    _table.Add(values);
+                _table.AddOrUpdate(entry.ID, values);
             }
 
             internal static void Delete(AppData.SamAuthData entry)
@@ -1100,14 +1117,12 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.ICustomKey Get(string engineID, string oid)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("OID", Filter.Operator.Is, oid)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("OID", Filter.Operator.Is, oid))));
             }
 
             public static UniversalProgrammer.Base.ICustomKey GetByName(string engineID, string label)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Label", Filter.Operator.Is, label)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Label", Filter.Operator.Is, label))));
             }
 
             internal static void Save(iClassSeCustomKeyData key)
@@ -1117,9 +1132,8 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", key.EngineID }, { "OID", key.OID }, { "Label", key.Label }, { "KeyLength", (long)key.KeyLength },
                     { "EncryptedKey", key.EncryptedKey }, { "KeyLoaded", key.KeyLoaded },
                 };
-                if (key.ID == 0 || !_table.Update(key.ID, values))
+                if (_table.AddOrUpdate(key.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeCustomKeyData stored = (iClassSeCustomKeyData)Get(key.EngineID, key.OID);
                     key.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1190,9 +1204,8 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.IKnownKey Get(string engineID, string configuration, string keyID)
             {
-                List<UniversalProgrammer.Base.IKnownKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
-                    new Filter("Configuration", Filter.Operator.Is, configuration), new Filter("KeyID", Filter.Operator.Is, keyID)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("Configuration", Filter.Operator.Is, configuration), new Filter("KeyID", Filter.Operator.Is, keyID))));
             }
 
             /// <summary>
@@ -1214,9 +1227,8 @@ namespace ELBETO.AsureID.AppData
                     { "Value", key.Value }, { "Type", key.Type }, { "KeyID", key.KeyID }, { "IsLoadedOnEncoder", key.IsLoadedOnEncoder },
                     { "DeleteKeySnmpMessage", key.DeleteKeySnmpMessage }, { "CreateKeySnmpMessage", key.CreateKeySnmpMessage },
                 };
-                if (key.ID == 0 || !_table.Update(key.ID, values))
+                if (_table.AddOrUpdate(key.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeKnownKeyData stored = (iClassSeKnownKeyData)Get(key.EngineID, key.Configuration, key.KeyID);
                     key.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1287,9 +1299,8 @@ namespace ELBETO.AsureID.AppData
             /// </summary>
             public static UniversalProgrammer.Base.IKeySetItem Get(string engineID, string configuration, string keyID)
             {
-                List<UniversalProgrammer.Base.IKeySetItem> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
-                    new Filter("KeySetName", Filter.Operator.Is, configuration), new Filter("KeyTypeValue", Filter.Operator.Is, keyID)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("KeySetName", Filter.Operator.Is, configuration), new Filter("KeyTypeValue", Filter.Operator.Is, keyID))));
             }
 
             public static List<string> ListKeySetNames(string engineID)
@@ -1321,9 +1332,8 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", item.EngineID }, { "KeySetName", item.KeySetName }, { "KeySetTypeName", item.KeySetTypeName },
                     { "KeyTypeValue", item.KeyTypeValue }, { "KeyOID", item.KeyOID },
                 };
-                if (item.ID == 0 || !_table.Update(item.ID, values))
+                if (_table.AddOrUpdate(item.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeKeySetItemData stored = (iClassSeKeySetItemData)Get(item.EngineID, item.KeySetName, item.KeyTypeValue);
                     item.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1387,14 +1397,12 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.WorkOrderRecord Get(int workOrderID)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("WorkOrderID", (long)workOrderID), true);
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("WorkOrderID", (long)workOrderID), true));
             }
 
             public static UniversalProgrammer.Base.WorkOrderRecord GetByName(string name)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("Name", name), true);
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name), true));
             }
 
             /// <summary>
@@ -1463,8 +1471,7 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.IConfigCard Get(string configName)
             {
-                List<UniversalProgrammer.Base.IConfigCard> list = ToList(_table.Find("ConfigName", configName));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("ConfigName", configName)));
             }
 
             internal static void Save(iClassSeReaderConfigData config)
@@ -1473,9 +1480,8 @@ namespace ELBETO.AsureID.AppData
                 {
                     { "ConfigName", config.ConfigName }, { "FullClassName", config.FullClassName }, { "ConfigData", config.ConfigData },
                 };
-                if (config.ID == 0 || !_table.Update(config.ID, values))
+                if (_table.AddOrUpdate(config.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeReaderConfigData stored = (iClassSeReaderConfigData)Get(config.ConfigName);
                     config.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1593,16 +1599,14 @@ namespace ELBETO.AsureID.AppData
 
             public static iClassSeFormatData Get(string name)
             {
-                List<iClassSeFormatData> list = ToList(_table.Find("Name", name));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name)));
             }
 
             internal static void Save(iClassSeFormatData format)
             {
                 Dictionary<string, object> values = new Dictionary<string, object> { { "Name", format.Name }, { "EncryptedBytes", format.EncryptedBytes } };
-                if (format.ID == 0 || !_table.Update(format.ID, values))
+                if (_table.AddOrUpdate(format.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeFormatData stored = Get(format.Name);
                     format.ID = stored == null ? 0 : stored.ID;
                 }
