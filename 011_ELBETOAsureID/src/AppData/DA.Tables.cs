@@ -216,6 +216,17 @@ namespace ELBETO.AsureID.AppData
         }
 
         /// <summary>
+        /// One item per row of the record set, each read by readRow from its row index.
+        /// </summary>
+        private static List<T> ReadRows<T>(CardRecordSet cardRecordSet, Func<int, T> readRow)
+        {
+            List<T> list = new List<T>();
+            for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                list.Add(readRow(i));
+            return list;
+        }
+
+        /// <summary>
         /// The first item of a list read from a table, or null when it is empty.
         /// </summary>
         private static T First<T>(List<T> list) where T : class
@@ -449,10 +460,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.Template> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.Template> list = new List<AppData.Template>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.Template(cardRecordSet, i));
-                return list;
+                return ReadRows<AppData.Template>(cardRecordSet, i => new AppData.Template(cardRecordSet, i));
             }
 
             private static Dictionary<string, object> Values(AppData.Template template)
@@ -899,10 +907,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.PrinterKeyWord> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.PrinterKeyWord> list = new List<AppData.PrinterKeyWord>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.PrinterKeyWord(GetFieldInt64Value(cardRecordSet, i, "PrinterID"), GetFieldStringValue(cardRecordSet, i, "KeyWord")));
-                return list;
+                return ReadRows<AppData.PrinterKeyWord>(cardRecordSet, i => new AppData.PrinterKeyWord(GetFieldInt64Value(cardRecordSet, i, "PrinterID"), GetFieldStringValue(cardRecordSet, i, "KeyWord")));
             }
 
             public static List<AppData.PrinterKeyWord> GetList()
@@ -954,10 +959,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.Report> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.Report> list = new List<AppData.Report>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.Report(cardRecordSet, i));
-                return list;
+                return ReadRows<AppData.Report>(cardRecordSet, i => new AppData.Report(cardRecordSet, i));
             }
 
             /// <summary>
@@ -1020,10 +1022,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.ISamAuthEntry> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.ISamAuthEntry> list = new List<UniversalProgrammer.Base.ISamAuthEntry>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.SamAuthData(cardRecordSet, i));
-                return list;
+                return ReadRows<UniversalProgrammer.Base.ISamAuthEntry>(cardRecordSet, i => new AppData.SamAuthData(cardRecordSet, i));
             }
 
             public static List<UniversalProgrammer.Base.ISamAuthEntry> GetList()
@@ -1083,21 +1082,16 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.ICustomKey> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = new List<UniversalProgrammer.Base.ICustomKey>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.ICustomKey>(cardRecordSet, i => new iClassSeCustomKeyData
                 {
-                    list.Add(new iClassSeCustomKeyData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "CustomKeyID"),
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
-                        Label = GetFieldStringValue(cardRecordSet, i, "Label"),
-                        KeyLength = GetFieldIntValue(cardRecordSet, i, "KeyLength"),
-                        EncryptedKey = GetFieldStringValue(cardRecordSet, i, "EncryptedKey"),
-                        KeyLoaded = GetFieldBoolValue(cardRecordSet, i, "KeyLoaded"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "CustomKeyID"),
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                    Label = GetFieldStringValue(cardRecordSet, i, "Label"),
+                    KeyLength = GetFieldIntValue(cardRecordSet, i, "KeyLength"),
+                    EncryptedKey = GetFieldStringValue(cardRecordSet, i, "EncryptedKey"),
+                    KeyLoaded = GetFieldBoolValue(cardRecordSet, i, "KeyLoaded"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.ICustomKey> GetList()
@@ -1167,26 +1161,21 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IKnownKey> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IKnownKey> list = new List<UniversalProgrammer.Base.IKnownKey>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IKnownKey>(cardRecordSet, i => new iClassSeKnownKeyData
                 {
-                    list.Add(new iClassSeKnownKeyData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "KnownKeyID"),
-                        IsNew = false,
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
-                        Configuration = GetFieldStringValue(cardRecordSet, i, "Configuration"),
-                        DisplayName = GetFieldStringValue(cardRecordSet, i, "DisplayName"),
-                        Value = GetFieldStringValue(cardRecordSet, i, "Value"),
-                        Type = GetFieldStringValue(cardRecordSet, i, "Type"),
-                        KeyID = GetFieldStringValue(cardRecordSet, i, "KeyID"),
-                        IsLoadedOnEncoder = GetFieldBoolValue(cardRecordSet, i, "IsLoadedOnEncoder"),
-                        DeleteKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "DeleteKeySnmpMessage"),
-                        CreateKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "CreateKeySnmpMessage"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "KnownKeyID"),
+                    IsNew = false,
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                    Configuration = GetFieldStringValue(cardRecordSet, i, "Configuration"),
+                    DisplayName = GetFieldStringValue(cardRecordSet, i, "DisplayName"),
+                    Value = GetFieldStringValue(cardRecordSet, i, "Value"),
+                    Type = GetFieldStringValue(cardRecordSet, i, "Type"),
+                    KeyID = GetFieldStringValue(cardRecordSet, i, "KeyID"),
+                    IsLoadedOnEncoder = GetFieldBoolValue(cardRecordSet, i, "IsLoadedOnEncoder"),
+                    DeleteKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "DeleteKeySnmpMessage"),
+                    CreateKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "CreateKeySnmpMessage"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IKnownKey> GetList(string engineID)
@@ -1361,19 +1350,14 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.WorkOrderRecord> ToList(CardRecordSet cardRecordSet, bool retrieveWorkOrderData)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = new List<UniversalProgrammer.Base.WorkOrderRecord>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.WorkOrderRecord>(cardRecordSet, i => new UniversalProgrammer.Base.WorkOrderRecord
                 {
-                    list.Add(new UniversalProgrammer.Base.WorkOrderRecord
-                    {
-                        ID = GetFieldIntValue(cardRecordSet, i, "WorkOrderID"),
-                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
-                        LastOpenedDate = GetFieldDateValue(cardRecordSet, i, "LastOpenedDate"),
-                        WorkOrderData = retrieveWorkOrderData ? GetFieldStringValue(cardRecordSet, i, "WorkOrderData") : null,
-                        GridLayout = GetFieldByteValue(cardRecordSet, i, "GridLayout"),
-                    });
-                }
-                return list;
+                    ID = GetFieldIntValue(cardRecordSet, i, "WorkOrderID"),
+                    Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                    LastOpenedDate = GetFieldDateValue(cardRecordSet, i, "LastOpenedDate"),
+                    WorkOrderData = retrieveWorkOrderData ? GetFieldStringValue(cardRecordSet, i, "WorkOrderData") : null,
+                    GridLayout = GetFieldByteValue(cardRecordSet, i, "GridLayout"),
+                });
             }
 
             private static Dictionary<string, object> Values(UniversalProgrammer.Base.WorkOrderRecord workOrder)
@@ -1450,18 +1434,13 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IConfigCard> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IConfigCard> list = new List<UniversalProgrammer.Base.IConfigCard>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IConfigCard>(cardRecordSet, i => new iClassSeReaderConfigData
                 {
-                    list.Add(new iClassSeReaderConfigData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "ReaderConfigID"),
-                        ConfigName = GetFieldStringValue(cardRecordSet, i, "ConfigName"),
-                        FullClassName = GetFieldStringValue(cardRecordSet, i, "FullClassName"),
-                        ConfigData = GetFieldStringValue(cardRecordSet, i, "ConfigData"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "ReaderConfigID"),
+                    ConfigName = GetFieldStringValue(cardRecordSet, i, "ConfigName"),
+                    FullClassName = GetFieldStringValue(cardRecordSet, i, "FullClassName"),
+                    ConfigData = GetFieldStringValue(cardRecordSet, i, "ConfigData"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IConfigCard> GetList()
@@ -1512,18 +1491,13 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IEncoderConfig> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IEncoderConfig> list = new List<UniversalProgrammer.Base.IEncoderConfig>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IEncoderConfig>(cardRecordSet, i => new iClassSeEncoderConfigData
                 {
-                    list.Add(new iClassSeEncoderConfigData
-                    {
-                        EncoderConfigID = GetFieldInt64Value(cardRecordSet, i, "EncoderConfigID"),
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        Description = GetFieldStringValue(cardRecordSet, i, "Description"),
-                        SnmpCreate = GetFieldStringValue(cardRecordSet, i, "SnmpCreate"),
-                    });
-                }
-                return list;
+                    EncoderConfigID = GetFieldInt64Value(cardRecordSet, i, "EncoderConfigID"),
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    Description = GetFieldStringValue(cardRecordSet, i, "Description"),
+                    SnmpCreate = GetFieldStringValue(cardRecordSet, i, "SnmpCreate"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IEncoderConfig> GetListForEngineID(string engineID)
@@ -1576,17 +1550,12 @@ namespace ELBETO.AsureID.AppData
 
             private static List<iClassSeFormatData> ToList(CardRecordSet cardRecordSet)
             {
-                List<iClassSeFormatData> list = new List<iClassSeFormatData>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<iClassSeFormatData>(cardRecordSet, i => new iClassSeFormatData
                 {
-                    list.Add(new iClassSeFormatData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "FormatID"),
-                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
-                        EncryptedBytes = GetFieldByteValue(cardRecordSet, i, "EncryptedBytes"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "FormatID"),
+                    Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                    EncryptedBytes = GetFieldByteValue(cardRecordSet, i, "EncryptedBytes"),
+                });
             }
 
             /// <summary>
