@@ -56,13 +56,7 @@ namespace ELBETO.AsureID.Data
         /// </summary>
         public static string CreateValidDBName(string fieldName)
         {
-            StringBuilder sb = new StringBuilder();
-            string invalidCharacters = "~`!@#$%^&*()-+=[]{}\\|\"':;<,>.?/";
-            foreach (char c in fieldName)
-            {
-                sb.Append((c > '\0' && c <= ' ') || invalidCharacters.IndexOf(c) >= 0 ? '_' : c);
-            }
-            return sb.ToString();
+            return BaseAdapter.CreateValidDBName(fieldName);
         }
     }
 

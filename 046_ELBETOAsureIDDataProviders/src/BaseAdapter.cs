@@ -987,7 +987,7 @@ namespace ELBETO.AsureID.Data.Providers
         /// </summary>
         /// <param name="fieldName"></param>
         /// <returns>Returns the name of a valid SQL column</returns>
-        protected static string CreateValidDBName(string fieldName)
+        protected internal static string CreateValidDBName(string fieldName)
         {
             // Control characters 1 to 32, space included, and the listed punctuation become '_'.
             // Everything else is kept, including non-ASCII letters and the zero character.
