@@ -607,9 +607,17 @@ namespace ELBETO.AsureID.AppData
             return cardRecordSet.CardRecords.Count > 0 ? new AppData.User(cardRecordSet, 0) : null;
         }
 
+        /// <summary>
+        /// The users (or groups) of that name.
+        /// </summary>
+        private static CardRecordSet GetRowsByName(string name, bool isGroup)
+        {
+            return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, isGroup));
+        }
+
         private static bool IsOtherRowWithTheSameName(string id, string name, bool isGroup)
         {
-            foreach (DataRow row in _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, isGroup)).CardDataSet.Tables[0].Rows)
+            foreach (DataRow row in GetRowsByName(name, isGroup).CardDataSet.Tables[0].Rows)
             {
                 if (!row["UserID"].ToString().Equals(id, StringComparison.OrdinalIgnoreCase))
                     return true;
@@ -658,7 +666,7 @@ namespace ELBETO.AsureID.AppData
 
             public static bool IsName(string name)
             {
-                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, false)).CardRecords.Count > 0;
+                return GetRowsByName(name, false).CardRecords.Count > 0;
             }
 
             public static bool IsOtherUserWithTheSameName(string userID, string name)
@@ -709,7 +717,7 @@ namespace ELBETO.AsureID.AppData
 
             public static bool IsName(string name)
             {
-                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, true)).CardRecords.Count > 0;
+                return GetRowsByName(name, true).CardRecords.Count > 0;
             }
 
             public static bool IsOtherGroupWithTheSameName(string groupID, string name)
