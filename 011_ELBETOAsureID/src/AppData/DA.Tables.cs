@@ -144,6 +144,18 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
+            /// Writes values over the row whose key is id; when id is 0 or no row has it, adds
+            /// them instead. True when a row was added, so the caller can read its new key back.
+            /// </summary>
+            internal bool AddOrUpdate(long id, Dictionary<string, object> values)
+            {
+                if (id != 0 && Update(id, values))
+                    return false;
+                Add(values);
+                return true;
+            }
+
+            /// <summary>
             /// Deletes every row whose column holds value.
             /// </summary>
             internal bool Delete(string column, object value)
@@ -201,6 +213,25 @@ namespace ELBETO.AsureID.AppData
                 }
                 table.AcceptChanges();
             }
+        }
+
+        /// <summary>
+        /// One item per row of the record set, each read by readRow from its row index.
+        /// </summary>
+        private static List<T> ReadRows<T>(CardRecordSet cardRecordSet, Func<int, T> readRow)
+        {
+            List<T> list = new List<T>();
+            for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                list.Add(readRow(i));
+            return list;
+        }
+
+        /// <summary>
+        /// The first item of a list read from a table, or null when it is empty.
+        /// </summary>
+        private static T First<T>(List<T> list) where T : class
+        {
+            return list.Count > 0 ? list[0] : null;
         }
 
         #endregion
@@ -429,10 +460,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.Template> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.Template> list = new List<AppData.Template>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.Template(cardRecordSet, i));
-                return list;
+                return ReadRows<AppData.Template>(cardRecordSet, i => new AppData.Template(cardRecordSet, i));
             }
 
             private static Dictionary<string, object> Values(AppData.Template template)
@@ -473,14 +501,12 @@ namespace ELBETO.AsureID.AppData
 
             public static AppData.Template Get(long templateID)
             {
-                List<AppData.Template> list = ToList(_table.Find("TemplateID", templateID));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("TemplateID", templateID)));
             }
 
             public static AppData.Template GetByName(string name)
             {
-                List<AppData.Template> list = ToList(_table.Find("Name", name));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name)));
             }
 
             /// <summary>
@@ -581,9 +607,17 @@ namespace ELBETO.AsureID.AppData
             return cardRecordSet.CardRecords.Count > 0 ? new AppData.User(cardRecordSet, 0) : null;
         }
 
+        /// <summary>
+        /// The users (or groups) of that name.
+        /// </summary>
+        private static CardRecordSet GetRowsByName(string name, bool isGroup)
+        {
+            return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, isGroup));
+        }
+
         private static bool IsOtherRowWithTheSameName(string id, string name, bool isGroup)
         {
-            foreach (DataRow row in _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, isGroup)).CardDataSet.Tables[0].Rows)
+            foreach (DataRow row in GetRowsByName(name, isGroup).CardDataSet.Tables[0].Rows)
             {
                 if (!row["UserID"].ToString().Equals(id, StringComparison.OrdinalIgnoreCase))
                     return true;
@@ -632,7 +666,7 @@ namespace ELBETO.AsureID.AppData
 
             public static bool IsName(string name)
             {
-                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, false)).CardRecords.Count > 0;
+                return GetRowsByName(name, false).CardRecords.Count > 0;
             }
 
             public static bool IsOtherUserWithTheSameName(string userID, string name)
@@ -683,7 +717,7 @@ namespace ELBETO.AsureID.AppData
 
             public static bool IsName(string name)
             {
-                return _userTable.Query(null, new Filter("Name", Filter.Operator.Is, name), new Filter("IsGroup", Filter.Operator.Is, true)).CardRecords.Count > 0;
+                return GetRowsByName(name, true).CardRecords.Count > 0;
             }
 
             public static bool IsOtherGroupWithTheSameName(string groupID, string name)
@@ -881,10 +915,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.PrinterKeyWord> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.PrinterKeyWord> list = new List<AppData.PrinterKeyWord>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.PrinterKeyWord(GetFieldInt64Value(cardRecordSet, i, "PrinterID"), GetFieldStringValue(cardRecordSet, i, "KeyWord")));
-                return list;
+                return ReadRows<AppData.PrinterKeyWord>(cardRecordSet, i => new AppData.PrinterKeyWord(GetFieldInt64Value(cardRecordSet, i, "PrinterID"), GetFieldStringValue(cardRecordSet, i, "KeyWord")));
             }
 
             public static List<AppData.PrinterKeyWord> GetList()
@@ -936,10 +967,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<AppData.Report> ToList(CardRecordSet cardRecordSet)
             {
-                List<AppData.Report> list = new List<AppData.Report>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.Report(cardRecordSet, i));
-                return list;
+                return ReadRows<AppData.Report>(cardRecordSet, i => new AppData.Report(cardRecordSet, i));
             }
 
             /// <summary>
@@ -1002,10 +1030,7 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.ISamAuthEntry> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.ISamAuthEntry> list = new List<UniversalProgrammer.Base.ISamAuthEntry>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
-                    list.Add(new AppData.SamAuthData(cardRecordSet, i));
-                return list;
+                return ReadRows<UniversalProgrammer.Base.ISamAuthEntry>(cardRecordSet, i => new AppData.SamAuthData(cardRecordSet, i));
             }
 
             public static List<UniversalProgrammer.Base.ISamAuthEntry> GetList()
@@ -1038,8 +1063,7 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", entry.EngineID }, { "Username", entry.Username }, { "AuthKey", entry.AuthKey },
                     { "PrivacyKey", entry.PrivacyKey }, { "SecureChannelKey", entry.SecureChannelKey }, { "Dirty", entry.Dirty },
                 };
-                if (entry.ID == 0 || !_table.Update(entry.ID, values))
-                    _table.Add(values);
+                _table.AddOrUpdate(entry.ID, values);
             }
 
             internal static void Delete(AppData.SamAuthData entry)
@@ -1066,21 +1090,16 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.ICustomKey> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = new List<UniversalProgrammer.Base.ICustomKey>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.ICustomKey>(cardRecordSet, i => new iClassSeCustomKeyData
                 {
-                    list.Add(new iClassSeCustomKeyData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "CustomKeyID"),
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
-                        Label = GetFieldStringValue(cardRecordSet, i, "Label"),
-                        KeyLength = GetFieldIntValue(cardRecordSet, i, "KeyLength"),
-                        EncryptedKey = GetFieldStringValue(cardRecordSet, i, "EncryptedKey"),
-                        KeyLoaded = GetFieldBoolValue(cardRecordSet, i, "KeyLoaded"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "CustomKeyID"),
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                    Label = GetFieldStringValue(cardRecordSet, i, "Label"),
+                    KeyLength = GetFieldIntValue(cardRecordSet, i, "KeyLength"),
+                    EncryptedKey = GetFieldStringValue(cardRecordSet, i, "EncryptedKey"),
+                    KeyLoaded = GetFieldBoolValue(cardRecordSet, i, "KeyLoaded"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.ICustomKey> GetList()
@@ -1100,14 +1119,12 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.ICustomKey Get(string engineID, string oid)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("OID", Filter.Operator.Is, oid)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("OID", Filter.Operator.Is, oid))));
             }
 
             public static UniversalProgrammer.Base.ICustomKey GetByName(string engineID, string label)
             {
-                List<UniversalProgrammer.Base.ICustomKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Label", Filter.Operator.Is, label)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID), new Filter("Label", Filter.Operator.Is, label))));
             }
 
             internal static void Save(iClassSeCustomKeyData key)
@@ -1117,9 +1134,8 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", key.EngineID }, { "OID", key.OID }, { "Label", key.Label }, { "KeyLength", (long)key.KeyLength },
                     { "EncryptedKey", key.EncryptedKey }, { "KeyLoaded", key.KeyLoaded },
                 };
-                if (key.ID == 0 || !_table.Update(key.ID, values))
+                if (_table.AddOrUpdate(key.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeCustomKeyData stored = (iClassSeCustomKeyData)Get(key.EngineID, key.OID);
                     key.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1153,26 +1169,21 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IKnownKey> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IKnownKey> list = new List<UniversalProgrammer.Base.IKnownKey>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IKnownKey>(cardRecordSet, i => new iClassSeKnownKeyData
                 {
-                    list.Add(new iClassSeKnownKeyData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "KnownKeyID"),
-                        IsNew = false,
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        OID = GetFieldStringValue(cardRecordSet, i, "OID"),
-                        Configuration = GetFieldStringValue(cardRecordSet, i, "Configuration"),
-                        DisplayName = GetFieldStringValue(cardRecordSet, i, "DisplayName"),
-                        Value = GetFieldStringValue(cardRecordSet, i, "Value"),
-                        Type = GetFieldStringValue(cardRecordSet, i, "Type"),
-                        KeyID = GetFieldStringValue(cardRecordSet, i, "KeyID"),
-                        IsLoadedOnEncoder = GetFieldBoolValue(cardRecordSet, i, "IsLoadedOnEncoder"),
-                        DeleteKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "DeleteKeySnmpMessage"),
-                        CreateKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "CreateKeySnmpMessage"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "KnownKeyID"),
+                    IsNew = false,
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    OID = GetFieldStringValue(cardRecordSet, i, "OID"),
+                    Configuration = GetFieldStringValue(cardRecordSet, i, "Configuration"),
+                    DisplayName = GetFieldStringValue(cardRecordSet, i, "DisplayName"),
+                    Value = GetFieldStringValue(cardRecordSet, i, "Value"),
+                    Type = GetFieldStringValue(cardRecordSet, i, "Type"),
+                    KeyID = GetFieldStringValue(cardRecordSet, i, "KeyID"),
+                    IsLoadedOnEncoder = GetFieldBoolValue(cardRecordSet, i, "IsLoadedOnEncoder"),
+                    DeleteKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "DeleteKeySnmpMessage"),
+                    CreateKeySnmpMessage = GetFieldStringValue(cardRecordSet, i, "CreateKeySnmpMessage"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IKnownKey> GetList(string engineID)
@@ -1190,9 +1201,8 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.IKnownKey Get(string engineID, string configuration, string keyID)
             {
-                List<UniversalProgrammer.Base.IKnownKey> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
-                    new Filter("Configuration", Filter.Operator.Is, configuration), new Filter("KeyID", Filter.Operator.Is, keyID)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("Configuration", Filter.Operator.Is, configuration), new Filter("KeyID", Filter.Operator.Is, keyID))));
             }
 
             /// <summary>
@@ -1214,9 +1224,8 @@ namespace ELBETO.AsureID.AppData
                     { "Value", key.Value }, { "Type", key.Type }, { "KeyID", key.KeyID }, { "IsLoadedOnEncoder", key.IsLoadedOnEncoder },
                     { "DeleteKeySnmpMessage", key.DeleteKeySnmpMessage }, { "CreateKeySnmpMessage", key.CreateKeySnmpMessage },
                 };
-                if (key.ID == 0 || !_table.Update(key.ID, values))
+                if (_table.AddOrUpdate(key.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeKnownKeyData stored = (iClassSeKnownKeyData)Get(key.EngineID, key.Configuration, key.KeyID);
                     key.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1287,9 +1296,8 @@ namespace ELBETO.AsureID.AppData
             /// </summary>
             public static UniversalProgrammer.Base.IKeySetItem Get(string engineID, string configuration, string keyID)
             {
-                List<UniversalProgrammer.Base.IKeySetItem> list = ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
-                    new Filter("KeySetName", Filter.Operator.Is, configuration), new Filter("KeyTypeValue", Filter.Operator.Is, keyID)));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Query(null, new Filter("EngineID", Filter.Operator.Is, engineID),
+                    new Filter("KeySetName", Filter.Operator.Is, configuration), new Filter("KeyTypeValue", Filter.Operator.Is, keyID))));
             }
 
             public static List<string> ListKeySetNames(string engineID)
@@ -1321,9 +1329,8 @@ namespace ELBETO.AsureID.AppData
                     { "EngineID", item.EngineID }, { "KeySetName", item.KeySetName }, { "KeySetTypeName", item.KeySetTypeName },
                     { "KeyTypeValue", item.KeyTypeValue }, { "KeyOID", item.KeyOID },
                 };
-                if (item.ID == 0 || !_table.Update(item.ID, values))
+                if (_table.AddOrUpdate(item.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeKeySetItemData stored = (iClassSeKeySetItemData)Get(item.EngineID, item.KeySetName, item.KeyTypeValue);
                     item.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1351,19 +1358,14 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.WorkOrderRecord> ToList(CardRecordSet cardRecordSet, bool retrieveWorkOrderData)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = new List<UniversalProgrammer.Base.WorkOrderRecord>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.WorkOrderRecord>(cardRecordSet, i => new UniversalProgrammer.Base.WorkOrderRecord
                 {
-                    list.Add(new UniversalProgrammer.Base.WorkOrderRecord
-                    {
-                        ID = GetFieldIntValue(cardRecordSet, i, "WorkOrderID"),
-                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
-                        LastOpenedDate = GetFieldDateValue(cardRecordSet, i, "LastOpenedDate"),
-                        WorkOrderData = retrieveWorkOrderData ? GetFieldStringValue(cardRecordSet, i, "WorkOrderData") : null,
-                        GridLayout = GetFieldByteValue(cardRecordSet, i, "GridLayout"),
-                    });
-                }
-                return list;
+                    ID = GetFieldIntValue(cardRecordSet, i, "WorkOrderID"),
+                    Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                    LastOpenedDate = GetFieldDateValue(cardRecordSet, i, "LastOpenedDate"),
+                    WorkOrderData = retrieveWorkOrderData ? GetFieldStringValue(cardRecordSet, i, "WorkOrderData") : null,
+                    GridLayout = GetFieldByteValue(cardRecordSet, i, "GridLayout"),
+                });
             }
 
             private static Dictionary<string, object> Values(UniversalProgrammer.Base.WorkOrderRecord workOrder)
@@ -1387,14 +1389,12 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.WorkOrderRecord Get(int workOrderID)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("WorkOrderID", (long)workOrderID), true);
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("WorkOrderID", (long)workOrderID), true));
             }
 
             public static UniversalProgrammer.Base.WorkOrderRecord GetByName(string name)
             {
-                List<UniversalProgrammer.Base.WorkOrderRecord> list = ToList(_table.Find("Name", name), true);
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name), true));
             }
 
             /// <summary>
@@ -1442,18 +1442,13 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IConfigCard> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IConfigCard> list = new List<UniversalProgrammer.Base.IConfigCard>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IConfigCard>(cardRecordSet, i => new iClassSeReaderConfigData
                 {
-                    list.Add(new iClassSeReaderConfigData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "ReaderConfigID"),
-                        ConfigName = GetFieldStringValue(cardRecordSet, i, "ConfigName"),
-                        FullClassName = GetFieldStringValue(cardRecordSet, i, "FullClassName"),
-                        ConfigData = GetFieldStringValue(cardRecordSet, i, "ConfigData"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "ReaderConfigID"),
+                    ConfigName = GetFieldStringValue(cardRecordSet, i, "ConfigName"),
+                    FullClassName = GetFieldStringValue(cardRecordSet, i, "FullClassName"),
+                    ConfigData = GetFieldStringValue(cardRecordSet, i, "ConfigData"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IConfigCard> GetList()
@@ -1463,8 +1458,7 @@ namespace ELBETO.AsureID.AppData
 
             public static UniversalProgrammer.Base.IConfigCard Get(string configName)
             {
-                List<UniversalProgrammer.Base.IConfigCard> list = ToList(_table.Find("ConfigName", configName));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("ConfigName", configName)));
             }
 
             internal static void Save(iClassSeReaderConfigData config)
@@ -1473,9 +1467,8 @@ namespace ELBETO.AsureID.AppData
                 {
                     { "ConfigName", config.ConfigName }, { "FullClassName", config.FullClassName }, { "ConfigData", config.ConfigData },
                 };
-                if (config.ID == 0 || !_table.Update(config.ID, values))
+                if (_table.AddOrUpdate(config.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeReaderConfigData stored = (iClassSeReaderConfigData)Get(config.ConfigName);
                     config.ID = stored == null ? 0 : stored.ID;
                 }
@@ -1506,18 +1499,13 @@ namespace ELBETO.AsureID.AppData
 
             private static List<UniversalProgrammer.Base.IEncoderConfig> ToList(CardRecordSet cardRecordSet)
             {
-                List<UniversalProgrammer.Base.IEncoderConfig> list = new List<UniversalProgrammer.Base.IEncoderConfig>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<UniversalProgrammer.Base.IEncoderConfig>(cardRecordSet, i => new iClassSeEncoderConfigData
                 {
-                    list.Add(new iClassSeEncoderConfigData
-                    {
-                        EncoderConfigID = GetFieldInt64Value(cardRecordSet, i, "EncoderConfigID"),
-                        EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
-                        Description = GetFieldStringValue(cardRecordSet, i, "Description"),
-                        SnmpCreate = GetFieldStringValue(cardRecordSet, i, "SnmpCreate"),
-                    });
-                }
-                return list;
+                    EncoderConfigID = GetFieldInt64Value(cardRecordSet, i, "EncoderConfigID"),
+                    EngineID = GetFieldStringValue(cardRecordSet, i, "EngineID"),
+                    Description = GetFieldStringValue(cardRecordSet, i, "Description"),
+                    SnmpCreate = GetFieldStringValue(cardRecordSet, i, "SnmpCreate"),
+                });
             }
 
             public static List<UniversalProgrammer.Base.IEncoderConfig> GetListForEngineID(string engineID)
@@ -1570,17 +1558,12 @@ namespace ELBETO.AsureID.AppData
 
             private static List<iClassSeFormatData> ToList(CardRecordSet cardRecordSet)
             {
-                List<iClassSeFormatData> list = new List<iClassSeFormatData>();
-                for (int i = 0; i < cardRecordSet.CardRecords.Count; i++)
+                return ReadRows<iClassSeFormatData>(cardRecordSet, i => new iClassSeFormatData
                 {
-                    list.Add(new iClassSeFormatData
-                    {
-                        ID = GetFieldInt64Value(cardRecordSet, i, "FormatID"),
-                        Name = GetFieldStringValue(cardRecordSet, i, "Name"),
-                        EncryptedBytes = GetFieldByteValue(cardRecordSet, i, "EncryptedBytes"),
-                    });
-                }
-                return list;
+                    ID = GetFieldInt64Value(cardRecordSet, i, "FormatID"),
+                    Name = GetFieldStringValue(cardRecordSet, i, "Name"),
+                    EncryptedBytes = GetFieldByteValue(cardRecordSet, i, "EncryptedBytes"),
+                });
             }
 
             /// <summary>
@@ -1593,16 +1576,14 @@ namespace ELBETO.AsureID.AppData
 
             public static iClassSeFormatData Get(string name)
             {
-                List<iClassSeFormatData> list = ToList(_table.Find("Name", name));
-                return list.Count > 0 ? list[0] : null;
+                return First(ToList(_table.Find("Name", name)));
             }
 
             internal static void Save(iClassSeFormatData format)
             {
                 Dictionary<string, object> values = new Dictionary<string, object> { { "Name", format.Name }, { "EncryptedBytes", format.EncryptedBytes } };
-                if (format.ID == 0 || !_table.Update(format.ID, values))
+                if (_table.AddOrUpdate(format.ID, values))
                 {
-                    _table.Add(values);
                     iClassSeFormatData stored = Get(format.Name);
                     format.ID = stored == null ? 0 : stored.ID;
                 }
