@@ -426,7 +426,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             this.PenId = prop.PenId;
             // Marks the template with the auto-adjust version after any edit in the properties
             // dialog.
-            TemplateObjectVisual.Version = TemplateObjectVisual.LASER_CLI_MLI_AUTO_ADJUST_VERSION_NUMBER;
+            TemplateObjectVisual.Version = TemplateObjectVisualBase.LASER_CLI_MLI_AUTO_ADJUST_VERSION_NUMBER;
             AutoSizeStaticTextBounds(m_csContainer, m_csContainer.CreateGraphics());
         }
 

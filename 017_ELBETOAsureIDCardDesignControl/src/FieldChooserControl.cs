@@ -136,9 +136,9 @@ namespace ELBETO.AsureID.CardDesign.Control
       get
       {
         List<string> tmpList = new List<string>(availableFieldsListBox.ItemCount);
-        foreach (string field in availableFieldsListBox.Items)
+        foreach (string @field in availableFieldsListBox.Items)
         {
-          tmpList.Add(field);
+          tmpList.Add(@field);
         }
         return tmpList;
       }
@@ -149,9 +149,9 @@ namespace ELBETO.AsureID.CardDesign.Control
       get
       {
         List<string> selectedFields = new List<string>(activeFieldsListBox.ItemCount);
-        foreach (string field in activeFieldsListBox.Items)
+        foreach (string @field in activeFieldsListBox.Items)
         {
-          selectedFields.Add(DataFieldDisplayNameManager.GetInternalFieldName(field));
+          selectedFields.Add(DataFieldDisplayNameManager.GetInternalFieldName(@field));
         }
 
         return selectedFields;

@@ -95,7 +95,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 
         private void AddTemplateOperationButton(string buttonText, INewTemplateControl newTemplateControl)
         {
-            ICheckButton optionButton = new TwoStateButton();
+            TwoStateButton optionButton = new TwoStateButton();
             // The same GroupIndex with no all-unpressed state makes the buttons act as one radio
             // group. The Tag holds the control each button shows.
             optionButton.AllowAllUnpressed = false;

@@ -45,6 +45,18 @@ namespace ELBETO.AsureID.Data.Providers
             _keyField = primaryKey;
         }
 
+        /// <summary>
+        /// Clears what an earlier source left in the shared state (schema, key field, object class)
+        /// before a new source is set up.
+        /// </summary>
+        public static void Initialize()
+        {
+            SchemaFields = new string[0];
+            SchemaFieldTypes = new Type[0];
+            _keyField = string.Empty;
+            _objectClass = string.Empty;
+        }
+
         public int PageSize
         {
             get { return _pageSize; }

@@ -16,6 +16,13 @@ namespace ELBETO.AsureID.Template
 		/// <summary>
 		/// Back of the card.
 		/// </summary>
-		Back = 2
+		Back = 2,
+		/// <summary>
+		/// Other names callers use: side A is the front; side B, where the magstripe goes, is the back.
+		/// </summary>
+		FRONT = Front,
+		SideA = Front,
+		SideB = Back,
+		Magstripe = Back
 	}
 }

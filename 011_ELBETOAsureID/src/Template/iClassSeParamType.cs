@@ -5,6 +5,11 @@ namespace ELBETO.AsureID.Template
     /// </summary>
     public enum iClassSeParamType
     {
-        Format, Custom, PIN, CSN
+        Format, Custom, PIN, CSN,
+        /// <summary>
+        /// Names the card designer uses: the user ID is a format parameter, custom data the custom one.
+        /// </summary>
+        USERID = Format,
+        CUSTOMDATA = Custom
     }
 }

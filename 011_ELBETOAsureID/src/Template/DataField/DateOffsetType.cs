@@ -13,6 +13,11 @@ namespace ELBETO.AsureID.Template.DataField
 		/// <summary>
 		/// Value is added after the date.
 		/// </summary>
-		After
+		After,
+
+		/// <summary>
+		/// The name the card designer's field properties default to: the offset is added after the date.
+		/// </summary>
+		DaysAndTime = After
 	}
 }

@@ -33,6 +33,18 @@ namespace ELBETO.AsureID.Template.DataField
 		/// </summary>
 		Hex = HexNumber,
 		HEX = HexNumber,
-		HexNumeric = HexNumber
+		HexNumeric = HexNumber,
+
+		/// <summary>
+		/// Other names callers use for <see cref="RegEx"/> (text field formats are regex patterns).
+		/// </summary>
+		Regex = RegEx,
+		CHARS = RegEx,
+		Custom = RegEx,
+
+		/// <summary>
+		/// No format.
+		/// </summary>
+		None = 4
 	}
 }

@@ -216,7 +216,11 @@ namespace ELBETO.AsureID.Template.Objects
         {
             AlphaNumeric,
             Numeric,
-            Byte
+            Byte,
+            /// <summary>
+            /// No mode chosen: the mode is picked from the data when the code is drawn.
+            /// </summary>
+            Auto
         }
 
         public enum QrCorrectionLevel
@@ -224,7 +228,8 @@ namespace ELBETO.AsureID.Template.Objects
             L,
             M,
             Q,
-            H
+            H,
+            Ultra = H
         }
 
         public enum CheckDigitType
@@ -238,7 +243,8 @@ namespace ELBETO.AsureID.Template.Objects
         {
             None,
             Optional,
-            Automatic
+            Automatic,
+            RequiredAndNotVisible = Automatic
         }
         #endregion
 

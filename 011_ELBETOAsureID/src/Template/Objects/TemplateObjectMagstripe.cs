@@ -23,7 +23,9 @@ namespace ELBETO.AsureID.Template.Objects
         {
             One = 0,
             Two = 1,
-            Three = 2
+            Three = 2,
+            Track1 = One, Track2 = Two, Track3 = Three,
+            TRACK_1 = One, TRACK_2 = Two, TRACK_3 = Three
         };
 
         // updated as part of TFS #13210: [F25281: Card Template Designer] Magstripe Playfield ISO Compliance required under Athens
@@ -77,7 +79,7 @@ namespace ELBETO.AsureID.Template.Objects
         /// <summary>
         /// None suppresses drawing entirely, even outside print mode.
         /// </summary>
-        public enum StripePosition { Top, Bottom, None };
+        public enum StripePosition { Top, Bottom, None, TOP = Top, BOTTOM = Bottom, OFF = None, Blank = None };
         private StripePosition m_Position = StripePosition.Top;
         public StripePosition MagstripePosition { get { return m_Position; } set { m_Position = value; } }
         #endregion
