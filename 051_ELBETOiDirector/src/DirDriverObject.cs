@@ -23,7 +23,7 @@ namespace ELBETO.iDirector
         public override string Name { get { return m_reg.Name; } }
         public override string Description { get { return m_driver.Description; } }
         public string VolumeType { get; private set; }
-        public DirObject Root { get { return this; } }
+        public DirContainerObject Root { get { return this; } }
 
         public string ConfigType { get { return (m_driver as IDrvConfig)?.ConfigType ?? string.Empty; } }
         public string[] SupportedConfigTypes { get { return (m_driver as IDrvConfig)?.SupportedConfigTypes ?? new string[0]; } }

@@ -1,0 +1,13 @@
+namespace ELBETO.AsureID.Common.Controls.iDirector
+{
+    /// <summary>
+    /// Outcome of <see cref="iDirectorPropControl.SaveProperties"/>.
+    /// </summary>
+    public enum SavePropertiesResult
+    {
+        OK,
+        ConfigChange,
+        FailedInvalidValue,
+        FailedUnkownError
+    }
+}
