@@ -6,11 +6,8 @@ using ELBETO.AsureID.AppData;
 using static ELBETO.AsureID.AppData.DA;
 using ELBETO.AsureID.Core.Enums;
 using ELBETO.AsureID.Core.Common.Leonardo;
-using ELBETO.AsureID.Common.LaserOperations;
 using ELBETO.AsureID.Common.Properties;
 using ELBETO.UniversalProgrammer.Base;
-using ELBETO.UniversalProgrammer.Base.DL;
-using ELBETO.UniversalProgrammer.Definitions;
 
 namespace ELBETO.AsureID.Common.Controls.Laser
 {
