@@ -45,6 +45,18 @@ namespace ELBETO.AsureID.Data.Providers
             _keyField = primaryKey;
         }
 
+        /// <summary>
+        /// Forgets the schema, key attribute and object class an earlier LDAP data source left in
+        /// the shared state, so the next one reads its own.
+        /// </summary>
+        public static void Initialize()
+        {
+            SchemaFields = new string[0];
+            SchemaFieldTypes = new Type[0];
+            _keyField = string.Empty;
+            _objectClass = string.Empty;
+        }
+
         public int PageSize
         {
             get { return _pageSize; }

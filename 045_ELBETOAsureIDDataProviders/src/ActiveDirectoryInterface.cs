@@ -26,7 +26,10 @@ namespace ELBETO.AsureID.Data.Providers
         {
             Simple = 0,
             Secure = 1,
-            Anonymous = 2
+            Anonymous = 2,
+            SimpleLdap = Simple,
+            SecureLdapOrKerberos = Secure,
+            AnonymousLdap = Anonymous
         }
 
         string _SearchRoot = string.Empty;
