@@ -4,7 +4,17 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Data;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Common.Controls.Laser;
+using ELBETO.AsureID.Core.Common.Leonardo;
+using ELBETO.AsureID.Core.Enums;
 using ELBETO.AsureID.Laser;
 using Xunit;
 
@@ -113,6 +123,56 @@ namespace AsureID.Tests
 
                 Assert.Equal(string.Empty, error);
                 Assert.Equal("engraver started; pen 3 set", text);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A text pen applied in the pen dialog is stored in the native database with the entered
+        /// and default settings, and the pen management dialog lists it under its id.
+        /// </summary>
+        [Fact]
+        public void ATextPenAppliedInThePenDialogIsStoredAndListedByThePenManagement()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (PenText dialog = new PenText())
+            {
+                Field<Control>(dialog, "textEdit_penName").Text = name;
+                Field<Control>(dialog, "spinEdit_laserPower").Text = "70";
+                Field<Control>(dialog, "spinEdit_beamComp").Text = "0.5";
+                Field<Control>(dialog, "comboBox_hatchStyle").Text = "Minimal";
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            LaserTextPen pen = pens.GetByName(name);
+            try
+            {
+                Assert.Equal(70, pen.Power);
+                Assert.Equal(0.5f, pen.BeamComp);
+                Assert.Equal(LaserTextPenHatchStyle.Minimal, pen.HatchStyle);
+                Assert.Equal(TextPenConfig.LaserOffDelay_default, pen.LaserOffDelay);
+                using (LaserPenManagement management = new LaserPenManagement())
+                {
+                    DataTable table = (DataTable)Field<GridControl>(management, "TextPens_gridControl").DataSource;
+                    Assert.Contains(table.Rows.Cast<DataRow>(), row => (string)row[1] == name && (long)row[0] == pen.ID);
+                }
+            }
+            finally
+            {
+                pens.Delete(pen.ID);
             }
         }
     }
