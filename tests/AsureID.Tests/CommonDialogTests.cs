@@ -1,6 +1,11 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
+using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
+using ELBETO.AsureID.Common.Properties;
 using Xunit;
 
 namespace AsureID.Tests
@@ -82,6 +87,60 @@ namespace AsureID.Tests
             Assert.False(valid);
             Assert.NotNull(RefusalOf("PrinterKeyWord", out valid));
             Assert.False(valid);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Loading the tables of an LDAP source whose server does not answer ends in the wizard's
+        /// error message, and the wizard stays on its page. (On Mono the wizard's connection
+        /// string builder, OleDbConnectionStringBuilder, fails before the server is asked; the
+        /// error takes the same way to the user.)
+        /// </summary>
+        [Fact]
+        public void LoadingAnLdapSourceWithNoServerReportsTheFailure()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            using (var wizard = new DataSourceWizard(AsureIDLicenseLevel.Enterprise))
+            {
+                wizard.Show();
+                Field<DevExpress.XtraEditors.ListBoxControl>(wizard, "DBTypesListBox").SelectedItem = Resources.DB_TYPE_LDAP;
+                Field<Control>(wizard, "txtLDAPHost").Text = "127.0.0.1";
+                Field<Control>(wizard, "txtLDAPport").Text = closedPort.ToString();
+                Field<Control>(wizard, "txtLDAPObjectClass").Text = "person";
+                Field<Control>(wizard, "txtLDAPKey").Text = "uid";
+
+                string message = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    // Mono's message box paints its text, which it keeps in msgbox_text.
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is TaskDialog)).ToList())
+                    {
+                        message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                bool loaded;
+                try
+                {
+                    loaded = (bool)typeof(DataSourceWizard).GetMethod("InitializeDataSources", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null);
+                }
+                finally
+                {
+                    timer.Dispose();
+                }
+                Assert.False(loaded);
+                Assert.False(string.IsNullOrWhiteSpace(message));
+            }
         }
     }
 }
