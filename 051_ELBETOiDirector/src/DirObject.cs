@@ -14,6 +14,7 @@ namespace ELBETO.iDirector
         AccessLevel GetAccessLevel(AccessType at);
         AccessLevel GetChangePasswordLevel(AccessType at);
         bool ReadyAccess(AccessType at);
+        bool ReadyChangePassword(AccessType at);
         bool Authenticate(string userName, byte[] pwd, AccessType at);
         bool Authenticate(string userName, string pwd, AccessType at);
         void ChangePassword(byte[] pwd, AccessType at);
