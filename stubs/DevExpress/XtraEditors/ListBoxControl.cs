@@ -85,7 +85,7 @@ namespace DevExpress.XtraEditors
         public string DisplayMember { get => ListBox.DisplayMember; set => ListBox.DisplayMember = value; }
         public string ValueMember { get => ListBox.ValueMember; set => ListBox.ValueMember = value; }
         public int ItemCount => ListBox.Items.Count;
-        public int SelectedIndex { get => ListBox.SelectedIndex; set => ListBox.SelectedIndex = value; }
+        public int SelectedIndex { get => ListBox.SelectedIndex; set => ListBox.SelectedIndex = value < ListBox.Items.Count ? value : -1; }
         public IList SelectedIndices => ListBox.SelectedIndices;
         public IList SelectedItems => ListBox.SelectedItems;
 
