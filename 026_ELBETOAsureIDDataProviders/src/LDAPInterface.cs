@@ -46,8 +46,8 @@ namespace ELBETO.AsureID.Data.Providers
         }
 
         /// <summary>
-        /// Clears what an earlier source left in the shared state (schema, key field, object class)
-        /// before a new source is set up.
+        /// Forgets the schema, key attribute and object class an earlier LDAP data source left in
+        /// the shared state, so the next one reads its own.
         /// </summary>
         public static void Initialize()
         {
