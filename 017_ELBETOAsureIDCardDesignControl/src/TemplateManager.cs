@@ -382,8 +382,8 @@ namespace ELBETO.AsureID.CardDesign.Control
             if (templateObject is TemplateObjectText) return typeof(AsDesignObjectStringField);
             if (templateObject is TemplateObjectImage) return typeof(AsDesignObjectImageField);
             if (templateObject is TemplateObjectLine) return typeof(AsDesignObjectLine);
-            if (templateObject is TemplateObjectPolyline) return typeof(AsDesignObjectPolyLine);
             if (templateObject is TemplateObjectRectangle) return typeof(AsDesignObjectRectangle);
+            if (templateObject is TemplateObjectPolyline) return typeof(AsDesignObjectPolyLine);
             if (templateObject is AsVisualObjectEllipse) return typeof(AsDesignObjectEllipse);
             return null;
         }

@@ -66,6 +66,7 @@ namespace DevExpress.XtraEditors
         {
             LookAndFeel = new UserLookAndFeel(this);
             AutoScroll = true;
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
         }
 
