@@ -33,5 +33,8 @@ namespace ELBETO.Laser.Synchronizer
         PrintCompleted = PrintJobSent,
         Cancel = 5,
         Abort = 6,
+        // Names the SDK (039) uses: the design is with the printer; encoding is done, go on.
+        EndPrint = PrintJobSent,
+        ContinuePrint = EncodingComplete,
     }
 }

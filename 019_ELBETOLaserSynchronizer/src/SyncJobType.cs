@@ -21,6 +21,11 @@ namespace ELBETO.Laser.Synchronizer
         MagStripeDevice = 256,
         MagStripeDeviceSupportingHico = 512,
         MagStripeDeviceManualSupportingHico = 1024,
-        MagStripeDeviceSupportingLoco = 2048
+        MagStripeDeviceSupportingLoco = 2048,
+        // Names the SDK (039) uses for the printer dock positions of each encoding.
+        DockSmartCard = ContactEncoding,
+        DockXcrDsfid = iClassEncoding,
+        DockMifare = mifareEncoding,
+        DockProx = ProxEncoding
     }
 }

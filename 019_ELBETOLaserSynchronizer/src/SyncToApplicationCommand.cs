@@ -25,6 +25,12 @@ namespace ELBETO.Laser.Synchronizer
         RequestLaserWriterEncodingDataCompletedCard,
         RequestMagData,
         MagCardPrintCompleted,
-        JobStateChanged
+        JobStateChanged,
+        // The card's position reports and the print start the SDK (039) handles.
+        ReportPrinterDownPosition,
+        ReportPrinterUpPosition,
+        ReportDockContact,
+        ReportDockContactless,
+        ReportPrintBegin
     }
 }

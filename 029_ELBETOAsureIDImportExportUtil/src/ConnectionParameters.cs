@@ -45,7 +45,11 @@ public static class ConnectionParameters
 		DB_MSSQL = MSSQL,
 		DB_Oracle = ORACLE,
 		MSAccess = MSACCESS,
-		Oracle = ORACLE
+		Oracle = ORACLE,
+		// 039 (SDK) names the native database kinds.
+		NativeAccess = MSACCESS,
+		NativeMsSql = MSSQL,
+		NativeOracle = ORACLE
 	}
 
 	static DatabaseType _DatabaseType;

@@ -1,6 +1,3 @@
-using AsureID.Common;
-using AsureID.Data;
-using AsureID.CommonData.Interfaces;
 using QuaroFen.Asn1.Messaging.Artemis;
 using QuaroFen.Smartcard.CardEdge.Artemis;
 using ELBETO.AsureID.AppData;
@@ -14,6 +11,7 @@ using ELBETO.UniversalProgrammer.Base;
 using QuaroFen.Smartcard.Reader.Artemis.Configuration;
 using QuaroFen.UniversalEncoder.Stubs.PicopassProgrammer;
 using System;
+using UserAuthentication = ELBETO.UniversalProgrammer.Base.UserAuthentication;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;

@@ -312,7 +312,7 @@ namespace ELBETO.AsureID.SDK
             this.Template.CardTemplate.DataFieldManager.CardRecord =
                 CardRecordSet.CardRecords[card.RecordIndex];
 
-            return CardPreviewForm.GetPreviewImageFront(this.Template.CardTemplate);
+            return ELBETO.AsureID.Printing.Dialogs.CardPreviewForm.GetPreviewImageFront(this.Template.CardTemplate);
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace ELBETO.AsureID.SDK
             this.Template.CardTemplate.DataFieldManager.CardRecord =
                 CardRecordSet.CardRecords[card.RecordIndex];
 
-            return CardPreviewForm.GetPreviewImageBack(this.Template.CardTemplate);
+            return ELBETO.AsureID.Printing.Dialogs.CardPreviewForm.GetPreviewImageBack(this.Template.CardTemplate);
         }
 
 

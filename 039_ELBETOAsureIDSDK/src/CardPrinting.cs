@@ -16,6 +16,8 @@ namespace ELBETO.AsureID.SDK
 
     using PrinterInfo2 = ELBETO.AsureID.Printing.PrinterHelper.PRINTER_INFO_2;
     using BaseCardPrinting = ELBETO.AsureID.Printing.CardPrinting;
+    using BaseCardEncoding = ELBETO.AsureID.Printing.CardEncoding;
+    using Logging = ELBETO.AsureID.Common.Logging;
 
     /// <summary>
     /// The Class CardPrinting.
@@ -70,7 +72,7 @@ namespace ELBETO.AsureID.SDK
         /// <summary>
         /// The _encoder
         /// </summary>
-        private CardEncoding _encoder;
+        private BaseCardEncoding _encoder;
 
         /// <summary>
         /// The _cancel thread
@@ -395,9 +397,9 @@ namespace ELBETO.AsureID.SDK
                 {
                     // The encoder instance is not used afterward; only the static
                     // GetPrinterSettings is read.
-                    CardEncoding encoder = new CardEncoding(printerInfo.pDriverName, null);
+                    BaseCardEncoding encoder = new BaseCardEncoding(printerInfo.pDriverName, null);
                     // The printer name is passed as both arguments.
-                    AsureID.AppData.Printer printerSetting = CardEncoding.GetPrinterSettings(printer, printer);
+                    AsureID.AppData.Printer printerSetting = BaseCardEncoding.GetPrinterSettings(printer, printer);
                     switch (printDockType)
                     {
                         case PrinterDockCommandType.ProxFromContactless:
@@ -441,8 +443,8 @@ namespace ELBETO.AsureID.SDK
                 PrinterInfo2 printerInfo = PrinterHelper.GetPrinter(printer);
                 if (!string.IsNullOrEmpty(printerInfo.pDriverName))
                 {
-                    CardEncoding encoder = new CardEncoding(printerInfo.pDriverName, null);
-                    AsureID.AppData.Printer printerSetting = CardEncoding.GetPrinterSettings(printer, printer);
+                    BaseCardEncoding encoder = new BaseCardEncoding(printerInfo.pDriverName, null);
+                    AsureID.AppData.Printer printerSetting = BaseCardEncoding.GetPrinterSettings(printer, printer);
                     // True here means the eject command was sent; it does not confirm that the
                     // card was ejected.
                     PrinterHelper.SendBytesToPrinter(printer, string.Empty, printerSetting.EjectCmd);
@@ -830,7 +832,7 @@ namespace ELBETO.AsureID.SDK
 
             // A new encoder is created for every job, using the session printer and the current
             // credentials.
-            this._encoder = new CardEncoding(this._printerName, new User { UserID = this.UserName, Password = this.Password });
+            this._encoder = new BaseCardEncoding(this._printerName, new User { UserID = this.UserName, Password = this.Password });
             this._encoder.RecordPointer = new BaseCardPrinting.CardRecordPointer(jobId);
 
             EncodeResult encodeResult;

@@ -13,7 +13,7 @@ namespace ELBETO.AsureID.SDK
         // capture device doesn't need to be known ahead of time.
 
         #region ------------- Fields -----------
-        IDictionary<string, ImageCaptureDevice> _deviceNameList;
+        IDictionary<string, ELBETO.ImageCapture.ImageCaptureDevice> _deviceNameList;
         #endregion
 
         #region ------------- Members -----------
@@ -41,7 +41,7 @@ namespace ELBETO.AsureID.SDK
         /// Gives the form the devices to list. With the parameterless constructor, DeviceList must
         /// be set before the form loads.
         /// </summary>
-        public DeviceSelectionForm(IDictionary<string, ImageCaptureDevice> deviceNameList)
+        public DeviceSelectionForm(IDictionary<string, ELBETO.ImageCapture.ImageCaptureDevice> deviceNameList)
             : this()
         {
             this._deviceNameList = deviceNameList;
@@ -71,7 +71,7 @@ namespace ELBETO.AsureID.SDK
         #endregion
 
         #region ------------- IDeviceSelector Implementation ------------
-        public IDictionary<string, ImageCaptureDevice> DeviceList
+        public IDictionary<string, ELBETO.ImageCapture.ImageCaptureDevice> DeviceList
         {
             get
             {

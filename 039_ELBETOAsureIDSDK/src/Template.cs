@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.SDK.iClassSe;
 using System.IO;
-using ELBETO.AsureID.Barcode;
 
 namespace ELBETO.AsureID.SDK
 {

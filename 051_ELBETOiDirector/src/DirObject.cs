@@ -277,6 +277,7 @@ namespace ELBETO.iDirector
         public AccessStatus GetAccessStatus() { return GetAccessStatus(m_access); }
         public bool ReadyAccess() { return ReadyAccess(m_access); }
         public bool Authenticate(string userName, byte[] pwd) { return Authenticate(userName, pwd, m_access); }
+        public bool Authenticate(string userName, string pwd) { return Authenticate(userName, pwd, m_access); }
         public void Deauthen() { Deauthen(m_access); }
 
         public void Remove()

@@ -1,4 +1,5 @@
 using System;
+using UserAuthentication = ELBETO.UniversalProgrammer.Base.UserAuthentication;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -6,11 +7,9 @@ using QuaroFen.Asn1.Messaging.Artemis;
 using QuaroFen.Asn1.Messaging.Artemis.Support;
 using QuaroFen.Smartcard.CardEdge.Artemis;
 using QuaroFen.Smartcard.Reader.Artemis.Configuration;
-using QuaroFen.Smartcard.Reader.Artemis.Formatting;
 
 using ELBETO.AsureID.Common;
 using ELBETO.UniversalProgrammer.Base;
-using ELBETO.UniversalProgrammer.Base.Formatting;
 using ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins;
 using ELBETO.UniversalProgrammer.EncoderManagement;
 

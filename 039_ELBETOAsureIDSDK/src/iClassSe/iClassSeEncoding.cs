@@ -1,4 +1,5 @@
 using System;
+using Logging = ELBETO.UniversalProgrammer.Base.Logging;
 using System.Collections.Generic;
 using ELBETO.AsureID.Common;
 using QuaroFen.Smartcard.CardEdge.Artemis;
