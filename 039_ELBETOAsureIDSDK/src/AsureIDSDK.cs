@@ -35,15 +35,16 @@ namespace ELBETO.AsureID.SDK
                 var installPath = String.Empty;
 
                 // Each key level is checked before it is opened. A missing key or InstallPath
-                // value yields an empty string, which Launch treats as not installed.
+                // value yields an empty string, which Launch treats as not installed. Key names
+                // compare without case, as the registry does (Mono lists them in lower case).
                 var sfKey = Registry.LocalMachine;
-                if (sfKey.GetSubKeyNames().Contains("SOFTWARE"))
+                if (sfKey.GetSubKeyNames().Contains("SOFTWARE", StringComparer.OrdinalIgnoreCase))
                 {
                     sfKey = sfKey.OpenSubKey("SOFTWARE");
-                    if (sfKey.GetSubKeyNames().Contains("QuaroFen"))
+                    if (sfKey.GetSubKeyNames().Contains("QuaroFen", StringComparer.OrdinalIgnoreCase))
                     {
                         sfKey = sfKey.OpenSubKey("QuaroFen");
-                        if (sfKey.GetSubKeyNames().Contains("Asure ID"))
+                        if (sfKey.GetSubKeyNames().Contains("Asure ID", StringComparer.OrdinalIgnoreCase))
                         {
                             sfKey = sfKey.OpenSubKey("Asure ID");
                             if (sfKey.GetValue("InstallPath") != null)
@@ -218,11 +219,12 @@ namespace ELBETO.AsureID.SDK
             var asureIdExe = String.Format("{0}\\{1}", AsureIDSDK.InstallPath, "AsureID.exe");
             // The credentials go on the command line without quoting, so a value containing a
             // space splits into separate arguments.
-            var argString = "UserName=" + UserName + " " +
-                                "Password=" + Password + " " +
-                                "Applet=" + "\"Card Design\"" + " " +
-                                "Template=" + "" + " " +
-                                "KeyValue=" + "";
+            // The option names are the ones AsureID.exe's CmdLineInfo parses.
+            var argString = "-us=" + UserName + " " +
+                                "-ps=" + Password + " " +
+                                "-ap=" + "\"Card Design\"" + " " +
+                                "-te=" + "" + " " +
+                                "-kv=" + "";
             Process.Start(asureIdExe, argString);
         }
 

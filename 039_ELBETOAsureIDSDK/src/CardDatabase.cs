@@ -434,11 +434,12 @@ namespace ELBETO.AsureID.SDK
             // a filter or reload the old index may point to a different row.
             Card card2Delete = GetCardByKey(card.DataFields[Template.KeyFieldName].Value);
 
-            // The row and its record are removed at the same index so the table and the record
-            // list stay aligned; if the key finds nothing, card2Delete is null and this line
+            // The record and its row are removed at the same index so the table and the record
+            // list stay aligned; the record first, while the list (which follows the rows not
+            // deleted) still holds it. If the key finds nothing, card2Delete is null and this
             // throws.
-            _cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[card2Delete.RecordIndex].Delete();
             _cardDatabase.CurrentRecordSet.CardRecords.RemoveAt(card2Delete.RecordIndex);
+            _cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[card2Delete.RecordIndex].Delete();
             _cardDatabase.UpdateRecords(false);
         }
 
