@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using ELBETO.AsureID.Data;
-
 namespace ELBETO.AsureID.SDK
 {
     /// <summary>
@@ -24,12 +21,5 @@ namespace ELBETO.AsureID.SDK
         Double = Dual,
         DoubleSided = Dual,
         SIDE2 = Dual
-    }
-
-    /// <summary>
-    /// Card records printed as one range.
-    /// </summary>
-    public class CardRecordCollection : List<CardRecord>
-    {
     }
 }
