@@ -138,10 +138,12 @@ namespace AsureID.Tests
             string argsFile = Path.Combine(dir, "args.txt");
             // Stands in for AsureID.exe: writes the arguments it was started with, one a line.
             string exe = Path.Combine(dir, "AsureID.exe");
-            File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argsFile + "'\n");
+            File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argsFile + ".tmp' && mv '" + argsFile + ".tmp' '" + argsFile + "'\n");
             Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            object installPath;
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\QuaroFen\\Asure ID"))
             {
+                installPath = key.GetValue("InstallPath");
                 key.SetValue("InstallPath", dir);
             }
             try
@@ -161,7 +163,13 @@ namespace AsureID.Tests
             }
             finally
             {
-                Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\QuaroFen");
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\QuaroFen\\Asure ID"))
+                {
+                    if (installPath == null)
+                        key.DeleteValue("InstallPath");
+                    else
+                        key.SetValue("InstallPath", installPath);
+                }
                 Directory.Delete(dir, true);
             }
         }
