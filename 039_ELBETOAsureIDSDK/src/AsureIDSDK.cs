@@ -41,9 +41,9 @@ namespace ELBETO.AsureID.SDK
                 if (sfKey.GetSubKeyNames().Contains("SOFTWARE", StringComparer.OrdinalIgnoreCase))
                 {
                     sfKey = sfKey.OpenSubKey("SOFTWARE");
-                    if (sfKey.GetSubKeyNames().Contains("QuaroFen", StringComparer.OrdinalIgnoreCase))
+                    if (sfKey.GetSubKeyNames().Contains("ELBETO Global", StringComparer.OrdinalIgnoreCase))
                     {
-                        sfKey = sfKey.OpenSubKey("QuaroFen");
+                        sfKey = sfKey.OpenSubKey("ELBETO Global");
                         if (sfKey.GetSubKeyNames().Contains("Asure ID", StringComparer.OrdinalIgnoreCase))
                         {
                             sfKey = sfKey.OpenSubKey("Asure ID");

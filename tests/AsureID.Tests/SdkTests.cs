@@ -141,7 +141,7 @@ namespace AsureID.Tests
             File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$@\" > '" + argsFile + ".tmp' && mv '" + argsFile + ".tmp' '" + argsFile + "'\n");
             Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
             object installPath;
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\QuaroFen\\Asure ID"))
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\ELBETO Global\\Asure ID"))
             {
                 installPath = key.GetValue("InstallPath");
                 key.SetValue("InstallPath", dir);
@@ -163,7 +163,7 @@ namespace AsureID.Tests
             }
             finally
             {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\QuaroFen\\Asure ID"))
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\ELBETO Global\\Asure ID"))
                 {
                     if (installPath == null)
                         key.DeleteValue("InstallPath");

@@ -92,17 +92,18 @@ namespace ELBETO.AsureID.SDK.iClassSe
 
     /// <summary>
     /// The OIDs of a Seos GDF key set: the integrator (admin 0) keys, the admin change key and the
-    /// issuer keys. A new set holds the standard keys.
+    /// issuer keys. No file of the suite names the standard OIDs, so a new set holds none until the
+    /// caller sets them.
     /// </summary>
     public class SeosGdfKeySet
     {
-        public string gdfAdmin0AuthKeyOID = "2B0601040181E43801010201100101";
-        public string gdfAdmin0PrivacyEncKeyOID = "2B0601040181E43801010201100102";
-        public string gdfAdmin0PrivacyMacOID = "2B0601040181E43801010201100103";
-        public string gdfAdminChangeKey = "2B0601040181E43801010201100104";
-        public string gdfIssuerAuthKeyOID = "2B0601040181E43801010201100105";
-        public string gdfIssuerPrivacyEncKeyOID = "2B0601040181E43801010201100106";
-        public string gdfIssuerPrivacyMacOID = "2B0601040181E43801010201100107";
+        public string gdfAdmin0AuthKeyOID;
+        public string gdfAdmin0PrivacyEncKeyOID;
+        public string gdfAdmin0PrivacyMacOID;
+        public string gdfAdminChangeKey;
+        public string gdfIssuerAuthKeyOID;
+        public string gdfIssuerPrivacyEncKeyOID;
+        public string gdfIssuerPrivacyMacOID;
 
         /// <summary>
         /// The standard GDF keys by key identifier, which every Seos encode and read adds as the
@@ -128,16 +129,16 @@ namespace ELBETO.AsureID.SDK.iClassSe
     }
 
     /// <summary>
-    /// The OIDs of a Seos ADF key set with the SO encryption key. A new set holds the standard keys.
+    /// The OIDs of a Seos ADF key set with the SO encryption key. A new set holds only the default SO encryption key.
     /// </summary>
     public class SeosSoAdfKeySet
     {
-        public string AdfOID = "2B0601040181E43801010201110101";
-        public string AdfPrivacyEncryptionKeyOID = "2B0601040181E43801010201110102";
-        public string AdfPrivacyMacOID = "2B0601040181E43801010201110103";
-        public string AdfReadKeyOID = "2B0601040181E43801010201110104";
-        public string AdfWriteKeyOID = "2B0601040181E43801010201110105";
-        public string AdfAdminKeyOID = "2B0601040181E43801010201110106";
+        public string AdfOID;
+        public string AdfPrivacyEncryptionKeyOID;
+        public string AdfPrivacyMacOID;
+        public string AdfReadKeyOID;
+        public string AdfWriteKeyOID;
+        public string AdfAdminKeyOID;
         public string SoEncryptionKeyOid = iClassEncodeParameters.DEFAULT_SO_ENCRYPTION_KEY;
     }
 
