@@ -16,7 +16,7 @@ using ELBETO.AsureID.Common.Controls.WizardControls;
 using ELBETO.AsureID.ImportExportUtil;
 using ELBETO.AsureID.ImportExportUtil.DBDataConnectors;
 using ELBETO.AsureID.FiveXImportWizard.Properties;
-using QuaroFen.Controls;
+using ELBETO.AsureID.Common.Controls;
 
 
 
