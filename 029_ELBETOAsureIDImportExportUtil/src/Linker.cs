@@ -245,13 +245,7 @@ namespace ELBETO.AsureID.ImportExportUtil
 
         public static bool operator !=(Linker left, Linker Right)
         {
-            // When either side is null this returns false, so a comparison involving null is never
-            // reported as unequal.
-            if ((object)left == null || (object)Right == null)
-                return false;
-            if (left.ToString() != Right.ToString())
-                return true;
-            return false;
+            return !(left == Right);
         }
         #endregion
 

@@ -184,6 +184,83 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             return builder.ConnectionString;
         }
 
+        /// <summary>
+        /// The Jet text driver exists on Windows only. Elsewhere the file is read with CsvHelper
+        /// in the layout that BuildConnectionString gives Jet through Schema.ini: the delimiter,
+        /// a header row or none (columns then named F1, F2, ... as Jet names them).
+        /// </summary>
+        private static readonly bool JetTextDriver = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+        private DataTable ReadTextFile()
+        {
+            DataTable table = new DataTable(TableName);
+            CsvHelper.Configuration.CsvConfiguration config = new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture);
+            config.Delimiter = DelimiterChar.ToString();
+            using (CsvHelper.CsvParser parser = new CsvHelper.CsvParser(new StreamReader(DataSourceName.Replace('\\', Path.DirectorySeparatorChar)), config))
+            {
+                while (parser.Read())
+                {
+                    string[] record = parser.Record;
+                    if (table.Columns.Count == 0)
+                    {
+                        for (int i = 0; i < record.Length; i++)
+                            table.Columns.Add(ContainsHeaderRow ? record[i] : "F" + (i + 1));
+                        if (ContainsHeaderRow)
+                            continue;
+                    }
+                    table.Rows.Add(record);
+                }
+            }
+            return table;
+        }
+
+        public override TableInfo GetTableInfo()
+        {
+            if (JetTextDriver)
+                return base.GetTableInfo();
+            try
+            {
+                return GetTableInfo(ReadTextFile());
+            }
+            catch (Exception)
+            {
+                return GetTableInfo(new DataTable(TableName));
+            }
+        }
+
+        /// <summary>
+        /// Without Jet, the linked columns are taken from the file in the order the select
+        /// statement would name them (callers read whole files, with no key values).
+        /// </summary>
+        public override DataTable ReadData(string TableName, ArrayList KeyValues)
+        {
+            if (JetTextDriver)
+                return base.ReadData(TableName, KeyValues);
+            OnImportExportEvent(new ImportExportEventArgs(Properties.Resources.ReadingData));
+            DataTable Data = new DataTable(TableName);
+            try
+            {
+                DataTable file = ReadTextFile();
+                List<string> columns = new List<string>();
+                foreach (Linker link in LinkArray)
+                {
+                    string name = link.IsFileImport ? link.FileImportColumnForName : link.SourceColumn.Name;
+                    if (!columns.Contains(name))
+                        columns.Add(name);
+                }
+                Data = new DataView(file).ToTable(TableName, false, columns.ToArray());
+            }
+            catch (Exception e)
+            {
+                OnImportExportEvent(new ImportExportEventArgs(Properties.Resources.ErrorRetrievingData));
+                OnImportExportEvent(new ImportExportEventArgs(e.Message));
+            }
+            if (Data.Rows.Count > 0)
+                OnImportExportEvent(new ImportExportEventArgs(string.Format(Properties.Resources.RetrievedRowsOfData, Data.Rows.Count)));
+            AddFileImportData(ref Data);
+            return Data;
+        }
+
         public override Char DelimiterChar
         {
             get

@@ -20,6 +20,9 @@ namespace Launcher
                 // Catches UI-thread exceptions; the domain handler covers other threads.
                 System.Windows.Forms.Application.ThreadException += Application_ThreadException;
 
+                // The wizard reads its settings in its constructor: the database is opened first,
+                // as AsureID.exe has it open when Data Entry starts the wizard.
+                ELBETO.AsureID.AppData.DA.Database.Open();
                 System.Windows.Forms.Application.Run(new ELBETO.AsureID.DataImportWizard.XtraImportWizForm());
             }
         }

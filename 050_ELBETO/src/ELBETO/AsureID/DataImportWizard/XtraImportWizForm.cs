@@ -1232,6 +1232,14 @@ dlg.ColContainsActualNames;
                     ((OracleDBDataConnector) targetconnector).UseTnsName = ConnectionParameters.UseTnsName;
                     ((OracleDBDataConnector) targetconnector).TnsName = ConnectionParameters.TnsName;
                     break;
+                case ConnectionParameters.DatabaseType.MYSQL:
+                    targetconnector = new MySQLDBDataConnector();
+                    targetconnector.DataSourceName = ConnectionParameters.DataSource;
+                    targetconnector.Password = ConnectionParameters.DatabasePassword;
+                    targetconnector.DatabaseName = ConnectionParameters.DatabaseName;
+                    targetconnector.UserName = ConnectionParameters.DatabaseUserID;
+                    targetconnector.DBPort = ConnectionParameters.DataSourcePort;
+                    break;
             }
             return targetconnector;
         }

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ELBETO.AsureID.CardData;
+using ELBETO.AsureID.Common.Controls.WizardControls;
+using ELBETO.AsureID.DataImportWizard;
+using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
+using DevExpress.XtraEditors;
+using DevExpress.XtraWizard;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>The import wizard (050) over the text connector and the native MariaDB database (029).</summary>
+    public class ImportTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Steps the wizard as Data Entry starts it (template given) through a CSV import with the
+        /// option named, and gives the import log.
+        /// </summary>
+        private static List<string> ImportCsv(string template, string file, string option)
+        {
+            using (var wizard = new XtraImportWizForm())
+            {
+                wizard.TemplateName = template;
+                wizard.LaunchedFromDataEntry = true;
+                wizard.Show();
+                Field<ListBoxControl>(wizard, "listboxDataSources").SelectedItem = "CSV File";
+                var csv = Field<TextFileConnection>(wizard, "textFileConnection1");
+                csv.FileName = file;
+                csv.TextFileDelimiter = ',';
+                csv.ContainsHeaderRow = true;
+                var pages = Field<WizardControl>(wizard, "DataImportWizard");
+                while (pages.SelectedPage != Field<WizardPage>(wizard, "pageImportOptions"))
+                    pages.SetNextPage();
+                Field<CheckEdit>(wizard, option).Checked = true;
+                pages.SetNextPage();
+                var import = Field<SimpleButton>(wizard, "btnImport");
+                import.PerformClick();
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!import.Enabled && DateTime.Now < end)
+                    Application.DoEvents();
+                var log = new List<string>();
+                foreach (object line in Field<ListBoxControl>(wizard, "listboxStatus").Items)
+                    log.Add(line.ToString());
+                return log;
+            }
+        }
+
+        [Fact]
+        public void CsvImportInsertsThenUpdatesOnTheKeyFieldLeavingAnUnmappedFieldEmpty()
+        {
+            NativeDatabase.EnsureReady();
+            string name = "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            ITemplateField key = template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID");
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "LastName");
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Title");
+            template.DataFieldManager.SetKeyField(key);
+            template.Save();
+            string error;
+            CardTemplate opened = CardTemplate.Open(name, false, out error);
+            Assert.True(opened != null, "open: " + error);
+            new CardDatabase(opened);
+
+            string dir = Path.Combine(Path.GetTempPath(), name);
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // The file has no Title column: that field is mapped to nothing.
+                string first = Path.Combine(dir, "people.csv");
+                File.WriteAllLines(first, new[] { "BadgeID,LastName", "A1,Adams", "B2,\"Brown, Jr\"" });
+                Assert.Contains("Inserted 2 Records.", ImportCsv(name, first, "checkEditInsertNewRecords"));
+
+                string second = Path.Combine(dir, "changes.csv");
+                File.WriteAllLines(second, new[] { "BadgeID,LastName", "B2,Baker", "C3,Clark" });
+                // Updates only: B2 is found by the key field and updated, C3 is not inserted.
+                ImportCsv(name, second, "checkEditUpdateExistingOnly");
+
+                var rows = new Dictionary<string, string>();
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    using (var reader = new MySql.Data.MySqlClient.MySqlCommand("SELECT BadgeID, LastName, Title FROM `" + opened.TableName + "`", connection).ExecuteReader())
+                        while (reader.Read())
+                        {
+                            Assert.True(reader.IsDBNull(2) || reader.GetString(2) == string.Empty);
+                            rows.Add(reader.GetString(0), reader.GetString(1));
+                        }
+                }
+                Assert.Equal(new Dictionary<string, string> { { "A1", "Adams" }, { "B2", "Baker" } }, rows);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
