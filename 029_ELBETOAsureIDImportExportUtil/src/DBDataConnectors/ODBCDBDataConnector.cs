@@ -25,7 +25,8 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 				try
 				{
 					testConnection.Open();
-					if (testConnection.Driver == "myodbc5.dll" || testConnection.Driver == "myodbc5a.dll")
+					// libmaodbc.so: the MariaDB driver of unixODBC.
+					if (testConnection.Driver == "myodbc5.dll" || testConnection.Driver == "myodbc5a.dll" || testConnection.Driver == "libmaodbc.so")
 					{
 						return new char[] { '`', '`' };
 					}
@@ -98,7 +99,20 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 			using (OdbcConnection conn = new OdbcConnection(BuildConnectionString()))
 			{
 				conn.Open();
-				DataTable schema = conn.GetSchema("TABLES");
+				DataTable schema;
+				try
+				{
+					schema = conn.GetSchema("TABLES");
+				}
+				catch (ArgumentNullException)
+				{
+					// Mono's System.Data lacks the ODBC schema description GetSchema reads; the
+					// tables of the connected database are read from INFORMATION_SCHEMA instead.
+					OdbcCommand command = new OdbcCommand("SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = ?", conn);
+					command.Parameters.AddWithValue("schema", conn.Database);
+					schema = new DataTable();
+					new OdbcDataAdapter(command).Fill(schema);
+				}
 				foreach (DataRow dRow in schema.Rows)
 				{
 					tableList.Add(dRow["TABLE_NAME"].ToString());
