@@ -260,6 +260,37 @@ namespace ELBETO.AsureID.ImportExportUtil
         }
 
         /// <summary>
+        /// ReadData for a file connector whose OLE DB provider does not exist here: the file is
+        /// read whole by readFile and the linked columns are taken in the order the select
+        /// statement would name them (callers read whole files, with no key values).
+        /// </summary>
+        protected DataTable ReadLinkedColumns(string TableName, Func<DataTable> readFile)
+        {
+            OnImportExportEvent(new ImportExportEventArgs(px.ReadingData));
+            DataTable Data = new DataTable(TableName);
+            try
+            {
+                List<string> columns = new List<string>();
+                foreach (Linker link in LinkArray)
+                {
+                    string name = link.IsFileImport ? link.FileImportColumnForName : link.SourceColumn.Name;
+                    if (!columns.Contains(name))
+                        columns.Add(name);
+                }
+                Data = new System.Data.DataView(readFile()).ToTable(TableName, false, columns.ToArray());
+            }
+            catch (Exception e)
+            {
+                OnImportExportEvent(new ImportExportEventArgs(px.ErrorRetrievingData));
+                OnImportExportEvent(new ImportExportEventArgs(e.Message));
+            }
+            if (Data.Rows.Count > 0)
+                OnImportExportEvent(new ImportExportEventArgs(string.Format(px.RetrievedRowsOfData, Data.Rows.Count)));
+            AddFileImportData(ref Data);
+            return Data;
+        }
+
+        /// <summary>
         /// Wrapper overload function to Read the data using more friendly parameters
         /// </summary>
         /// <param name="TableName">Name of the table</param>

@@ -72,6 +72,79 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 			return (new OleDbDataAdapter(CreateReadDataSelectStatement(TableName), (OleDbConnection)dbConn));
 		}
 
+		/// <summary>
+		/// The ACE provider exists on Windows only. Elsewhere the workbook is read with
+		/// ExcelDataReader: each sheet is a table named as ACE names it ("Sheet1$"), its first row
+		/// giving the column names when ContainsHeaderRow is set (else F1, F2, ... as ACE names them).
+		/// </summary>
+		private static readonly bool AceProvider = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+		private List<DataTable> ReadWorkbook()
+		{
+			List<DataTable> sheets = new List<DataTable>();
+			using (FileStream stream = File.OpenRead(DataSourceName.Replace('\\', Path.DirectorySeparatorChar)))
+			using (ExcelDataReader.IExcelDataReader reader = ExcelDataReader.ExcelReaderFactory.CreateReader(stream))
+			{
+				do
+				{
+					DataTable sheet = new DataTable(reader.Name + "$");
+					bool header = ContainsHeaderRow;
+					while (reader.Read())
+					{
+						if (sheet.Columns.Count == 0)
+							for (int i = 0; i < reader.FieldCount; i++)
+								sheet.Columns.Add(header ? Convert.ToString(reader.GetValue(i)) : "F" + (i + 1));
+						object[] values = new object[reader.FieldCount];
+						for (int i = 0; i < values.Length; i++)
+							values[i] = reader.GetValue(i);
+						if (!header)
+							sheet.Rows.Add(values);
+						header = false;
+					}
+					sheets.Add(sheet);
+				} while (reader.NextResult());
+			}
+			return sheets;
+		}
+
+		private DataTable ReadSheet()
+		{
+			return ReadWorkbook().Find(sheet => sheet.TableName == TableName);
+		}
+
+		public override List<string> GetTableNames()
+		{
+			if (AceProvider)
+				return base.GetTableNames();
+			try
+			{
+				return ReadWorkbook().ConvertAll(sheet => sheet.TableName);
+			}
+			catch (Exception)
+			{
+				throw new Exception(Resources.ErrorGettingTables);
+			}
+		}
+
+		public override TableInfo GetTableInfo()
+		{
+			if (AceProvider)
+				return base.GetTableInfo();
+			try
+			{
+				return GetTableInfo(ReadSheet());
+			}
+			catch (Exception)
+			{
+				return GetTableInfo(new DataTable(TableName));
+			}
+		}
+
+		public override DataTable ReadData(string TableName, ArrayList KeyValues)
+		{
+			return AceProvider ? base.ReadData(TableName, KeyValues) : ReadLinkedColumns(TableName, ReadSheet);
+		}
+
 		public override void WriteData(DataTable Data)
 		{
 			// On export the sheet is created first. If creation fails, nothing is written.

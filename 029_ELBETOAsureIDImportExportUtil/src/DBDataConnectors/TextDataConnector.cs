@@ -228,37 +228,9 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             }
         }
 
-        /// <summary>
-        /// Without Jet, the linked columns are taken from the file in the order the select
-        /// statement would name them (callers read whole files, with no key values).
-        /// </summary>
         public override DataTable ReadData(string TableName, ArrayList KeyValues)
         {
-            if (JetTextDriver)
-                return base.ReadData(TableName, KeyValues);
-            OnImportExportEvent(new ImportExportEventArgs(Properties.Resources.ReadingData));
-            DataTable Data = new DataTable(TableName);
-            try
-            {
-                DataTable file = ReadTextFile();
-                List<string> columns = new List<string>();
-                foreach (Linker link in LinkArray)
-                {
-                    string name = link.IsFileImport ? link.FileImportColumnForName : link.SourceColumn.Name;
-                    if (!columns.Contains(name))
-                        columns.Add(name);
-                }
-                Data = new DataView(file).ToTable(TableName, false, columns.ToArray());
-            }
-            catch (Exception e)
-            {
-                OnImportExportEvent(new ImportExportEventArgs(Properties.Resources.ErrorRetrievingData));
-                OnImportExportEvent(new ImportExportEventArgs(e.Message));
-            }
-            if (Data.Rows.Count > 0)
-                OnImportExportEvent(new ImportExportEventArgs(string.Format(Properties.Resources.RetrievedRowsOfData, Data.Rows.Count)));
-            AddFileImportData(ref Data);
-            return Data;
+            return JetTextDriver ? base.ReadData(TableName, KeyValues) : ReadLinkedColumns(TableName, ReadTextFile);
         }
 
         public override Char DelimiterChar
