@@ -184,6 +184,55 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             return builder.ConnectionString;
         }
 
+        /// <summary>
+        /// The Jet text driver exists on Windows only. Elsewhere the file is read with CsvHelper
+        /// in the layout that BuildConnectionString gives Jet through Schema.ini: the delimiter,
+        /// a header row or none (columns then named F1, F2, ... as Jet names them).
+        /// </summary>
+        private static readonly bool JetTextDriver = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+        private DataTable ReadTextFile()
+        {
+            DataTable table = new DataTable(TableName);
+            CsvHelper.Configuration.CsvConfiguration config = new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture);
+            config.Delimiter = DelimiterChar.ToString();
+            using (CsvHelper.CsvParser parser = new CsvHelper.CsvParser(new StreamReader(DataSourceName.Replace('\\', Path.DirectorySeparatorChar)), config))
+            {
+                while (parser.Read())
+                {
+                    string[] record = parser.Record;
+                    if (table.Columns.Count == 0)
+                    {
+                        for (int i = 0; i < record.Length; i++)
+                            table.Columns.Add(ContainsHeaderRow ? record[i] : "F" + (i + 1));
+                        if (ContainsHeaderRow)
+                            continue;
+                    }
+                    table.Rows.Add(record);
+                }
+            }
+            return table;
+        }
+
+        public override TableInfo GetTableInfo()
+        {
+            if (JetTextDriver)
+                return base.GetTableInfo();
+            try
+            {
+                return GetTableInfo(ReadTextFile());
+            }
+            catch (Exception)
+            {
+                return GetTableInfo(new DataTable(TableName));
+            }
+        }
+
+        public override DataTable ReadData(string TableName, ArrayList KeyValues)
+        {
+            return JetTextDriver ? base.ReadData(TableName, KeyValues) : ReadLinkedColumns(TableName, ReadTextFile);
+        }
+
         public override Char DelimiterChar
         {
             get
