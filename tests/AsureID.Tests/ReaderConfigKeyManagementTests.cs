@@ -1,0 +1,184 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Common;
+using ELBETO.AsureID.KeyManagement;
+using ELBETO.RibbonApp;
+using ELBETO.UniversalProgrammer.Base;
+using ELBETO.UniversalProgrammer.Core.ConfigCard;
+using ELBETO.UniversalProgrammer.Core.Reader_Configuration;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>
+    /// The encoder applets Reader Configuration (020) and Key Management (044), loaded as the main
+    /// window loads them, on the MariaDB native database.
+    /// </summary>
+    public class ReaderConfigKeyManagementTests
+    {
+        private readonly string _unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>
+        /// A host window for the applets: their status text goes through it.
+        /// </summary>
+        private class Suite : SuiteRibbonForm
+        {
+            public Suite(params IRibbonApplet[] applets)
+            {
+                AppletGroups = new[] { new RibbonAppletGroup(null, "Encoder", applets, null) };
+                CreateHandle();
+            }
+        }
+
+        /// <summary>
+        /// A reader configuration plug-in whose configuration is the text of its text box.
+        /// </summary>
+        public class TextReaderConfigPlugin : IReaderConfigPlugin
+        {
+            private readonly TextBox _text = new TextBox();
+            public string Name { get { return "Text"; } }
+            public Control Control { get { return _text; } }
+            public void InitializePlugin() { }
+            public void SetCurrentReader(string readerName) { }
+            public bool ProgramConfigCard(string readerName, int numberOfCredits) { return false; }
+            public bool LoadConfiguration(string configuration) { _text.Text = configuration; return true; }
+            public string SaveConfiguration() { return _text.Text; }
+        }
+
+        public ReaderConfigKeyManagementTests()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            PluginManager.RootProgramDataDir = Path.Combine(Path.GetTempPath(), "ReaderConfig-" + _unique);
+            Directory.CreateDirectory(PluginManager.RootProgramDataDir);
+        }
+
+        /// <summary>
+        /// Loads the applet as the main window does. The helper looks beside the program, which
+        /// here is the test host: the name leads from there back to the tests' folder.
+        /// </summary>
+        private static T Load<T>(string fileName) where T : RibbonAppletForm
+        {
+            string up = string.Concat(Enumerable.Repeat("../", Application.StartupPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Length));
+            return (T)new RibbonAppletHelper(up + AppDomain.CurrentDomain.BaseDirectory.TrimStart('/').TrimEnd('/') + "/" + fileName).CreateApplet();
+        }
+
+        private static T Find<T>(Control parent, string name = null) where T : Control
+        {
+            return FindAll(parent).OfType<T>().First(c => name == null || c.Name == name);
+        }
+
+        private static IEnumerable<Control> FindAll(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in FindAll(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static string Caption(RibbonAppletForm applet, string item)
+        {
+            return applet.AppletRibbon.Items[item].Caption;
+        }
+
+        [Fact]
+        public void BothAppletsLoadUnderTheirOwnNames()
+        {
+            IRibbonApplet readerConfig = Load<RibbonAppletForm>("ELBETO.AsureID.ReaderConfiguration.dll");
+            IRibbonApplet keyManagement = Load<RibbonAppletForm>("ELBETO.AsureID.KeyManagement.dll");
+
+            Assert.Equal("Reader Configuration", readerConfig.AppletName);
+            Assert.Equal("Key Management", keyManagement.AppletName);
+        }
+
+        [Fact]
+        public void KeysAndKeySetsAddedInKeyManagementAreListedAfterAReload()
+        {
+            string engineID = "E" + _unique;
+            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
+            SamAuthentication.CurrentSam.EngineID = engineID;
+            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
+            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
+                "<Item Type=\"Key\" Oid=\"0A0B" + _unique + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
+                "</Configuration></Artemis>");
+
+            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            Assert.True(keyManagement.ImportKeys(keyFile));
+            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", "0A0B" + _unique } });
+
+            // Another instance, as after a restart; the work-order applet's refresh message lists them.
+            KeyManagementApplet reloaded = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            reloaded.AppletProcessMessage("KeyManagementRefresh");
+            IKnownKey key = ((IEnumerable)Find<GridControl>(reloaded.AppletControl, "knownKeysGrid").DataSource).Cast<IKnownKey>().Single();
+            Assert.Equal("0A0B" + _unique, key.OID);
+            Assert.Equal("Main", key.Configuration);
+            KeySet keySet = ((IEnumerable)Find<GridControl>(reloaded.AppletControl, "keySetsGrid").DataSource).Cast<KeySet>().Single();
+            Assert.Equal("Lobby" + _unique, keySet.KeySetName);
+            Assert.Equal("0A0B" + _unique, keySet.KeySetItems.Single().KeyOID);
+        }
+
+        [Fact]
+        public void ReaderConfigurationSavesAndReopensAConfiguration()
+        {
+            Assert.True(new XmlFileReaderConfigCardSetupMan().Save(new ReaderConfigPluginInfo
+            {
+                FullClassName = typeof(TextReaderConfigPlugin).FullName,
+                FileLocation = typeof(TextReaderConfigPlugin).Assembly.Location,
+                PluginName = "Text",
+                Enabled = true,
+                HiveFileNames = ReaderConfigPluginManager.CONFIG_CARD_PROGRAMMER_APP
+            }));
+            string name = "Lobby readers " + _unique;
+
+            RibbonAppletForm applet = Load<RibbonAppletForm>("ELBETO.AsureID.ReaderConfiguration.dll");
+            using (new Suite(applet))
+            {
+                ReaderConfigControl control = Find<ReaderConfigControl>(applet.AppletControl);
+                control.ControlSelected();
+                Find<TextBox>(control).Text = "<config credits=\"5\" />";
+                Find<Control>(control, "configurationCombo").Text = name;
+                applet.AppletRibbon.Items["saveReaderConfigButton"].PerformClick();
+                Assert.Equal("Configuration " + name + " saved.", Caption(applet, "statusBarText"));
+            }
+
+            RibbonAppletForm reloaded = Load<RibbonAppletForm>("ELBETO.AsureID.ReaderConfiguration.dll");
+            using (new Suite(reloaded))
+            {
+                ReaderConfigControl control = Find<ReaderConfigControl>(reloaded.AppletControl);
+                control.ControlSelected();
+                Find<Control>(control, "configurationCombo").Text = name;
+                reloaded.AppletRibbon.Items["openReaderConfigButton"].PerformClick();
+                Assert.Equal("<config credits=\"5\" />", Find<TextBox>(control).Text);
+            }
+        }
+
+        [Fact]
+        public void EncoderCommandsReportThatNoEncoderIsAttached()
+        {
+            RibbonAppletForm readerConfig = Load<RibbonAppletForm>("ELBETO.AsureID.ReaderConfiguration.dll");
+            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            using (new Suite(readerConfig, keyManagement))
+            {
+                readerConfig.AppletProcessMessage("iClassSeSelectedEncoderChanged", "Encoder " + _unique);
+                readerConfig.AppletRibbon.Items["configCardButton"].PerformClick();
+                Assert.Equal("No encoder attached.", Caption(readerConfig, "statusBarText"));
+
+                keyManagement.AppletProcessMessage("iClassSeSelectedEncoderChanged", "Encoder " + _unique);
+                Assert.False(keyManagement.LoadKeysToSam());
+                Assert.Equal("No encoder selected.", Caption(keyManagement, "statusBarText"));
+            }
+        }
+    }
+}
