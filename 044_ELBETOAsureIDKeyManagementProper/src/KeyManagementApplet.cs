@@ -17,6 +17,9 @@ using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
 using ELBETO.UniversalProgrammer.DataManager;
 using QuaroFen.Smartcard.Reader.Artemis.Configuration;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Rar;
+using SharpCompress.Common;
 using User = ELBETO.AsureID.AppData.User;
 
 namespace ELBETO.AsureID.KeyManagement
@@ -188,24 +191,48 @@ namespace ELBETO.AsureID.KeyManagement
 
         /// <summary>
         /// Records the ELBETO keys of a key file for their engine and loads them to the encoder
-        /// when it is attached.
+        /// when it is attached. A RAR package is unpacked first, with the zip files in it, and each
+        /// key file found is imported.
         /// </summary>
         public bool ImportKeys(string fileName)
         {
-            int revoked, loaded;
-            bool imported;
-            try
+            if (!string.Equals(Path.GetExtension(fileName), ".rar", StringComparison.OrdinalIgnoreCase))
+                return ImportKeyFiles(new[] { fileName });
+
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            using (IArchive archive = RarArchive.Open(fileName))
             {
-                imported = new KeyLoader(_dataManager.KeyManager, SelectedEncoder).LoadKeysFromFile(fileName, out revoked, out loaded);
+                foreach (IArchiveEntry entry in archive.Entries.Where(e => !e.IsDirectory))
+                {
+                    bool zip = string.Equals(Path.GetExtension(entry.Key), ".zip", StringComparison.OrdinalIgnoreCase);
+                    UpdateStatusMessage(zip ? Resources.ImportingCustomKeyReferences : Resources.ImportingElbetoKeyReferences);
+                    entry.WriteToDirectory(folder, new ExtractionOptions { ExtractFullPath = false, Overwrite = true });
+                    if (zip)
+                        System.IO.Compression.ZipFile.ExtractToDirectory(Path.Combine(folder, Path.GetFileName(entry.Key)), folder);
+                }
             }
-            catch (Exception ex)
+            return ImportKeyFiles(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories));
+        }
+
+        private bool ImportKeyFiles(IEnumerable<string> fileNames)
+        {
+            int revoked, loaded, total = 0;
+            bool imported = true;
+            foreach (string fileName in fileNames)
             {
-                UniversalProgrammer.Base.Logging.Instance.LogException(this, TraceEventType.Error, ex);
-                imported = false;
-                loaded = 0;
+                try
+                {
+                    imported &= new KeyLoader(_dataManager.KeyManager, SelectedEncoder).LoadKeysFromFile(fileName, out revoked, out loaded);
+                    total += loaded;
+                }
+                catch (Exception ex)
+                {
+                    UniversalProgrammer.Base.Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                    imported = false;
+                }
             }
             RefreshKeys();
-            UpdateStatusMessage(imported ? string.Format(Resources.SuccessLoadedKeys, loaded) : Resources.SeeLogFileForDetails);
+            UpdateStatusMessage(imported ? string.Format(Resources.SuccessLoadedKeys, total) : Resources.SeeLogFileForDetails);
             return imported;
         }
 
@@ -370,7 +397,7 @@ namespace ELBETO.AsureID.KeyManagement
 
         private void ImportKeysClick()
         {
-            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "ELBETO key files (*.xml)|*.xml|All files (*.*)|*.*" })
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "ELBETO key files (*.xml;*.rar)|*.xml;*.rar|All files (*.*)|*.*" })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                     ImportKeys(dialog.FileName);
