@@ -33,7 +33,7 @@ namespace ELBETO.PACSFormat
 
         public class FieldDefinition
         {
-            public enum TType { BIN, BCD, HEX, MSD, MSH, MS1, CLK };
+            public enum TType { BIN, BCD, HEX, MSD, MSH, MS1, CLK, ClockAndData = CLK };
             public enum TDirection { LSB, MSB };
             private bool _isDefined;
             private CDFFileParser _pc3CustomerFormat;
