@@ -33,5 +33,10 @@ namespace ELBETO.Laser.Synchronizer
         PrintCompleted = PrintJobSent,
         Cancel = 5,
         Abort = 6,
+        // Names the work-order encoder (054) uses.
+        CardDockingComplete = 7,
+        EjectCard = 8,
+        TakeCardsOut = 9,
+        ReturnCards = 10,
     }
 }

@@ -21,6 +21,14 @@ namespace ELBETO.Laser.Synchronizer
         MagStripeDevice = 256,
         MagStripeDeviceSupportingHico = 512,
         MagStripeDeviceManualSupportingHico = 1024,
-        MagStripeDeviceSupportingLoco = 2048
+        MagStripeDeviceSupportingLoco = 2048,
+        // Names the work-order encoder (054) uses.
+        PerformSmartCardOperation = iClassEncoding,
+        ProximityCardCommand = ProxEncoding,
+        PerformMifareOperation = mifareEncoding,
+        PrintOnly = Print,
+        UndockCard = 4096,
+        ReadProxCSN = 8192,
+        ReadMifareCSN = 16384
     }
 }

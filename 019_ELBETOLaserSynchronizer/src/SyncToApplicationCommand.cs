@@ -25,6 +25,12 @@ namespace ELBETO.Laser.Synchronizer
         RequestLaserWriterEncodingDataCompletedCard,
         RequestMagData,
         MagCardPrintCompleted,
-        JobStateChanged
+        JobStateChanged,
+        // Names the work-order encoder (054) uses.
+        PrinterCompleteLeftEmptyHopper,
+        PrinterCompleteLeftFullHopper,
+        PrinterCompleteNotifyLeftFull,
+        DoPrintCompleteNotify,
+        PrinterLoadCardFeederWithCards
     }
 }

@@ -12,6 +12,10 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
         /// <summary>
         /// Mode to deleted the current work order
         /// </summary>
-        Delete
+        Delete,
+        /// <summary>
+        /// The name the applet uses for Rename
+        /// </summary>
+        Edit = Rename
     }
 }

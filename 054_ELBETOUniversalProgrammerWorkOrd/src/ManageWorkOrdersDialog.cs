@@ -90,7 +90,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
             WorkOrderRecord selectedWorkOrder = this.SelectedWorkOrder;
             if (selectedWorkOrder != null)
             {
-                using (TextEntryForm form = new TextEntryForm())
+                using (ELBETO.AsureID.Common.Controls.TextEntryDialog form = new ELBETO.AsureID.Common.Controls.TextEntryDialog())
                 {
                     form.Text = Resources.NewWorkOrderName;
                     form.TextEntry = selectedWorkOrder.Name;

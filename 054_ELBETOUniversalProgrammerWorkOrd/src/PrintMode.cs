@@ -16,6 +16,10 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
         /// <summary>
         /// Print the CSN of the card (reported by CardEdge) on the card
         /// </summary>
-        PrintCSN
+        PrintCSN,
+        /// <summary>
+        /// The name the encoding path uses for DoNotPrint
+        /// </summary>
+        NoPrint = DoNotPrint
     }
 }

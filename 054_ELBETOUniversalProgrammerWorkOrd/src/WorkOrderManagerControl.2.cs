@@ -32,6 +32,7 @@ using QuaroFen.Smartcard.CardEdge.Artemis;
 using QuaroFen.Asn1.Messaging.Artemis;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
+using Logging = ELBETO.UniversalProgrammer.Base.Logging;
 
 namespace ELBETO.UniversalProgrammer.WorkOrderControl
 {
@@ -120,7 +121,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                                 {
                                     xs.Serialize(xw, this.WorkOrderPrinterSettings);
                                     string xml = Encoding.UTF8.GetString(stream.ToArray());
-                                    AsureID.AppData.DA.Config.Update<string>("WorkOrderPrinterSettings", xml);
+                                    AsureID.AppData.DA.Config.Update("WorkOrderPrinterSettings", xml);
                                 }
                             }
                         }

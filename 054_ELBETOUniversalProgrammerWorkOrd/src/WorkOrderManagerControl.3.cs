@@ -15,6 +15,7 @@ using ELBETO.Laser.Synchronizer;
 using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
+using Logging = ELBETO.UniversalProgrammer.Base.Logging;
 using ELBETO.UniversalProgrammer.WorkOrderControl.Properties;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;

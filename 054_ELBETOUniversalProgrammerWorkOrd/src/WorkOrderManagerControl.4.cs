@@ -15,6 +15,7 @@ using ELBETO.UniversalProgrammer.Core;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils;
 using DevExpress.Printing;
 using DevExpress.XtraPrintingLinks;

@@ -167,7 +167,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                                     syncJobType = SyncJobType.ReadMifareCSN;
                                 }
 
-                                if (_currentWorkOrderPrinterSetting.PrintOption != WorkOrderPrintOption.NoPrint)
+                                if (_currentWorkOrderPrinterSetting.PrintOption != PrintMode.NoPrint)
                                 {
                                     syncJobType |= SyncJobType.Print;
                                 }

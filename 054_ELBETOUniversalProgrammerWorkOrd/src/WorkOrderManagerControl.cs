@@ -11,10 +11,12 @@ using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using ELBETO.AsureID.AppData;
-using ELBETO.AsureID.AppData.DA;
+using static ELBETO.AsureID.AppData.DA;
+using Config = ELBETO.AsureID.AppData.DA.Config;
 using ELBETO.PACSFormat;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core;
+using QuaroFen.Smartcard.Reader.Artemis.Configuration;
 using ELBETO.UniversalProgrammer.WorkOrderControl;
 using System.Drawing.Printing;
 

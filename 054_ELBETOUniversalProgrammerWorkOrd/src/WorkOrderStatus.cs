@@ -28,6 +28,26 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
         /// <summary>
         /// Work order read back allowed
         /// </summary>
-        AllowReadBack          = 8
+        AllowReadBack          = 8,
+        /// <summary>
+        /// The names the applet uses: a work order can be created or opened
+        /// </summary>
+        Open                   = AllowWorkOrderCreation,
+        /// <summary>
+        /// No work order is open: only creating or opening one is allowed
+        /// </summary>
+        Closed                 = AllowWorkOrderCreation,
+        /// <summary>
+        /// Records can be added, removed and exported
+        /// </summary>
+        HasRecords             = AllowDbOperations,
+        /// <summary>
+        /// The work order can be executed
+        /// </summary>
+        ReadyForExecution      = AllowWorkOrderExecution,
+        /// <summary>
+        /// Executed records can be read back
+        /// </summary>
+        HasExecutedRecords     = AllowReadBack
     }
 }

@@ -199,7 +199,7 @@ namespace DevExpress.XtraEditors.Controls
             Add(new ImageListBoxItem(value, imageIndex));
         }
 
-        public new ImageListBoxItem this[int index] => (ImageListBoxItem)base[index];
+        public new ImageListBoxItem this[int index] { get { return (ImageListBoxItem)base[index]; } set { base[index] = value; } }
     }
 
     /// <summary>An item of a checked list box.</summary>
