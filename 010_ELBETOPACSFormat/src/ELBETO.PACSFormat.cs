@@ -14,7 +14,7 @@ namespace ELBETO.PACSFormat
         NonCardIdList = Static, Int32 = Manual, Data = Manual
     };
 
-    public enum FormatInstallResult { Success, Failure, UserCancelled, SUCCESSFUL = Success, FAILED = Failure, USER_CANCELLED = UserCancelled };
+    public enum FormatInstallResult { Success, Failure, UserCancelled, SUCCESSFUL = Success, FAILED = Failure, USER_CANCELLED = UserCancelled, Failed = Failure };
 
     /// <summary>
     /// These choose the byte order of the integer conversions in HexConverter.

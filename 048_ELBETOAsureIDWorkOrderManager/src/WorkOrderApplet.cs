@@ -19,6 +19,7 @@ using ELBETO.UniversalProgrammer.DataManager;
 using ELBETO.UniversalProgrammer.WorkOrderControl;
 using Config = ELBETO.AsureID.AppData.DA.Config;
 using Logging = ELBETO.UniversalProgrammer.Base.Logging;
+using UserAuthentication = ELBETO.UniversalProgrammer.Base.UserAuthentication;
 
 namespace ELBETO.AsureID.WorkOrderManager
 {
@@ -63,7 +64,7 @@ namespace ELBETO.AsureID.WorkOrderManager
             }
 
             // Copy SQLite database from Program Files to AID if it doesn't exist in AID.
-            if (!File.Exists(iClassSeDataManager.SQLITE_DB_AID_FULL_PATH) && File.Exists(ELBETO.AsureID.Common.Global.DatabasePath))
+            if (!File.Exists(iClassSeDataManager.SQLITE_DB_AID_FULL_PATH) && File.Exists(ELBETO.AsureID.Common.Global.DatabasePath + Path.DirectorySeparatorChar + "iCLASS_SE_Work_Order_Data.db"))
             {
                 try
                 {
@@ -381,7 +382,7 @@ namespace ELBETO.AsureID.WorkOrderManager
                 if (messageInfo != null && messageInfo.Length == 2 && !string.IsNullOrEmpty(messageInfo[1].ToString()))
                 {
                     workOrderManagerControl1.ImportPluginPackage(PackageInstallType.EncoderConfiguration, messageInfo[1].ToString(), false,
-                                           messageInfo[0] != null ? messageInfo[0].ToString() : workOrderManagerControl1.SelectedEncoderName);
+                                           messageInfo[0] != null ? messageInfo[0].ToString() : workOrderManagerControl1.SelectedEncoderName, false);
                 }
                 else
                 {

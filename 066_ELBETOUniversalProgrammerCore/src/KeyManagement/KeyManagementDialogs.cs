@@ -41,19 +41,30 @@ namespace ELBETO.UniversalProgrammer.Core.KeyManagement
     /// </summary>
     public class UnsecuredKeyWarningDialog : Form
     {
+        private readonly CheckBox _doNotShowCheckBox = new CheckBox { Text = "Do not show this warning again", Dock = DockStyle.Bottom };
+
+        /// <summary>
+        /// The user asked not to be warned again.
+        /// </summary>
+        public bool DoNotShowWarningAgain
+        {
+            get { return _doNotShowCheckBox.Checked; }
+        }
+
         public UnsecuredKeyWarningDialog()
         {
             Text = "Unsecured encoder";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(380, 110);
+            ClientSize = new Size(380, 134);
             Button okButton = new Button { Text = "Change keys", DialogResult = DialogResult.OK, Dock = DockStyle.Right, Width = 100 };
             Button cancelButton = new Button { Text = "Later", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
             Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
             buttons.Controls.Add(okButton);
             buttons.Controls.Add(cancelButton);
             Controls.Add(buttons);
+            Controls.Add(_doNotShowCheckBox);
             Controls.Add(new Label { Dock = DockStyle.Fill, Text = "This encoder still uses its default administrator keys. Anyone with the default keys can change its configuration. Change the keys now?" });
             AcceptButton = okButton;
             CancelButton = cancelButton;
