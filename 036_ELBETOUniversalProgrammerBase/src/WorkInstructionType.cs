@@ -28,8 +28,8 @@ namespace ELBETO.UniversalProgrammer.Base
         CredentialWrite = 17,
         EncodeTechnology = 18,
         Issuance = 19,
-        ReadWrite = 20,
-        ReadOnly = 21,
+        ReadWrite = Write,
+        ReadOnly = Read,
         ProgramCard = 22,
         ReadBack = 23
 	}

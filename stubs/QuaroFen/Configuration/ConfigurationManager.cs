@@ -20,7 +20,13 @@ namespace QuaroFen.Smartcard.Reader.Artemis.Configuration
 
     public enum CounterType
     {
-        ProxGenuineElbetoCredits = 0
+        ProxGenuineElbetoCredits = 0,
+        iClassGenuineLegacyCredits = 1,
+        iClassGenuineSoCredits = 2,
+        iClassGenuineEliteLegacyCredits = 3,
+        iClassGenuineEliteSoCredits = 4,
+        iClassGenuineCustomCredits = 5,
+        iClassKeyRollingCredits = 6
     }
 
     public enum StorageType
