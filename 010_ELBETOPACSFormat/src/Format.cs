@@ -215,10 +215,15 @@ namespace ELBETO.PACSFormat
             {
                 MaxValue = ulong.Parse(maxValue);
             }
-            // This moves past the parameter's start tag. Only when the very next node is a
-            // NumberSequenceRange element are ranges read, so whitespace or another node first
-            // means no ranges are loaded.
+            // An empty element has no ranges; the reader stays on it so that the caller's
+            // ReadToNextSibling finds the next parameter. Otherwise this moves past the start tag
+            // and any whitespace to the first range (or the end tag).
+            if (reader.IsEmptyElement)
+            {
+                return;
+            }
             reader.Read();
+            reader.MoveToContent();
             if (reader.Name == "NumberSequenceRange")
             {
                 do

@@ -19,7 +19,7 @@ namespace ELBETO.UniversalProgrammer.Base
     [XmlRoot("WorkOrder")]
     public class WorkOrder : IXmlSerializable
     {
-        private const string RECORD_ID_COLUMN = "ID";
+        private const string RECORD_ID_COLUMN = "WorkOrderID";
 
         public string Name { get; set; }
 
@@ -73,7 +73,7 @@ namespace ELBETO.UniversalProgrammer.Base
         }
 
         /// <summary>
-        /// Creates the record table of the work order (ID, the format fields and custom data of its
+        /// Creates the record table of the work order (WorkOrderID, the execution columns, the format fields and custom data of its
         /// instructions, a CSN column per instruction), or adds the columns an existing table lacks.
         /// columnList holds every column by name; missingColumnNames the ones added to an existing table.
         /// </summary>
@@ -83,6 +83,11 @@ namespace ELBETO.UniversalProgrammer.Base
             columnList = new SortedList<string, DataColumn>();
             missingColumnNames = new List<string>();
             columnList.Add(RECORD_ID_COLUMN, new DataColumn(RECORD_ID_COLUMN, typeof(long)));
+            // What the work order control records of each execution: how often, when (ticks) and
+            // which instructions.
+            AddColumn(columnList, "Encode_Count", typeof(long));
+            AddColumn(columnList, "Encode_Date", typeof(long));
+            AddColumn(columnList, "Encoded_Work_Instruction_Ids", typeof(string));
 
             foreach (IWorkOrderInstruction instruction in workOrder.WorkInstructions)
             {

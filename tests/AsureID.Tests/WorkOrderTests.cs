@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Common;
+using ELBETO.PACSFormat;
+using ELBETO.UniversalProgrammer.Base;
+using ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins;
+using ELBETO.UniversalProgrammer.WorkOrderControl;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>
+    /// Work orders (054 on 036/057, records in SQLite, work orders in the native database) with
+    /// instructions of the two technology plug-ins (012 iCLASS, 042 Prox) that PluginManager
+    /// loads from PluginConfig.xml, driven through the work order control as the applet (048)
+    /// drives it.
+    /// </summary>
+    public class WorkOrderTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "wo-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _name = "Wo" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly iClassSeDataManager _dataManager;
+        private readonly WorkOrderManagerControl _control;
+
+        public WorkOrderTests()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            Directory.CreateDirectory(_dir);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "PluginConfig.xml"), Path.Combine(_dir, "PluginConfig.xml"));
+            PluginManager.RootProgramDataDir = _dir;
+            PluginManager.Instance.ReloadPlugins();
+            iClassSeDataManager.SQLITE_DB_AID_FULL_PATH = Path.Combine(_dir, iClassSeDataManager.SQLITE_DB_AID_NAME);
+            _dataManager = new iClassSeDataManager();
+            _control = new WorkOrderManagerControl { DataManager = _dataManager };
+            _control.WorkOrderManager = _dataManager.WorkOrderManager;
+            _control.CreateControl();
+        }
+
+        public void Dispose()
+        {
+            _control.Dispose();
+            foreach (WorkOrderRecord record in _dataManager.WorkOrderManager.GetList(false).Where(r => r.Name.StartsWith(_name)))
+                _dataManager.WorkOrderManager.Remove(record);
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// An iCLASS and a Prox instruction, as the plug-ins' wizards leave them, in a new
+        /// work order saved as the applet saves one; opened in the control.
+        /// </summary>
+        private WorkOrder SaveAndOpenNewWorkOrder()
+        {
+            WorkOrder workOrder = new WorkOrder { Name = _name };
+            foreach (uint pluginID in new uint[] { 1, 4 })
+            {
+                IWorkOrderInstruction instruction = PluginManager.Instance.PluginList[pluginID].CreateWorkOrderInstruction();
+                instruction.InstructionID = workOrder.GenerateNextInstructionID();
+                instruction.InstructionType = pluginID == 1 ? WorkInstructionType.Encode : WorkInstructionType.ReadWrite;
+                instruction.DataType = DataType.PACS;
+                instruction.FormatInfo = new Format("H10301", new List<FormatParameter>
+                {
+                    new FormatParameter("F", "Facility Code", FormatParamType.Static, 12, 0, 255, 1, new List<AutoNumberSequence>(), false, false),
+                    new FormatParameter("C", "Card Number", FormatParamType.AutoNumber, 1, 1, 65535, 1, new List<AutoNumberSequence>(), true, true)
+                });
+                workOrder.WorkInstructions.Add(instruction);
+            }
+            int id;
+            Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(_name, Serialize(workOrder), out id));
+            Assert.True(WorkOrderManagerControl.CreateWorkOrderDataTable(_dataManager, workOrder));
+            _control.OpenWorkOrder(id);
+            return workOrder;
+        }
+
+        private static string Serialize(WorkOrder workOrder)
+        {
+            StringBuilder xml = new StringBuilder();
+            using (StringWriter writer = new StringWriter(xml))
+                new XmlSerializer(typeof(WorkOrder)).Serialize(writer, workOrder);
+            return xml.ToString();
+        }
+
+        private WorkOrderRecord Record(string name)
+        {
+            return _dataManager.WorkOrderManager.GetList(true).SingleOrDefault(r => r.Name == name);
+        }
+
+        private int RecordCount(string name)
+        {
+            return _dataManager.DynamicWorkOrderDataMan.GetDataForTable(name).Rows.Count;
+        }
+
+        [Fact]
+        public void PluginManagerLoadsTheiClassAndProxPluginsFromItsConfig()
+        {
+            Assert.Equal(new uint[] { 1, 4 }, PluginManager.Instance.PluginList.Keys.ToArray());
+            Assert.Equal("ELBETO.UniversalProgrammer.iClassUniversalPlugin", PluginManager.Instance.PluginList[1].GetType().Assembly.GetName().Name);
+            Assert.Equal("ELBETO.UniversalProgrammer.ProxUniversalPlugin", PluginManager.Instance.PluginList[4].GetType().Assembly.GetName().Name);
+        }
+
+        [Fact]
+        public void WorkOrderWithInstructionsAndRecordsSavesReopensRenamesAndDeletes()
+        {
+            WorkOrder saved = SaveAndOpenNewWorkOrder();
+            Assert.Equal(2, _control.WorkInstructions.Count);
+            _control.AddRecords(3, true, new SortedList<string, ulong>());
+            _control.SaveWorkOrder(false);
+            _control.CloseWorkOrder();
+            Assert.Null(_control.CurrentWorkOrder);
+
+            _control.OpenWorkOrder(Record(_name).ID);
+            Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
+            Assert.Equal(new uint[] { 1, 4 }, _control.WorkInstructions.Select(i => i.PluginID).ToArray());
+            Assert.Equal(3, RecordCount(_name));
+
+            string newName = _name + "Renamed";
+            Assert.True(_control.RenameWorkOrder(Record(_name), newName));
+            Assert.Equal(newName, _control.CurrentWorkOrder.Name);
+            Assert.Null(Record(_name));
+            XmlDocument renamed = new XmlDocument();
+            renamed.LoadXml(Record(newName).WorkOrderData);
+            Assert.Equal(newName, renamed.DocumentElement.GetAttribute("Name"));
+            Assert.Equal(3, RecordCount(newName));
+
+            Assert.True(_dataManager.WorkOrderManager.Remove(Record(newName)));
+            Assert.Null(Record(newName));
+            Assert.False(_dataManager.DynamicWorkOrderDataMan.TableExists(newName));
+        }
+
+        [Fact]
+        public void AnExportedWorkOrderImportsBack()
+        {
+            WorkOrder saved = SaveAndOpenNewWorkOrder();
+            ExportParameters export = new ExportParameters(null, _dataManager, "Encoder 1")
+            {
+                WorkOrderRecords = new List<WorkOrderRecord> { Record(_name) }
+            };
+            StringWriter package = new StringWriter();
+            DefaultCustomKeyStorePlugin.CreateIseExportPackage(export, "E1", new XmlTextWriter(package), "secret");
+            _control.CloseWorkOrder();
+            _dataManager.WorkOrderManager.Remove(Record(_name));
+
+            IList<int> imported;
+            Assert.True(DefaultCustomKeyStorePlugin.ImportIsxExportPackage(_dataManager, null, package.ToString(), "secret", out imported));
+            _control.OpenWorkOrder(imported.Single());
+            Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
+        }
+
+        [Fact]
+        public void ExecutingWithNoEncoderLeavesTheRecordsUnexecutedAndSaysWhy()
+        {
+            SaveAndOpenNewWorkOrder();
+            _control.AddRecords(2, true, new SortedList<string, ulong>());
+            string shown = null;
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    shown = box.Text + ": " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                    box.Close();
+                }
+            };
+            closer.Start();
+            try
+            {
+                _control.ExecuteAllRecordsInWorkOrder(null);
+            }
+            finally
+            {
+                closer.Dispose();
+            }
+
+            Assert.Null(_control.SelectedEncoderName);
+            Assert.Contains("No encoder was selected", shown);
+            foreach (System.Data.DataRow row in _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows)
+                Assert.Equal(0L, Convert.ToInt64(row[_dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Encode_Count")]));
+        }
+    }
+}
