@@ -9,7 +9,9 @@ using System.Xml.Serialization;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Common;
 using ELBETO.PACSFormat;
+using ELBETO.AsureID.WorkOrderManager;
 using ELBETO.UniversalProgrammer.Base;
+using ELBETO.UniversalProgrammer.DataManager;
 using ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins;
 using ELBETO.UniversalProgrammer.WorkOrderControl;
 using Xunit;
@@ -151,6 +153,27 @@ namespace AsureID.Tests
             Assert.True(DefaultCustomKeyStorePlugin.ImportIsxExportPackage(_dataManager, null, package.ToString(), "secret", out imported));
             _control.OpenWorkOrder(imported.Single());
             Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
+        }
+
+        [Fact]
+        public void TheAppletCopiesTheShippedWorkOrderDatabaseOnFirstStart()
+        {
+            string seed = Path.Combine(Global.DatabasePath, iClassSeDataManager.SQLITE_DB_AID_NAME);
+            Directory.CreateDirectory(Global.DatabasePath);
+            int id;
+            Assert.True(new SQLiteDataManager(seed, null).WorkOrderManager.SaveWorkOrder("Shipped", "<WorkOrder Name=\"Shipped\" />", out id));
+            string target = Path.Combine(_dir, "first-start.db");
+            iClassSeDataManager.SQLITE_DB_AID_FULL_PATH = target;
+            try
+            {
+                using (WorkOrderApplet applet = new WorkOrderApplet())
+                    Assert.Equal("Work Order Manager", applet.AppletName);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+            Assert.Equal("Shipped", new SQLiteDataManager(target, null).WorkOrderManager.GetList(false).Single().Name);
         }
 
         [Fact]

@@ -410,8 +410,10 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged()
         {
             base.OnEditValueChanged();
+            // Raised when the selection moves from one item to another, not while a value outside
+            // the items stays unselected.
             int index = SelectedIndex;
-            if (index != lastIndex || index < 0)
+            if (index != lastIndex)
             {
                 lastIndex = index;
                 Properties.RaiseSelectedIndexChanged(this);
