@@ -22,6 +22,11 @@ namespace ELBETO.Laser.Synchronizer
         MagStripeDeviceSupportingHico = 512,
         MagStripeDeviceManualSupportingHico = 1024,
         MagStripeDeviceSupportingLoco = 2048,
+        // Names the SDK (039) uses for the printer dock positions of each encoding.
+        DockSmartCard = ContactEncoding,
+        DockXcrDsfid = iClassEncoding,
+        DockMifare = mifareEncoding,
+        DockProx = ProxEncoding,
         // Names the work-order encoder (054) uses.
         PerformSmartCardOperation = iClassEncoding,
         ProximityCardCommand = ProxEncoding,

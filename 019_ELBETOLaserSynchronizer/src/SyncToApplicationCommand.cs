@@ -26,6 +26,12 @@ namespace ELBETO.Laser.Synchronizer
         RequestMagData,
         MagCardPrintCompleted,
         JobStateChanged,
+        // The card's position reports and the print start the SDK (039) handles.
+        ReportPrinterDownPosition,
+        ReportPrinterUpPosition,
+        ReportDockContact,
+        ReportDockContactless,
+        ReportPrintBegin,
         // Names the work-order encoder (054) uses.
         PrinterCompleteLeftEmptyHopper,
         PrinterCompleteLeftFullHopper,
