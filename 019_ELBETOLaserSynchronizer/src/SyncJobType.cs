@@ -26,6 +26,14 @@ namespace ELBETO.Laser.Synchronizer
         DockSmartCard = ContactEncoding,
         DockXcrDsfid = iClassEncoding,
         DockMifare = mifareEncoding,
-        DockProx = ProxEncoding
+        DockProx = ProxEncoding,
+        // Names the work-order encoder (054) uses.
+        PerformSmartCardOperation = iClassEncoding,
+        ProximityCardCommand = ProxEncoding,
+        PerformMifareOperation = mifareEncoding,
+        PrintOnly = Print,
+        UndockCard = 4096,
+        ReadProxCSN = 8192,
+        ReadMifareCSN = 16384
     }
 }

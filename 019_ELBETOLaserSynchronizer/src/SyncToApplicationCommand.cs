@@ -31,6 +31,12 @@ namespace ELBETO.Laser.Synchronizer
         ReportPrinterUpPosition,
         ReportDockContact,
         ReportDockContactless,
-        ReportPrintBegin
+        ReportPrintBegin,
+        // Names the work-order encoder (054) uses.
+        PrinterCompleteLeftEmptyHopper,
+        PrinterCompleteLeftFullHopper,
+        PrinterCompleteNotifyLeftFull,
+        DoPrintCompleteNotify,
+        PrinterLoadCardFeederWithCards
     }
 }
