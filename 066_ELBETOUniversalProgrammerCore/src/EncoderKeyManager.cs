@@ -123,6 +123,33 @@ namespace ELBETO.UniversalProgrammer.Core
             }
         }
 
+        /// <summary>
+        /// After the admin password changed: reads each custom key's SNMP export message again from
+        /// the encoder (now under the new keys) and stores it as the key's encrypted message. False,
+        /// and logged, when no encoder is attached; the stored messages then stay as they are.
+        /// </summary>
+        public bool RollCustomKeyEncryptedSnmpMessages(Control invokableControl, UserCredential oldCredential, UserCredential newCredential)
+        {
+            string engineID = SamManager.GetSamEngineID(_encoderName);
+            if (string.IsNullOrEmpty(engineID))
+            {
+                Logging.Instance.LogEvent(this, TraceEventType.Warning, "No encoder attached on reader '{0}': the custom key messages of user {1} were not rolled.", _encoderName, oldCredential.Username);
+                return false;
+            }
+            IList<ICustomKey> customKeys = _dataManager.KeyManager.GetCustomKeys(engineID);
+            IList<Key> keys = Key.RetrieveAllCustomerKeys(engineID, _dataManager.KeyManager, _encoderName, true);
+            for (int i = 0; i < customKeys.Count && i < keys.Count; i++)
+            {
+                OnStatusUpdate(string.Format("Updating key {0}", customKeys[i].Label), i, customKeys.Count);
+                if (keys[i].SnmpExportMessage == null)
+                    continue;
+                customKeys[i].EncryptedKey = keys[i].SnmpExportMessage;
+                customKeys[i].Save();
+            }
+            OnStatusUpdate(string.Empty, customKeys.Count, customKeys.Count);
+            return true;
+        }
+
         private void OnStatusUpdate(string message, int keysComplete, int totalKeys)
         {
             if (StatusUpdate != null)
