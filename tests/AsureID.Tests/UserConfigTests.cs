@@ -2,13 +2,16 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
 using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.UserConfig.Control;
 using Xunit;
 
 namespace AsureID.Tests
 {
-    /// <summary>The user configuration forms (059): groups and their template assignment.</summary>
+    /// <summary>The user configuration forms (059): users, groups and their template assignment.</summary>
     public class UserConfigTests
     {
         private static T Field<T>(object form, string name)
@@ -58,6 +61,83 @@ namespace AsureID.Tests
                 Click(form, "btnAssigned_Click");
             }
             Assert.Equal(template.TemplateID.ToString(), DA.Group.Get(groupID).TemplateID);
+        }
+
+        /// <summary>The users control on a shown form, filled from the native database.</summary>
+        private static AsUsersControl ShowUsers(Form form)
+        {
+            NativeDatabase.EnsureReady();
+            var control = new AsUsersControl { Dock = DockStyle.Fill };
+            form.Controls.Add(control);
+            form.Show();
+            control.PopulateControl();
+            Application.DoEvents();
+            return control;
+        }
+
+        /// <summary>Adds a row as the Add User button does, fills it as the editors would, saves.</summary>
+        private static void AddUser(AsUsersControl control, string userID, string name, bool reports)
+        {
+            control.AddUserRecord();
+            var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+            view.SetRowCellValue(view.FocusedRowHandle, "User ID", userID);
+            view.SetRowCellValue(view.FocusedRowHandle, "Name", name);
+            view.SetRowCellValue(view.FocusedRowHandle, "Reports", reports);
+            view.SetRowCellValue(view.FocusedRowHandle, "Data Entry", 2L);
+            control.SaveUsers();
+        }
+
+        [Fact]
+        public void UserAddedInTheControlIsSavedWithItsRightsAndASecondOfTheSameIDIsRefused()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                AddUser(control, id, "Ann", true);
+                Assert.False(control.DataModified);
+
+                AddUser(control, id, "Bob", false);
+                Assert.True(control.DataModified);
+            }
+            User user = DA.User.Get(id);
+            Assert.Equal("Ann", user.Name);
+            Assert.True(user.ReportsAuth);
+            Assert.False(user.CardDesignAuth);
+            Assert.Equal(2, user.DataEntryAuthLevel);
+        }
+
+        [Fact]
+        public void ChangedPasswordLogsInAndTheOldOneNoLonger()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                AddUser(control, id, "Cy", false);
+                EventHandler answer = null;
+                answer = (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open is ChangePasswordDialog dialog && dialog.Visible)
+                        {
+                            Application.Idle -= answer;
+                            Field<TextEdit>(dialog, "newPasswdTextEdit").Text = "n3w";
+                            Field<TextEdit>(dialog, "confirmNewPasswdTextEdit").Text = "n3w";
+                            dialog.DialogResult = DialogResult.OK;
+                            return;
+                        }
+                    }
+                };
+                Application.Idle += answer;
+                // No encoder is attached: rolling the SAM keys reports so, the password still changes.
+                control.ChangeUserPassword();
+                control.SaveUsers();
+            }
+            var login = new LoginDialog(null);
+            Assert.True(login.ValidateUser(id, "n3w"));
+            Assert.False(login.ValidateUser(id, string.Empty));
         }
     }
 }

@@ -414,8 +414,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 InvalidRowException?.Invoke(this, ex);
                 return false;
             }
-            (row as DataRowView)?.EndEdit();
-            RowUpdated?.Invoke(this, new RowObjectEventArgs(m_focusedRowHandle, row));
+            // RowUpdated tells of a row whose pending edit was saved; a row with none raises nothing.
+            var drv = row as DataRowView;
+            bool pending = drv == null || drv.IsEdit || drv.IsNew;
+            drv?.EndEdit();
+            if (pending) RowUpdated?.Invoke(this, new RowObjectEventArgs(m_focusedRowHandle, row));
             return true;
         }
 
