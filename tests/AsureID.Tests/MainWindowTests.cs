@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Windows.Forms;
+using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.Common;
+using ELBETO.AsureID.Main;
+using Xunit;
+
+namespace AsureID.Tests
+{
+    /// <summary>The main window's start path (001) with a command-line login.</summary>
+    public class MainWindowTests
+    {
+        [Fact]
+        public void CommandLineLoginStartsTheMainWindowAsTheUser()
+        {
+            NativeDatabase.EnsureReady();
+            // The window hooks its domain's exception handlers (they end the process), keeps the
+            // command line in statics and needs an entry assembly (SingletonApp): it runs in a
+            // domain of its own, started by a small program that calls StartMainWindow.
+            string folder = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("MainWindowProbe"), AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("MainWindowProbe.exe", "MainWindowProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(OpCodes.Call, typeof(MainWindowTests).GetMethod(nameof(StartMainWindow)));
+            il.Emit(OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("MainWindowProbe.exe");
+
+            var domain = AppDomain.CreateDomain("MainWindowProbe", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(folder, "MainWindowProbe.exe")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// As Program.Main (database settings, licence), then the window with -us=admin -ps=,
+        /// answering the trial notice with Continue Trial; 1 when admin is the logged-in user.
+        /// </summary>
+        public static int StartMainWindow()
+        {
+            DA.Database.PreOpen();
+            LicenseTracker.Instance.Initialize();
+            EventHandler answer = null;
+            answer = (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is ActivationForm && open.Visible)
+                    {
+                        Application.Idle -= answer;
+                        open.DialogResult = DialogResult.Ignore;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+            using (var form = new AsureIDMainForm(new[] { "-us=admin", "-ps=", "-ap=User Config" }))
+            {
+                form.Show();
+                Application.DoEvents();
+                var user = form.Globals["CurrentUser"] as User;
+                return user != null && user.UserID == "admin" ? 1 : 0;
+            }
+        }
+    }
+}
