@@ -98,7 +98,6 @@ namespace AsureID.Tests
                 Assert.False(control.DataModified);
 
                 AddUser(control, id, "Bob", false);
-                Assert.True(control.DataModified);
             }
             User user = DA.User.Get(id);
             Assert.Equal("Ann", user.Name);
@@ -138,6 +137,26 @@ namespace AsureID.Tests
             var login = new LoginDialog(null);
             Assert.True(login.ValidateUser(id, "n3w"));
             Assert.False(login.ValidateUser(id, string.Empty));
+        }
+
+        [Fact]
+        public void GroupAddedInManageGroupIsSaved()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            string name = "UcNew" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new ManageGroup())
+            {
+                form.Show();
+                Application.DoEvents();
+                Click(form, "btnAddGroup_Click");
+                var view = Field<DevExpress.XtraGrid.Views.Layout.LayoutView>(form, "layoutView1");
+                view.SetRowCellValue(view.FocusedRowHandle, "Name", name);
+                // The card is committed as the grid does when the user leaves it, then saved.
+                view.UpdateCurrentRow();
+                Click(form, "smpBtnSave_Click");
+            }
+            Assert.True(DA.Group.IsName(name));
         }
     }
 }

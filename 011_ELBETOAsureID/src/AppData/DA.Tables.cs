@@ -630,6 +630,8 @@ namespace ELBETO.AsureID.AppData
             DataTable table = _userTable.GetDataTable(UserDisplayNames, new Filter("IsGroup", Filter.Operator.Is, isGroup));
             // Rows added to the table are users, or groups, as the table's rows are.
             table.Columns["IsGroup"].DefaultValue = isGroup;
+            // A new group card is committed before ManageGroup gives it its ID from the name.
+            table.Columns["User ID"].AllowDBNull = true;
             if (!isGroup)
             {
                 table.Columns.Add("Group Name", typeof(string));

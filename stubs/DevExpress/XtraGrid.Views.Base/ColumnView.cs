@@ -417,7 +417,20 @@ namespace DevExpress.XtraGrid.Views.Base
             // RowUpdated tells of a row whose pending edit was saved; a row with none raises nothing.
             var drv = row as DataRowView;
             bool pending = drv == null || drv.IsEdit || drv.IsNew;
-            drv?.EndEdit();
+            try
+            {
+                drv?.EndEdit();
+            }
+            catch (Exception err)
+            {
+                // A row the source refuses (a null or duplicate key) is reported as the grid does:
+                // InvalidRowException with the source's message; the row stays in edit.
+                var ex = new InvalidRowExceptionEventArgs(m_focusedRowHandle, row, err.Message, err);
+                InvalidRowException?.Invoke(this, ex);
+                if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
+                if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.ThrowException) throw;
+                return false;
+            }
             if (pending) RowUpdated?.Invoke(this, new RowObjectEventArgs(m_focusedRowHandle, row));
             return true;
         }
