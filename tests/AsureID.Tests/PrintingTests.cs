@@ -22,7 +22,7 @@ namespace AsureID.Tests
         /// <summary>
         /// A one-sided CR80 template with a photo field whose record value is a red picture.
         /// </summary>
-        private static CardTemplate PhotoCard(out TemplateObjectImage photo)
+        private static CardTemplate PhotoCard(out TemplateObjectImage photo, out TemplateObjectText name)
         {
             // As the program starts: the native database open (rendering reads its options).
             NativeDatabase.EnsureReady();
@@ -44,39 +44,62 @@ namespace AsureID.Tests
                 photo.Field.Value = png.ToArray();
             }
             panel.Add(photo);
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Name");
+            name = new TemplateObjectText(template.DataFieldManager, "Name", DataFieldType.Text);
+            name.Position = new Point(60, 150);
+            name.Size = new Size(500, 120);
+            name.FontName = "Arial";
+            name.FontHeight = 14;
+            name.Field.Value = "MMMMMMMM";
+            panel.Add(name);
             return template;
         }
 
-        private static int RedPixels(Bitmap bitmap, Rectangle area, bool inside)
+        /// <summary>
+        /// Red pixels (the photo) or dark ones (the text), inside or outside an area.
+        /// </summary>
+        private static int Pixels(Bitmap bitmap, Rectangle area, bool inside, bool red)
         {
             int count = 0;
             for (int y = 0; y < bitmap.Height; y++)
                 for (int x = 0; x < bitmap.Width; x++)
                 {
                     Color c = bitmap.GetPixel(x, y);
-                    if (area.Contains(x, y) == inside && c.R > 200 && c.G < 60 && c.B < 60)
+                    if (area.Contains(x, y) == inside && (red ? c.R > 200 && c.G < 60 && c.B < 60 : c.R < 100 && c.G < 100 && c.B < 100))
                         count++;
                 }
             return count;
         }
 
         [Fact]
-        public void RenderedCardSideHoldsTheRecordValueInTheTemplatesPlace()
+        public void RenderedCardSideHoldsTheRecordValuesInTheTemplatesPlaces()
         {
             TemplateObjectImage photo;
-            CardTemplate template = PhotoCard(out photo);
+            TemplateObjectText name;
+            CardTemplate template = PhotoCard(out photo, out name);
             ICardSide front = template.Cards[0].FrontSide;
+            Rectangle margin = photo.BoundingRect;
+            margin.Inflate(2, 2);
 
-            // Rendered at printer resolution one document unit is one pixel, so the photo's
-            // bounds are its pixels.
-            using (Bitmap side = new CardRendering(front).RenderToImage(CardMode.Print))
+            // Rendered to an image at printer resolution, and drawn in document units (as the
+            // print page is) on a 300 dpi bitmap: in both one document unit is one pixel.
+            Bitmap printed = new Bitmap(front.CardSize.Width, front.CardSize.Height);
+            printed.SetResolution(300, 300);
+            using (Graphics g = Graphics.FromImage(printed))
             {
-                Assert.Equal(front.CardSize, side.Size);
-                Assert.True(RedPixels(side, photo.BoundingRect, true) > photo.BoundingRect.Width * photo.BoundingRect.Height / 2);
-                Rectangle margin = photo.BoundingRect;
-                margin.Inflate(2, 2);
-                Assert.Equal(0, RedPixels(side, margin, false));
+                g.Clear(Color.White);
+                new CardRendering(front).RenderToGraphics(g, CardMode.Print);
             }
+            foreach (Bitmap side in new[] { new CardRendering(front).RenderToImage(CardMode.Print), printed })
+                using (side)
+                {
+                    Assert.Equal(front.CardSize, side.Size);
+                    Assert.True(Pixels(side, photo.BoundingRect, true, true) > photo.BoundingRect.Width * photo.BoundingRect.Height / 2);
+                    Assert.Equal(0, Pixels(side, margin, false, true));
+                    // The name's letters ink its field, left-aligned in its left half.
+                    Rectangle letters = new Rectangle(name.Position.X + 4, name.Position.Y + 4, name.Size.Width / 2, name.Size.Height - 8);
+                    Assert.True(Pixels(side, letters, true, false) > letters.Width * letters.Height / 10);
+                }
         }
 
         [Fact]

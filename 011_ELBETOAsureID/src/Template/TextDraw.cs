@@ -201,12 +201,12 @@ namespace ELBETO.AsureID.Template
 					// Then the whole text shrinks 1 point at a time until it fits, stopping at 1
 					// point.
 					m_fontCache = GetReducedFontForLongestWord(gr, strText, m_fontCache, rectString);
-					sizeString = gr.MeasureString(strText, m_fontCache, (int)rectString.Width, stringFormat);
+					sizeString = MeasureText(gr, strText, m_fontCache, (int)rectString.Width, stringFormat);
 					// (bReduce) lower the font size until the text fits
 					while ((sizeString.Height > rectString.Height || sizeString.Width > rectString.Width) && m_fontCache.SizeInPoints > 1)
 					{
 						m_fontCache = new Font(m_fontCache.Name, m_fontCache.SizeInPoints - 1, m_fontCache.Style);
-						sizeString = gr.MeasureString(strText, m_fontCache, (int)rectString.Width);
+						sizeString = MeasureText(gr, strText, m_fontCache, (int)rectString.Width);
 					}
 				}
 				else
@@ -233,7 +233,7 @@ namespace ELBETO.AsureID.Template
 				if (m_bReduce && bRecalculate)
 					sizeString = GetReducedStringSize(gr, drawRect.Size, strText);
 				else
-					sizeString = gr.MeasureString(strText, m_fontCache);
+					sizeString = MeasureText(gr, strText, m_fontCache);
 
                 // Rounded up to whole units, e.g. 57.3 x 18.2 becomes 58 x 19, so the layout
                 // rectangle is no smaller than the measured text.
@@ -269,7 +269,16 @@ namespace ELBETO.AsureID.Template
 			// Inflate widens both sides by the configured amount, so the width grows by twice that
 			// value. The clip still limits drawing to the field.
 			rectString.Inflate(DA.Config.GetIntValue("TextDrawInflateWidth"), 0);
-			gr.DrawString(strText, m_fontCache, brush, rectString, stringFormat);
+			float monoScale = MonoTextScale(gr);
+			if (monoScale == 1F)
+				gr.DrawString(strText, m_fontCache, brush, rectString, stringFormat);
+			else
+				using (GraphicsPath path = new GraphicsPath())
+				{
+					// The glyphs as a path in page units, the em being the font's point size.
+					path.AddString(strText, m_fontCache.FontFamily, (int)m_fontCache.Style, m_fontCache.SizeInPoints * 96F / 72F * monoScale, rectString, stringFormat);
+					gr.FillPath(brush, path);
+				}
 			gr.Restore(state);
 		}
 
@@ -282,11 +291,11 @@ namespace ELBETO.AsureID.Template
 		{
 			Font drawFont = new Font(font.Name, font.SizeInPoints, font.Style);
 			string longestWord = GetLongestWord(graphics, text, drawFont);
-			SizeF longestWordSize = graphics.MeasureString(longestWord, drawFont);
+			SizeF longestWordSize = MeasureText(graphics, longestWord, drawFont);
 			while (longestWordSize.Width > rectString.Width && drawFont.SizeInPoints > 1)
 			{
 				drawFont = new Font(drawFont.Name, drawFont.SizeInPoints - 1, drawFont.Style);
-				longestWordSize = graphics.MeasureString(longestWord, drawFont);
+				longestWordSize = MeasureText(graphics, longestWord, drawFont);
 			}
 			return drawFont;
 		}
@@ -303,7 +312,7 @@ namespace ELBETO.AsureID.Template
 			float fMaxsize = 0;
 			foreach (string word in words)
 			{
-				sizeLine = graphics.MeasureString(word, font);
+				sizeLine = MeasureText(graphics, word, font);
 				if (sizeLine.Width > fMaxsize)
 				{
 					fMaxsize = sizeLine.Width;
@@ -335,13 +344,36 @@ namespace ELBETO.AsureID.Template
 		}
 
 		/// <summary>
+		/// Page units per 1/96 inch where Mono's libgdiplus lays out, measures and draws text in
+		/// 96 dpi pixels whatever the page unit (e.g. 300/96 in Document units, where its
+		/// DrawString lands at pixel positions and a layout rectangle draws nothing); 1 on
+		/// Windows and in pixels.
+		/// </summary>
+		private static float MonoTextScale(Graphics gr)
+		{
+			if (Type.GetType("Mono.Runtime") == null || gr.PageUnit == GraphicsUnit.Pixel || gr.PageUnit == GraphicsUnit.Display)
+				return 1F;
+			return UnitConverter.ConvertUnits(gr, Orientation.Vertical, 1F / 96F, GraphicsUnit.Inch, gr.PageUnit);
+		}
+
+		/// <summary>
+		/// Graphics.MeasureString in page units, as Windows gives it, also on Mono.
+		/// </summary>
+		private static SizeF MeasureText(Graphics gr, string text, Font font, int width = 0, StringFormat format = null)
+		{
+			float scale = MonoTextScale(gr);
+			SizeF size = (width == 0 && format == null) ? gr.MeasureString(text, font) : gr.MeasureString(text, font, (int)(width / scale), format);
+			return new SizeF(size.Width * scale, size.Height * scale);
+		}
+
+		/// <summary>
 		/// With no fit made yet, m_font is used and kept as the fitted font.
 		/// </summary>
 		internal SizeF MeasureString(Graphics gr, string strText)
 		{
 			if (m_fontCache == null)
 				m_fontCache = m_font;
-			return gr.MeasureString(strText, m_fontCache);
+			return MeasureText(gr, strText, m_fontCache);
 		}
 
 		/// <summary>
@@ -377,7 +409,7 @@ namespace ELBETO.AsureID.Template
 				Debug.WriteLine("New Font Height: {0}", height);
 
 				// Measure String:
-				stringSize = gr.MeasureString(strText, m_fontCache);
+				stringSize = MeasureText(gr, strText, m_fontCache);
 				newSize = UnitConverter.RotateRectangleAroundCenterpoint(m_nRealAngle, new Rectangle(Point.Empty, stringSize.ToSize())).Size;
 
 				firstRun = false;
