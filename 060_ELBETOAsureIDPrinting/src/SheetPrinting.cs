@@ -204,7 +204,10 @@ namespace ELBETO.AsureID.Printing
 				(int)(_sheetPrintingSettings.PageSize.Height * CardRendering.ScreenResolution / 300.0f));
 			Graphics graphics = Graphics.FromImage(bmp);
 			graphics.FillRectangle(Brushes.White, new Rectangle(Point.Empty, bmp.Size));
-			graphics.Clip = new Region(new Rectangle(Point.Empty, bmp.Size));
+			// The clip is the page in the document units the cards are drawn in (Mono's
+			// libgdiplus rescales a clip set in pixels when the page unit changes).
+			graphics.PageUnit = GraphicsUnit.Document;
+			graphics.Clip = new Region(new RectangleF(PointF.Empty, _sheetPrintingSettings.PageSize));
 
 			_printRecordQueue = new Queue<int>();
 
@@ -296,9 +299,9 @@ namespace ELBETO.AsureID.Printing
 
 			// Check for orientation
 			if (_cardTemplate.Cards[0].Orientation == CardOrientation.Portrait
-				&& _sheetPrintingSettings.CardSize.Width < _sheetPrintingSettings.CardSize.Height ||
+				&& _sheetPrintingSettings.CardSize.Width > _sheetPrintingSettings.CardSize.Height ||
 				_cardTemplate.Cards[0].Orientation == CardOrientation.Landscape
-				&& _sheetPrintingSettings.CardSize.Width > _sheetPrintingSettings.CardSize.Height)
+				&& _sheetPrintingSettings.CardSize.Width < _sheetPrintingSettings.CardSize.Height)
 			{
 				_sheetPrintingSettings.CardSize = new SizeF(_sheetPrintingSettings.CardSize.Height,
 					_sheetPrintingSettings.CardSize.Width);

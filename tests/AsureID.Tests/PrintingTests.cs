@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Microsoft.Win32;
 using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
@@ -100,6 +102,73 @@ namespace AsureID.Tests
                     Rectangle letters = new Rectangle(name.Position.X + 4, name.Position.Y + 4, name.Size.Width / 2, name.Size.Height - 8);
                     Assert.True(Pixels(side, letters, true, false) > letters.Width * letters.Height / 10);
                 }
+        }
+
+        [Fact]
+        public void SheetPreviewPlacesTheRecordsCardsOnTheGridItsSettingsGive()
+        {
+            // A bound template of four records whose card is all red.
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            string name = "SheetTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            TemplateObjectRectangle red = new TemplateObjectRectangle();
+            red.Size = card.FrontSide.CardSize;
+            red.FillColor = Color.Red;
+            card.FrontSide.Panels[0].Add(red);
+            template.Save();
+            string error;
+            CardTemplate opened = CardTemplate.Open(name, false, out error);
+            Assert.True(opened != null, "open: " + error);
+            new CardDatabase(opened);
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                foreach (string key in new[] { "A", "B", "C", "D" })
+                {
+                    var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID) VALUES (@key)", connection);
+                    insert.Parameters.AddWithValue("@key", key);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            opened.CardDatabase.Open();
+
+            // Letter paper across, 2 x 1 cards: 150 units (1/300 inch) left, 300 top, 60 and 90 apart.
+            SheetPrintingSettings settings = new SheetPrintingSettings();
+            settings.PaperSize = new PaperSize("Letter", 850, 1100);
+            settings.Landscape = true;
+            settings.CardSize = opened.Cards[0].FrontSide.CardSize;
+            settings.LeftMargin = 150;
+            settings.TopMargin = 300;
+            settings.CardsAcross = 2;
+            settings.CardsDown = 1;
+            settings.HorizontalSpace = 60;
+            settings.VerticalSpace = 90;
+            SheetPrinting sheet = new SheetPrinting(opened);
+            sheet.SheetPrintingSettings = settings;
+            using (Bitmap page = sheet.PreviewFirstPage())
+            {
+                float scale = page.Width / settings.PageSize.Width;
+                Func<float, float, bool> redAt = (x, y) => page.GetPixel((int)(x * scale), (int)(y * scale)).G < 60;
+                // A landscape card stays landscape in its cell.
+                Size cardSize = opened.Cards[0].FrontSide.CardSize;
+                float w = cardSize.Width, h = cardSize.Height;
+                for (int i = 0; i < 2; i++)
+                    for (int j = 0; j < 2; j++)
+                    {
+                        // The records past the first row wait for the next page.
+                        float left = 150 + i * (w + 60), top = 300 + j * (h + 90);
+                        Assert.Equal(j == 0, redAt(left + w / 2, top + h / 2));
+                        Assert.Equal(j == 0, redAt(left + 20, top + h / 2) && redAt(left + w - 20, top + h / 2) && redAt(left + w / 2, top + 20) && redAt(left + w / 2, top + h - 20));
+                        Assert.False(redAt(left - 20, top + h / 2) || redAt(left + w / 2, top - 20));
+                    }
+            }
         }
 
         [Fact]
