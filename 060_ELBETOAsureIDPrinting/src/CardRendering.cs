@@ -143,12 +143,15 @@ namespace ELBETO.AsureID.Printing
                 // Have to use this method since Screen.PrimaryScreen.HorizontalResolution looks to give value of DisplayFusion.
                 try
                 {
-                    // The screen DC and Graphics are never released, so each read allocates one
-                    // more.
-                    Graphics graphics = Graphics.FromHwnd(System.IntPtr.Zero);
-                    IntPtr desktop = graphics.GetHdc();
-                
-                    return GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
+                    // The screen DC is released before the Graphics goes (Mono's finalizer
+                    // throws on a Graphics whose DC is still held).
+                    using (Graphics graphics = Graphics.FromHwnd(System.IntPtr.Zero))
+                    {
+                        IntPtr desktop = graphics.GetHdc();
+                        int dpi = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
+                        graphics.ReleaseHdc(desktop);
+                        return dpi;
+                    }
                 }
                 catch 
                 {
