@@ -102,6 +102,12 @@ namespace AsureID.Tests
                     Rectangle letters = new Rectangle(name.Position.X + 4, name.Position.Y + 4, name.Size.Width / 2, name.Size.Height - 8);
                     Assert.True(Pixels(side, letters, true, false) > letters.Width * letters.Height / 10);
                 }
+            // A half-size preview holds the name across the same share of its field.
+            using (Bitmap half = new CardRendering(front).RenderToImage(0.5F, CardMode.Preview))
+            {
+                Rectangle tail = new Rectangle((name.Position.X + 260) / 2, (name.Position.Y + 8) / 2, 50, (name.Size.Height - 16) / 2);
+                Assert.True(Pixels(half, tail, true, false) > tail.Width * tail.Height / 10);
+            }
         }
 
         [Fact]
