@@ -251,12 +251,14 @@ namespace ELBETO.AsureID.Printing
             bitmapContext.PageScale = PrintResZoom * _printerResolution / ScreenResolution;
             // Mono's libgdiplus keeps PageScale but does not draw with it, and draws images with
             // attributes in pixels: there the same scale is drawn as pixels, one document unit
-            // being PrintResZoom * resolution / 300 pixels. PageScale is 1 there, as text fields
-            // size their fonts by it and the transform scales them already.
+            // being PrintResZoom * resolution / 300 pixels. PageScale is 1 there, and the side's
+            // zoom leaves that scale out, as fonts are sized by them and the transform scales
+            // them already.
             if (Type.GetType("Mono.Runtime") != null)
             {
                 bitmapContext.PageUnit = GraphicsUnit.Pixel;
                 bitmapContext.PageScale = 1F;
+                _cardSide.ZoomFactor /= PrintResZoom * _printerResolution / 300F;
                 bitmapContext.ScaleTransform(PrintResZoom * _printerResolution / 300F, PrintResZoom * _printerResolution / 300F);
             }
             // Clipping is set before the white fill, so rounded corners stay transparent.
