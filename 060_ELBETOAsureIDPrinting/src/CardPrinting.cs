@@ -441,6 +441,11 @@ namespace ELBETO.AsureID.Printing
 
         private bool _engrave = false;
 
+        /// <summary>
+        /// The last page's flattened bitmap: Mono's print surface reads it when the page ends.
+        /// </summary>
+        private Bitmap _flattenedPage;
+
         public CardPrinting(ITemplate Template)
         {
             _cardTemplate = Template;
@@ -1440,11 +1445,14 @@ namespace ELBETO.AsureID.Printing
             Bitmap b = cardRender.RenderToImage(CardMode.Print);
 
             // The bitmap is tagged at 300 dpi to match the threefold page size, so drawing it
-            // unscaled fills the page.
+            // over the page bounds draws it unscaled (Mono's print surface ignores the tag).
             b.SetResolution(300f, 300f);
 
-            e.Graphics.DrawImageUnscaled(b, Point.Empty);
-            b.Dispose();
+            e.Graphics.DrawImage(b, new Rectangle(Point.Empty, renderRect.Size));
+            // Disposed once the next page is drawn, when the page it was drawn on has ended.
+            if (_flattenedPage != null)
+                _flattenedPage.Dispose();
+            _flattenedPage = b;
         }
 
         /// <summary>
