@@ -226,14 +226,15 @@ namespace ELBETO.AsureID.Template.Objects
                             attributes.SetColorKey(key, key);
                         }
                         // Mono's libgdiplus draws an image with attributes at device pixels
-                        // whatever the page unit: there the attributes go onto a copy first.
+                        // whatever the page unit: there the attributes go onto a copy first. The
+                        // copy is left to the collector, as a print page reads it when it ends.
                         if (Type.GetType("Mono.Runtime") != null && g.PageUnit != GraphicsUnit.Pixel)
-                            using (Bitmap applied = new Bitmap(bmp.Width, bmp.Height))
-                            {
-                                using (Graphics ag = Graphics.FromImage(applied))
-                                    ag.DrawImage(bmp, new Rectangle(Point.Empty, bmp.Size), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
-                                g.DrawImage(applied, dest);
-                            }
+                        {
+                            Bitmap applied = new Bitmap(bmp.Width, bmp.Height);
+                            using (Graphics ag = Graphics.FromImage(applied))
+                                ag.DrawImage(bmp, new Rectangle(Point.Empty, bmp.Size), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
+                            g.DrawImage(applied, dest);
+                        }
                         else
                             g.DrawImage(bmp, dest, 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
                     }
