@@ -33,5 +33,13 @@ namespace ELBETO.Laser.Synchronizer
         PrintCompleted = PrintJobSent,
         Cancel = 5,
         Abort = 6,
+        // Names the SDK (039) uses: the design is with the printer; encoding is done, go on.
+        EndPrint = PrintJobSent,
+        ContinuePrint = EncodingComplete,
+        // Names the work-order encoder (054) uses.
+        CardDockingComplete = 7,
+        EjectCard = 8,
+        TakeCardsOut = 9,
+        ReturnCards = 10,
     }
 }

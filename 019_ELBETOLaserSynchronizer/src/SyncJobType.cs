@@ -21,6 +21,19 @@ namespace ELBETO.Laser.Synchronizer
         MagStripeDevice = 256,
         MagStripeDeviceSupportingHico = 512,
         MagStripeDeviceManualSupportingHico = 1024,
-        MagStripeDeviceSupportingLoco = 2048
+        MagStripeDeviceSupportingLoco = 2048,
+        // Names the SDK (039) uses for the printer dock positions of each encoding.
+        DockSmartCard = ContactEncoding,
+        DockXcrDsfid = iClassEncoding,
+        DockMifare = mifareEncoding,
+        DockProx = ProxEncoding,
+        // Names the work-order encoder (054) uses.
+        PerformSmartCardOperation = iClassEncoding,
+        ProximityCardCommand = ProxEncoding,
+        PerformMifareOperation = mifareEncoding,
+        PrintOnly = Print,
+        UndockCard = 4096,
+        ReadProxCSN = 8192,
+        ReadMifareCSN = 16384
     }
 }

@@ -25,6 +25,18 @@ namespace ELBETO.Laser.Synchronizer
         RequestLaserWriterEncodingDataCompletedCard,
         RequestMagData,
         MagCardPrintCompleted,
-        JobStateChanged
+        JobStateChanged,
+        // The card's position reports and the print start the SDK (039) handles.
+        ReportPrinterDownPosition,
+        ReportPrinterUpPosition,
+        ReportDockContact,
+        ReportDockContactless,
+        ReportPrintBegin,
+        // Names the work-order encoder (054) uses.
+        PrinterCompleteLeftEmptyHopper,
+        PrinterCompleteLeftFullHopper,
+        PrinterCompleteNotifyLeftFull,
+        DoPrintCompleteNotify,
+        PrinterLoadCardFeederWithCards
     }
 }

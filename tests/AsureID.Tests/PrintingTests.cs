@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Microsoft.Win32;
 using ELBETO.AsureID.AppData;
+using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Printing;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
@@ -22,7 +24,7 @@ namespace AsureID.Tests
         /// <summary>
         /// A one-sided CR80 template with a photo field whose record value is a red picture.
         /// </summary>
-        private static CardTemplate PhotoCard(out TemplateObjectImage photo)
+        private static CardTemplate PhotoCard(out TemplateObjectImage photo, out TemplateObjectText name)
         {
             // As the program starts: the native database open (rendering reads its options).
             NativeDatabase.EnsureReady();
@@ -44,38 +46,134 @@ namespace AsureID.Tests
                 photo.Field.Value = png.ToArray();
             }
             panel.Add(photo);
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Name");
+            name = new TemplateObjectText(template.DataFieldManager, "Name", DataFieldType.Text);
+            name.Position = new Point(60, 150);
+            name.Size = new Size(500, 120);
+            name.FontName = "Arial";
+            name.FontHeight = 14;
+            name.Field.Value = "MMMMMMMM";
+            panel.Add(name);
             return template;
         }
 
-        private static int RedPixels(Bitmap bitmap, Rectangle area, bool inside)
+        /// <summary>
+        /// Red pixels (the photo) or dark ones (the text), inside or outside an area.
+        /// </summary>
+        private static int Pixels(Bitmap bitmap, Rectangle area, bool inside, bool red)
         {
             int count = 0;
             for (int y = 0; y < bitmap.Height; y++)
                 for (int x = 0; x < bitmap.Width; x++)
                 {
                     Color c = bitmap.GetPixel(x, y);
-                    if (area.Contains(x, y) == inside && c.R > 200 && c.G < 60 && c.B < 60)
+                    if (area.Contains(x, y) == inside && (red ? c.R > 200 && c.G < 60 && c.B < 60 : c.R < 100 && c.G < 100 && c.B < 100))
                         count++;
                 }
             return count;
         }
 
         [Fact]
-        public void RenderedCardSideHoldsTheRecordValueInTheTemplatesPlace()
+        public void RenderedCardSideHoldsTheRecordValuesInTheTemplatesPlaces()
         {
             TemplateObjectImage photo;
-            CardTemplate template = PhotoCard(out photo);
+            TemplateObjectText name;
+            CardTemplate template = PhotoCard(out photo, out name);
             ICardSide front = template.Cards[0].FrontSide;
+            Rectangle margin = photo.BoundingRect;
+            margin.Inflate(2, 2);
 
-            // Rendered at printer resolution one document unit is one pixel, so the photo's
-            // bounds are its pixels.
-            using (Bitmap side = new CardRendering(front).RenderToImage(CardMode.Print))
+            // Rendered to an image at printer resolution, and drawn in document units (as the
+            // print page is) on a 300 dpi bitmap: in both one document unit is one pixel.
+            Bitmap printed = new Bitmap(front.CardSize.Width, front.CardSize.Height);
+            printed.SetResolution(300, 300);
+            using (Graphics g = Graphics.FromImage(printed))
             {
-                Assert.Equal(front.CardSize, side.Size);
-                Assert.True(RedPixels(side, photo.BoundingRect, true) > photo.BoundingRect.Width * photo.BoundingRect.Height / 2);
-                Rectangle margin = photo.BoundingRect;
-                margin.Inflate(2, 2);
-                Assert.Equal(0, RedPixels(side, margin, false));
+                g.Clear(Color.White);
+                new CardRendering(front).RenderToGraphics(g, CardMode.Print);
+            }
+            foreach (Bitmap side in new[] { new CardRendering(front).RenderToImage(CardMode.Print), printed })
+                using (side)
+                {
+                    Assert.Equal(front.CardSize, side.Size);
+                    Assert.True(Pixels(side, photo.BoundingRect, true, true) > photo.BoundingRect.Width * photo.BoundingRect.Height / 2);
+                    Assert.Equal(0, Pixels(side, margin, false, true));
+                    // The name's letters ink its field, left-aligned in its left half.
+                    Rectangle letters = new Rectangle(name.Position.X + 4, name.Position.Y + 4, name.Size.Width / 2, name.Size.Height - 8);
+                    Assert.True(Pixels(side, letters, true, false) > letters.Width * letters.Height / 10);
+                }
+            // A half-size preview holds the name across the same share of its field.
+            using (Bitmap half = new CardRendering(front).RenderToImage(0.5F, CardMode.Preview))
+            {
+                Rectangle tail = new Rectangle((name.Position.X + 260) / 2, (name.Position.Y + 8) / 2, 50, (name.Size.Height - 16) / 2);
+                Assert.True(Pixels(half, tail, true, false) > tail.Width * tail.Height / 10);
+            }
+        }
+
+        [Fact]
+        public void SheetPreviewPlacesTheRecordsCardsOnTheGridItsSettingsGive()
+        {
+            // A bound template of four records whose card is all red.
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            string name = "SheetTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            TemplateObjectRectangle red = new TemplateObjectRectangle();
+            red.Size = card.FrontSide.CardSize;
+            red.FillColor = Color.Red;
+            card.FrontSide.Panels[0].Add(red);
+            template.Save();
+            string error;
+            CardTemplate opened = CardTemplate.Open(name, false, out error);
+            Assert.True(opened != null, "open: " + error);
+            new CardDatabase(opened);
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                foreach (string key in new[] { "A", "B", "C", "D" })
+                {
+                    var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID) VALUES (@key)", connection);
+                    insert.Parameters.AddWithValue("@key", key);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            opened.CardDatabase.Open();
+
+            // Letter paper across, 2 x 1 cards: 150 units (1/300 inch) left, 300 top, 60 and 90 apart.
+            SheetPrintingSettings settings = new SheetPrintingSettings();
+            settings.PaperSize = new PaperSize("Letter", 850, 1100);
+            settings.Landscape = true;
+            settings.CardSize = opened.Cards[0].FrontSide.CardSize;
+            settings.LeftMargin = 150;
+            settings.TopMargin = 300;
+            settings.CardsAcross = 2;
+            settings.CardsDown = 1;
+            settings.HorizontalSpace = 60;
+            settings.VerticalSpace = 90;
+            SheetPrinting sheet = new SheetPrinting(opened);
+            sheet.SheetPrintingSettings = settings;
+            using (Bitmap page = sheet.PreviewFirstPage())
+            {
+                float scale = page.Width / settings.PageSize.Width;
+                Func<float, float, bool> redAt = (x, y) => page.GetPixel((int)(x * scale), (int)(y * scale)).G < 60;
+                // A landscape card stays landscape in its cell.
+                Size cardSize = opened.Cards[0].FrontSide.CardSize;
+                float w = cardSize.Width, h = cardSize.Height;
+                for (int i = 0; i < 2; i++)
+                    for (int j = 0; j < 2; j++)
+                    {
+                        // The records past the first row wait for the next page.
+                        float left = 150 + i * (w + 60), top = 300 + j * (h + 90);
+                        Assert.Equal(j == 0, redAt(left + w / 2, top + h / 2));
+                        Assert.Equal(j == 0, redAt(left + 20, top + h / 2) && redAt(left + w - 20, top + h / 2) && redAt(left + w / 2, top + 20) && redAt(left + w / 2, top + h - 20));
+                        Assert.False(redAt(left - 20, top + h / 2) || redAt(left + w / 2, top - 20));
+                    }
             }
         }
 
