@@ -30,12 +30,27 @@ namespace ELBETO.AsureID.CardDesign.Control
 
 
         /// <summary>
+        /// Page to device (toDevice) or back: the page unit and scale, what
+        /// Graphics.TransformPoints between those spaces does (Mono's libgdiplus leaves it undone).
+        /// </summary>
+        private static void ScalePoints(Graphics g, Point[] apt, bool toDevice)
+        {
+            float unitsPerInch = g.PageUnit == GraphicsUnit.Document ? 300f : g.PageUnit == GraphicsUnit.Inch ? 1f :
+                g.PageUnit == GraphicsUnit.Point ? 72f : g.PageUnit == GraphicsUnit.Millimeter ? 25.4f : g.DpiX;
+            float scale = g.PageScale * g.DpiX / unitsPerInch;
+            if (!toDevice)
+                scale = 1 / scale;
+            for (int i = 0; i < apt.Length; i++)
+                apt[i] = new Point((int)System.Math.Round(apt[i].X * scale), (int)System.Math.Round(apt[i].Y * scale));
+        }
+
+        /// <summary>
         /// Converts an array of Point structures from Pixels to Asure coordinates 
         /// based on Graphics object.
         /// </summary>  
         public static Point[] Pixel2Asure(Graphics g, Point[] apt, bool translate)
         {
-            g.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, apt);
+            ScalePoints(g, apt, false);
             if (translate)
             {
                 for (int i = apt.Length - 1; i >= 0; i--)
@@ -101,7 +116,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 }
             }
             
-            g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.Page, apt);
+            ScalePoints(g, apt, true);
             return apt;
         }
 
