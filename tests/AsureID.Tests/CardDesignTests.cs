@@ -1,61 +1,150 @@
-using System.Collections.Generic;
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DevExpress.XtraBars;
+using ELBETO.AsureID.CardDesign;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.Objects;
+using ELBETO.RibbonApp;
 using Xunit;
 
 namespace AsureID.Tests
 {
     /// <summary>
-    /// The card designer's undo and redo (017's CardActionHandler), which every design change
-    /// goes through.
+    /// The card design applet (041), driving the design surface of
+    /// 017: save and open, export and import, undo and redo, copy and paste.
     /// </summary>
-    public class CardDesignTests
+    public class CardDesignTests : IClassFixture<CardDesignTests.AppletFixture>
     {
-        /// <summary>
-        /// A change that records which way it was last applied.
-        /// </summary>
-        private sealed class RecordedChange : IUndoRedoAction
-        {
-            private readonly string m_name;
-            private readonly List<string> m_log;
+        /// <summary>The main window's host form: it holds the applets' shared values.</summary>
+        private sealed class Host : SuiteRibbonForm { }
 
-            internal RecordedChange(string name, List<string> log)
+        /// <summary>
+        /// One applet for the class (TemplateManager.TemplateAccessed is static and every applet
+        /// stays subscribed), closed with its host when the class is done.
+        /// </summary>
+        public sealed class AppletFixture : IDisposable
+        {
+            internal readonly CardDesignApplet Applet;
+            private readonly Host m_host = new Host();
+
+            public AppletFixture()
             {
-                m_name = name;
-                m_log = log;
+                NativeDatabase.EnsureReady();
+                Applet = new CardDesignApplet();
+                Applet.AppletParentForm = m_host;
             }
 
-            public void Undo(DataFieldActionHandler dataFieldActionHandler) { m_log.Add("undo " + m_name); }
-            public void Redo(DataFieldActionHandler dataFieldActionHandler) { m_log.Add("redo " + m_name); }
-            public void Dispose() { m_log.Add("drop " + m_name); }
+            public void Dispose()
+            {
+                Applet.Dispose();
+                m_host.Dispose();
+            }
+        }
+
+        private readonly CardDesignApplet m_applet;
+
+        public CardDesignTests(AppletFixture fixture)
+        {
+            m_applet = fixture.Applet;
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(CardDesignApplet).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_applet);
+        }
+
+        private AsDesignControl NewDesign()
+        {
+            AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
+            TemplateManager.NewTemplate(m_applet, design);
+            AsCardSideControl front = design.Sides[Side.Front];
+            TemplateObjectRectangle rectangle = new TemplateObjectRectangle { FillColor = Color.Red };
+            front.AddObject(typeof(AsDesignObjectRectangle), new Rectangle(100, 100, 400, 300), rectangle, PanelType.CYM_PANEL);
+            TemplateObjectText label = new TemplateObjectText { LabelText = "Visitor", FieldType = ELBETO.AsureID.Template.DataField.DataFieldType.StaticText };
+            front.AddObject(typeof(AsDesignObjectStringField), new Rectangle(600, 200, 900, 150), label, PanelType.CYM_PANEL);
+            return design;
+        }
+
+        private static string[] Describe(AsCardSideControl side)
+        {
+            // A data field on the card also brings the system fields (print count, record ID...)
+            // as objects that are not printed.
+            return side.AllObjectList.Cast<AsDesignObjectDrawn>().Where(o => o.Visibility == FieldVisibility.Visible)
+                .Select(o => o.GetType().Name + " " + o.Coordinates + (o is AsDesignObjectStringField ? " " + ((AsDesignObjectStringField)o).LabelText : ""))
+                .OrderBy(s => s).ToArray();
         }
 
         [Fact]
-        public void UndoRevertsTheLastChangeRedoReappliesItAndANewChangeDropsTheRedo()
+        public void ADesignedTemplateSavesOpensAndExportsToAnXtpThatImportsBack()
         {
-            List<string> log = new List<string>();
-            List<string> status = new List<string>();
-            CardActionHandler handler = new CardActionHandler();
-            DataFieldActionHandler dataFields = new DataFieldActionHandler();
-            int modified = 0;
-            handler.CardModified += delegate { modified++; };
-            handler.UndoRedoStatusChanged += (s, e) => status.Add(e.UndoAvailable + "/" + e.RedoAvailable);
+            AsDesignControl design = NewDesign();
+            string[] designed = Describe(design.Sides[Side.Front]);
+            Assert.Equal(2, designed.Length);
+            string name = "DesignTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
 
-            handler.Push(new RecordedChange("move", log));
-            handler.Push(new RecordedChange("resize", log));
-            handler.Undo(dataFields);
-            handler.Undo(dataFields);
-            handler.Redo(dataFields);
-            Assert.Equal(new[] { "undo resize", "undo move", "redo move" }, log);
-            Assert.Equal(new[] { "True/False", "True/False", "True/True", "False/True", "True/True" }, status);
+            TemplateManager.NewTemplate(m_applet, design);
+            Assert.Empty(design.Sides[Side.Front].AllObjectList);
+            Assert.True(TemplateManager.OpenTemplate(design, m_applet, name));
+            Assert.Equal(designed, Describe(design.Sides[Side.Front]));
+            Assert.Equal(name, m_applet.ActiveTemplate);
+            // The surface draws the opened objects: the rectangle's red fill shows.
+            using (Bitmap surface = new Bitmap(800, 600))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    design.Sides[Side.Front].DrawToGraphics(g);
+                Assert.Equal(Color.Red.ToArgb(), surface.GetPixel(120, 100).ToArgb());
+            }
 
-            // A new change after an undo drops what could have been redone.
-            handler.Push(new RecordedChange("delete", log));
-            Assert.Equal("drop resize", log[3]);
-            Assert.False(handler.RedoAvailable);
-            handler.Redo(dataFields);
-            Assert.Equal(4, log.Count);
-            Assert.Equal(6, modified);
+            string file = Path.Combine(Path.GetTempPath(), name + "x.xtp");
+            try
+            {
+                Assert.True(TemplateManager.ExportTemplate(design, file));
+                TemplateManager.NewTemplate(m_applet, design);
+                Assert.True(TemplateManager.ImportTemplate(design, m_applet, file));
+                Assert.Equal(designed, Describe(design.Sides[Side.Front]));
+                Assert.Equal(name + "x", design.ActiveTemplateName);
+            }
+            finally
+            {
+                File.Delete(file);
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void UndoRevertsACutRedoReappliesItAndPasteDuplicatesTheCutObject()
+        {
+            AsDesignControl design = NewDesign();
+            AsCardSideControl front = design.Sides[Side.Front];
+            BarItem undo = Field<BarItem>("undoButton");
+            BarItem redo = Field<BarItem>("redoButton");
+            Assert.False(undo.Enabled);
+
+            front.SelectObject(front.AllObjectList.OfType<AsDesignObjectRectangle>().Single());
+            Field<BarItem>("cutButtonItem").PerformClick();
+            Assert.Empty(front.AllObjectList.OfType<AsDesignObjectRectangle>());
+            Assert.True(undo.Enabled);
+
+            undo.PerformClick();
+            Assert.Single(front.AllObjectList.OfType<AsDesignObjectRectangle>());
+            Assert.True(redo.Enabled);
+            redo.PerformClick();
+            Assert.Empty(front.AllObjectList.OfType<AsDesignObjectRectangle>());
+
+            // The cut rectangle is still on the clipboard: each paste adds a copy at the corner.
+            Field<BarItem>("pasteButtonItem").PerformClick();
+            Field<BarItem>("pasteButtonItem").PerformClick();
+            AsDesignObjectRectangle[] pasted = front.AllObjectList.OfType<AsDesignObjectRectangle>().ToArray();
+            Assert.Equal(2, pasted.Length);
+            Assert.NotSame(pasted[0].TemplateObjectVisual, pasted[1].TemplateObjectVisual);
+            Assert.Equal(new Size(400, 300), pasted[0].Coordinates.Size);
+            System.Windows.Forms.Clipboard.Clear();
+            System.Windows.Forms.Application.DoEvents();
         }
     }
 }

@@ -183,7 +183,7 @@ namespace ELBETO.AsureID.Template.Objects
             return TechnologyType.None;
         }
 
-        public static bool CanChangePassword(DirDriverObject driver, AccessType accessType)
+        public static bool CanChangePassword(IDirSecurity driver, AccessType accessType)
         {
             return driver != null && driver.ReadyChangePassword(accessType);
         }
