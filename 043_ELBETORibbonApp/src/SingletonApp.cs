@@ -35,6 +35,14 @@ namespace ELBETO.RibbonApp
         /// </summary>
         private static System.Threading.Mutex s_mutex;
 
+        /// <summary>
+        /// An explicit static constructor: the fields above are initialised on first use, not when
+        /// Mono compiles a method that names them (BaseRibbonForm.WndProc checks design mode first).
+        /// </summary>
+        static SingletonApp()
+        {
+        }
+
         #region P/Invoke Imports
         /// <summary>
         /// Defines a new window message that is guaranteed to be unique throughout the
