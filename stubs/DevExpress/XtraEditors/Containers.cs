@@ -78,6 +78,37 @@ namespace DevExpress.XtraEditors
         public int ScrollBarSmallChange { get; set; } = 5;
         public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
 
+        private Point? m_pendingScroll;
+
+        /// <summary>
+        /// Scrolls at once only while its window shows; before that the position is kept and taken
+        /// when the window is shown. (Mono moves the scroll bars of a hidden window with an X copy
+        /// and waits for its expose event, which the splash screen's UI thread can take first.)
+        /// </summary>
+        public new Point AutoScrollPosition
+        {
+            get { return m_pendingScroll.HasValue ? new Point(-m_pendingScroll.Value.X, -m_pendingScroll.Value.Y) : base.AutoScrollPosition; }
+            set
+            {
+                Form form = FindForm();
+                if (form != null && form.Visible)
+                {
+                    m_pendingScroll = null;
+                    base.AutoScrollPosition = value;
+                }
+                else
+                    m_pendingScroll = value;
+            }
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            Form form = FindForm();
+            if (m_pendingScroll.HasValue && form != null && form.Visible)
+                AutoScrollPosition = m_pendingScroll.Value;
+        }
+
         protected override void OnScroll(ScrollEventArgs se)
         {
             base.OnScroll(se);
