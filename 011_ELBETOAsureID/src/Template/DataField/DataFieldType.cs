@@ -101,7 +101,7 @@ namespace ELBETO.AsureID.Template.DataField
 
         // Names callers use for the types above.
         String = Text, TextField = Text, DataText = Text, DataTextField = Text, SingleLine = Text,
-        Alpha = Text, Char = Text, PIV_TEXT = Text,
+        Alpha = Text, PIV_TEXT = Text,
         CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
         Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
         Integer = Number32, Int = Number32, Number = Number32,
@@ -110,6 +110,8 @@ namespace ELBETO.AsureID.Template.DataField
         AutoIncrement = Number64, DataNumericSequenceField = Number64, STATIC_NUM = Number64,
         DATE_TIME = Date, DataDateField = Date, FieldDate = Date, TimeStamp = Date,
         StaticText = Label, STATIC = Label, TextLabel = Label,
+        // The static text dialog of the card designer gives its labels this type.
+        Char = Label,
         Picklist = List, DataListField = List, FieldList = List,
         Boolean = Bool, BOOLEAN = Bool, CheckBox = Bool, DataBooleanField = Bool, FieldBool = Bool,
         IMAGE = Image, Picture = Image, Bitmap = Image, ImageBmp = Image, OleImage = Image, Logo = Image,
