@@ -239,7 +239,20 @@ namespace DevExpress.XtraBars
 
         internal virtual void FillMenu(ContextMenuStrip strip) { BarMenuBuilder.Fill(strip.Items, ItemLinks); }
 
-        public void HidePopup() { if (m_strip != null) { m_strip.Close(); m_strip.Dispose(); m_strip = null; } }
+        public void HidePopup()
+        {
+            if (m_strip == null) return;
+            m_strip.Close();
+            // Panes the menu hosts (the application menu's right and bottom panes) belong to their
+            // owners and outlive the menu, so they are taken out before it is disposed.
+            foreach (var host in System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<ToolStripControlHost>(m_strip.Items)))
+            {
+                m_strip.Items.Remove(host);
+                host.Control.Parent?.Controls.Remove(host.Control);
+            }
+            m_strip.Dispose();
+            m_strip = null;
+        }
 
         protected override void Dispose(bool disposing) { if (disposing) HidePopup(); base.Dispose(disposing); }
     }
