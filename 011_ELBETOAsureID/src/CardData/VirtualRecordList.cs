@@ -505,7 +505,8 @@ namespace ELBETO.AsureID.CardData
 
 		public virtual IEnumerator GetEnumerator()
 		{
-			throw new NotSupportedException();
+			for (int i = 0; i < Count; i++)
+				yield return ((IList)this)[i];
 		}
 		public virtual void CopyTo(System.Array array, int index)
 		{

@@ -265,7 +265,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var drv = row as DataRowView;
             if (drv != null) drv.Row[fieldName] = value ?? DBNull.Value;
             else Property(fieldName)?.SetValue(row, value);
-            GridControl?.Table.InvalidateRow(rowHandle < (GridControl?.Table.RowCount ?? 0) ? rowHandle : 0);
+            if (rowHandle < (GridControl?.Table.RowCount ?? 0)) GridControl.Table.InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
 
