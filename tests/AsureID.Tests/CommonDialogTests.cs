@@ -1,10 +1,14 @@
+using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraWizard;
+using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Common.Controls;
+using ELBETO.AsureID.Common.Controls.WizardControls;
 using ELBETO.AsureID.Common.Properties;
 using Xunit;
 
@@ -95,6 +99,67 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Runs an action of the wizard, closing each message box it shows (not its task dialog);
+        /// gives the last message's text.
+        /// </summary>
+        private static object WhileClosingMessages(Func<object> action, out string message)
+        {
+            string shown = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                // Mono's message box paints its text, which it keeps in msgbox_text.
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is TaskDialog)).ToList())
+                {
+                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                return action();
+            }
+            finally
+            {
+                timer.Dispose();
+                message = shown;
+            }
+        }
+
+        /// <summary>
+        /// Next from the MySQL page loads the tables of the native database (MariaDB) and goes on
+        /// to the default table page; the Test Connection check reaches the same server.
+        /// </summary>
+        [Fact]
+        public void AMySqlSourceLoadsItsTablesOnNextAndPassesTheConnectionTest()
+        {
+            DataSource native = NativeDatabase.CreateDataSource();
+            using (var wizard = new DataSourceWizard(AsureIDLicenseLevel.Enterprise))
+            {
+                wizard.Show();
+                var steps = Field<WizardControl>(wizard, "DSWizard");
+                steps.SetNextPage();
+                Field<DevExpress.XtraEditors.ListBoxControl>(wizard, "DBTypesListBox").SelectedItem = Resources.DB_TYPE_MYSQL;
+                steps.SetNextPage();
+                Assert.Same(Field<BaseWizardPage>(wizard, "pageMySqlConnection"), steps.SelectedPage);
+                MySQLConnection page = Field<MySQLConnection>(wizard, "mySQLConnection1");
+                page.ServerName = native.DataSourceName;
+                page.Port = native.HostPort;
+                page.DatabaseName = native.DatabaseName;
+                page.UserName = native.UserID;
+                page.Password = native.Password;
+
+                string message;
+                WhileClosingMessages(() => { steps.SetNextPage(); return null; }, out message);
+                Assert.Null(message);
+                Assert.Same(Field<BaseWizardPage>(wizard, "defaultTableSelectPage"), steps.SelectedPage);
+                Assert.Contains("Config", wizard.InternalDataSource.Tables.Keys, StringComparer.OrdinalIgnoreCase);
+                Assert.True(wizard.TestConnection());
+            }
+        }
+
+        /// <summary>
         /// Loading the tables of an LDAP source whose server does not answer ends in the wizard's
         /// error message, and the wizard stays on its page. (On Mono the wizard's connection
         /// string builder, OleDbConnectionStringBuilder, fails before the server is asked; the
@@ -117,27 +182,8 @@ namespace AsureID.Tests
                 Field<Control>(wizard, "txtLDAPObjectClass").Text = "person";
                 Field<Control>(wizard, "txtLDAPKey").Text = "uid";
 
-                string message = null;
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (sender, e) =>
-                {
-                    // Mono's message box paints its text, which it keeps in msgbox_text.
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is TaskDialog)).ToList())
-                    {
-                        message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                bool loaded;
-                try
-                {
-                    loaded = (bool)typeof(DataSourceWizard).GetMethod("InitializeDataSources", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null);
-                }
-                finally
-                {
-                    timer.Dispose();
-                }
+                string message;
+                bool loaded = (bool)WhileClosingMessages(() => typeof(DataSourceWizard).GetMethod("InitializeDataSources", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null), out message);
                 Assert.False(loaded);
                 Assert.False(string.IsNullOrWhiteSpace(message));
             }

@@ -2290,8 +2290,9 @@ namespace ELBETO.AsureID.Common.Controls
                     this.InternalDataSource.FlexKeyTableDictionary = this.UpdateDataSource.FlexKeyTableDictionary;
                 }
 
-                // Only SIF, ODBC, AD, LDAP and Oracle set ProviderType here. Access, SQL Server,
-                // MySQL and DB_TYPE_PELVERO keep the value a new DataSource starts with.
+                // The provider chosen on the type page (or stored with the edited source); SIF,
+                // ODBC, AD, LDAP and Oracle set theirs again below.
+                this.InternalDataSource.ProviderType = this._Provider;
                 if ((string)DBTypesListBox.SelectedItem == Resources.DB_TYPE_SIF)
                 {
                     this.InternalDataSource.ProviderType = DataSource.ProviderTypeEnum.SDWServices;
