@@ -424,6 +424,11 @@ namespace DevExpress.XtraEditors
         {
             var combo = (ComboBox)Inner;
             int index = IndexOfValue(value);
+            if (index >= combo.Items.Count)
+            {
+                // Set while Items is in BeginUpdate: the list is filled first.
+                FillItems();
+            }
             if (combo.SelectedIndex != index)
             {
                 combo.SelectedIndex = index;
