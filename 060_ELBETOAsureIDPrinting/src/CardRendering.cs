@@ -143,12 +143,15 @@ namespace ELBETO.AsureID.Printing
                 // Have to use this method since Screen.PrimaryScreen.HorizontalResolution looks to give value of DisplayFusion.
                 try
                 {
-                    // The screen DC and Graphics are never released, so each read allocates one
-                    // more.
-                    Graphics graphics = Graphics.FromHwnd(System.IntPtr.Zero);
-                    IntPtr desktop = graphics.GetHdc();
-                
-                    return GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
+                    // The screen DC is released before the Graphics goes (Mono's finalizer
+                    // throws on a Graphics whose DC is still held).
+                    using (Graphics graphics = Graphics.FromHwnd(System.IntPtr.Zero))
+                    {
+                        IntPtr desktop = graphics.GetHdc();
+                        int dpi = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
+                        graphics.ReleaseHdc(desktop);
+                        return dpi;
+                    }
                 }
                 catch 
                 {
@@ -248,12 +251,15 @@ namespace ELBETO.AsureID.Printing
             bitmapContext.PageScale = PrintResZoom * _printerResolution / ScreenResolution;
             // Mono's libgdiplus keeps PageScale but does not draw with it, and draws images with
             // attributes in pixels: there the same scale is drawn as pixels, one document unit
-            // being PrintResZoom * resolution / 300 pixels.
+            // being PrintResZoom * resolution / 300 pixels. PageScale is 1 there, and the side's
+            // zoom leaves that scale out, as fonts are sized by them and the transform scales
+            // them already.
             if (Type.GetType("Mono.Runtime") != null)
             {
                 bitmapContext.PageUnit = GraphicsUnit.Pixel;
-                bitmapContext.PageScale = PrintResZoom * _printerResolution / 300F;
-                bitmapContext.ScaleTransform(bitmapContext.PageScale, bitmapContext.PageScale);
+                bitmapContext.PageScale = 1F;
+                _cardSide.ZoomFactor /= PrintResZoom * _printerResolution / 300F;
+                bitmapContext.ScaleTransform(PrintResZoom * _printerResolution / 300F, PrintResZoom * _printerResolution / 300F);
             }
             // Clipping is set before the white fill, so rounded corners stay transparent.
             bitmapContext.SetClip(GetCardClipPath());
