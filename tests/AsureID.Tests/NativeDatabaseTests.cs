@@ -58,7 +58,7 @@ namespace AsureID.Tests
             DA.Config.Update(name + "Bool", false);
             Assert.False(DA.Config.GetBoolValue(name + "Bool"));
             Assert.Equal(0, DA.Config.GetIntValue(name + "Missing"));
-            Assert.Null(DA.Config.Get(name + "Missing"));
+            Assert.Equal(string.Empty, DA.Config.Get(name + "Missing").ConfigValue);
         }
 
         [Fact]

@@ -266,13 +266,14 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
-            /// The setting, or null when there is none.
+            /// The setting; one with an empty value when there is none, as the callers that read
+            /// its ConfigValue at once (a user's first Data Entry font, custom filters) expect.
             /// </summary>
             public static AppData.Config Get(string configName)
             {
                 CardRecordSet cardRecordSet = _table.Find("ConfigName", configName);
                 if (cardRecordSet.CardRecords.Count == 0)
-                    return null;
+                    return new AppData.Config(configName, string.Empty);
                 return new AppData.Config(configName, GetFieldStringValue(cardRecordSet, 0, "ConfigValue"));
             }
 
