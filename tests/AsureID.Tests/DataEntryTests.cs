@@ -8,6 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.CardData;
+using ELBETO.AsureID.Common;
 using ELBETO.AsureID.DataEntry;
 using ELBETO.AsureID.DataEntry.Control;
 using ELBETO.AsureID.Template;
@@ -66,7 +67,8 @@ namespace AsureID.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    messages.Add(TextOf(box));
+                    // Mono's message box paints its text, which it keeps in msgbox_text.
+                    messages.Add(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string ?? TextOf(box));
                     box.Close();
                 }
             };
@@ -156,6 +158,39 @@ namespace AsureID.Tests
                 PumpUntil(() => deleted);
                 Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'A1'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// At the record limit (Global.MaxRecords, set at login from the licence's Config value)
+        /// an added record is refused with the licensed-limit message.
+        /// </summary>
+        [Fact]
+        public void AddingPastTheRecordLimitIsRefused()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            int limit = Global.MaxRecords;
+            Global.MaxRecords = 1;
+            try
+            {
+                using (CloseBoxes(messages))
+                using (var host = new Form())
+                {
+                    AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                    bool added = false;
+                    entry.NotifyRecordAddComplete += (s, e) => added = true;
+                    entry.AddRecords(1);
+                    PumpUntil(() => added);
+                    Assert.Equal(1, ViewOf(entry).RowCount);
+                    Assert.Contains(messages, m => m.Contains(string.Format(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strLicensedLimit, 1.ToString("n0")).Trim()));
+                }
+            }
+            finally
+            {
+                Global.MaxRecords = limit;
             }
             Scalar("DROP TABLE `" + name + "`");
         }
