@@ -299,7 +299,7 @@ namespace DevExpress.XtraBars.Ribbon
                     if (!tabsByText.TryGetValue(page.Text ?? string.Empty, out tab))
                     {
                         tab = new TabPage(page.Text) { Tag = page };
-                        tab.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false });
+                        tab.Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true });
                         tabsByText[page.Text ?? string.Empty] = tab;
                         m_tabPages[tab] = page;
                         m_tabs.TabPages.Add(tab);

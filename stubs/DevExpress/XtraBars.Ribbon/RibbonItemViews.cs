@@ -13,13 +13,15 @@ namespace DevExpress.XtraBars.Ribbon
 
         public static Control CreateGroupBox(RibbonControl ribbon, RibbonPageGroup group)
         {
-            var box = new GroupBox { Text = group.Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Tag = group, Height = GroupHeight };
+            var box = new GroupBox { Text = group.Text, Tag = group, Height = GroupHeight };
             var flow = new FlowLayoutPanel
             {
                 Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = true,
                 AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, MaximumSize = new Size(0, GroupHeight - 20)
             };
             box.Controls.Add(flow);
+            // the group is as wide as its items' columns (Mono's GroupBox does not grow with a wrapping panel)
+            flow.Layout += (s, e) => box.Width = flow.GetPreferredSize(new Size(0, GroupHeight - 20)).Width + 6;
             foreach (var link in group.ItemLinks) AddLink(ribbon, flow, link);
             if (group.ShowCaptionButton && group.Page != null)
             {
