@@ -24,8 +24,9 @@ FLUSH PRIVILEGES;
 SQL
 mysql -uroot "$DB_NAME" < 011_ELBETOAsureID/Database/AsureID.sql
 
-# Mono keeps HKEY_LOCAL_MACHINE as XML, one folder per key (names in lower case).
-KEY_DIR="/etc/mono/registry/LocalMachine/software/elbeto global/asure id"
+# Mono keeps HKEY_LOCAL_MACHINE as XML, one folder per key (names in lower case), under
+# MONO_REGISTRY_PATH where that is set.
+KEY_DIR="${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/elbeto global/asure id"
 mkdir -p "$KEY_DIR"
 cat > "$KEY_DIR/values.xml" <<XML
 <values>
