@@ -259,8 +259,8 @@ namespace ELBETO.AsureID.FiveXImportWizard
             }
             catch (Exception ex)
             {
-                // Shows the wrapped exception's message rather than the outer one.
-                XtraMessageBox.Show(ex.InnerException.Message, ELBETO.AsureID.FiveXImportWizard.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Shows the wrapped exception's message where there is one, else the connector's own.
+                XtraMessageBox.Show((ex.InnerException ?? ex).Message, ELBETO.AsureID.FiveXImportWizard.Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 

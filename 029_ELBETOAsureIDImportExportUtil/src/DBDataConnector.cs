@@ -636,7 +636,7 @@ namespace ELBETO.AsureID.ImportExportUtil
             catch (Exception)
             {
                 // The provider's original exception is not carried into the exception thrown here.
-                throw new Exception(px.ErrorGettingTables);
+                throw new Exception(string.Format(px.ErrorGettingTables, DataSourceName));
             }
             return tableNames;
         }

@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common.Controls.WizardControls;
 using ELBETO.AsureID.DataImportWizard;
+using ELBETO.AsureID.FiveXImportWizard;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWizard;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 using Xunit;
 
 namespace AsureID.Tests
@@ -20,6 +24,32 @@ namespace AsureID.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Runs a step of a wizard, closing each message box it shows; gives their texts.</summary>
+        private static List<string> WhileClosingMessages(Action step)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                // Mono's message box paints its text, which it keeps in msgbox_text.
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                step();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
         }
 
         /// <summary>
@@ -104,6 +134,99 @@ namespace AsureID.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AfterAFailedSourceTheTablePageOfTheRightSourceAllowsNext()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string bad = Path.Combine(dir, "bad.xlsx"), good = Path.Combine(dir, "people.xlsx");
+                File.WriteAllText(bad, "not a workbook");
+                using (var doc = SpreadsheetDocument.Create(good, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+                {
+                    WorkbookPart book = doc.AddWorkbookPart();
+                    book.Workbook = new Workbook();
+                    WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
+                    sheet.Worksheet = new Worksheet(new SheetData());
+                    book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "People" }));
+                }
+                using (var wizard = new XtraImportWizForm())
+                {
+                    wizard.Show();
+                    Field<ListBoxControl>(wizard, "listboxDataSources").SelectedItem = "MS Excel";
+                    var pages = Field<WizardControl>(wizard, "DataImportWizard");
+                    var excel = Field<ExcelFileConnection>(wizard, "excelFileConnection1");
+                    pages.SetNextPage();
+                    pages.SetNextPage();
+                    excel.FileName = bad;
+                    WhileClosingMessages(pages.SetNextPage);
+                    pages.SetPreviousPage();
+                    excel.FileName = good;
+                    pages.SetNextPage();
+                    Assert.Same(Field<WizardPage>(wizard, "pageSelectTable"), pages.SelectedPage);
+                    Assert.True(Field<Button>(pages, "nextButton").Enabled);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AFailedAccessSourceNamesItsFileInTheTablesError()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".mdb");
+            File.WriteAllText(file, "");
+            try
+            {
+                using (var wizard = new XtraImportWizForm())
+                {
+                    wizard.Show();
+                    Field<ListBoxControl>(wizard, "listboxDataSources").SelectedItem = "MS Access";
+                    var pages = Field<WizardControl>(wizard, "DataImportWizard");
+                    pages.SetNextPage();
+                    pages.SetNextPage();
+                    Field<MSACCESSConnection>(wizard, "msaccessConnection1").FileName = file;
+                    Assert.Contains("Error retrieving tables from " + file + ".", WhileClosingMessages(pages.SetNextPage));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheFiveXWizardReportsAFailedDatabaseSourceAndStaysOnItsPage()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".mdb");
+            File.WriteAllText(file, "");
+            try
+            {
+                using (var wizard = new XtraAID5ImportForm())
+                {
+                    wizard.Show();
+                    var pages = Field<WizardControl>(wizard, "AID5ImportWizard");
+                    while (pages.SelectedPage != Field<WizardPage>(wizard, "pageImportDatabaseOrFile"))
+                        pages.SetNextPage();
+                    Field<RadioGroup>(wizard, "radioGroup1").SelectedIndex = 1;
+                    pages.SetNextPage();
+                    pages.SetNextPage();
+                    Field<MSACCESSConnection>(wizard, "msaccessConnection1").FileName = file;
+                    List<string> shown = WhileClosingMessages(pages.SetNextPage);
+                    Assert.Equal(new[] { "OleDb is not implemented." }, shown);
+                    Assert.Same(Field<WizardPage>(wizard, "pageAccessDBConnection"), pages.SelectedPage);
+                    Assert.True(wizard.Visible);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }

@@ -122,7 +122,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 			}
 			catch (Exception)
 			{
-				throw new Exception(Resources.ErrorGettingTables);
+				throw new Exception(string.Format(Resources.ErrorGettingTables, DataSourceName));
 			}
 		}
 

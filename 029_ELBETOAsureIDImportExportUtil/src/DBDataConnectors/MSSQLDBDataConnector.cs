@@ -100,7 +100,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             catch (Exception)
             {
                 // The original exception is dropped here; callers get only the resource message.
-                throw new Exception(Resources.ErrorGettingTables);
+                throw new Exception(string.Format(Resources.ErrorGettingTables, DataSourceName));
             }
 
             return tablenames;

@@ -87,7 +87,7 @@ namespace DevExpress.XtraWizard
         public event EventHandler PageCommit;
         public event EventHandler PageRollback;
 
-        public WizardControl Owner => Parent as WizardControl;
+        public WizardControl Owner => Parent?.Parent as WizardControl;
         public bool AllowNext { get => allowNext; set { allowNext = value; Owner?.UpdateButtons(); } }
         public bool AllowBack { get => allowBack; set { allowBack = value; Owner?.UpdateButtons(); } }
         public bool AllowCancel { get => allowCancel; set { allowCancel = value; Owner?.UpdateButtons(); } }
