@@ -175,5 +175,41 @@ namespace AsureID.Tests
                 pens.Delete(pen.ID);
             }
         }
+
+        /// <summary>
+        /// Add Text Pen in the pen management, with Apply in the pen dialog, stores one pen.
+        /// </summary>
+        [Fact]
+        public void ATextPenAddedInThePenManagementIsStoredOnce()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                PenText dialog = Application.OpenForms.OfType<PenText>().FirstOrDefault();
+                if (dialog == null || !dialog.Visible)
+                    return;
+                timer.Stop();
+                Field<Control>(dialog, "textEdit_penName").Text = name;
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+            };
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            using (LaserPenManagement management = new LaserPenManagement())
+            {
+                timer.Start();
+                Field<BarItem>(management, "addTextPen_ButtonItem").PerformClick();
+                timer.Dispose();
+            }
+            List<long> ids = pens.GetDataSetSortedByName().Tables[0].Rows.Cast<DataRow>().Where(row => (string)row[1] == name).Select(row => (long)row[0]).ToList();
+            ids.ForEach(id => pens.Delete(id));
+            Assert.Single(ids);
+        }
     }
 }

@@ -146,7 +146,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             this.Actions_PageGroup,
             this.Delete_PageGroup});
             this.ribbonPage1.Name = "ribbonPage1";
-            this.ribbonPage1.Text = "ribbonPage1";
+            this.ribbonPage1.Text = "Laser Pens";
             // 
             // new_PageGroup
             // 

@@ -52,7 +52,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
       }
 
       /// <summary>
-      /// The pen is stored only when the dialog returns OK, and the grid is then reloaded from the
+      /// The pen dialog stores the pen on Apply; when it returns OK the grid is reloaded from the
       /// store.
       /// </summary>
       private void addTextPen_ButtonItem_ItemClick( object sender, ItemClickEventArgs e )
@@ -61,7 +61,6 @@ namespace ELBETO.AsureID.Common.Controls.Laser
          {
             if( penText.ShowDialog() == DialogResult.OK )
             {
-               _laserTextPens.Add( penText.LaserTextPens );
                GetTextPensFromDb();
             }
          }
@@ -73,7 +72,6 @@ namespace ELBETO.AsureID.Common.Controls.Laser
          {
             if( penImage.ShowDialog() == DialogResult.OK )
             {
-               _laserImagePens.Add( penImage.LaserImagePen );
                GetImagePensFromDb();
             }
          }
