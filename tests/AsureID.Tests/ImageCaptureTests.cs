@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBETO.ImageCapture;
 using ELBETO.ImageCaptureDialogs;
@@ -105,6 +106,36 @@ namespace AsureID.Tests
                 Assert.True(after.R > 100 && after.G > 100 && after.B > 100, after.ToString());
                 Assert.Equal(100, grey.GetPixel(10, 10).R);
             }
+        }
+
+        /// <summary>
+        /// The edit dialog sizes its window around the image group; OK, Cancel and Capture image
+        /// stay inside the window, below the group.
+        /// </summary>
+        [Fact]
+        public void TheEditDialogsButtonsStayInsideTheWindowSizedAroundTheImage()
+        {
+            using (var dialog = new ImageEditDialog())
+            {
+                dialog.CroppedImageSize = new Size(100, 60);
+                dialog.CaptureLib = new PhotoFile();
+                dialog.OriginalImage = RedBlue();
+                dialog.Show();
+                Application.DoEvents();
+                Control group = Field<Control>(dialog, "imageGroupControl");
+                foreach (string name in new[] { "okButton", "cancelButton", "captureImageButton" })
+                {
+                    Control button = Field<Control>(dialog, name);
+                    Assert.True(button.Visible, name);
+                    Assert.True(dialog.ClientRectangle.Contains(button.Bounds), name + " " + button.Bounds + " outside " + dialog.ClientSize);
+                    Assert.True(button.Top >= group.Bottom, name + " " + button.Bounds + " over " + group.Bounds);
+                }
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
     }
 }
