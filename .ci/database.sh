@@ -43,4 +43,11 @@ XML
 DATA_DIR="/usr/share/ELBETO Global/Asure ID"
 mkdir -p "$DATA_DIR"
 [ -f "$DATA_DIR/Settings.xml" ] || echo '<Settings />' > "$DATA_DIR/Settings.xml"
+# The reader configuration plug-in (the stand-in in stubs/ReaderConfigPlugin, built into bin/), listed
+# in the file Reader Configuration reads its installed plug-ins from.
+[ -f "$DATA_DIR/ReaderConfigPlugins.xml" ] || cat > "$DATA_DIR/ReaderConfigPlugins.xml" <<XML
+<ReaderConfigPlugins>
+<Plugin FullClassName="ReaderConfigPlugins.TextReaderConfigPlugin" FileLocation="$PWD/bin/TextReaderConfigPlugin.dll" PluginName="Text reader configuration" Enabled="True" HiveFileName="ConfigCardProgrammer" />
+</ReaderConfigPlugins>
+XML
 echo "database: $DB_NAME on 127.0.0.1:3306 ready"

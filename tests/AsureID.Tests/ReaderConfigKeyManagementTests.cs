@@ -12,6 +12,7 @@ using ELBETO.RibbonApp;
 using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.Core.ConfigCard;
 using ELBETO.UniversalProgrammer.Core.Reader_Configuration;
+using ReaderConfigPlugins;
 using Xunit;
 
 namespace AsureID.Tests
@@ -34,21 +35,6 @@ namespace AsureID.Tests
                 AppletGroups = new[] { new RibbonAppletGroup(null, "Encoder", applets, null) };
                 CreateHandle();
             }
-        }
-
-        /// <summary>
-        /// A reader configuration plug-in whose configuration is the text of its text box.
-        /// </summary>
-        public class TextReaderConfigPlugin : IReaderConfigPlugin
-        {
-            private readonly TextBox _text = new TextBox();
-            public string Name { get { return "Text"; } }
-            public Control Control { get { return _text; } }
-            public void InitializePlugin() { }
-            public void SetCurrentReader(string readerName) { }
-            public bool ProgramConfigCard(string readerName, int numberOfCredits) { return false; }
-            public bool LoadConfiguration(string configuration) { _text.Text = configuration; return true; }
-            public string SaveConfiguration() { return _text.Text; }
         }
 
         public ReaderConfigKeyManagementTests()
@@ -136,7 +122,7 @@ namespace AsureID.Tests
             {
                 FullClassName = typeof(TextReaderConfigPlugin).FullName,
                 FileLocation = typeof(TextReaderConfigPlugin).Assembly.Location,
-                PluginName = "Text",
+                PluginName = "Text reader configuration",
                 Enabled = true,
                 HiveFileNames = ReaderConfigPluginManager.CONFIG_CARD_PROGRAMMER_APP
             }));
@@ -147,6 +133,7 @@ namespace AsureID.Tests
             {
                 ReaderConfigControl control = Find<ReaderConfigControl>(applet.AppletControl);
                 control.ControlSelected();
+                Assert.Equal("Text reader configuration", Find<Control>(control, "pluginCombo").Text);
                 Find<TextBox>(control).Text = "<config credits=\"5\" />";
                 Find<Control>(control, "configurationCombo").Text = name;
                 applet.AppletRibbon.Items["saveReaderConfigButton"].PerformClick();
@@ -162,6 +149,7 @@ namespace AsureID.Tests
                 reloaded.AppletRibbon.Items["openReaderConfigButton"].PerformClick();
                 Assert.Equal("<config credits=\"5\" />", Find<TextBox>(control).Text);
             }
+            ReaderConfigPluginManager.Instance.DataManager.ReaderConfigDataMan.LoadReaderConfig(name).Delete();
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using ELBETO.UniversalProgrammer.Base;
 
 namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
@@ -39,7 +40,7 @@ namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
 
         private readonly DockPanel dockPanel1 = new DockPanel { Dock = DockingStyle.Left, Width = 220, Text = "Reader Configuration" };
         private readonly ComboBoxEdit encoderCombo = new ComboBoxEdit { Name = "encoderCombo", Dock = DockStyle.Top };
-        private readonly ComboBoxEdit pluginCombo = new ComboBoxEdit { Name = "pluginCombo", Dock = DockStyle.Top };
+        private readonly ImageComboBoxEdit pluginCombo = new ImageComboBoxEdit { Name = "pluginCombo", Dock = DockStyle.Top };
         private readonly ComboBoxEdit configurationCombo = new ComboBoxEdit { Name = "configurationCombo", Dock = DockStyle.Top };
         private readonly SpinEdit creditsEdit = new SpinEdit { Name = "creditsEdit", Dock = DockStyle.Top };
         private readonly PanelControl pluginPanel = new PanelControl { Dock = DockStyle.Fill };
@@ -55,7 +56,7 @@ namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
             AddLabelled(encoderCombo, "Encoder");
             Controls.Add(pluginPanel);
             Controls.Add(dockPanel1);
-            pluginCombo.SelectedIndexChanged += (s, e) => ShowPlugin(pluginCombo.SelectedItem as IReaderConfigPlugin);
+            pluginCombo.SelectedIndexChanged += (s, e) => ShowPlugin(pluginCombo.EditValue as IReaderConfigPlugin);
             encoderCombo.SelectedIndexChanged += (s, e) => SelectedEncoder = encoderCombo.SelectedItem as string;
             dockPanel1.VisibilityChanged += (s, e) => OnDockPanelChanged();
             dockPanel1.SizeChanged += (s, e) => OnDockPanelChanged();
@@ -94,7 +95,7 @@ namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
 
         private IReaderConfigPlugin SelectedPlugin
         {
-            get { return pluginCombo.SelectedItem as IReaderConfigPlugin; }
+            get { return pluginCombo.EditValue as IReaderConfigPlugin; }
         }
 
         /// <summary>
@@ -142,7 +143,8 @@ namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
                 }
             }
             pluginCombo.Properties.Items.Clear();
-            pluginCombo.Properties.Items.AddRange(_plugins.ToArray());
+            foreach (IReaderConfigPlugin plugin in _plugins)
+                pluginCombo.Properties.Items.Add(new ImageComboBoxItem(plugin.Name, plugin));
             int index = _plugins.FindIndex(p => p.Name == selectedName);
             pluginCombo.SelectedIndex = index >= 0 ? index : (_plugins.Count > 0 ? 0 : -1);
             OnStatusUpdate(string.Format("{0} reader plugin(s) loaded.", _plugins.Count));
@@ -183,7 +185,7 @@ namespace ELBETO.UniversalProgrammer.Core.Reader_Configuration
                 OnStatusUpdate(card == null ? "No configuration of that name is stored." : "The reader plugin of this configuration is not installed.");
                 return false;
             }
-            pluginCombo.SelectedItem = plugin;
+            pluginCombo.EditValue = plugin;
             bool loaded = plugin.LoadConfiguration(card.ConfigData);
             OnStatusUpdate(loaded ? string.Format("Configuration {0} opened.", card.ConfigName) : "The reader plugin could not load the configuration.");
             return loaded;
