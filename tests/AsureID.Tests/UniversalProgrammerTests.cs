@@ -216,5 +216,21 @@ namespace AsureID.Tests
             doc.LoadXml(xml);
             return doc.DocumentElement.OuterXml;
         }
+
+        /// <summary>
+        /// The simulated reader (063) starts the reader firmware in-process; the firmware is not
+        /// available here, so it reports through the simulator's assertion callback that it
+        /// cannot start.
+        /// </summary>
+        [Fact]
+        public void TheSimulatedReaderRunsAsFarAsTheFirmwareWhichCannotStart()
+        {
+            var reader = new QuaroFen.Smartcard.Simulators.Readers.Artemis.ArtemisWin32SimulatedReader();
+            string assertion = null;
+            reader.AssertionManager.Assertion += (file, function, line) => assertion = file + ": " + function;
+            reader.OnRebootEvent += (autoDetect, maxSpeed) => { };
+            reader.Start();
+            Assert.Equal("ArtemisCore: firmware not available on this platform: the core cannot start", assertion);
+        }
     }
 }

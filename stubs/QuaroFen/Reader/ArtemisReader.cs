@@ -1,8 +1,8 @@
-// Stand-in for the encoder SDK (QuaroFen.Smartcard.Reader): the base of an Artemis reader.
+// Stand-in for the encoder SDK (QuaroFen.Smartcard.Reader.Artemis): the base of an Artemis reader.
 using System;
-using QuaroFen.Smartcard.Reader.Artemis;
+using QuaroFen.Smartcard.CardEdge.Artemis;
 
-namespace QuaroFen.Smartcard.Reader
+namespace QuaroFen.Smartcard.Reader.Artemis
 {
     /// <summary>
     /// An Artemis reader reached over a serial connector: commands go out as hex text and the
@@ -18,6 +18,16 @@ namespace QuaroFen.Smartcard.Reader
         protected bool m_isPowered;
 
         public BasicReaderSerialConnector SerialConnector { get; set; }
+
+        private ArtemisSam _artemisSam;
+
+        /// <summary>
+        /// The SAM behind the reader's core, reached through this reader's command channel.
+        /// </summary>
+        public ArtemisSam ArtemisSam
+        {
+            get { return _artemisSam ?? (_artemisSam = new ArtemisSam(this)); }
+        }
 
         public abstract IUart ExternalUart { get; }
 
