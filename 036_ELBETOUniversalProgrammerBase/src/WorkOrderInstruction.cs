@@ -30,7 +30,7 @@ namespace ELBETO.UniversalProgrammer.Base
         public bool AllowOverwriteExistingData { get; set; }
         public bool SetSentinelBitAfterCustomerCode { get; set; }
         public Format FormatInfo { get; set; }
-        public CustomDataInfo CustomInfo { get; set; }
+        public CustomDataInfo CustomInfo { get; set; } = new CustomDataInfo();
         public IKeySet KeySet { get; set; }
         public IMemoryMapConfig MemoryMapConfig { get; set; }
         public string DefaultPIN { get; set; }

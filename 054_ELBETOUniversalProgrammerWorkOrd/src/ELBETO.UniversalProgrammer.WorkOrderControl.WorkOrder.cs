@@ -660,6 +660,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                         // format survive repeated installs.
                         if (!File.Exists(path))
                         {
+                            Directory.CreateDirectory(DataManager.FormatManager.FORMAT_FILE_DIR);
                             byte[] formatBuffer = (byte[])resourceManager.GetObject(fileName);
                             File.WriteAllBytes(path, formatBuffer);
                         }

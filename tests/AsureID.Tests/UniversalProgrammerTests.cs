@@ -161,7 +161,7 @@ namespace AsureID.Tests
             File.Copy(Path.Combine(here, "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll"), Path.Combine(pluginDir, "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll"), true);
 
             SortedList<uint, ICustomDataPlugin> plugins = CustomDataPluginManager.CustomDataPluginTable;
-            Assert.Equal(new uint[] { 1, 6, 7, 8 }, plugins.Keys.ToArray());
+            Assert.Equal(new uint[] { 1, 6, 7, 8, 9 }, plugins.Keys.ToArray());
 
             Func<uint, string, string> roundTrip = (id, text) =>
                 string.Format(plugins[id].GetCustomFormatter(), "{0}", plugins[id].GetBytesFromDisplayValue(text));
