@@ -14,6 +14,7 @@ using ELBETO.UniversalProgrammer.Base;
 using ELBETO.UniversalProgrammer.DataManager;
 using ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins;
 using ELBETO.UniversalProgrammer.WorkOrderControl;
+using DevExpress.XtraEditors;
 using Xunit;
 
 namespace AsureID.Tests
@@ -97,6 +98,122 @@ namespace AsureID.Tests
         private int RecordCount(string name)
         {
             return _dataManager.DynamicWorkOrderDataMan.GetDataForTable(name).Rows.Count;
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T && child.Name == name)
+                    return (T)child;
+                T found = Find<T>(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a work instruction as the applet's button does: picks the iCLASS plug-in in the
+        /// technology dialog, hands the shown wizard to <paramref name="inspect"/> and cancels it.
+        /// What inspect returns (or the exception it throws) is returned.
+        /// </summary>
+        private string InspectiClassWizard(Func<Form, string> inspect)
+        {
+            string result = "no wizard shown";
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                {
+                    if (form is ELBETO.UniversalProgrammer.Core.PluginSelectForm)
+                    {
+                        ((ELBETO.UniversalProgrammer.Core.PluginSelectForm)form).SelectedPlugin = PluginManager.Instance.PluginList[1];
+                        form.DialogResult = DialogResult.OK;
+                        continue;
+                    }
+                    try { result = inspect(form); }
+                    catch (Exception ex) { result = ex.ToString(); }
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try
+            {
+                _control.AddWorkInstruction();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return result;
+        }
+
+        [Fact]
+        public void TheiClassWizardSetsUpANewInstructionAndShowsItsCustomDataBox()
+        {
+            string shown = InspectiClassWizard(wizard =>
+            {
+                Find<DevExpress.XtraWizard.WizardControl>(wizard, "wizardControl1").SelectedPage = Find<DevExpress.XtraWizard.WizardPage>(wizard, "formatSelectWizardPage");
+                Find<CheckEdit>(wizard, "customDataRadioButton").Checked = true;
+                return Find<Control>(wizard, "customDataGroup").Visible + " " + Find<Control>(wizard, "memMapWizardPage").Controls.Count;
+            });
+            Assert.Equal("True 1", shown);
+        }
+
+        [Fact]
+        public void TheiClassWizardsReadAndWriteChoicesEnableTheDataTypes()
+        {
+            string shown = InspectiClassWizard(wizard =>
+            {
+                RadioGroup instructionType = Find<RadioGroup>(wizard, "instructionTypeRadioGroup");
+                instructionType.SelectedIndex = 0;
+                bool read = Find<Control>(wizard, "dataTypeGroupControl").Enabled && Find<CheckEdit>(wizard, "chkReadCSN").Enabled;
+                instructionType.SelectedIndex = 1;
+                return read + " " + Find<Control>(wizard, "dataTypeGroupControl").Enabled + " " + Find<CheckEdit>(wizard, "chkReadCSN").Enabled;
+            });
+            Assert.Equal("True True False", shown);
+        }
+
+        [Fact]
+        public void TheiClassWizardsFormatPageAndRadioCaptionsFitInTheWizard()
+        {
+            string cutOff = InspectiClassWizard(wizard =>
+            {
+                Control page = Find<Control>(wizard, "formatSelectWizardPage");
+                Find<DevExpress.XtraWizard.WizardControl>(wizard, "wizardControl1").SelectedPage = (DevExpress.XtraWizard.WizardPage)page;
+                IEnumerable<string> outside = page.Controls.Cast<Control>()
+                    .Where(c => !page.ClientRectangle.Contains(c.Bounds)).Select(c => c.Name);
+                IEnumerable<string> clipped = Find<RadioGroup>(wizard, "instructionTypeRadioGroup").Controls.Cast<Control>()
+                    .SelectMany(c => c.Controls.Cast<Control>()).Where(r => r.Height < r.Font.Height).Select(r => r.Text);
+                return string.Join(" ", outside.Concat(clipped));
+            });
+            Assert.Equal("", cutOff);
+        }
+
+        [Fact]
+        public void TheiClassWizardListsEveryCustomDataPlugin()
+        {
+            string pluginDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ELBETO Global", "Asure ID", "Custom Data Plugins");
+            Directory.CreateDirectory(pluginDir);
+            foreach (string file in new[] { "CustomDataPluginConfig.xml", "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(pluginDir, file), true);
+
+            string listed = InspectiClassWizard(wizard =>
+                string.Join(",", Find<ComboBoxEdit>(wizard, "customDataPluginsComboBox").Properties.Items.Cast<object>()));
+            Assert.Equal("Hexadecimal,ASCII Text,Unicode Text,Integer,Fingerprint Template", listed);
+        }
+
+        [Fact]
+        public void SelectingTheControlCreatesTheFormatFolderForTheDefaultFormats()
+        {
+            string formatDir = _dataManager.FormatManager.FORMAT_FILE_DIR;
+            if (Directory.Exists(formatDir) && !Directory.EnumerateFileSystemEntries(formatDir).Any())
+                Directory.Delete(formatDir);
+            _control.DefaultFormatFileList.Add("H10301");
+            _control.LoadDefaultFormats();
+            Assert.True(Directory.Exists(formatDir));
         }
 
         [Fact]
