@@ -183,8 +183,9 @@ namespace AsureID.Tests
             {
                 Control page = Find<Control>(wizard, "formatSelectWizardPage");
                 Find<DevExpress.XtraWizard.WizardControl>(wizard, "wizardControl1").SelectedPage = (DevExpress.XtraWizard.WizardPage)page;
-                IEnumerable<string> outside = page.Controls.Cast<Control>()
-                    .Where(c => !page.ClientRectangle.Contains(c.Bounds)).Select(c => c.Name);
+                List<Control> groups = page.Controls.Cast<Control>().ToList();
+                IEnumerable<string> outside = groups
+                    .Where(c => !page.ClientRectangle.Contains(c.Bounds) || groups.Any(o => o != c && o.Bounds.IntersectsWith(c.Bounds))).Select(c => c.Name);
                 IEnumerable<string> clipped = Find<RadioGroup>(wizard, "instructionTypeRadioGroup").Controls.Cast<Control>()
                     .SelectMany(c => c.Controls.Cast<Control>()).Where(r => r.Height < r.Font.Height).Select(r => r.Text);
                 return string.Join(" ", outside.Concat(clipped));
