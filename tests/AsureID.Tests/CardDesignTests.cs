@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using ELBETO.AsureID.CardDesign;
 using ELBETO.AsureID.CardDesign.Control;
@@ -145,6 +146,55 @@ namespace AsureID.Tests
             Assert.Equal(new Size(400, 300), pasted[0].Coordinates.Size);
             System.Windows.Forms.Clipboard.Clear();
             System.Windows.Forms.Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs an action of the applet, handing each modal window it opens to answer (checked on
+        /// a timer); a window still open after answer is closed.
+        /// </summary>
+        private static void WhileAnswering(Action action, Action<Form> answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    answer(box);
+                    if (box.Visible && box.DialogResult == DialogResult.None) box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheIDirectorEntryOfTheTechnologyMenuListsItsVolumeTypesAndAClickOpensTheChipProperties()
+        {
+            NewDesign();
+            PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
+            technology.ShowPopup(Point.Empty);
+            try
+            {
+                var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
+                ToolStripMenuItem iDirector = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("iDirector"));
+                ToolStripMenuItem[] volumes = iDirector.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
+                Assert.Equal(Field<PopupMenu>("iDirectorPopupMenu").ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption), volumes.Select(v => v.Text));
+
+                string shown = null;
+                WhileAnswering(() => volumes[0].PerformClick(), box => shown = box.GetType().Name);
+                Assert.Equal("TechnologyPropertiesDialog", shown);
+            }
+            finally
+            {
+                technology.HidePopup();
+            }
         }
     }
 }

@@ -324,10 +324,15 @@ namespace DevExpress.XtraBars
             if (button != null && (button.IsCheckStyle || button is BarCheckItem)) menuItem.Checked = button.Down;
             var container = item as BarLinkContainerItem;
             var list = item as BarListItem;
+            var popup = (item as BarButtonItem)?.DropDownControl as PopupMenu;
             if (container != null)
             {
                 Fill(menuItem.DropDownItems, container.ItemLinks);
                 (container as BarSubItem)?.RaisePopup();
+            }
+            else if (popup != null)
+            {
+                Fill(menuItem.DropDownItems, popup.ItemLinks);
             }
             else if (list != null)
             {
