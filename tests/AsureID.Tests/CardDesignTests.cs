@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraTab;
 using ELBETO.AsureID.CardDesign;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.Template;
@@ -195,6 +196,27 @@ namespace AsureID.Tests
             {
                 technology.HidePopup();
             }
+        }
+
+        [Fact]
+        public void TheMagneticStripePropertiesDialogShowsItsPage()
+        {
+            NewDesign();
+            XtraTabPage page = null;
+            bool visible = false;
+            WhileAnswering(() => Field<BarItem>("magstripeButtonItem").PerformClick(), box =>
+            {
+                XtraTabControl tabs = Descendants(box).OfType<XtraTabControl>().First();
+                page = tabs.SelectedTabPage;
+                visible = page != null && page.Visible;
+            });
+            Assert.NotNull(page);
+            Assert.True(visible);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
     }
 }
