@@ -24,8 +24,9 @@ namespace AsureID.Tests
         /// <summary>
         /// Saves a one-sided template (key BadgeID, LastName) under a unique name and opens its
         /// database once, which creates its card table; returns the name (also the table's).
+        /// Each of extraFields adds a field of that type, named by it.
         /// </summary>
-        private static string CreateTemplate()
+        private static string CreateTemplate(params DataFieldType[] extraFields)
         {
             NativeDatabase.EnsureReady();
             string name = "EntryTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -38,6 +39,8 @@ namespace AsureID.Tests
             template.DataFieldManager.CreateAndAddDataField(DataFieldType.Bool, "Voided");
             template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Void By");
             template.DataFieldManager.CreateAndAddDataField(DataFieldType.Date, "Void Date");
+            foreach (DataFieldType type in extraFields)
+                template.DataFieldManager.CreateAndAddDataField(type, type.ToString());
             template.DataFieldManager.SetKeyField(key);
             template.Save();
             string error;
@@ -191,6 +194,30 @@ namespace AsureID.Tests
             finally
             {
                 Global.MaxRecords = limit;
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>A template with a photo field adds a record without a picture, and its row is painted.</summary>
+        [Fact]
+        public void APhotoTemplateAddsARecordWithoutAPicture()
+        {
+            string name = CreateTemplate(DataFieldType.Photo);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                host.Refresh();
+                Application.DoEvents();
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+                // an error while painting the row closes the window
+                Assert.False(host.IsDisposed);
+                Assert.Equal(1, ViewOf(entry).RowCount);
             }
             Scalar("DROP TABLE `" + name + "`");
         }

@@ -774,6 +774,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.Value = GetRowCellDisplayText(e.RowIndex, column);
                 e.FormattingApplied = true;
             }
+            else if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && (e.Value == null || e.Value == DBNull.Value))
+            {
+                // a row without a picture shows an empty cell
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
             StyleCell(e.RowIndex, column, e.CellStyle);
         }
 
