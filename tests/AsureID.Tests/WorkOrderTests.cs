@@ -206,5 +206,38 @@ namespace AsureID.Tests
             foreach (System.Data.DataRow row in _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows)
                 Assert.Equal(0L, Convert.ToInt64(row[_dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Encode_Count")]));
         }
+
+        [Fact]
+        public void ASavedWorkOrderIsListedInTheOpenWindowAndOpensFromIt()
+        {
+            SaveAndOpenNewWorkOrder();
+            _control.CloseWorkOrder();
+            string shown = null;
+            Timer picker = new Timer { Interval = 50 };
+            picker.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    shown = box.GetType().Name;
+                    var list = typeof(OpenWorkOrderDialog).GetField("templateItemListBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box) as DevExpress.XtraEditors.ImageListBoxControl;
+                    if (list != null)
+                        list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == _name);
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            picker.Start();
+            try
+            {
+                _control.OpenWorkOrder(new User());
+            }
+            finally
+            {
+                picker.Dispose();
+            }
+
+            Assert.Equal("OpenWorkOrderDialog", shown);
+            Assert.Equal(_name, _control.CurrentWorkOrder.Name);
+            Assert.Equal(2, _control.WorkInstructions.Count);
+        }
     }
 }

@@ -198,7 +198,7 @@ namespace DevExpress.XtraEditors
         {
             for (int i = 0; i < ListBox.Items.Count; i++)
             {
-                if (Equals(ListBox.Items[i], item))
+                if (Equals(ListBox.Items[i], item) || ListBox.Items[i] is ListBoxItem listItem && Equals(listItem.Value, item))
                 {
                     return i;
                 }

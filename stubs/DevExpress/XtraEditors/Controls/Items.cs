@@ -200,6 +200,9 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public new ImageListBoxItem this[int index] { get { return (ImageListBoxItem)base[index]; } set { base[index] = value; } }
+
+        /// <summary>A value added as it is becomes the Value of a new item.</summary>
+        protected override void InsertItem(int index, object item) { base.InsertItem(index, item as ImageListBoxItem ?? new ImageListBoxItem(item)); }
     }
 
     /// <summary>An item of a checked list box.</summary>
