@@ -210,11 +210,14 @@ namespace AsureID.Tests
         public void SelectingTheControlCreatesTheFormatFolderForTheDefaultFormats()
         {
             string formatDir = _dataManager.FormatManager.FORMAT_FILE_DIR;
-            if (Directory.Exists(formatDir) && !Directory.EnumerateFileSystemEntries(formatDir).Any())
+            bool existed = Directory.Exists(formatDir);
+            if (existed && !Directory.EnumerateFileSystemEntries(formatDir).Any())
                 Directory.Delete(formatDir);
             _control.DefaultFormatFileList.Add("H10301");
-            _control.LoadDefaultFormats();
+            _control.ControlSelected();
             Assert.True(Directory.Exists(formatDir));
+            if (!existed)
+                Directory.Delete(formatDir);
         }
 
         [Fact]
