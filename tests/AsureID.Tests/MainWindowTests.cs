@@ -75,5 +75,61 @@ namespace AsureID.Tests
                 return user != null && user.UserID == "admin" ? 1 : 0;
             }
         }
+
+        [Fact]
+        public void ExitOnTheTrialNoticeEndsTheProgram()
+        {
+            NativeDatabase.EnsureReady();
+            // Exit ends the process: the start runs in a program of its own, beside the tests.
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("TrialExitProbe"), AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("TrialExitProbe.exe", "TrialExitProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(OpCodes.Call, typeof(MainWindowTests).GetMethod(nameof(StartAndExitTrial)));
+            il.Emit(OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("TrialExitProbe.exe");
+            try
+            {
+                var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "TrialExitProbe.exe") + "\"") { UseShellExecute = false });
+                Assert.True(probe.WaitForExit(60000));
+                Assert.Equal(0, probe.ExitCode);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, "TrialExitProbe.exe"));
+            }
+        }
+
+        /// <summary>
+        /// As Program.Main, then the window with -us=admin -ps=, answering the trial notice with
+        /// Exit; 1 when the window is made all the same.
+        /// </summary>
+        public static int StartAndExitTrial()
+        {
+            DA.Database.PreOpen();
+            LicenseTracker.Instance.Initialize();
+            EventHandler answer = null;
+            answer = (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is ActivationForm && open.Visible)
+                    {
+                        Application.Idle -= answer;
+                        ((Button)open.Controls["exitButton"]).PerformClick();
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+            using (new AsureIDMainForm(new[] { "-us=admin", "-ps=" }))
+            {
+                return 1;
+            }
+        }
     }
 }

@@ -21,6 +21,8 @@ namespace AsureID.Tests
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void UseTestDatabase()
         {
+            if ((Environment.GetEnvironmentVariable("ASUREID_DB_NAME") ?? string.Empty).EndsWith("_tests"))
+                return; // a program the tests start, already on their database
             Environment.SetEnvironmentVariable("ASUREID_DB_NAME", (Environment.GetEnvironmentVariable("ASUREID_DB_NAME") ?? "asureid") + "_tests");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry") + "_tests");
         }

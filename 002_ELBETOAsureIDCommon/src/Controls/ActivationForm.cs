@@ -8,7 +8,7 @@ namespace ELBETO.AsureID.Common
     /// <summary>
     /// Shown while the program runs as a trial: the days left, a licence key box and Activate
     /// (online, through the licence service; closes with OK on success), Continue Trial (Ignore,
-    /// only while days are left) and Exit (Cancel).
+    /// only while days are left) and Exit, which ends the program.
     /// </summary>
     public class ActivationForm : XtraForm
     {
@@ -48,6 +48,7 @@ namespace ELBETO.AsureID.Common
             exitButton.Text = "Exit";
             exitButton.DialogResult = DialogResult.Cancel;
             exitButton.SetBounds(308, 112, 100, 26);
+            exitButton.Click += exitButton_Click;
             Controls.AddRange(new Control[] { trialLabel, licenseKeyTextEdit, statusLabel, activateButton, continueButton, exitButton });
             AcceptButton = activateButton;
             CancelButton = exitButton;
@@ -81,6 +82,11 @@ namespace ELBETO.AsureID.Common
                 form.Shown += (sender, e) => shown?.Invoke();
                 return form.ShowDialog();
             }
+        }
+
+        private void exitButton_Click(object sender, EventArgs e)
+        {
+            Environment.Exit(0);
         }
 
         private void activateButton_Click(object sender, EventArgs e)
