@@ -107,6 +107,18 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void UsersGridCaptionsTheUserIDColumnUserID()
+        {
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                var view = (ColumnView)Field<GridControl>(control, "gridControl1").MainView;
+                Assert.Equal("User ID", view.Columns["User ID"].Caption);
+                Assert.Equal("Name", view.Columns["Name"].Caption);
+            }
+        }
+
+        [Fact]
         public void ChangedPasswordLogsInAndTheOldOneNoLonger()
         {
             string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -202,7 +202,7 @@ namespace ELBETO.AsureID.UserConfig.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to User ID.
         /// </summary>
         internal static string colUserID {
             get {
