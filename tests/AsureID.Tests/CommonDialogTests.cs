@@ -188,5 +188,18 @@ namespace AsureID.Tests
                 Assert.False(string.IsNullOrWhiteSpace(message));
             }
         }
+
+        [Fact]
+        public void OptionsDialogWithTheAdvancedPrintingPageFitsA1024x768Screen()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            using (var dialog = new ELBETO.RibbonApp.OptionsDialog())
+            {
+                dialog.Add(new ELBETO.AsureID.Common.Controls.Options.OptionsAdvancedPrintingControl());
+                Assert.InRange(dialog.Width, 1, 1024);
+                Assert.InRange(dialog.Height, 1, 768);
+            }
+        }
     }
 }

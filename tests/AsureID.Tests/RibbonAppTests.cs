@@ -113,5 +113,54 @@ namespace AsureID.Tests
             Assert.Equal(DialogResult.OK, general.Closing);
             Assert.Equal(DialogResult.OK, printing.Closing);
         }
+
+        /// <summary>The main window with one applet opened, whose File menu leads to Options.</summary>
+        private sealed class Suite : SuiteRibbonForm
+        {
+            public Suite(IRibbonApplet applet)
+            {
+                AppletGroups = new[] { new RibbonAppletGroup(null, "Reports", new[] { applet }, null) };
+                CurrentApplet = applet;
+            }
+
+            protected override System.Collections.Generic.List<IOptionsDialogControl> SuiteGenerateOptionsDialogControls()
+            {
+                return new System.Collections.Generic.List<IOptionsDialogControl> { new Page("General", false) };
+            }
+        }
+
+        [Fact]
+        public void KeysInTheOptionsDialogOpenedFromTheFileMenuGoToTheDialog()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            // WinForms gives every key to the window that holds its keyboard capture (a shown menu).
+            PropertyInfo capture = typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic);
+            object heldInDialog = "not shown";
+            EventHandler answer = null;
+            answer = (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is OptionsDialog && open.Visible)
+                    {
+                        Application.Idle -= answer;
+                        heldInDialog = capture.GetValue(null);
+                        open.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                }
+            };
+            using (var applet = new ELBETO.AsureID.Reports.ReportsApplet())
+            using (var suite = new Suite(applet))
+            {
+                suite.Show();
+                suite.OpenAppletMenu();
+                Application.DoEvents();
+                Application.Idle += answer;
+                suite.ApplicationMenuBottomPanel.OptionsButton.PerformClick();
+            }
+            Assert.Null(heldInDialog);
+        }
     }
 }

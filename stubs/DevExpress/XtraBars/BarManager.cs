@@ -243,6 +243,9 @@ namespace DevExpress.XtraBars
         {
             if (m_strip == null) return;
             m_strip.Close();
+            // A shown menu holds WinForms' keyboard capture until it is dismissed, which Close does
+            // not do; released here, so that the next window's keys don't go to the disposed menu.
+            typeof(ToolStrip).GetProperty("KeyboardActive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(m_strip, false);
             // Panes the menu hosts (the application menu's right and bottom panes) belong to their
             // owners and outlive the menu, so they are taken out before it is disposed.
             foreach (var host in System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<ToolStripControlHost>(m_strip.Items)))
