@@ -158,7 +158,8 @@ namespace AsureID.Tests
                 suite.OpenAppletMenu();
                 Application.DoEvents();
                 Application.Idle += answer;
-                suite.ApplicationMenuBottomPanel.OptionsButton.PerformClick();
+                // The menu's Options button, as clicked.
+                typeof(SuiteRibbonForm).GetMethod("OptionsButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(suite, new object[] { suite.ApplicationMenuBottomPanel.OptionsButton, EventArgs.Empty });
             }
             Assert.Null(heldInDialog);
         }

@@ -164,11 +164,11 @@ namespace AsureID.Tests
                 Click(form, "btnAddGroup_Click");
                 var view = Field<DevExpress.XtraGrid.Views.Layout.LayoutView>(form, "layoutView1");
                 view.SetRowCellValue(view.FocusedRowHandle, "Name", name);
-                // The card is committed as the grid does when the user leaves it, then saved.
-                view.UpdateCurrentRow();
+                view.SetRowCellValue(view.FocusedRowHandle, "Reports", true);
                 Click(form, "smpBtnSave_Click");
             }
             Assert.True(DA.Group.IsName(name));
+            Assert.True(DA.Group.Get(name).ReportsAuth);
         }
     }
 }

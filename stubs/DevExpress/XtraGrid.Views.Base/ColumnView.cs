@@ -178,10 +178,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public override int DataRowCount => m_rows.Count;
         public int SelectedRowsCount => GetSelectedRows().Length;
 
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < m_rows.Count;
+        public bool IsValidRowHandle(int rowHandle) { rowHandle = Index(rowHandle); return rowHandle >= 0 && rowHandle < m_rows.Count; }
         public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
         public bool IsGroupRow(int rowHandle) => false;
-        public bool IsNewItemRow(int rowHandle) => false;
+        public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle && IsPendingNew(m_focusedRowHandle);
+
+        /// <summary>
+        /// A row AddNewRow added and nothing has committed yet has DevExpress's new-row handle
+        /// (GridControl.NewItemRowHandle) while it is focused; its place in the rows is its index.
+        /// </summary>
+        private bool IsPendingNew(int index) => index >= 0 && index < m_rows.Count && m_rows[index] is DataRowView drv && drv.IsNew;
+        private int Index(int rowHandle) => rowHandle == GridControl.NewItemRowHandle && IsPendingNew(m_focusedRowHandle) ? m_focusedRowHandle : rowHandle;
         public bool IsFirstRow => m_focusedRowHandle == 0;
         public bool IsLastRow => m_focusedRowHandle == m_rows.Count - 1;
         public RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) ? RowVisibleState.Visible : RowVisibleState.Hidden;
@@ -189,7 +196,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : InvalidRowHandle;
         public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < m_rows.Count ? visibleIndex + 1 : InvalidRowHandle;
 
-        public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? m_rows[rowHandle] : null;
+        public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? m_rows[Index(rowHandle)] : null;
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
         public object GetFocusedRow() => GetRow(m_focusedRowHandle);
         public DataRow GetFocusedDataRow() => GetDataRow(m_focusedRowHandle);
@@ -265,7 +272,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var drv = row as DataRowView;
             if (drv != null) drv.Row[fieldName] = value ?? DBNull.Value;
             else Property(fieldName)?.SetValue(row, value);
-            if (rowHandle < (GridControl?.Table.RowCount ?? 0)) GridControl.Table.InvalidateRow(rowHandle);
+            if (Index(rowHandle) < (GridControl?.Table.RowCount ?? 0)) GridControl.Table.InvalidateRow(Index(rowHandle));
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
 
@@ -279,8 +286,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int FocusedRowHandle
         {
-            get { return m_focusedRowHandle; }
-            set { SetFocusedRow(IsValidRowHandle(value) ? value : (m_rows.Count > 0 && value >= m_rows.Count ? m_rows.Count - 1 : InvalidRowHandle), m_focusedRowHandle, false); }
+            get { return IsPendingNew(m_focusedRowHandle) ? GridControl.NewItemRowHandle : m_focusedRowHandle; }
+            set
+            {
+                if (IsNewItemRow(value)) return;
+                // Focus moving off a row added by AddNewRow commits it first, as the grid does.
+                if (IsPendingNew(m_focusedRowHandle) && !UpdateCurrentRow()) return;
+                SetFocusedRow(IsValidRowHandle(value) ? value : (m_rows.Count > 0 && value >= m_rows.Count ? m_rows.Count - 1 : InvalidRowHandle), m_focusedRowHandle, false);
+            }
         }
 
         /// <summary>Moves the focus; BeforeLeaveRow may refuse; FocusedRowChanged reports a change.</summary>
@@ -388,8 +401,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 ((IBindingList)m_source).AddNew();
             }
             AfterRowsChanged(prev);
-            FocusedRowHandle = m_rows.Count - 1;
-            InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(m_focusedRowHandle));
+            SetFocusedRow(m_rows.Count - 1, m_focusedRowHandle, false);
+            InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(FocusedRowHandle));
         }
 
         private void AfterRowsChanged(int prev)
