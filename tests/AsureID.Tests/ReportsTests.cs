@@ -71,6 +71,25 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void GridExportsTheWholeCellTextToPdf()
+        {
+            string value = "pdf" + _unique + "-a-key-value-longer-than-its-column";
+            Assert.True(DA.ActivityLog.Add("Pdf" + _unique, 3, "ID", value, ActivityLog.ActivityType.CardPrinted));
+            string path = Path.Combine(Path.GetTempPath(), "report" + _unique + ".pdf");
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.DataEntryRecordPrintHistory);
+                grid.ExportReport(ReportExportType.Pdf, path);
+            }
+            string text = File.ReadAllText(path, System.Text.Encoding.GetEncoding(1252));
+            File.Delete(path);
+            // The text shown in each column, top to bottom: a cell's text as it reads there.
+            var columns = System.Text.RegularExpressions.Regex.Matches(text, @"Tf (\d+) -?\d+ Td \((.*?)\) Tj").Cast<System.Text.RegularExpressions.Match>()
+                .GroupBy(m => m.Groups[1].Value, m => m.Groups[2].Value).Select(g => string.Concat(g));
+            Assert.Contains(columns, column => column.Contains(value));
+        }
+
+        [Fact]
         public void CustomReportSurvivesSaveRenameAndReload()
         {
             using (ReportGridControl grid = new ReportGridControl())

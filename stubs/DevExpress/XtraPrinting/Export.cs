@@ -171,8 +171,15 @@ namespace DevExpress.XtraPrinting
             int usable = pageWidth - 2 * margin;
             int colWidth = usable / Math.Max(1, data.Columns.Length);
             int maxChars = Math.Max(3, colWidth / 5);
-            var lines = new List<System.Tuple<string[], bool>> { System.Tuple.Create(data.Columns, true) };
-            lines.AddRange(data.Rows.Select(r => System.Tuple.Create(r, false)));
+            var lines = new List<System.Tuple<string[], bool>>();
+            // A cell wider than its column goes on over further lines of its row.
+            foreach (var row in new[] { System.Tuple.Create(data.Columns, true) }.Concat(data.Rows.Select(r => System.Tuple.Create(r, false))))
+            {
+                var cells = row.Item1.Select(t => t ?? string.Empty).ToArray();
+                int count = Math.Max(1, cells.Select(t => (t.Length + maxChars - 1) / maxChars).DefaultIfEmpty(1).Max());
+                for (int k = 0; k < count; k++)
+                    lines.Add(System.Tuple.Create(cells.Select(t => t.Length > k * maxChars ? t.Substring(k * maxChars, Math.Min(maxChars, t.Length - k * maxChars)) : string.Empty).ToArray(), row.Item2));
+            }
             int perPage = (pageHeight - 2 * margin - (data.Title != null ? 2 * lineHeight : 0)) / lineHeight;
             var pages = new List<string>();
             for (int start = 0; start < lines.Count || pages.Count == 0; start += perPage)
@@ -189,8 +196,7 @@ namespace DevExpress.XtraPrinting
                     y -= lineHeight;
                     for (int c = 0; c < line.Item1.Length; c++)
                     {
-                        var text = line.Item1[c] ?? string.Empty;
-                        if (text.Length > maxChars) text = text.Substring(0, maxChars - 1) + "~";
+                        var text = line.Item1[c];
                         content.AppendFormat(CultureInfo.InvariantCulture, "BT /{0} {1} Tf {2} {3} Td ({4}) Tj ET\n", line.Item2 ? "F2" : "F1", fontSize, margin + c * colWidth, y, Pdf(text));
                     }
                 }
