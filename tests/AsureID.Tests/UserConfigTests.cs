@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -116,6 +117,30 @@ namespace AsureID.Tests
                 Assert.Equal("User ID", view.Columns["User ID"].Caption);
                 Assert.Equal("Name", view.Columns["Name"].Caption);
             }
+        }
+
+        [Fact]
+        public void UserIsPutInAGroupPickedInItsGroupNameCell()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                string group = AddGroup("UcPick" + id);
+                control.PopulateControl();
+                AddUser(control, id, "Dee", false);
+                var grid = Field<GridControl>(control, "gridControl1");
+                var view = (ColumnView)grid.FocusedView;
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).First(h => id.Equals(view.GetRowCellValue(h, "User ID")));
+                var table = grid.Controls.OfType<DataGridView>().Single();
+                table.CurrentCell = table.Rows[view.FocusedRowHandle].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "Group Name");
+                table.BeginEdit(true);
+                Application.DoEvents();
+                var cell = table.Controls.OfType<ComboBoxEdit>().Single();
+                cell.SelectedIndex = Enumerable.Range(0, cell.Properties.Items.Count).First(i => cell.Properties.Items[i].ToString() == group);
+                control.SaveUsers();
+            }
+            Assert.Equal("UcPick" + id, DA.User.Get(id).GroupID);
         }
 
         [Fact]

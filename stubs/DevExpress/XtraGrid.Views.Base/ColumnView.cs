@@ -758,6 +758,37 @@ namespace DevExpress.XtraGrid.Views.Base
             ShowingEditor?.Invoke(this, args);
             e.Cancel = args.Cancel;
             if (!args.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
+            var table = (DataGridView)sender;
+            var column = table.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (!e.Cancel && column?.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemComboBox)
+            {
+                // A list cell is edited in its repository's combo box, dropped down over the cell.
+                e.Cancel = true;
+                ShowListEditor(table, column, e.RowIndex, e.ColumnIndex);
+            }
+        }
+
+        /// <summary>
+        /// The in-place editor of a list cell: the column's repository combo box (its items and
+        /// events) over the cell, its list open. A picked value goes to the cell where the cell
+        /// holds that type; the editor goes when it loses the focus.
+        /// </summary>
+        private void ShowListEditor(DataGridView table, GridColumn column, int rowIndex, int columnIndex)
+        {
+            var editor = (DevExpress.XtraEditors.ComboBoxEdit)column.ColumnEdit.CreateEditor();
+            int handle = FocusedRowHandle;
+            Type type = Property(column.FieldName)?.PropertyType ?? typeof(string);
+            editor.EditValueChanged += (s, a) =>
+            {
+                object value = type == typeof(string) ? editor.Text : editor.EditValue;
+                if (value != null && type.IsInstanceOfType(value) && !Equals(GetRowCellValue(handle, column.FieldName), value))
+                    SetRowCellValue(handle, column.FieldName, value);
+            };
+            editor.Leave += (s, a) => editor.BeginInvoke((Action)editor.Dispose);
+            editor.Bounds = table.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+            table.Controls.Add(editor);
+            editor.Focus();
+            editor.ShowPopup();
         }
 
         private void Table_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
