@@ -195,6 +195,47 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// A two-sided template with a magnetic stripe on its back opens in the entry control
+        /// with its records in the grid.
+        /// </summary>
+        [Fact]
+        public void TemplateWithAStripeOnItsBackOpens()
+        {
+            NativeDatabase.EnsureReady();
+            string name = "EntryStripe" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            var card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            var stripe = new ELBETO.AsureID.Template.Objects.TemplateObjectMagstripe();
+            stripe.Track2DataFieldNames.Add("BadgeID");
+            card.BackSide.Panels[0].Add(stripe);
+            template.Save();
+            string error;
+            new CardDatabase(CardTemplate.Open(name, false, out error));
+            Scalar("INSERT INTO `" + name + "` (BadgeID) VALUES ('S1')");
+            var messages = new List<string>();
+            try
+            {
+                using (CloseBoxes(messages))
+                using (var host = new Form())
+                {
+                    AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                    Assert.True(ViewOf(entry).RowCount == 1, string.Join(" | ", messages));
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
         [Fact]
         public void SelectRecordRangeGivesTheRowsOfTheRecordsNamed()
         {

@@ -168,7 +168,7 @@ namespace DevExpress.XtraTab
         internal void OnPageAdded(XtraTabPage page)
         {
             page.Dock = DockStyle.Fill;
-            page.Visible = false;
+            page.Visible = page == selectedPage;
             pageArea.Controls.Add(page);
             if (selectedPage == null && page.PageVisible)
             {
