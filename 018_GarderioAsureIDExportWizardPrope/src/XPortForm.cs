@@ -157,7 +157,7 @@ namespace Garderio.AsureID.ExportWizard
             try
             {
                 Export((string)listExportTypes.SelectedItem, txtFileName.Text, fieldNames, chkWriteHeader.Checked);
-                XtraMessageBox.Show(String.Format(Resources.DataExportComplete, txtFileName.Text), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                XtraMessageBox.Show(String.Format(Resources.DataExportComplete, TargetFile((string)listExportTypes.SelectedItem, txtFileName.Text)), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
@@ -189,7 +189,7 @@ namespace Garderio.AsureID.ExportWizard
             if (exportType == Resources.ExportTypeCSV || exportType == Resources.ExportTypeXLSX || exportType == Resources.ExportTypeXLS)
             {
                 IExportWriter writer = exportType == Resources.ExportTypeCSV ? (IExportWriter)new CsvExporter() : new ExcelExporter();
-                writer.Open(target);
+                writer.Open(TargetFile(exportType, target));
                 try
                 {
                     if (writeHeader)
@@ -242,6 +242,15 @@ namespace Garderio.AsureID.ExportWizard
         }
 
         /// <summary>
+        /// The file written for target: both Excel types are written as an OOXML workbook, so
+        /// under the .xlsx name that content has.
+        /// </summary>
+        private static string TargetFile(string exportType, string target)
+        {
+            return exportType == Resources.ExportTypeXLSX || exportType == Resources.ExportTypeXLS ? Path.ChangeExtension(target, ".xlsx") : target;
+        }
+
+        /// <summary>
         /// The records named by KeyValues (all records when it is null), with their indexes.
         /// </summary>
         private List<KeyValuePair<int, CardRecord>> GetRecords(CardDatabase database)
@@ -265,21 +274,29 @@ namespace Garderio.AsureID.ExportWizard
         }
 
         /// <summary>
-        /// Creates a table named after the template and inserts the records, every field as text.
+        /// Creates a table named after the template with "_Export" (the template's own name is its
+        /// record table in the native database) and inserts the records, every field as text:
+        /// Access takes [names] and MEMO, an ODBC target names as its driver quotes them and TEXT.
         /// </summary>
         private void WriteTable(DbConnection connection, IList<string> fieldNames, List<CardRecord> records)
         {
-            string table = "[" + _cardTemplate.TemplateName + "]";
+            System.Data.Odbc.OdbcConnection odbc = connection as System.Data.Odbc.OdbcConnection;
+            Func<string, string> quote = name => odbc == null ? "[" + name + "]" : new System.Data.Odbc.OdbcCommandBuilder().QuoteIdentifier(name, odbc);
+            string textType = odbc == null ? " MEMO" : " TEXT";
+            List<string> columns = new List<string>();
+            foreach (string name in fieldNames)
+                columns.Add(quote(name));
+            string table = quote(_cardTemplate.TemplateName + "_Export");
             using (DbCommand create = connection.CreateCommand())
             {
-                create.CommandText = "CREATE TABLE " + table + " ([" + String.Join("] MEMO, [", fieldNames) + "] MEMO)";
+                create.CommandText = "CREATE TABLE " + table + " (" + String.Join(textType + ", ", columns) + textType + ")";
                 create.ExecuteNonQuery();
             }
             foreach (CardRecord record in records)
             {
                 using (DbCommand insert = connection.CreateCommand())
                 {
-                    insert.CommandText = "INSERT INTO " + table + " ([" + String.Join("], [", fieldNames) + "]) VALUES (" + String.Join(", ", new string('?', fieldNames.Count).ToCharArray()) + ")";
+                    insert.CommandText = "INSERT INTO " + table + " (" + String.Join(", ", columns) + ") VALUES (" + String.Join(", ", new string('?', fieldNames.Count).ToCharArray()) + ")";
                     foreach (string name in fieldNames)
                     {
                         DbParameter parameter = insert.CreateParameter();

@@ -1472,6 +1472,7 @@ namespace ELBETO.AsureID.Printing
 
                 CardEncoding udriverCmds = new CardEncoding(_printerInfo.pDriverName, User);
                 udriverCmds.CardDatabaseLock = _cardDatabaseLock;
+                udriverCmds.EncodingErrorNotification += EncodingErrorNotification;
                 if (_useKeyValueNotRecordIndexes)
                 {
                     // In key-value mode the encoder fetches the record itself through this

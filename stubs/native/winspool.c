@@ -1,12 +1,57 @@
-/* Native stand-in for winspool.drv (the Windows print spooler): no printer is installed here,
-   so enumerations return nothing and opening, adding or querying a printer fails. */
+/* Native stand-in for winspool.drv (the Windows print spooler): a printer that CUPS lists opens
+   (its handle holds the name) and its property sheet returns as if closed without changes;
+   enumerations return nothing and adding or querying a printer fails. */
 #include <stdint.h>
 #include <stddef.h>
+#include <stdlib.h>
+#include <string.h>
+#include <dlfcn.h>
 typedef uint32_t u32;
 #define ZERO(p) do { if (p) *(p) = 0; } while (0)
-int OpenPrinterW(const void *name, void **printer, const void *defaults) { ZERO(printer); return 0; }
-int OpenPrinterA(const void *name, void **printer, const void *defaults) { ZERO(printer); return 0; }
-int ClosePrinter(void *printer) { return 1; }
+#define DEVMODEW_SIZE 220
+/* Whether CUPS lists the queue, asked through libcups when it is there. */
+static int cups_has(const char *name)
+{
+    void *cups = dlopen("libcups.so.2", RTLD_LAZY);
+    if (!cups) return 0;
+    int (*get_dests)(void **) = (int (*)(void **))dlsym(cups, "cupsGetDests");
+    void *(*get_dest)(const char *, const char *, int, void *) = (void *(*)(const char *, const char *, int, void *))dlsym(cups, "cupsGetDest");
+    void (*free_dests)(int, void *) = (void (*)(int, void *))dlsym(cups, "cupsFreeDests");
+    int found = 0;
+    if (get_dests && get_dest && free_dests) {
+        void *dests = NULL;
+        int count = get_dests(&dests);
+        found = get_dest(name, NULL, count, dests) != NULL;
+        free_dests(count, dests);
+    }
+    dlclose(cups);
+    return found;
+}
+/* A UTF-16 name as UTF-8. */
+static char *narrow(const uint16_t *w)
+{
+    size_t n = 0;
+    while (w[n]) n++;
+    char *s = malloc(n * 3 + 1), *p = s;
+    for (size_t i = 0; i < n; i++) {
+        uint16_t c = w[i];
+        if (c < 0x80) *p++ = (char)c;
+        else if (c < 0x800) { *p++ = (char)(0xC0 | (c >> 6)); *p++ = (char)(0x80 | (c & 0x3F)); }
+        else { *p++ = (char)(0xE0 | (c >> 12)); *p++ = (char)(0x80 | ((c >> 6) & 0x3F)); *p++ = (char)(0x80 | (c & 0x3F)); }
+    }
+    *p = 0;
+    return s;
+}
+static int open_printer(char *name, void **printer)
+{
+    ZERO(printer);
+    if (!cups_has(name)) { free(name); return 0; }
+    if (printer) *printer = name; else free(name);
+    return 1;
+}
+int OpenPrinterW(const void *name, void **printer, const void *defaults) { ZERO(printer); return name && open_printer(narrow(name), printer); }
+int OpenPrinterA(const void *name, void **printer, const void *defaults) { ZERO(printer); return name && open_printer(strdup(name), printer); }
+int ClosePrinter(void *printer) { free(printer); return 1; }
 int EnumPrintersA(u32 flags, const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
 int EnumPortsA(const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
 int EnumMonitorsA(const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
@@ -20,7 +65,24 @@ int AddMonitorA(const char *name, u32 level, void *monitor) { return 0; }
 int AddPortExW(const void *name, u32 level, void *buf, const void *monitor) { return 0; }
 int DeletePortA(const char *name, void *window, const char *port) { return 0; }
 int DocumentPropertiesA(void *window, void *printer, const char *device, void *out, void *in, int mode) { return -1; }
-int DocumentPropertiesW(void *window, void *printer, const void *device, void *out, void *in, int mode) { return -1; }
+/* Mode 0 asks the DEVMODEW size; DM_OUT_BUFFER (2) gets the input (DM_IN_BUFFER, 8) or a blank one
+   back; DM_IN_PROMPT (4) answers IDCANCEL (2), as a sheet closed without changes, else IDOK (1). */
+int DocumentPropertiesW(void *window, void *printer, const void *device, void *out, void *in, int mode)
+{
+    if (!printer) return -1;
+    if (mode == 0) return DEVMODEW_SIZE;
+    if ((mode & 2) && out) {
+        memset(out, 0, DEVMODEW_SIZE);
+        if ((mode & 8) && in) {
+            size_t size = (size_t)((uint16_t *)in)[34] + ((uint16_t *)in)[35];
+            memcpy(out, in, size > 0 && size < DEVMODEW_SIZE ? size : DEVMODEW_SIZE);
+        } else {
+            ((uint16_t *)out)[32] = 0x0401;
+            ((uint16_t *)out)[34] = DEVMODEW_SIZE;
+        }
+    }
+    return (mode & 4) ? 2 : 1;
+}
 int GetDefaultPrinterA(char *name, u32 *size) { ZERO(size); return 0; }
 int StartDocPrinterA(void *printer, int level, void *info) { return 0; }
 int EndDocPrinter(void *printer) { return 0; }

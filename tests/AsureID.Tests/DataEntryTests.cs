@@ -296,5 +296,65 @@ namespace AsureID.Tests
                 File.Delete(file);
             }
         }
+
+        /// <summary>The template of CreateTemplate with the records A1 Adams and B2 Brown.</summary>
+        private static string CreateTemplateWithTwoRecords()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            return name;
+        }
+
+        [Fact]
+        public void ExportWizardWritesTheRecordsToAnOdbcDataSource()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            DataSource source = NativeDatabase.CreateDataSource();
+            string connection = "Driver={MariaDB Unicode};Server=" + source.DataSourceName + ";Port=" + source.HostPort + ";Database=" + source.DatabaseName
+                + ";UID=" + source.UserID + ";PWD=" + source.Password;
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("ODBC Datasource", connection, new[] { "BadgeID", "LastName" }, true);
+                }
+                Assert.Equal("Adams", Scalar("SELECT LastName FROM `" + name + "_Export` WHERE BadgeID = 'A1'"));
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "_Export`"));
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "`"));
+            }
+            finally
+            {
+                Scalar("DROP TABLE IF EXISTS `" + name + "_Export`");
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
+
+        [Fact]
+        public void ExportWizardNamesAnExcelExportAfterItsWorkbookContent()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            string file = Path.Combine(Path.GetTempPath(), name + ".xls");
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("XL5 Files", file, new[] { "BadgeID", "LastName" }, true);
+                }
+                // The workbook written is OOXML (a zip package), so it carries the .xlsx name.
+                Assert.False(File.Exists(file));
+                byte[] head = File.ReadAllBytes(Path.ChangeExtension(file, ".xlsx")).Take(2).ToArray();
+                Assert.Equal(new byte[] { (byte)'P', (byte)'K' }, head);
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(Path.ChangeExtension(file, ".xlsx"));
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
     }
 }

@@ -120,6 +120,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
             if (options.ShowPageLayout)
             {
                 SheetPrinting sheetPrinting = new SheetPrinting(options.Template);
+                sheetPrinting.SheetPrintingSettings = SheetPrinting.DefaultSettings;
                 sheetPrinting.PrinterName = printerName;
                 sheetPrinting.Copies = copies;
                 switch (range)
