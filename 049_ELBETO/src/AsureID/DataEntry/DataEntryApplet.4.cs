@@ -540,7 +540,9 @@ namespace ELBETO.AsureID.DataEntry
         // update the user with a card encoding error notification
         private void CardPrintingManager_EncodingErrorNotificationPm(object sender, EncodingErrorEventArgs e)
         {
-            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : this;
+            // The applet form itself is never shown (its client panel is docked into the main
+            // window), so it has no handle; the entry control in that window is invoked instead.
+            System.Windows.Forms.Control ControlInvoke = Parent != null ? Parent : (System.Windows.Forms.Control)dataEntryControl;
 
             // When the target is disposed or has no handle, the error is not shown at all.
             if (!ControlInvoke.IsDisposed && ControlInvoke.IsHandleCreated)
