@@ -24,7 +24,7 @@ static int cups_has(const char *name)
         found = get_dest(name, NULL, count, dests) != NULL;
         free_dests(count, dests);
     }
-    dlclose(cups);
+    /* libcups stays loaded: threads it started may still run in it. */
     return found;
 }
 /* A UTF-16 name as UTF-8. */

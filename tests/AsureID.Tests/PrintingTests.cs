@@ -238,5 +238,111 @@ namespace AsureID.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(portKey, false);
             }
         }
+
+        /// <summary>
+        /// Page printing options' Properties... on a queue CUPS lists opens the printer and its
+        /// property sheet returns as closed without changes.
+        /// </summary>
+        [Fact]
+        public void PrinterPropertiesOfAListedQueueReturnUnchanged()
+        {
+            PrintQueue.EnsureReady();
+            IntPtr devmode = IntPtr.Zero;
+            Assert.False(PrinterHelper.DisplayPrinterDriver(PrintQueue.Name, IntPtr.Zero, ref devmode, true));
+        }
+
+        /// <summary>
+        /// Print sheet prints with the layout saved in Sheet print settings: Letter across, 2 x 2
+        /// (cups-pdf writes the page as a PDF into ~/PDF).
+        /// </summary>
+        [Fact]
+        public void PrintSheetUsesTheSavedSheetSettings()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            template.Save();
+            string error;
+            CardTemplate opened = CardTemplate.Open(name, false, out error);
+            new CardDatabase(opened);
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID) VALUES ('A'), ('B'), ('C'), ('D')", connection).ExecuteNonQuery();
+            }
+            opened.CardDatabase.Open();
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                SheetPrintingSettings settings = new SheetPrintingSettings(PrintQueue.Name);
+                foreach (PaperSize size in new PrinterSettings { PrinterName = PrintQueue.Name }.PaperSizes)
+                    if (size.Kind == PaperKind.Letter)
+                        settings.PaperSize = size;
+                settings.Landscape = true;
+                settings.CardSize = opened.Cards[0].FrontSide.CardSize;
+                settings.CardsAcross = 2;
+                settings.CardsDown = 2;
+                SheetPrinting.DefaultSettings = settings;
+                CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+                ELBETO.AsureID.Printing.Dialogs.CardPrintingForm.QuickPrint(new ELBETO.AsureID.Printing.Dialogs.CardPrintingOptions(opened, null, true,
+                    PrintCardRecords.AllCards, null, null, null, null));
+
+                // A Letter page across is 792 x 612 points.
+                Func<bool> printed = () => Directory.Exists(pdfs) && Array.Exists(Directory.GetFiles(pdfs, "*.pdf"),
+                    f => File.GetLastWriteTime(f) >= start && System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(f)).Contains("/MediaBox [0 0 792 612]"));
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!printed() && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(500);
+                Assert.True(printed(), "no Letter landscape page in " + pdfs);
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
+                }
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        /// <summary>
+        /// Printing a template with a magnetic stripe on a printer that has no encoding commands
+        /// tells that no encoder commands are there.
+        /// </summary>
+        [Fact]
+        public void PrintingAStripeCardReportsTheMissingEncoder()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
+            TemplateObjectMagstripe stripe = new TemplateObjectMagstripe();
+            card.BackSide.Panels[0].Add(stripe);
+            CardPrinting printing = new CardPrinting(template);
+            printing.PrinterName = PrintQueue.Name;
+            string message = null;
+            printing.EncodingErrorNotification += (s, e) => message = e.ErrorMessage;
+            printing.PrintCard();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (message == null && DateTime.Now < end)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(new NoPrinterEncodingCommandsException(PrintQueue.Name).Message, message);
+        }
     }
 }
