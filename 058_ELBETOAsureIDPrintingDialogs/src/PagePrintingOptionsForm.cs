@@ -169,9 +169,9 @@ namespace ELBETO.AsureID.Printing.Dialogs
                     (_printerName, _cardTemplate);
             }
             
-            // Index 0 is "Custom", so the stored card size is shown and can be edited instead of
-            // the template's own size.
-            ddlCardSize.SelectedIndex = 0;
+            // Index 0 is "Custom": a stored card size other than the template's own is shown and
+            // can be edited; the template's own size is shown as its card size (index 1).
+            ddlCardSize.SelectedIndex = _sheetPrintingSettings.CardSize == (SizeF)_cardTemplate.Cards[0].CardSides[0].CardSize ? 1 : 0;
 
             SetMask();
             BindPrinterDisplayInfo(_printerName);

@@ -356,5 +356,27 @@ namespace AsureID.Tests
                 Scalar("DROP TABLE `" + name + "`");
             }
         }
+
+        [Fact]
+        public void ExportWizardShowsItsTypesFromTheFirst()
+        {
+            string name = CreateTemplate();
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    Application.DoEvents();
+                    var list = FindControl<DevExpress.XtraEditors.ListBoxControl>(wizard);
+                    Assert.Equal("CSV Files", list.SelectedItem);
+                    Assert.Equal(0, list.TopIndex);
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
     }
 }

@@ -344,5 +344,97 @@ namespace AsureID.Tests
                 System.Threading.Thread.Sleep(100);
             Assert.Equal(new NoPrinterEncodingCommandsException(PrintQueue.Name).Message, message);
         }
+
+        /// <summary>
+        /// Sheet print settings of a CR80 template show its card size as the template's own, and
+        /// choosing Landscape leaves Portrait unselected.
+        /// </summary>
+        [Fact]
+        public void SheetSettingsShowTheTemplatesCardSizeAndOneOrientation()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            int cardSizeIndex = -1;
+            bool[] checkedAfterLandscape = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    var dialog = form as ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm;
+                    if (dialog == null)
+                        continue;
+                    timer.Stop();
+                    Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                        .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                    cardSizeIndex = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).SelectedIndex;
+                    var radios = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
+                    Action<System.Windows.Forms.Control> collect = null;
+                    collect = c => { foreach (System.Windows.Forms.Control child in c.Controls) { if (child is System.Windows.Forms.RadioButton r) radios.Add(r); collect(child); } };
+                    collect((System.Windows.Forms.Control)field("radioOrientation"));
+                    radios[1].PerformClick();
+                    checkedAfterLandscape = radios.ConvertAll(r => r.Checked).ToArray();
+                    dialog.Close();
+                    return;
+                }
+            };
+            timer.Start();
+            try
+            {
+                ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+            }
+            finally
+            {
+                timer.Dispose();
+                SheetPrinting.DefaultSettings = saved;
+            }
+            Assert.Equal(1, cardSizeIndex);
+            Assert.Equal(new[] { false, true }, checkedAfterLandscape);
+        }
+
+        /// <summary>
+        /// The card print dialog names its printer and copies boxes, and its sheet variant offers
+        /// the sheet layout.
+        /// </summary>
+        [Fact]
+        public void SheetPrintDialogLabelsItsBoxesAndOffersTheLayout()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = "Sheet";
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            var texts = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (form is ELBETO.AsureID.Printing.Dialogs.CardPrintingForm)
+                    {
+                        timer.Stop();
+                        foreach (System.Windows.Forms.Control control in form.Controls)
+                            if (control is System.Windows.Forms.Label || control is System.Windows.Forms.Button)
+                                texts.Add(control.Text);
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            using (timer)
+                ELBETO.AsureID.Printing.Dialogs.CardPrintingForm.ShowForm(new ELBETO.AsureID.Printing.Dialogs.CardPrintingOptions(template, null, true,
+                    PrintCardRecords.CurrentCard, null, null, null, null));
+            Assert.Contains("Printer:", texts);
+            Assert.Contains("Copies:", texts);
+            Assert.Contains("Layout...", texts);
+        }
     }
 }

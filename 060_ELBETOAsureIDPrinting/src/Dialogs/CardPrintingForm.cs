@@ -25,14 +25,16 @@ namespace ELBETO.AsureID.Printing.Dialogs
         {
             _options = options;
             this.Text = options.Template.TemplateName;
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            // A tool window, as the sheet settings dialog, keeps its caption where no window
+            // manager draws one.
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MinimizeBox = false;
             this.MaximizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.ClientSize = new Size(320, 190);
 
             _printerComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            _printerComboBox.SetBounds(12, 12, 296, 21);
+            _printerComboBox.SetBounds(72, 12, 236, 21);
             foreach (string printer in PrinterSettings.InstalledPrinters)
             {
                 _printerComboBox.Items.Add(printer);
@@ -43,7 +45,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
                 _printerComboBox.SelectedItem = new PrinterSettings().PrinterName;
             }
 
-            _copiesUpDown.SetBounds(12, 42, 80, 21);
+            _copiesUpDown.SetBounds(72, 42, 80, 21);
             _copiesUpDown.Minimum = 1;
             _copiesUpDown.Maximum = 999;
 
@@ -75,7 +77,18 @@ namespace ELBETO.AsureID.Printing.Dialogs
             this.AcceptButton = printButton;
             this.CancelButton = cancelButton;
 
-            this.Controls.AddRange(new Control[] { _printerComboBox, _copiesUpDown, _currentRadio, _allRadio, _selectedRadio, printButton, cancelButton });
+            Label printerLabel = new Label { Text = "Printer:", AutoSize = true, Location = new Point(12, 15) };
+            Label copiesLabel = new Label { Text = "Copies:", AutoSize = true, Location = new Point(12, 45) };
+            this.Controls.AddRange(new Control[] { printerLabel, _printerComboBox, copiesLabel, _copiesUpDown, _currentRadio, _allRadio, _selectedRadio, printButton, cancelButton });
+            if (options.ShowPageLayout)
+            {
+                // The sheet layout (paper, orientation, cards across and down) is set in the sheet
+                // settings dialog, for the printer chosen here.
+                Button layoutButton = new Button { Text = "Layout..." };
+                layoutButton.SetBounds(12, 152, 75, 25);
+                layoutButton.Click += (sender, e) => PagePrintingOptionsForm.ShowForm(options.Template, (string)_printerComboBox.SelectedItem);
+                this.Controls.Add(layoutButton);
+            }
         }
 
         private PrintRange SelectedRange

@@ -163,7 +163,9 @@ namespace DevExpress.XtraEditors
             {
                 var item = Properties.Items[i];
                 var radio = new RadioButton { Text = item.Description, Tag = i, Enabled = item.Enabled && !Properties.ReadOnly, Dock = DockStyle.Fill, AutoCheck = false };
-                radio.Click += (s, e) => SetEditValue(Properties.Items[(int)((Control)s).Tag].Value, true);
+                // The buttons don't check themselves (AutoCheck off), so a click shows the new value
+                // on all of them.
+                radio.Click += (s, e) => { SetEditValue(Properties.Items[(int)((Control)s).Tag].Value, true); UpdateInnerFromValue(); };
                 table.Controls.Add(radio, i % columns, i / columns);
             }
             table.ResumeLayout();

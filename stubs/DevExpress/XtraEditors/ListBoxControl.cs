@@ -49,6 +49,9 @@ namespace DevExpress.XtraEditors
             ListBox.DrawMode = DrawMode.OwnerDrawFixed;
             ListBox.DrawItem += OnDrawListItem;
             ListBox.SelectedIndexChanged += (s, e) => { OnSelectedIndexChanged(e); SelectedValueChanged?.Invoke(this, e); };
+            // Mono's list scrolls a selection made before it has any height one row past it; once
+            // sized it shows the selection again, as the editor does.
+            ListBox.SizeChanged += (s, e) => MakeItemVisible(ListBox.SelectedIndex);
             ListBox.Click += (s, e) => OnClick(e);
             ListBox.DoubleClick += (s, e) => OnDoubleClick(e);
             ListBox.MouseDown += (s, e) => OnMouseDown(e);
