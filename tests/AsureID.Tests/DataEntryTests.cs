@@ -328,6 +328,7 @@ namespace AsureID.Tests
             {
                 Scalar("DROP TABLE IF EXISTS `" + name + "_Export`");
                 Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
 
@@ -354,6 +355,7 @@ namespace AsureID.Tests
                 File.Delete(file);
                 File.Delete(Path.ChangeExtension(file, ".xlsx"));
                 Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
 
@@ -376,6 +378,7 @@ namespace AsureID.Tests
             finally
             {
                 Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
     }
