@@ -222,6 +222,47 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// A two-sided template with a magnetic stripe on its back opens in the entry control
+        /// with its records in the grid.
+        /// </summary>
+        [Fact]
+        public void TemplateWithAStripeOnItsBackOpens()
+        {
+            NativeDatabase.EnsureReady();
+            string name = "EntryStripe" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            var card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            var stripe = new ELBETO.AsureID.Template.Objects.TemplateObjectMagstripe();
+            stripe.Track2DataFieldNames.Add("BadgeID");
+            card.BackSide.Panels[0].Add(stripe);
+            template.Save();
+            string error;
+            new CardDatabase(CardTemplate.Open(name, false, out error));
+            Scalar("INSERT INTO `" + name + "` (BadgeID) VALUES ('S1')");
+            var messages = new List<string>();
+            try
+            {
+                using (CloseBoxes(messages))
+                using (var host = new Form())
+                {
+                    AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                    Assert.True(ViewOf(entry).RowCount == 1, string.Join(" | ", messages));
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
         [Fact]
         public void SelectRecordRangeGivesTheRowsOfTheRecordsNamed()
         {
@@ -280,6 +321,91 @@ namespace AsureID.Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>The template of CreateTemplate with the records A1 Adams and B2 Brown.</summary>
+        private static string CreateTemplateWithTwoRecords()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            return name;
+        }
+
+        [Fact]
+        public void ExportWizardWritesTheRecordsToAnOdbcDataSource()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            DataSource source = NativeDatabase.CreateDataSource();
+            string connection = "Driver={MariaDB Unicode};Server=" + source.DataSourceName + ";Port=" + source.HostPort + ";Database=" + source.DatabaseName
+                + ";UID=" + source.UserID + ";PWD=" + source.Password;
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("ODBC Datasource", connection, new[] { "BadgeID", "LastName" }, true);
+                }
+                Assert.Equal("Adams", Scalar("SELECT LastName FROM `" + name + "_Export` WHERE BadgeID = 'A1'"));
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "_Export`"));
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "`"));
+            }
+            finally
+            {
+                Scalar("DROP TABLE IF EXISTS `" + name + "_Export`");
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void ExportWizardNamesAnExcelExportAfterItsWorkbookContent()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            string file = Path.Combine(Path.GetTempPath(), name + ".xls");
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("XL5 Files", file, new[] { "BadgeID", "LastName" }, true);
+                }
+                // The workbook written is OOXML (a zip package), so it carries the .xlsx name.
+                Assert.False(File.Exists(file));
+                byte[] head = File.ReadAllBytes(Path.ChangeExtension(file, ".xlsx")).Take(2).ToArray();
+                Assert.Equal(new byte[] { (byte)'P', (byte)'K' }, head);
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(Path.ChangeExtension(file, ".xlsx"));
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void ExportWizardShowsItsTypesFromTheFirst()
+        {
+            string name = CreateTemplate();
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    Application.DoEvents();
+                    var list = FindControl<DevExpress.XtraEditors.ListBoxControl>(wizard);
+                    Assert.Equal("CSV Files", list.SelectedItem);
+                    Assert.Equal(0, list.TopIndex);
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
     }

@@ -238,5 +238,203 @@ namespace AsureID.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(portKey, false);
             }
         }
+
+        /// <summary>
+        /// Page printing options' Properties... on a queue CUPS lists opens the printer and its
+        /// property sheet returns as closed without changes.
+        /// </summary>
+        [Fact]
+        public void PrinterPropertiesOfAListedQueueReturnUnchanged()
+        {
+            PrintQueue.EnsureReady();
+            IntPtr devmode = IntPtr.Zero;
+            Assert.False(PrinterHelper.DisplayPrinterDriver(PrintQueue.Name, IntPtr.Zero, ref devmode, true));
+        }
+
+        /// <summary>
+        /// Print sheet prints with the layout saved in Sheet print settings: Letter across, 2 x 2
+        /// (cups-pdf writes the page as a PDF into ~/PDF).
+        /// </summary>
+        [Fact]
+        public void PrintSheetUsesTheSavedSheetSettings()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            template.Save();
+            string error;
+            CardTemplate opened = CardTemplate.Open(name, false, out error);
+            new CardDatabase(opened);
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID) VALUES ('A'), ('B'), ('C'), ('D')", connection).ExecuteNonQuery();
+            }
+            opened.CardDatabase.Open();
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                SheetPrintingSettings settings = new SheetPrintingSettings(PrintQueue.Name);
+                foreach (PaperSize size in new PrinterSettings { PrinterName = PrintQueue.Name }.PaperSizes)
+                    if (size.Kind == PaperKind.Letter)
+                        settings.PaperSize = size;
+                settings.Landscape = true;
+                settings.CardSize = opened.Cards[0].FrontSide.CardSize;
+                settings.CardsAcross = 2;
+                settings.CardsDown = 2;
+                SheetPrinting.DefaultSettings = settings;
+                CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+                ELBETO.AsureID.Printing.Dialogs.CardPrintingForm.QuickPrint(new ELBETO.AsureID.Printing.Dialogs.CardPrintingOptions(opened, null, true,
+                    PrintCardRecords.AllCards, null, null, null, null));
+
+                // A Letter page across is 792 x 612 points.
+                Func<bool> printed = () => Directory.Exists(pdfs) && Array.Exists(Directory.GetFiles(pdfs, "*.pdf"),
+                    f => File.GetLastWriteTime(f) >= start && System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(f)).Contains("/MediaBox [0 0 792 612]"));
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!printed() && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(500);
+                Assert.True(printed(), "no Letter landscape page in " + pdfs);
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
+                }
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        /// <summary>
+        /// Printing a template with a magnetic stripe on a printer that has no encoding commands
+        /// tells that no encoder commands are there.
+        /// </summary>
+        [Fact]
+        public void PrintingAStripeCardReportsTheMissingEncoder()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
+            template.Cards.Add(card);
+            card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
+            TemplateObjectMagstripe stripe = new TemplateObjectMagstripe();
+            card.BackSide.Panels[0].Add(stripe);
+            CardPrinting printing = new CardPrinting(template);
+            printing.PrinterName = PrintQueue.Name;
+            string message = null;
+            printing.EncodingErrorNotification += (s, e) => message = e.ErrorMessage;
+            printing.PrintCard();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (message == null && DateTime.Now < end)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(new NoPrinterEncodingCommandsException(PrintQueue.Name).Message, message);
+        }
+
+        /// <summary>
+        /// Sheet print settings of a CR80 template show its card size as the template's own, and
+        /// choosing Landscape leaves Portrait unselected.
+        /// </summary>
+        [Fact]
+        public void SheetSettingsShowTheTemplatesCardSizeAndOneOrientation()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            int cardSizeIndex = -1;
+            bool[] checkedAfterLandscape = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    var dialog = form as ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm;
+                    if (dialog == null)
+                        continue;
+                    timer.Stop();
+                    Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                        .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                    cardSizeIndex = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).SelectedIndex;
+                    var radios = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
+                    Action<System.Windows.Forms.Control> collect = null;
+                    collect = c => { foreach (System.Windows.Forms.Control child in c.Controls) { if (child is System.Windows.Forms.RadioButton r) radios.Add(r); collect(child); } };
+                    collect((System.Windows.Forms.Control)field("radioOrientation"));
+                    radios[1].PerformClick();
+                    checkedAfterLandscape = radios.ConvertAll(r => r.Checked).ToArray();
+                    dialog.Close();
+                    return;
+                }
+            };
+            timer.Start();
+            try
+            {
+                ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+            }
+            finally
+            {
+                timer.Dispose();
+                SheetPrinting.DefaultSettings = saved;
+            }
+            Assert.Equal(1, cardSizeIndex);
+            Assert.Equal(new[] { false, true }, checkedAfterLandscape);
+        }
+
+        /// <summary>
+        /// The card print dialog names its printer and copies boxes, and its sheet variant offers
+        /// the sheet layout.
+        /// </summary>
+        [Fact]
+        public void SheetPrintDialogLabelsItsBoxesAndOffersTheLayout()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = "Sheet";
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            var texts = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (form is ELBETO.AsureID.Printing.Dialogs.CardPrintingForm)
+                    {
+                        timer.Stop();
+                        foreach (System.Windows.Forms.Control control in form.Controls)
+                            if (control is System.Windows.Forms.Label || control is System.Windows.Forms.Button)
+                                texts.Add(control.Text);
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            using (timer)
+                ELBETO.AsureID.Printing.Dialogs.CardPrintingForm.ShowForm(new ELBETO.AsureID.Printing.Dialogs.CardPrintingOptions(template, null, true,
+                    PrintCardRecords.CurrentCard, null, null, null, null));
+            Assert.Contains("Printer:", texts);
+            Assert.Contains("Copies:", texts);
+            Assert.Contains("Layout...", texts);
+        }
     }
 }
