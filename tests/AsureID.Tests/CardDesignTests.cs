@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraTab;
+using ELBETO.AsureID.Common.Controls;
 using ELBETO.AsureID.CardDesign;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.Template;
@@ -195,6 +196,33 @@ namespace AsureID.Tests
             finally
             {
                 technology.HidePopup();
+            }
+        }
+
+        [Fact]
+        public void ATemplatePickedInTheOpenTemplateWindowOpens()
+        {
+            AsDesignControl design = NewDesign();
+            string name = "OpenTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+            try
+            {
+                TemplateManager.NewTemplate(m_applet, design);
+                bool opened = false;
+                WhileAnswering(() => opened = TemplateManager.PromptUserToOpenTemplate(design, m_applet), box =>
+                {
+                    if (!(box is ManageTemplatesDialog)) return;
+                    var list = (DevExpress.XtraEditors.ImageListBoxControl)typeof(ManageTemplatesDialog).GetField("templateItemListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                    list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == name);
+                    box.DialogResult = DialogResult.OK;
+                });
+                Assert.True(opened);
+                Assert.Equal(name, design.ActiveTemplateName);
+                Assert.Equal(2, design.Sides[Side.Front].AllObjectList.Cast<AsDesignObjectDrawn>().Count(o => o.Visibility == FieldVisibility.Visible));
+            }
+            finally
+            {
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
             }
         }
 

@@ -106,7 +106,7 @@ namespace DevExpress.XtraEditors
         public object SelectedItem
         {
             get { return ListBox.SelectedItem; }
-            set { ListBox.SelectedIndex = IndexOfItem(value); }
+            set { int index = IndexOfItem(value); if (index >= 0 || value == null) ListBox.SelectedIndex = index; }
         }
 
         public object SelectedValue
