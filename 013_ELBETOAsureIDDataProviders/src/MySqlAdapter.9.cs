@@ -31,9 +31,10 @@ namespace ELBETO.AsureID.Data.Providers
         /// <param name="adapter"></param>
         protected override object GetCurrentAutoIncrementNumber(System.Data.Common.DbDataAdapter adapter, string seqColumnName)
         {
-            System.Data.Common.DbCommand slctCmd = adapter.SelectCommand;
-            slctCmd.CommandText = "SELECT @@IDENTITY";
-            return slctCmd.ExecuteScalar();                 
+            // MariaDB's @@IDENTITY keeps the session's last id (0 at first) when the insert generated
+            // none, where the other providers answer null; the insert command's own id tells.
+            long id = ((MySql.Data.MySqlClient.MySqlCommand)adapter.InsertCommand).LastInsertedId;
+            return id > 0 ? (object)id : null;
         }        
     }
 }

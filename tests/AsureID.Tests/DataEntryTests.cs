@@ -163,6 +163,36 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A record added and saved is edited and saved again at once: the insert generated no
+        /// id, so the row keeps its key and the update finds it.
+        /// </summary>
+        [Fact]
+        public void RecordEditedRightAfterAddingIsSaved()
+        {
+            string name = CreateTemplate();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "K7");
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Kline");
+                entry.SaveRecords();
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Klein");
+                entry.SaveRecords();
+                Assert.Equal("K7", view.GetRowCellValue(view.FocusedRowHandle, "BadgeID"));
+                Assert.Equal("Klein", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'K7'"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
         /// At the record limit (Global.MaxRecords, set at login from the licence's Config value)
         /// an added record is refused with the licensed-limit message.
         /// </summary>
