@@ -1110,6 +1110,8 @@ namespace ELBETO.AsureID.Printing
                     // controller would show.
                     printDoc.PrintController = new StandardPrintController();
                     printDoc.Print();
+                    OnPrintingEncodingStatusChanged(new PrintingEncodingStatusArgs(true));
+                    OnPrintingCompleteEvent();
                 }
                 catch (Exception e)
                 {

@@ -588,7 +588,7 @@ namespace ELBETO.AsureID.Printing
         {
             lock (_batchListLock)
             {
-                foreach (CardPrintingQueueItem queuedItem in CardPrintingManager._batchList)
+                foreach (CardPrintingQueueItem queuedItem in CardPrintingManager._batchList.ToArray())
                 {
                     if (queuedItem.PrintingStatus == CardPrintingQueueStatus.Queued 
                         && PrinterAvailable(queuedItem.CardPrinting.PrinterName))
@@ -597,7 +597,8 @@ namespace ELBETO.AsureID.Printing
                         OnCardPrintingQueueStatusChangedEvent(queuedItem, CardPrintingQueueStatus.Personalizing);
                         // Print is called while the list lock is held. Handlers it raises on this
                         // thread can take the same lock again, because Monitor locks are
-                        // reentrant.
+                        // reentrant; a job that completes at once removes itself, so the loop
+                        // runs over a copy of the list.
                         queuedItem.CardPrinting.Print();
                     }
                 }

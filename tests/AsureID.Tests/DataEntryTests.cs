@@ -192,6 +192,59 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>The main window's host form: it holds the applets' shared values.</summary>
+        private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
+
+        /// <summary>The applet on a shown host, logged in with full rights, with its entry control.</summary>
+        private static DataEntryApplet OpenApplet(Host host, out AsEntryControl entry)
+        {
+            var user = new User { DataEntryAuthLevel = (long)UserAuthorizationLevel.Full, CardPrintingAuth = true };
+            host.Globals["CurrentUser"] = user;
+            var applet = new DataEntryApplet { AppletParentForm = host };
+            entry = AppletField<AsEntryControl>(applet, "dataEntryControl");
+            entry.LoggedInUser = user;
+            applet.Show();
+            return applet;
+        }
+
+        private static T AppletField<T>(DataEntryApplet applet, string name)
+        {
+            return (T)typeof(DataEntryApplet).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(applet);
+        }
+
+        private static void ClickApplet(DataEntryApplet applet, string handler)
+        {
+            typeof(DataEntryApplet).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
+        }
+
+        /// <summary>
+        /// A Quick print of a data-bound card to the PDF queue (.ci/printer.sh) ends the applet's
+        /// printing state: Delete and the other record commands are enabled again.
+        /// </summary>
+        [Fact]
+        public void QuickPrintEndsTheAppletsPrintingState()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                var delete = AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonDelete");
+                bool finished = false;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.True(delete.Enabled);
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>
         /// At the record limit (Global.MaxRecords, set at login from the licence's Config value)
         /// an added record is refused with the licensed-limit message.
