@@ -96,5 +96,24 @@ namespace AsureID.Tests
             Assert.True(openedCard.HasMagstripe);
             Assert.Equal(new[] { "Badge No" }, openedCard.MagstripeObject.Track2DataFieldNames);
         }
+
+        /// <summary>
+        /// A template with data fields but no system fields gets them when it is checked, as
+        /// the template import does before saving: Print Count with its default 0.
+        /// </summary>
+        [Fact]
+        public void CheckingForSystemFieldsAddsThePrintAndVoidFields()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            var template = new CardTemplate();
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+
+            template.CheckForSystemFields();
+            Assert.Equal(0L, template.DataFieldManager["Print Count"].RawDefaultValue);
+            Assert.True(template.DataFieldManager["Print Count"].IsInternal);
+            Assert.True(template.DataFieldManager.FieldExists("Void By"));
+        }
     }
 }

@@ -1435,7 +1435,7 @@ namespace ELBETO.AsureID.Template
                 {
                     FieldNum64 printCountField = (FieldNum64)this.DataFieldManager.CreateAndAddDataField(DataFieldType.Number64, "Print Count", null, dataEntryDataSource, tableName, "PrintCount", false);
                     printCountField.IsInternal = true;
-                    printCountField.RawDefaultValue = 0;
+                    printCountField.RawDefaultValue = 0L;
                     fieldsCreated = true;
                 }
                 if (!this.DataFieldManager.FieldExists("Print Date"))
