@@ -192,6 +192,36 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Delete with a new, unsaved record focused removes that record only; the saved record
+        /// focused before it stays in the database.
+        /// </summary>
+        [Fact]
+        public void DeletingANewUnsavedRecordLeavesTheSavedOnes()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false, deleted = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                entry.NotifyRecordDeleteComplete += (s, e) => deleted = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N9");
+                entry.DeleteFocusedRecord();
+                PumpUntil(() => deleted);
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID IN ('A1', 'B2')"));
+                Assert.Equal(new object[] { "A1", "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).OrderBy(k => k).ToArray());
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The main window's host form: it holds the applets' shared values.</summary>
         private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
 

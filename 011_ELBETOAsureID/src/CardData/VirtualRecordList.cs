@@ -468,6 +468,7 @@ namespace ELBETO.AsureID.CardData
 					{
 						string fieldName = _cardDatabase.CardTemplate.DataFieldManager.GetDataFieldByDBName(_cardDatabase.CardTemplate.DataFieldManager.KeyField.TableName, "EMP_STATUS").Name;
 						_cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[index][fieldName] = "D";
+						_cardDatabase.CurrentRecordSet.CardRecords.RemoveAt(index);
 					}
 					else
 					{
@@ -475,10 +476,14 @@ namespace ELBETO.AsureID.CardData
 						return;
 					}
 				}
-				else _cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[index].Delete();
-				// The dataset row and the record list are updated at the same index, so both must
-				// stay aligned. For the soft delete, only the record leaves the in-memory list.
-				_cardDatabase.CurrentRecordSet.CardRecords.RemoveAt(index);
+				else
+				{
+					// The dataset row and the record list are updated at the same index, so both must
+					// stay aligned; the record goes first, because a row added since the last save
+					// leaves the table at once. For the soft delete above, only the record leaves the list.
+					_cardDatabase.CurrentRecordSet.CardRecords.RemoveAt(index);
+					_cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[index].Delete();
+				}
 
 				this._recordDeleted = true;
 

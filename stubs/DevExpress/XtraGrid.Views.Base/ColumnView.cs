@@ -641,6 +641,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 table.AutoSizeColumnsMode = AutoFillColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 table.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
                 table.MultiSelect = OptionsSelection.MultiSelect;
+                // A list without change notification keeps its currency manager's position when
+                // rows leave it; one past its end (the last row removed) makes the table throw, so
+                // the table binds through a new context then.
+                var currency = table.BindingContext == null ? null : (CurrencyManager)table.BindingContext[m_rows];
+                if (currency != null && currency.Position >= m_rows.Count) table.BindingContext = new BindingContext();
                 table.DataSource = m_rows;
                 Hook(table);
             }
