@@ -275,6 +275,79 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>A voided record's Voided column reads Yes, as a yes/no field's default format.</summary>
+        [Fact]
+        public void VoidedColumnReadsYesForAVoidedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1)");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                ColumnView view = ViewOf(entry);
+                Assert.Equal("Yes", view.GetRowCellDisplayText(0, view.Columns["Voided"]));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The void dialog names the number of selected records in its second choice.</summary>
+        [Fact]
+        public void VoidDialogNamesTheSelectedRecordCount()
+        {
+            string name = CreateTemplate();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            using (var form = new VoidRecordForm(OpenInEntryControl(host, name, messages), 0, 3))
+            {
+                form.Show();
+                Assert.Contains("Void the 3 selected records", AllControls(form).OfType<RadioButton>().Select(r => r.Text));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The export records dialog offers its two formats by name.</summary>
+        [Fact]
+        public void ExportRecordsDialogNamesItsFormats()
+        {
+            string name = CreateTemplate();
+            string error;
+            using (var form = new ExportRecordsForm(ELBETO.AsureID.Template.CardTemplate.Open(name, false, out error)))
+            {
+                var formats = (DevExpress.XtraEditors.ComboBoxEdit)typeof(ExportRecordsForm).GetField("ddlExportType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal(new object[] { "Comma Delimited File (*.csv)", "Excel File (*.xlsx)" }, formats.Properties.Items.Cast<object>().ToArray());
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The applet's global find window closes from its own Close button.</summary>
+        [Fact]
+        public void GlobalFindWindowCloses()
+        {
+            NativeDatabase.EnsureReady();
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                ClickApplet(applet, "barButtonGlobalFind_ItemClick");
+                var find = AppletField<GlobalFindDialog>(applet, "globalFindDlg");
+                Assert.True(find.Visible);
+                ((Button)find.CancelButton).PerformClick();
+                Assert.Null(AppletField<GlobalFindDialog>(applet, "globalFindDlg"));
+            }
+        }
+
         /// <summary>
         /// At the record limit (Global.MaxRecords, set at login from the licence's Config value)
         /// an added record is refused with the licensed-limit message.

@@ -22,6 +22,11 @@ namespace ELBETO.AsureID.DataEntry
             FindControl = new GlobalFindControl();
             FindControl.Dock = DockStyle.Fill;
             Controls.Add(FindControl);
+            // The window has no other way to close where the window manager draws no title bar.
+            SimpleButton closeButton = new SimpleButton { Text = "Close", Dock = DockStyle.Bottom };
+            closeButton.Click += (sender, e) => Close();
+            Controls.Add(closeButton);
+            CancelButton = closeButton;
             ClientSize = new Size(640, 400);
             ShowInTaskbar = false;
             Text = "Global Find";

@@ -93,9 +93,15 @@ namespace DevExpress.XtraEditors.Controls
             Tag = tag;
         }
 
+        private string m_description;
+        private bool m_enabled;
+
+        /// <summary>The collection that holds the item; told when the shown text or state changes.</summary>
+        internal RadioGroupItemCollection Owner;
+
         public object Value { get; set; }
-        public string Description { get; set; }
-        public bool Enabled { get; set; }
+        public string Description { get { return m_description; } set { m_description = value; Owner?.ItemChanged(); } }
+        public bool Enabled { get { return m_enabled; } set { m_enabled = value; Owner?.ItemChanged(); } }
         public object Tag { get; set; }
 
         public override string ToString() => Description;
@@ -103,6 +109,11 @@ namespace DevExpress.XtraEditors.Controls
 
     public class RadioGroupItemCollection : ItemCollectionBase<RadioGroupItem>
     {
+        protected override void InsertItem(int index, RadioGroupItem item) { item.Owner = this; base.InsertItem(index, item); }
+
+        /// <summary>An item's description or Enabled changed: the group shows it again.</summary>
+        internal void ItemChanged() => OnChanged();
+
         public int GetItemIndexByValue(object value)
         {
             for (int i = 0; i < Count; i++)
