@@ -202,7 +202,7 @@ namespace AsureID.Tests
         [Fact]
         public void DeletingANewUnsavedRecordLeavesTheSavedOnes()
         {
-            string name = CreateTemplate();
+            string name = CreateTemplate(DataFieldType.Photo);
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
             var messages = new List<string>();
             using (CloseBoxes(messages))
@@ -218,6 +218,9 @@ namespace AsureID.Tests
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N9");
                 entry.DeleteFocusedRecord();
                 PumpUntil(() => deleted);
+                host.Refresh();
+                Application.DoEvents();
+                Assert.False(host.IsDisposed);
                 Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID IN ('A1', 'B2')"));
                 Assert.Equal(new object[] { "A1", "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).OrderBy(k => k).ToArray());
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));

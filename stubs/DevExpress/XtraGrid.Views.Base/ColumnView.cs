@@ -643,9 +643,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 table.MultiSelect = OptionsSelection.MultiSelect;
                 // A list without change notification keeps its currency manager's position when
                 // rows leave it; one past its end (the last row removed) makes the table throw, so
-                // the table binds through a new context then.
+                // the manager reads the list again first.
                 var currency = table.BindingContext == null ? null : (CurrencyManager)table.BindingContext[m_rows];
-                if (currency != null && currency.Position >= m_rows.Count) table.BindingContext = new BindingContext();
+                if (currency != null && currency.Position >= m_rows.Count) currency.Refresh();
                 table.DataSource = m_rows;
                 Hook(table);
             }
@@ -771,18 +771,20 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             var table = (DataGridView)sender;
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !IsValidRowHandle(e.RowIndex)) return;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && (e.Value == null || e.Value == DBNull.Value))
+            {
+                // a row without a picture shows an empty cell, as does a row the list lost while
+                // the view was in an update (rows removed between BeginUpdate and EndUpdate)
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
+            if (!IsValidRowHandle(e.RowIndex)) return;
             var column = table.Columns[e.ColumnIndex].Tag as GridColumn;
             if (column == null) return;
             if (table.Columns[e.ColumnIndex] is DataGridViewTextBoxColumn && (column.ColumnEdit != null || CustomColumnDisplayText != null || !column.DisplayFormat.IsEmpty))
             {
                 e.Value = GetRowCellDisplayText(e.RowIndex, column);
-                e.FormattingApplied = true;
-            }
-            else if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && (e.Value == null || e.Value == DBNull.Value))
-            {
-                // a row without a picture shows an empty cell
-                e.Value = null;
                 e.FormattingApplied = true;
             }
             StyleCell(e.RowIndex, column, e.CellStyle);
