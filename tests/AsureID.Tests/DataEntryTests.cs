@@ -19,8 +19,29 @@ using Xunit;
 namespace AsureID.Tests
 {
     /// <summary>The Data Entry applet (049), its control (014) and the export wizard (018).</summary>
-    public class DataEntryTests
+    public class DataEntryTests : IDisposable
     {
+        /// <summary>The templates this test saved: their rows leave the Template table when it ends.</summary>
+        private static readonly List<string> s_templates = new List<string>();
+
+        public void Dispose()
+        {
+            lock (s_templates)
+            {
+                foreach (string name in s_templates)
+                {
+                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                    {
+                        connection.Open();
+                        var delete = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM Template WHERE Name = @name", connection);
+                        delete.Parameters.AddWithValue("@name", name);
+                        delete.ExecuteNonQuery();
+                    }
+                }
+                s_templates.Clear();
+            }
+        }
+
         /// <summary>
         /// Saves a one-sided template (key BadgeID, LastName) under a unique name and opens its
         /// database once, which creates its card table; returns the name (also the table's).
@@ -30,6 +51,7 @@ namespace AsureID.Tests
         {
             NativeDatabase.EnsureReady();
             string name = "EntryTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            lock (s_templates) s_templates.Add(name);
             var template = new CardTemplate();
             template.TemplateName = name;
             template.TableName = name;
