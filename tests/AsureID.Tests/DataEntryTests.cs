@@ -19,8 +19,29 @@ using Xunit;
 namespace AsureID.Tests
 {
     /// <summary>The Data Entry applet (049), its control (014) and the export wizard (018).</summary>
-    public class DataEntryTests
+    public class DataEntryTests : IDisposable
     {
+        /// <summary>The templates this test saved: their rows leave the Template table when it ends.</summary>
+        private static readonly List<string> s_templates = new List<string>();
+
+        public void Dispose()
+        {
+            lock (s_templates)
+            {
+                foreach (string name in s_templates)
+                {
+                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                    {
+                        connection.Open();
+                        var delete = new MySql.Data.MySqlClient.MySqlCommand("DELETE FROM Template WHERE Name = @name", connection);
+                        delete.Parameters.AddWithValue("@name", name);
+                        delete.ExecuteNonQuery();
+                    }
+                }
+                s_templates.Clear();
+            }
+        }
+
         /// <summary>
         /// Saves a one-sided template (key BadgeID, LastName) under a unique name and opens its
         /// database once, which creates its card table; returns the name (also the table's).
@@ -30,6 +51,7 @@ namespace AsureID.Tests
         {
             NativeDatabase.EnsureReady();
             string name = "EntryTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            lock (s_templates) s_templates.Add(name);
             var template = new CardTemplate();
             template.TemplateName = name;
             template.TableName = name;
@@ -163,6 +185,195 @@ namespace AsureID.Tests
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }
             Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// A record added and saved is edited and saved again at once: the insert generated no
+        /// id, so the row keeps its key and the update finds it.
+        /// </summary>
+        [Fact]
+        public void RecordEditedRightAfterAddingIsSaved()
+        {
+            string name = CreateTemplate();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "K7");
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Kline");
+                entry.SaveRecords();
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Klein");
+                entry.SaveRecords();
+                Assert.Equal("K7", view.GetRowCellValue(view.FocusedRowHandle, "BadgeID"));
+                Assert.Equal("Klein", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'K7'"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// Delete with a new, unsaved record focused removes that record only; the saved record
+        /// focused before it stays in the database.
+        /// </summary>
+        [Fact]
+        public void DeletingANewUnsavedRecordLeavesTheSavedOnes()
+        {
+            string name = CreateTemplate(DataFieldType.Photo);
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false, deleted = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                entry.NotifyRecordDeleteComplete += (s, e) => deleted = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N9");
+                entry.DeleteFocusedRecord();
+                PumpUntil(() => deleted);
+                host.Refresh();
+                Application.DoEvents();
+                Assert.False(host.IsDisposed);
+                Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID IN ('A1', 'B2')"));
+                Assert.Equal(new object[] { "A1", "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).OrderBy(k => k).ToArray());
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The main window's host form: it holds the applets' shared values.</summary>
+        private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
+
+        /// <summary>The applet on a shown host, logged in with full rights, with its entry control.</summary>
+        private static DataEntryApplet OpenApplet(Host host, out AsEntryControl entry)
+        {
+            var user = new User { DataEntryAuthLevel = (long)UserAuthorizationLevel.Full, CardPrintingAuth = true };
+            host.Globals["CurrentUser"] = user;
+            var applet = new DataEntryApplet { AppletParentForm = host };
+            entry = AppletField<AsEntryControl>(applet, "dataEntryControl");
+            entry.LoggedInUser = user;
+            applet.Show();
+            return applet;
+        }
+
+        private static T AppletField<T>(DataEntryApplet applet, string name)
+        {
+            return (T)typeof(DataEntryApplet).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(applet);
+        }
+
+        private static void ClickApplet(DataEntryApplet applet, string handler)
+        {
+            typeof(DataEntryApplet).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
+        }
+
+        /// <summary>
+        /// A Quick print of a data-bound card to the PDF queue (.ci/printer.sh) ends the applet's
+        /// printing state: Delete and the other record commands are enabled again.
+        /// </summary>
+        [Fact]
+        public void QuickPrintEndsTheAppletsPrintingState()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                var delete = AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonDelete");
+                bool finished = false;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.True(delete.Enabled);
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>A voided record's Voided column reads Yes, as a yes/no field's default format.</summary>
+        [Fact]
+        public void VoidedColumnReadsYesForAVoidedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1)");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                ColumnView view = ViewOf(entry);
+                Assert.Equal("Yes", view.GetRowCellDisplayText(0, view.Columns["Voided"]));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The void dialog names the number of selected records in its second choice.</summary>
+        [Fact]
+        public void VoidDialogNamesTheSelectedRecordCount()
+        {
+            string name = CreateTemplate();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            using (var form = new VoidRecordForm(OpenInEntryControl(host, name, messages), 0, 3))
+            {
+                form.Show();
+                Assert.Contains("Void the 3 selected records", AllControls(form).OfType<RadioButton>().Select(r => r.Text));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The export records dialog offers its two formats by name.</summary>
+        [Fact]
+        public void ExportRecordsDialogNamesItsFormats()
+        {
+            string name = CreateTemplate();
+            string error;
+            using (var form = new ExportRecordsForm(ELBETO.AsureID.Template.CardTemplate.Open(name, false, out error)))
+            {
+                var formats = (DevExpress.XtraEditors.ComboBoxEdit)typeof(ExportRecordsForm).GetField("ddlExportType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal(new object[] { "Comma Delimited File (*.csv)", "Excel File (*.xlsx)" }, formats.Properties.Items.Cast<object>().ToArray());
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The applet's global find window closes from its own Close button.</summary>
+        [Fact]
+        public void GlobalFindWindowCloses()
+        {
+            NativeDatabase.EnsureReady();
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                ClickApplet(applet, "barButtonGlobalFind_ItemClick");
+                var find = AppletField<GlobalFindDialog>(applet, "globalFindDlg");
+                Assert.True(find.Visible);
+                ((Button)find.CancelButton).PerformClick();
+                Assert.Null(AppletField<GlobalFindDialog>(applet, "globalFindDlg"));
+            }
         }
 
         /// <summary>
