@@ -436,5 +436,30 @@ namespace AsureID.Tests
             Assert.Contains("Copies:", texts);
             Assert.Contains("Layout...", texts);
         }
+
+        /// <summary>
+        /// The card preview turns its ribbon's application button off: it shows no File button
+        /// that opens nothing (the window closes from its caption).
+        /// </summary>
+        [Fact]
+        public void CardPreviewShowsNoApplicationButton()
+        {
+            TemplateObjectImage photo;
+            TemplateObjectText name;
+            using (var preview = new ELBETO.AsureID.Printing.Dialogs.CardPreviewForm(PhotoCard(out photo, out name), false, false))
+            {
+                var texts = new System.Collections.Generic.List<string>();
+                preview.Show();
+                var stack = new System.Collections.Generic.Stack<System.Windows.Forms.Control>(new[] { (System.Windows.Forms.Control)preview });
+                while (stack.Count > 0)
+                {
+                    var control = stack.Pop();
+                    foreach (System.Windows.Forms.Control child in control.Controls) stack.Push(child);
+                    var strip = control as System.Windows.Forms.ToolStrip;
+                    if (strip != null) foreach (System.Windows.Forms.ToolStripItem item in strip.Items) texts.Add(item.Text);
+                }
+                Assert.DoesNotContain("File", texts);
+            }
+        }
     }
 }

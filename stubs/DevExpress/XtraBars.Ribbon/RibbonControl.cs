@@ -325,9 +325,12 @@ namespace DevExpress.XtraBars.Ribbon
         {
             foreach (var i in m_header.Items.Cast<ToolStripItem>().ToList()) i.Dispose();
             m_header.Items.Clear();
-            var appButton = new ToolStripButton(string.IsNullOrEmpty(ApplicationButtonText) ? "File" : ApplicationButtonText, ApplicationIcon) { Tag = this };
-            appButton.Click += (s, e) => ShowApplicationMenu();
-            m_header.Items.Add(appButton);
+            if (ShowApplicationButton != DevExpress.Utils.DefaultBoolean.False)
+            {
+                var appButton = new ToolStripButton(string.IsNullOrEmpty(ApplicationButtonText) ? "File" : ApplicationButtonText, ApplicationIcon) { Tag = this };
+                appButton.Click += (s, e) => ShowApplicationMenu();
+                m_header.Items.Add(appButton);
+            }
             foreach (var link in Toolbar.ItemLinks) AddHeaderItem(link, ToolStripItemAlignment.Left);
             foreach (var link in PageHeaderItemLinks) AddHeaderItem(link, ToolStripItemAlignment.Right);
         }
