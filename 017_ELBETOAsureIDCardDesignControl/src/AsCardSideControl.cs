@@ -1261,7 +1261,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 // The grid is drawn in the grid's own unit at the zoom scale, so spacing and snap
                 // sizes can be used directly as coordinates.
                 gr.PageUnit = GridSpaceUnits;
-                gr.PageScale = ZoomFactor;
+                Globals.SetPageScale(gr, ZoomFactor);
                 float xOffset = UnitConverter.ConvertInchesToUnits(gr, System.Windows.Forms.Orientation.Horizontal, UnitConverter.Asure2Inch(CardOrigin.X) / 1000, GridSpaceUnits);
                 float yOffset = UnitConverter.ConvertInchesToUnits(gr, System.Windows.Forms.Orientation.Vertical, UnitConverter.Asure2Inch(CardOrigin.Y) / 1000, GridSpaceUnits);
 

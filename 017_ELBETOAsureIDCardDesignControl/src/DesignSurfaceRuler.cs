@@ -133,7 +133,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 GraphicsState state = g.Save();
                 g.ResetTransform();
                 g.PageUnit = RulerUnits;
-                g.PageScale = ZoomFactor;
+                Globals.SetPageScale(g, ZoomFactor);
 
                 RectangleF clipRect = new RectangleF(ScreenSizeToUnitSize(this, Orientation.Horizontal, Left),
                     ScreenSizeToUnitSize(this, Orientation.Vertical, Top),

@@ -24,8 +24,19 @@ namespace ELBETO.AsureID.CardDesign.Control
         internal static void SetToAsureUnits(Graphics g, float zoomFactor, RectangleF bounds)
         {
             g.PageUnit = GraphicsUnit.Document;
-            g.PageScale = zoomFactor;
+            SetPageScale(g, zoomFactor);
             g.TranslateTransform(-bounds.X, -bounds.Y);
+        }
+
+        /// <summary>
+        /// Sets the page scale. Mono's libgdiplus keeps PageScale but draws without it, so there the
+        /// world transform scales the drawing as well.
+        /// </summary>
+        internal static void SetPageScale(Graphics g, float scale)
+        {
+            g.PageScale = scale;
+            if (System.Type.GetType("Mono.Runtime") != null)
+                g.ScaleTransform(scale, scale);
         }
 
 

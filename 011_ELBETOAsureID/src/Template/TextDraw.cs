@@ -346,14 +346,14 @@ namespace ELBETO.AsureID.Template
 		/// <summary>
 		/// Page units per 1/96 inch where Mono's libgdiplus lays out, measures and draws text in
 		/// 96 dpi pixels whatever the page unit (e.g. 300/96 in Document units, where its
-		/// DrawString lands at pixel positions and a layout rectangle draws nothing); 1 on
-		/// Windows and in pixels.
+		/// DrawString lands at pixel positions and a layout rectangle draws nothing), less the page
+		/// scale the font is sized by, as the world transform scales there; 1 on Windows and in pixels.
 		/// </summary>
 		private static float MonoTextScale(Graphics gr)
 		{
 			if (Type.GetType("Mono.Runtime") == null || gr.PageUnit == GraphicsUnit.Pixel || gr.PageUnit == GraphicsUnit.Display)
 				return 1F;
-			return UnitConverter.ConvertUnits(gr, Orientation.Vertical, 1F / 96F, GraphicsUnit.Inch, gr.PageUnit);
+			return UnitConverter.ConvertUnits(gr, Orientation.Vertical, 1F / 96F, GraphicsUnit.Inch, gr.PageUnit) / gr.PageScale;
 		}
 
 		/// <summary>

@@ -116,7 +116,8 @@ namespace ELBETO.AsureID.Template.DataField
         Boolean = Bool, BOOLEAN = Bool, CheckBox = Bool, DataBooleanField = Bool, FieldBool = Bool,
         IMAGE = Image, Picture = Image, Bitmap = Image, ImageBmp = Image, OleImage = Image, Logo = Image,
         SystemImage = Image, FieldImage = Image, BitStreamImage = Image, STREAM = Image,
-        BackgroundImage = Background,
+        // The card designer's image tool: a fixed image kept in the template, not a data field.
+        BackgroundImage = Image,
         Portrait = Photo, PhotoField = Photo, DT_PHOTO = Photo, EMPLOYEE_PHOTO = Photo,
         FieldImagePrinted = Photo,
         ImageSignature = Signature, EMPLOYEE_SIGNATURE = Signature, FieldImageAuthorise = Signature,
@@ -124,7 +125,10 @@ namespace ELBETO.AsureID.Template.DataField
         MAGSTRIPE_TRACK_1 = MagStripe, MAGSTRIPE_TRACK_2_3 = MagStripe,
         Biometric = Biometrics, Fingerprint = Biometrics, FingerPrint = Biometrics,
         OEMFingerprint = Biometrics, EMPLOYEE_FINGERPRINT_1 = Biometrics,
-        DynamicText = CompoundField, NotDefined = Unknown, NoData = Unknown, Dummy = Unknown,
+        DynamicText = CompoundField,
+        // The card designer's data field tool creates a text field.
+        NotDefined = Text,
+        NoData = Unknown, Dummy = Unknown,
 
     }
 }

@@ -72,7 +72,7 @@ namespace ELBETO.AsureID.Template.Objects
         public Image OriginalImage
         {
             get { return m_originalImage ?? m_image; }
-            set { m_originalImage = value; }
+            set { m_originalImage = value; Image = value; }
         }
 
         [ReadOnly(true)]
