@@ -13,8 +13,6 @@ namespace ELBETO.AsureID.Template
 		Conditional = 2,
 		/// <summary>Neither shown nor printed.</summary>
 		Never = 3,
-		/// <summary>Background shown while its side has the focus.</summary>
-		VisibleWithFocus = 4,
 		/// <summary>Background shown while its side has no focus.</summary>
 		VisibleNoFocus = 5,
 
@@ -23,6 +21,8 @@ namespace ELBETO.AsureID.Template
 		AlwaysPrint = Visible,
 		Printable = Visible,
 		Normal = Visible,
+		// The card designer's name for a shown background (the one it draws) or a shown object.
+		VisibleWithFocus = Visible,
 		Both = Visible,
 		AllSupported = Visible,
 		HideOnSelect = NonPrintable,
