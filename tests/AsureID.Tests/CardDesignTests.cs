@@ -3,10 +3,12 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using ELBETO.AsureID.CardDesign;
 using ELBETO.AsureID.CardDesign.Control;
 using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.DataField;
 using ELBETO.AsureID.Template.Objects;
 using ELBETO.RibbonApp;
 using Xunit;
@@ -36,6 +38,9 @@ namespace AsureID.Tests
                 NativeDatabase.EnsureReady();
                 Applet = new CardDesignApplet();
                 Applet.AppletParentForm = m_host;
+                // On Mono the first modal dialog of a process closes at once; a blank one takes that.
+                using (Form first = new Form())
+                    first.ShowDialog();
             }
 
             public void Dispose()
@@ -76,6 +81,190 @@ namespace AsureID.Tests
             return side.AllObjectList.Cast<AsDesignObjectDrawn>().Where(o => o.Visibility == FieldVisibility.Visible)
                 .Select(o => o.GetType().Name + " " + o.Coordinates + (o is AsDesignObjectStringField ? " " + ((AsDesignObjectStringField)o).LabelText : ""))
                 .OrderBy(s => s).ToArray();
+        }
+
+        /// <summary>
+        /// Runs add (which shows a modal properties dialog) and hands the dialog to answer, which
+        /// must close it.
+        /// </summary>
+        private static void WithDialog(Action<Form> answer, Action add)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        answer(dialog);
+                    }
+                };
+                timer.Start();
+                add();
+            }
+        }
+
+        /// <summary>Picks the applet's tool and places its object on the front side.</summary>
+        private AsCardSideControl PlaceWithTool(string toolItem, Action<Form> answer)
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            Field<BarItem>(toolItem).PerformClick();
+            try
+            {
+                WithDialog(answer, () => front.HandleAddObject(front.TypeAdding));
+            }
+            finally
+            {
+                Field<BarItem>("selectToolButtonItem").PerformClick();
+            }
+            return front;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private static int CountPixels(AsCardSideControl side, Color colour)
+        {
+            using (Bitmap surface = new Bitmap(1400, 1000))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    side.DrawToGraphics(g);
+                int count = 0;
+                for (int x = 0; x < surface.Width; x += 2)
+                    for (int y = 0; y < surface.Height; y += 2)
+                        if (surface.GetPixel(x, y).ToArgb() == colour.ToArgb())
+                            count++;
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// Every control of the dialog lies inside its group, tab page or the dialog itself, and the
+        /// dialog fits a 1024x768 screen.
+        /// </summary>
+        private static void AssertLaidOut(Form dialog)
+        {
+            Assert.True(dialog.Width <= 1024 && dialog.Height <= 768, dialog.Text + " is " + dialog.Size);
+            Control properties = dialog.Controls.Cast<Control>().Single(c => c is IPropertiesControl);
+            AssertFits(dialog, dialog.ClientSize);
+            AssertFits(properties, properties.Size);
+        }
+
+        private static void AssertFits(Control container, Size room)
+        {
+            foreach (Control child in container.Controls)
+            {
+                Assert.True(child.Right <= room.Width && child.Bottom <= room.Height, child.Name + " " + child.Bounds + " outside " + container.Name + " " + room);
+                if (child is DevExpress.XtraTab.XtraTabControl)
+                    foreach (DevExpress.XtraTab.XtraTabPage page in ((DevExpress.XtraTab.XtraTabControl)child).TabPages)
+                        AssertFits(page, child.Size - new Size(0, 30));
+                else if (child is DevExpress.XtraEditors.GroupControl)
+                    AssertFits(child, child.Size);
+            }
+        }
+
+        [Fact]
+        public void TheDataFieldToolPlacesATextDataField()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignObjectStringField field = front.AllObjectList.OfType<AsDesignObjectStringField>()
+                .Single(o => o.Visibility == FieldVisibility.Visible && o.FieldType != DataFieldType.StaticText);
+            Assert.Equal(DataFieldType.Text, field.FieldType);
+            Assert.NotNull(field.TemplateDataContainer.Field.InternalDataField);
+        }
+
+        [Fact]
+        public void AnImageChosenFromAFileIsDrawnAndSaved()
+        {
+            using (Bitmap picture = new Bitmap(60, 30))
+            {
+                using (Graphics g = Graphics.FromImage(picture))
+                    g.Clear(Color.Blue);
+                AsCardSideControl front = PlaceWithTool("imageFromFileButtonItem", dialog =>
+                {
+                    dialog.Controls.OfType<ImagePropertiesControl>().Single().Image = picture;
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                AsDesignObjectImageField placed = front.AllObjectList.OfType<AsDesignObjectImageField>().Single();
+                Assert.NotEmpty(((TemplateObjectImage)placed.TemplateObjectVisual).Base64Image);
+                Assert.True(CountPixels(front, Color.Blue) > 0);
+                front.RemoveObject(placed);
+            }
+        }
+
+        [Fact]
+        public void AnImagePlacedWithNoPictureIsAFixedImageNotADataField()
+        {
+            AsCardSideControl front = PlaceWithTool("imageFromFileButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignObjectImageField image = front.AllObjectList.OfType<AsDesignObjectImageField>().Single();
+            Assert.Equal(DataFieldType.Image, image.FieldType);
+            Assert.Null(image.TemplateDataContainer.Field.InternalDataField);
+            front.RemoveObject(image);
+        }
+
+        [Fact]
+        public void TheBarcodeAndMagneticStripeDialogsShowEveryControlOnA1024x768Screen()
+        {
+            Form barcode = null;
+            PlaceWithTool("insertBarcodeButton", dialog =>
+            {
+                AssertLaidOut(barcode = dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.NotNull(barcode);
+            Form magstripe = null;
+            WithDialog(dialog =>
+            {
+                AssertLaidOut(magstripe = dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => Field<BarItem>("magstripeButtonItem").PerformClick());
+            Assert.NotNull(magstripe);
+        }
+
+        [Fact]
+        public void TheRectangleDialogFitsTheScreenWithItsOkButton()
+        {
+            Form shape = null;
+            PlaceWithTool("rectToolButtonItem", dialog =>
+            {
+                AssertLaidOut(shape = dialog);
+                Control ok = (Control)dialog.AcceptButton;
+                Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.NotNull(shape);
+        }
+
+        [Fact]
+        public void ZoomingTo200PercentDrawsTheObjectsTwiceAsLarge()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            int atFull = CountPixels(front, Color.Red);
+            Field<BarItem>("zoomInButtonItem").PerformClick();
+            try
+            {
+                Assert.Equal(2F, front.ZoomFactor);
+                Assert.InRange(CountPixels(front, Color.Red), atFull * 3, atFull * 5);
+            }
+            finally
+            {
+                Field<BarItem>("zoomOutButtonItem").PerformClick();
+            }
+        }
+
+        [Fact]
+        public void TheCardsBackgroundColourShowsInTheDesigner()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            WithDialog(dialog =>
+            {
+                Descendants(dialog).OfType<ColorDropdownControl>().Single().SelectedColor = Color.Cyan;
+                dialog.DialogResult = DialogResult.OK;
+            }, () => front.AddBackground());
+            Assert.True(CountPixels(front, Color.Cyan) > 1000);
         }
 
         [Fact]
