@@ -122,11 +122,6 @@ namespace AsureID.Tests
             return front;
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-        }
-
         private static int CountPixels(AsCardSideControl side, Color colour)
         {
             using (Bitmap surface = new Bitmap(1400, 1000))
