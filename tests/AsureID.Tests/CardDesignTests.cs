@@ -221,6 +221,32 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void ABarcodeOffersTheCardsTextDataFields()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignObjectStringField placed = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible);
+            string field = placed.FieldName;
+            string[] offered = null;
+            Field<BarItem>("insertBarcodeButton").PerformClick();
+            try
+            {
+                WithDialog(dialog =>
+                {
+                    FieldChooserControl chooser = Descendants(dialog).OfType<FieldChooserControl>().Single();
+                    var available = (DevExpress.XtraEditors.ListBoxControl)typeof(FieldChooserControl).GetField("availableFieldsListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chooser);
+                    offered = available.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                    dialog.DialogResult = DialogResult.Cancel;
+                }, () => front.HandleAddObject(front.TypeAdding));
+            }
+            finally
+            {
+                Field<BarItem>("selectToolButtonItem").PerformClick();
+                front.RemoveObject(placed);
+            }
+            Assert.Contains(field, offered);
+        }
+
+        [Fact]
         public void TheRectangleDialogFitsTheScreenWithItsOkButton()
         {
             Form shape = null;

@@ -99,8 +99,11 @@ namespace ELBETO.AsureID.Template.DataField
         /// <summary> Hand-drawn image</summary>
         Sketch          = 0x2E2E,
 
+        /// <summary> Single-line text a DataStrip barcode offers besides the other types</summary>
+        SingleLine      = 0x2E2F,
+
         // Names callers use for the types above.
-        String = Text, TextField = Text, DataText = Text, DataTextField = Text, SingleLine = Text,
+        String = Text, TextField = Text, DataText = Text, DataTextField = Text,
         Alpha = Text, PIV_TEXT = Text,
         CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
         Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
