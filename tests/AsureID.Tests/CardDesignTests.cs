@@ -247,6 +247,24 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void AMagneticStripeTrackOffersTheCardsTextDataFields()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignObjectStringField placed = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible);
+            string field = placed.FieldName;
+            string[] offered = null;
+            WithDialog(dialog =>
+            {
+                FieldChooserControl track1 = Descendants(dialog).OfType<FieldChooserControl>().First(c => c.Name == "track1FieldChooserControl");
+                var available = (DevExpress.XtraEditors.ListBoxControl)typeof(FieldChooserControl).GetField("availableFieldsListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(track1);
+                offered = available.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => Field<BarItem>("magstripeButtonItem").PerformClick());
+            front.RemoveObject(placed);
+            Assert.Contains(field, offered);
+        }
+
+        [Fact]
         public void TheRectangleDialogFitsTheScreenWithItsOkButton()
         {
             Form shape = null;

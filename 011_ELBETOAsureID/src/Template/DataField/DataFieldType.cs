@@ -125,7 +125,9 @@ namespace ELBETO.AsureID.Template.DataField
         FieldImagePrinted = Photo,
         ImageSignature = Signature, EMPLOYEE_SIGNATURE = Signature, FieldImageAuthorise = Signature,
         BarCode = Barcode,
-        MAGSTRIPE_TRACK_1 = MagStripe, MAGSTRIPE_TRACK_2_3 = MagStripe,
+        // The field types the magnetic stripe dialog lets its tracks take: letters and digits
+        // (track 1) and numbers (tracks 2 and 3).
+        MAGSTRIPE_TRACK_1 = Text, MAGSTRIPE_TRACK_2_3 = Number64,
         Biometric = Biometrics, Fingerprint = Biometrics, FingerPrint = Biometrics,
         OEMFingerprint = Biometrics, EMPLOYEE_FINGERPRINT_1 = Biometrics,
         DynamicText = CompoundField,
