@@ -39,9 +39,15 @@ namespace AsureID.Tests
                 NativeDatabase.EnsureReady();
                 Applet = new CardDesignApplet();
                 Applet.AppletParentForm = m_host;
-                // On Mono the first modal dialog of a process closes at once; a blank one takes that.
+                // On Mono the first modal dialog of a process may close at once; a blank one takes
+                // that (and is closed by the timer otherwise).
                 using (Form first = new Form())
+                using (var close = new Timer { Interval = 100 })
+                {
+                    close.Tick += (sender, e) => first.Close();
+                    close.Start();
                     first.ShowDialog();
+                }
             }
 
             public void Dispose()
