@@ -99,8 +99,11 @@ namespace ELBETO.AsureID.Template.DataField
         /// <summary> Hand-drawn image</summary>
         Sketch          = 0x2E2E,
 
+        /// <summary> Single-line text a DataStrip barcode offers besides the other types</summary>
+        SingleLine      = 0x2E2F,
+
         // Names callers use for the types above.
-        String = Text, TextField = Text, DataText = Text, DataTextField = Text, SingleLine = Text,
+        String = Text, TextField = Text, DataText = Text, DataTextField = Text,
         Alpha = Text, PIV_TEXT = Text,
         CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
         Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
@@ -116,15 +119,21 @@ namespace ELBETO.AsureID.Template.DataField
         Boolean = Bool, BOOLEAN = Bool, CheckBox = Bool, DataBooleanField = Bool, FieldBool = Bool,
         IMAGE = Image, Picture = Image, Bitmap = Image, ImageBmp = Image, OleImage = Image, Logo = Image,
         SystemImage = Image, FieldImage = Image, BitStreamImage = Image, STREAM = Image,
-        BackgroundImage = Background,
+        // The card designer's image tool: a fixed image kept in the template, not a data field.
+        BackgroundImage = Image,
         Portrait = Photo, PhotoField = Photo, DT_PHOTO = Photo, EMPLOYEE_PHOTO = Photo,
         FieldImagePrinted = Photo,
         ImageSignature = Signature, EMPLOYEE_SIGNATURE = Signature, FieldImageAuthorise = Signature,
         BarCode = Barcode,
-        MAGSTRIPE_TRACK_1 = MagStripe, MAGSTRIPE_TRACK_2_3 = MagStripe,
+        // The field types the magnetic stripe dialog lets its tracks take: letters and digits
+        // (track 1) and numbers (tracks 2 and 3).
+        MAGSTRIPE_TRACK_1 = Text, MAGSTRIPE_TRACK_2_3 = Number64,
         Biometric = Biometrics, Fingerprint = Biometrics, FingerPrint = Biometrics,
         OEMFingerprint = Biometrics, EMPLOYEE_FINGERPRINT_1 = Biometrics,
-        DynamicText = CompoundField, NotDefined = Unknown, NoData = Unknown, Dummy = Unknown,
+        DynamicText = CompoundField,
+        // The card designer's data field tool creates a text field.
+        NotDefined = Text,
+        NoData = Unknown, Dummy = Unknown,
 
     }
 }
