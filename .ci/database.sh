@@ -44,8 +44,8 @@ DATA_DIR="/usr/share/ELBETO Global/Asure ID"
 mkdir -p "$DATA_DIR"
 [ -f "$DATA_DIR/Settings.xml" ] || echo '<Settings />' > "$DATA_DIR/Settings.xml"
 # The reader configuration plug-in (the stand-in in stubs/ReaderConfigPlugin, built into bin/), listed
-# in the file Reader Configuration reads its installed plug-ins from.
-[ -f "$DATA_DIR/ReaderConfigPlugins.xml" ] || cat > "$DATA_DIR/ReaderConfigPlugins.xml" <<XML
+# in the file Reader Configuration reads its installed plug-ins from (this checkout's bin/).
+cat > "$DATA_DIR/ReaderConfigPlugins.xml" <<XML
 <ReaderConfigPlugins>
 <Plugin FullClassName="ReaderConfigPlugins.TextReaderConfigPlugin" FileLocation="$PWD/bin/TextReaderConfigPlugin.dll" PluginName="Text reader configuration" Enabled="True" HiveFileName="ConfigCardProgrammer" />
 </ReaderConfigPlugins>

@@ -150,15 +150,23 @@ namespace AsureID.Tests
             Assert.Equal("<config />", reloaded.ConfigData);
         }
 
+        /// <summary>
+        /// Installs the custom-data plug-ins and their config in the fixed program data folder the
+        /// manager reads, and has the manager read them again (it keeps its table for the process).
+        /// </summary>
+        internal static void InstallCustomDataPlugins()
+        {
+            string pluginDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ELBETO Global", "Asure ID", "Custom Data Plugins");
+            Directory.CreateDirectory(pluginDir);
+            foreach (string file in new[] { "CustomDataPluginConfig.xml", "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(pluginDir, file), true);
+            typeof(CustomDataPluginManager).GetField("_customDataPluginTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
         [Fact]
         public void CustomDataPluginsLoadFromTheirConfigAndFormatTheirData()
         {
-            // The manager reads its config from the fixed program data folder.
-            string pluginDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ELBETO Global", "Asure ID", "Custom Data Plugins");
-            Directory.CreateDirectory(pluginDir);
-            string here = Path.GetDirectoryName(typeof(UniversalProgrammerTests).Assembly.Location);
-            File.Copy(Path.Combine(here, "CustomDataPluginConfig.xml"), Path.Combine(pluginDir, "CustomDataPluginConfig.xml"), true);
-            File.Copy(Path.Combine(here, "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll"), Path.Combine(pluginDir, "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll"), true);
+            InstallCustomDataPlugins();
 
             SortedList<uint, ICustomDataPlugin> plugins = CustomDataPluginManager.CustomDataPluginTable;
             Assert.Equal(new uint[] { 1, 6, 7, 8, 9 }, plugins.Keys.ToArray());

@@ -196,10 +196,7 @@ namespace AsureID.Tests
         [Fact]
         public void TheiClassWizardListsEveryCustomDataPlugin()
         {
-            string pluginDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ELBETO Global", "Asure ID", "Custom Data Plugins");
-            Directory.CreateDirectory(pluginDir);
-            foreach (string file in new[] { "CustomDataPluginConfig.xml", "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(pluginDir, file), true);
+            UniversalProgrammerTests.InstallCustomDataPlugins();
 
             string listed = InspectiClassWizard(wizard =>
                 string.Join(",", Find<ComboBoxEdit>(wizard, "customDataPluginsComboBox").Properties.Items.Cast<object>()));
