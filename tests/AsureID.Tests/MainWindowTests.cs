@@ -51,22 +51,7 @@ namespace AsureID.Tests
         /// </summary>
         public static int StartMainWindow()
         {
-            DA.Database.PreOpen();
-            LicenseTracker.Instance.Initialize();
-            EventHandler answer = null;
-            answer = (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is ActivationForm && open.Visible)
-                    {
-                        Application.Idle -= answer;
-                        open.DialogResult = DialogResult.Ignore;
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
+            PrepareStart(notice => notice.DialogResult = DialogResult.Ignore);
             using (var form = new AsureIDMainForm(new[] { "-us=admin", "-ps=", "-ap=User Config" }))
             {
                 form.Show();
@@ -74,6 +59,30 @@ namespace AsureID.Tests
                 var user = form.Globals["CurrentUser"] as User;
                 return user != null && user.UserID == "admin" ? 1 : 0;
             }
+        }
+
+        /// <summary>
+        /// As Program.Main: the database settings and the licence; the trial notice, when it shows,
+        /// is answered by <paramref name="answer"/>.
+        /// </summary>
+        private static void PrepareStart(Action<Form> answer)
+        {
+            DA.Database.PreOpen();
+            LicenseTracker.Instance.Initialize();
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is ActivationForm && open.Visible)
+                    {
+                        Application.Idle -= idle;
+                        answer(open);
+                        return;
+                    }
+                }
+            };
+            Application.Idle += idle;
         }
 
         [Fact]
@@ -110,22 +119,7 @@ namespace AsureID.Tests
         /// </summary>
         public static int StartAndExitTrial()
         {
-            DA.Database.PreOpen();
-            LicenseTracker.Instance.Initialize();
-            EventHandler answer = null;
-            answer = (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is ActivationForm && open.Visible)
-                    {
-                        Application.Idle -= answer;
-                        ((Button)open.Controls["exitButton"]).PerformClick();
-                        return;
-                    }
-                }
-            };
-            Application.Idle += answer;
+            PrepareStart(notice => ((Button)notice.Controls["exitButton"]).PerformClick());
             using (new AsureIDMainForm(new[] { "-us=admin", "-ps=" }))
             {
                 return 1;

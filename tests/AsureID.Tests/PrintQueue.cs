@@ -5,8 +5,8 @@ using System.IO;
 namespace AsureID.Tests
 {
     /// <summary>
-    /// The CUPS queue the printing tests print to: runs .ci/printer.sh once (as .ci/run does in
-    /// CI), which starts CUPS and adds the AsureID-PDF queue when it is missing.
+    /// The CUPS queue the printing tests print to: runs .ci/printer.sh once (CI installs CUPS and
+    /// cups-pdf), which starts CUPS and adds the AsureID-PDF queue when it is missing.
     /// </summary>
     internal static class PrintQueue
     {
