@@ -619,5 +619,38 @@ namespace AsureID.Tests
                 DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
+
+        /// <summary>
+        /// The file page of the export wizard shows its title and the text that asks for the file
+        /// above the path box (the box covered them).
+        /// </summary>
+        [Fact]
+        public void ExportWizardFilePageShowsItsTextAboveThePathBox()
+        {
+            string name = CreateTemplate();
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    var steps = FindControl<DevExpress.XtraWizard.WizardControl>(wizard);
+                    steps.SetNextPage();
+                    steps.SetNextPage();
+                    Application.DoEvents();
+                    var page = (DevExpress.XtraWizard.CompletionWizardPage)steps.SelectedPage;
+                    var pathBox = FindControl<DevExpress.XtraEditors.ButtonEdit>(page);
+                    int textBottom;
+                    using (var titleFont = new System.Drawing.Font(page.Font.FontFamily, page.Font.Size * 1.5f, System.Drawing.FontStyle.Bold))
+                        textBottom = 12 + titleFont.Height * 2 + 8 + TextRenderer.MeasureText(page.FinishText, page.Font, new System.Drawing.Size(page.Width - 24, 0), TextFormatFlags.WordBreak).Height;
+                    Assert.True(pathBox.Top >= textBottom, "path box at " + pathBox.Top + ", text to " + textBottom);
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
     }
 }

@@ -139,6 +139,19 @@ namespace DevExpress.XtraWizard
 
         protected abstract string BodyText { get; }
 
+        /// <summary>Below the title and text, where docked controls lie.</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle rect = base.DisplayRectangle;
+                int top;
+                using (var titleFont = new Font(Font.FontFamily, Font.Size * 1.5f, FontStyle.Bold))
+                    top = 12 + titleFont.Height * 2 + 8 + TextRenderer.MeasureText(BodyText ?? string.Empty, Font, new Size(Math.Max(1, Width - 24), 0), TextFormatFlags.WordBreak).Height + 8;
+                return new Rectangle(rect.X, rect.Y + top, rect.Width, Math.Max(0, rect.Height - top));
+            }
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
