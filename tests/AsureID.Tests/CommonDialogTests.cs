@@ -156,6 +156,10 @@ namespace AsureID.Tests
                 Assert.Same(Field<BaseWizardPage>(wizard, "defaultTableSelectPage"), steps.SelectedPage);
                 Assert.Contains("Config", wizard.InternalDataSource.Tables.Keys, StringComparer.OrdinalIgnoreCase);
                 Assert.True(wizard.TestConnection());
+                // Card Design and the data view manager make their source from the connection
+                // string Finish builds.
+                string connection = (string)typeof(DataSourceWizard).GetMethod("BuildConnectionString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(wizard, null);
+                Assert.Equal(native.DataSourceName, new DataSource { ConnectionString = connection }.DataSourceName);
             }
         }
 

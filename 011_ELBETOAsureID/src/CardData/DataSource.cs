@@ -452,7 +452,25 @@ namespace ELBETO.AsureID.CardData
         /// </summary>
         public string ConnectionString
         {
-            set { _connectionString = value; }
+            set
+            {
+                _connectionString = value;
+                // A source made from the data source wizard gets its connection string alone: the
+                // server (file, DSN), database, port and login it names fill the values not set.
+                var parts = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = value ?? string.Empty };
+                Func<string, string[], string> part = (current, keys) =>
+                {
+                    foreach (string key in keys)
+                        if (current.Length == 0 && parts.ContainsKey(key))
+                            return parts[key].ToString();
+                    return current;
+                };
+                DataSourceName = part(DataSourceName, new[] { "Data Source", "Server", "DSN" });
+                DatabaseName = part(DatabaseName, new[] { "Database", "Initial Catalog" });
+                HostPort = part(HostPort, new[] { "Port" });
+                UserID = part(UserID, new[] { "User ID", "Uid" });
+                Password = part(Password, new[] { "Password", "Pwd" });
+            }
             get
             {
                 if (_connectionString != null)
