@@ -1,5 +1,8 @@
 using System.Windows.Forms;
 using ELBETO.AsureID.Template;
+using ELBETO.AsureID.Template.Objects;
+using ELBETO.UniversalProgrammer.Base;
+using ELBETO.UniversalProgrammer.WorkOrderControl;
 
 namespace ELBETO.AsureID.CardDesign.Control
 {
@@ -11,6 +14,28 @@ namespace ELBETO.AsureID.CardDesign.Control
     {
         public bool ShowProperties(DataSourceManager dataSourceManager, bool addingObject)
         {
+            // Adding takes a work order: each of its instructions becomes an application, with a
+            // data field for each of its fields.
+            if (addingObject)
+            {
+                using (OpenWorkOrderDialog openDialog = new OpenWorkOrderDialog(_workOrderManager))
+                {
+                    if (openDialog.ShowDialog() != DialogResult.OK || openDialog.SelectedWorkOrder == null)
+                        return false;
+                    string errMsg;
+                    WorkOrderId = openDialog.SelectedWorkOrder.ID;
+                    WorkOrder = TemplateIseTechnology.OpenWorkOrder(_workOrderManager, WorkOrderId, out errMsg);
+                    foreach (IWorkOrderInstruction instruction in WorkOrder.WorkInstructions)
+                    {
+                        iClassSeEncodingApplication iseApp = new iClassSeEncodingApplication(instruction);
+                        _iClassSeTechObject.AddActiveApplication(iseApp);
+                        foreach (iClassSeEncodingParameter iseField in iseApp.FormatParams)
+                            CreateDataFieldForAppField(dataSourceManager, iseApp, iseField);
+                    }
+                    dataSourceManager.DesignControl.ActionHandler.NotifyCardModified();
+                    return true;
+                }
+            }
             using (PropertiesDialog dialog = new PropertiesDialog(new iClassSeEncodingControl(this, dataSourceManager)))
             {
                 return dialog.ShowDialog() == DialogResult.OK;

@@ -460,6 +460,60 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void AddingTheICLASSSETechnologyAddsTheApplicationsOfAPickedWorkOrderWithTheirDataFields()
+        {
+            AsDesignControl design = NewDesign();
+            string dir = Path.Combine(Path.GetTempPath(), "ise-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "PluginConfig.xml"), Path.Combine(dir, "PluginConfig.xml"));
+            ELBETO.UniversalProgrammer.Base.PluginManager.RootProgramDataDir = dir;
+            ELBETO.UniversalProgrammer.Base.PluginManager.Instance.ReloadPlugins();
+            var workOrder = new ELBETO.UniversalProgrammer.Base.WorkOrder { Name = "Ise" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            var instruction = ELBETO.UniversalProgrammer.Base.PluginManager.Instance.PluginList[1].CreateWorkOrderInstruction();
+            instruction.InstructionID = workOrder.GenerateNextInstructionID();
+            instruction.InstructionType = ELBETO.UniversalProgrammer.Base.WorkInstructionType.Encode;
+            instruction.DataType = ELBETO.UniversalProgrammer.Base.DataType.Corporate;
+            instruction.FormatInfo = new ELBETO.PACSFormat.Format("H10301", new System.Collections.Generic.List<ELBETO.PACSFormat.FormatParameter>
+            {
+                new ELBETO.PACSFormat.FormatParameter("F", "Facility Code", ELBETO.PACSFormat.FormatParamType.Static, 12, 0, 255, 1, new System.Collections.Generic.List<ELBETO.PACSFormat.AutoNumberSequence>(), false, false),
+                new ELBETO.PACSFormat.FormatParameter("C", "Card Number", ELBETO.PACSFormat.FormatParamType.AutoNumber, 1, 1, 65535, 1, new System.Collections.Generic.List<ELBETO.PACSFormat.AutoNumberSequence>(), true, true)
+            });
+            workOrder.WorkInstructions.Add(instruction);
+            var xml = new System.Text.StringBuilder();
+            using (var writer = new StringWriter(xml))
+                new System.Xml.Serialization.XmlSerializer(typeof(ELBETO.UniversalProgrammer.Base.WorkOrder)).Serialize(writer, workOrder);
+            int id;
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            Assert.True(design.IClassSeDataManager.WorkOrderManager.SaveWorkOrder(workOrder.Name, xml.ToString(), out id));
+            PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
+            technology.ShowPopup(Point.Empty);
+            try
+            {
+                var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
+                ToolStripMenuItem ise = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.Contains("SE"));
+                string shown = null;
+                WhileAnswering(() => ise.PerformClick(), box =>
+                {
+                    shown = box.GetType().Name;
+                    if (!(box is ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog)) return;
+                    var list = (DevExpress.XtraEditors.ImageListBoxControl)typeof(ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog).GetField("templateItemListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                    list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == workOrder.Name);
+                    box.DialogResult = DialogResult.OK;
+                });
+                Assert.Equal("OpenWorkOrderDialog", shown);
+                AsDesignObjectIseTechnology added = design.TechList.OfType<AsDesignObjectIseTechnology>().Single();
+                Assert.Equal(id, added.WorkOrderId);
+                Assert.Equal(new[] { "Facility_Code", "Card_Number", "CSN" }, added.GetApplicationFieldInfoObjects(added.GetActiveApplicationInfoObjects().Single().ID).Select(f => added.TechObject.GetDataFieldName(added.GetActiveApplicationInfoObjects()[0].ID, f.ID)));
+            }
+            finally
+            {
+                technology.HidePopup();
+                ELBETO.AsureID.AppData.DA.iClassSeWorkOrders.Delete(id);
+                TemplateManager.NewTemplate(m_applet, design);
+            }
+        }
+
+        [Fact]
         public void TheMagneticStripePropertiesDialogShowsItsPage()
         {
             NewDesign();

@@ -45,6 +45,15 @@ namespace ELBETO.AsureID.Template.DataField
 
         public bool IsSequence { get; set; }
 
+        /// <summary>
+        /// The chip technologies (iCLASS SE, mini) give their start numbers as ulong.
+        /// </summary>
+        public override object RawDefaultValue
+        {
+            get { return base.RawDefaultValue; }
+            set { base.RawDefaultValue = value is ulong ? (long?)(long)(ulong)value : value; }
+        }
+
         public int SequenceInitialValue { get; set; } = 1;
 
         public int SequenceInterval { get; set; } = 1;
