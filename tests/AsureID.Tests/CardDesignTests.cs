@@ -509,6 +509,7 @@ namespace AsureID.Tests
             {
                 technology.HidePopup();
                 ELBETO.AsureID.AppData.DA.iClassSeWorkOrders.Delete(id);
+                try { Directory.Delete(dir, true); } catch (IOException) { }
                 TemplateManager.NewTemplate(m_applet, design);
             }
         }
