@@ -143,6 +143,10 @@ namespace ELBETO.AsureID.CardDesign.Control
                 template.TableName = templateName;
             try
             {
+                // As an imported template is checked (TemplateMigration): the system fields and a
+                // key field (Record ID on the native table), which its card records need.
+                template.CheckForSystemFields();
+                template.CheckForKeyField();
                 template.Save();
                 designControl.ActiveTemplateName = template.TemplateName;
                 designControl.ActiveTableName = template.TableName;

@@ -179,6 +179,29 @@ namespace AsureID.Tests
             Assert.NotNull(field.TemplateDataContainer.Field.InternalDataField);
         }
 
+        /// <summary>
+        /// A template with a data field, saved from Card Design, has the native key field (Record ID)
+        /// its card records need, so Data Entry opens it and makes its record table.
+        /// </summary>
+        [Fact]
+        public void ASavedTemplateWithADataFieldHasTheRecordKeyDataEntryNeeds()
+        {
+            PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string name = "DesignTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(TemplateManager.SaveTemplateAs(name, Field<AsDesignControl>("asDesignControl1"), SaveType.Save));
+            string error;
+            CardTemplate saved = CardTemplate.Open(name, false, out error);
+            try
+            {
+                Assert.Equal("Record ID", saved.DataFieldManager.KeyField?.Name);
+                new ELBETO.AsureID.CardData.CardDatabase(saved).RemoveCardRecordTable();
+            }
+            finally
+            {
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
         [Fact]
         public void AnImageChosenFromAFileIsDrawnAndSaved()
         {
