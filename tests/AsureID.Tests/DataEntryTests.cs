@@ -566,7 +566,6 @@ namespace AsureID.Tests
             {
                 Scalar("DROP TABLE IF EXISTS `" + name + "_Export`");
                 Scalar("DROP TABLE `" + name + "`");
-                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
 
@@ -593,7 +592,6 @@ namespace AsureID.Tests
                 File.Delete(file);
                 File.Delete(Path.ChangeExtension(file, ".xlsx"));
                 Scalar("DROP TABLE `" + name + "`");
-                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
 
@@ -616,7 +614,6 @@ namespace AsureID.Tests
             finally
             {
                 Scalar("DROP TABLE `" + name + "`");
-                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
 
@@ -649,7 +646,6 @@ namespace AsureID.Tests
             finally
             {
                 Scalar("DROP TABLE `" + name + "`");
-                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
         }
     }
