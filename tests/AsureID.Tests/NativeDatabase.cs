@@ -44,6 +44,7 @@ namespace AsureID.Tests
                 setup.WaitForExit();
                 if (setup.ExitCode != 0)
                     throw new InvalidOperationException(".ci/database.sh failed with " + setup.ExitCode);
+                iDirectorTrialFixture.WriteTrialSettings();
                 s_ready = true;
             }
         }

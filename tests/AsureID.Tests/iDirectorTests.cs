@@ -18,6 +18,15 @@ namespace AsureID.Tests
     {
         public iDirectorTrialFixture()
         {
+            WriteTrialSettings();
+        }
+
+        /// <summary>
+        /// Every fixture that opens the native database writes these too: Card Design's iDirector menu
+        /// loads the registry, so its tests need the trial as much as these do, in any order.
+        /// </summary>
+        internal static void WriteTrialSettings()
+        {
             string dir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/ELBETO Global/Asure ID";
             string file = Path.Combine(dir, "Settings.xml");
             Directory.CreateDirectory(dir);
