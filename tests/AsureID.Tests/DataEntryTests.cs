@@ -303,6 +303,58 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Quick print prints the focused record, for two records one after another (the print
+        /// queue keeps its copy of the template between them).
+        /// </summary>
+        [Fact]
+        public void QuickPrintPrintsTheFocusedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                // Tall enough to show the rows: Mono fails to scroll a focused row into a short grid.
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                ColumnView view = ViewOf(entry);
+                foreach (string key in new[] { "B2", "C3" })
+                {
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).First(r => key.Equals(view.GetRowCellValue(r, "BadgeID")));
+                    bool finished = false;
+                    EventHandler done = (s, e) => finished = true;
+                    applet.BackgroundPrintingFinishedEvent += done;
+                    ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                    PumpUntil(() => finished);
+                    applet.BackgroundPrintingFinishedEvent -= done;
+                    Assert.Equal(key, Scalar("SELECT KeyValue FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = "
+                        + (int)ActivityLog.ActivityType.Printed + " ORDER BY ActivityLogID DESC LIMIT 1"));
+                }
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>
+        [Fact]
+        public void PrintAndLoadFromFileMenusCaptionTheirItems()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                Func<string, string[]> captions = menu => AppletField<DevExpress.XtraBars.PopupMenu>(applet, menu).ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Caption).ToArray();
+                Assert.Equal(new[] { "Print Card", "Print Template Data", "Print Dossier", "Print Sheet" }, captions("popupMenuPrint"));
+                Assert.Equal(new[] { "Photo", "Signature" }, captions("popupMenuLoadFromFile"));
+            }
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

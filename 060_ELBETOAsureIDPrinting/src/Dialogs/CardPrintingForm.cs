@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 using ELBETO.AsureID.Template;
 using CommonResources = ELBETO.AsureID.Common.Properties.Resources;
@@ -163,7 +164,12 @@ namespace ELBETO.AsureID.Printing.Dialogs
             }
             if (options.Template.IsDataBound)
             {
-                // Data-bound jobs go through the queue, which prints a batch per printer at a time.
+                // Data-bound jobs go through the queue, which prints a batch per printer at a time
+                // on its own copy of the template: the current card is named by its key, per copy.
+                if (range == PrintRange.CurrentRecord)
+                {
+                    cardPrinting.SetRecordsToPrint(Enumerable.Repeat(options.CurrentKeyValue, copies).ToList());
+                }
                 CardPrintingManager.AddPrintJob(cardPrinting, options.QueryContext);
             }
             else

@@ -1616,7 +1616,7 @@ namespace ELBETO.AsureID.DataEntry.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Load From File.
+        ///   Looks up a localized string similar to Photo.
         /// </summary>
         internal static string strPhotoFile {
             get {
@@ -2003,7 +2003,7 @@ namespace ELBETO.AsureID.DataEntry.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Load From File.
+        ///   Looks up a localized string similar to Signature.
         /// </summary>
         internal static string strSignatureFile {
             get {
