@@ -275,8 +275,9 @@ namespace Garderio.AsureID.ExportWizard
 
         /// <summary>
         /// Creates a table named after the template with "_Export" (the template's own name is its
-        /// record table in the native database) and inserts the records, every field as text:
-        /// Access takes [names] and MEMO, an ODBC target names as its driver quotes them and TEXT.
+        /// record table in the native database; an ODBC target's table of an earlier export is
+        /// replaced) and inserts the records, every field as text: Access takes [names] and MEMO,
+        /// an ODBC target names as its driver quotes them and TEXT.
         /// </summary>
         private void WriteTable(DbConnection connection, IList<string> fieldNames, List<CardRecord> records)
         {
@@ -287,6 +288,15 @@ namespace Garderio.AsureID.ExportWizard
             foreach (string name in fieldNames)
                 columns.Add(quote(name));
             string table = quote(_cardTemplate.TemplateName + "_Export");
+            if (odbc != null)
+            {
+                // An earlier export's table is replaced, as the file targets replace their file.
+                using (DbCommand drop = connection.CreateCommand())
+                {
+                    drop.CommandText = "DROP TABLE IF EXISTS " + table;
+                    drop.ExecuteNonQuery();
+                }
+            }
             using (DbCommand create = connection.CreateCommand())
             {
                 create.CommandText = "CREATE TABLE " + table + " (" + String.Join(textType + ", ", columns) + textType + ")";

@@ -621,6 +621,38 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A second ODBC export of the template replaces the table of the first, as a file export
+        /// replaces its file.
+        /// </summary>
+        [Fact]
+        public void ExportWizardReplacesTheTableOfAnEarlierOdbcExport()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            DataSource source = NativeDatabase.CreateDataSource();
+            string connection = "Driver={MariaDB Unicode};Server=" + source.DataSourceName + ";Port=" + source.HostPort + ";Database=" + source.DatabaseName
+                + ";UID=" + source.UserID + ";PWD=" + source.Password;
+            try
+            {
+                foreach (ArrayList keys in new[] { null, new ArrayList { "B2" } })
+                {
+                    using (var wizard = new XPortForm())
+                    {
+                        wizard.KeyValues = keys;
+                        wizard.TemplateName = name;
+                        wizard.Show();
+                        wizard.Export("ODBC Datasource", connection, new[] { "BadgeID", "LastName" }, true);
+                    }
+                }
+                Assert.Equal("B2", Scalar("SELECT GROUP_CONCAT(BadgeID) FROM `" + name + "_Export`"));
+            }
+            finally
+            {
+                Scalar("DROP TABLE IF EXISTS `" + name + "_Export`");
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
+
         [Fact]
         public void ExportWizardNamesAnExcelExportAfterItsWorkbookContent()
         {
