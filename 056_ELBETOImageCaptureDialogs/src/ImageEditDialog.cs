@@ -311,10 +311,11 @@ namespace ELBETO.ImageCaptureDialogs
 				previewImagePictureEdit.Size = croppedImageSize;
 			}
 			// The preview sits to the right of the crop control, top-aligned. The form is the
-			// content size plus the measured frame.
+			// content size plus the measured frame, no narrower than its minimum size, which holds the
+			// buttons above and below the image (Mono does not keep a form to its minimum size).
 			previewImagePictureEdit.Location = new System.Drawing.Point(imageCropControl1.Right + m_cropBorder, imageCropControl1.Top);
 			System.Drawing.Size size = new System.Drawing.Size(imageCropControl1.Width + previewImagePictureEdit.Width + m_cropBorder, Math.Max(imageCropControl1.Height, previewImagePictureEdit.Height));
-			base.Width = size.Width + m_xBorderSize;
+			base.Width = Math.Max(size.Width + m_xBorderSize, MinimumSize.Width);
 			base.Height = size.Height + m_yBorderSize;
 			imageGroupControl.ClientSize = size;
 		}

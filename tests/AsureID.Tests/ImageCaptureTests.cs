@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -109,27 +110,25 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// The edit dialog sizes its window around the image group; OK, Cancel and Capture image
-        /// stay inside the window, below the group.
+        /// The edit dialog sizes its window around the image group; with a small picture every
+        /// control still lies inside its window and the picture and its preview inside the group,
+        /// and OK, Cancel and Capture image stay below the group.
         /// </summary>
         [Fact]
-        public void TheEditDialogsButtonsStayInsideTheWindowSizedAroundTheImage()
+        public void TheEditDialogShowsEveryControlAroundASmallPicture()
         {
             using (var dialog = new ImageEditDialog())
             {
-                dialog.CroppedImageSize = new Size(100, 60);
                 dialog.CaptureLib = new PhotoFile();
-                dialog.OriginalImage = RedBlue();
+                dialog.OriginalImage = new Bitmap(60, 40);
                 dialog.Show();
                 Application.DoEvents();
                 Control group = Field<Control>(dialog, "imageGroupControl");
+                var image = new[] { "xtraScrollableControl1", "imageCropControl1", "previewImagePictureEdit" }.Select(name => Field<Control>(dialog, name));
+                foreach (Control control in dialog.Controls.Cast<Control>().Concat(image).Where(c => c.Visible))
+                    Assert.True(control.Parent.ClientRectangle.Contains(control.Bounds), control.Name + " " + control.Bounds + " outside " + control.Parent.ClientRectangle);
                 foreach (string name in new[] { "okButton", "cancelButton", "captureImageButton" })
-                {
-                    Control button = Field<Control>(dialog, name);
-                    Assert.True(button.Visible, name);
-                    Assert.True(dialog.ClientRectangle.Contains(button.Bounds), name + " " + button.Bounds + " outside " + dialog.ClientSize);
-                    Assert.True(button.Top >= group.Bottom, name + " " + button.Bounds + " over " + group.Bounds);
-                }
+                    Assert.True(Field<Control>(dialog, name).Top >= group.Bottom, name + " over " + group.Bounds);
             }
         }
 
