@@ -9,6 +9,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
 using ELBETO.AsureID.KeyManagement.Properties;
@@ -50,6 +51,7 @@ namespace ELBETO.AsureID.KeyManagement
             AddTab(knownKeysGrid, "ELBETO Keys");
             AddTab(customKeysGrid, "Custom Keys");
             AddTab(keySetsGrid, "Key Sets");
+            ((GridView)keySetsGrid.MainView).CustomColumnDisplayText += KeySetItemsDisplayText;
             clientPanel.Controls.Add(keyTabs);
             ribbonStatusBar.ItemLinks.Add(statusBarText);
             ribbon.Items.Add(statusBarText);
@@ -101,6 +103,17 @@ namespace ELBETO.AsureID.KeyManagement
             XtraTabPage page = new XtraTabPage { Text = caption };
             page.Controls.Add(grid);
             keyTabs.TabPages.Add(page);
+        }
+
+        /// <summary>
+        /// The key set grid's KeySetItems column lists the OIDs of the set's keys, in the order of its
+        /// key types.
+        /// </summary>
+        private static void KeySetItemsDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
+        {
+            IList<IKeySetItem> items = e.Value as IList<IKeySetItem>;
+            if (e.Column.FieldName == "KeySetItems" && items != null)
+                e.DisplayText = string.Join(", ", items.Where(item => !string.IsNullOrEmpty(item.KeyOID)).Select(item => item.KeyOID));
         }
 
         private BarButtonItem NewButton(string name, string caption, Image glyph, Action click)
@@ -560,7 +573,7 @@ namespace ELBETO.AsureID.KeyManagement
                 form.Controls.Add(table);
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
-                form.ClientSize = new Size(340, 40 + 30 * (controls.Length + 1));
+                form.ClientSize = table.GetPreferredSize(Size.Empty);
                 return form.ShowDialog(this) == DialogResult.OK;
             }
         }

@@ -115,6 +115,56 @@ namespace AsureID.Tests
             Assert.Equal("0A0B" + _unique, keySet.KeySetItems.Single().KeyOID);
         }
 
+        /// <summary>
+        /// Add Key Set asks for the name and type, then for a key per key type of an SNMP set: both
+        /// prompts show every control whole, and the key-set grid lists the two keys of the new set.
+        /// </summary>
+        [Fact]
+        public void AddKeySetPromptsShowEveryChoiceAndTheGridListsTheSetsKeys()
+        {
+            string engineID = "E" + _unique;
+            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
+            SamAuthentication.CurrentSam.EngineID = engineID;
+            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
+            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
+                "<Item Type=\"Key\" Oid=\"0A01" + _unique + "\" KeyID=\"SnmpAuthKey\" DisplayName=\"Auth\" Value=\"00112233\" SNMP=\"30AA\" />" +
+                "<Item Type=\"Key\" Oid=\"0A02" + _unique + "\" KeyID=\"SnmpPrivacyKey\" DisplayName=\"Privacy\" Value=\"44556677\" SNMP=\"30AB\" />" +
+                "</Configuration></Artemis>");
+            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            Assert.True(keyManagement.ImportKeys(keyFile));
+
+            var cutOff = new List<string>();
+            EventHandler answer = (sender, e) =>
+            {
+                Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Add Key Set");
+                if (prompt == null)
+                    return;
+                cutOff.AddRange(FindAll(prompt).Where(c => !prompt.ClientRectangle.Contains(prompt.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)))).Select(c => c.Text + " " + c.Bounds));
+                ComboBox[] choices = FindAll(prompt).OfType<ComboBox>().ToArray();
+                if (choices.Length == 1)
+                {
+                    Find<TextBox>(prompt).Text = "Lobby" + _unique;
+                    choices[0].SelectedItem = "SNMP";
+                }
+                else
+                {
+                    for (int i = 0; i < choices.Length; i++)
+                        choices[i].SelectedIndex = i;
+                }
+                Find<Button>(prompt).PerformClick();
+            };
+            using (new Suite(keyManagement))
+            {
+                Application.Idle += answer;
+                keyManagement.AppletRibbon.Items["addKeySetButton"].PerformClick();
+                Application.Idle -= answer;
+            }
+
+            Assert.Empty(cutOff);
+            var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<GridControl>(keyManagement.AppletControl, "keySetsGrid").MainView;
+            Assert.Equal("0A01" + _unique + ", 0A02" + _unique, view.GetRowCellDisplayText(0, "KeySetItems"));
+        }
+
         [Fact]
         public void ReaderConfigurationSavesAndReopensAConfiguration()
         {
