@@ -2,7 +2,8 @@
 # Starts MariaDB, creates the AsureID native database and its user from
 # 011_ELBETOAsureID/Database/AsureID.sql, and writes the connection values that
 # AppData.DA reads (HKLM\SOFTWARE\ELBETO Global\Asure ID) into Mono's registry,
-# pointing at this machine. Run as root; safe to run again (nothing is dropped).
+# pointing at this machine, with the InstallPath the SDK starts AsureID.exe from (this
+# checkout's bin/: the SDK adds "\AsureID.exe"). Run as root; safe to run again (nothing is dropped).
 set -euo pipefail
 cd "$(dirname "$0")/.."
 DB_NAME=${ASUREID_DB_NAME:-asureid}
@@ -36,6 +37,7 @@ cat > "$KEY_DIR/values.xml" <<XML
 <value name="DatabaseName" type="string">$DB_NAME</value>
 <value name="DatabaseUserID" type="string">$DB_USER</value>
 <value name="DatabasePassword" type="string">$DB_PASSWORD</value>
+<value name="InstallPath" type="string">$PWD/bin/</value>
 </values>
 XML
 # The program data folder (CommonApplicationData is /usr/share on Mono) with the settings file an

@@ -112,7 +112,10 @@ namespace ELBETO.RibbonApp
         private void tmrCloseForm_Tick(object sender, EventArgs e)
         {
             tmrCloseForm.Stop();
-            Close();
+            // Disposed, not closed: Mono refuses to close a form while a modal dialog is up, also one
+            // of another thread (the trial notice closes the splash from its Shown), and the splash
+            // thread would go on taking X events the main window's thread waits for.
+            Dispose();
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
@@ -172,6 +174,134 @@ namespace AsureID.Tests
                 }
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>
+        /// After setup, Launch starts AsureID.exe from the InstallPath setup wrote (this checkout's
+        /// bin): the program loads there and waits at its trial notice.
+        /// </summary>
+        [Fact]
+        public void CardDesignLaunchAfterSetupStartsAsureIdFromThisCheckout()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.SDK.CardDesign.Launch("admin", "");
+            Process started = null;
+            for (int i = 0; i < 100 && started == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                foreach (string dir in Directory.GetDirectories("/proc"))
+                {
+                    int pid;
+                    string cmdLine = int.TryParse(Path.GetFileName(dir), out pid) ? ReadCommandLine(dir) : null;
+                    if (cmdLine != null && cmdLine.Contains(ELBETO.AsureID.SDK.AsureIDSDK.InstallPath + "\\AsureID.exe") && cmdLine.Contains("-ap=Card Design"))
+                        started = Process.GetProcessById(pid);
+                }
+            }
+            Assert.NotNull(started);
+            try
+            {
+                Assert.False(started.WaitForExit(10000), "AsureID.exe ended at once");
+            }
+            finally
+            {
+                started.Kill();
+            }
+        }
+
+        private static string ReadCommandLine(string procDir)
+        {
+            try
+            {
+                return File.ReadAllText(Path.Combine(procDir, "cmdline")).Replace('\0', ' ');
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The command line Launch gives AsureID.exe opens Card Design behind the splash once the
+        /// trial notice is answered (a few seconds after it showed, as a reader would): the splash
+        /// has gone while the notice showed, so its thread takes no X events the main window waits
+        /// for (the window hung unpainted). It runs in a program of its own.
+        /// </summary>
+        [Fact]
+        public void LaunchCommandLineOpensCardDesignOnceTheTrialNoticeIsAnswered()
+        {
+            NativeDatabase.EnsureReady();
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("LaunchProbe"), System.Reflection.Emit.AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("LaunchProbe.exe", "LaunchProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(SdkTests).GetMethod(nameof(StartCardDesignBehindSplash)));
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("LaunchProbe.exe");
+            var probe = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "LaunchProbe.exe") + "\"") { UseShellExecute = false });
+            try
+            {
+                Assert.True(probe.WaitForExit(90000), "the start hung");
+                Assert.Equal(1, probe.ExitCode);
+            }
+            finally
+            {
+                if (!probe.HasExited)
+                    probe.Kill();
+                File.Delete(Path.Combine(folder, "LaunchProbe.exe"));
+            }
+        }
+
+        /// <summary>
+        /// As Program.Main with Launch's arguments, the trial notice answered with Continue Trial
+        /// two seconds after it showed; 1 when the splash had gone by then and Card Design is the
+        /// open applet.
+        /// </summary>
+        public static int StartCardDesignBehindSplash()
+        {
+            DA.Database.PreOpen();
+            ELBETO.AsureID.Common.LicenseTracker.Instance.Initialize();
+            bool answering = false, splashGone = false, cardDesign = false;
+            var mainThread = System.Threading.Thread.CurrentThread;
+            Application.Idle += (s, e) =>
+            {
+                // Mono raises Idle on the splash's thread too.
+                if (System.Threading.Thread.CurrentThread != mainThread)
+                    return;
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (open is ELBETO.AsureID.Common.ActivationForm && open.Visible && !answering)
+                    {
+                        answering = true;
+                        var answer = new Timer { Interval = 2000 };
+                        answer.Tick += (s2, e2) =>
+                        {
+                            // The notice closed the splash when it showed: it is gone by now.
+                            splashGone = !Application.OpenForms.OfType<ELBETO.RibbonApp.SplashForm>().Any();
+                            answer.Stop();
+                            open.DialogResult = DialogResult.Ignore;
+                        };
+                        answer.Start();
+                    }
+                    var main = open as ELBETO.AsureID.Main.AsureIDMainForm;
+                    if (main != null && main.Visible && main.CurrentApplet != null && !cardDesign)
+                    {
+                        cardDesign = main.CurrentApplet.AppletName == "Card Design";
+                        main.BeginInvoke(new Action(main.Close));
+                    }
+                }
+            };
+            ELBETO.RibbonApp.RibbonApp.Run(typeof(ELBETO.AsureID.Main.AsureIDMainForm), new[] { "-us=admin", "-ps=", "-ap=Card Design", "-te=", "-kv=" },
+                new ELBETO.RibbonApp.MultipleInstanceOptions(ELBETO.RibbonApp.MultipleInstanceAction.Allow),
+                new ELBETO.RibbonApp.SplashScreenOptions(new ELBETO.RibbonApp.SplashScreenBackground(new System.Drawing.Bitmap(40, 30))));
+            return splashGone && cardDesign ? 1 : 0;
         }
     }
 }
