@@ -217,6 +217,34 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>A record whose mandatory text field is empty is refused on Save and not written.</summary>
+        [Fact]
+        public void AnEmptyMandatoryTextFieldIsRefusedOnSave()
+        {
+            string name = CreateTemplate();
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            template.DataFieldManager["LastName"].IsMandatory = true;
+            template.Save();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "M1");
+                entry.SaveRecords();
+                PumpUntil(() => messages.Count > 0);
+                Assert.Contains(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMandatoryMissing, messages[0]);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'M1'"));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>
         /// Delete with a new, unsaved record focused removes that record only; the saved record
         /// focused before it stays in the database.

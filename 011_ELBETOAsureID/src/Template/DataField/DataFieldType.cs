@@ -84,9 +84,6 @@ namespace ELBETO.AsureID.Template.DataField
         /// <summary> Letters and digits</summary>
         AlphaNumeric    = 0x2E29,
 
-        /// <summary> Custom text</summary>
-        CustString      = 0x2E2A,
-
         /// <summary> List allowing several choices</summary>
         MultiPicklist   = 0x2E2B,
 
@@ -107,6 +104,8 @@ namespace ELBETO.AsureID.Template.DataField
         Alpha = Text, PIV_TEXT = Text,
         CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
         Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
+        // Data Entry's mandatory check tests a text field as CustString.
+        CustString = Text,
         Integer = Number32, Int = Number32, Number = Number32,
         Numeric32Bits = Number32, FieldNum = Number32, DataNumericField = Number32,
         Num64 = Number64, Numeric = Number64, Int64 = Number64, Numeric64Bits = Number64, FieldNum64 = Number64,
