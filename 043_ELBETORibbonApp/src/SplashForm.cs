@@ -27,6 +27,10 @@ namespace ELBETO.RibbonApp
             // On Mono, libgdiplus ties a font to the thread that first draws with it; the shared
             // default font is measured here so the startup form's thread owns it, not the splash's.
             System.Windows.Forms.TextRenderer.MeasureText("A", System.Windows.Forms.Control.DefaultFont);
+            // Mono's WindowsFormsSynchronizationContext posts through one control, made on the first
+            // thread that uses it: made here, background work completes on this thread, not on the
+            // splash's, which has ended by then.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 
             // The splash form runs its own message loop on a separate thread, so it keeps painting
             // and fading while the calling thread builds the startup form. As a background thread,

@@ -62,6 +62,63 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void BackgroundWorkStartedAfterTheSplashHasClosedReportsItsCompletion()
+        {
+            // WinForms makes its marshalling control once per domain: the start runs in its own.
+            string folder = Path.Combine(Path.GetTempPath(), "RibbonAppTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SplashProbe"), AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("SplashProbe.exe", "SplashProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(OpCodes.Call, typeof(RibbonAppTests).GetMethod(nameof(RunBehindSplash)));
+            il.Emit(OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("SplashProbe.exe");
+
+            var domain = AppDomain.CreateDomain("SplashProbe", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(folder, "SplashProbe.exe")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Starts as AsureID.exe does (splash, then the main form) and, once the splash has closed,
+        /// runs a BackgroundWorker as the import wizards do; 1 when its completion arrived.
+        /// </summary>
+        public static int RunBehindSplash()
+        {
+            RibbonApp.Run(typeof(WorkerForm), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow),
+                new SplashScreenOptions(new SplashScreenBackground(new System.Drawing.Bitmap(40, 30))));
+            return WorkerForm.Completed ? 1 : 0;
+        }
+
+        public sealed class WorkerForm : BaseRibbonForm
+        {
+            internal static bool Completed;
+
+            public WorkerForm(object[] args)
+            {
+                var worker = new System.ComponentModel.BackgroundWorker();
+                worker.RunWorkerCompleted += (s, e) => { Completed = true; Close(); };
+                // The splash closes 500 ms after CloseSplashScreen; the work starts after that,
+                // and the form gives up after ten seconds.
+                var timer = new System.Windows.Forms.Timer { Interval = 1500 };
+                int ticks = 0;
+                timer.Tick += (s, e) => { if (++ticks == 1) worker.RunWorkerAsync(); else if (ticks > 7) Close(); };
+                Shown += (s, e) => { SplashForm.CloseSplashScreen(); timer.Start(); };
+            }
+        }
+
+        [Fact]
         public void AppletHelperFindsTheAppletTypeAndRefusesAMissingFile()
         {
             var missing = Assert.Throws<AppletLoadException>(() => new RibbonAppletHelper("NoSuchApplet.dll").CreateApplet());
