@@ -542,12 +542,12 @@ namespace ELBETO.AsureID.ReportsControl
 								{
 									object rawDataValue = dataField.GetRawValue(template.DataFieldManager);
 									// In photoless mode, a record is dropped if an image-type
-									// field has a value and the first card has no field of that
-									// name with type Photo. Null values never cause a drop.
+									// field has a value and the first card shows that field as a
+									// Photo. Null values never cause a drop.
 									if ((retrievalType == RecordRetrievalType.PhotolessRecords) && (rawDataValue != null))
 									{
 										ITemplateDataContainer photoDataField = (photoDataFieldList != null) ? photoDataFieldList.FindByName(dataField.Name) : null;
-										if ((photoDataField == null) || (photoDataField.FieldType != DataFieldType.Photo))
+										if ((photoDataField != null) && (photoDataField.FieldType == DataFieldType.Photo))
 										{
 											accept = false;
 											// This leaves the switch only. The check below then

@@ -202,6 +202,49 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A template with the photo tool's field and two records, one with a photo: All records
+        /// shows no raw bytes for the photo, Records with no photo lists only the other record.
+        /// </summary>
+        [Fact]
+        public void ThePhotoReportsTellTheRecordWithAPhotoFromTheOneWithout()
+        {
+            string photo = PlaceWithTool("insertPhotoFieldButton", dialog => dialog.DialogResult = DialogResult.OK)
+                .AllObjectList.OfType<AsDesignObjectImageField>().Single().FieldName;
+            string name = "DesignTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(TemplateManager.SaveTemplateAs(name, Field<AsDesignControl>("asDesignControl1"), SaveType.Save));
+            string error;
+            CardTemplate saved = CardTemplate.Open(name, false, out error);
+            var cards = new ELBETO.AsureID.CardData.CardDatabase(saved);
+            string path = Path.Combine(Path.GetTempPath(), name + ".csv");
+            try
+            {
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (`" + saved.DataFieldManager[photo].DBName + "`) VALUES (@photo), (NULL)", connection);
+                    insert.Parameters.AddWithValue("@photo", new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+                    insert.ExecuteNonQuery();
+                }
+                using (var grid = new ELBETO.AsureID.ReportsControl.ReportGridControl())
+                {
+                    grid.RunReport(ELBETO.AsureID.ReportsControl.ReportType.DataEntryAllRecords, name);
+                    Assert.Equal(2, grid.ReportDataSet.Tables[0].Rows.Count);
+                    grid.ExportReport(ELBETO.AsureID.ReportsControl.ReportExportType.Csv, path);
+                    Assert.DoesNotContain("System.Byte[]", File.ReadAllText(path));
+
+                    grid.RunReport(ELBETO.AsureID.ReportsControl.ReportType.DataEntryNoPhoto, name);
+                    Assert.Equal(DBNull.Value, grid.ReportDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Single()[photo]);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+                cards.RemoveCardRecordTable();
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
         [Fact]
         public void AnImageChosenFromAFileIsDrawnAndSaved()
         {

@@ -153,6 +153,7 @@ namespace ELBETO.AsureID.ReportsControl.Reports
                         }
                         break;
 
+                    case DataFieldType.Picture:
                     case DataFieldType.Photo:
                     case DataFieldType.Signature:
                     case DataFieldType.Fingerprint:
