@@ -90,6 +90,46 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void PrintedReportWrapsACellWiderThanItsColumn()
+        {
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.UserList);
+                int rows = grid.ReportDataSet.Tables["User"].Rows.Count;
+                // The preview holds the document that printing sends to the printer.
+                System.Drawing.Printing.PrintDocument document = null;
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var preview = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.PrintPreviewDialog>().FirstOrDefault();
+                        if (preview == null) return;
+                        timer.Stop();
+                        document = preview.Document;
+                        preview.Close();
+                    };
+                    timer.Start();
+                    grid.PrintPreview();
+                }
+                var controller = new System.Drawing.Printing.PreviewPrintController();
+                document.PrintController = controller;
+                document.Print();
+                var page = (System.Drawing.Bitmap)controller.GetPreviewPageInfo()[0].Image;
+                int top = page.Height, bottom = 0;
+                for (int y = 0; y < page.Height; y++)
+                    for (int x = 0; x < page.Width; x += 2)
+                        if (page.GetPixel(x, y).R < 200) { top = Math.Min(top, y); bottom = y; break; }
+                // Twenty-odd columns: headers such as "Windows authentication" take more than one
+                // line of their row, so the table is taller than one line per row.
+                float scale = page.Height / (float)document.DefaultPageSettings.Bounds.Height;
+                float rowHeight;
+                using (var font = new System.Drawing.Font("Arial", 8))
+                    rowHeight = font.GetHeight(100) + 4;
+                Assert.True((bottom - top) / scale > (rows + 1.5f) * rowHeight, (bottom - top) / scale + " for " + (rows + 1) + " rows");
+            }
+        }
+
+        [Fact]
         public void CustomReportSurvivesSaveRenameAndReload()
         {
             using (ReportGridControl grid = new ReportGridControl())
