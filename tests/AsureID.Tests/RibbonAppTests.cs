@@ -171,6 +171,48 @@ namespace AsureID.Tests
             Assert.Equal(DialogResult.OK, printing.Closing);
         }
 
+        /// <summary>
+        /// The Printing, Card design and License Key pages in the Options dialog: each control the
+        /// page lays out lies inside its container, and each radio button is tall enough for its
+        /// caption.
+        /// </summary>
+        [Fact]
+        public void OptionsPagesShowTheirControlsAndCaptions()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            var pages = new IOptionsDialogControl[] { new ELBETO.AsureID.Common.Controls.Options.OptionsPrintingControl(),
+                new ELBETO.AsureID.CardDesign.Control.CardDesignOptionsControl(), new ELBETO.AsureID.Options.OptionsLicensingControl() };
+            using (var dialog = new OptionsDialog())
+            {
+                foreach (IOptionsDialogControl page in pages)
+                    dialog.Add(page);
+                dialog.Show();
+                foreach (IOptionsDialogControl page in pages)
+                {
+                    dialog.SelectOptionDialogByName(page.OptionName);
+                    Application.DoEvents();
+                    AssertShown(page.OptionControl, page.OptionControl.ClientSize);
+                }
+            }
+        }
+
+        private static void AssertShown(Control container, System.Drawing.Size room)
+        {
+            foreach (Control child in container.Controls)
+            {
+                if (child is RadioButton)
+                    Assert.True(child.Height >= child.PreferredSize.Height, "'" + child.Text + "' is " + child.Height + " high of " + child.PreferredSize.Height);
+                // The controls a page lays out are named; a tab page's controls have the tab
+                // control's room less its tabs.
+                if (child.Name.Length > 0)
+                    Assert.True(child.Right <= room.Width && child.Bottom <= room.Height, child.Name + " " + child.Bounds + " outside " + container.Name + " " + room);
+                if (!(child is ScrollableControl && ((ScrollableControl)child).AutoScroll))
+                    AssertShown(child, child is DevExpress.XtraTab.XtraTabPage ? room
+                        : child is DevExpress.XtraTab.XtraTabControl ? child.Size - new System.Drawing.Size(0, 30) : child.ClientSize);
+            }
+        }
+
         /// <summary>The main window with one applet opened, whose File menu leads to Options.</summary>
         private sealed class Suite : SuiteRibbonForm
         {
