@@ -130,6 +130,35 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void SaveCustomReportDialogReadsFromTheNameDownToOkThenCancel()
+        {
+            var bounds = new System.Collections.Generic.Dictionary<string, System.Drawing.Rectangle>();
+            using (ReportGridControl grid = new ReportGridControl())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                grid.RunReport(ReportType.UserList);
+                timer.Tick += (s, e) =>
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<SaveCustomReportForm>().FirstOrDefault();
+                    if (form == null) return;
+                    timer.Stop();
+                    bounds["form"] = form.ClientRectangle;
+                    foreach (System.Windows.Forms.Control control in form.Controls)
+                        bounds[control.Name] = control.Bounds;
+                    form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                };
+                timer.Start();
+                grid.SaveCustomReport();
+            }
+            string[] topDown = { "labelControl1", "reportNameTextEdit", "privateReportCheckEdit", "publicReportCheckEdit", "okButton" };
+            for (int i = 1; i < topDown.Length; i++)
+                Assert.True(bounds[topDown[i - 1]].Bottom <= bounds[topDown[i]].Top, topDown[i - 1] + " is not above " + topDown[i]);
+            Assert.Equal(bounds["okButton"].Top, bounds["cancelButton"].Top);
+            Assert.True(bounds["okButton"].Right <= bounds["cancelButton"].Left);
+            Assert.True(bounds["form"].Contains(System.Drawing.Rectangle.Union(bounds["labelControl1"], bounds["cancelButton"])));
+        }
+
+        [Fact]
         public void CustomReportSurvivesSaveRenameAndReload()
         {
             using (ReportGridControl grid = new ReportGridControl())
