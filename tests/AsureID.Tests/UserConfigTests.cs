@@ -108,6 +108,32 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void RemovingTheAdminUserIsRefusedWithTheReason()
+        {
+            string message = null;
+            using (var form = new Form())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var control = ShowUsers(form);
+                var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+                view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => view.GetRowCellDisplayText(i, view.Columns[0]) == "admin");
+                // Mono's message box paints its text, which it keeps in msgbox_text.
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                control.DeleteUserRecord();
+            }
+            Assert.Contains("cannot be removed", message);
+            Assert.NotNull(DA.User.Get("admin"));
+        }
+
+        [Fact]
         public void UsersGridCaptionsTheUserIDColumnUserID()
         {
             using (var form = new Form())

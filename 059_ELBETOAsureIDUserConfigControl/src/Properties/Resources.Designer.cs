@@ -268,7 +268,7 @@ namespace ELBETO.AsureID.UserConfig.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Admin Delete.
+        ///   Looks up a localized string similar to The admin user cannot be removed, because it is the built-in administrator account.
         /// </summary>
         internal static string strAdminDelete {
             get {
