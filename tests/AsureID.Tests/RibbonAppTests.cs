@@ -62,6 +62,63 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void BackgroundWorkStartedAfterTheSplashHasClosedReportsItsCompletion()
+        {
+            // WinForms makes its marshalling control once per domain: the start runs in its own.
+            string folder = Path.Combine(Path.GetTempPath(), "RibbonAppTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SplashProbe"), AssemblyBuilderAccess.Save, folder);
+            var module = builder.DefineDynamicModule("SplashProbe.exe", "SplashProbe.exe");
+            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
+            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
+            var il = main.GetILGenerator();
+            il.Emit(OpCodes.Call, typeof(RibbonAppTests).GetMethod(nameof(RunBehindSplash)));
+            il.Emit(OpCodes.Ret);
+            program.CreateType();
+            builder.SetEntryPoint(main);
+            builder.Save("SplashProbe.exe");
+
+            var domain = AppDomain.CreateDomain("SplashProbe", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(folder, "SplashProbe.exe")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Starts as AsureID.exe does (splash, then the main form) and, once the splash has closed,
+        /// runs a BackgroundWorker as the import wizards do; 1 when its completion arrived.
+        /// </summary>
+        public static int RunBehindSplash()
+        {
+            RibbonApp.Run(typeof(WorkerForm), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow),
+                new SplashScreenOptions(new SplashScreenBackground(new System.Drawing.Bitmap(40, 30))));
+            return WorkerForm.Completed ? 1 : 0;
+        }
+
+        public sealed class WorkerForm : BaseRibbonForm
+        {
+            internal static bool Completed;
+
+            public WorkerForm(object[] args)
+            {
+                var worker = new System.ComponentModel.BackgroundWorker();
+                worker.RunWorkerCompleted += (s, e) => { Completed = true; Close(); };
+                // The splash closes 500 ms after CloseSplashScreen; the work starts after that,
+                // and the form gives up after ten seconds.
+                var timer = new System.Windows.Forms.Timer { Interval = 1500 };
+                int ticks = 0;
+                timer.Tick += (s, e) => { if (++ticks == 1) worker.RunWorkerAsync(); else if (ticks > 7) Close(); };
+                Shown += (s, e) => { SplashForm.CloseSplashScreen(); timer.Start(); };
+            }
+        }
+
+        [Fact]
         public void AppletHelperFindsTheAppletTypeAndRefusesAMissingFile()
         {
             var missing = Assert.Throws<AppletLoadException>(() => new RibbonAppletHelper("NoSuchApplet.dll").CreateApplet());
@@ -112,6 +169,48 @@ namespace AsureID.Tests
             }
             Assert.Equal(DialogResult.OK, general.Closing);
             Assert.Equal(DialogResult.OK, printing.Closing);
+        }
+
+        /// <summary>
+        /// The Printing, Card design and License Key pages in the Options dialog: each control the
+        /// page lays out lies inside its container, and each radio button is tall enough for its
+        /// caption.
+        /// </summary>
+        [Fact]
+        public void OptionsPagesShowTheirControlsAndCaptions()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            var pages = new IOptionsDialogControl[] { new ELBETO.AsureID.Common.Controls.Options.OptionsPrintingControl(),
+                new ELBETO.AsureID.CardDesign.Control.CardDesignOptionsControl(), new ELBETO.AsureID.Options.OptionsLicensingControl() };
+            using (var dialog = new OptionsDialog())
+            {
+                foreach (IOptionsDialogControl page in pages)
+                    dialog.Add(page);
+                dialog.Show();
+                foreach (IOptionsDialogControl page in pages)
+                {
+                    dialog.SelectOptionDialogByName(page.OptionName);
+                    Application.DoEvents();
+                    AssertShown(page.OptionControl, page.OptionControl.ClientSize);
+                }
+            }
+        }
+
+        private static void AssertShown(Control container, System.Drawing.Size room)
+        {
+            foreach (Control child in container.Controls)
+            {
+                if (child is RadioButton)
+                    Assert.True(child.Height >= child.PreferredSize.Height, "'" + child.Text + "' is " + child.Height + " high of " + child.PreferredSize.Height);
+                // The controls a page lays out are named; a tab page's controls have the tab
+                // control's room less its tabs.
+                if (child.Name.Length > 0)
+                    Assert.True(child.Right <= room.Width && child.Bottom <= room.Height, child.Name + " " + child.Bounds + " outside " + container.Name + " " + room);
+                if (!(child is ScrollableControl && ((ScrollableControl)child).AutoScroll))
+                    AssertShown(child, child is DevExpress.XtraTab.XtraTabPage ? room
+                        : child is DevExpress.XtraTab.XtraTabControl ? child.Size - new System.Drawing.Size(0, 30) : child.ClientSize);
+            }
         }
 
         /// <summary>The main window with one applet opened, whose File menu leads to Options.</summary>
