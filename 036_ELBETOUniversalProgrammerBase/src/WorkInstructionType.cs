@@ -17,12 +17,12 @@ namespace ELBETO.UniversalProgrammer.Base
         None = 6,
         CredentialValidateOnly = 7,
         AddOn = 8,
-        Execute = 9,
+        Execute = Read,
         GeneratedData = 10,
         StoredData = 11,
         Test = 12,
-        ReadBackCredential = 13,
-        IClassReadBackCredential = 14,
+        ReadBackCredential = Read,
+        IClassReadBackCredential = Write,
         DiversifyCard = 15,
         CredentialReadAndValidate = Read,
         CredentialWrite = Write,
@@ -31,6 +31,6 @@ namespace ELBETO.UniversalProgrammer.Base
         ReadWrite = Write,
         ReadOnly = Read,
         ProgramCard = 22,
-        ReadBack = 23
+        ReadBack = Read
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -56,8 +58,17 @@ namespace ELBETO.UniversalProgrammer.Base
             {
                 string target = DataType == DataType.Custom && CustomInfo != null ? CustomInfo.FieldName :
                     (FormatInfo != null && !string.IsNullOrEmpty(FormatInfo.FormatName) ? FormatInfo.FormatName : null);
-                return target == null ? string.Format("{0} {1}", InstructionType, DataType) : string.Format("{0} {1} ({2})", InstructionType, DataType, target);
+                return target == null ? string.Format("{0} {1}", NameOf(InstructionType), NameOf(DataType)) : string.Format("{0} {1} ({2})", NameOf(InstructionType), NameOf(DataType), target);
             }
+        }
+
+        /// <summary>
+        /// The first member declared with the value (Read, Write, Custom): the later names are
+        /// aliases the callers use, and Enum.ToString may give any of them on Mono.
+        /// </summary>
+        private static string NameOf(Enum value)
+        {
+            return value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).OrderBy(f => f.MetadataToken).First(f => f.GetValue(null).Equals(value)).Name;
         }
 
         public virtual Version GetAppletVersion(string readerName)

@@ -62,7 +62,8 @@ namespace ELBETO.UniversalProgrammer.Core
         }
 
         /// <summary>
-        /// False, with the reason, when no format is chosen or a value lies outside its field's range.
+        /// False, with the reason, when no format is chosen, the format has no fields (the store could
+        /// not read them) or a value lies outside its field's range.
         /// </summary>
         public bool ValidateSelectedFormatParameters(out string errorText)
         {
@@ -71,6 +72,11 @@ namespace ELBETO.UniversalProgrammer.Core
             if (format == null)
             {
                 errorText = "Select a format.";
+                return false;
+            }
+            if (format.FormatParams == null)
+            {
+                errorText = string.Format("The format {0} has no fields.", format.FormatName);
                 return false;
             }
             foreach (FormatParameter parameter in format.FormatParams)

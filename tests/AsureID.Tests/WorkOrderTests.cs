@@ -75,6 +75,14 @@ namespace AsureID.Tests
                 });
                 workOrder.WorkInstructions.Add(instruction);
             }
+            return SaveAndOpen(workOrder);
+        }
+
+        /// <summary>
+        /// The work order saved as the applet saves one, with its data table, and opened in the control.
+        /// </summary>
+        private WorkOrder SaveAndOpen(WorkOrder workOrder)
+        {
             int id;
             Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(_name, Serialize(workOrder), out id));
             Assert.True(WorkOrderManagerControl.CreateWorkOrderDataTable(_dataManager, workOrder));
@@ -114,11 +122,40 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Adds a work instruction as the applet's button does: picks the iCLASS plug-in in the
-        /// technology dialog, hands the shown wizard to <paramref name="inspect"/> and cancels it.
-        /// What inspect returns (or the exception it throws) is returned.
+        /// Runs <paramref name="action"/> while a timer hands each modal form it shows to
+        /// <paramref name="read"/> and cancels it; what read returned last is returned.
         /// </summary>
-        private string InspectiClassWizard(Func<Form, string> inspect)
+        private static string ReadModal(Action action, Func<Form, string> read)
+        {
+            string result = null;
+            HashSet<Form> open = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && open.Add(f)).ToList())
+                {
+                    result = read(form);
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Adds a work instruction as the applet's button does: picks the iCLASS (or the given) plug-in
+        /// in the technology dialog, hands the shown wizard to <paramref name="inspect"/> and cancels
+        /// it. What inspect returns (or the exception it throws) is returned.
+        /// </summary>
+        private string InspectiClassWizard(Func<Form, string> inspect, uint pluginID = 1)
         {
             string result = "no wizard shown";
             HashSet<Form> seen = new HashSet<Form>();
@@ -129,7 +166,7 @@ namespace AsureID.Tests
                 {
                     if (form is ELBETO.UniversalProgrammer.Core.PluginSelectForm)
                     {
-                        ((ELBETO.UniversalProgrammer.Core.PluginSelectForm)form).SelectedPlugin = PluginManager.Instance.PluginList[1];
+                        ((ELBETO.UniversalProgrammer.Core.PluginSelectForm)form).SelectedPlugin = PluginManager.Instance.PluginList[pluginID];
                         form.DialogResult = DialogResult.OK;
                         continue;
                     }
@@ -215,6 +252,54 @@ namespace AsureID.Tests
             Assert.True(Directory.Exists(formatDir));
             if (!existed)
                 Directory.Delete(formatDir);
+        }
+
+        [Fact]
+        public void TheProxWizardSaysSoForAFormatWithoutFields()
+        {
+            Assert.True(_dataManager.FormatManager.InstallFormat(new byte[16], _name));
+            string shown = InspectiClassWizard(form =>
+            {
+                DevExpress.XtraWizard.WizardControl wizard = Find<DevExpress.XtraWizard.WizardControl>(form, "wizardControl1");
+                wizard.SelectedPage = Find<DevExpress.XtraWizard.WizardPage>(form, "formatSelectWizardPage");
+                Find<ListBoxControl>(form, "formatSelectListBox").SelectedItem = _name;
+                // Mono's message box paints its text, which it keeps in msgbox_text.
+                return ReadModal(() => { wizard.SetNextPage(); wizard.SetNextPage(); },
+                    box => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+            }, 4);
+            Assert.Contains("The format " + _name + " has no fields.", shown);
+        }
+
+        [Fact]
+        public void TheDataColumnsOfReadAndWriteInstructionsTakeInput()
+        {
+            UniversalProgrammerTests.InstallCustomDataPlugins();
+            WorkOrder workOrder = new WorkOrder { Name = _name };
+            foreach (WorkInstructionType type in new[] { WorkInstructionType.Write, WorkInstructionType.Read })
+            {
+                IWorkOrderInstruction instruction = PluginManager.Instance.PluginList[1].CreateWorkOrderInstruction();
+                instruction.InstructionID = workOrder.GenerateNextInstructionID();
+                instruction.InstructionType = type;
+                instruction.DataType = DataType.Custom;
+                instruction.CustomInfo = new CustomDataInfo(type == WorkInstructionType.Write ? "WO3Name" : "WO3Badge", 8, DBNull.Value);
+                workOrder.WorkInstructions.Add(instruction);
+            }
+            SaveAndOpen(workOrder);
+            _control.AddRecords(1, true, new SortedList<string, ulong>());
+
+            var grid = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(WorkOrderManagerControl).GetField("gridView1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_control);
+            Assert.Equal(new[] { "WO3Badge", "WO3Name" }, grid.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>()
+                .Where(c => c.Visible && c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit).Select(c => c.FieldName).OrderBy(n => n));
+            Assert.NotEqual((WorkOrderStatus)0, _control.CurrentStatus & WorkOrderStatus.AllowReadBack);
+        }
+
+        [Fact]
+        public void InstructionLabelsNameTheTypesAsTheWizardsDoAndFit()
+        {
+            SaveAndOpenNewWorkOrder();
+            List<MiniWorkInstructionControl> labels = Find<Control>(_control, "miniWorkOrderAreaXtraScrollableControl").Controls.OfType<MiniWorkInstructionControl>().ToList();
+            Assert.Equal(new[] { "iCLASS: Write PACS (H10301)", "Prox: Write PACS (H10301)" }, labels.Select(l => Find<Control>(l, "editWorkInstructionHyperLink").Text).OrderBy(t => t));
+            Assert.All(labels, l => Assert.InRange(Find<Control>(l, "editWorkInstructionHyperLink").Right, 0, l.ClientSize.Width));
         }
 
         [Fact]
@@ -323,6 +408,17 @@ namespace AsureID.Tests
             Assert.Contains("No encoder was selected", shown);
             foreach (System.Data.DataRow row in _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows)
                 Assert.Equal(0L, Convert.ToInt64(row[_dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Encode_Count")]));
+        }
+
+        [Fact]
+        public void TheOpenWindowShowsOKAndCancelSideBySideBelowItsList()
+        {
+            string layout = ReadModal(() => _control.OpenWorkOrder(new User()), box =>
+            {
+                Control list = Find<Control>(box, "templateItemListBox"), ok = Find<Control>(box, "okButton"), cancel = Find<Control>(box, "cancelButton");
+                return (list.Bottom < ok.Top) + " " + (ok.Top == cancel.Top && ok.Right < cancel.Left) + " " + box.ClientRectangle.Contains(cancel.Bounds);
+            });
+            Assert.Equal("True True True", layout);
         }
 
         [Fact]
