@@ -177,6 +177,33 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// An image pen edited in its dialog applies with the focus still in a whole-number box
+        /// (mask "d"; Apply on the ribbon leaves the focus there): the box reads 1750, not 1750.00.
+        /// </summary>
+        [Fact]
+        public void AnImagePenEditedInItsDialogApplies()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            var pen = new LaserImagePen { Power = 60 };
+            using (PenImage dialog = new PenImage(pen))
+            {
+                dialog.Show();
+                Field<Control>(dialog, "spinEdit_laserPower").Text = "70";
+                Field<Control>(dialog, "spinEdit_laserSpeed").Focus();
+                Application.DoEvents();
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(70, dialog.LaserImagePen.Power);
+                Assert.Equal(pen.Speed, dialog.LaserImagePen.Speed);
+            }
+        }
+
+        /// <summary>
         /// Add Text Pen in the pen management, with Apply in the pen dialog, stores one pen.
         /// </summary>
         [Fact]
@@ -211,5 +238,46 @@ namespace AsureID.Tests
             ids.ForEach(id => pens.Delete(id));
             Assert.Single(ids);
         }
+
+        /// <summary>
+        /// A pen picked in the pen management's grid is deleted by a mouse click on the ribbon's
+        /// Delete: the click leaves the focus on the grid (whose Leave would drop the pick).
+        /// </summary>
+        [Fact]
+        public void APenPickedInThePenManagementIsDeletedByAClickOnTheRibbonDelete()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            Assert.True(pens.Add(new LaserTextPen { Name = name }));
+            using (LaserPenManagement management = new LaserPenManagement())
+            {
+                management.Show();
+                GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+                grid.Focus();
+                view.FocusedRowHandle = view.LocateByValue("Name", name);
+                Application.DoEvents();
+                Control delete = All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete");
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (int msg in new[] { 0x201, 0x202 })
+                    wndProc.Invoke(delete, new object[] { Message.Create(delete.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(5 << 16 | 5)) });
+                Application.DoEvents();
+            }
+            pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            bool kept = pens.FindByName(name);
+            if (kept)
+                pens.Delete(pens.GetByName(name).ID);
+            Assert.False(kept);
+        }
+
+        private static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

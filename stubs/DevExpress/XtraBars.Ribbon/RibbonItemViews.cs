@@ -108,12 +108,12 @@ namespace DevExpress.XtraBars.Ribbon
             ButtonBase control;
             if (button != null && (button is BarCheckItem || button.IsCheckStyle))
             {
-                var check = new CheckBox { Appearance = Appearance.Button, AutoCheck = false };
+                var check = new ItemCheckButton { Appearance = Appearance.Button, AutoCheck = false };
                 control = check;
             }
             else
             {
-                control = new Button();
+                control = new ItemButton();
             }
             control.FlatStyle = FlatStyle.Flat;
             control.FlatAppearance.BorderSize = 0;
@@ -181,6 +181,17 @@ namespace DevExpress.XtraBars.Ribbon
             if (check != null && pressable != null) check.Checked = pressable.Down;
         }
 
+        /// <summary>A ribbon item's button: a click leaves the keyboard focus where it is.</summary>
+        private sealed class ItemButton : Button
+        {
+            public ItemButton() { SetStyle(ControlStyles.Selectable, false); }
+        }
+
+        private sealed class ItemCheckButton : CheckBox
+        {
+            public ItemCheckButton() { SetStyle(ControlStyles.Selectable, false); }
+        }
+
         private static Control CreateGallery(RibbonGalleryBarItem galleryItem)
         {
             var flow = new FlowLayoutPanel { AutoSize = true, WrapContents = true, MaximumSize = new Size(400, GroupHeight - 20) };
@@ -189,7 +200,7 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (var item in group.Items)
                 {
                     var galleryEntry = item;
-                    var button = new Button { Text = galleryItem.Gallery.ShowItemText ? item.Caption : string.Empty, Image = item.Image, AutoSize = true, TextImageRelation = TextImageRelation.ImageAboveText };
+                    var button = new ItemButton { Text = galleryItem.Gallery.ShowItemText ? item.Caption : string.Empty, Image = item.Image, AutoSize = true, TextImageRelation = TextImageRelation.ImageAboveText };
                     button.Click += (s, e) => galleryItem.Gallery.RaiseItemClick(galleryEntry);
                     flow.Controls.Add(button);
                 }

@@ -607,6 +607,11 @@ namespace DevExpress.XtraEditors
 
         private static int DecimalPlacesOf(string mask)
         {
+            // "d" (digits) takes whole numbers
+            if (!string.IsNullOrEmpty(mask) && "dD".IndexOf(mask[0]) >= 0)
+            {
+                return 0;
+            }
             if (!string.IsNullOrEmpty(mask) && mask.Length > 1 && "nNfF".IndexOf(mask[0]) >= 0 && int.TryParse(mask.Substring(1), out var places))
             {
                 return Math.Min(places, 10);
