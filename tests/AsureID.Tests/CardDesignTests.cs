@@ -180,6 +180,27 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Date picked in Data Field Properties (whose type items all have the value "") makes a
+        /// Date data field; the type items stand in rows tall enough to show them.
+        /// </summary>
+        [Fact]
+        public void DatePickedInDataFieldPropertiesMakesADateDataField()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                RadioButton date = AllControls(dialog).OfType<RadioButton>().Single(r => r.Text == "Date");
+                Assert.True(date.Height >= date.PreferredSize.Height, "Date is " + date.Height + " high");
+                date.PerformClick();
+                dialog.DialogResult = DialogResult.OK;
+            });
+            AsDesignObjectStringField field = front.AllObjectList.OfType<AsDesignObjectStringField>()
+                .Single(o => o.Visibility == FieldVisibility.Visible && o.FieldType != DataFieldType.StaticText);
+            Assert.Equal(DataFieldType.Date, field.FieldType);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+
+        /// <summary>
         /// A template with a data field, saved from Card Design, has the native key field (Record ID)
         /// its card records need, so Data Entry opens it and makes its record table.
         /// </summary>

@@ -102,9 +102,14 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A set of radio buttons; EditValue is the value of the selected item.</summary>
+    /// <summary>
+    /// A set of radio buttons; EditValue is the value of the selected item. Items may share a value:
+    /// the one picked (SelectedIndex or a click) stays selected while the EditValue is its value.
+    /// </summary>
     public class RadioGroup : BaseEdit
     {
+        private int selectedIndex = -1;
+
         public RadioGroup()
         {
             ApplyProperties();
@@ -116,8 +121,24 @@ namespace DevExpress.XtraEditors
 
         public int SelectedIndex
         {
-            get { return Properties.Items.GetItemIndexByValue(EditValue); }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+            get
+            {
+                bool picked = selectedIndex >= 0 && selectedIndex < Properties.Items.Count && Equals(Properties.Items[selectedIndex].Value, EditValue);
+                return picked ? selectedIndex : Properties.Items.GetItemIndexByValue(EditValue);
+            }
+            set { SelectItem(value, false); }
+        }
+
+        /// <summary>Selects an item (its value becomes the EditValue); a new index raises SelectedIndexChanged once.</summary>
+        private void SelectItem(int index, bool fromUser)
+        {
+            int old = SelectedIndex;
+            object oldValue = EditValue;
+            selectedIndex = index >= 0 && index < Properties.Items.Count ? index : -1;
+            SetEditValue(selectedIndex >= 0 ? Properties.Items[selectedIndex].Value : null, fromUser);
+            if (!Equals(oldValue, EditValue) || SelectedIndex == old) return;
+            UpdateInnerFromValue();
+            Properties.RaiseSelectedIndexChanged(this);
         }
 
         protected override Size DefaultSize => new Size(100, 96);
@@ -134,7 +155,7 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowValue(object value)
         {
-            int index = Properties.Items.GetItemIndexByValue(value);
+            int index = SelectedIndex;
             foreach (Control control in Inner.Controls)
             {
                 if (control is RadioButton radio)
@@ -142,6 +163,23 @@ namespace DevExpress.XtraEditors
                     radio.Checked = (int)radio.Tag == index;
                 }
             }
+        }
+
+        /// <summary>
+        /// The columns the items stand in: Properties.Columns, or with 0 as many as the items need
+        /// when each column holds the rows the editor's height has room for.
+        /// </summary>
+        private int ColumnCount()
+        {
+            if (Properties.Columns > 0) return Properties.Columns;
+            int rows = Math.Max(1, ClientSize.Height / (Font.Height + 8));
+            return Math.Max(1, (Properties.Items.Count + rows - 1) / rows);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (Inner is TableLayoutPanel table && table.ColumnCount != ColumnCount()) ApplyProperties();
         }
 
         protected override void ApplyProperties()
@@ -153,7 +191,7 @@ namespace DevExpress.XtraEditors
             table.ColumnStyles.Clear();
             table.RowStyles.Clear();
             int count = Properties.Items.Count;
-            int columns = Properties.Columns > 0 ? Properties.Columns : 1;
+            int columns = ColumnCount();
             int rows = Math.Max(1, (count + columns - 1) / columns);
             table.ColumnCount = columns;
             table.RowCount = rows;
@@ -163,9 +201,9 @@ namespace DevExpress.XtraEditors
             {
                 var item = Properties.Items[i];
                 var radio = new RadioButton { Text = item.Description, Tag = i, Enabled = item.Enabled && !Properties.ReadOnly, Dock = DockStyle.Fill, AutoCheck = false };
-                // The buttons don't check themselves (AutoCheck off), so a click shows the new value
-                // on all of them.
-                radio.Click += (s, e) => { SetEditValue(Properties.Items[(int)((Control)s).Tag].Value, true); UpdateInnerFromValue(); };
+                // The buttons don't check themselves (AutoCheck off): a click selects its item and
+                // shows the selection on all of them.
+                radio.Click += (s, e) => { SelectItem((int)((Control)s).Tag, true); UpdateInnerFromValue(); };
                 table.Controls.Add(radio, i % columns, i / columns);
             }
             table.ResumeLayout();
