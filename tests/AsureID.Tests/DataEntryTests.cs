@@ -217,6 +217,94 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>Save keeps the edited record focused (not the grid's first row).</summary>
+        [Fact]
+        public void SaveKeepsTheEditedRecordFocused()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                ColumnView view = ViewOf(entry);
+                view.FocusedRowHandle = view.RowCount - 1;
+                object key = view.GetFocusedRowCellValue("BadgeID");
+                view.SetFocusedRowCellValue("LastName", "Edited");
+                entry.SaveRecords();
+                Assert.Equal(key, view.GetFocusedRowCellValue("BadgeID"));
+                Assert.Equal("Edited", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = '" + key + "'"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// The last column of a wide table can be scrolled to: the table takes only the room the
+        /// preview panel leaves it, and the right end of its scroll bar shows the last column.
+        /// </summary>
+        [Fact]
+        public void WideTableScrollsToItsLastColumn()
+        {
+            string name = CreateTemplate(DataFieldType.Text, DataFieldType.Numeric, DataFieldType.Date, DataFieldType.List);
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form { Size = new System.Drawing.Size(800, 400) })
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                entry.SetMainGridView();
+                foreach (DevExpress.XtraGrid.Columns.GridColumn column in ViewOf(entry).Columns)
+                    column.Width = 120;
+                Application.DoEvents();
+                Assert.True(FindControl<GridControl>(entry).Right <= FindControl<DevExpress.XtraBars.Docking.DockPanel>(entry).Left, "the preview covers the table");
+                DataGridView table = FindControl<DataGridView>(entry);
+                HScrollBar bar = table.Controls.OfType<HScrollBar>().Single();
+                var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                for (int i = 0; i < 20; i++)
+                {
+                    // a click on the bar's right arrow
+                    foreach (int msg in new[] { 0x201, 0x202 })
+                        wndProc.Invoke(bar, new object[] { Message.Create(bar.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(5 << 16 | (bar.Width - 5))) });
+                    Application.DoEvents();
+                }
+                System.Drawing.Rectangle last = table.GetColumnDisplayRectangle(table.Columns.Count - 1, false);
+                Assert.True(last.Right <= table.ClientSize.Width, last + " in " + table.ClientSize);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// A template opened after Table was chosen shows its records in the table: the record
+        /// view the table took over leaves the table alone (its cell formatting failed).
+        /// </summary>
+        [Fact]
+        public void TemplateOpenedInTheTableViewShowsItsRecords()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                ClickApplet(applet, "viewTableButtonItem_ItemClick");
+                try
+                {
+                    Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                    // the text the table paints in the cell
+                    DataGridViewCell cell = FindControl<DataGridView>(entry).Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                    Assert.Equal("Adams", cell.FormattedValue);
+                }
+                finally
+                {
+                    ClickApplet(applet, "viewCardButtonItem_ItemClick");
+                }
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>
         /// Delete with a new, unsaved record focused removes that record only; the saved record
         /// focused before it stays in the database.
@@ -609,6 +697,56 @@ namespace AsureID.Tests
                     var list = FindControl<DevExpress.XtraEditors.ListBoxControl>(wizard);
                     Assert.Equal("CSV Files", list.SelectedItem);
                     Assert.Equal(0, list.TopIndex);
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
+
+        /// <summary>
+        /// Cancel in the export wizard asks first: while its box is open the wizard is still open
+        /// and modal under it (the click had already begun closing the wizard, which then took
+        /// clicks behind the box), and No keeps the wizard open.
+        /// </summary>
+        [Fact]
+        public void ExportWizardWaitsUnderItsCancelQuestion()
+        {
+            string name = CreateTemplate();
+            try
+            {
+                using (var wizard = new XPortForm())
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    wizard.TemplateName = name;
+                    string whileAsked = null, afterNo = null;
+                    bool clicked = false;
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f != wizard);
+                        if (box != null)
+                        {
+                            whileAsked = wizard.DialogResult + " " + Application.OpenForms.Cast<Form>().Contains(wizard);
+                            box.Close();
+                        }
+                        else if (whileAsked != null)
+                        {
+                            timer.Stop();
+                            afterNo = wizard.DialogResult + " " + wizard.Visible;
+                            wizard.DialogResult = DialogResult.Abort;
+                        }
+                        else if (wizard.Visible && !clicked)
+                        {
+                            // the click runs outside the tick (the timer waits for its tick to end)
+                            clicked = true;
+                            wizard.BeginInvoke((Action)(() => ((Button)wizard.CancelButton).PerformClick()));
+                        }
+                    };
+                    timer.Start();
+                    wizard.ShowDialog();
+                    Assert.Equal("None True", whileAsked);
+                    Assert.Equal("None True", afterNo);
                 }
             }
             finally

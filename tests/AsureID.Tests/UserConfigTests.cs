@@ -151,29 +151,61 @@ namespace AsureID.Tests
             {
                 var control = ShowUsers(form);
                 AddUser(control, id, "Cy", false);
-                EventHandler answer = null;
-                answer = (s, e) =>
-                {
-                    foreach (Form open in Application.OpenForms)
-                    {
-                        if (open is ChangePasswordDialog dialog && dialog.Visible)
-                        {
-                            Application.Idle -= answer;
-                            Field<TextEdit>(dialog, "newPasswdTextEdit").Text = "n3w";
-                            Field<TextEdit>(dialog, "confirmNewPasswdTextEdit").Text = "n3w";
-                            dialog.DialogResult = DialogResult.OK;
-                            return;
-                        }
-                    }
-                };
-                Application.Idle += answer;
-                // No encoder is attached: rolling the SAM keys reports so, the password still changes.
-                control.ChangeUserPassword();
-                control.SaveUsers();
+                ChangePassword(control, "n3w");
             }
             var login = new LoginDialog(null);
             Assert.True(login.ValidateUser(id, "n3w"));
             Assert.False(login.ValidateUser(id, string.Empty));
+        }
+
+        /// <summary>A user highlighted by a click on its row header gets the changed password.</summary>
+        [Fact]
+        public void PasswordChangeReachesTheUserPickedByItsRowHeader()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form { Size = new System.Drawing.Size(800, 600) })
+            {
+                var control = ShowUsers(form);
+                AddUser(control, id + "a", "Ann", false);
+                AddUser(control, id + "b", "Bob", false);
+                var grid = Field<GridControl>(control, "gridControl1");
+                var view = (ColumnView)grid.FocusedView;
+                view.FocusedRowHandle = view.LocateByValue("User ID", id + "b");
+                var table = grid.Controls.OfType<DataGridView>().Single();
+                var header = table.GetRowDisplayRectangle(view.LocateByValue("User ID", id + "a"), false);
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (int msg in new[] { 0x201, 0x202 })
+                    wndProc.Invoke(table, new object[] { Message.Create(table.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((header.Y + 5) << 16 | (header.X + 5))) });
+                Application.DoEvents();
+                ChangePassword(control, "n3w");
+            }
+            var login = new LoginDialog(null);
+            Assert.True(login.ValidateUser(id + "a", "n3w"));
+            Assert.True(login.ValidateUser(id + "b", string.Empty));
+        }
+
+        /// <summary>Change Password with the new password entered in its dialog, then Save.</summary>
+        private static void ChangePassword(AsUsersControl control, string password)
+        {
+            EventHandler answer = null;
+            answer = (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is ChangePasswordDialog dialog && dialog.Visible)
+                    {
+                        Application.Idle -= answer;
+                        Field<TextEdit>(dialog, "newPasswdTextEdit").Text = password;
+                        Field<TextEdit>(dialog, "confirmNewPasswdTextEdit").Text = password;
+                        dialog.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+            // No encoder is attached: rolling the SAM keys reports so, the password still changes.
+            control.ChangeUserPassword();
+            control.SaveUsers();
         }
 
         [Fact]

@@ -98,19 +98,34 @@ namespace DevExpress.XtraBars.Docking
             return panel;
         }
 
-        /// <summary>Adds root panels not yet on the form, in front of the ribbon and bars and behind fill controls.</summary>
+        /// <summary>
+        /// Adds root panels not yet on the form, in front of the ribbon and bars and behind fill controls.
+        /// Until the form has its handle its designer code may still add them itself, in its own order.
+        /// </summary>
         internal void PlacePanels()
         {
             if (m_init > 0 || Form == null) return;
+            foreach (var panel in RootPanels) if (!Panels.Contains(panel)) Panels.Add(panel);
+            if (!Form.IsHandleCreated)
+            {
+                Form.HandleCreated -= Form_HandleCreated;
+                Form.HandleCreated += Form_HandleCreated;
+                return;
+            }
             foreach (var panel in RootPanels)
             {
-                if (!Panels.Contains(panel)) Panels.Add(panel);
                 if (panel.Parent != null) continue;
                 Form.Controls.Add(panel);
                 int fill = 0;
                 foreach (Control c in Form.Controls) if (c != panel && c.Dock == DockStyle.Fill) fill++;
                 Form.Controls.SetChildIndex(panel, fill);
             }
+        }
+
+        private void Form_HandleCreated(object sender, EventArgs e)
+        {
+            ((Control)sender).HandleCreated -= Form_HandleCreated;
+            if (sender == Form) PlacePanels();
         }
     }
 

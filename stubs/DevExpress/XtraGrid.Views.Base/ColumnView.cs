@@ -144,8 +144,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- rows
 
-        /// <summary>Takes the grid's list: a DataTable/DataView gets a private DataView for sorting and filtering.</summary>
-        internal void Attach(IList source)
+        /// <summary>
+        /// Takes the grid's list: a DataTable/DataView gets a private DataView for sorting and filtering.
+        /// A new list focuses its first row; a refresh (<paramref name="keepFocus"/>) keeps the focused
+        /// row, or the last one if fewer remain.
+        /// </summary>
+        internal void Attach(IList source, bool keepFocus = false)
         {
             m_source = source;
             m_dataView = null;
@@ -167,11 +171,12 @@ namespace DevExpress.XtraGrid.Views.Base
             BuildTable();
             int prev = m_focusedRowHandle;
             m_focusedRowHandle = InvalidRowHandle;
-            SetFocusedRow(RowCount > 0 ? 0 : InvalidRowHandle, prev, true);
+            SetFocusedRow(RowCount == 0 ? InvalidRowHandle : keepFocus ? Math.Min(Math.Max(prev, 0), RowCount - 1) : 0, prev, true);
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        internal override void Detach() { var grid = GridControl; if (grid != null) { grid.Table.DataSource = null; grid.Table.Columns.Clear(); } }
+        /// <summary>The view stops showing on the table (another view becomes the main one): its handlers leave the table too.</summary>
+        internal override void Detach() { var grid = GridControl; if (grid != null) { Unhook(grid.Table); grid.Table.DataSource = null; grid.Table.Columns.Clear(); } }
 
         public object DataSource => m_source;
         public int RowCount => m_rows.Count;
@@ -861,7 +866,13 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Table_DoubleClick(object sender, EventArgs e) { RaiseDoubleClick(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)); }
         private void Table_Click(object sender, EventArgs e) { RaiseClick(e); }
         private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }
-        private void Table_MouseUp(object sender, MouseEventArgs e) { RaiseMouseUp(e); }
+        private void Table_MouseUp(object sender, MouseEventArgs e)
+        {
+            // Mono selects a row whose header is clicked but leaves the current cell: the click focuses the row
+            var hit = ((DataGridView)sender).HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader && hit.RowIndex >= 0 && hit.RowIndex != m_focusedRowHandle) SetFocusedRow(hit.RowIndex, m_focusedRowHandle, false);
+            RaiseMouseUp(e);
+        }
         private void Table_KeyDown(object sender, KeyEventArgs e) { RaiseKeyDown(e); }
         private void Table_KeyUp(object sender, KeyEventArgs e) { RaiseKeyUp(e); }
 

@@ -6,6 +6,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 
@@ -44,7 +46,7 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             ViewCollection = new ViewRepositoryCollection(this);
-            Table = new DataGridView
+            Table = new GridTable
             {
                 Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 24, MultiSelect = false,
@@ -133,7 +135,7 @@ namespace DevExpress.XtraGrid
         public void BeginUpdate() { m_init++; }
         public void EndUpdate() { EndInit(); }
         public void ForceInitialize() { Bind(); }
-        public void RefreshDataSource() { Bind(); }
+        public void RefreshDataSource() { Bind(true); }
 
         /// <summary>Resolves DataSource/DataMember to a list (a DataTable becomes its default view).</summary>
         internal IList ResolveList()
@@ -144,11 +146,12 @@ namespace DevExpress.XtraGrid
             return list;
         }
 
-        internal void Bind()
+        /// <summary>Shows the list on the main view; a refresh keeps its focused row.</summary>
+        internal void Bind(bool refresh = false)
         {
             if (m_init > 0) return;
             var view = m_mainView as ColumnView;
-            if (view != null) view.Attach(ResolveList());
+            if (view != null) view.Attach(ResolveList(), refresh);
         }
 
         public DevExpress.XtraGrid.Views.Base.ViewInfo.BaseHitInfo GetViewAt(Point p) => null;
@@ -172,5 +175,46 @@ namespace DevExpress.XtraGrid
         private ColumnView ExportView() => (ColumnView)m_mainView;
 
         public DevExpress.XtraPrinting.TableData GetExportData() => (m_mainView as ColumnView)?.GetExportData() ?? new DevExpress.XtraPrinting.TableData(new string[0]);
+
+        /// <summary>
+        /// The table the main view draws on. Mono's DataGridView scrolls by whole columns, taken
+        /// from its scroll bar's offset, and its bar ends before a last column that is partly
+        /// hidden (wide columns never come into view). At the right end of the bar, and when a
+        /// key moves onto a column partly out of view, the table scrolls that column into view.
+        /// </summary>
+        private sealed class GridTable : DataGridView
+        {
+            // Mono's display index of the first column drawn (.NET scrolls by pixels and has none)
+            private static readonly FieldInfo s_firstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            public GridTable()
+            {
+                var bar = Controls.OfType<HScrollBar>().FirstOrDefault();
+                if (bar != null) bar.Scroll += (s, e) => { if (e.NewValue >= bar.Maximum - bar.LargeChange + 1) ShowColumn(Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).LastOrDefault()); };
+            }
+
+            protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+            {
+                bool handled = base.ProcessDataGridViewKey(e);
+                if (CurrentCell != null) ShowColumn(CurrentCell.OwningColumn);
+                return handled;
+            }
+
+            /// <summary>Moves the first column drawn right until <paramref name="column"/> fits in the table.</summary>
+            private void ShowColumn(DataGridViewColumn column)
+            {
+                if (s_firstColumn == null || column == null) return;
+                var columns = Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+                int first = (int)s_firstColumn.GetValue(this), last = columns.IndexOf(column);
+                var vertical = Controls.OfType<VScrollBar>().FirstOrDefault();
+                int room = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (vertical != null && vertical.Visible ? vertical.Width : 0);
+                int width = columns.Skip(first).Take(last - first + 1).Where(c => c.Visible).Sum(c => c.Width);
+                int shown = first;
+                for (; shown < last && width > room; shown++) if (columns[shown].Visible) width -= columns[shown].Width;
+                if (shown == first) return;
+                s_firstColumn.SetValue(this, shown);
+                Invalidate();
+            }
+        }
     }
 }

@@ -422,6 +422,9 @@ namespace DevExpress.XtraWizard
             {
                 if (UseAcceptButton) form.AcceptButton = finishButton.Visible ? finishButton : nextButton;
                 if (UseCancelButton) form.CancelButton = cancelButton;
+                // The form gives its cancel button DialogResult.Cancel, which closes the form on the
+                // click, before CancelClick may refuse (its box was then not modal to the wizard).
+                cancelButton.DialogResult = DialogResult.None;
             }
             LayoutButtons();
         }
