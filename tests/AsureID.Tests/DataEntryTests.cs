@@ -234,6 +234,8 @@ namespace AsureID.Tests
                 view.SetFocusedRowCellValue("LastName", "Edited");
                 entry.SaveRecords();
                 Assert.Equal(key, view.GetFocusedRowCellValue("BadgeID"));
+                entry.SelectAllRecords(true);
+                Assert.Equal(key, view.GetFocusedRowCellValue("BadgeID"));
                 Assert.Equal("Edited", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = '" + key + "'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }

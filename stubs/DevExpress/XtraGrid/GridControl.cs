@@ -41,6 +41,7 @@ namespace DevExpress.XtraGrid
         public const int NewItemRowHandle = -2147483647;
         private BaseView m_mainView;
         private int m_init;
+        private bool m_newList;
         internal readonly DataGridView Table;
 
         public GridControl()
@@ -119,13 +120,13 @@ namespace DevExpress.XtraGrid
         public object DataSource
         {
             get { return m_dataSource; }
-            set { m_dataSource = value; Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
+            set { m_dataSource = value; m_newList = true; Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); }
         }
 
         public string DataMember
         {
             get { return m_dataMember; }
-            set { m_dataMember = value ?? string.Empty; Bind(); }
+            set { m_dataMember = value ?? string.Empty; m_newList = true; Bind(); }
         }
 
         public new event EventHandler DataSourceChanged;
@@ -133,7 +134,7 @@ namespace DevExpress.XtraGrid
         public void BeginInit() { m_init++; }
         public void EndInit() { if (--m_init <= 0) { m_init = 0; Bind(); } }
         public void BeginUpdate() { m_init++; }
-        public void EndUpdate() { EndInit(); }
+        public void EndUpdate() { if (--m_init <= 0) { m_init = 0; Bind(true); } }
         public void ForceInitialize() { Bind(); }
         public void RefreshDataSource() { Bind(true); }
 
@@ -146,12 +147,16 @@ namespace DevExpress.XtraGrid
             return list;
         }
 
-        /// <summary>Shows the list on the main view; a refresh keeps its focused row.</summary>
+        /// <summary>
+        /// Shows the list on the main view; a refresh (RefreshDataSource, EndUpdate) keeps its focused
+        /// row, unless the list was set anew meanwhile.
+        /// </summary>
         internal void Bind(bool refresh = false)
         {
             if (m_init > 0) return;
             var view = m_mainView as ColumnView;
-            if (view != null) view.Attach(ResolveList(), refresh);
+            if (view != null) view.Attach(ResolveList(), refresh && !m_newList);
+            m_newList = false;
         }
 
         public DevExpress.XtraGrid.Views.Base.ViewInfo.BaseHitInfo GetViewAt(Point p) => null;
