@@ -553,6 +553,48 @@ namespace AsureID.Tests
             Assert.True(visible);
         }
 
+        /// <summary>
+        /// An ISO stripe with a text data field on track 1 is accepted at design time, when the
+        /// field has no value yet.
+        /// </summary>
+        [Fact]
+        public void AnISOStripeWithATextDataFieldOnTrack1IsAccepted()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            string refused = null;
+            bool chosen = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        FieldChooserControl track1 = Descendants(box).OfType<FieldChooserControl>().FirstOrDefault(c => c.Name == "track1FieldChooserControl");
+                        if (track1 == null)
+                        {
+                            refused = box.Text;
+                            box.Close();
+                        }
+                        else if (!chosen)
+                        {
+                            chosen = true;
+                            track1.SelectedFields = new System.Collections.Generic.List<string> { field };
+                            // Posted: a refusal's message box opens as the dialog closes, and this
+                            // timer does not tick while its handler runs.
+                            box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                        }
+                        else if (refused != null)
+                            box.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                Field<BarItem>("magstripeButtonItem").PerformClick();
+            }
+            Assert.Null(refused);
+            Assert.Equal(new[] { field }, Field<AsDesignControl>("asDesignControl1").MagstripeDesignObject.Track1DataFieldNames);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));

@@ -240,7 +240,7 @@ namespace ELBETO.AsureID.Template.Objects
                     }
                 }
             }
-            else if (renderInfo.CardSide.DisplayMode == CardMode.Design)
+            else if (renderInfo.CardSide.DisplayMode == CardMode.Design || renderInfo.CardSide.DisplayMode == CardMode.DesignPreview)
             {
                 base.DrawContent(renderInfo, args);
             }
