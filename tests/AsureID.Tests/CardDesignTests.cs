@@ -595,6 +595,27 @@ namespace AsureID.Tests
             Assert.Equal(new[] { field }, Field<AsDesignControl>("asDesignControl1").MagstripeDesignObject.Track1DataFieldNames);
         }
 
+        [Fact]
+        public void TheDataFieldDialogShowsItsTypeCaptionsItsLabelsAndItsButtonsBelowTheData()
+        {
+            RadioButton[] types = null;
+            string[] labels = null;
+            bool buttonsBelow = false;
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AssertLaidOut(dialog);
+                types = Descendants(dialog).OfType<RadioButton>().ToArray();
+                labels = Descendants(dialog).OfType<DevExpress.XtraEditors.LabelControl>().Select(l => l.Text).ToArray();
+                Control data = Descendants(dialog).Single(c => c.Name == "dataGroupControl");
+                buttonsBelow = ((Control)dialog.CancelButton).Top > data.Bottom && ((Control)dialog.AcceptButton).Top > data.Bottom;
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "Text", "List", "Date", "Yes/No", "Number" }, types.Select(t => t.Text));
+            Assert.All(types, t => Assert.True(t.Height >= t.Font.Height, t.Text + " " + t.Size));
+            Assert.DoesNotContain("", labels);
+            Assert.True(buttonsBelow);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
