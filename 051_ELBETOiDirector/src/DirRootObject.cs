@@ -21,6 +21,8 @@ namespace ELBETO.iDirector
 
         private static readonly object s_lock = new object();
 
+        private const string DeviceNotRegistered = "No iDirector device driver is registered for {0}.";
+
         public static string[] GetSupportedVolumeTypes()
         {
             return LoadRegistry().EnumVolumeNames();
@@ -82,7 +84,7 @@ namespace ELBETO.iDirector
         {
             DirRegDevice node = LoadRegistry().FindSpecialOrDefaultDevice(volumeType, appName);
             if (node == null)
-                throw new DirExceptionDeviceNotRegistered(volumeType);
+                throw new DirExceptionDeviceNotRegistered(string.Format(DeviceNotRegistered, volumeType));
             DirDeviceObject dev = OpenDevice(volumeType, node.Name, null);
             try
             {
@@ -116,7 +118,7 @@ namespace ELBETO.iDirector
         {
             DirRegDevice node = reg.FindDevice(volumeType, devName);
             if (node == null)
-                throw new DirExceptionDeviceNotRegistered(string.IsNullOrEmpty(devName) ? volumeType : devName);
+                throw new DirExceptionDeviceNotRegistered(string.Format(DeviceNotRegistered, string.IsNullOrEmpty(devName) ? volumeType : devName));
 
             DirDeviceObject dev = new DirDeviceObject(node, volumeType, port);
             IDeviceDriver drv = CreateDriver<IDeviceDriver>(node, l => l.LoadDeviceDriver(volumeType, node.ID));

@@ -432,10 +432,15 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// The iDirector entry of the technology menu lists the registry's volume types; a chip
+        /// whose device driver is registered (MiFare) gets the application picked in the wizard,
+        /// one without (iCLASS) shows the driver's error and is not added.
+        /// </summary>
         [Fact]
-        public void TheIDirectorEntryOfTheTechnologyMenuListsItsVolumeTypesAndAClickOpensTheChipProperties()
+        public void AnIDirectorChipWithARegisteredDriverGetsItsApplicationAndOneWithoutShowsTheDriversError()
         {
-            NewDesign();
+            AsDesignControl design = NewDesign();
             PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
             technology.ShowPopup(Point.Empty);
             try
@@ -445,13 +450,19 @@ namespace AsureID.Tests
                 ToolStripMenuItem[] volumes = iDirector.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
                 Assert.Equal(Field<PopupMenu>("iDirectorPopupMenu").ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption), volumes.Select(v => v.Text));
 
-                string shown = null;
-                WhileAnswering(() => volumes[0].PerformClick(), box => shown = box.GetType().Name);
-                Assert.Equal("TechnologyPropertiesDialog", shown);
+                var shown = new System.Collections.Generic.List<string>();
+                WhileAnswering(() => volumes.Single(v => v.Text == "iCLASS").PerformClick(), box =>
+                    shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name));
+                Assert.Equal(new[] { "No iDirector device driver is registered for iCLASS." }, shown);
+                Assert.Empty(design.TechList);
+
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
             }
             finally
             {
                 technology.HidePopup();
+                TemplateManager.NewTemplate(m_applet, design);
             }
         }
 

@@ -286,7 +286,8 @@ namespace ELBETO.AsureID.Template.Objects
         }
 
         /// <summary>
-        /// The reader device, opened on first use; null when no reader is attached.
+        /// The reader device, opened on first use; a device that can't be opened (none registered
+        /// for the volume type, no reader attached) throws the driver's DirException.
         /// </summary>
         [XmlIgnore]
         public DirDeviceObject TechnologyDriver
@@ -294,15 +295,7 @@ namespace ELBETO.AsureID.Template.Objects
             get
             {
                 if (m_driver == null)
-                {
-                    try
-                    {
-                        m_driver = DirRootObject.OpenVolume(DriverName);
-                    }
-                    catch (DirException)
-                    {
-                    }
-                }
+                    m_driver = DirRootObject.OpenVolume(DriverName);
                 return m_driver;
             }
         }
