@@ -69,14 +69,25 @@ namespace ELBETO.AsureID.Template.Objects
         #region Statics
 
         /// <summary>
-        /// One entry per volume type the iDirector registry knows.
+        /// One entry per volume type the iDirector registry knows; none while iDirector refuses
+        /// its registry (no licence or trial for it), so the card designer that lists them still
+        /// opens.
         /// </summary>
         public static List<TechnologyDeviceInfo> DeviceInfoList
         {
             get
             {
                 List<TechnologyDeviceInfo> list = new List<TechnologyDeviceInfo>();
-                foreach (string volumeType in DirRootObject.GetSupportedVolumeTypes())
+                string[] volumeTypes;
+                try
+                {
+                    volumeTypes = DirRootObject.GetSupportedVolumeTypes();
+                }
+                catch (DirException)
+                {
+                    return list;
+                }
+                foreach (string volumeType in volumeTypes)
                 {
                     list.Add(new TechnologyDeviceInfo(true, true, true, volumeType, volumeType,
                         Resources.GenuineElbetoLogo48x48, Resources.GenuineELBETO16x16));
