@@ -627,6 +627,24 @@ namespace AsureID.Tests
             Assert.True(buttonsBelow);
         }
 
+        [Fact]
+        public void TheCardPreviewsToolbarButtonsShowTheirIcons()
+        {
+            NewDesign();
+            m_applet.AppletParentForm.Globals["CurrentUser"] = new ELBETO.AsureID.AppData.User();
+            int[] images = null;
+            int icons = 0;
+            WhileAnswering(() => Field<BarItem>("PreviewTemplateButtonItem").PerformClick(), box =>
+            {
+                ToolBar bar = Descendants(box).OfType<ToolBar>().Single();
+                images = bar.Buttons.Cast<ToolBarButton>().Select(b => b.ImageIndex).ToArray();
+                icons = bar.ImageList.Images.Count;
+                box.Close();
+            });
+            Assert.Equal(new[] { 0, 1, 2, 3 }, images);
+            Assert.Equal(4, icons);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
