@@ -33,6 +33,8 @@ namespace ELBETO.AsureID.CardDesign.Control
             m_cardSize.DropDownStyle = ComboBoxStyle.DropDownList;
             m_cardSize.Items.AddRange(new object[] { CardSize.CR79, CardSize.CR80, CardSize.CR100, CardSize.Custom });
             m_cardSize.SelectedItem = CardSize.CR80;
+            m_cardSize.FormattingEnabled = true;
+            m_cardSize.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = CardSizeName.Of((CardSize)e.ListItem); };
             foreach (NumericUpDown number in new NumericUpDown[] { m_customWidth, m_customHeight })
             {
                 number.DecimalPlaces = 3;

@@ -352,7 +352,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
             ddlCardSize.Properties.Items.Add(Resources.Custom);
             // Requires the template to have at least one card. Index 0 is always "Custom" and
             // index 1 is that card's size.
-            ddlCardSize.Properties.Items.Add(_cardTemplate.Cards[0].CardSize.ToString());
+            ddlCardSize.Properties.Items.Add(CardSizeName.Of(_cardTemplate.Cards[0].CardSize));
             ddlCardSize.SelectedIndex = 1;
             ddlCardSize.Properties.Items.EndUpdate();
         }

@@ -645,6 +645,27 @@ namespace AsureID.Tests
             Assert.Equal(4, icons);
         }
 
+        /// <summary>
+        /// The New template dialog names each card size as it reads (Mono's Enum.ToString may give
+        /// an alias: ISO for CR80).
+        /// </summary>
+        [Fact]
+        public void TheNewTemplateDialogNamesTheCardSizesAsTheyRead()
+        {
+            TemplateManager.NewTemplate(m_applet, Field<AsDesignControl>("asDesignControl1"));
+            string[] sizes = null;
+            WhileAnswering(() => Field<BarItem>("newTemplateButtonItem").PerformClick(), box =>
+            {
+                CreateNewTemplateControl create = Descendants(box).OfType<CreateNewTemplateControl>().FirstOrDefault();
+                if (create == null)
+                    return;
+                var combo = (ComboBox)typeof(CreateNewTemplateControl).GetField("m_cardSize", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(create);
+                sizes = combo.Items.Cast<object>().Select(i => combo.GetItemText(i)).ToArray();
+                box.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "CR79", "CR80", "CR100", "Custom" }, sizes);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));

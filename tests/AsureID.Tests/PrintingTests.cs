@@ -346,8 +346,8 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Sheet print settings of a CR80 template show its card size as the template's own, and
-        /// choosing Landscape leaves Portrait unselected.
+        /// Sheet print settings of a CR80 template show its card size as the template's own, named
+        /// CR80, and choosing Landscape leaves Portrait unselected.
         /// </summary>
         [Fact]
         public void SheetSettingsShowTheTemplatesCardSizeAndOneOrientation()
@@ -361,6 +361,7 @@ namespace AsureID.Tests
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             SheetPrinting.DefaultSettings = null;
             int cardSizeIndex = -1;
+            string cardSizeText = null;
             bool[] checkedAfterLandscape = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -374,6 +375,7 @@ namespace AsureID.Tests
                     Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
                         .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
                     cardSizeIndex = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).SelectedIndex;
+                    cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
                     var radios = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
                     Action<System.Windows.Forms.Control> collect = null;
                     collect = c => { foreach (System.Windows.Forms.Control child in c.Controls) { if (child is System.Windows.Forms.RadioButton r) radios.Add(r); collect(child); } };
@@ -395,6 +397,7 @@ namespace AsureID.Tests
                 SheetPrinting.DefaultSettings = saved;
             }
             Assert.Equal(1, cardSizeIndex);
+            Assert.Equal("CR80", cardSizeText);
             Assert.Equal(new[] { false, true }, checkedAfterLandscape);
         }
 
