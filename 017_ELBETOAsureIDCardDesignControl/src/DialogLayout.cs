@@ -14,7 +14,9 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// </summary>
         internal static void AddRow(TableLayoutPanel table, string caption, System.Windows.Forms.Control editor)
         {
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+            // At the top of its row, beside the top of its editor, as the last row takes the rest
+            // of the table's height.
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top, Margin = new Padding(3, 6, 3, 3) });
             table.Controls.Add(editor);
         }
 

@@ -52,7 +52,10 @@ namespace ELBETO.AsureID.CardDesign.Control
             Label label = new Label();
             label.Text = caption;
             label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
+            // At the top of its row, beside the top of its editor: the table's last row takes the
+            // rest of its height, so a caption centred in it stood apart from its editor.
+            label.Anchor = AnchorStyles.Left | AnchorStyles.Top;
+            label.Margin = new Padding(3, 6, 3, 3);
             m_table.Controls.Add(label);
             m_table.Controls.Add(editor);
             return editor;

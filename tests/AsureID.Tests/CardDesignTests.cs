@@ -525,16 +525,18 @@ namespace AsureID.Tests
             {
                 var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
                 ToolStripMenuItem ise = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.Contains("SE"));
-                string shown = null;
+                string shown = null, title = null;
                 WhileAnswering(() => ise.PerformClick(), box =>
                 {
                     shown = box.GetType().Name;
+                    title = box.Text;
                     if (!(box is ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog)) return;
                     var list = (DevExpress.XtraEditors.ImageListBoxControl)typeof(ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog).GetField("templateItemListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                     list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == workOrder.Name);
                     box.DialogResult = DialogResult.OK;
                 });
                 Assert.Equal("OpenWorkOrderDialog", shown);
+                Assert.Equal("Open Work Order", title);
                 AsDesignObjectIseTechnology added = design.TechList.OfType<AsDesignObjectIseTechnology>().Single();
                 Assert.Equal(id, added.WorkOrderId);
                 Assert.Equal(new[] { "Facility_Code", "Card_Number", "CSN" }, added.GetApplicationFieldInfoObjects(added.GetActiveApplicationInfoObjects().Single().ID).Select(f => added.TechObject.GetDataFieldName(added.GetActiveApplicationInfoObjects()[0].ID, f.ID)));
@@ -664,6 +666,48 @@ namespace AsureID.Tests
                 box.DialogResult = DialogResult.Cancel;
             });
             Assert.Equal(new[] { "CR79", "CR80", "CR100", "Custom" }, sizes);
+        }
+
+        /// <summary>
+        /// The tab, group, label and list captions a dialog shows: none empty, none a placeholder
+        /// made from a control's name ("Dataxtra tab", "Item 0").
+        /// </summary>
+        private static string[] PlaceholderCaptions(Form dialog)
+        {
+            var captions = Descendants(dialog).Where(c => (c is XtraTabPage || c is DevExpress.XtraEditors.GroupControl || c is DevExpress.XtraEditors.LabelControl)).Select(c => c.Name + ": " + c.Text)
+                .Concat(Descendants(dialog).OfType<DevExpress.XtraEditors.ComboBoxEdit>().SelectMany(c => c.Properties.Items.Cast<object>().Select(i => c.Name + ": " + i)));
+            return captions.Where(c => c.EndsWith(": ") || c.EndsWith(" tab") || System.Text.RegularExpressions.Regex.IsMatch(c, ": Item [0-9]+$")).ToArray();
+        }
+
+        [Fact]
+        public void TheBarcodeMagneticStripeBackgroundAndImportDialogsShowTheirOwnCaptions()
+        {
+            string[] barcode = null, magstripe = null;
+            int captionOffset = -1;
+            PlaceWithTool("insertBarcodeButton", dialog =>
+            {
+                barcode = PlaceholderCaptions(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            WithDialog(dialog =>
+            {
+                magstripe = PlaceholderCaptions(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => Field<BarItem>("magstripeButtonItem").PerformClick());
+            AsCardSideControl front = Field<AsDesignControl>("asDesignControl1").Sides[Side.Front];
+            WithDialog(dialog =>
+            {
+                Label caption = Descendants(dialog).OfType<Label>().Single(l => l.Text == "Preview only");
+                CheckBox box = Descendants(dialog).OfType<CheckBox>().Single(c => c.Parent == caption.Parent && c.Text == "");
+                captionOffset = Math.Abs(caption.Top - box.Top);
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => front.AddBackground());
+            string import = null;
+            WhileAnswering(() => Field<BarItem>("importTemplateFromFileButton").PerformClick(), box => import = box.Text);
+            Assert.Empty(barcode);
+            Assert.Empty(magstripe);
+            Assert.InRange(captionOffset, 0, 8);
+            Assert.Equal("Import Template", import);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
