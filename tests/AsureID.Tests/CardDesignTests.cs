@@ -710,6 +710,18 @@ namespace AsureID.Tests
             Assert.Equal("Import Template", import);
         }
 
+        [Fact]
+        public void TheDataFieldsPanelListsAPlacedDataFieldUnderPrintable()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            DataFieldTree panel = Descendants(Field<AsDesignControl>("asDesignControl1")).OfType<DataFieldTree>().Single();
+            var tree = (DevExpress.XtraTreeList.TreeList)typeof(DataFieldTree).GetField("dataFieldTreeList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
+            Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
+            Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
