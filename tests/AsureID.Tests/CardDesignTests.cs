@@ -722,6 +722,48 @@ namespace AsureID.Tests
             Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
         }
 
+        /// <summary>
+        /// A barcode on a data field is drawn in the designer as its whole symbol: a row through it
+        /// changes between dark and light at every bar (one small block was drawn, then a third of
+        /// the symbol).
+        /// </summary>
+        [Fact]
+        public void ABarcodeOnADataFieldIsDrawnAsBarsInTheDesigner()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            Field<BarItem>("insertBarcodeButton").PerformClick();
+            try
+            {
+                WithDialog(dialog =>
+                {
+                    Descendants(dialog).OfType<FieldChooserControl>().Single().SelectedFields = new System.Collections.Generic.List<string> { field };
+                    dialog.DialogResult = DialogResult.OK;
+                }, () => front.HandleAddObject(front.TypeAdding));
+            }
+            finally
+            {
+                Field<BarItem>("selectToolButtonItem").PerformClick();
+            }
+            foreach (AsDesignObjectDrawn other in front.AllObjectList.OfType<AsDesignObjectDrawn>().Where(o => !(o is AsDesignObjectBarcode)).ToList())
+                front.RemoveObject(other);
+            int edges = 0;
+            using (Bitmap surface = new Bitmap(1400, 1000))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    front.DrawToGraphics(g);
+                for (int y = 0; y < surface.Height; y += 2)
+                {
+                    int row = 0;
+                    for (int x = 1; x < surface.Width; x++)
+                        if ((surface.GetPixel(x, y).GetBrightness() < 0.5f) != (surface.GetPixel(x - 1, y).GetBrightness() < 0.5f))
+                            row++;
+                    edges = Math.Max(edges, row);
+                }
+            }
+            Assert.InRange(edges, 40, int.MaxValue);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));

@@ -77,8 +77,12 @@ namespace AbcnetLib
             int barsHeight = Math.Max(1, height - textHeight - 2 * bearer);
             Bitmap bars = BarcodeRenderer.Render(matrix, module, barsHeight, 0, ForeColor, BackColor);
             int width = BarcodeWidth > 0 ? Math.Max(1, (int)(BarcodeWidth * PixelsPerUnit(dpi))) : bars.Width + 2 * margin;
+            // The bitmap keeps the screen's resolution, as the library's images do: the caller
+            // takes its part of the image by the screen DPI over the image's, so a 300 DPI tag
+            // cut the drawing down to the symbol's first third.
             Bitmap bmp = new Bitmap(width, barsHeight + textHeight + 2 * bearer);
-            bmp.SetResolution(dpi, dpi);
+            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
+                bmp.SetResolution(screen.DpiX, screen.DpiY);
             using (Graphics bg = Graphics.FromImage(bmp))
             using (SolidBrush brush = new SolidBrush(ForeColor))
             {

@@ -1183,7 +1183,22 @@ namespace ELBETO.AsureID.Template.Objects
 						(float)pictureRect.Height * (dpiY / img.VerticalResolution)); // Change to scale inside the width and height based on the Dpi
                     // Any exception in the drawing path is swallowed, so a barcode that fails to
                     // draw simply leaves the area blank.
-                    g.DrawImage(img, auxLocation, pictureRect, units);
+                    // Mono's libgdiplus reads a pixel source rectangle in the page unit when that is
+                    // not pixels, so it drew a third of the symbol: there the part is cut from the
+                    // image first. The copy is left to the collector, as a print page reads it when
+                    // it ends.
+                    if (System.Type.GetType("Mono.Runtime") != null && units == GraphicsUnit.Pixel && g.PageUnit != GraphicsUnit.Pixel)
+                    {
+                        Bitmap part = new Bitmap(Math.Max(1, (int)Math.Ceiling(pictureRect.Width)), Math.Max(1, (int)Math.Ceiling(pictureRect.Height)));
+                        using (Graphics pg = Graphics.FromImage(part))
+                        {
+                            pg.PageUnit = GraphicsUnit.Pixel;
+                            pg.DrawImage(img, new RectangleF(0, 0, part.Width, part.Height), pictureRect, GraphicsUnit.Pixel);
+                        }
+                        g.DrawImage(part, auxLocation);
+                    }
+                    else
+                        g.DrawImage(img, auxLocation, pictureRect, units);
 					g.Restore(gState);
                     
 				}
