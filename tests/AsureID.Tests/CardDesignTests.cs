@@ -496,10 +496,15 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// The iDirector entry of the technology menu lists the registry's volume types; a chip
+        /// whose device driver is registered (MiFare) gets the application picked in the wizard,
+        /// one without (iCLASS) shows the driver's error and is not added.
+        /// </summary>
         [Fact]
-        public void TheIDirectorEntryOfTheTechnologyMenuListsItsVolumeTypesAndAClickOpensTheChipProperties()
+        public void AnIDirectorChipWithARegisteredDriverGetsItsApplicationAndOneWithoutShowsTheDriversError()
         {
-            NewDesign();
+            AsDesignControl design = NewDesign();
             PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
             technology.ShowPopup(Point.Empty);
             try
@@ -509,13 +514,19 @@ namespace AsureID.Tests
                 ToolStripMenuItem[] volumes = iDirector.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
                 Assert.Equal(Field<PopupMenu>("iDirectorPopupMenu").ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption), volumes.Select(v => v.Text));
 
-                string shown = null;
-                WhileAnswering(() => volumes[0].PerformClick(), box => shown = box.GetType().Name);
-                Assert.Equal("TechnologyPropertiesDialog", shown);
+                var shown = new System.Collections.Generic.List<string>();
+                WhileAnswering(() => volumes.Single(v => v.Text == "iCLASS").PerformClick(), box =>
+                    shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name));
+                Assert.Equal(new[] { "No iDirector device driver is registered for iCLASS." }, shown);
+                Assert.Empty(design.TechList);
+
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
             }
             finally
             {
                 technology.HidePopup();
+                TemplateManager.NewTemplate(m_applet, design);
             }
         }
 
@@ -578,16 +589,18 @@ namespace AsureID.Tests
             {
                 var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
                 ToolStripMenuItem ise = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.Contains("SE"));
-                string shown = null;
+                string shown = null, title = null;
                 WhileAnswering(() => ise.PerformClick(), box =>
                 {
                     shown = box.GetType().Name;
+                    title = box.Text;
                     if (!(box is ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog)) return;
                     var list = (DevExpress.XtraEditors.ImageListBoxControl)typeof(ELBETO.UniversalProgrammer.WorkOrderControl.OpenWorkOrderDialog).GetField("templateItemListBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                     list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == workOrder.Name);
                     box.DialogResult = DialogResult.OK;
                 });
                 Assert.Equal("OpenWorkOrderDialog", shown);
+                Assert.Equal("Open work order", title);
                 AsDesignObjectIseTechnology added = design.TechList.OfType<AsDesignObjectIseTechnology>().Single();
                 Assert.Equal(id, added.WorkOrderId);
                 Assert.Equal(new[] { "Facility_Code", "Card_Number", "CSN" }, added.GetApplicationFieldInfoObjects(added.GetActiveApplicationInfoObjects().Single().ID).Select(f => added.TechObject.GetDataFieldName(added.GetActiveApplicationInfoObjects()[0].ID, f.ID)));
@@ -615,6 +628,204 @@ namespace AsureID.Tests
             });
             Assert.NotNull(page);
             Assert.True(visible);
+        }
+
+        /// <summary>
+        /// An ISO stripe with a text data field on track 1 is accepted at design time, when the
+        /// field has no value yet.
+        /// </summary>
+        [Fact]
+        public void AnISOStripeWithATextDataFieldOnTrack1IsAccepted()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            string refused = null;
+            bool chosen = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        FieldChooserControl track1 = Descendants(box).OfType<FieldChooserControl>().FirstOrDefault(c => c.Name == "track1FieldChooserControl");
+                        if (track1 == null)
+                        {
+                            refused = box.Text;
+                            box.Close();
+                        }
+                        else if (!chosen)
+                        {
+                            chosen = true;
+                            track1.SelectedFields = new System.Collections.Generic.List<string> { field };
+                            // Posted: a refusal's message box opens as the dialog closes, and this
+                            // timer does not tick while its handler runs.
+                            box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                        }
+                        else if (refused != null)
+                            box.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                Field<BarItem>("magstripeButtonItem").PerformClick();
+            }
+            Assert.Null(refused);
+            Assert.Equal(new[] { field }, Field<AsDesignControl>("asDesignControl1").MagstripeDesignObject.Track1DataFieldNames);
+        }
+
+        [Fact]
+        public void TheDataFieldDialogShowsItsTypeCaptionsItsLabelsAndItsButtonsBelowTheData()
+        {
+            RadioButton[] types = null;
+            string[] labels = null;
+            bool buttonsBelow = false;
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AssertLaidOut(dialog);
+                types = Descendants(dialog).OfType<RadioButton>().ToArray();
+                labels = Descendants(dialog).OfType<DevExpress.XtraEditors.LabelControl>().Select(l => l.Text).ToArray();
+                Control data = Descendants(dialog).Single(c => c.Name == "dataGroupControl");
+                buttonsBelow = ((Control)dialog.CancelButton).Top > data.Bottom && ((Control)dialog.AcceptButton).Top > data.Bottom;
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "Text", "List", "Date", "Yes/No", "Number" }, types.Select(t => t.Text));
+            Assert.All(types, t => Assert.True(t.Height >= t.Font.Height, t.Text + " " + t.Size));
+            Assert.DoesNotContain("", labels);
+            Assert.True(buttonsBelow);
+        }
+
+        [Fact]
+        public void TheCardPreviewsToolbarButtonsShowTheirIcons()
+        {
+            NewDesign();
+            m_applet.AppletParentForm.Globals["CurrentUser"] = new ELBETO.AsureID.AppData.User();
+            int[] images = null;
+            int icons = 0;
+            WhileAnswering(() => Field<BarItem>("PreviewTemplateButtonItem").PerformClick(), box =>
+            {
+                ToolBar bar = Descendants(box).OfType<ToolBar>().Single();
+                images = bar.Buttons.Cast<ToolBarButton>().Select(b => b.ImageIndex).ToArray();
+                icons = bar.ImageList.Images.Count;
+                box.Close();
+            });
+            Assert.Equal(new[] { 0, 1, 2, 3 }, images);
+            Assert.Equal(4, icons);
+        }
+
+        /// <summary>
+        /// The New template dialog names each card size as it reads (Mono's Enum.ToString may give
+        /// an alias: ISO for CR80).
+        /// </summary>
+        [Fact]
+        public void TheNewTemplateDialogNamesTheCardSizesAsTheyRead()
+        {
+            TemplateManager.NewTemplate(m_applet, Field<AsDesignControl>("asDesignControl1"));
+            string[] sizes = null;
+            WhileAnswering(() => Field<BarItem>("newTemplateButtonItem").PerformClick(), box =>
+            {
+                CreateNewTemplateControl create = Descendants(box).OfType<CreateNewTemplateControl>().FirstOrDefault();
+                if (create == null)
+                    return;
+                var combo = (ComboBox)typeof(CreateNewTemplateControl).GetField("m_cardSize", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(create);
+                sizes = combo.Items.Cast<object>().Select(i => combo.GetItemText(i)).ToArray();
+                box.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "CR79", "CR80", "CR100", "Custom" }, sizes);
+        }
+
+        /// <summary>
+        /// The tab, group, label and list captions a dialog shows: none empty, none a placeholder
+        /// made from a control's name ("Dataxtra tab", "Item 0").
+        /// </summary>
+        private static string[] PlaceholderCaptions(Form dialog)
+        {
+            var captions = Descendants(dialog).Where(c => (c is XtraTabPage || c is DevExpress.XtraEditors.GroupControl || c is DevExpress.XtraEditors.LabelControl)).Select(c => c.Name + ": " + c.Text)
+                .Concat(Descendants(dialog).OfType<DevExpress.XtraEditors.ComboBoxEdit>().SelectMany(c => c.Properties.Items.Cast<object>().Select(i => c.Name + ": " + i)));
+            return captions.Where(c => c.EndsWith(": ") || c.EndsWith(" tab") || System.Text.RegularExpressions.Regex.IsMatch(c, ": Item [0-9]+$")).ToArray();
+        }
+
+        [Fact]
+        public void TheBarcodeMagneticStripeBackgroundAndImportDialogsShowTheirOwnCaptions()
+        {
+            string[] barcode = null, magstripe = null;
+            int captionOffset = -1;
+            PlaceWithTool("insertBarcodeButton", dialog =>
+            {
+                barcode = PlaceholderCaptions(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            WithDialog(dialog =>
+            {
+                magstripe = PlaceholderCaptions(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => Field<BarItem>("magstripeButtonItem").PerformClick());
+            AsCardSideControl front = Field<AsDesignControl>("asDesignControl1").Sides[Side.Front];
+            WithDialog(dialog =>
+            {
+                Label caption = Descendants(dialog).OfType<Label>().Single(l => l.Text == "Preview only");
+                CheckBox box = Descendants(dialog).OfType<CheckBox>().Single(c => c.Parent == caption.Parent && c.Text == "");
+                captionOffset = Math.Abs(caption.Top - box.Top);
+                dialog.DialogResult = DialogResult.Cancel;
+            }, () => front.AddBackground());
+            string import = null;
+            WhileAnswering(() => Field<BarItem>("importTemplateFromFileButton").PerformClick(), box => import = box.Text);
+            Assert.Empty(barcode);
+            Assert.Empty(magstripe);
+            Assert.InRange(captionOffset, 0, 8);
+            Assert.Equal("Import Template", import);
+        }
+
+        [Fact]
+        public void TheDataFieldsPanelListsAPlacedDataFieldUnderPrintable()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            DataFieldTree panel = Descendants(Field<AsDesignControl>("asDesignControl1")).OfType<DataFieldTree>().Single();
+            var tree = (DevExpress.XtraTreeList.TreeList)typeof(DataFieldTree).GetField("dataFieldTreeList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
+            Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
+            Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
+        }
+
+        /// <summary>
+        /// A barcode on a data field is drawn in the designer as its whole symbol: a row through it
+        /// changes between dark and light at every bar (one small block was drawn, then a third of
+        /// the symbol).
+        /// </summary>
+        [Fact]
+        public void ABarcodeOnADataFieldIsDrawnAsBarsInTheDesigner()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            Field<BarItem>("insertBarcodeButton").PerformClick();
+            try
+            {
+                WithDialog(dialog =>
+                {
+                    Descendants(dialog).OfType<FieldChooserControl>().Single().SelectedFields = new System.Collections.Generic.List<string> { field };
+                    dialog.DialogResult = DialogResult.OK;
+                }, () => front.HandleAddObject(front.TypeAdding));
+            }
+            finally
+            {
+                Field<BarItem>("selectToolButtonItem").PerformClick();
+            }
+            foreach (AsDesignObjectDrawn other in front.AllObjectList.OfType<AsDesignObjectDrawn>().Where(o => !(o is AsDesignObjectBarcode)).ToList())
+                front.RemoveObject(other);
+            int edges = 0;
+            using (Bitmap surface = new Bitmap(1400, 1000))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    front.DrawToGraphics(g);
+                for (int y = 0; y < surface.Height; y += 2)
+                {
+                    int row = 0;
+                    for (int x = 1; x < surface.Width; x++)
+                        if ((surface.GetPixel(x, y).GetBrightness() < 0.5f) != (surface.GetPixel(x - 1, y).GetBrightness() < 0.5f))
+                            row++;
+                    edges = Math.Max(edges, row);
+                }
+            }
+            Assert.InRange(edges, 40, int.MaxValue);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

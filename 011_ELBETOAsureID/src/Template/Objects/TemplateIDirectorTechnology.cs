@@ -69,14 +69,25 @@ namespace ELBETO.AsureID.Template.Objects
         #region Statics
 
         /// <summary>
-        /// One entry per volume type the iDirector registry knows.
+        /// One entry per volume type the iDirector registry knows; none while iDirector refuses
+        /// its registry (no licence or trial for it), so the card designer that lists them still
+        /// opens.
         /// </summary>
         public static List<TechnologyDeviceInfo> DeviceInfoList
         {
             get
             {
                 List<TechnologyDeviceInfo> list = new List<TechnologyDeviceInfo>();
-                foreach (string volumeType in DirRootObject.GetSupportedVolumeTypes())
+                string[] volumeTypes;
+                try
+                {
+                    volumeTypes = DirRootObject.GetSupportedVolumeTypes();
+                }
+                catch (DirException)
+                {
+                    return list;
+                }
+                foreach (string volumeType in volumeTypes)
                 {
                     list.Add(new TechnologyDeviceInfo(true, true, true, volumeType, volumeType,
                         Resources.GenuineElbetoLogo48x48, Resources.GenuineELBETO16x16));
@@ -286,7 +297,8 @@ namespace ELBETO.AsureID.Template.Objects
         }
 
         /// <summary>
-        /// The reader device, opened on first use; null when no reader is attached.
+        /// The reader device, opened on first use; a device that can't be opened (none registered
+        /// for the volume type, no reader attached) throws the driver's DirException.
         /// </summary>
         [XmlIgnore]
         public DirDeviceObject TechnologyDriver
@@ -294,15 +306,7 @@ namespace ELBETO.AsureID.Template.Objects
             get
             {
                 if (m_driver == null)
-                {
-                    try
-                    {
-                        m_driver = DirRootObject.OpenVolume(DriverName);
-                    }
-                    catch (DirException)
-                    {
-                    }
-                }
+                    m_driver = DirRootObject.OpenVolume(DriverName);
                 return m_driver;
             }
         }
