@@ -167,12 +167,15 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// The columns the items stand in: Properties.Columns, or with 0 as many as the items need
-        /// when each column holds the rows the editor's height has room for.
+        /// when each column holds the rows (a radio button and its margin) the editor's height has room for.
         /// </summary>
         private int ColumnCount()
         {
             if (Properties.Columns > 0) return Properties.Columns;
-            int rows = Math.Max(1, ClientSize.Height / (Font.Height + 8));
+            int rowHeight;
+            using (var probe = new RadioButton { Text = "A", Font = Font })
+                rowHeight = probe.PreferredSize.Height + probe.Margin.Vertical;
+            int rows = Math.Max(1, ClientSize.Height / rowHeight);
             return Math.Max(1, (Properties.Items.Count + rows - 1) / rows);
         }
 
