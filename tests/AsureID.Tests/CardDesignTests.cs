@@ -784,6 +784,9 @@ namespace AsureID.Tests
             var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
             Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
             Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
+            // A new applet's settings window shows this panel's page (its designer sets no page).
+            using (var applet = new CardDesignApplet())
+                Assert.Equal(CardPropertiesTabType.DataFieldTab, ((AsDesignControl)typeof(CardDesignApplet).GetField("asDesignControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(applet)).ActiveSettingsTab);
         }
 
         /// <summary>

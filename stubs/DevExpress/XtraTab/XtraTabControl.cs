@@ -159,7 +159,8 @@ namespace DevExpress.XtraTab
         public int SelectedTabPageIndex
         {
             get { return TabPages.IndexOf(selectedPage); }
-            set { SelectPage(value >= 0 && value < TabPages.Count ? TabPages[value] : null); }
+            // An index outside the pages (-1) leaves the selected page: a control with pages shows one.
+            set { if (value >= 0 && value < TabPages.Count) SelectPage(TabPages[value]); }
         }
 
         public void BeginInit() { }
