@@ -45,6 +45,12 @@ XML
 DATA_DIR="/usr/share/ELBETO Global/Asure ID"
 mkdir -p "$DATA_DIR"
 [ -f "$DATA_DIR/Settings.xml" ] || echo '<Settings />' > "$DATA_DIR/Settings.xml"
+# The trial period iDirector reads there beside the install date (AsureID.exe writes the date at its
+# first start): the Config table's TrialDays, encoded by the program's own KeyEncoder once bin/ is built.
+if [ -f bin/ELBETO.AsureID.Core.dll ] && ! grep -q "<TrialDays>" "$DATA_DIR/Settings.xml"; then
+  DAYS=$(mysql -uroot -N -B "$DB_NAME" -e "SELECT ConfigValue FROM Config WHERE ConfigName = 'TrialDays'")
+  csharp -r:bin/ELBETO.AsureID.Core.dll -r:System.Xml.Linq -e "var file = \"$DATA_DIR/Settings.xml\"; var settings = System.Xml.Linq.XDocument.Load(file); settings.Root.Add(new System.Xml.Linq.XElement(\"TrialDays\", ELBETO.AsureID.License.KeyEncoder.Encode(\"$DAYS\"))); settings.Save(file);"
+fi
 # The reader configuration plug-in (the stand-in in stubs/ReaderConfigPlugin, built into bin/), listed
 # in the file Reader Configuration reads its installed plug-ins from (this checkout's bin/).
 cat > "$DATA_DIR/ReaderConfigPlugins.xml" <<XML

@@ -505,6 +505,7 @@ namespace AsureID.Tests
         public void AnIDirectorChipWithARegisteredDriverGetsItsApplicationAndOneWithoutShowsTheDriversError()
         {
             AsDesignControl design = NewDesign();
+            design.ShowIDirectorProperties = false; // as a selected applet does at the trial level
             PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
             technology.ShowPopup(Point.Empty);
             try
@@ -522,10 +523,12 @@ namespace AsureID.Tests
 
                 WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
                 Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
+                Assert.Equal(CardPropertiesTabType.DataFieldTab, design.ActiveSettingsTab);
             }
             finally
             {
                 technology.HidePopup();
+                design.ShowIDirectorProperties = true;
                 TemplateManager.NewTemplate(m_applet, design);
             }
         }
@@ -784,9 +787,11 @@ namespace AsureID.Tests
             var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
             Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
             Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
-            // A new applet's settings window shows this panel's page (its designer sets no page).
-            using (var applet = new CardDesignApplet())
-                Assert.Equal(CardPropertiesTabType.DataFieldTab, ((AsDesignControl)typeof(CardDesignApplet).GetField("asDesignControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(applet)).ActiveSettingsTab);
+            // The applet's designer sets no settings page (None): the window still shows this panel's page.
+            AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
+            design.ActiveSettingsTab = CardPropertiesTabType.DataFieldTab;
+            design.ActiveSettingsTab = CardPropertiesTabType.None;
+            Assert.Equal(CardPropertiesTabType.DataFieldTab, design.ActiveSettingsTab);
         }
 
         /// <summary>

@@ -230,7 +230,8 @@ namespace DevExpress.XtraTab
 
         private void SelectPage(XtraTabPage page)
         {
-            if (page == selectedPage)
+            // A hidden or disabled page can't be selected.
+            if (page == selectedPage || (page != null && (!page.PageVisible || !page.PageEnabled) && TabPages.Contains(page)))
             {
                 return;
             }
