@@ -270,8 +270,11 @@ namespace AsureID.Tests
             Assert.Contains("The format " + _name + " has no fields.", shown);
         }
 
-        [Fact]
-        public void TheDataColumnsOfReadAndWriteInstructionsTakeInput()
+        /// <summary>
+        /// A new iCLASS work order with a Write (WO3Name) and a Read (WO3Badge) custom-data instruction
+        /// of the given custom-data plug-in, saved, opened, with one record; its grid view is returned.
+        /// </summary>
+        private DevExpress.XtraGrid.Views.Grid.GridView OpenCustomDataWorkOrder(uint customPluginID)
         {
             UniversalProgrammerTests.InstallCustomDataPlugins();
             WorkOrder workOrder = new WorkOrder { Name = _name };
@@ -281,16 +284,60 @@ namespace AsureID.Tests
                 instruction.InstructionID = workOrder.GenerateNextInstructionID();
                 instruction.InstructionType = type;
                 instruction.DataType = DataType.Custom;
-                instruction.CustomInfo = new CustomDataInfo(type == WorkInstructionType.Write ? "WO3Name" : "WO3Badge", 8, DBNull.Value);
+                instruction.CustomInfo = new CustomDataInfo(type == WorkInstructionType.Write ? "WO3Name" : "WO3Badge", customPluginID, DBNull.Value);
                 workOrder.WorkInstructions.Add(instruction);
             }
             SaveAndOpen(workOrder);
             _control.AddRecords(1, true, new SortedList<string, ulong>());
+            return (DevExpress.XtraGrid.Views.Grid.GridView)typeof(WorkOrderManagerControl).GetField("gridView1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_control);
+        }
 
-            var grid = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(WorkOrderManagerControl).GetField("gridView1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_control);
+        [Fact]
+        public void TheDataColumnsOfReadAndWriteInstructionsTakeInput()
+        {
+            var grid = OpenCustomDataWorkOrder(8);
             Assert.Equal(new[] { "WO3Badge", "WO3Name" }, grid.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>()
                 .Where(c => c.Visible && c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit).Select(c => c.FieldName).OrderBy(n => n));
             Assert.NotEqual((WorkOrderStatus)0, _control.CurrentStatus & WorkOrderStatus.AllowReadBack);
+        }
+
+        [Fact]
+        public void ATextColumnOpensWithTheButtonOfItsEntryDialog()
+        {
+            var edit = (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)OpenCustomDataWorkOrder(6).Columns["WO3Name"].ColumnEdit;
+            Assert.Equal(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis, edit.Buttons.Single().Kind);
+            Assert.Same(edit.Tag, edit.Buttons[0].Tag);
+        }
+
+        [Fact]
+        public void TextTypedIntoACustomDataCellIsSavedAsThePluginsBytes()
+        {
+            OpenCustomDataWorkOrder(8);
+            DataGridView table = Find<Control>(_control, "gridControl1").Controls.OfType<DataGridView>().Single();
+            table.CurrentCell = table.Rows[0].Cells["colWO3Name"];
+            table.BeginEdit(true);
+            table.EditingControl.Text = "4711";
+            table.EndEdit();
+            Assert.Equal(CustomDataPluginManager.CustomDataPluginTable[8].GetBytesFromDisplayValue("4711"),
+                _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows[0]["WO3Name"]);
+        }
+
+        [Fact]
+        public void ACustomDataCellShowsItsValueAsThePluginFormatsIt()
+        {
+            var grid = OpenCustomDataWorkOrder(8);
+            grid.SetRowCellValue(0, "WO3Name", CustomDataPluginManager.CustomDataPluginTable[8].GetBytesFromDisplayValue("4711"));
+            _control.CloseWorkOrder();
+            _control.OpenWorkOrder(Record(_name).ID);
+            Assert.Equal("4711", grid.GetRowCellDisplayText(0, "WO3Name"));
+        }
+
+        [Fact]
+        public void OpeningAWorkOrderWithATechnologyButNoEncoderShowsTheEncoderDisconnected()
+        {
+            _control.ControlSelected();
+            SaveAndOpenNewWorkOrder();
+            Assert.Equal("Disconnected", Find<Control>(_control, "statusTextEdit").Text);
         }
 
         [Fact]

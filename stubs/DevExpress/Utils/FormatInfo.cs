@@ -12,18 +12,21 @@ namespace DevExpress.Utils
 
         public bool IsEmpty => FormatType == FormatType.None && string.IsNullOrEmpty(FormatString);
 
-        /// <summary>The value formatted with the format string ("{0:N2}" or "N2" forms), or its plain text.</summary>
+        /// <summary>
+        /// The value formatted with the format string ("{0:N2}" or "N2" forms) and the format provider (a custom
+        /// formatter formats it also without a format string), or its plain text.
+        /// </summary>
         public string GetDisplayText(object value)
         {
             if (value == null || value is DBNull)
             {
                 return string.Empty;
             }
-            if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString))
+            if (FormatType != FormatType.None && (!string.IsNullOrEmpty(FormatString) || Format != null))
             {
                 try
                 {
-                    string format = FormatString.Contains("{") ? FormatString : "{0:" + FormatString + "}";
+                    string format = string.IsNullOrEmpty(FormatString) ? "{0}" : FormatString.Contains("{") ? FormatString : "{0:" + FormatString + "}";
                     return string.Format(Format, format, value);
                 }
                 catch (FormatException)

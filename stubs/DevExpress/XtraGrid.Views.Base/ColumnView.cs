@@ -643,9 +643,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
                 {
                     var type = Property(c.FieldName)?.PropertyType ?? typeof(string);
+                    // bytes and images show as pictures unless the column edits them in a text editor
                     DataGridViewColumn col = type == typeof(bool) ? new DataGridViewCheckBoxColumn()
-                        : type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
-                        : new DataGridViewTextBoxColumn();
+                        : (type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type)) && !(c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTextEdit) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
+                        : new DataGridViewTextBoxColumn { CellTemplate = new EditTextCell() };
                     col.DataPropertyName = c.FieldName;
                     col.HeaderText = c.GetCaption();
                     col.Name = c.Name ?? c.FieldName;
@@ -901,6 +902,24 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ShowPrintPreview() { DevExpress.XtraPrinting.TableExporter.ShowPreview(GetExportData(), ViewCaption); }
         public void Print() { DevExpress.XtraPrinting.TableExporter.Print(GetExportData(), ViewCaption); }
         public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
+    }
+
+    /// <summary>A text cell whose typed text becomes its value through the column's repository item (ParseEditValue, raised by its editor).</summary>
+    internal sealed class EditTextCell : DataGridViewTextBoxCell
+    {
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            var item = (OwningColumn?.Tag as GridColumn)?.ColumnEdit;
+            if (item != null)
+            {
+                using (var editor = item.CreateEditor())
+                {
+                    var value = item.RaiseParseEditValue(editor, formattedValue);
+                    if (!ReferenceEquals(value, formattedValue)) return value;
+                }
+            }
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
     }
 
     /// <summary>The active filter of a view as a set of column filters.</summary>

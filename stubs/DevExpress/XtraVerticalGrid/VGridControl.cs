@@ -104,7 +104,7 @@ namespace DevExpress.XtraVerticalGrid
             if (m_dataSource != null && Rows.Count == 0)
             {
                 m_init++;
-                foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(m_dataSource, m_dataMember ?? string.Empty, null))
+                foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(List))
                     Rows.Add(new EditorRow(p.Name));
                 m_init--;
             }

@@ -1,6 +1,5 @@
 // Stand-in for DevExpress (not the real library): the buttons of a button editor.
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using DevExpress.Utils;
@@ -78,10 +77,16 @@ namespace DevExpress.XtraEditors.Controls
     {
         public event EventHandler CollectionChanged;
 
-        public EditorButton this[ButtonPredefines kind] => Items is List<EditorButton> list ? list.Find(b => b.Kind == kind) : null;
+        /// <summary>Set while the editor loads: designer code lists all its buttons, so they replace the default one.</summary>
+        internal bool Loading { get; set; }
 
         public void AddRange(EditorButton[] buttons)
         {
+            if (Loading)
+            {
+                Items.Clear();
+                Loading = false;
+            }
             foreach (var button in buttons)
             {
                 Items.Add(button);

@@ -90,9 +90,9 @@ namespace DevExpress.XtraEditors.Repository
         public bool IsDesignMode => false;
         public bool IsLoading { get; private set; }
 
-        public void BeginInit() { IsLoading = true; }
+        public virtual void BeginInit() { IsLoading = true; }
 
-        public void EndInit()
+        public virtual void EndInit()
         {
             IsLoading = false;
             OnPropertiesChanged();

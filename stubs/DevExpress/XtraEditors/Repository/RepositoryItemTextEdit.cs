@@ -71,7 +71,26 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemButtonEdit()
         {
             Buttons = new EditorButtonCollection();
+            CreateDefaultButton();
             Buttons.CollectionChanged += (s, e) => OnPropertiesChanged();
+        }
+
+        /// <summary>The button a new editor has: an ellipsis (popup editors a drop-down arrow, hyperlinks none).</summary>
+        public virtual void CreateDefaultButton()
+        {
+            Buttons.Add(new EditorButton());
+        }
+
+        public override void BeginInit()
+        {
+            base.BeginInit();
+            Buttons.Loading = true;
+        }
+
+        public override void EndInit()
+        {
+            Buttons.Loading = false;
+            base.EndInit();
         }
 
         public event ButtonPressedEventHandler ButtonClick;
@@ -127,6 +146,11 @@ namespace DevExpress.XtraEditors.Repository
         public bool ImmediatePopup { get; set; }
         public AppearanceObject AppearanceDropDown { get; } = new AppearanceObject();
         public ResizeMode PopupResizeMode { get; set; }
+
+        public override void CreateDefaultButton()
+        {
+            Buttons.Add(new EditorButton(ButtonPredefines.Combo));
+        }
 
         internal bool RaiseQueryPopUp(object sender)
         {
@@ -383,6 +407,10 @@ namespace DevExpress.XtraEditors.Repository
         public System.Diagnostics.ProcessWindowStyle BrowserWindowStyle { get; set; }
         public Image Image { get; set; }
         public override string EditorTypeName => "HyperLinkEdit";
+
+        public override void CreateDefaultButton()
+        {
+        }
 
         protected override BaseEdit NewEditor() => new HyperLinkEdit();
 
