@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Common;
@@ -22,16 +21,7 @@ namespace AsureID.Tests
             // domain of its own, started by a small program that calls StartMainWindow.
             string folder = Path.Combine(Path.GetTempPath(), "MainWindowTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("MainWindowProbe"), AssemblyBuilderAccess.Save, folder);
-            var module = builder.DefineDynamicModule("MainWindowProbe.exe", "MainWindowProbe.exe");
-            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
-            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            var il = main.GetILGenerator();
-            il.Emit(OpCodes.Call, typeof(MainWindowTests).GetMethod(nameof(StartMainWindow)));
-            il.Emit(OpCodes.Ret);
-            program.CreateType();
-            builder.SetEntryPoint(main);
-            builder.Save("MainWindowProbe.exe");
+            ProbeProgram.Save(folder, "MainWindowProbe", typeof(MainWindowTests).GetMethod(nameof(StartMainWindow)));
 
             var domain = AppDomain.CreateDomain("MainWindowProbe", null, AppDomain.CurrentDomain.SetupInformation);
             try
@@ -91,16 +81,7 @@ namespace AsureID.Tests
             NativeDatabase.EnsureReady();
             // Exit ends the process: the start runs in a program of its own, beside the tests.
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("TrialExitProbe"), AssemblyBuilderAccess.Save, folder);
-            var module = builder.DefineDynamicModule("TrialExitProbe.exe", "TrialExitProbe.exe");
-            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
-            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            var il = main.GetILGenerator();
-            il.Emit(OpCodes.Call, typeof(MainWindowTests).GetMethod(nameof(StartAndExitTrial)));
-            il.Emit(OpCodes.Ret);
-            program.CreateType();
-            builder.SetEntryPoint(main);
-            builder.Save("TrialExitProbe.exe");
+            ProbeProgram.Save(folder, "TrialExitProbe", typeof(MainWindowTests).GetMethod(nameof(StartAndExitTrial)));
             try
             {
                 var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "TrialExitProbe.exe") + "\"") { UseShellExecute = false });

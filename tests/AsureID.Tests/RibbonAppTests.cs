@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using ELBETO.RibbonApp;
@@ -19,16 +18,7 @@ namespace AsureID.Tests
             // test host has none of: the check runs in its own domain, started by a small program.
             string folder = Path.Combine(Path.GetTempPath(), "RibbonAppTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SingletonProbe"), AssemblyBuilderAccess.Save, folder);
-            var module = builder.DefineDynamicModule("SingletonProbe.exe", "SingletonProbe.exe");
-            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
-            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            var il = main.GetILGenerator();
-            il.Emit(OpCodes.Call, typeof(RibbonAppTests).GetMethod(nameof(CheckInstances)));
-            il.Emit(OpCodes.Ret);
-            program.CreateType();
-            builder.SetEntryPoint(main);
-            builder.Save("SingletonProbe.exe");
+            ProbeProgram.Save(folder, "SingletonProbe", typeof(RibbonAppTests).GetMethod(nameof(CheckInstances)));
 
             var domain = AppDomain.CreateDomain("SingletonProbe", null, AppDomain.CurrentDomain.SetupInformation);
             try
@@ -67,16 +57,7 @@ namespace AsureID.Tests
             // WinForms makes its marshalling control once per domain: the start runs in its own.
             string folder = Path.Combine(Path.GetTempPath(), "RibbonAppTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SplashProbe"), AssemblyBuilderAccess.Save, folder);
-            var module = builder.DefineDynamicModule("SplashProbe.exe", "SplashProbe.exe");
-            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
-            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            var il = main.GetILGenerator();
-            il.Emit(OpCodes.Call, typeof(RibbonAppTests).GetMethod(nameof(RunBehindSplash)));
-            il.Emit(OpCodes.Ret);
-            program.CreateType();
-            builder.SetEntryPoint(main);
-            builder.Save("SplashProbe.exe");
+            ProbeProgram.Save(folder, "SplashProbe", typeof(RibbonAppTests).GetMethod(nameof(RunBehindSplash)));
 
             var domain = AppDomain.CreateDomain("SplashProbe", null, AppDomain.CurrentDomain.SetupInformation);
             try

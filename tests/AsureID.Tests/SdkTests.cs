@@ -235,16 +235,7 @@ namespace AsureID.Tests
         {
             NativeDatabase.EnsureReady();
             string folder = AppDomain.CurrentDomain.BaseDirectory;
-            var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("LaunchProbe"), System.Reflection.Emit.AssemblyBuilderAccess.Save, folder);
-            var module = builder.DefineDynamicModule("LaunchProbe.exe", "LaunchProbe.exe");
-            var program = module.DefineType("Program", TypeAttributes.Public | TypeAttributes.Abstract | TypeAttributes.Sealed);
-            var main = program.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(int), new[] { typeof(string[]) });
-            var il = main.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(SdkTests).GetMethod(nameof(StartCardDesignBehindSplash)));
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            program.CreateType();
-            builder.SetEntryPoint(main);
-            builder.Save("LaunchProbe.exe");
+            ProbeProgram.Save(folder, "LaunchProbe", typeof(SdkTests).GetMethod(nameof(StartCardDesignBehindSplash)));
             var probe = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "LaunchProbe.exe") + "\"") { UseShellExecute = false });
             try
             {
