@@ -49,7 +49,9 @@ mkdir -p "$DATA_DIR"
 # first start): the Config table's TrialDays, encoded by the program's own KeyEncoder once bin/ is built.
 if [ -f bin/ELBETO.AsureID.Core.dll ] && ! grep -q "<TrialDays>" "$DATA_DIR/Settings.xml"; then
   DAYS=$(mysql -uroot -N -B "$DB_NAME" -e "SELECT ConfigValue FROM Config WHERE ConfigName = 'TrialDays'")
-  csharp -r:bin/ELBETO.AsureID.Core.dll -r:System.Xml.Linq -e "var file = \"$DATA_DIR/Settings.xml\"; var settings = System.Xml.Linq.XDocument.Load(file); settings.Root.Add(new System.Xml.Linq.XElement(\"TrialDays\", ELBETO.AsureID.License.KeyEncoder.Encode(\"$DAYS\"))); settings.Save(file);"
+  # csharp only encodes (a file Mono wrote stays locked to other Mono processes for a while): bash writes it.
+  TRIAL=$(csharp -r:bin/ELBETO.AsureID.Core.dll -e "print(ELBETO.AsureID.License.KeyEncoder.Encode(\"$DAYS\"));")
+  sed -i -e "s|<Settings */>|<Settings></Settings>|" -e "s|</Settings>|<TrialDays>$TRIAL</TrialDays></Settings>|" "$DATA_DIR/Settings.xml"
 fi
 # The reader configuration plug-in (the stand-in in stubs/ReaderConfigPlugin, built into bin/), listed
 # in the file Reader Configuration reads its installed plug-ins from (this checkout's bin/).
