@@ -852,7 +852,7 @@ internal class DirReg
 		{
 			string settingsFilePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ELBETO Global\Asure ID\Settings.xml";
 
-			using (XmlReader reader = XmlReader.Create(new StreamReader(settingsFilePath)))
+			using (XmlReader reader = XmlReader.Create(new StreamReader(settingsFilePath), new XmlReaderSettings { CloseInput = true }))
 			{
 				while (reader.Read())
 				{

@@ -59,6 +59,20 @@ namespace AsureID.Tests
             return dev.GetObject(dev.SubObjectIDs[1]).SubObjectIDs[0];
         }
 
+        /// <summary>
+        /// The registry's licence check reads Settings.xml and lets it go: a save right after it
+        /// (the install date the licence tracker writes) is refused on Mono while the file is open,
+        /// and the refused save leaves the file empty.
+        /// </summary>
+        [Fact]
+        public void SettingsCanBeSavedAfterTheLicenceCheckReadThem()
+        {
+            DirRootObject.GetSupportedVolumeTypes();
+            iDirectorTrialFixture.WriteTrialSettings();
+            string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/ELBETO Global/Asure ID/Settings.xml";
+            Assert.Contains("<TrialDays>", File.ReadAllText(file));
+        }
+
         [Fact]
         public void RegistryListsVolumesDevicesAndApplications()
         {
