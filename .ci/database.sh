@@ -49,7 +49,7 @@ mkdir -p "$DATA_DIR"
 # first start): the Config table's TrialDays, encoded by the program's own KeyEncoder once bin/ is built.
 if [ -f bin/ELBETO.AsureID.Core.dll ] && ! grep -q "<TrialDays>" "$DATA_DIR/Settings.xml"; then
   DAYS=$(mysql -uroot -N -B "$DB_NAME" -e "SELECT ConfigValue FROM Config WHERE ConfigName = 'TrialDays'")
-  # csharp only encodes (a file Mono wrote stays locked to other Mono processes for a while): bash writes it.
+  # csharp encodes it, bash writes it.
   TRIAL=$(csharp -r:bin/ELBETO.AsureID.Core.dll -e "print(ELBETO.AsureID.License.KeyEncoder.Encode(\"$DAYS\"));")
   sed -i -e "s|<Settings */>|<Settings></Settings>|" -e "s|</Settings>|<TrialDays>$TRIAL</TrialDays></Settings>|" "$DATA_DIR/Settings.xml"
 fi
