@@ -82,14 +82,16 @@ namespace AsureID.Tests
             // Exit ends the process: the start runs in a program of its own, beside the tests.
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             ProbeProgram.Save(folder, "TrialExitProbe", typeof(MainWindowTests).GetMethod(nameof(StartAndExitTrial)));
+            var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "TrialExitProbe.exe") + "\"") { UseShellExecute = false });
             try
             {
-                var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "TrialExitProbe.exe") + "\"") { UseShellExecute = false });
                 Assert.True(probe.WaitForExit(60000));
                 Assert.Equal(0, probe.ExitCode);
             }
             finally
             {
+                if (!probe.HasExited)
+                    probe.Kill();
                 File.Delete(Path.Combine(folder, "TrialExitProbe.exe"));
             }
         }
