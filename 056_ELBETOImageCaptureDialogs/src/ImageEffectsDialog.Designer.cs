@@ -71,7 +71,10 @@ namespace ELBETO.ImageCaptureDialogs
         public ImageEffectsDialog()
         {
             InitializeComponent();
-
+            // Mono closes a modal form as soon as a button gives it a result (and its CancelButton
+            // gives Cancel one), which would release the images before cancelButton_Click restores
+            // the defaults; the handler closes the dialog itself.
+            this.cancelButton.DialogResult = DialogResult.None;
         }
 
         /// <summary>

@@ -132,6 +132,34 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// Edit image, then Cancel in the effects dialog: the edit dialog's preview keeps the
+        /// picture (Cancel restores the defaults before the dialog closes and lets go of it).
+        /// </summary>
+        [Fact]
+        public void CancelInTheEffectsDialogKeepsThePreviewPicture()
+        {
+            using (var dialog = new ImageEditDialog())
+            {
+                dialog.CaptureLib = new PhotoFile();
+                dialog.OriginalImage = RedBlue();
+                dialog.Show();
+                Application.DoEvents();
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    ImageEffectsDialog effects = Application.OpenForms.OfType<ImageEffectsDialog>().FirstOrDefault(f => f.Visible);
+                    if (effects == null) return;
+                    timer.Stop();
+                    Field<SimpleButton>(effects, "cancelButton").PerformClick();
+                };
+                timer.Start();
+                Field<SimpleButton>(dialog, "editImageButton").PerformClick();
+                timer.Dispose();
+                Assert.NotNull(Field<Control>(dialog, "previewImagePictureEdit").BackgroundImage);
+            }
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
