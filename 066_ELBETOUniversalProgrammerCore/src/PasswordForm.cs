@@ -11,7 +11,8 @@ namespace ELBETO.UniversalProgrammer.Core
     {
         private readonly TextBox _passwordTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top };
         private readonly TextBox _confirmTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top };
-        private readonly Button _okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+        // OK gives no result of its own: on Mono a result closes the dialog before the entry is checked.
+        private readonly Button _okButton = new Button { Text = "OK", Dock = DockStyle.Right };
         private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
 
         public PasswordForm(bool confirm)
@@ -37,10 +38,9 @@ namespace ELBETO.UniversalProgrammer.Core
             _okButton.Click += (s, e) =>
             {
                 if (confirm && _passwordTextBox.Text != _confirmTextBox.Text)
-                {
                     MessageBox.Show(this, "The passphrases do not match.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    DialogResult = DialogResult.None;
-                }
+                else
+                    DialogResult = DialogResult.OK;
             };
         }
 
@@ -84,7 +84,7 @@ namespace ELBETO.UniversalProgrammer.Core
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = MinimizeBox = false;
             ClientSize = new Size(260, 80);
-            Button okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+            Button okButton = new Button { Text = "OK", Dock = DockStyle.Right }; // no result: the PIN is checked first (see PasswordForm)
             Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
             Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
             buttons.Controls.Add(okButton);
@@ -98,10 +98,9 @@ namespace ELBETO.UniversalProgrammer.Core
             {
                 int pin;
                 if (!int.TryParse(_pinTextBox.Text, out pin) || pin <= 0)
-                {
                     MessageBox.Show(this, "Enter a PIN of digits.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    DialogResult = DialogResult.None;
-                }
+                else
+                    DialogResult = DialogResult.OK;
             };
         }
 

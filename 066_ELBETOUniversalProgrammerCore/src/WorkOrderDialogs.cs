@@ -45,6 +45,8 @@ namespace ELBETO.UniversalProgrammer.Core
             _workOrderManager = workOrderManager;
             Controls.Add(_nameTextBox);
             Controls.Add(new Label { Text = "Work order name:", Dock = DockStyle.Top });
+            // OK gives no result of its own: on Mono a result closes the dialog before the name is checked.
+            okButton.DialogResult = DialogResult.None;
             okButton.Click += okButton_Click;
         }
 
@@ -62,10 +64,9 @@ namespace ELBETO.UniversalProgrammer.Core
             else if (_workOrderManager.GetList(false).Exists(w => string.Equals(w.Name, WorkOrderSaveName, StringComparison.OrdinalIgnoreCase)))
                 message = "A work order with this name exists already.";
             if (message != null)
-            {
                 MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                DialogResult = DialogResult.None;
-            }
+            else
+                DialogResult = DialogResult.OK;
         }
     }
 

@@ -151,6 +151,41 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Runs <paramref name="show"/> while a timer fills the dialog of type T it shows with an
+        /// entry its OK refuses and presses OK, closes the warning that follows, then fills the
+        /// dialog (if still open) with a good entry and presses OK again. Returns the titles of the warnings.
+        /// </summary>
+        private static List<string> RefuseThenAccept<T>(Action show, Action<T> refuse, Action<T> accept) where T : Form
+        {
+            List<string> warnings = new List<string>();
+            int presses = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is T)).ToList())
+                {
+                    warnings.Add(box.Text);
+                    box.Close();
+                }
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null || presses > warnings.Count)
+                    return;
+                (presses++ == 0 ? refuse : accept)(dialog);
+                dialog.BeginInvoke((Action)dialog.AcceptButton.PerformClick);
+            };
+            timer.Start();
+            try
+            {
+                show();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return warnings;
+        }
+
+        /// <summary>
         /// Adds a work instruction as the applet's button does: picks the iCLASS (or the given) plug-in
         /// in the technology dialog, hands the shown wizard to <paramref name="inspect"/> and cancels
         /// it. What inspect returns (or the exception it throws) is returned.
@@ -499,6 +534,44 @@ namespace AsureID.Tests
             Assert.Equal("OpenWorkOrderDialog", shown);
             Assert.Equal(_name, _control.CurrentWorkOrder.Name);
             Assert.Equal(2, _control.WorkInstructions.Count);
+        }
+
+        [Fact]
+        public void ANameInUseKeepsTheSaveDialogOpenAndAGoodNameThenSaves()
+        {
+            SaveAndOpenNewWorkOrder();
+            List<string> warnings = RefuseThenAccept<ELBETO.UniversalProgrammer.Core.SaveWorkOrderDialog>(() => _control.SaveWorkOrder(true),
+                dialog => dialog.WorkOrderSaveName = _name, dialog => dialog.WorkOrderSaveName = _name + "B");
+            Assert.Equal("Save Work Order", Assert.Single(warnings));
+            Assert.NotNull(Record(_name + "B"));
+        }
+
+        [Fact]
+        public void APassphraseMismatchKeepsItsDialogOpenForAnotherEntry()
+        {
+            string passphrase = null;
+            void Passphrases(Form dialog, string entered, string confirmed)
+            {
+                foreach (var box in new[] { Tuple.Create("_passwordTextBox", entered), Tuple.Create("_confirmTextBox", confirmed) })
+                    ((TextBox)dialog.GetType().GetField(box.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog)).Text = box.Item2;
+            }
+            List<string> warnings = RefuseThenAccept<ELBETO.UniversalProgrammer.Core.PasswordForm>(
+                () => Assert.Equal(DialogResult.OK, ELBETO.UniversalProgrammer.Core.PasswordForm.ShowDualPasswordDialog(out passphrase)),
+                dialog => Passphrases(dialog, "secret", "other"), dialog => Passphrases(dialog, "secret", "secret"));
+            Assert.Equal("Passphrase", Assert.Single(warnings));
+            Assert.Equal("secret", passphrase);
+        }
+
+        [Fact]
+        public void APinOfLettersKeepsItsDialogOpenForAnotherEntry()
+        {
+            using (var pinDialog = new ELBETO.UniversalProgrammer.Core.PinCodeEntryDialog())
+            {
+                List<string> warnings = RefuseThenAccept<ELBETO.UniversalProgrammer.Core.PinCodeEntryDialog>(() => pinDialog.ShowDialog(),
+                    dialog => dialog.Controls.OfType<TextBox>().Single().Text = "abc", dialog => dialog.Controls.OfType<TextBox>().Single().Text = "1234");
+                Assert.Equal("Local PIN", Assert.Single(warnings));
+                Assert.Equal(1234, pinDialog.PinCode);
+            }
         }
     }
 }
