@@ -121,6 +121,9 @@ namespace ELBETO.AsureID.DataEntry.Control
         private void InitializeForm()
         {
             this.InitializeComponent();
+            // Find gives no result of its own: on Mono a result closes (and so searches) before
+            // btnOK_Click sets it, which ran a second search on every press.
+            this.btnOK.DialogResult = DialogResult.None;
 
             // Init search column combo from list passed
             this.comboBoxEdit1.Properties.Items.Add( ELBETO.AsureID.DataEntry.Control.Properties.Resources.strAll);

@@ -530,6 +530,50 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Find with a hit focuses the record and asks nothing more; the find window stays open
+        /// for the next find.
+        /// </summary>
+        [Fact]
+        public void FindFocusesTheHitAndStaysOpenWithoutAsking()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Baker'), ('C3', 'Clark')");
+            var messages = new List<string>();
+            bool pressed = false, openAfterFind = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FindRecordForm)).ToList())
+                {
+                    messages.Add(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string ?? TextOf(box));
+                    box.Close();
+                }
+                FindRecordForm find = Application.OpenForms.OfType<FindRecordForm>().FirstOrDefault(f => f.Visible);
+                if (find == null || pressed) return;
+                pressed = true;
+                find.SearchColumn = "LastName";
+                find.SearchString = "Baker";
+                find.BeginInvoke((Action)(() =>
+                {
+                    ((Button)find.AcceptButton).PerformClick();
+                    openAfterFind = find.Visible;
+                    ((Button)find.CancelButton).PerformClick();
+                }));
+            };
+            using (timer)
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                timer.Start();
+                entry.FindRecords();
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+                Assert.True(openAfterFind);
+                Assert.Equal("B2", ViewOf(entry).GetRowCellValue(ViewOf(entry).FocusedRowHandle, "BadgeID"));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The applet's global find window closes from its own Close button.</summary>
         [Fact]
         public void GlobalFindWindowCloses()
