@@ -573,5 +573,34 @@ namespace AsureID.Tests
                 Assert.Equal(1234, pinDialog.PinCode);
             }
         }
+
+        /// <summary>
+        /// A work order closed while its grid is scrolled right (End in a wide table): the empty
+        /// grid and the grid of the work order opened next still paint.
+        /// </summary>
+        [Fact]
+        public void AWorkOrderClosedScrolledRightLeavesTheGridPaintingForTheNext()
+        {
+            using (var host = new Form { Size = new System.Drawing.Size(500, 400) })
+            {
+                _control.Dock = DockStyle.Fill;
+                host.Controls.Add(_control);
+                host.Show();
+                SaveAndOpenNewWorkOrder();
+                _control.AddRecords(2, true, new SortedList<string, ulong>());
+                Application.DoEvents();
+                DataGridView table = Find<DataGridView>(_control, "");
+                table.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+                foreach (DataGridViewColumn column in table.Columns)
+                    column.Width = 150;
+                table.CurrentCell = table.Rows[0].Cells[0];
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(table, new object[] { new KeyEventArgs(Keys.End) });
+                Action paint = () => { using (var bitmap = new System.Drawing.Bitmap(table.Width, table.Height)) table.DrawToBitmap(bitmap, table.ClientRectangle); };
+                _control.CloseWorkOrder();
+                paint();
+                _control.OpenWorkOrder(Record(_name).ID);
+                paint();
+            }
+        }
     }
 }

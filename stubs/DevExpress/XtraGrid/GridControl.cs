@@ -205,6 +205,16 @@ namespace DevExpress.XtraGrid
                 return handled;
             }
 
+            /// <summary>
+            /// Mono keeps the first column drawn when the columns go (a work order closed while
+            /// scrolled right) and its paint then indexes past them: it starts again at the first.
+            /// </summary>
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                if (s_firstColumn != null && (int)s_firstColumn.GetValue(this) >= ColumnCount) s_firstColumn.SetValue(this, 0);
+                base.OnPaint(e);
+            }
+
             /// <summary>Moves the first column drawn right until <paramref name="column"/> fits in the table.</summary>
             private void ShowColumn(DataGridViewColumn column)
             {
