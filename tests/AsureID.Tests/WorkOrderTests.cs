@@ -504,6 +504,19 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void TheRenameWindowShowsItsListAboveItsLinkAndOK()
+        {
+            using (var dialog = new ManageWorkOrdersDialog(ManageWorkOrderMode.Edit, _control))
+            {
+                dialog.Show();
+                Control list = Find<Control>(dialog, "workOrderItemListBox"), group = Find<Control>(dialog, "groupControl1"), ok = Find<Control>(dialog, "okButton");
+                Assert.Equal("Manage work orders", dialog.Text);
+                Assert.True(list.Bottom < group.Top && group.Bottom < ok.Top && dialog.ClientRectangle.Contains(ok.Bounds), list.Bounds + " " + group.Bounds + " " + ok.Bounds);
+                Assert.True(group.ClientRectangle.Contains(Find<Control>(group, "renameHyperLink").Bounds));
+            }
+        }
+
+        [Fact]
         public void ASavedWorkOrderIsListedInTheOpenWindowAndOpensFromIt()
         {
             SaveAndOpenNewWorkOrder();
