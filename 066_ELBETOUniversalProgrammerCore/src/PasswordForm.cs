@@ -21,7 +21,7 @@ namespace ELBETO.UniversalProgrammer.Core
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(320, confirm ? 110 : 80);
+            ClientSize = new Size(320, confirm ? 120 : 80);
             Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
             buttons.Controls.Add(_okButton);
             buttons.Controls.Add(_cancelButton);
