@@ -630,10 +630,25 @@ namespace ELBETO.AsureID.Printing
 
         /// <summary>
         /// Selects key-value mode permanently for this object. A null list leaves Print doing
-        /// nothing.
+        /// nothing. A voided record is refused before anything is queued, as PrintCard refuses it.
         /// </summary>
         public void SetRecordsToPrint(List<object> RecordKeyValueList)
         {
+            foreach (object recKey in RecordKeyValueList ?? new List<object>())
+            {
+                try
+                {
+                    _cardTemplate.CardDatabase.GetRecordByKeyValue(recKey);
+                }
+                catch (KeyNotFoundException)
+                {
+                    // A key edited since this database built its key index; the queue's own
+                    // copy of the template finds it after its refresh.
+                    continue;
+                }
+                if (_cardTemplate.CardDatabase.CurrentRecordIsVoided)
+                    throw new PrintingVoidedCardException();
+            }
             _recordKeyValueList = RecordKeyValueList;
             _useKeyValueNotRecordIndexes = true;
             if (_recordKeyValueList != null)
@@ -648,8 +663,8 @@ namespace ELBETO.AsureID.Printing
         
         public void Print()
         {
-            // Key-list printing queues each record once, in list order. Copies, collation and
-            // voided-record checks are not applied on this route.
+            // Key-list printing queues each record once, in list order. Copies and collation are
+            // not applied on this route; SetRecordsToPrint has refused voided records.
             if (_useKeyValueNotRecordIndexes)
             {
                 if (_recordKeyValueList != null)

@@ -458,6 +458,37 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Quick print of a voided record is refused with its message and prints nothing; the
+        /// next Quick print of another record prints it.
+        /// </summary>
+        [Fact]
+        public void QuickPrintRefusesAVoidedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1), ('B2', 'Brown', 0)");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => messages.Count > 0);
+                Assert.Equal(new[] { "Voided cards are not allowed to be printed." }, messages);
+                ViewOf(entry).FocusedRowHandle = 1;
+                bool finished = false;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.Equal("B2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>
         [Fact]
         public void PrintAndLoadFromFileMenusCaptionTheirItems()

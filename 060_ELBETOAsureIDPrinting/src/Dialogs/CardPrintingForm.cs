@@ -168,7 +168,15 @@ namespace ELBETO.AsureID.Printing.Dialogs
                 // on its own copy of the template: the current card is named by its key, per copy.
                 if (range == PrintRange.CurrentRecord)
                 {
-                    cardPrinting.SetRecordsToPrint(Enumerable.Repeat(options.CurrentKeyValue, copies).ToList());
+                    try
+                    {
+                        cardPrinting.SetRecordsToPrint(Enumerable.Repeat(options.CurrentKeyValue, copies).ToList());
+                    }
+                    catch (PrintingVoidedCardException ex)
+                    {
+                        DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, Properties.Resources.Error);
+                        return PrintRange.None;
+                    }
                 }
                 CardPrintingManager.AddPrintJob(cardPrinting, options.QueryContext);
             }
