@@ -214,6 +214,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                                 }
 
                             }
+                            // The focused record's key, new or edited, is the one printing names.
+                            m_currentKeyValueInViewer = m_cardTemplate.DataFieldManager.KeyField.GetDisplayValue(m_cardTemplate.DataFieldManager);
 
                             gridControl1.RefreshDataSource();
 

@@ -489,6 +489,37 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>Quick print right after Add and Save prints the record just added.</summary>
+        [Fact]
+        public void QuickPrintAfterAddAndSavePrintsTheNewRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                bool added = false, finished = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N2");
+                entry.SaveRecords();
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.Equal("N2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>
         [Fact]
         public void PrintAndLoadFromFileMenusCaptionTheirItems()
