@@ -368,6 +368,36 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Opening a template with fewer records while a late row of the open one is focused
+        /// shows the new template's rows (the list set while the grid updates is its at once).
+        /// </summary>
+        [Fact]
+        public void TemplateWithFewerRecordsOpensFromALateRow()
+        {
+            string seven = CreateTemplate(), three = CreateTemplate();
+            Scalar("INSERT INTO `" + seven + "` (BadgeID) VALUES ('A1'), ('A2'), ('A3'), ('A4'), ('A5'), ('A6'), ('A7')");
+            Scalar("INSERT INTO `" + three + "` (BadgeID) VALUES ('B1'), ('B2'), ('B3')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, seven, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                ViewOf(entry).SetRowCellValue(ViewOf(entry).FocusedRowHandle, "BadgeID", "A8");
+                entry.SaveRecords();
+                Assert.True(entry.OpenTemplate(three), string.Join(" | ", messages));
+                ColumnView view = ViewOf(entry);
+                Assert.Equal(new object[] { "B1", "B2", "B3" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).ToArray());
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + seven + "`");
+            Scalar("DROP TABLE `" + three + "`");
+        }
+
         /// <summary>The main window's host form: it holds the applets' shared values.</summary>
         private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
 

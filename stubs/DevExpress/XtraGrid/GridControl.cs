@@ -40,7 +40,7 @@ namespace DevExpress.XtraGrid
         public const int InvalidRowHandle = -2147483648;
         public const int NewItemRowHandle = -2147483647;
         private BaseView m_mainView;
-        private int m_init;
+        private int m_init, m_update;
         private bool m_newList;
         internal readonly DataGridView Table;
 
@@ -133,8 +133,8 @@ namespace DevExpress.XtraGrid
 
         public void BeginInit() { m_init++; }
         public void EndInit() { if (--m_init <= 0) { m_init = 0; Bind(); } }
-        public void BeginUpdate() { m_init++; }
-        public void EndUpdate() { if (--m_init <= 0) { m_init = 0; Bind(true); } }
+        public void BeginUpdate() { m_update++; }
+        public void EndUpdate() { if (--m_update <= 0) { m_update = 0; Bind(true); } }
         public void ForceInitialize() { Bind(); }
         public void RefreshDataSource() { Bind(true); }
 
@@ -149,11 +149,12 @@ namespace DevExpress.XtraGrid
 
         /// <summary>
         /// Shows the list on the main view; a refresh (RefreshDataSource, EndUpdate) keeps its focused
-        /// row, unless the list was set anew meanwhile.
+        /// row, unless the list was set anew meanwhile. While updating, only a refresh waits for
+        /// EndUpdate: a list set meanwhile is the view's at once, as DevExpress reads it.
         /// </summary>
         internal void Bind(bool refresh = false)
         {
-            if (m_init > 0) return;
+            if (m_init > 0 || refresh && m_update > 0) return;
             var view = m_mainView as ColumnView;
             if (view != null) view.Attach(ResolveList(), refresh && !m_newList);
             m_newList = false;
