@@ -398,6 +398,30 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + three + "`");
         }
 
+        /// <summary>Clearing a filter keeps the focused record focused, not its row number.</summary>
+        [Fact]
+        public void ClearingAFilterKeepsTheFocusedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark'), ('D4', 'Dean'), ('E5', 'Evans')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                ColumnView view = ViewOf(entry);
+                entry.ClearFilterControl();
+                view.ActiveFilterString = "[LastName] = 'Dean' Or [LastName] = 'Evans'";
+                view.FocusedRowHandle = 1;
+                Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
+                entry.ClearFilterControl();
+                Assert.Equal(5, view.RowCount);
+                Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The main window's host form: it holds the applets' shared values.</summary>
         private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
 

@@ -103,6 +103,8 @@ namespace DevExpress.XtraGrid.Views.Base
         private string m_filter = string.Empty;
         private bool m_filterEnabled = true;
         private int m_updateCount, m_syncing;
+        // the focused record when the filter or sort changed (its values): the rows it gives focus it again
+        private string m_followed;
         private readonly Dictionary<int, Dictionary<GridColumn, string>> m_columnErrors = new Dictionary<int, Dictionary<GridColumn, string>>();
 
         protected ColumnView()
@@ -147,7 +149,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>
         /// Takes the grid's list: a DataTable/DataView gets a private DataView for sorting and filtering.
         /// A new list focuses its first row; a refresh (<paramref name="keepFocus"/>) keeps the focused
-        /// row, or the last one if fewer remain.
+        /// row (after a filter or sort change, its record), or the last one if fewer remain.
         /// </summary>
         internal void Attach(IList source, bool keepFocus = false)
         {
@@ -171,7 +173,8 @@ namespace DevExpress.XtraGrid.Views.Base
             BuildTable();
             int prev = m_focusedRowHandle;
             m_focusedRowHandle = InvalidRowHandle;
-            SetFocusedRow(RowCount == 0 ? InvalidRowHandle : keepFocus ? Math.Min(Math.Max(prev, 0), RowCount - 1) : 0, prev, true);
+            if (!keepFocus) m_followed = null;
+            SetFocusedRow(RowCount == 0 ? InvalidRowHandle : keepFocus ? Followed(Math.Min(Math.Max(prev, 0), RowCount - 1)) : 0, prev, true);
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -304,6 +307,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Moves the focus; BeforeLeaveRow may refuse; FocusedRowChanged reports a change.</summary>
         private void SetFocusedRow(int handle, int prev, bool force)
         {
+            if (!force) m_followed = null;
             if (handle == m_focusedRowHandle && !force) return;
             if (BeforeLeaveRow != null && IsValidRowHandle(m_focusedRowHandle) && handle != m_focusedRowHandle)
             {
@@ -516,13 +520,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public string ActiveFilterString
         {
             get { return m_filter; }
-            set { m_filter = value ?? string.Empty; ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+            set { m_filter = value ?? string.Empty; ApplyFilterAndSort(true); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
         }
 
         public bool ActiveFilterEnabled
         {
             get { return m_filterEnabled; }
-            set { m_filterEnabled = value; ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+            set { m_filterEnabled = value; ApplyFilterAndSort(true); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
         }
 
         public DevExpress.Data.Filtering.CriteriaOperator ActiveFilterCriteria
@@ -535,10 +539,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ShowFilterEditor(GridColumn column) { }
         public void ClearColumnsFilter() { foreach (var c in Columns) c.FilterInfo = new ColumnFilterInfo(); ActiveFilterString = string.Empty; }
 
-        internal void ColumnFiltersChanged() { ApplyFilterAndSort(); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
+        internal void ColumnFiltersChanged() { ApplyFilterAndSort(true); ColumnFilterChanged?.Invoke(this, EventArgs.Empty); }
         /// <summary>Raised before the rows are sorted anew.</summary>
         public event EventHandler StartSorting;
-        internal void SortChanged() { StartSorting?.Invoke(this, EventArgs.Empty); ApplyFilterAndSort(); }
+        internal void SortChanged() { StartSorting?.Invoke(this, EventArgs.Empty); ApplyFilterAndSort(true); }
 
         /// <summary>The filter as a DataView row filter: the active filter and each column's filter, joined by AND.</summary>
         internal string RowFilterExpression()
@@ -564,8 +568,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return s;
         }
 
-        private void ApplyFilterAndSort()
+        /// <summary>
+        /// Filters and sorts the rows. When <paramref name="follow"/> (the filter or sort changed), the
+        /// focus follows the focused record: here for a DataView, else when the owner gives the rows anew.
+        /// </summary>
+        private void ApplyFilterAndSort(bool follow = false)
         {
+            if (follow) m_followed = RecordText(m_focusedRowHandle);
             if (m_dataView == null) return;
             var sort = string.Join(", ", SortInfo.Select(s => "[" + s.Column.FieldName + "]" + (s.SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? " DESC" : "")));
             try
@@ -578,7 +587,20 @@ namespace DevExpress.XtraGrid.Views.Base
                 m_dataView.RowFilter = string.Empty;
             }
             if (sort.Length > 0) m_dataView.Sort = sort;
-            if (m_focusedRowHandle >= m_rows.Count) { int prev = m_focusedRowHandle; m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? m_rows.Count - 1 : InvalidRowHandle, prev, true); }
+            int focus = Followed(Math.Min(m_focusedRowHandle, m_rows.Count - 1));
+            if (focus != m_focusedRowHandle) { int prev = m_focusedRowHandle; m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? focus : InvalidRowHandle, prev, true); }
+        }
+
+        /// <summary>The values of a shown row's fields (pictures left out), that tell its record.</summary>
+        private string RecordText(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl?.MainView == this ? string.Join("\u0001", ListBindingHelper.GetListItemProperties(m_rows).Cast<PropertyDescriptor>()
+            .Where(p => p.PropertyType != typeof(byte[]) && !typeof(Image).IsAssignableFrom(p.PropertyType)).Select(p => Convert.ToString(p.GetValue(m_rows[rowHandle])))) : null;
+
+        /// <summary>The row of the record followed (once), else <paramref name="fallback"/>.</summary>
+        private int Followed(int fallback)
+        {
+            string text = m_followed;
+            m_followed = null;
+            return text == null ? fallback : Enumerable.Range(0, m_rows.Count).Where(r => RecordText(r) == text).DefaultIfEmpty(fallback).First();
         }
 
         public void PopulateColumns() { PopulateColumns(m_properties); }
