@@ -21,7 +21,7 @@ namespace ELBETO.AsureID.DataEntry.Control
         {
             InitializeComponent();
             radioGroup1.Properties.Items.AddRange(new RadioGroupItem[] {
-                new RadioGroupItem(OperableRecords.Current, Properties.Resources.strInRecord.Replace("{0}", String.Empty)),
+                new RadioGroupItem(OperableRecords.Current, "Current record"),
                 new RadioGroupItem(OperableRecords.Selected, String.Format(Properties.Resources.strSelected_0_Records, numSelected), selectionEnabled),
                 new RadioGroupItem(OperableRecords.All, Properties.Resources.strAll) });
             radioGroup1.SelectedIndex = selectionEnabled ? 1 : 0;

@@ -240,6 +240,7 @@ namespace AsureID.Tests
                 entry.SaveRecords();
                 PumpUntil(() => messages.Count > 0);
                 Assert.Contains(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMandatoryMissing, messages[0]);
+                Assert.DoesNotContain("{0}", messages[0]);
                 Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'M1'"));
             }
             Scalar("DROP TABLE `" + name + "`");
@@ -418,6 +419,31 @@ namespace AsureID.Tests
                 Assert.Equal(5, view.RowCount);
                 Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The find window is titled Find, and a find without a hit says so in a sentence.</summary>
+        [Fact]
+        public void FindWindowAndItsMissReadAsText()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                string title = null;
+                using (var timer = new Timer { Interval = 10 })
+                {
+                    timer.Tick += (s, e) => { foreach (FindRecordForm find in Application.OpenForms.OfType<FindRecordForm>().ToList()) { title = find.Text; find.Close(); } };
+                    timer.Start();
+                    entry.FindRecords();
+                }
+                Assert.Equal("Find", title);
+                using (CloseBoxes(messages))
+                    entry.FindMatchingRow(0, new List<string> { "BadgeID", "LastName" }, "LastName", "Zed", false);
+                Assert.Equal(new[] { "'Zed' was not found in LastName column" }, messages);
             }
             Scalar("DROP TABLE `" + name + "`");
         }
