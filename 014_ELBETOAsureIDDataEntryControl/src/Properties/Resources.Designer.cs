@@ -390,7 +390,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &amp;Find....
+        ///   Looks up a localized string similar to Find.
         /// </summary>
         internal static string strFind {
             get {
@@ -426,7 +426,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Record{0}.
+        ///   Looks up a localized string similar to in record.
         /// </summary>
         internal static string strInRecord {
             get {
@@ -516,7 +516,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &amp;Load From File....
+        ///   Looks up a localized string similar to Load From File.
         /// </summary>
         internal static string strLoadFromFile {
             get {
@@ -534,7 +534,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The record cannot be saved because the following mandatory fields are empty: {0}..
+        ///   Looks up a localized string similar to The record cannot be saved because a mandatory field is empty:.
         /// </summary>
         internal static string strMandatoryMissing {
             get {
@@ -597,7 +597,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} not found in {1}..
+        ///   Looks up a localized string similar to was not found in.
         /// </summary>
         internal static string strNotFoundIn {
             get {
@@ -741,7 +741,7 @@ namespace ELBETO.AsureID.DataEntry.Control.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &amp;Replace....
+        ///   Looks up a localized string similar to Replace.
         /// </summary>
         internal static string strReplace {
             get {
