@@ -240,6 +240,7 @@ namespace AsureID.Tests
                 entry.SaveRecords();
                 PumpUntil(() => messages.Count > 0);
                 Assert.Contains(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMandatoryMissing, messages[0]);
+                Assert.DoesNotContain("{0}", messages[0]);
                 Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'M1'"));
             }
             Scalar("DROP TABLE `" + name + "`");
@@ -368,6 +369,85 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Opening a template with fewer records while a late row of the open one is focused
+        /// shows the new template's rows (the list set while the grid updates is its at once).
+        /// </summary>
+        [Fact]
+        public void TemplateWithFewerRecordsOpensFromALateRow()
+        {
+            string seven = CreateTemplate(), three = CreateTemplate();
+            Scalar("INSERT INTO `" + seven + "` (BadgeID) VALUES ('A1'), ('A2'), ('A3'), ('A4'), ('A5'), ('A6'), ('A7')");
+            Scalar("INSERT INTO `" + three + "` (BadgeID) VALUES ('B1'), ('B2'), ('B3')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, seven, messages);
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                ViewOf(entry).SetRowCellValue(ViewOf(entry).FocusedRowHandle, "BadgeID", "A8");
+                entry.SaveRecords();
+                Assert.True(entry.OpenTemplate(three), string.Join(" | ", messages));
+                ColumnView view = ViewOf(entry);
+                Assert.Equal(new object[] { "B1", "B2", "B3" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).ToArray());
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + seven + "`");
+            Scalar("DROP TABLE `" + three + "`");
+        }
+
+        /// <summary>Clearing a filter keeps the focused record focused, not its row number.</summary>
+        [Fact]
+        public void ClearingAFilterKeepsTheFocusedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark'), ('D4', 'Dean'), ('E5', 'Evans')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                ColumnView view = ViewOf(entry);
+                entry.ClearFilterControl();
+                view.ActiveFilterString = "[LastName] = 'Dean' Or [LastName] = 'Evans'";
+                view.FocusedRowHandle = 1;
+                Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
+                entry.ClearFilterControl();
+                Assert.Equal(5, view.RowCount);
+                Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>The find window is titled Find, and a find without a hit says so in a sentence.</summary>
+        [Fact]
+        public void FindWindowAndItsMissReadAsText()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                string title = null;
+                using (var timer = new Timer { Interval = 10 })
+                {
+                    timer.Tick += (s, e) => { foreach (FindRecordForm find in Application.OpenForms.OfType<FindRecordForm>().ToList()) { title = find.Text; find.Close(); } };
+                    timer.Start();
+                    entry.FindRecords();
+                }
+                Assert.Equal("Find", title);
+                using (CloseBoxes(messages))
+                    entry.FindMatchingRow(0, new List<string> { "BadgeID", "LastName" }, "LastName", "Zed", false);
+                Assert.Equal(new[] { "'Zed' was not found in LastName column" }, messages);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The main window's host form: it holds the applets' shared values.</summary>
         private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
 
@@ -453,6 +533,68 @@ namespace AsureID.Tests
                     Assert.Equal(key, Scalar("SELECT KeyValue FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = "
                         + (int)ActivityLog.ActivityType.Printed + " ORDER BY ActivityLogID DESC LIMIT 1"));
                 }
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
+        /// Quick print of a voided record is refused with its message and prints nothing; the
+        /// next Quick print of another record prints it.
+        /// </summary>
+        [Fact]
+        public void QuickPrintRefusesAVoidedRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1), ('B2', 'Brown', 0)");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => messages.Count > 0);
+                Assert.Equal(new[] { "Voided cards are not allowed to be printed." }, messages);
+                ViewOf(entry).FocusedRowHandle = 1;
+                bool finished = false;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.Equal("B2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>Quick print right after Add and Save prints the record just added.</summary>
+        [Fact]
+        public void QuickPrintAfterAddAndSavePrintsTheNewRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                bool added = false, finished = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N2");
+                entry.SaveRecords();
+                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+                PumpUntil(() => finished);
+                Assert.Equal("N2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }
             Scalar("DROP TABLE `" + name + "`");
