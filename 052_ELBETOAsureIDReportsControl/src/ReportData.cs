@@ -244,7 +244,7 @@ namespace ELBETO.AsureID.ReportsControl
 							// The key field is always put at positions 1 and 2, even when non-key
 							// fields were added before it.
 							rowList.Insert(1, templ.DataFieldManager[i].Name);
-							rowList.Insert(2, templ.DataFieldManager[i].FieldType);
+							rowList.Insert(2, GetDataFieldTypeString(templ.DataFieldManager[i].FieldType));
 
 							// Two non-key fields may already have been added (5 values), and a
 							// third as well (7 values). Inserting the key then gives 9, and the
@@ -266,7 +266,7 @@ namespace ELBETO.AsureID.ReportsControl
 						else if (rowList.Count < TEMPLATE_DATA_FIELD_COLUMN_MAX)
 						{
 							rowList.Add(templ.DataFieldManager[i].Name);
-							rowList.Add(templ.DataFieldManager[i].FieldType);
+							rowList.Add(GetDataFieldTypeString(templ.DataFieldManager[i].FieldType));
 
 							if ((foundKeyField) && (rowList.Count == TEMPLATE_DATA_FIELD_COLUMN_MAX))
 							{
@@ -379,6 +379,11 @@ namespace ELBETO.AsureID.ReportsControl
 				TemplateDataSet templateDataSet = new TemplateDataSet();
 				TemplateListDataAdapter.Fill(templateDataSet, tableName);
 				DataTable dt = templateDataSet.Tables[tableName];
+				// The table stores numbers; the column formatters read the names.
+				ReplaceColumn(dt, "CardOrientation", "CardOrientation", typeof(string), v => ((CardOrientation)v).ToString());
+				ReplaceColumn(dt, "CardSide", "CardSide", typeof(string), v => ((CardNumberOfSides)v).ToString());
+				ReplaceColumn(dt, "CardSize", "CardSize", typeof(string), v => CardSizeName.Of((CardSize)v));
+				ReplaceColumn(dt, "CardTechnology", "CardTechnology", typeof(string), v => TechnologyName((TechnologyType)v));
 				dt.Columns["Name"].Caption = Properties.Resources.TemplateName;
 				dt.Columns["CardOrientation"].Caption = Properties.Resources.TemplateOrientation;
 				dt.Columns["CardSide"].Caption = Properties.Resources.TemplateNumberOfSides;
@@ -391,6 +396,40 @@ namespace ELBETO.AsureID.ReportsControl
 
 				return templateDataSet;
 			}
+		}
+
+		/// <summary>
+		/// Puts a column of the given type in place of a number column, its values converted.
+		/// </summary>
+		private static void ReplaceColumn(DataTable dt, string columnName, string newName, Type type, Func<long, object> convert)
+		{
+			DataColumn numbers = dt.Columns[columnName];
+			DataColumn values = dt.Columns.Add(newName + "_", type);
+			foreach (DataRow row in dt.Rows)
+				if (row[numbers] != DBNull.Value)
+					row[values] = convert(Convert.ToInt64(row[numbers]));
+			values.SetOrdinal(numbers.Ordinal);
+			dt.Columns.Remove(numbers);
+			values.ColumnName = newName;
+			dt.AcceptChanges();
+		}
+
+		/// <summary>
+		/// The technologies by the names they are declared with (ToString may give an alias on Mono).
+		/// </summary>
+		private static string TechnologyName(TechnologyType technology)
+		{
+			List<string> names = new List<string>();
+			foreach (System.Reflection.FieldInfo field in typeof(TechnologyType).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+			{
+				TechnologyType flag = (TechnologyType)field.GetValue(null);
+				if (flag != TechnologyType.None && (technology & flag) == flag)
+				{
+					names.Add(field.Name);
+					technology &= ~flag;
+				}
+			}
+			return names.Count == 0 ? TechnologyType.None.ToString() : string.Join(", ", names);
 		}
 
 		public static DbDataAdapter TemplateListDataAdapter
@@ -430,11 +469,13 @@ namespace ELBETO.AsureID.ReportsControl
 				// the caption lines below.
 				UserDataAdapter.Fill(userDataSet, tableName);
 				DataTable dt = userDataSet.Tables[tableName];
+				// Data entry is Read/Write at level 1 (Read/Write) and 2 (Standard Read/Write).
+				ReplaceColumn(dt, "DataEntryAuthLevel", "DataEntryAuth", typeof(bool), v => v == 1 || v == 2);
 				dt.Columns["UserID"].Caption = Properties.Resources.UserColumnUserID;
 				dt.Columns["Name"].Caption = Properties.Resources.UserColumnName;
 				dt.Columns["UseWindowsAuthentication"].Caption = Properties.Resources.UserColumnUseWindowsAuthentication;
 				dt.Columns["CardDesignAuth"].Caption = Properties.Resources.UserColumnCardDesignAuth;
-				dt.Columns["DataEntryAuthLevel"].Caption = Properties.Resources.UserColumnDataEntryAuth;
+				dt.Columns["DataEntryAuth"].Caption = Properties.Resources.UserColumnDataEntryAuth;
 				dt.Columns["CardPrintingAuth"].Caption = Properties.Resources.UserColumnPrintingAuth;
 				dt.Columns["UserConfigAuth"].Caption = Properties.Resources.UserColumnUserConfigAuth;
 				dt.Columns["ReportsAuth"].Caption = Properties.Resources.UserColumnReportsAuth;
@@ -507,6 +548,14 @@ namespace ELBETO.AsureID.ReportsControl
 								returnDT.Columns.Add(new DataColumn(dataField.Name, typeof(bool)));
 								break;
 							}
+						case DataFieldType.Picture:
+						case DataFieldType.Signature:
+						case DataFieldType.Fingerprint:
+							{
+								// The row loop below adds their raw bytes.
+								returnDT.Columns.Add(new DataColumn(dataField.Name, typeof(byte[])));
+								break;
+							}
 						default:
 							{
 								returnDT.Columns.Add(new DataColumn(dataField.Name));
@@ -541,6 +590,13 @@ namespace ELBETO.AsureID.ReportsControl
 							case DataFieldType.Fingerprint:
 								{
 									object rawDataValue = dataField.GetRawValue(template.DataFieldManager);
+									// The record list holds a placeholder for a stored image: the
+									// record's own images are read for the report to show.
+									if ((retrievalType != RecordRetrievalType.PhotolessRecords) && (rawDataValue is byte[]))
+									{
+										cardDatabase.GetRecordAt((int)cardDatabase.CurrentIndex);
+										rawDataValue = dataField.GetRawValue(template.DataFieldManager);
+									}
 									// In photoless mode, a record is dropped if an image-type
 									// field has a value and the first card shows that field as a
 									// Photo. Null values never cause a drop.

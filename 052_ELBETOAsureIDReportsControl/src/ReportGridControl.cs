@@ -7,6 +7,7 @@ namespace ELBETO.AsureID.ReportsControl
 	using System.IO;
 	using System.Text;
 	using System.Windows.Forms;
+	using System.Xml;
 	using System.Xml.Serialization;
 
 	using DevExpress.XtraEditors;
@@ -295,12 +296,15 @@ namespace ELBETO.AsureID.ReportsControl
 		public void SaveCustomReport(string reportName, CustomReportAccessLevel accessLevel)
 		{
 			ReportInfo info = new ReportInfo { ReportType = _currentReport.ReportType, TemplateName = _currentTemplateName, FilterString = _gridView.ActiveFilterString };
-			StringBuilder xml = new StringBuilder();
-			using (StringWriter writer = new StringWriter(xml))
+			// The XML declares utf-8: the Reports applet reads it back as UTF-8 bytes.
+			string xml;
+			using (MemoryStream stream = new MemoryStream())
 			{
-				new XmlSerializer(typeof(ReportInfo)).Serialize(writer, info);
+				using (XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+					new XmlSerializer(typeof(ReportInfo)).Serialize(writer, info);
+				xml = Encoding.UTF8.GetString(stream.ToArray());
 			}
-			AppData.Report report = new AppData.Report { Name = reportName, ReportInfo = xml.ToString(), UserID = Global.CurrentUserID, IsPublic = accessLevel == CustomReportAccessLevel.Public };
+			AppData.Report report = new AppData.Report { Name = reportName, ReportInfo = xml, UserID = Global.CurrentUserID, IsPublic = accessLevel == CustomReportAccessLevel.Public };
 			if (AppData.DA.Report.Add(report))
 				RaiseCustomReportEvent(CustomReportModifier.Save, report, info, null);
 		}

@@ -206,5 +206,160 @@ namespace AsureID.Tests
             Assert.Contains("V1", text);
             Assert.DoesNotContain("K2", text);
         }
+
+        private string SaveTemplate(params DataFieldType[] otherFields)
+        {
+            string name = "RptTemplate" + _unique;
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            foreach (DataFieldType type in otherFields)
+                template.DataFieldManager.CreateAndAddDataField(type, type + "Field");
+            template.Save();
+            return name;
+        }
+
+        /// <summary>The report as the grid shows it, in a shown window.</summary>
+        private static System.Windows.Forms.DataGridView Shown(ReportGridControl grid, System.Windows.Forms.Form form)
+        {
+            grid.Dock = System.Windows.Forms.DockStyle.Fill;
+            form.Controls.Add(grid);
+            form.Show();
+            System.Windows.Forms.Application.DoEvents();
+            return grid.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Concat(new[] { c })).OfType<System.Windows.Forms.DataGridView>().First();
+        }
+
+        private static string Shows(System.Windows.Forms.DataGridView table, string keyColumn, string key, string column)
+        {
+            var row = table.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (string)r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == keyColumn).Value == key);
+            return row.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == column).FormattedValue as string;
+        }
+
+        private sealed class Suite : ELBETO.RibbonApp.SuiteRibbonForm
+        {
+            public Suite(ELBETO.RibbonApp.IRibbonApplet applet)
+            {
+                AppletGroups = new[] { new ELBETO.RibbonApp.RibbonAppletGroup(null, "Reports", new[] { applet }, null) };
+                CurrentApplet = applet;
+                Globals["ActiveTemplate"] = null;
+            }
+        }
+
+        [Fact]
+        public void ASavedCustomReportIsListedWhenReportsOpens()
+        {
+            using (ReportGridControl grid = new ReportGridControl())
+            {
+                grid.RunReport(ReportType.UserList);
+                grid.SaveCustomReport("Xml" + _unique, CustomReportAccessLevel.Public);
+            }
+            try
+            {
+                using (var applet = new ELBETO.AsureID.Reports.ReportsApplet())
+                using (var suite = new Suite(applet))
+                {
+                    applet.AppletSelectionNotification(true);
+                    Assert.Contains(applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>(), item => item.Caption == "Xml" + _unique);
+                }
+            }
+            finally
+            {
+                DA.Report.Delete(DA.Report.GetPublicList().Single(r => r.Name == "Xml" + _unique).ReportID);
+            }
+        }
+
+        [Fact]
+        public void AllRecordsShowsTheRecordsPhoto()
+        {
+            string name = SaveTemplate(DataFieldType.Picture);
+            string error;
+            var cards = new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
+            byte[] png;
+            using (var bitmap = new System.Drawing.Bitmap(8, 8))
+            using (var stream = new MemoryStream())
+            {
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                png = stream.ToArray();
+            }
+            try
+            {
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, PictureField) VALUES ('P1', @photo)", connection);
+                    insert.Parameters.AddWithValue("@photo", png);
+                    insert.ExecuteNonQuery();
+                }
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var grid = new ReportGridControl();
+                    var table = Shown(grid, form);
+                    grid.RunReport(ReportType.DataEntryAllRecords, name);
+                    System.Windows.Forms.Application.DoEvents();
+                    var cell = table.Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "PictureField");
+                    Assert.Equal(new System.Drawing.Size(8, 8), Assert.IsAssignableFrom<System.Drawing.Image>(cell.FormattedValue).Size);
+                }
+            }
+            finally
+            {
+                cards.RemoveCardRecordTable();
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void TemplateListShowsTheCardAndWhoCreatedIt()
+        {
+            string user = ELBETO.AsureID.Common.Global.CurrentUserID;
+            ELBETO.AsureID.Common.Global.CurrentUserID = "admin";
+            string name = SaveTemplate();
+            ELBETO.AsureID.Common.Global.CurrentUserID = user;
+            try
+            {
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var grid = new ReportGridControl();
+                    var table = Shown(grid, form);
+                    grid.RunReport(ReportType.TemplateList);
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal(ELBETO.AsureID.ReportsControl.Properties.Resources.OrientationLandscape, Shows(table, "Name", name, "CardOrientation"));
+                    Assert.Equal("1", Shows(table, "Name", name, "CardSide"));
+                    Assert.Equal("CR80", Shows(table, "Name", name, "CardSize"));
+                    Assert.Equal("None", Shows(table, "Name", name, "CardTechnology"));
+                    Assert.Equal("admin", Shows(table, "Name", name, "CreateBy"));
+                }
+            }
+            finally
+            {
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void AllTemplatesDataFieldsNameTheTypesAsTheTemplatesOwnReport()
+        {
+            string name = SaveTemplate(DataFieldType.Date, DataFieldType.Picture);
+            try
+            {
+                string error;
+                DataTable own = new SingleTemplateDataFieldReport().GenerateReport(out error, name).Tables[0];
+                DataRow all = new MultiTemplateDataFieldReport().GenerateReport(out error).Tables[0].Rows.Cast<DataRow>().Single(r => (string)r[0] == name);
+                Assert.Equal(own.Rows.Cast<DataRow>().Select(r => r[1]), new[] { all[2], all[4], all[6] });
+            }
+            finally
+            {
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        [Fact]
+        public void UserListChecksDataEntryForReadWrite()
+        {
+            string error;
+            DataRow admin = new UserListReport().GenerateReport(out error).Tables["User"].Rows.Cast<DataRow>().Single(r => (string)r["UserID"] == "admin");
+            Assert.Equal(true, admin["DataEntryAuth"]);
+        }
     }
 }

@@ -534,6 +534,9 @@ namespace ELBETO.AsureID.AppData
             /// </summary>
             public static bool Add(AppData.Template template)
             {
+                // Created by the current user, as the activity log stamps its rows.
+                if (template.CreateBy == string.Empty)
+                    template.CreateBy = Global.CurrentUserID ?? string.Empty;
                 if (!_table.Add(Values(template)))
                     return false;
                 template.TemplateID = GetIDByName(template.Name);

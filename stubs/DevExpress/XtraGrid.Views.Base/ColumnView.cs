@@ -644,8 +644,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     var type = Property(c.FieldName)?.PropertyType ?? typeof(string);
                     // bytes and images show as pictures unless the column edits them in a text editor
+                    // (an image editor derives from the text editor too)
                     DataGridViewColumn col = type == typeof(bool) ? new DataGridViewCheckBoxColumn()
-                        : (type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type)) && !(c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTextEdit) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
+                        : (type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type)) && (!(c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTextEdit) || c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemImageEdit) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
                         : new DataGridViewTextBoxColumn { CellTemplate = new EditTextCell() };
                     col.DataPropertyName = c.FieldName;
                     col.HeaderText = c.GetCaption();
@@ -827,6 +828,13 @@ namespace DevExpress.XtraGrid.Views.Base
                 // a row without a picture shows an empty cell, as does a row the list lost while
                 // the view was in an update (rows removed between BeginUpdate and EndUpdate)
                 e.Value = null;
+                e.FormattingApplied = true;
+            }
+            else if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && e.Value is byte[] bytes)
+            {
+                // bytes that are no picture show an empty cell, as the image editor shows them
+                try { e.Value = Image.FromStream(new System.IO.MemoryStream(bytes)); }
+                catch (ArgumentException) { e.Value = null; }
                 e.FormattingApplied = true;
             }
             if (!IsValidRowHandle(e.RowIndex)) return;
