@@ -205,5 +205,17 @@ namespace AsureID.Tests
                 Assert.InRange(dialog.Height, 1, 768);
             }
         }
+
+        [Fact]
+        public void TheRenderingPageListsEachImageFormatOnce()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            using (var page = new ELBETO.AsureID.Common.Controls.Options.OptionsRenderingControl())
+            {
+                var formats = Field<DevExpress.XtraEditors.RadioGroup>(page, "defaultImageFormatRadioGroup").Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Description).ToList();
+                Assert.Equal(new[] { ".JPG", ".BMP", ".PNG", ".GIF", ".TIF" }, formats);
+            }
+        }
     }
 }

@@ -60,6 +60,9 @@ namespace ELBETO.AsureID.Common.Controls.Options
             // GetItemIndexByValue and the cast on save both rely on the value being the enum.
             foreach (ImageFormat fmt in Enum.GetValues(typeof(ImageFormat)))
             {
+                // Any (a folder source's wild card) is no format to save in, and Jpeg is JPG's other name.
+                if (fmt == ImageFormat.Any || defaultImageFormatRadioGroup.Properties.Items.GetItemIndexByValue(fmt) >= 0)
+                    continue;
                 defaultImageFormatRadioGroup.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(fmt, ImageConverter.GetExtensionForImageFormat(fmt)));
             }
 
