@@ -182,9 +182,11 @@ namespace ELBETO.AsureID.Printing.Dialogs
             ddlPaperSize.SelectedIndex = ddlPaperSize.Properties.Items.IndexOf(_sheetPrintingSettings.PaperSize.PaperName);
             ddlPaperSource.SelectedIndex = ddlPaperSource.Properties.Items.IndexOf(_sheetPrintingSettings.PaperSource.SourceName);
 
+            // The icon follows the loaded orientation (its handler is attached below).
             if (_sheetPrintingSettings.Landscape)
             {
                 radioOrientation.SelectedIndex = 1;
+                pictureBoxPortrait.Image = Resources.Landscape_Icon;
             }
             else
             {
@@ -572,8 +574,10 @@ namespace ELBETO.AsureID.Printing.Dialogs
 
             _sheetPrintingSettings.Landscape =
                 (radioOrientation.SelectedIndex == 1);
-            _sheetPrintingSettings.CardSize =
-                new SizeF(ConvertToAsure(txtCardWidth), ConvertToAsure(txtCardHeight));
+            // The template's own size is kept as it is: read back from the shown text it comes
+            // out a little off (636.9999 for 637) and reopens as Custom.
+            _sheetPrintingSettings.CardSize = ddlCardSize.SelectedIndex == 1 ? (SizeF)_cardTemplate.Cards[0].CardSides[0].CardSize
+                : new SizeF(ConvertToAsure(txtCardWidth), ConvertToAsure(txtCardHeight));
             _sheetPrintingSettings.PrintFront =
                 (radioPrintSides.SelectedIndex < 2);
             // Print sides by index: 0 prints both, 1 front only, 2 back only. With index 1,

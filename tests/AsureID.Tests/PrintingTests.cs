@@ -402,6 +402,61 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Sheet settings confirmed as the CR80 template's size in landscape open again as CR80
+        /// with the landscape icon.
+        /// </summary>
+        [Fact]
+        public void SheetSettingsComeBackAsConfirmed()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            CardTemplate template = new CardTemplate();
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            string cardSizeText = null;
+            bool landscapeIcon = false;
+            Action<bool> open = confirm =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                        .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                    if (confirm)
+                    {
+                        ((DevExpress.XtraEditors.RadioGroup)field("radioOrientation")).SelectedIndex = 1;
+                        ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
+                        return;
+                    }
+                    cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
+                    Func<Image, string> png = image => { using (var stream = new MemoryStream()) { image.Save(stream, System.Drawing.Imaging.ImageFormat.Png); return Convert.ToBase64String(stream.ToArray()); } };
+                    landscapeIcon = png(((System.Windows.Forms.PictureBox)field("pictureBoxPortrait")).Image) == png(ELBETO.AsureID.Printing.Dialogs.Properties.Resources.Landscape_Icon);
+                    dialog.Close();
+                };
+                timer.Start();
+                using (timer)
+                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+            };
+            try
+            {
+                open(true);
+                open(false);
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+            }
+            Assert.Equal("CR80", cardSizeText);
+            Assert.True(landscapeIcon);
+        }
+
+        /// <summary>
         /// The card print dialog names its printer and copies boxes, and its sheet variant offers
         /// the sheet layout.
         /// </summary>
