@@ -62,6 +62,8 @@ namespace AsureID.Tests
                 Click(form, "btnAssigned_Click");
             }
             Assert.Equal(template.TemplateID.ToString(), DA.Group.Get(groupID).TemplateID);
+            // A template row without a design would end the reports that open every template.
+            DA.Template.Delete(template.TemplateID);
         }
 
         /// <summary>The users control on a shown form, filled from the native database.</summary>

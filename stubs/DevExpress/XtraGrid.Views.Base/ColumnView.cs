@@ -819,6 +819,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Cells show the view's display text (repository item, format, CustomColumnDisplayText) and row styles.</summary>
+        private static readonly Image NoPicture = new Bitmap(1, 1);
+
         private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             var table = (DataGridView)sender;
@@ -826,15 +828,16 @@ namespace DevExpress.XtraGrid.Views.Base
             if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && (e.Value == null || e.Value == DBNull.Value))
             {
                 // a row without a picture shows an empty cell, as does a row the list lost while
-                // the view was in an update (rows removed between BeginUpdate and EndUpdate)
-                e.Value = null;
+                // the view was in an update (rows removed between BeginUpdate and EndUpdate); Mono
+                // draws a red cross for no image, so the cell gets a blank one
+                e.Value = NoPicture;
                 e.FormattingApplied = true;
             }
             else if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && e.Value is byte[] bytes)
             {
                 // bytes that are no picture show an empty cell, as the image editor shows them
                 try { e.Value = Image.FromStream(new System.IO.MemoryStream(bytes)); }
-                catch (ArgumentException) { e.Value = null; }
+                catch (ArgumentException) { e.Value = NoPicture; }
                 e.FormattingApplied = true;
             }
             if (!IsValidRowHandle(e.RowIndex)) return;
