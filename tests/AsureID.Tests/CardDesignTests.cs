@@ -92,8 +92,8 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Runs add (which shows a modal properties dialog) and hands the dialog to answer, which
-        /// must close it.
+        /// Runs add (which shows a modal properties dialog) and hands the dialog (the last one
+        /// opened) to answer, which must close it.
         /// </summary>
         private static void WithDialog(Action<Form> answer, Action add)
         {
@@ -101,7 +101,7 @@ namespace AsureID.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                     if (dialog != null)
                     {
                         timer.Stop();
@@ -196,6 +196,28 @@ namespace AsureID.Tests
             AsDesignObjectStringField field = front.AllObjectList.OfType<AsDesignObjectStringField>()
                 .Single(o => o.Visibility == FieldVisibility.Visible && o.FieldType != DataFieldType.StaticText);
             Assert.Equal(DataFieldType.Date, field.FieldType);
+        }
+
+        /// <summary>
+        /// A Number data field's Advanced data options open from Data Field Properties with a
+        /// caption for every choice, within 1024x768 (building the dialog threw).
+        /// </summary>
+        [Fact]
+        public void ANumberFieldsAdvancedDataOptionsOpenWithTheirCaptions()
+        {
+            string[] placeholders = null;
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AllControls(dialog).OfType<RadioButton>().Single(r => r.Text == "Number").PerformClick();
+                WithDialog(advanced =>
+                {
+                    Assert.True(advanced.Width <= 1024 && advanced.Height <= 768, advanced.Size.ToString());
+                    placeholders = PlaceholderCaptions(advanced);
+                    advanced.DialogResult = DialogResult.Cancel;
+                }, () => AllControls(dialog).OfType<DevExpress.XtraEditors.HyperLinkEdit>().Single().ShowBrowser(null));
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Empty(placeholders);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));

@@ -94,8 +94,13 @@ namespace DevExpress.XtraEditors
         /// <summary>The edit value for typed text: the text itself unless ParseEditValue gives another.</summary>
         protected virtual object ParseText(string text) => Properties.RaiseParseEditValue(this, text);
 
+        /// <summary>The value is formatted (FormatEditValue, CustomDisplayText) as it is about to be displayed: once the editor has a handle.</summary>
         protected override void ShowValue(object value)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             string text = Properties.GetDisplayText(value);
             bool prompt = ShowsPrompt(value, text);
             if (prompt)
@@ -111,6 +116,12 @@ namespace DevExpress.XtraEditors
             {
                 Inner.Text = text;
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            UpdateInnerFromValue();
         }
 
         /// <summary>The null value prompt is shown (greyed) in an unfocused plain text box whose value is null (or empty, if asked).</summary>
