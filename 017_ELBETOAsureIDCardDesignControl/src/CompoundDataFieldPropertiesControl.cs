@@ -55,7 +55,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             up.Click += delegate { MovePart(-1); };
             down.Click += delegate { MovePart(1); };
 
-            TableLayoutPanel top = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 200 };
+            TableLayoutPanel top = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, AutoSize = true };
             top.Controls.Add(new Label { Text = "Name", AutoSize = true });
             top.Controls.Add(m_name);
             m_parts.Height = 80;

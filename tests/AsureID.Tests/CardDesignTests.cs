@@ -220,6 +220,25 @@ namespace AsureID.Tests
             Assert.Empty(placeholders);
         }
 
+        /// <summary>
+        /// The compound field dialog shows its parts' Remove, Up and Down buttons above the text
+        /// formatting, within 1024x768 (the parts rows ran on under the formatting).
+        /// </summary>
+        [Fact]
+        public void TheCompoundFieldDialogShowsItsPartsButtonsAboveTheFormatting()
+        {
+            string[] covered = null;
+            PlaceWithTool("compoundDataFieldButton", dialog =>
+            {
+                Assert.True(dialog.Width <= 1024 && dialog.Height <= 768, dialog.Size.ToString());
+                int formattingTop = AllControls(dialog).OfType<TextFormattingControl>().Single().PointToScreen(Point.Empty).Y;
+                covered = AllControls(dialog).OfType<Button>().Where(b => new[] { "Remove", "Up", "Down" }.Contains(b.Text) && b.PointToScreen(new Point(0, b.Height)).Y > formattingTop)
+                    .Select(b => b.Text).ToArray();
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Empty(covered);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         /// <summary>
