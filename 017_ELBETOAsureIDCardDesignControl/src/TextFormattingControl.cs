@@ -74,6 +74,16 @@ namespace ELBETO.AsureID.CardDesign.Control
                 if (!m_visibility.Items.Contains(visibility))
                     m_visibility.Items.Add(visibility);
             }
+            // Shown by their own names: on Mono an enum value with aliases may print as any of them.
+            m_visibility.FormattingEnabled = true;
+            m_visibility.Format += (s, e) => e.Value = (FieldVisibility)e.ListItem switch
+            {
+                FieldVisibility.NonPrintable => "Non-printable",
+                FieldVisibility.Conditional => "Conditional",
+                FieldVisibility.Never => "Never",
+                FieldVisibility.VisibleNoFocus => "Visible without focus",
+                _ => "Visible"
+            };
             m_frameWidth.Maximum = 1000;
             m_wordWrap.Checked = true;
 

@@ -239,6 +239,23 @@ namespace AsureID.Tests
             Assert.Empty(covered);
         }
 
+        /// <summary>
+        /// The text formatting's Visibility list reads each choice by its own name, not an alias Mono may print.
+        /// </summary>
+        [Fact]
+        public void TheVisibilityListNamesEachChoiceOnce()
+        {
+            string[] shown = null;
+            PlaceWithTool("compoundDataFieldButton", dialog =>
+            {
+                ComboBox visibility = AllControls(AllControls(dialog).OfType<TextFormattingControl>().Single()).OfType<ComboBox>()
+                    .Single(c => c.Items.Count > 0 && c.Items[0] is FieldVisibility);
+                shown = visibility.Items.Cast<object>().Select(visibility.GetItemText).ToArray();
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "Visible", "Non-printable", "Conditional", "Never", "Visible without focus" }, shown);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         /// <summary>
