@@ -26,21 +26,25 @@ namespace ELBETO.AsureID
             DevExpress.UserSkins.BonusSkins.Register();
             DevExpress.UserSkins.OfficeSkins.Register();
 
+            bool configOpen = false;
             try
             {
-                // Config must be open to read the language; the main form reopens the database
-                // and reports a failure itself, so one here only leaves the default culture.
+                // Config must be open to read the language and the licence; the main form reopens
+                // the database and reports a failure itself, so one here only leaves the default
+                // culture and the licence unread (a trial with no days left).
                 DA.Database.PreOpen();
                 string languageCode = DA.Config.GetStringValue("LanguageCode");
                 Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(string.IsNullOrEmpty(languageCode) ? DEFAULT_LANG_CODE : languageCode);
                 Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
+                configOpen = true;
             }
             catch (Exception ex)
             {
                 Logging.Instance.LogException(typeof(Program), System.Diagnostics.TraceEventType.Error, ex);
             }
 
-            LicenseTracker.Instance.Initialize();
+            if (configOpen)
+                LicenseTracker.Instance.Initialize();
 
             RibbonApp.RibbonApp.Run(typeof(AsureIDMainForm), args,
                 new MultipleInstanceOptions(MultipleInstanceAction.ActivateFirstInstance),

@@ -108,5 +108,63 @@ namespace AsureID.Tests
                 return 1;
             }
         }
+
+        [Fact]
+        public void AnUnreachableDatabaseShowsTheDatabaseErrorAndExits()
+        {
+            NativeDatabase.EnsureReady();
+            // The program in a process of its own, on a copy of the test registry whose port is closed.
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            string registry = Path.Combine(Path.GetTempPath(), "NoDatabaseRegistry-" + Guid.NewGuid().ToString("N"));
+            string values = Path.Combine(registry, "LocalMachine", "software", "elbeto global", "asure id", "values.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(values));
+            File.Copy(Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"), "LocalMachine", "software", "elbeto global", "asure id", "values.xml"), values);
+            File.WriteAllText(values, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(values), "(DataSourcePort\"\\s+type=\"string\">)\\d+", "${1}1"));
+            ProbeProgram.Save(folder, "NoDatabaseProbe", typeof(MainWindowTests).GetMethod(nameof(StartWithoutDatabase)));
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "NoDatabaseProbe.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+            var probe = System.Diagnostics.Process.Start(start);
+            try
+            {
+                var output = probe.StandardOutput.ReadToEndAsync();
+                var error = probe.StandardError.ReadToEndAsync();
+                Assert.True(probe.WaitForExit(60000));
+                Assert.DoesNotContain("Unhandled", error.Result);
+                Assert.Contains(new System.Resources.ResourceManager("ELBETO.AsureID.Properties.Resources", typeof(AsureIDMainForm).Assembly).GetString("DatabaseError"), output.Result);
+                Assert.Equal(0, probe.ExitCode);
+            }
+            finally
+            {
+                if (!probe.HasExited)
+                    probe.Kill();
+                File.Delete(Path.Combine(folder, "NoDatabaseProbe.exe"));
+                Directory.Delete(registry, true);
+            }
+        }
+
+        /// <summary>
+        /// AsureID.exe's Main, printing and closing the database error it shows.
+        /// </summary>
+        public static int StartWithoutDatabase()
+        {
+            // A timer of the main thread: Mono raises Application.Idle on the splash screen's thread too.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is DetailMessageBox && open.Visible)
+                    {
+                        timer.Stop();
+                        Console.WriteLine(open.Text);
+                        open.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            typeof(AsureIDMainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            return 2;
+        }
     }
 }
