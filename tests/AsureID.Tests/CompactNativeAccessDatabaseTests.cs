@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -19,6 +21,46 @@ namespace AsureID.Tests
                 wizard.Show();
                 Assert.Equal(expected, wizard.Controls.Find("warningLabel", true)[0].Text);
             }
+        }
+
+        [Fact]
+        public void CompactOnAnAccessFileReportsItsErrorInTheWizard()
+        {
+            NativeDatabase.EnsureReady();
+            // Creating the Access engine aborted Mono: the wizard runs in a process of its own.
+            string file = Path.GetTempFileName();
+            try
+            {
+                int exitCode = ProbeProgram.Run("CompactProbe", typeof(CompactNativeAccessDatabaseTests).GetMethod(nameof(CompactFromTheWizard)), out string output, out string error, "DatabaseType", "MSACCESS", "DataSource", file);
+                Assert.Equal(1, exitCode);
+                Assert.Contains(new ResourceManager("ELBETO.AsureID.CompactNativeAccessDatabase.Properties.Resources", Assembly.Load("CompactNativeAccessDatabase")).GetString("ErrorCompactingDb"), output);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The wizard on its Compact page: Compact, then prints what the wizard reports (and removes
+        /// the backup it made); 1 when Compact returned.
+        /// </summary>
+        public static int CompactFromTheWizard()
+        {
+            string backups = ELBETO.AsureID.Common.Global.AppDataUserPath + "Backup Databases";
+            string[] before = Directory.Exists(backups) ? Directory.GetFiles(backups) : new string[0];
+            Assembly program = Assembly.Load("CompactNativeAccessDatabase");
+            using (Form wizard = (Form)Activator.CreateInstance(program.GetType("ELBETO.AsureID.CompactNativeAccessDatabase.CompactDatabaseWizard")))
+            {
+                wizard.Show();
+                Control compact = wizard.Controls.Find("compactButton", true)[0];
+                ((DevExpress.XtraWizard.WizardControl)wizard.Controls.Find("wizardControl1", true)[0]).SelectedPage = (DevExpress.XtraWizard.BaseWizardPage)compact.Parent;
+                ((Button)compact).PerformClick();
+                Console.WriteLine(wizard.Controls.Find("memoEdit1", true)[0].Text);
+            }
+            foreach (string backup in Directory.GetFiles(backups).Except(before))
+                File.Delete(backup);
+            return 1;
         }
     }
 }

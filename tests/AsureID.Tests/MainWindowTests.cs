@@ -113,33 +113,11 @@ namespace AsureID.Tests
         public void AnUnreachableDatabaseShowsTheDatabaseErrorAndExits()
         {
             NativeDatabase.EnsureReady();
-            // The program in a process of its own, on a copy of the test registry whose port is closed.
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            string registry = Path.Combine(Path.GetTempPath(), "NoDatabaseRegistry-" + Guid.NewGuid().ToString("N"));
-            string values = Path.Combine(registry, "LocalMachine", "software", "elbeto global", "asure id", "values.xml");
-            Directory.CreateDirectory(Path.GetDirectoryName(values));
-            File.Copy(Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"), "LocalMachine", "software", "elbeto global", "asure id", "values.xml"), values);
-            File.WriteAllText(values, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(values), "(DataSourcePort\"\\s+type=\"string\">)\\d+", "${1}1"));
-            ProbeProgram.Save(folder, "NoDatabaseProbe", typeof(MainWindowTests).GetMethod(nameof(StartWithoutDatabase)));
-            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(folder, "NoDatabaseProbe.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
-            var probe = System.Diagnostics.Process.Start(start);
-            try
-            {
-                var output = probe.StandardOutput.ReadToEndAsync();
-                var error = probe.StandardError.ReadToEndAsync();
-                Assert.True(probe.WaitForExit(60000));
-                Assert.DoesNotContain("Unhandled", error.Result);
-                Assert.Contains(new System.Resources.ResourceManager("ELBETO.AsureID.Properties.Resources", typeof(AsureIDMainForm).Assembly).GetString("DatabaseError"), output.Result);
-                Assert.Equal(0, probe.ExitCode);
-            }
-            finally
-            {
-                if (!probe.HasExited)
-                    probe.Kill();
-                File.Delete(Path.Combine(folder, "NoDatabaseProbe.exe"));
-                Directory.Delete(registry, true);
-            }
+            // The program in a process of its own, on a registry whose port is closed.
+            int exitCode = ProbeProgram.Run("NoDatabaseProbe", typeof(MainWindowTests).GetMethod(nameof(StartWithoutDatabase)), out string output, out string error, "DataSourcePort", "1");
+            Assert.DoesNotContain("Unhandled", error);
+            Assert.Contains(new System.Resources.ResourceManager("ELBETO.AsureID.Properties.Resources", typeof(AsureIDMainForm).Assembly).GetString("DatabaseError"), output);
+            Assert.Equal(0, exitCode);
         }
 
         /// <summary>

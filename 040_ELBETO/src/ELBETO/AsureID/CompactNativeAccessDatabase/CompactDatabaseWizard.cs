@@ -212,9 +212,9 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
                 try
                 {
                     //Create JET Engine
-                    Type classBType = Type.GetTypeFromCLSID(new Guid("DE88C160-FF2C-11D1-BB6F-00C04FAE22DA"));
-                    // If the class is not registered, CreateInstance throws, and the error is
-                    // reported by the catch below.
+                    Type classBType = Marshal.GetTypeFromCLSID(new Guid("DE88C160-FF2C-11D1-BB6F-00C04FAE22DA"));
+                    // If the class is not registered, CreateInstance throws (Mono, without COM,
+                    // refuses the CLSID already), and the error is reported by the catch below.
                     JRO.JetEngine jetEngine = (JRO.JetEngine)Activator.CreateInstance(classBType);
 
                     //tell JRO what we want to do
@@ -254,7 +254,7 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
                 try
                 {
                     OutputMessage(string.Format(Resources.Repairing_0, _nativeDbPath));
-                    Type classAtype = Type.GetTypeFromCLSID(new Guid("00000100-0000-0010-8000-00AA006D2EA4"));
+                    Type classAtype = Marshal.GetTypeFromCLSID(new Guid("00000100-0000-0010-8000-00AA006D2EA4"));
                     DAO.DBEngine dbEngine = (DAO.DBEngine)Activator.CreateInstance(classAtype);
 
                     dbEngine.CompactDatabase(_nativeDbPath, compactedAsureIdTempDbName, string.Format(";pwd={0}", ACCESS_DB_PASSWORD), null, string.Format(";pwd={0}", ACCESS_DB_PASSWORD));
