@@ -402,6 +402,31 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void AnImportedSwiftIdTextIsStaticTextAndNoDataField()
+        {
+            AsDesignControl design = NewDesign();
+            string file = Path.Combine(Path.GetTempPath(), "swiftid-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<template><item type='top'><attributes><attribute_orientation>landscape</attribute_orientation></attributes></item><item type='text'><layout><layout_side>front</layout_side><layout_x>10</layout_x><layout_y>20</layout_y>" +
+                "<layout_width>300</layout_width><layout_height>40</layout_height></layout><attributes><attribute_text>IM4 VISITOR</attribute_text></attributes></item></template>");
+            try
+            {
+                // Mono's file dialog: the file name box and Open.
+                WithDialog(dialog =>
+                {
+                    Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                }, () => Field<BarItem>("ImportSwiftIdButton").PerformClick());
+                var text = (TemplateObjectText)design.Sides[Side.Front].AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.LabelText == "IM4 VISITOR").TemplateObject;
+                Assert.Equal("IM4 VISITOR", text.GetDrawString(CardMode.Design, out CardMode mode));
+                Assert.DoesNotContain(text, design.DesignObjectDataFieldList.Cast<AsDesignObjectDrawn>().Select(o => o.TemplateObject));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ADesignedTemplateSavesOpensAndExportsToAnXtpThatImportsBack()
         {
             AsDesignControl design = NewDesign();

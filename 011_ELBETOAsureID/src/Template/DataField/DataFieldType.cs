@@ -100,7 +100,7 @@ namespace ELBETO.AsureID.Template.DataField
         SingleLine      = 0x2E2F,
 
         // Names callers use for the types above.
-        String = Text, TextField = Text, DataText = Text, DataTextField = Text,
+        String = Text, DataText = Text, DataTextField = Text,
         Alpha = Text, PIV_TEXT = Text,
         CredentialID = Text, TextAsDatagrid = Text, FieldText = Text, Ascii8Bits = Text,
         Ascii8BitsPrintable = Text, MultiLineCalendared = Memo, UShortHex = Hex,
@@ -111,7 +111,7 @@ namespace ELBETO.AsureID.Template.DataField
         Num64 = Number64, Numeric = Number64, Int64 = Number64, Numeric64Bits = Number64, FieldNum64 = Number64,
         AutoIncrement = Number64, DataNumericSequenceField = Number64, STATIC_NUM = Number64,
         DATE_TIME = Date, DataDateField = Date, FieldDate = Date, TimeStamp = Date,
-        StaticText = Label, STATIC = Label, TextLabel = Label,
+        StaticText = Label, STATIC = Label, TextLabel = Label, TextField = Label,
         // The static text dialog of the card designer gives its labels this type.
         Char = Label,
         Picklist = List, DataListField = List, FieldList = List,
