@@ -138,6 +138,38 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void ACsvRowWithAnEmptyKeyIsRefused()
+        {
+            NativeDatabase.EnsureReady();
+            string name = "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var template = new CardTemplate();
+            template.TemplateName = name;
+            template.TableName = name;
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "LastName");
+            template.Save();
+            string error;
+            new CardDatabase(CardTemplate.Open(name, false, out error));
+            string file = Path.Combine(Path.GetTempPath(), name + ".csv");
+            File.WriteAllLines(file, new[] { "BadgeID,LastName", ",Nobody", "A1,Adams" });
+            try
+            {
+                List<string> log = ImportCsv(name, file, "checkEditInsertNewRecords");
+                Assert.Contains(log, line => line.Contains("Column 'BadgeID' cannot be null"));
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    Assert.Equal(0L, new MySql.Data.MySqlClient.MySqlCommand("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = ''", connection).ExecuteScalar());
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AfterAFailedSourceTheTablePageOfTheRightSourceAllowsNext()
         {
             string dir = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8));

@@ -208,7 +208,8 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                         if (ContainsHeaderRow)
                             continue;
                     }
-                    table.Rows.Add(record);
+                    // An empty cell is NULL, as the Jet text driver reads it.
+                    table.Rows.Add(Array.ConvertAll(record, value => value.Length == 0 ? (object)DBNull.Value : value));
                 }
             }
             return table;
