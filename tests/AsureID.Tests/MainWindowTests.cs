@@ -108,5 +108,41 @@ namespace AsureID.Tests
                 return 1;
             }
         }
+
+        [Fact]
+        public void AnUnreachableDatabaseShowsTheDatabaseErrorAndExits()
+        {
+            NativeDatabase.EnsureReady();
+            // The program in a process of its own, on a registry whose port is closed.
+            int exitCode = ProbeProgram.Run("NoDatabaseProbe", typeof(MainWindowTests).GetMethod(nameof(StartWithoutDatabase)), out string output, out string error, "DataSourcePort", "1");
+            Assert.DoesNotContain("Unhandled", error);
+            Assert.Contains(new System.Resources.ResourceManager("ELBETO.AsureID.Properties.Resources", typeof(AsureIDMainForm).Assembly).GetString("DatabaseError"), output);
+            Assert.Equal(0, exitCode);
+        }
+
+        /// <summary>
+        /// AsureID.exe's Main, printing and closing the database error it shows.
+        /// </summary>
+        public static int StartWithoutDatabase()
+        {
+            // A timer of the main thread: Mono raises Application.Idle on the splash screen's thread too.
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open is DetailMessageBox && open.Visible)
+                    {
+                        timer.Stop();
+                        Console.WriteLine(open.Text);
+                        open.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            typeof(AsureIDMainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            return 2;
+        }
     }
 }
