@@ -342,6 +342,9 @@ namespace ELBETO.AsureID.CardDesign.Control
                 cardDesignApplet.SetCardProperties(card.CardSize, card.CardNumberOfSides, card.Orientation, false);
                 designControl.MirrorFrontToBack = card.MirrorFrontToBack;
 
+                // The template holds its system fields already: the Data Fields panel, refilled at
+                // each object added, must not place them again.
+                Common.Global.TemplateIsLoading = true;
                 foreach (ICardSide cardSide in card.CardSides)
                 {
                     if (cardSide == null)
@@ -363,6 +366,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                     designSide.DeselectAll(null);
                     designSide.Invalidate();
                 }
+                Common.Global.TemplateIsLoading = false;
 
                 foreach (ITemplateTechnology technology in card.TechnologyObjects)
                 {
@@ -410,10 +414,14 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// </summary>
         private static void ClearDesign(AsDesignControl designControl)
         {
+            // The Data Fields panel, refilled at each object removed, must not place the removed
+            // system fields again.
+            Common.Global.MassDelete = true;
             foreach (AsCardSideControl side in designControl.SideList)
             {
                 side.RemoveAllObjects(true);
             }
+            Common.Global.MassDelete = false;
             designControl.TechList.Clear();
         }
 

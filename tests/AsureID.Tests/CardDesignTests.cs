@@ -401,6 +401,34 @@ namespace AsureID.Tests
             Assert.True(CountPixels(front, Color.Cyan) > 1000);
         }
 
+        /// <summary>
+        /// A template with a data field, opened and saved again twice, keeps one set of system fields
+        /// (each open added another set at 100,100).
+        /// </summary>
+        [Fact]
+        public void OpeningATemplateAddsNoSecondSetOfSystemFields()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
+            string name = "DesignTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.True(TemplateManager.OpenTemplate(design, m_applet, name));
+                    Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+                }
+                Assert.Single(front.AllObjectList.OfType<AsDesignObjectStringField>(), o => o.FieldName == "Print Count");
+            }
+            finally
+            {
+                string error;
+                new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error)).RemoveCardRecordTable();
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
         [Fact]
         public void ADesignedTemplateSavesOpensAndExportsToAnXtpThatImportsBack()
         {
