@@ -815,6 +815,8 @@ namespace AsureID.Tests
             var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
             Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
             Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
+            // The tree and its scroll bar lie inside the panel (a fixed 416x160 ran past its 198 px).
+            Assert.True(panel.ClientRectangle.Contains(tree.Bounds), tree.Bounds + " outside " + panel.ClientRectangle);
             // The applet's designer sets no settings page (None): the window still shows this panel's page.
             AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
             design.ActiveSettingsTab = CardPropertiesTabType.DataFieldTab;
