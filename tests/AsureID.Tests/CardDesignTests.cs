@@ -561,6 +561,43 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// File > Print of a template with a chip at the trial level shows the refusal and the
+        /// applet stays (the refusal went up to the program, which ended).
+        /// </summary>
+        [Fact]
+        public void PrintingAChipTemplateAtTheTrialLevelShowsTheRefusal()
+        {
+            AsDesignControl design = NewDesign();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            PrintQueue.EnsureReady();
+            design.ShowIDirectorProperties = false; // as a selected applet does at the trial level
+            PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
+            technology.ShowPopup(Point.Empty);
+            try
+            {
+                var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
+                ToolStripMenuItem iDirector = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("iDirector"));
+                WhileAnswering(() => iDirector.DropDownItems.OfType<ToolStripMenuItem>().Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                technology.HidePopup();
+                var shown = new System.Collections.Generic.List<string>();
+                WhileAnswering(() => Field<BarItem>("PrintTemplateButton").PerformClick(), box =>
+                {
+                    if (box is ELBETO.AsureID.Printing.Dialogs.CardPrintingForm)
+                        box.DialogResult = DialogResult.OK;
+                    else
+                        shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                });
+                Assert.Equal(new[] { new ELBETO.AsureID.Printing.SmartCardNotSupportedException().Message }, shown);
+            }
+            finally
+            {
+                technology.HidePopup();
+                design.ShowIDirectorProperties = true;
+                TemplateManager.NewTemplate(m_applet, design);
+            }
+        }
+
         [Fact]
         public void ATemplatePickedInTheOpenTemplateWindowOpens()
         {

@@ -174,7 +174,16 @@ namespace ELBETO.AsureID.Printing.Dialogs
             }
             else
             {
-                cardPrinting.Print();
+                try
+                {
+                    cardPrinting.Print();
+                }
+                catch (Exception e) when (e is SmartCardNotSupportedException || e is LaserEngravingNotSupportedException)
+                {
+                    // The licence level refuses the chip or laser job: the user reads why.
+                    DevExpress.XtraEditors.XtraMessageBox.Show(e.Message, CommonResources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return PrintRange.None;
+                }
             }
             return range;
         }
