@@ -598,6 +598,43 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// View > Smart chip on a landscape card names its sides and locations, offers Top and
+        /// Bottom, and puts the chip where they are picked (the items read "Item n", all locations
+        /// were disabled and Back put the chip on the front).
+        /// </summary>
+        [Fact]
+        public void TheSmartChipDialogPutsTheChipOnThePickedSideAndLocation()
+        {
+            AsDesignControl design = NewDesign();
+            BarButtonItem chip = Field<BarButtonItem>("chipButtonItem");
+            string[] captions = null;
+            bool[] enabled = null;
+            try
+            {
+                WhileAnswering(() => chip.PerformClick(), box =>
+                {
+                    var groups = AllControls(box).OfType<DevExpress.XtraEditors.RadioGroup>().OrderBy(g => g.Name).ToArray(); // side, location
+                    captions = groups.SelectMany(g => g.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Description)).ToArray();
+                    enabled = groups[1].Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Enabled).ToArray();
+                    groups[0].SelectedIndex = 1;
+                    groups[1].SelectedIndex = 3;
+                    ((Button)box.AcceptButton).PerformClick();
+                });
+                Assert.Equal(new[] { "Front", "Back", "Left", "Right", "Top", "Bottom" }, captions);
+                Assert.Equal(new[] { false, false, true, true }, enabled);
+                Assert.True(design.Sides[Side.Back].DrawChip);
+                Assert.False(design.Sides[Side.Front].DrawChip);
+                Assert.Equal(SmartCardChipControl.ChipLoaction.Bottom, design.Sides[Side.Back].SmartCardChipLocation);
+                Assert.True(CountPixels(design.Sides[Side.Back], Color.FromArgb(212, 175, 55)) > 50, "no chip drawn");
+            }
+            finally
+            {
+                chip.PerformClick();
+                design.Sides[Side.Back].DrawChip = false;
+            }
+        }
+
         [Fact]
         public void ATemplatePickedInTheOpenTemplateWindowOpens()
         {
