@@ -180,6 +180,52 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A data field with no name is refused with a message that says why (it read
+        /// "Field name change warning").
+        /// </summary>
+        [Fact]
+        public void ADataFieldWithNoNameIsRefusedWithItsReason()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            Field<BarItem>("dataFieldButtonItem").PerformClick();
+            // OK is clicked after the tick, so the next ticks answer the box it shows and then cancel.
+            using (var timer = new Timer { Interval = 50 })
+            {
+                bool clicked = false;
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (!(box is PropertiesDialog))
+                        {
+                            shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                            box.Close();
+                        }
+                        else if (shown.Count > 0)
+                            box.DialogResult = DialogResult.Cancel;
+                        else if (!clicked)
+                        {
+                            clicked = true;
+                            AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Text = "";
+                            box.BeginInvoke((Action)(() => ((Button)box.AcceptButton).PerformClick()));
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    front.HandleAddObject(front.TypeAdding);
+                }
+                finally
+                {
+                    Field<BarItem>("selectToolButtonItem").PerformClick();
+                }
+            }
+            Assert.Equal(new[] { "The field name is empty or already used by another field. Enter a different name." }, shown);
+        }
+
+        /// <summary>
         /// Date picked in Data Field Properties (whose type items all have the value "") makes a
         /// Date data field; the type items stand in rows tall enough to show them.
         /// </summary>
