@@ -109,8 +109,8 @@ namespace ELBETO.AsureID.CardDesign.Control
             InitializeComponent();
             LoadDateFormats();
             specificDateEdit.DateTime = DateTime.Now;
-            offsetRadioGroup.Properties.Items[0].Description = Resources.DateOffsetAfter;
-            offsetRadioGroup.Properties.Items[1].Description = Resources.DateOffsetBefore;
+            offsetRadioGroup.Properties.Items[0].Description = Resources.DateOffsetBefore;
+            offsetRadioGroup.Properties.Items[1].Description = Resources.DateOffsetAfter;
         }
 
         #endregion

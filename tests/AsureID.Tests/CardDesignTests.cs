@@ -244,6 +244,57 @@ namespace AsureID.Tests
             Assert.Equal(DataFieldType.Date, field.FieldType);
         }
 
+        /// <summary>
+        /// A Date field's Advanced data options fit a 1024x768 screen with OK, name the six offset
+        /// boxes, and the offset a new field has (After) reads After (the window was 441x1323, the
+        /// boxes unlabelled and the two offset captions swapped).
+        /// </summary>
+        [Fact]
+        public void ADateFieldsAdvancedDataOptionsFitTheScreenAndNameTheirBoxes()
+        {
+            Form advanced = null;
+            Exception failed = null;
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AllControls(dialog).OfType<RadioButton>().Single(r => r.Text == "Date").PerformClick();
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            // A database with no date formats first asks for a new one: cancelled.
+                            foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != dialog && !AllControls(f).OfType<DateTimeSettingControl>().Any()).ToList())
+                                other.Close();
+                            advanced = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && AllControls(f).OfType<DateTimeSettingControl>().Any());
+                            if (advanced == null) return;
+                            timer.Stop();
+                            try
+                            {
+                                Assert.True(advanced.Width <= 1024 && advanced.Height <= 768, advanced.Size.ToString());
+                                foreach (Control c in AllControls(advanced).Where(c => c.Visible && c.Controls.Count == 0))
+                                    Assert.True(advanced.ClientRectangle.Contains(advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))), c.GetType().Name + " " + c.Name + " in " + c.Parent.Name + " " + advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)) + " lies outside the window " + advanced.ClientRectangle);
+                                var offset = AllControls(advanced).OfType<DevExpress.XtraEditors.RadioGroup>().Single(g => g.Name == "offsetRadioGroup");
+                                Assert.Equal("After", offset.Properties.Items[offset.SelectedIndex].Description);
+                                Assert.Equal(new[] { "Days", "Hours", "Minutes", "Months", "Seconds", "Years" }, AllControls(advanced).Single(c => c.Name == "groupControl1" && c.Parent is DateTimeSettingControl)
+                                    .Controls.OfType<DevExpress.XtraEditors.LabelControl>().Select(l => l.Text).OrderBy(t => t));
+                            }
+                            catch (Exception failure)
+                            {
+                                failed = failure;
+                            }
+                            advanced.DialogResult = DialogResult.Cancel;
+                        };
+                        timer.Start();
+                        AllControls(dialog).OfType<DevExpress.XtraEditors.HyperLinkEdit>().Single().ShowBrowser(null);
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                }));
+            });
+            Assert.NotNull(advanced);
+            Assert.Null(failed);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         /// <summary>
@@ -411,6 +462,9 @@ namespace AsureID.Tests
             PlaceWithTool("rectToolButtonItem", dialog =>
             {
                 AssertLaidOut(shape = dialog);
+                // The line and colour editors have captions (they had none).
+                Assert.Equal(new[] { "Fill color", "Line color", "Style", "Width" }, AllControls(dialog).Where(c => c.Name == "lineGroupControl" || c.Name == "colorGroupControl")
+                    .SelectMany(g => g.Controls.OfType<DevExpress.XtraEditors.LabelControl>()).Select(l => l.Text).OrderBy(t => t));
                 Control ok = (Control)dialog.AcceptButton;
                 Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
                 dialog.DialogResult = DialogResult.Cancel;
