@@ -458,6 +458,54 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// The preview panel draws a record's barcode as bars, as its printed card shows it (the
+        /// preview drew the side with no mode, for which a barcode has no data).
+        /// </summary>
+        [Fact]
+        public void ThePreviewDrawsTheRecordsBarcode()
+        {
+            string name = CreateTemplate();
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            var panel = new CardTemplate.CardPanel(template.Cards[0].FrontSide, PanelType.K_PANEL);
+            template.Cards[0].FrontSide.Panels.Add(panel);
+            // The barcode takes its data from the card's LastName field, placed below the bars.
+            panel.Add(new ELBETO.AsureID.Template.Objects.TemplateObjectText(template.DataFieldManager, "LastName", DataFieldType.Text) { Position = new System.Drawing.Point(100, 450), Size = new System.Drawing.Size(400, 100) });
+            var barcode = new ELBETO.AsureID.Template.Objects.TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new System.Drawing.Point(100, 100), Size = new System.Drawing.Size(800, 300) };
+            barcode.DataFieldNames.Add("LastName");
+            panel.Add(barcode);
+            template.Save();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'ADAMS12345')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                entry.UpdatePreview();
+                var preview = (ELBETO.AsureID.Printing.Dialogs.CardPreviewControl)typeof(AsEntryControl).GetField("cardPreviewControl1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
+                int edges = 0;
+                using (var drawn = new System.Drawing.Bitmap(preview.Width, preview.Height))
+                {
+                    preview.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, drawn.Width, drawn.Height));
+                    for (int y = 0; y < drawn.Height; y += 2)
+                    {
+                        int row = 0;
+                        for (int x = 1; x < drawn.Width; x++)
+                            if ((drawn.GetPixel(x, y).GetBrightness() < 0.5f) != (drawn.GetPixel(x - 1, y).GetBrightness() < 0.5f))
+                                row++;
+                        edges = Math.Max(edges, row);
+                    }
+                }
+                // A row through the bars changes at every bar; the name's letters and the trial
+                // watermark alone change some 40 times.
+                Assert.InRange(edges, 80, int.MaxValue);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>
         [Fact]
         public void PrintAndLoadFromFileMenusCaptionTheirItems()

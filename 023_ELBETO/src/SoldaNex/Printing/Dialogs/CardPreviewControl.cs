@@ -96,7 +96,9 @@ namespace ELBETO.AsureID.Printing.Dialogs
             {
                 scale = Width/(float) _cardSide.CardSize.Width;
             }
-            var rendered = cr.RenderToImage(scale);
+            // Drawn as the final card, so each object shows the record's values (a barcode has no
+            // data in an unspecified mode).
+            var rendered = cr.RenderToImage(scale, CardMode.Preview);
             _previewImage = rendered;
             // Without this, OnPaint would not draw the new image until something else repaints.
             Invalidate();
