@@ -180,6 +180,52 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A data field with no name is refused with a message that says why (it read
+        /// "Field name change warning").
+        /// </summary>
+        [Fact]
+        public void ADataFieldWithNoNameIsRefusedWithItsReason()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            Field<BarItem>("dataFieldButtonItem").PerformClick();
+            // OK is clicked after the tick, so the next ticks answer the box it shows and then cancel.
+            using (var timer = new Timer { Interval = 50 })
+            {
+                bool clicked = false;
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (!(box is PropertiesDialog))
+                        {
+                            shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                            box.Close();
+                        }
+                        else if (shown.Count > 0)
+                            box.DialogResult = DialogResult.Cancel;
+                        else if (!clicked)
+                        {
+                            clicked = true;
+                            AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Text = "";
+                            box.BeginInvoke((Action)(() => ((Button)box.AcceptButton).PerformClick()));
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    front.HandleAddObject(front.TypeAdding);
+                }
+                finally
+                {
+                    Field<BarItem>("selectToolButtonItem").PerformClick();
+                }
+            }
+            Assert.Equal(new[] { "The field name is empty or already used by another field. Enter a different name." }, shown);
+        }
+
+        /// <summary>
         /// Date picked in Data Field Properties (whose type items all have the value "") makes a
         /// Date data field; the type items stand in rows tall enough to show them.
         /// </summary>
@@ -254,6 +300,57 @@ namespace AsureID.Tests
                 dialog.DialogResult = DialogResult.Cancel;
             });
             Assert.Equal(new[] { "Visible", "Non-printable", "Conditional", "Never", "Visible without focus" }, shown);
+        }
+
+        /// <summary>
+        /// A Date field's Advanced data options fit a 1024x768 screen with OK, name the six offset
+        /// boxes, and the offset a new field has (After) reads After (the window was 441x1323, the
+        /// boxes unlabelled and the two offset captions swapped).
+        /// </summary>
+        [Fact]
+        public void ADateFieldsAdvancedDataOptionsFitTheScreenAndNameTheirBoxes()
+        {
+            Form advanced = null;
+            Exception failed = null;
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AllControls(dialog).OfType<RadioButton>().Single(r => r.Text == "Date").PerformClick();
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            // A database with no date formats first asks for a new one: cancelled.
+                            foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != dialog && !AllControls(f).OfType<DateTimeSettingControl>().Any()).ToList())
+                                other.Close();
+                            advanced = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && AllControls(f).OfType<DateTimeSettingControl>().Any());
+                            if (advanced == null) return;
+                            timer.Stop();
+                            try
+                            {
+                                Assert.True(advanced.Width <= 1024 && advanced.Height <= 768, advanced.Size.ToString());
+                                foreach (Control c in AllControls(advanced).Where(c => c.Visible && c.Controls.Count == 0))
+                                    Assert.True(advanced.ClientRectangle.Contains(advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))), c.GetType().Name + " " + c.Name + " in " + c.Parent.Name + " " + advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)) + " lies outside the window " + advanced.ClientRectangle);
+                                var offset = AllControls(advanced).OfType<DevExpress.XtraEditors.RadioGroup>().Single(g => g.Name == "offsetRadioGroup");
+                                Assert.Equal("After", offset.Properties.Items[offset.SelectedIndex].Description);
+                                Assert.Equal(new[] { "Days", "Hours", "Minutes", "Months", "Seconds", "Years" }, AllControls(advanced).Single(c => c.Name == "groupControl1" && c.Parent is DateTimeSettingControl)
+                                    .Controls.OfType<DevExpress.XtraEditors.LabelControl>().Select(l => l.Text).OrderBy(t => t));
+                            }
+                            catch (Exception failure)
+                            {
+                                failed = failure;
+                            }
+                            advanced.DialogResult = DialogResult.Cancel;
+                        };
+                        timer.Start();
+                        AllControls(dialog).OfType<DevExpress.XtraEditors.HyperLinkEdit>().Single().ShowBrowser(null);
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                }));
+            });
+            Assert.NotNull(advanced);
+            Assert.Null(failed);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
@@ -423,6 +520,9 @@ namespace AsureID.Tests
             PlaceWithTool("rectToolButtonItem", dialog =>
             {
                 AssertLaidOut(shape = dialog);
+                // The line and colour editors have captions (they had none).
+                Assert.Equal(new[] { "Fill color", "Line color", "Style", "Width" }, AllControls(dialog).Where(c => c.Name == "lineGroupControl" || c.Name == "colorGroupControl")
+                    .SelectMany(g => g.Controls.OfType<DevExpress.XtraEditors.LabelControl>()).Select(l => l.Text).OrderBy(t => t));
                 Control ok = (Control)dialog.AcceptButton;
                 Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))));
                 dialog.DialogResult = DialogResult.Cancel;
@@ -457,6 +557,34 @@ namespace AsureID.Tests
                 dialog.DialogResult = DialogResult.OK;
             }, () => front.AddBackground());
             Assert.True(CountPixels(front, Color.Cyan) > 1000);
+        }
+
+        /// <summary>
+        /// A template with a data field, opened and saved again twice, keeps one set of system fields
+        /// (each open added another set at 100,100).
+        /// </summary>
+        [Fact]
+        public void OpeningATemplateAddsNoSecondSetOfSystemFields()
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
+            string name = "DesignTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            try
+            {
+                Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.True(TemplateManager.OpenTemplate(design, m_applet, name));
+                    Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+                }
+                Assert.Single(front.AllObjectList.OfType<AsDesignObjectStringField>(), o => o.FieldName == "Print Count");
+            }
+            finally
+            {
+                string error;
+                new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error)).RemoveCardRecordTable();
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+            }
         }
 
         [Fact]
@@ -613,6 +741,80 @@ namespace AsureID.Tests
                 technology.HidePopup();
                 design.ShowIDirectorProperties = true;
                 TemplateManager.NewTemplate(m_applet, design);
+            }
+        }
+
+        /// <summary>
+        /// File > Print of a template with a chip at the trial level shows the refusal and the
+        /// applet stays (the refusal went up to the program, which ended).
+        /// </summary>
+        [Fact]
+        public void PrintingAChipTemplateAtTheTrialLevelShowsTheRefusal()
+        {
+            AsDesignControl design = NewDesign();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            PrintQueue.EnsureReady();
+            design.ShowIDirectorProperties = false; // as a selected applet does at the trial level
+            PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
+            technology.ShowPopup(Point.Empty);
+            try
+            {
+                var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
+                ToolStripMenuItem iDirector = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("iDirector"));
+                WhileAnswering(() => iDirector.DropDownItems.OfType<ToolStripMenuItem>().Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                technology.HidePopup();
+                var shown = new System.Collections.Generic.List<string>();
+                WhileAnswering(() => Field<BarItem>("PrintTemplateButton").PerformClick(), box =>
+                {
+                    if (box is ELBETO.AsureID.Printing.Dialogs.CardPrintingForm)
+                        box.DialogResult = DialogResult.OK;
+                    else
+                        shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                });
+                Assert.Equal(new[] { new ELBETO.AsureID.Printing.SmartCardNotSupportedException().Message }, shown);
+            }
+            finally
+            {
+                technology.HidePopup();
+                design.ShowIDirectorProperties = true;
+                TemplateManager.NewTemplate(m_applet, design);
+            }
+        }
+
+        /// <summary>
+        /// View > Smart chip on a landscape card names its sides and locations, offers Top and
+        /// Bottom, and puts the chip where they are picked (the items read "Item n", all locations
+        /// were disabled and Back put the chip on the front).
+        /// </summary>
+        [Fact]
+        public void TheSmartChipDialogPutsTheChipOnThePickedSideAndLocation()
+        {
+            AsDesignControl design = NewDesign();
+            BarButtonItem chip = Field<BarButtonItem>("chipButtonItem");
+            string[] captions = null;
+            bool[] enabled = null;
+            try
+            {
+                WhileAnswering(() => chip.PerformClick(), box =>
+                {
+                    var groups = AllControls(box).OfType<DevExpress.XtraEditors.RadioGroup>().OrderBy(g => g.Name).ToArray(); // side, location
+                    captions = groups.SelectMany(g => g.Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Description)).ToArray();
+                    enabled = groups[1].Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Enabled).ToArray();
+                    groups[0].SelectedIndex = 1;
+                    groups[1].SelectedIndex = 3;
+                    ((Button)box.AcceptButton).PerformClick();
+                });
+                Assert.Equal(new[] { "Front", "Back", "Left", "Right", "Top", "Bottom" }, captions);
+                Assert.Equal(new[] { false, false, true, true }, enabled);
+                Assert.True(design.Sides[Side.Back].DrawChip);
+                Assert.False(design.Sides[Side.Front].DrawChip);
+                Assert.Equal(SmartCardChipControl.ChipLoaction.Bottom, design.Sides[Side.Back].SmartCardChipLocation);
+                Assert.True(CountPixels(design.Sides[Side.Back], Color.FromArgb(212, 175, 55)) > 50, "no chip drawn");
+            }
+            finally
+            {
+                chip.PerformClick();
+                design.Sides[Side.Back].DrawChip = false;
             }
         }
 
@@ -870,6 +1072,8 @@ namespace AsureID.Tests
             var roots = tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().ToArray();
             Assert.Equal(new[] { "Non-printable", "Printable" }, roots.Select(n => n.GetDisplayText("Field Name")));
             Assert.Contains(field, roots[1].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Field Name")));
+            // The tree and its scroll bar lie inside the panel (a fixed 416x160 ran past its 198 px).
+            Assert.True(panel.ClientRectangle.Contains(tree.Bounds), tree.Bounds + " outside " + panel.ClientRectangle);
             // The applet's designer sets no settings page (None): the window still shows this panel's page.
             AsDesignControl design = Field<AsDesignControl>("asDesignControl1");
             design.ActiveSettingsTab = CardPropertiesTabType.DataFieldTab;
