@@ -233,6 +233,12 @@ INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('Version', '0.
 INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('TrialDays', '30');
 -- Record limits the main window reads after login; empty keeps the built-in limits.
 INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('MaxRecords', ''), ('MaxQueryRecords', '');
+-- The date formats a Date field's Advanced data options offer (FieldDate.DateFormatTable); the
+-- dialog reads DateFormat_0, DateFormat_1... and adds a new one under the next number.
+INSERT IGNORE INTO `Config` (`ConfigName`, `ConfigValue`) VALUES ('DateFormat_0', 'dd/MM/yyyy'), ('DateFormat_1', 'MM/dd/yyyy'),
+  ('DateFormat_2', 'yyyy/MM/dd'), ('DateFormat_3', 'MM/dd/yy'), ('DateFormat_4', 'dd/MM/yy'), ('DateFormat_5', 'yy/MM/dd'),
+  ('DateFormat_6', 'h:mm:ss tt'), ('DateFormat_7', 'HH:mm:ss'), ('DateFormat_8', 'MM/dd/yyyy h:mm:ss tt'),
+  ('DateFormat_9', 'dd/MM/yyyy HH:mm:ss'), ('DateFormat_10', 'yyyyMMMdd');
 
 -- The first user the login needs: the administrator, every right, no password yet.
 INSERT IGNORE INTO `User` (`UserID`, `Name`, `Password`, `IsGroup`, `CardDesignAuth`, `CardPrintingAuth`,

@@ -304,8 +304,9 @@ namespace AsureID.Tests
 
         /// <summary>
         /// A Date field's Advanced data options fit a 1024x768 screen with OK, name the six offset
-        /// boxes, and the offset a new field has (After) reads After (the window was 441x1323, the
-        /// boxes unlabelled and the two offset captions swapped).
+        /// boxes, the offset a new field has (After) reads After, and its format list offers the
+        /// date formats (the window was 441x1323, the boxes unlabelled, the two offset captions
+        /// swapped, and a fresh database held no formats, so a New date format window came first).
         /// </summary>
         [Fact]
         public void ADateFieldsAdvancedDataOptionsFitTheScreenAndNameTheirBoxes()
@@ -321,7 +322,8 @@ namespace AsureID.Tests
                     {
                         timer.Tick += (sender, e) =>
                         {
-                            // A database with no date formats first asks for a new one: cancelled.
+                            // A window asking first (a new date format, were the database to have none) is
+                            // closed, so the format list below fails rather than the test waiting on it.
                             foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != dialog && !AllControls(f).OfType<DateTimeSettingControl>().Any()).ToList())
                                 other.Close();
                             advanced = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && AllControls(f).OfType<DateTimeSettingControl>().Any());
@@ -334,6 +336,7 @@ namespace AsureID.Tests
                                     Assert.True(advanced.ClientRectangle.Contains(advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))), c.GetType().Name + " " + c.Name + " in " + c.Parent.Name + " " + advanced.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)) + " lies outside the window " + advanced.ClientRectangle);
                                 var offset = AllControls(advanced).OfType<DevExpress.XtraEditors.RadioGroup>().Single(g => g.Name == "offsetRadioGroup");
                                 Assert.Equal("After", offset.Properties.Items[offset.SelectedIndex].Description);
+                                Assert.Empty(FieldDate.DateFormatTable.Values.Except(AllControls(advanced).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "formatComboBox").Properties.Items.Cast<string>()));
                                 Assert.Equal(new[] { "Days", "Hours", "Minutes", "Months", "Seconds", "Years" }, AllControls(advanced).Single(c => c.Name == "groupControl1" && c.Parent is DateTimeSettingControl)
                                     .Controls.OfType<DevExpress.XtraEditors.LabelControl>().Select(l => l.Text).OrderBy(t => t));
                             }
