@@ -17,6 +17,9 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             using (ManageTemplatesDialog dialog = new ManageTemplatesDialog())
             {
+                // The template list serves to open here: titled so, its one button opens the pick.
+                dialog.Text = "Open template";
+                ((SimpleButton)dialog.AcceptButton).Text = "Open";
                 if (dialog.ShowDialog(designControl.ParentForm) != DialogResult.OK || String.IsNullOrEmpty(dialog.TemplateOpenName))
                     return false;
                 return OpenTemplate(designControl, cardDesignApplet, dialog.TemplateOpenName);

@@ -848,6 +848,22 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// File > Open template reads as an open window: titled Open template, its button Open (it
+        /// read Manage Templates and Close, the rename and delete window's words).
+        /// </summary>
+        [Fact]
+        public void TheOpenTemplateWindowIsTitledOpenTemplateAndItsButtonReadsOpen()
+        {
+            TemplateManager.NewTemplate(m_applet, Field<AsDesignControl>("asDesignControl1"));
+            string words = null;
+            WhileAnswering(() => Field<BarItem>("openTemplateButtonItem").PerformClick(), box =>
+            {
+                if (box is ManageTemplatesDialog) words = box.Text + "|" + ((Control)box.AcceptButton).Text;
+            });
+            Assert.Equal("Open template|Open", words);
+        }
+
         [Fact]
         public void AddingTheICLASSSETechnologyAddsTheApplicationsOfAPickedWorkOrderWithTheirDataFields()
         {
