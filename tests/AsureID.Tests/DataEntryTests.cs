@@ -569,6 +569,37 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// A template with a chip is refused at the trial level when it is opened, so nothing of
+        /// it can be printed: Quick print and Print Card are off after the refusal (they stayed on
+        /// for no open template, and Quick print ended the program).
+        /// </summary>
+        [Fact]
+        public void AChipTemplateRefusedAtTheTrialLevelLeavesNothingToPrint()
+        {
+            string plain = CreateTemplate(), chip = CreateTemplate();
+            CardTemplate template = CardTemplate.Open(chip, false, out string error);
+            template.Cards[0].TechnologyObjects.Add(new ELBETO.AsureID.Template.Objects.TemplateIDirectorTechnology("MIFARE"));
+            template.Save();
+            Scalar("INSERT INTO `" + plain + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                var open = typeof(DataEntryApplet).GetMethod("UpdateActiveTemplate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                open.Invoke(applet, new object[] { plain });
+                Assert.True(AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonQuickPrint").Enabled, string.Join(" | ", messages));
+                open.Invoke(applet, new object[] { chip });
+                PumpUntil(() => messages.Count > 0);
+                Assert.Equal(new[] { "You must possess a Smart Card enabled licence to load this template." }, messages);
+                Assert.False(AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonQuickPrint").Enabled);
+                Assert.False(AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonPrintCard").Enabled);
+            }
+            Scalar("DROP TABLE `" + plain + "`");
+            Scalar("DROP TABLE `" + chip + "`");
+        }
+
         /// <summary>Quick print right after Add and Save prints the record just added.</summary>
         [Fact]
         public void QuickPrintAfterAddAndSavePrintsTheNewRecord()

@@ -64,9 +64,11 @@ namespace ELBETO.AsureID.DataEntry
                 }
                 else
                 {
-                    // On failure the acquire buttons are not re-evaluated here; this flag is only
-                    // reset so later checks treat the template as having no image fields.
+                    // A failed open leaves no template: its buttons go off as before the first
+                    // open, so nothing prints or edits a template that is not open.
                     m_templateHasImageFields = false;
+                    EnableAllRibbonButtons(false);
+                    UpdateTemplateMenuOptions(null);
                 }
             }
             catch(Exception )
