@@ -457,6 +457,47 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Sheet print settings show the CR80 card size in inches through the boxes' numeric
+        /// format (three decimals), not as the raw converted numbers.
+        /// </summary>
+        [Fact]
+        public void SheetSettingsShowTheCardSizeInTheirFormat()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            PrintQueue.EnsureReady();
+            DA.Config.Update("CardDesignRulerUnits", "Inch");
+            CardTemplate template = new CardTemplate();
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            string[] shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                Func<string, string> text = n => ((DevExpress.XtraEditors.TextEdit)typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                    .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog)).Text;
+                shown = new[] { text("txtCardWidth"), text("txtCardHeight") };
+                dialog.Close();
+            };
+            timer.Start();
+            try
+            {
+                using (timer)
+                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+            }
+            Assert.Equal(new[] { 3.33m.ToString("f3"), 2.123m.ToString("f3") }, shown);
+        }
+
+        /// <summary>
         /// The card print dialog names its printer and copies boxes, and its sheet variant offers
         /// the sheet layout.
         /// </summary>

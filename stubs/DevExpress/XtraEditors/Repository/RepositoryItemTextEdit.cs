@@ -35,9 +35,11 @@ namespace DevExpress.XtraEditors.Repository
 
         protected override BaseEdit NewEditor() => new TextEdit();
 
-        /// <summary>Numeric and date values are shown through the display format, else through the numeric/date mask.</summary>
+        /// <summary>Numeric and date values are shown through the display format, else through the numeric/date mask (text set into a numeric mask is read as its number, as the mask does).</summary>
         protected override string FormatValue(FormatInfo format, object value)
         {
+            if (value is string text && Mask.MaskType == MaskType.Numeric && decimal.TryParse(text, System.Globalization.NumberStyles.Any, Mask.Culture, out decimal number))
+                value = number;
             if (format.IsEmpty && Mask.UseMaskAsDisplayFormat && !string.IsNullOrEmpty(Mask.EditMask)
                 && (Mask.MaskType == MaskType.Numeric || Mask.MaskType == MaskType.DateTime) && value is IFormattable formattable)
             {
