@@ -172,6 +172,7 @@ namespace ELBETO.AsureID.ReportsControl
 				form.Text = Properties.Resources.SelectTemplate;
 				form.Height = 110;
 				form.Controls.Add(combo);
+				form.Controls.Add(new LabelControl { Text = Properties.Resources.SelectTemplate, Dock = DockStyle.Top });
 				form.Controls.Add(okButton);
 				form.AcceptButton = okButton;
 				form.StartPosition = FormStartPosition.CenterParent;

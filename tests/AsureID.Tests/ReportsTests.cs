@@ -158,6 +158,35 @@ namespace AsureID.Tests
             Assert.True(bounds["form"].Contains(System.Drawing.Rectangle.Union(bounds["labelControl1"], bounds["cancelButton"])));
         }
 
+        /// <summary>
+        /// A single-template report run with no template chosen asks for one under a caption
+        /// saying so, above the template list.
+        /// </summary>
+        [Fact]
+        public void TemplatePickerIsCaptionedAboveItsList()
+        {
+            string caption = null;
+            bool above = false;
+            using (ReportGridControl grid = new ReportGridControl())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<DevExpress.XtraEditors.XtraForm>().FirstOrDefault(f => f.Text == "Select a template");
+                    if (form == null) return;
+                    timer.Stop();
+                    var label = form.Controls.OfType<DevExpress.XtraEditors.LabelControl>().FirstOrDefault();
+                    caption = label?.Text;
+                    above = label != null && label.Bottom <= form.Controls.OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single().Top;
+                    form.Close();
+                };
+                timer.Start();
+                grid.RunReport(ReportType.SingleTemplateDataFields);
+            }
+            Assert.Equal("Select a template", caption);
+            Assert.True(above);
+        }
+
         [Fact]
         public void CustomReportSurvivesSaveRenameAndReload()
         {
