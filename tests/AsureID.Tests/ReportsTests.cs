@@ -384,11 +384,12 @@ namespace AsureID.Tests
         }
 
         [Fact]
-        public void UserListChecksDataEntryForReadWrite()
+        public void UserListChecksDataEntryForReadWriteAndNamesTheICLASSSELevel()
         {
             string error;
             DataRow admin = new UserListReport().GenerateReport(out error).Tables["User"].Rows.Cast<DataRow>().Single(r => (string)r["UserID"] == "admin");
             Assert.Equal(true, admin["DataEntryAuth"]);
+            Assert.Equal("Administrator", admin["iClassSeAuthLevel"]);
         }
     }
 }
