@@ -471,8 +471,6 @@ namespace ELBETO.AsureID.ReportsControl
 				DataTable dt = userDataSet.Tables[tableName];
 				// Data entry is Read/Write at level 1 (Read/Write) and 2 (Standard Read/Write).
 				ReplaceColumn(dt, "DataEntryAuthLevel", "DataEntryAuth", typeof(bool), v => v == 1 || v == 2);
-				// iCLASS SE is a level (0 no access, 1 administrator, 2 operator), shown by its name.
-				ReplaceColumn(dt, "iClassSeAuthLevel", "iClassSeAuthLevel", typeof(string), v => ((Template.Objects.iClassSeAuthLevel)v).ToString());
 				dt.Columns["UserID"].Caption = Properties.Resources.UserColumnUserID;
 				dt.Columns["Name"].Caption = Properties.Resources.UserColumnName;
 				dt.Columns["UseWindowsAuthentication"].Caption = Properties.Resources.UserColumnUseWindowsAuthentication;

@@ -384,12 +384,11 @@ namespace AsureID.Tests
         }
 
         [Fact]
-        public void UserListChecksDataEntryForReadWriteAndNamesTheICLASSSELevel()
+        public void UserListChecksDataEntryForReadWrite()
         {
             string error;
             DataRow admin = new UserListReport().GenerateReport(out error).Tables["User"].Rows.Cast<DataRow>().Single(r => (string)r["UserID"] == "admin");
             Assert.Equal(true, admin["DataEntryAuth"]);
-            Assert.Equal("Administrator", admin["iClassSeAuthLevel"]);
         }
     }
 }
