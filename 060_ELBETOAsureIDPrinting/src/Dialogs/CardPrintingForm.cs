@@ -174,7 +174,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
                     }
                     catch (PrintingVoidedCardException ex)
                     {
-                        DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, Properties.Resources.Error);
+                        DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, CommonResources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return PrintRange.None;
                     }
                 }

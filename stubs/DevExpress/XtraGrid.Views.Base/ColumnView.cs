@@ -840,9 +840,10 @@ namespace DevExpress.XtraGrid.Views.Base
             e.Cancel = ex.ExceptionMode != DevExpress.XtraEditors.Controls.ExceptionMode.Ignore;
         }
 
-        /// <summary>Cells show the view's display text (repository item, format, CustomColumnDisplayText) and row styles.</summary>
+        /// <summary>The blank picture of an image cell that has none (Mono draws a red cross for no image).</summary>
         private static readonly Image NoPicture = new Bitmap(1, 1);
 
+        /// <summary>Cells show the view's display text (repository item, format, CustomColumnDisplayText) and row styles.</summary>
         private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             var table = (DataGridView)sender;
