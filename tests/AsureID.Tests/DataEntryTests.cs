@@ -463,6 +463,42 @@ namespace AsureID.Tests
             return applet;
         }
 
+        /// <summary>
+        /// Opens the template in the applet on a shown host (tall enough for its rows: Mono fails to
+        /// scroll a focused row into a short grid), printing to the PDF queue (.ci/printer.sh), runs
+        /// the test with the messages shown, then drops the template's table.
+        /// </summary>
+        private static void InApplet(string name, Action<DataEntryApplet, AsEntryControl, List<string>> test)
+        {
+            PrintQueue.EnsureReady();
+            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
+                test(applet, entry, messages);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>Quick print, until its background printing has finished.</summary>
+        private static void QuickPrint(DataEntryApplet applet)
+        {
+            bool finished = false;
+            EventHandler done = (s, e) => finished = true;
+            applet.BackgroundPrintingFinishedEvent += done;
+            ClickApplet(applet, "barButtonQuickPrint_ItemClick");
+            PumpUntil(() => finished);
+            applet.BackgroundPrintingFinishedEvent -= done;
+        }
+
+        /// <summary>The keys the activity log has as printed for the template, in order.</summary>
+        private static string PrintedKeys(string name) => Convert.ToString(Scalar("SELECT GROUP_CONCAT(KeyValue ORDER BY ActivityLogID) FROM ActivityLog WHERE TemplateName = '"
+            + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
+
         private static T AppletField<T>(DataEntryApplet applet, string name)
         {
             return (T)typeof(DataEntryApplet).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(applet);
@@ -482,23 +518,12 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
-            PrintQueue.EnsureReady();
-            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Host())
-            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            InApplet(name, (applet, entry, messages) =>
             {
-                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
-                var delete = AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonDelete");
-                bool finished = false;
-                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
-                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
-                PumpUntil(() => finished);
-                Assert.True(delete.Enabled);
+                QuickPrint(applet);
+                Assert.True(AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonDelete").Enabled);
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -510,32 +535,17 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
-            PrintQueue.EnsureReady();
-            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Host())
-            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            InApplet(name, (applet, entry, messages) =>
             {
-                // Tall enough to show the rows: Mono fails to scroll a focused row into a short grid.
-                applet.Size = new System.Drawing.Size(1200, 900);
-                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
                 ColumnView view = ViewOf(entry);
                 foreach (string key in new[] { "B2", "C3" })
                 {
                     view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).First(r => key.Equals(view.GetRowCellValue(r, "BadgeID")));
-                    bool finished = false;
-                    EventHandler done = (s, e) => finished = true;
-                    applet.BackgroundPrintingFinishedEvent += done;
-                    ClickApplet(applet, "barButtonQuickPrint_ItemClick");
-                    PumpUntil(() => finished);
-                    applet.BackgroundPrintingFinishedEvent -= done;
-                    Assert.Equal(key, Scalar("SELECT KeyValue FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = "
-                        + (int)ActivityLog.ActivityType.Printed + " ORDER BY ActivityLogID DESC LIMIT 1"));
+                    QuickPrint(applet);
+                    Assert.Equal(key, PrintedKeys(name).Split(',').Last());
                 }
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -547,26 +557,15 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1), ('B2', 'Brown', 0)");
-            PrintQueue.EnsureReady();
-            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Host())
-            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            InApplet(name, (applet, entry, messages) =>
             {
-                applet.Size = new System.Drawing.Size(1200, 900);
-                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
                 ClickApplet(applet, "barButtonQuickPrint_ItemClick");
                 PumpUntil(() => messages.Count > 0);
                 Assert.Equal(new[] { "Voided cards are not allowed to be printed." }, messages);
                 ViewOf(entry).FocusedRowHandle = 1;
-                bool finished = false;
-                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
-                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
-                PumpUntil(() => finished);
-                Assert.Equal("B2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+                QuickPrint(applet);
+                Assert.Equal("B2", PrintedKeys(name));
+            });
         }
 
         /// <summary>
@@ -606,29 +605,19 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
-            PrintQueue.EnsureReady();
-            ELBETO.AsureID.Printing.CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Host())
-            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            InApplet(name, (applet, entry, messages) =>
             {
-                applet.Size = new System.Drawing.Size(1200, 900);
-                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
-                bool added = false, finished = false;
+                bool added = false;
                 entry.NotifyRecordAddComplete += (s, e) => added = true;
-                applet.BackgroundPrintingFinishedEvent += (s, e) => finished = true;
                 ColumnView view = ViewOf(entry);
                 entry.AddRecords(1);
                 PumpUntil(() => added);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N2");
                 entry.SaveRecords();
-                ClickApplet(applet, "barButtonQuickPrint_ItemClick");
-                PumpUntil(() => finished);
-                Assert.Equal("N2", Scalar("SELECT GROUP_CONCAT(KeyValue) FROM ActivityLog WHERE TemplateName = '" + name + "' AND ActivityCode = " + (int)ActivityLog.ActivityType.Printed));
+                QuickPrint(applet);
+                Assert.Equal("N2", PrintedKeys(name));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -650,13 +639,8 @@ namespace AsureID.Tests
             panel.Add(barcode);
             template.Save();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'ADAMS12345')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Host())
-            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            InApplet(name, (applet, entry, messages) =>
             {
-                applet.Size = new System.Drawing.Size(1200, 900);
-                Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
                 entry.UpdatePreview();
                 var preview = (ELBETO.AsureID.Printing.Dialogs.CardPreviewControl)typeof(AsEntryControl).GetField("cardPreviewControl1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
                 int edges = 0;
@@ -675,8 +659,7 @@ namespace AsureID.Tests
                 // A row through the bars changes at every bar; the name's letters and the trial
                 // watermark alone change some 40 times.
                 Assert.InRange(edges, 80, int.MaxValue);
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>
