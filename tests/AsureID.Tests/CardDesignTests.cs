@@ -199,7 +199,7 @@ namespace AsureID.Tests
                     {
                         if (!(box is PropertiesDialog))
                         {
-                            shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                            shown.Add(BoxText(box));
                             box.Close();
                         }
                         else if (shown.Count > 0)
@@ -593,6 +593,9 @@ namespace AsureID.Tests
         [Fact]
         public void AnImportedSwiftIdTextIsStaticTextAndNoDataField()
         {
+            // Mono's file dialog opens in the folder it last used, else the desktop, and refuses with a
+            // message box where that folder is missing (a new machine has no desktop folder).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             AsDesignControl design = NewDesign();
             string file = Path.Combine(Path.GetTempPath(), "swiftid-" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file, "<template><item type='top'><attributes><attribute_orientation>landscape</attribute_orientation></attributes></item><item type='text'><layout><layout_side>front</layout_side><layout_x>10</layout_x><layout_y>20</layout_y>" +
@@ -719,6 +722,27 @@ namespace AsureID.Tests
         public void AnIDirectorChipWithARegisteredDriverGetsItsApplicationAndOneWithoutShowsTheDriversError()
         {
             AsDesignControl design = NewDesign();
+            WithIDirectorVolumes(design, volumes =>
+            {
+                Assert.Equal(Field<PopupMenu>("iDirectorPopupMenu").ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption), volumes.Select(v => v.Text));
+
+                var shown = new System.Collections.Generic.List<string>();
+                WhileAnswering(() => volumes.Single(v => v.Text == "iCLASS").PerformClick(), box => shown.Add(BoxText(box)));
+                Assert.Equal(new[] { "No iDirector device driver is registered for iCLASS." }, shown);
+                Assert.Empty(design.TechList);
+
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
+                Assert.Equal(CardPropertiesTabType.DataFieldTab, design.ActiveSettingsTab);
+            });
+        }
+
+        /// <summary>
+        /// Runs the test on the iDirector volume entries of the technology menu, as a selected applet shows
+        /// them at the trial level; then the menu is closed and the design is a new template again.
+        /// </summary>
+        private void WithIDirectorVolumes(AsDesignControl design, Action<ToolStripMenuItem[]> test)
+        {
             design.ShowIDirectorProperties = false; // as a selected applet does at the trial level
             PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
             technology.ShowPopup(Point.Empty);
@@ -726,18 +750,7 @@ namespace AsureID.Tests
             {
                 var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
                 ToolStripMenuItem iDirector = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("iDirector"));
-                ToolStripMenuItem[] volumes = iDirector.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
-                Assert.Equal(Field<PopupMenu>("iDirectorPopupMenu").ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption), volumes.Select(v => v.Text));
-
-                var shown = new System.Collections.Generic.List<string>();
-                WhileAnswering(() => volumes.Single(v => v.Text == "iCLASS").PerformClick(), box =>
-                    shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name));
-                Assert.Equal(new[] { "No iDirector device driver is registered for iCLASS." }, shown);
-                Assert.Empty(design.TechList);
-
-                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
-                Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
-                Assert.Equal(CardPropertiesTabType.DataFieldTab, design.ActiveSettingsTab);
+                test(iDirector.DropDownItems.OfType<ToolStripMenuItem>().ToArray());
             }
             finally
             {
@@ -746,6 +759,9 @@ namespace AsureID.Tests
                 TemplateManager.NewTemplate(m_applet, design);
             }
         }
+
+        /// <summary>The text of a message box (Mono's), else the form's type name.</summary>
+        private static string BoxText(Form box) => box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name;
 
         /// <summary>
         /// File > Print of a template with a chip at the trial level shows the refusal and the
@@ -757,31 +773,20 @@ namespace AsureID.Tests
             AsDesignControl design = NewDesign();
             ELBETO.AsureID.AppData.DA.Database.Open();
             PrintQueue.EnsureReady();
-            design.ShowIDirectorProperties = false; // as a selected applet does at the trial level
-            PopupMenu technology = Field<PopupMenu>("technologyPopupMenu");
-            technology.ShowPopup(Point.Empty);
-            try
+            WithIDirectorVolumes(design, volumes =>
             {
-                var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("m_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(technology);
-                ToolStripMenuItem iDirector = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("iDirector"));
-                WhileAnswering(() => iDirector.DropDownItems.OfType<ToolStripMenuItem>().Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
-                technology.HidePopup();
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                Field<PopupMenu>("technologyPopupMenu").HidePopup();
                 var shown = new System.Collections.Generic.List<string>();
                 WhileAnswering(() => Field<BarItem>("PrintTemplateButton").PerformClick(), box =>
                 {
                     if (box is ELBETO.AsureID.Printing.Dialogs.CardPrintingForm)
                         box.DialogResult = DialogResult.OK;
                     else
-                        shown.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string ?? box.GetType().Name);
+                        shown.Add(BoxText(box));
                 });
                 Assert.Equal(new[] { new ELBETO.AsureID.Printing.SmartCardNotSupportedException().Message }, shown);
-            }
-            finally
-            {
-                technology.HidePopup();
-                design.ShowIDirectorProperties = true;
-                TemplateManager.NewTemplate(m_applet, design);
-            }
+            });
         }
 
         /// <summary>

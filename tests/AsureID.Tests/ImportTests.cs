@@ -85,8 +85,11 @@ namespace AsureID.Tests
             }
         }
 
-        [Fact]
-        public void CsvImportInsertsThenUpdatesOnTheKeyFieldLeavingAnUnmappedFieldEmpty()
+        /// <summary>
+        /// A saved template with the key field BadgeID and the text fields named, opened, with its
+        /// record table made.
+        /// </summary>
+        private static CardTemplate CreateTemplate(params string[] fields)
         {
             NativeDatabase.EnsureReady();
             string name = "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -94,15 +97,22 @@ namespace AsureID.Tests
             template.TemplateName = name;
             template.TableName = name;
             template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
-            ITemplateField key = template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID");
-            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "LastName");
-            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Title");
-            template.DataFieldManager.SetKeyField(key);
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            foreach (string field in fields)
+                template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, field);
             template.Save();
             string error;
             CardTemplate opened = CardTemplate.Open(name, false, out error);
             Assert.True(opened != null, "open: " + error);
             new CardDatabase(opened);
+            return opened;
+        }
+
+        [Fact]
+        public void CsvImportInsertsThenUpdatesOnTheKeyFieldLeavingAnUnmappedFieldEmpty()
+        {
+            CardTemplate opened = CreateTemplate("LastName", "Title");
+            string name = opened.TemplateName;
 
             string dir = Path.Combine(Path.GetTempPath(), name);
             Directory.CreateDirectory(dir);
@@ -140,17 +150,7 @@ namespace AsureID.Tests
         [Fact]
         public void ACsvRowWithAnEmptyKeyIsRefused()
         {
-            NativeDatabase.EnsureReady();
-            string name = "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var template = new CardTemplate();
-            template.TemplateName = name;
-            template.TableName = name;
-            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
-            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
-            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "LastName");
-            template.Save();
-            string error;
-            new CardDatabase(CardTemplate.Open(name, false, out error));
+            string name = CreateTemplate("LastName").TemplateName;
             string file = Path.Combine(Path.GetTempPath(), name + ".csv");
             File.WriteAllLines(file, new[] { "BadgeID,LastName", ",Nobody", "A1,Adams" });
             try
