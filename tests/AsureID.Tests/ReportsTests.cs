@@ -92,6 +92,7 @@ namespace AsureID.Tests
         [Fact]
         public void PrintedReportWrapsACellWiderThanItsColumn()
         {
+            PrintQueue.EnsureReady();
             using (ReportGridControl grid = new ReportGridControl())
             {
                 grid.RunReport(ReportType.UserList);
