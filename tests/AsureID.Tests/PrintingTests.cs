@@ -22,16 +22,25 @@ namespace AsureID.Tests
     public class PrintingTests
     {
         /// <summary>
+        /// As the program starts: the native database open (rendering reads its options); a CR80
+        /// landscape template of one card.
+        /// </summary>
+        private static CardTemplate CR80Template(CardNumberOfSides sides = CardNumberOfSides.OneSide)
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            CardTemplate template = new CardTemplate();
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, sides));
+            return template;
+        }
+
+        /// <summary>
         /// A one-sided CR80 template with a photo field whose record value is a red picture.
         /// </summary>
         private static CardTemplate PhotoCard(out TemplateObjectImage photo, out TemplateObjectText name)
         {
-            // As the program starts: the native database open (rendering reads its options).
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
-            CardTemplate template = new CardTemplate();
-            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
-            template.Cards.Add(card);
+            CardTemplate template = CR80Template();
+            CardTemplate.Card card = (CardTemplate.Card)template.Cards[0];
             CardTemplate.CardPanel panel = new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL);
             card.FrontSide.Panels.Add(panel);
             template.DataFieldManager.CreateAndAddDataField(DataFieldType.Image, "Photo");
@@ -114,14 +123,11 @@ namespace AsureID.Tests
         public void SheetPreviewPlacesTheRecordsCardsOnTheGridItsSettingsGive()
         {
             // A bound template of four records whose card is all red.
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             string name = "SheetTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            CardTemplate template = new CardTemplate();
+            CardTemplate template = CR80Template();
             template.TemplateName = name;
             template.TableName = name;
-            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
-            template.Cards.Add(card);
+            CardTemplate.Card card = (CardTemplate.Card)template.Cards[0];
             card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
             template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
             TemplateObjectRectangle red = new TemplateObjectRectangle();
@@ -258,15 +264,12 @@ namespace AsureID.Tests
         [Fact]
         public void PrintSheetUsesTheSavedSheetSettings()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
             string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            CardTemplate template = new CardTemplate();
+            CardTemplate template = CR80Template();
             template.TemplateName = name;
             template.TableName = name;
-            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
-            template.Cards.Add(card);
+            CardTemplate.Card card = (CardTemplate.Card)template.Cards[0];
             card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
             template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
             template.Save();
@@ -324,12 +327,9 @@ namespace AsureID.Tests
         [Fact]
         public void PrintingAStripeCardReportsTheMissingEncoder()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
-            CardTemplate template = new CardTemplate();
-            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
-            template.Cards.Add(card);
+            CardTemplate template = CR80Template(CardNumberOfSides.TwoSides);
+            CardTemplate.Card card = (CardTemplate.Card)template.Cards[0];
             card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
             card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
             TemplateObjectMagstripe stripe = new TemplateObjectMagstripe();
@@ -352,12 +352,8 @@ namespace AsureID.Tests
         [Fact]
         public void SheetSettingsShowTheTemplatesCardSizeAndOneOrientation()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
-            CardTemplate template = new CardTemplate();
-            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
-            template.Cards.Add(card);
+            CardTemplate template = CR80Template();
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             SheetPrinting.DefaultSettings = null;
             int cardSizeIndex = -1;
@@ -408,11 +404,8 @@ namespace AsureID.Tests
         [Fact]
         public void SheetSettingsComeBackAsConfirmed()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
-            CardTemplate template = new CardTemplate();
-            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            CardTemplate template = CR80Template();
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             SheetPrinting.DefaultSettings = null;
             string cardSizeText = null;
@@ -463,12 +456,9 @@ namespace AsureID.Tests
         [Fact]
         public void SheetSettingsShowTheCardSizeInTheirFormat()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
+            CardTemplate template = CR80Template();
             DA.Config.Update("CardDesignRulerUnits", "Inch");
-            CardTemplate template = new CardTemplate();
-            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             SheetPrinting.DefaultSettings = null;
             string[] shown = null;
@@ -504,12 +494,9 @@ namespace AsureID.Tests
         [Fact]
         public void SheetPrintDialogLabelsItsBoxesAndOffersTheLayout()
         {
-            NativeDatabase.EnsureReady();
-            DA.Database.Open();
             PrintQueue.EnsureReady();
-            CardTemplate template = new CardTemplate();
+            CardTemplate template = CR80Template();
             template.TemplateName = "Sheet";
-            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
             var texts = new System.Collections.Generic.List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
