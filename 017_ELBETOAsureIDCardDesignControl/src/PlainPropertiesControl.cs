@@ -71,6 +71,11 @@ namespace ELBETO.AsureID.CardDesign.Control
                 if (!combo.Items.Contains(value))
                     combo.Items.Add(value);
             }
+            if (enumType == typeof(FieldVisibility))
+            {
+                combo.FormattingEnabled = true;
+                combo.Format += TextFormattingControl.FormatVisibility;
+            }
             return combo;
         }
 

@@ -74,16 +74,8 @@ namespace ELBETO.AsureID.CardDesign.Control
                 if (!m_visibility.Items.Contains(visibility))
                     m_visibility.Items.Add(visibility);
             }
-            // Shown by their own names: on Mono an enum value with aliases may print as any of them.
             m_visibility.FormattingEnabled = true;
-            m_visibility.Format += (s, e) => e.Value = (FieldVisibility)e.ListItem switch
-            {
-                FieldVisibility.NonPrintable => "Non-printable",
-                FieldVisibility.Conditional => "Conditional",
-                FieldVisibility.Never => "Never",
-                FieldVisibility.VisibleNoFocus => "Visible without focus",
-                _ => "Visible"
-            };
+            m_visibility.Format += FormatVisibility;
             m_frameWidth.Maximum = 1000;
             m_wordWrap.Checked = true;
 
@@ -144,6 +136,19 @@ namespace ELBETO.AsureID.CardDesign.Control
             m_table.Controls.Add(control);
             return label;
         }
+
+        /// <summary>
+        /// Shows a visibility by its own name (also for the lists CreateEnumCombo makes): on Mono an enum
+        /// value with aliases may print as any of them.
+        /// </summary>
+        internal static void FormatVisibility(object sender, ListControlConvertEventArgs e) => e.Value = (FieldVisibility)e.ListItem switch
+        {
+            FieldVisibility.NonPrintable => "Non-printable",
+            FieldVisibility.Conditional => "Conditional",
+            FieldVisibility.Never => "Never",
+            FieldVisibility.VisibleNoFocus => "Visible without focus",
+            _ => "Visible"
+        };
 
         private void OnPropertyChanged(object sender, EventArgs e)
         {

@@ -113,10 +113,10 @@ namespace AsureID.Tests
             }
         }
 
-        /// <summary>Picks the applet's tool and places its object on the front side.</summary>
-        private AsCardSideControl PlaceWithTool(string toolItem, Action<Form> answer)
+        /// <summary>Picks the applet's tool and places its object on the front side (of a new design unless given).</summary>
+        private AsCardSideControl PlaceWithTool(string toolItem, Action<Form> answer, AsCardSideControl front = null)
         {
-            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            front = front ?? NewDesign().Sides[Side.Front];
             Field<BarItem>(toolItem).PerformClick();
             try
             {
@@ -286,20 +286,41 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// The text formatting's Visibility list reads each choice by its own name, not an alias Mono may print.
+        /// The text formatting's and the photo dialog's Visibility lists read each choice by its own
+        /// name, not an alias Mono may print (the photo dialog's read VisibleWithFocus, Hidden...).
         /// </summary>
         [Fact]
-        public void TheVisibilityListNamesEachChoiceOnce()
+        public void TheVisibilityListsNameEachChoiceOnce()
         {
-            string[] shown = null;
+            foreach (string tool in new[] { "compoundDataFieldButton", "insertPhotoFieldButton" })
+            {
+                string[] shown = null;
+                PlaceWithTool(tool, dialog =>
+                {
+                    ComboBox visibility = AllControls(dialog).OfType<ComboBox>().Single(c => c.Items.Count > 0 && c.Items[0] is FieldVisibility);
+                    shown = visibility.Items.Cast<object>().Select(visibility.GetItemText).ToArray();
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                Assert.Equal(new[] { "Visible", "Non-printable", "Conditional", "Never", "Visible without focus" }, shown);
+            }
+        }
+
+        /// <summary>
+        /// A compound field is placed on a design with a photo field, whose data source names no
+        /// folder key (its OK threw a NullReferenceException and the program shut down).
+        /// </summary>
+        [Fact]
+        public void ACompoundFieldIsPlacedBesideAPhotoField()
+        {
+            AsCardSideControl front = PlaceWithTool("insertPhotoFieldButton", dialog => dialog.DialogResult = DialogResult.OK);
             PlaceWithTool("compoundDataFieldButton", dialog =>
             {
-                ComboBox visibility = AllControls(AllControls(dialog).OfType<TextFormattingControl>().Single()).OfType<ComboBox>()
-                    .Single(c => c.Items.Count > 0 && c.Items[0] is FieldVisibility);
-                shown = visibility.Items.Cast<object>().Select(visibility.GetItemText).ToArray();
-                dialog.DialogResult = DialogResult.Cancel;
-            });
-            Assert.Equal(new[] { "Visible", "Non-printable", "Conditional", "Never", "Visible without focus" }, shown);
+                Button add = AllControls(dialog).OfType<Button>().Single(b => b.Text == "Add label");
+                add.Parent.Controls.OfType<TextBox>().Single().Text = "Card";
+                add.PerformClick();
+                dialog.DialogResult = DialogResult.OK;
+            }, front);
+            Assert.Single(front.AllObjectList.OfType<AsDesignObjectCompoundField>());
         }
 
         /// <summary>

@@ -677,6 +677,23 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>File, Options, Devices names both signature devices the applet offers (both were blank).</summary>
+        [Fact]
+        public void OptionsDevicesNamesEachSignatureDevice()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            using (var page = (Control)applet.AppletGenerateOptionsDialogControl())
+            {
+                host.Controls.Add(page);
+                host.Show();
+                var signature = AllControls(page).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "signatureLibComboBox");
+                Assert.Equal(new[] { "Generic Signature Pad", "Wacom Signature Pad" }, signature.Properties.Items.Cast<object>().Select(Convert.ToString));
+            }
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

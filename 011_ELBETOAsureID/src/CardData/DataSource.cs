@@ -156,6 +156,7 @@ namespace ELBETO.AsureID.CardData
         private string _primaryTableName = string.Empty;
         private string _folderPath = string.Empty;
         private string _folderImageFieldName = string.Empty;
+        private string _folderKeyFieldName = string.Empty;
         private Dictionary<string, TableInfo> _tables = new Dictionary<string, TableInfo>();
         private Dictionary<string, string> _flexKeyTableDictionary = new Dictionary<string, string>();
         private string _connectionString;
@@ -312,7 +313,11 @@ namespace ELBETO.AsureID.CardData
         /// The column whose value names a record's image file ("#DEFAULT#" with
         /// FolderUsesTemplateKeyField: the template's key).
         /// </summary>
-        public string FolderKeyFieldName { get; set; }
+        public string FolderKeyFieldName
+        {
+            get { return _folderKeyFieldName; }
+            set { _folderKeyFieldName = value ?? string.Empty; }
+        }
 
         public bool FolderUsesTemplateKeyField { get; set; }
 

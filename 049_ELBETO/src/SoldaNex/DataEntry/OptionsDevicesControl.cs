@@ -393,6 +393,8 @@ namespace ELBETO.AsureID.DataEntry
                 case ImageCaptureTechnologyType.TopazPad: return Resources.Options_Devices_DeviceType_Topaz;
                 case ImageCaptureTechnologyType.TWAIN: return Resources.Options_Devices_DeviceType_Twain;
                 case ImageCaptureTechnologyType.WIA: return Resources.Options_Devices_DeviceType_WIA;
+                case ImageCaptureTechnologyType.GenericSignature: return Resources.Options_Devices_DeviceType_Generic;
+                case ImageCaptureTechnologyType.WacomSignature: return Resources.Options_Devices_DeviceType_Wacom;
             }
             // Technology types not listed above appear as blank entries in the signature combo
             // box.

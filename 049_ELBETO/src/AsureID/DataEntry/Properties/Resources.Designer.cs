@@ -675,6 +675,15 @@ namespace ELBETO.AsureID.DataEntry.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Generic Signature Pad.
+        /// </summary>
+        internal static string Options_Devices_DeviceType_Generic {
+            get {
+                return ResourceManager.GetString("Options_Devices_DeviceType_Generic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Ink Pad.
         /// </summary>
         internal static string Options_Devices_DeviceType_Ink {
@@ -698,6 +707,15 @@ namespace ELBETO.AsureID.DataEntry.Properties {
         internal static string Options_Devices_DeviceType_Twain {
             get {
                 return ResourceManager.GetString("Options_Devices_DeviceType_Twain", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wacom Signature Pad.
+        /// </summary>
+        internal static string Options_Devices_DeviceType_Wacom {
+            get {
+                return ResourceManager.GetString("Options_Devices_DeviceType_Wacom", resourceCulture);
             }
         }
         
