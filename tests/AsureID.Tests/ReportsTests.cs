@@ -89,40 +89,48 @@ namespace AsureID.Tests
             Assert.Contains(columns, column => column.Contains(value));
         }
 
+        /// <summary>The report's first page as printing draws it, and the page's pixels per hundredth of an inch.</summary>
+        private static System.Drawing.Bitmap PrintedPage(ReportGridControl grid, out float scale)
+        {
+            PrintQueue.EnsureReady();
+            // The preview holds the document that printing sends to the printer.
+            System.Drawing.Printing.PrintDocument document = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var preview = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.PrintPreviewDialog>().FirstOrDefault();
+                    if (preview == null) return;
+                    timer.Stop();
+                    document = preview.Document;
+                    preview.Close();
+                };
+                timer.Start();
+                grid.PrintPreview();
+            }
+            var controller = new System.Drawing.Printing.PreviewPrintController();
+            document.PrintController = controller;
+            document.Print();
+            var page = (System.Drawing.Bitmap)controller.GetPreviewPageInfo()[0].Image;
+            scale = page.Height / (float)document.DefaultPageSettings.Bounds.Height;
+            return page;
+        }
+
         [Fact]
         public void PrintedReportWrapsACellWiderThanItsColumn()
         {
-            PrintQueue.EnsureReady();
             using (ReportGridControl grid = new ReportGridControl())
             {
                 grid.RunReport(ReportType.UserList);
                 int rows = grid.ReportDataSet.Tables["User"].Rows.Count;
-                // The preview holds the document that printing sends to the printer.
-                System.Drawing.Printing.PrintDocument document = null;
-                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-                {
-                    timer.Tick += (s, e) =>
-                    {
-                        var preview = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.PrintPreviewDialog>().FirstOrDefault();
-                        if (preview == null) return;
-                        timer.Stop();
-                        document = preview.Document;
-                        preview.Close();
-                    };
-                    timer.Start();
-                    grid.PrintPreview();
-                }
-                var controller = new System.Drawing.Printing.PreviewPrintController();
-                document.PrintController = controller;
-                document.Print();
-                var page = (System.Drawing.Bitmap)controller.GetPreviewPageInfo()[0].Image;
+                float scale;
+                var page = PrintedPage(grid, out scale);
                 int top = page.Height, bottom = 0;
                 for (int y = 0; y < page.Height; y++)
                     for (int x = 0; x < page.Width; x += 2)
                         if (page.GetPixel(x, y).R < 200) { top = Math.Min(top, y); bottom = y; break; }
                 // Twenty-odd columns: headers such as "Windows authentication" take more than one
                 // line of their row, so the table is taller than one line per row.
-                float scale = page.Height / (float)document.DefaultPageSettings.Bounds.Height;
                 float rowHeight;
                 using (var font = new System.Drawing.Font("Arial", 8))
                     rowHeight = font.GetHeight(100) + 4;
@@ -301,7 +309,7 @@ namespace AsureID.Tests
         }
 
         [Fact]
-        public void AllRecordsShowsTheRecordsPhoto()
+        public void AllRecordsShowsAndPrintsTheRecordsPhoto()
         {
             string name = SaveTemplate(DataFieldType.Picture);
             string error;
@@ -310,6 +318,8 @@ namespace AsureID.Tests
             using (var bitmap = new System.Drawing.Bitmap(8, 8))
             using (var stream = new MemoryStream())
             {
+                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    graphics.Clear(System.Drawing.Color.Red);
                 bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
                 png = stream.ToArray();
             }
@@ -330,6 +340,9 @@ namespace AsureID.Tests
                     System.Windows.Forms.Application.DoEvents();
                     var cell = table.Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "PictureField");
                     Assert.Equal(new System.Drawing.Size(8, 8), Assert.IsAssignableFrom<System.Drawing.Image>(cell.FormattedValue).Size);
+                    float scale;
+                    var page = PrintedPage(grid, out scale);
+                    Assert.Contains(Enumerable.Range(0, page.Width * page.Height), i => page.GetPixel(i % page.Width, i / page.Width).ToArgb() == System.Drawing.Color.Red.ToArgb());
                 }
             }
             finally

@@ -843,6 +843,13 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The blank picture of an image cell that has none (Mono draws a red cross for no image).</summary>
         private static readonly Image NoPicture = new Bitmap(1, 1);
 
+        /// <summary>The picture bytes show: bytes that are no picture show an empty cell, as the image editor shows them.</summary>
+        internal static Image Picture(byte[] bytes)
+        {
+            try { return Image.FromStream(new System.IO.MemoryStream(bytes)); }
+            catch (ArgumentException) { return NoPicture; }
+        }
+
         /// <summary>Cells show the view's display text (repository item, format, CustomColumnDisplayText) and row styles.</summary>
         private void Table_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -858,9 +865,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             else if (table.Columns[e.ColumnIndex] is DataGridViewImageColumn && e.Value is byte[] bytes)
             {
-                // bytes that are no picture show an empty cell, as the image editor shows them
-                try { e.Value = Image.FromStream(new System.IO.MemoryStream(bytes)); }
-                catch (ArgumentException) { e.Value = NoPicture; }
+                e.Value = Picture(bytes);
                 e.FormattingApplied = true;
             }
             if (!IsValidRowHandle(e.RowIndex)) return;
@@ -913,12 +918,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- print and export of the visible columns and rows
 
-        /// <summary>The visible columns' captions and each row's display texts, as exports write them.</summary>
+        /// <summary>The visible columns' captions and each row's display texts, as exports write them, and the pictures the picture columns show.</summary>
         public DevExpress.XtraPrinting.TableData GetExportData()
         {
             var columns = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
             var data = new DevExpress.XtraPrinting.TableData(columns.Select(c => c.GetCaption()).ToArray());
-            for (int i = 0; i < RowCount; i++) data.Rows.Add(columns.Select(c => GetRowCellDisplayText(i, c)).ToArray());
+            var pictures = columns.Select(c => GridControl?.Table.Columns.Cast<DataGridViewColumn>().Any(t => t.Tag == c && t is DataGridViewImageColumn) == true).ToList();
+            for (int i = 0; i < RowCount; i++)
+            {
+                data.Rows.Add(columns.Select(c => GetRowCellDisplayText(i, c)).ToArray());
+                data.Pictures.Add(columns.Select((c, j) => !pictures[j] ? null : GetRowCellValue(i, c) as Image ?? (GetRowCellValue(i, c) is byte[] bytes ? Picture(bytes) : null)).ToArray());
+            }
             return data;
         }
 

@@ -60,12 +60,14 @@ namespace DevExpress.XtraPrinting
     public class HtmlExportOptions : ExportOptionsBase { public string Title { get; set; } }
     public class RtfExportOptions : ExportOptionsBase { }
 
-    /// <summary>A table of display texts: the column captions and one string per cell.</summary>
+    /// <summary>A table of display texts: the column captions and one string per cell, and the cells' pictures.</summary>
     public class TableData
     {
         public TableData(string[] columns) { Columns = columns; }
         public string[] Columns { get; private set; }
         public List<string[]> Rows { get; } = new List<string[]>();
+        /// <summary>Each row's pictures by column: what a picture cell shows, null for a text cell (printing draws them).</summary>
+        public List<System.Drawing.Image[]> Pictures { get; } = new List<System.Drawing.Image[]>();
         public string Title { get; set; }
     }
 
