@@ -569,6 +569,40 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Printing "Selected cards" (the range Print Card and, as set in the options, Quick print
+        /// use) prints the ticked records, and a Quick print of the focused record prints after it
+        /// (the print queue's copy of the template has no ticks: it printed nothing and the
+        /// applet stayed in its printing state).
+        /// </summary>
+        [Fact]
+        public void PrintingSelectedCardsPrintsTheTickedRecords()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
+            InApplet(name, (applet, entry, messages) =>
+            {
+                ColumnView view = ViewOf(entry);
+                view.SetRowCellValue(0, "Select", true);
+                view.SetRowCellValue(2, "Select", true);
+                int records = DA.Config.GetIntValue("PrintCardRecords");
+                DA.Config.Update("PrintCardRecords", (int)ELBETO.AsureID.Printing.PrintCardRecords.SelectedCards);
+                try
+                {
+                    QuickPrint(applet);
+                }
+                finally
+                {
+                    DA.Config.Update("PrintCardRecords", records);
+                }
+                Assert.Equal("A1,C3", PrintedKeys(name));
+                view.FocusedRowHandle = 1;
+                QuickPrint(applet);
+                Assert.Equal("A1,C3,B2", PrintedKeys(name));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            });
+        }
+
+        /// <summary>
         /// A template with a chip is refused at the trial level when it is opened, so nothing of
         /// it can be printed: Quick print and Print Card are off after the refusal (they stayed on
         /// for no open template, and Quick print ended the program).

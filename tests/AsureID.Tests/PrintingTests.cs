@@ -488,6 +488,61 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A margin box of the sheet settings emptied as a user does (select, BackSpace) holds zero,
+        /// as its numeric mask keeps a number, and OK keeps the zero (the form read the empty text
+        /// as a number: "Input string was not in a correct format." and the program exited).
+        /// </summary>
+        [Fact]
+        public void AnEmptiedSheetMarginBoxHoldsZero()
+        {
+            PrintQueue.EnsureReady();
+            CardTemplate template = CR80Template();
+            DA.Config.Update("CardDesignRulerUnits", "Inch");
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            Exception error = null;
+            string shown = null;
+            float margin = -1;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                    .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                var edit = (DevExpress.XtraEditors.TextEdit)field("txtLeftMargin");
+                var box = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<System.Windows.Forms.TextBox>(edit.Controls));
+                try
+                {
+                    box.Text = 0.5m.ToString();
+                    box.Text = string.Empty;
+                    shown = edit.Text;
+                }
+                catch (FormatException ex)
+                {
+                    error = ex;
+                }
+                ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                using (timer)
+                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+                margin = SheetPrinting.DefaultSettings.LeftMargin;
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+            }
+            Assert.Null(error);
+            Assert.Equal(0m.ToString("f3"), shown);
+            Assert.Equal(0f, margin);
+        }
+
+        /// <summary>
         /// The card print dialog names its printer and copies boxes, and its sheet variant offers
         /// the sheet layout.
         /// </summary>

@@ -165,12 +165,19 @@ namespace ELBETO.AsureID.Printing.Dialogs
             if (options.Template.IsDataBound)
             {
                 // Data-bound jobs go through the queue, which prints a batch per printer at a time
-                // on its own copy of the template: the current card is named by its key, per copy.
-                if (range == PrintRange.CurrentRecord)
+                // on its own copy of the template, which has no ticks: the current card and the
+                // selected cards are named by their keys, per copy.
+                if (range != PrintRange.AllRecords)
                 {
+                    IEnumerable<object> keys = range == PrintRange.SelectedRecords ? options.Template.CardDatabase.GetSelectedKeyValueList().Cast<object>() : new[] { options.CurrentKeyValue };
+                    if (!keys.Any())
+                    {
+                        // No record ticked: nothing is queued (an empty key list prints a blank card).
+                        return PrintRange.None;
+                    }
                     try
                     {
-                        cardPrinting.SetRecordsToPrint(Enumerable.Repeat(options.CurrentKeyValue, copies).ToList());
+                        cardPrinting.SetRecordsToPrint(Enumerable.Repeat(keys, copies).SelectMany(k => k).ToList());
                     }
                     catch (PrintingVoidedCardException ex)
                     {

@@ -17,7 +17,7 @@ namespace DevExpress.XtraEditors
         {
             Inner.TextChanged += (s, e) =>
             {
-                if (!UpdatingInner)
+                if (!UpdatingInner && KeepsNumber())
                 {
                     SetEditValue(ParseText(Inner.Text), true);
                 }
@@ -90,6 +90,27 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTextEdit();
 
         protected override Control CreateInner() => new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D };
+
+        /// <summary>
+        /// A numeric mask keeps a number in the box, as the real mask does: emptied, the box holds zero (selected, so
+        /// typing replaces it); a text that is no number is refused and the value's text comes back.
+        /// </summary>
+        private bool KeepsNumber()
+        {
+            if (Properties.Mask.MaskType != Mask.MaskType.Numeric || !(Inner is TextBox) || decimal.TryParse(Inner.Text, NumberStyles.Number, Properties.Mask.Culture, out _))
+            {
+                return true;
+            }
+            if (Inner.Text.Trim().Length == 0)
+            {
+                WhileUpdatingInner(() => Inner.Text = Properties.GetDisplayText(0m));
+                SelectAll();
+                return true;
+            }
+            UpdateInnerFromValue();
+            SelectionStart = Inner.Text.Length;
+            return false;
+        }
 
         /// <summary>The edit value for typed text: the text itself unless ParseEditValue gives another.</summary>
         protected virtual object ParseText(string text) => Properties.RaiseParseEditValue(this, text);
