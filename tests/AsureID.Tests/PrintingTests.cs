@@ -488,12 +488,12 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// A margin box of the sheet settings emptied as a user does (select, BackSpace) holds zero,
+        /// A margin box and the cards-across box of the sheet settings emptied as a user does (select, BackSpace) hold zero,
         /// as its numeric mask keeps a number, and OK keeps the zero (the form read the empty text
         /// as a number: "Input string was not in a correct format." and the program exited).
         /// </summary>
         [Fact]
-        public void AnEmptiedSheetMarginBoxHoldsZero()
+        public void EmptiedSheetMarginAndCountBoxesHoldZero()
         {
             PrintQueue.EnsureReady();
             CardTemplate template = CR80Template();
@@ -503,6 +503,7 @@ namespace AsureID.Tests
             Exception error = null;
             string shown = null;
             float margin = -1;
+            int across = -1;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -519,6 +520,7 @@ namespace AsureID.Tests
                     box.Text = 0.5m.ToString();
                     box.Text = string.Empty;
                     shown = edit.Text;
+                    System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<System.Windows.Forms.TextBox>(((DevExpress.XtraEditors.TextEdit)field("txtCardsAcross")).Controls)).Text = string.Empty;
                 }
                 catch (FormatException ex)
                 {
@@ -532,6 +534,7 @@ namespace AsureID.Tests
                 using (timer)
                     ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
                 margin = SheetPrinting.DefaultSettings.LeftMargin;
+                across = SheetPrinting.DefaultSettings.CardsAcross;
             }
             finally
             {
@@ -540,6 +543,7 @@ namespace AsureID.Tests
             Assert.Null(error);
             Assert.Equal(0m.ToString("f3"), shown);
             Assert.Equal(0f, margin);
+            Assert.Equal(0, across);
         }
 
         /// <summary>
