@@ -199,11 +199,12 @@ namespace Garderio.AsureID.ExportWizard
                             writer.WriteField(name);
                         writer.EndRecord();
                     }
-                    foreach (CardRecord record in records)
+                    foreach (KeyValuePair<int, CardRecord> record in indexedRecords)
                     {
+                        database.GetRecordAt(record.Key);
                         writer.StartRecord();
                         foreach (string name in fieldNames)
-                            writer.WriteField(FieldText(record, name));
+                            writer.WriteField(FieldText(record.Value, name));
                         writer.EndRecord();
                     }
                 }
@@ -220,7 +221,7 @@ namespace Garderio.AsureID.ExportWizard
                 using (connection)
                 {
                     connection.Open();
-                    WriteTable(connection, fieldNames, records);
+                    WriteTable(connection, fieldNames, indexedRecords);
                 }
             }
             else if (exportType == Resources.ExportTypeSasi)
@@ -279,7 +280,7 @@ namespace Garderio.AsureID.ExportWizard
         /// replaced) and inserts the records, every field as text: Access takes [names] and MEMO,
         /// an ODBC target names as its driver quotes them and TEXT.
         /// </summary>
-        private void WriteTable(DbConnection connection, IList<string> fieldNames, List<CardRecord> records)
+        private void WriteTable(DbConnection connection, IList<string> fieldNames, List<KeyValuePair<int, CardRecord>> records)
         {
             System.Data.Odbc.OdbcConnection odbc = connection as System.Data.Odbc.OdbcConnection;
             Func<string, string> quote = name => odbc == null ? "[" + name + "]" : new System.Data.Odbc.OdbcCommandBuilder().QuoteIdentifier(name, odbc);
@@ -302,15 +303,16 @@ namespace Garderio.AsureID.ExportWizard
                 create.CommandText = "CREATE TABLE " + table + " (" + String.Join(textType + ", ", columns) + textType + ")";
                 create.ExecuteNonQuery();
             }
-            foreach (CardRecord record in records)
+            foreach (KeyValuePair<int, CardRecord> record in records)
             {
+                _cardTemplate.CardDatabase.GetRecordAt(record.Key);
                 using (DbCommand insert = connection.CreateCommand())
                 {
                     insert.CommandText = "INSERT INTO " + table + " (" + String.Join(", ", columns) + ") VALUES (" + String.Join(", ", new string('?', fieldNames.Count).ToCharArray()) + ")";
                     foreach (string name in fieldNames)
                     {
                         DbParameter parameter = insert.CreateParameter();
-                        parameter.Value = FieldText(record, name);
+                        parameter.Value = FieldText(record.Value, name);
                         insert.Parameters.Add(parameter);
                     }
                     insert.ExecuteNonQuery();

@@ -208,7 +208,7 @@ namespace AsureID.Tests
                         {
                             clicked = true;
                             AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Text = "";
-                            box.BeginInvoke((Action)(() => ((Button)box.AcceptButton).PerformClick()));
+                            box.BeginInvoke((Action)(() => box.AcceptButton.PerformClick()));
                         }
                     }
                 };
@@ -731,7 +731,7 @@ namespace AsureID.Tests
                 Assert.Equal(new[] { "No iDirector device driver is registered for iCLASS." }, shown);
                 Assert.Empty(design.TechList);
 
-                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => box.AcceptButton.PerformClick());
                 Assert.Equal(new[] { "Custom" }, design.TechList.Single().GetActiveApplicationInfoObjects().Select(a => a.Name));
                 Assert.Equal(CardPropertiesTabType.DataFieldTab, design.ActiveSettingsTab);
             });
@@ -775,7 +775,7 @@ namespace AsureID.Tests
             PrintQueue.EnsureReady();
             WithIDirectorVolumes(design, volumes =>
             {
-                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => ((Button)box.AcceptButton).PerformClick());
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box => box.AcceptButton.PerformClick());
                 Field<PopupMenu>("technologyPopupMenu").HidePopup();
                 var shown = new System.Collections.Generic.List<string>();
                 WhileAnswering(() => Field<BarItem>("PrintTemplateButton").PerformClick(), box =>
@@ -810,7 +810,7 @@ namespace AsureID.Tests
                     enabled = groups[1].Properties.Items.Cast<DevExpress.XtraEditors.Controls.RadioGroupItem>().Select(i => i.Enabled).ToArray();
                     groups[0].SelectedIndex = 1;
                     groups[1].SelectedIndex = 3;
-                    ((Button)box.AcceptButton).PerformClick();
+                    box.AcceptButton.PerformClick();
                 });
                 Assert.Equal(new[] { "Front", "Back", "Left", "Right", "Top", "Bottom" }, captions);
                 Assert.Equal(new[] { false, false, true, true }, enabled);

@@ -55,7 +55,7 @@ namespace AsureID.Tests
                 wizard.Show();
                 Control compact = wizard.Controls.Find("compactButton", true)[0];
                 ((DevExpress.XtraWizard.WizardControl)wizard.Controls.Find("wizardControl1", true)[0]).SelectedPage = (DevExpress.XtraWizard.BaseWizardPage)compact.Parent;
-                ((Button)compact).PerformClick();
+                ((DevExpress.XtraEditors.SimpleButton)compact).PerformClick();
                 Console.WriteLine(wizard.Controls.Find("memoEdit1", true)[0].Text);
             }
             foreach (string backup in Directory.GetFiles(backups).Except(before))

@@ -735,6 +735,35 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Export records opens with the settings of its last use (closing it saved none), and its
+        /// key field stays a field of the template.
+        /// </summary>
+        [Fact]
+        public void ExportRecordsDialogOpensWithTheSettingsOfItsLastUse()
+        {
+            string name = CreateTemplate();
+            string error, file = Path.Combine(Path.GetTempPath(), name + ".xlsx");
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            Func<ExportRecordsForm, string, Control> field = (form, control) => (Control)typeof(ExportRecordsForm).GetField(control, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+            using (var form = new ExportRecordsForm(template))
+            {
+                form.Show();
+                ((DevExpress.XtraEditors.ComboBoxEdit)field(form, "ddlExportType")).SelectedIndex = 1;
+                field(form, "txtFileName").Text = file;
+                ((DevExpress.XtraEditors.CheckEdit)field(form, "chkWriteHeader")).Checked = true;
+                form.Close();
+            }
+            using (var form = new ExportRecordsForm(template))
+            {
+                Assert.Equal(1, ((DevExpress.XtraEditors.ComboBoxEdit)field(form, "ddlExportType")).SelectedIndex);
+                Assert.Equal(file, field(form, "txtFileName").Text);
+                Assert.True(((DevExpress.XtraEditors.CheckEdit)field(form, "chkWriteHeader")).Checked);
+                Assert.IsAssignableFrom<ITemplateField>(((DevExpress.XtraEditors.ComboBoxEdit)field(form, "ddlKeyField")).SelectedItem);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>
         /// Find with a hit focuses the record and asks nothing more; the find window stays open
         /// for the next find.
         /// </summary>
@@ -760,9 +789,9 @@ namespace AsureID.Tests
                 find.SearchString = "Baker";
                 find.BeginInvoke((Action)(() =>
                 {
-                    ((Button)find.AcceptButton).PerformClick();
+                    find.AcceptButton.PerformClick();
                     openAfterFind = find.Visible;
-                    ((Button)find.CancelButton).PerformClick();
+                    find.CancelButton.PerformClick();
                 }));
             };
             using (timer)
@@ -789,7 +818,7 @@ namespace AsureID.Tests
                 ClickApplet(applet, "barButtonGlobalFind_ItemClick");
                 var find = AppletField<GlobalFindDialog>(applet, "globalFindDlg");
                 Assert.True(find.Visible);
-                ((Button)find.CancelButton).PerformClick();
+                find.CancelButton.PerformClick();
                 Assert.Null(AppletField<GlobalFindDialog>(applet, "globalFindDlg"));
             }
         }
@@ -961,6 +990,92 @@ namespace AsureID.Tests
             return name;
         }
 
+        /// <summary>
+        /// A CSV export of records with pictures holds each record's own picture (all but the last
+        /// held the database's blank placeholder).
+        /// </summary>
+        [Fact]
+        public void ExportWizardWritesEachRecordsOwnPicture()
+        {
+            string name = CreateTemplate(DataFieldType.Photo), photo = DataFieldType.Photo.ToString();
+            string file = Path.Combine(Path.GetTempPath(), name + ".csv");
+            var pictures = new Dictionary<string, byte[]>();
+            try
+            {
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    foreach (var person in new Dictionary<string, System.Drawing.Color> { { "A1", System.Drawing.Color.Red }, { "B2", System.Drawing.Color.Green }, { "C3", System.Drawing.Color.Blue } })
+                    using (var picture = new System.Drawing.Bitmap(40, 50))
+                    using (var graphics = System.Drawing.Graphics.FromImage(picture))
+                    using (var stream = new MemoryStream())
+                    {
+                        graphics.Clear(person.Value);
+                        picture.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                        pictures[person.Key] = stream.ToArray();
+                        var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, `" + photo + "`) VALUES (@key, @photo)", connection);
+                        insert.Parameters.AddWithValue("@key", person.Key);
+                        insert.Parameters.AddWithValue("@photo", pictures[person.Key]);
+                        insert.ExecuteNonQuery();
+                    }
+                }
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("CSV Files", file, new[] { "BadgeID", photo }, false);
+                }
+                Assert.Equal(pictures.Select(p => p.Key + ", " + Convert.ToBase64String(p.Value)), File.ReadAllLines(file).OrderBy(l => l));
+            }
+            finally
+            {
+                File.Delete(file);
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
+
+        /// <summary>
+        /// Export selected of the applet's ribbon includes the record ticked last, whose tick the
+        /// table still holds in its editor (the wizard opened without it).
+        /// </summary>
+        [Fact]
+        public void ExportSelectedIncludesTheRecordTickedLast()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            ArrayList exported = null;
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                host.Globals["PhotoLib"] = string.Empty; // as the main window sets it from the configuration
+                applet.AppletLoad();
+                Assert.True(entry.OpenTemplate(name));
+                // Ticks A1 and then B2, as a click in the Select column does: moving to B2 commits
+                // A1's tick, B2's stays in the editor.
+                DataGridView table = FindControl<DataGridView>(entry);
+                int select = table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Select").Index;
+                foreach (DataGridViewRow row in table.Rows)
+                {
+                    table.CurrentCell = row.Cells[select];
+                    table.BeginEdit(true);
+                    ((IDataGridViewEditingCell)table.CurrentCell).EditingCellFormattedValue = true;
+                    table.NotifyCurrentCellDirty(true);
+                }
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        exported = (box as XPortForm)?.KeyValues;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                AppletField<DevExpress.XtraBars.BarButtonItem>(applet, "barButtonExportSelected").PerformClick();
+            }
+            Scalar("DROP TABLE `" + name + "`");
+            Assert.Equal(new object[] { "A1", "B2" }, exported?.ToArray());
+        }
+
         [Fact]
         public void ExportWizardWritesTheRecordsToAnOdbcDataSource()
         {
@@ -1102,7 +1217,7 @@ namespace AsureID.Tests
                         {
                             // the click runs outside the tick (the timer waits for its tick to end)
                             clicked = true;
-                            wizard.BeginInvoke((Action)(() => ((Button)wizard.CancelButton).PerformClick()));
+                            wizard.BeginInvoke((Action)(() => wizard.CancelButton.PerformClick()));
                         }
                     };
                     timer.Start();

@@ -102,7 +102,7 @@ namespace AsureID.Tests
         /// </summary>
         public static int StartAndExitTrial()
         {
-            PrepareStart(notice => ((Button)notice.Controls["exitButton"]).PerformClick());
+            PrepareStart(notice => ((IButtonControl)notice.Controls["exitButton"]).PerformClick());
             using (new AsureIDMainForm(new[] { "-us=admin", "-ps=" }))
             {
                 return 1;

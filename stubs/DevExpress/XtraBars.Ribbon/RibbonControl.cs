@@ -157,11 +157,16 @@ namespace DevExpress.XtraBars.Ribbon
 
         internal bool HasClickHandlers => ItemClick != null || ItemPress != null || (MergeOwner != null && MergeOwner.HasClickHandlers);
 
-        internal void RaiseItemClick(ItemClickEventArgs e)
+        internal void RaiseItemPress(ItemClickEventArgs e)
         {
             ItemPress?.Invoke(this, e);
+            // a merged child's presses and clicks also reach the parent ribbon's handlers
+            MergeOwner?.RaiseItemPress(e);
+        }
+
+        internal void RaiseItemClick(ItemClickEventArgs e)
+        {
             ItemClick?.Invoke(this, e);
-            // a merged child's clicks also reach the parent ribbon's handlers
             MergeOwner?.RaiseItemClick(e);
         }
 

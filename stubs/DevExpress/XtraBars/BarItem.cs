@@ -125,17 +125,22 @@ namespace DevExpress.XtraBars
 
         public void PerformClick() { PerformClick(links.Count > 0 ? links[0] : null); }
 
-        /// <summary>Clicks the item through one of its links: the item's, then its manager's handlers.</summary>
+        /// <summary>
+        /// Clicks the item through one of its links: first the item's, its manager's and ribbon's ItemPress (the
+        /// press comes before the click, as the mouse goes down before it comes up), then the same ItemClick handlers.
+        /// </summary>
         internal virtual void PerformClick(BarItemLink link)
         {
             if (!Enabled) return;
-            OnClick(link);
             var args = new ItemClickEventArgs(this, link);
-            ItemPress?.Invoke(this, args);
-            ItemClick?.Invoke(this, args);
             var manager = Manager;
-            if (manager != null) manager.RaiseItemClick(args);
             var ribbon = manager?.Ribbon;
+            ItemPress?.Invoke(this, args);
+            manager?.RaiseItemPress(args);
+            ribbon?.RaiseItemPress(args);
+            OnClick(link);
+            ItemClick?.Invoke(this, args);
+            if (manager != null) manager.RaiseItemClick(args);
             if (ribbon != null) ribbon.RaiseItemClick(args);
         }
 

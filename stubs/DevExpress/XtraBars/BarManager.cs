@@ -92,7 +92,8 @@ namespace DevExpress.XtraBars
 
         internal bool HasClickHandlers => ItemClick != null || ItemPress != null || (Ribbon != null && Ribbon.HasClickHandlers);
 
-        internal void RaiseItemClick(ItemClickEventArgs e) { ItemPress?.Invoke(this, e); ItemClick?.Invoke(this, e); }
+        internal void RaiseItemPress(ItemClickEventArgs e) { ItemPress?.Invoke(this, e); }
+        internal void RaiseItemClick(ItemClickEventArgs e) { ItemClick?.Invoke(this, e); }
 
         public void BeginInit() { }
         public void EndInit() { }

@@ -364,10 +364,11 @@ namespace DevExpress.XtraEditors
             set { EditValue = value >= 0 && value < Properties.Items.Count ? ItemValue(Properties.Items[value]) : null; }
         }
 
+        /// <summary>The item selected, or the edit value when it is none of them; set, it takes only an item of the list (or null), as the real editor does.</summary>
         public object SelectedItem
         {
             get { int index = SelectedIndex; return index >= 0 ? Properties.Items[index] : EditValue; }
-            set { EditValue = ItemValue(value); }
+            set { if (value == null || IndexOfValue(ItemValue(value)) >= 0) EditValue = ItemValue(value); }
         }
 
         public override void ShowPopup()
