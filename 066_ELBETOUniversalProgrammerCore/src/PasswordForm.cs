@@ -9,8 +9,8 @@ namespace ELBETO.UniversalProgrammer.Core
     /// </summary>
     public class PasswordForm : Form
     {
-        private readonly TextBox _passwordTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top };
-        private readonly TextBox _confirmTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top };
+        private readonly TextBox _passwordTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top, TabIndex = 0 };
+        private readonly TextBox _confirmTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top, TabIndex = 1 };
         // OK gives no result of its own: on Mono a result closes the dialog before the entry is checked.
         private readonly Button _okButton = new Button { Text = "OK", Dock = DockStyle.Right };
         private readonly Button _cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
@@ -22,7 +22,7 @@ namespace ELBETO.UniversalProgrammer.Core
             StartPosition = FormStartPosition.CenterParent;
             MaximizeBox = MinimizeBox = false;
             ClientSize = new Size(320, confirm ? 120 : 80);
-            Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
+            Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28, TabIndex = 2 };
             buttons.Controls.Add(_okButton);
             buttons.Controls.Add(_cancelButton);
             Controls.Add(buttons);
@@ -75,7 +75,7 @@ namespace ELBETO.UniversalProgrammer.Core
     /// </summary>
     public class PinCodeEntryDialog : Form
     {
-        private readonly TextBox _pinTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top };
+        private readonly TextBox _pinTextBox = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Top, TabIndex = 0 };
 
         public PinCodeEntryDialog()
         {
@@ -86,7 +86,7 @@ namespace ELBETO.UniversalProgrammer.Core
             ClientSize = new Size(260, 80);
             Button okButton = new Button { Text = "OK", Dock = DockStyle.Right }; // no result: the PIN is checked first (see PasswordForm)
             Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
-            Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
+            Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 28, TabIndex = 1 };
             buttons.Controls.Add(okButton);
             buttons.Controls.Add(cancelButton);
             Controls.Add(buttons);

@@ -42,6 +42,43 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// An Access file over 90% of the 2 GB limit gets the nearly-full warning on the wizard's
+        /// utilization page; one of 2 MB none.
+        /// </summary>
+        [Fact]
+        public void TheWizardWarnsOfANearlyFullAccessFileOnly()
+        {
+            NativeDatabase.EnsureReady();
+            string warning = new ResourceManager("ELBETO.AsureID.CompactNativeAccessDatabase.Properties.Resources", Assembly.Load("CompactNativeAccessDatabase")).GetString("DatabaseFullWarning");
+            foreach (long size in new[] { 2000000000L, 2000000L })
+            {
+                string file = Path.GetTempFileName();
+                try
+                {
+                    using (FileStream stream = File.OpenWrite(file))
+                        stream.SetLength(size);
+                    ProbeProgram.Run("WarningProbe", typeof(CompactNativeAccessDatabaseTests).GetMethod(nameof(ShowTheWizardsWarning)), out string output, out string error, "DatabaseType", "MSACCESS", "DataSource", file);
+                    Assert.Equal(size > 1900000000 ? warning : string.Empty, output.Trim());
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        /// <summary>The wizard shown: prints the text of its warning label.</summary>
+        public static int ShowTheWizardsWarning()
+        {
+            using (Form wizard = (Form)Activator.CreateInstance(Assembly.Load("CompactNativeAccessDatabase").GetType("ELBETO.AsureID.CompactNativeAccessDatabase.CompactDatabaseWizard")))
+            {
+                wizard.Show();
+                Console.WriteLine(wizard.Controls.Find("warningLabel", true)[0].Text);
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// The wizard on its Compact page: Compact, then prints what the wizard reports (and removes
         /// the backup it made); 1 when Compact returned.
         /// </summary>

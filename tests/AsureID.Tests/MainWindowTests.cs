@@ -117,11 +117,12 @@ namespace AsureID.Tests
             int exitCode = ProbeProgram.Run("NoDatabaseProbe", typeof(MainWindowTests).GetMethod(nameof(StartWithoutDatabase)), out string output, out string error, "DataSourcePort", "1");
             Assert.DoesNotContain("Unhandled", error);
             Assert.Contains(new System.Resources.ResourceManager("ELBETO.AsureID.Properties.Resources", typeof(AsureIDMainForm).Assembly).GetString("DatabaseError"), output);
+            Assert.Contains("Unable to connect to any of the specified MySQL hosts", output);
             Assert.Equal(0, exitCode);
         }
 
         /// <summary>
-        /// AsureID.exe's Main, printing and closing the database error it shows.
+        /// AsureID.exe's Main, printing (with its details) and closing the database error it shows.
         /// </summary>
         public static int StartWithoutDatabase()
         {
@@ -135,6 +136,7 @@ namespace AsureID.Tests
                     {
                         timer.Stop();
                         Console.WriteLine(open.Text);
+                        Console.WriteLine(typeof(DetailMessageBox).GetField("_details", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(open));
                         open.Close();
                         return;
                     }

@@ -84,7 +84,7 @@ namespace AsureID.Tests
         private WorkOrder SaveAndOpen(WorkOrder workOrder)
         {
             int id;
-            Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(_name, Serialize(workOrder), out id));
+            Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(workOrder.Name, Serialize(workOrder), out id));
             Assert.True(WorkOrderManagerControl.CreateWorkOrderDataTable(_dataManager, workOrder));
             _control.OpenWorkOrder(id);
             return workOrder;
@@ -306,14 +306,15 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// A new iCLASS work order with a Write (WO3Name) and a Read (WO3Badge) custom-data instruction
-        /// of the given custom-data plug-in, saved, opened, with one record; its grid view is returned.
+        /// A new iCLASS work order (named <paramref name="name"/>, or the test's name) with a Write
+        /// (WO3Name) and a Read (WO3Badge) custom-data instruction of the given custom-data plug-in, or
+        /// the given types alone, saved, opened, with one record; its grid view is returned.
         /// </summary>
-        private DevExpress.XtraGrid.Views.Grid.GridView OpenCustomDataWorkOrder(uint customPluginID)
+        private DevExpress.XtraGrid.Views.Grid.GridView OpenCustomDataWorkOrder(uint customPluginID, string name = null, params WorkInstructionType[] types)
         {
             UniversalProgrammerTests.InstallCustomDataPlugins();
-            WorkOrder workOrder = new WorkOrder { Name = _name };
-            foreach (WorkInstructionType type in new[] { WorkInstructionType.Write, WorkInstructionType.Read })
+            WorkOrder workOrder = new WorkOrder { Name = name ?? _name };
+            foreach (WorkInstructionType type in types.Length > 0 ? types : new[] { WorkInstructionType.Write, WorkInstructionType.Read })
             {
                 IWorkOrderInstruction instruction = PluginManager.Instance.PluginList[1].CreateWorkOrderInstruction();
                 instruction.InstructionID = workOrder.GenerateNextInstructionID();
@@ -503,16 +504,20 @@ namespace AsureID.Tests
             Assert.Equal("True True True", layout);
         }
 
+        /// <summary>The rename window's layout, and the title of the name box its link opens.</summary>
         [Fact]
         public void TheRenameWindowShowsItsListAboveItsLinkAndOK()
         {
+            SaveAndOpenNewWorkOrder();
             using (var dialog = new ManageWorkOrdersDialog(ManageWorkOrderMode.Edit, _control))
             {
                 dialog.Show();
                 Control list = Find<Control>(dialog, "workOrderItemListBox"), group = Find<Control>(dialog, "groupControl1"), ok = Find<Control>(dialog, "okButton");
                 Assert.Equal("Manage work orders", dialog.Text);
                 Assert.True(list.Bottom < group.Top && group.Bottom < ok.Top && dialog.ClientRectangle.Contains(ok.Bounds), list.Bounds + " " + group.Bounds + " " + ok.Bounds);
-                Assert.True(group.ClientRectangle.Contains(Find<Control>(group, "renameHyperLink").Bounds));
+                HyperLinkEdit rename = Find<HyperLinkEdit>(group, "renameHyperLink");
+                Assert.True(group.ClientRectangle.Contains(rename.Bounds));
+                Assert.Equal("New work order name", ReadModal(() => rename.ShowBrowser(null), box => box.Text));
             }
         }
 
@@ -588,31 +593,72 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// A work order closed while its grid is scrolled right (End in a wide table): the empty
-        /// grid and the grid of the work order opened next still paint.
+        /// The passphrase and PIN dialogs open with the focus in their first box, and Tab goes
+        /// through the boxes (named by their labels), then OK and Cancel.
         /// </summary>
         [Fact]
-        public void AWorkOrderClosedScrolledRightLeavesTheGridPaintingForTheNext()
+        public void ThePassphraseAndPinDialogsOpenInTheirFirstBoxAndTabThroughTheBoxesFirst()
         {
-            using (var host = new Form { Size = new System.Drawing.Size(500, 400) })
+            Func<Form, string> focusOrder = form => string.Join(", ", Enumerable.Range(0, form.Controls.OfType<TextBox>().Count() + 2).Select(i =>
+            {
+                Control focused = form.ActiveControl;
+                form.SelectNextControl(focused, true, true, true, true);
+                return focused is TextBox ? form.Controls[form.Controls.IndexOf(focused) + 1].Text : focused.Text;
+            }));
+            string passphrase;
+            Assert.Equal("Passphrase:, Confirm passphrase:, OK, Cancel", ReadModal(() => ELBETO.UniversalProgrammer.Core.PasswordForm.ShowDualPasswordDialog(out passphrase), focusOrder));
+            using (var pinDialog = new ELBETO.UniversalProgrammer.Core.PinCodeEntryDialog())
+                Assert.Equal("PIN of this machine:, OK, Cancel", ReadModal(() => pinDialog.ShowDialog(), focusOrder));
+        }
+
+        /// <summary>
+        /// A work order closed while its grid is scrolled right (End in a wide table): the empty
+        /// grid and the grid of the work order opened next still paint. Scrolled right again, a
+        /// custom-data work order of one instruction opened over it paints too (its table hides the
+        /// scroll bar while binding, and paints its empty pictures then).
+        /// </summary>
+        [Fact]
+        public void AWorkOrderClosedOrLeftScrolledRightLeavesTheGridPaintingForTheNext()
+        {
+            List<Exception> failures = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception);
+            using (var host = new Form { Size = new System.Drawing.Size(900, 400) })
             {
                 _control.Dock = DockStyle.Fill;
                 host.Controls.Add(_control);
                 host.Show();
+                OpenCustomDataWorkOrder(8, _name + "B", WorkInstructionType.Write);
                 SaveAndOpenNewWorkOrder();
                 _control.AddRecords(2, true, new SortedList<string, ulong>());
                 Application.DoEvents();
                 DataGridView table = Find<DataGridView>(_control, "");
-                table.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
-                foreach (DataGridViewColumn column in table.Columns)
-                    column.Width = 150;
-                table.CurrentCell = table.Rows[0].Cells[0];
-                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(table, new object[] { new KeyEventArgs(Keys.End) });
+                Action scrollRight = () =>
+                {
+                    table.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+                    foreach (DataGridViewColumn column in table.Columns)
+                        column.Width = 150;
+                    table.CurrentCell = table.Rows[0].Cells[0];
+                    typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(table, new object[] { new KeyEventArgs(Keys.End) });
+                    Application.DoEvents();
+                };
                 Action paint = () => { using (var bitmap = new System.Drawing.Bitmap(table.Width, table.Height)) table.DrawToBitmap(bitmap, table.ClientRectangle); };
-                _control.CloseWorkOrder();
-                paint();
-                _control.OpenWorkOrder(Record(_name).ID);
-                paint();
+                Application.ThreadException += failed;
+                try
+                {
+                    scrollRight();
+                    _control.CloseWorkOrder();
+                    paint();
+                    _control.OpenWorkOrder(Record(_name).ID);
+                    paint();
+                    scrollRight();
+                    _control.OpenWorkOrder(Record(_name + "B").ID);
+                    paint();
+                }
+                finally
+                {
+                    Application.ThreadException -= failed;
+                }
+                Assert.Empty(failures);
             }
         }
     }

@@ -252,15 +252,20 @@ namespace ELBETO.AsureID.AppData
 
             public static event ConfigValueUpdated ConfigValueInternallyUpdated;
 
+            // why the last Open failed (the connection, as a rule): the reads that follow report it
+            private static Exception _openFailure;
+
             internal static bool Open()
             {
                 try
                 {
+                    _openFailure = null;
                     return _table.Open();
                 }
                 catch (Exception ex)
                 {
                     Logging.Instance.LogException("ELBETO.AsureID.AppData.DA.Config", System.Diagnostics.TraceEventType.Error, ex);
+                    _openFailure = ex;
                     return false;
                 }
             }
@@ -271,6 +276,8 @@ namespace ELBETO.AsureID.AppData
             /// </summary>
             public static AppData.Config Get(string configName)
             {
+                if (_openFailure != null)
+                    throw new InvalidOperationException("The native database cannot be opened", _openFailure.InnerException ?? _openFailure);
                 CardRecordSet cardRecordSet = _table.Find("ConfigName", configName);
                 if (cardRecordSet.CardRecords.Count == 0)
                     return new AppData.Config(configName, string.Empty);

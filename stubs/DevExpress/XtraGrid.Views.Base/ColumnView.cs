@@ -688,8 +688,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 // the manager reads the list again first.
                 var currency = table.BindingContext == null ? null : (CurrencyManager)table.BindingContext[m_rows];
                 if (currency != null && currency.Position >= m_rows.Count) currency.Refresh();
-                table.DataSource = m_rows;
+                // hooked first: binding can paint (Mono's table hides a scroll bar it no longer
+                // needs and updates at once), and cells without a picture need the formatting
                 Hook(table);
+                table.DataSource = m_rows;
             }
             finally { m_syncing--; }
             SyncTableFocus();
