@@ -419,7 +419,7 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
                 usedSpaceTextEdit.Text = (fileinfo.Length / Math.Pow(2, 20)).ToString("n2") + " " + Resources.Megabytes;
                 freeSpaceTextEdit.Text = (free / Math.Pow(2, 20)).ToString("n2") + " " + Resources.Megabytes;
 
-                if ((used > 90) && (!string.IsNullOrEmpty(warningLabel.Text)))
+                if ((used > 90) && (string.IsNullOrEmpty(warningLabel.Text)))
                 {
                     warningLabel.Text = Resources.DatabaseFullWarning;
                 }
