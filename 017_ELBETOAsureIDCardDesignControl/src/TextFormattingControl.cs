@@ -107,7 +107,10 @@ namespace ELBETO.AsureID.CardDesign.Control
             AddRow("Frame color", m_frameColor);
             AddRow("Frame width", m_frameWidth);
             AddRow("Position (X, Y, W, H)", position);
-            AddRow("Visibility", m_visibility);
+            // The table's last row takes the rest of its height: its caption stays at the top, beside its box.
+            Label visibilityLabel = AddRow("Visibility", m_visibility);
+            visibilityLabel.Anchor = AnchorStyles.Left | AnchorStyles.Top;
+            visibilityLabel.Margin = new Padding(3, 6, 3, 3);
 
             m_fontName.TextChanged += new EventHandler(OnPropertyChanged);
             m_fontHeight.ValueChanged += new EventHandler(OnPropertyChanged);
