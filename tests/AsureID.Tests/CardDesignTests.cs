@@ -1151,21 +1151,29 @@ namespace AsureID.Tests
             }
             foreach (AsDesignObjectDrawn other in front.AllObjectList.OfType<AsDesignObjectDrawn>().Where(o => !(o is AsDesignObjectBarcode)).ToList())
                 front.RemoveObject(other);
-            int edges = 0;
+            int edges;
             using (Bitmap surface = new Bitmap(1400, 1000))
             {
                 using (Graphics g = Graphics.FromImage(surface))
                     front.DrawToGraphics(g);
-                for (int y = 0; y < surface.Height; y += 2)
-                {
-                    int row = 0;
-                    for (int x = 1; x < surface.Width; x++)
-                        if ((surface.GetPixel(x, y).GetBrightness() < 0.5f) != (surface.GetPixel(x - 1, y).GetBrightness() < 0.5f))
-                            row++;
-                    edges = Math.Max(edges, row);
-                }
+                edges = MostEdgesInARow(surface);
             }
             Assert.InRange(edges, 40, int.MaxValue);
+        }
+
+        /// <summary>The most changes between dark and light along one row of a picture (a row through barcode bars changes at each bar).</summary>
+        internal static int MostEdgesInARow(Bitmap picture)
+        {
+            int edges = 0;
+            for (int y = 0; y < picture.Height; y += 2)
+            {
+                int row = 0;
+                for (int x = 1; x < picture.Width; x++)
+                    if ((picture.GetPixel(x, y).GetBrightness() < 0.5f) != (picture.GetPixel(x - 1, y).GetBrightness() < 0.5f))
+                        row++;
+                edges = Math.Max(edges, row);
+            }
+            return edges;
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

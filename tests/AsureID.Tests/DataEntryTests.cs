@@ -677,18 +677,11 @@ namespace AsureID.Tests
             {
                 entry.UpdatePreview();
                 var preview = (ELBETO.AsureID.Printing.Dialogs.CardPreviewControl)typeof(AsEntryControl).GetField("cardPreviewControl1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
-                int edges = 0;
+                int edges;
                 using (var drawn = new System.Drawing.Bitmap(preview.Width, preview.Height))
                 {
                     preview.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, drawn.Width, drawn.Height));
-                    for (int y = 0; y < drawn.Height; y += 2)
-                    {
-                        int row = 0;
-                        for (int x = 1; x < drawn.Width; x++)
-                            if ((drawn.GetPixel(x, y).GetBrightness() < 0.5f) != (drawn.GetPixel(x - 1, y).GetBrightness() < 0.5f))
-                                row++;
-                        edges = Math.Max(edges, row);
-                    }
+                    edges = CardDesignTests.MostEdgesInARow(drawn);
                 }
                 // A row through the bars changes at every bar; the name's letters and the trial
                 // watermark alone change some 40 times.

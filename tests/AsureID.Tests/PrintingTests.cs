@@ -346,52 +346,64 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Shows the template's sheet print settings once per showing, as File, Sheet print settings
+        /// does, starting from no saved settings, and runs each showing on the dialog once it is up (a
+        /// showing closes it); gives the settings as the last showing left them, then puts back those
+        /// from before.
+        /// </summary>
+        private static SheetPrintingSettings ShowSheetSettings(CardTemplate template, params Action<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm, Func<string, object>>[] showings)
+        {
+            PrintQueue.EnsureReady();
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            SheetPrinting.DefaultSettings = null;
+            try
+            {
+                foreach (var showing in showings)
+                {
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
+                        if (dialog == null)
+                            return;
+                        timer.Stop();
+                        showing(dialog, n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
+                            .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog));
+                    };
+                    timer.Start();
+                    using (timer)
+                        ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
+                }
+                return SheetPrinting.DefaultSettings;
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+            }
+        }
+
+        /// <summary>
         /// Sheet print settings of a CR80 template show its card size as the template's own, named
         /// CR80, and choosing Landscape leaves Portrait unselected.
         /// </summary>
         [Fact]
         public void SheetSettingsShowTheTemplatesCardSizeAndOneOrientation()
         {
-            PrintQueue.EnsureReady();
-            CardTemplate template = CR80Template();
-            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
-            SheetPrinting.DefaultSettings = null;
             int cardSizeIndex = -1;
             string cardSizeText = null;
             bool[] checkedAfterLandscape = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            ShowSheetSettings(CR80Template(), (dialog, field) =>
             {
-                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                {
-                    var dialog = form as ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm;
-                    if (dialog == null)
-                        continue;
-                    timer.Stop();
-                    Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
-                        .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
-                    cardSizeIndex = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).SelectedIndex;
-                    cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
-                    var radios = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
-                    Action<System.Windows.Forms.Control> collect = null;
-                    collect = c => { foreach (System.Windows.Forms.Control child in c.Controls) { if (child is System.Windows.Forms.RadioButton r) radios.Add(r); collect(child); } };
-                    collect((System.Windows.Forms.Control)field("radioOrientation"));
-                    radios[1].PerformClick();
-                    checkedAfterLandscape = radios.ConvertAll(r => r.Checked).ToArray();
-                    dialog.Close();
-                    return;
-                }
-            };
-            timer.Start();
-            try
-            {
-                ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
-            }
-            finally
-            {
-                timer.Dispose();
-                SheetPrinting.DefaultSettings = saved;
-            }
+                cardSizeIndex = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).SelectedIndex;
+                cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
+                var radios = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
+                Action<System.Windows.Forms.Control> collect = null;
+                collect = c => { foreach (System.Windows.Forms.Control child in c.Controls) { if (child is System.Windows.Forms.RadioButton r) radios.Add(r); collect(child); } };
+                collect((System.Windows.Forms.Control)field("radioOrientation"));
+                radios[1].PerformClick();
+                checkedAfterLandscape = radios.ConvertAll(r => r.Checked).ToArray();
+                dialog.Close();
+            });
             Assert.Equal(1, cardSizeIndex);
             Assert.Equal("CR80", cardSizeText);
             Assert.Equal(new[] { false, true }, checkedAfterLandscape);
@@ -404,47 +416,19 @@ namespace AsureID.Tests
         [Fact]
         public void SheetSettingsComeBackAsConfirmed()
         {
-            PrintQueue.EnsureReady();
-            CardTemplate template = CR80Template();
-            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
-            SheetPrinting.DefaultSettings = null;
             string cardSizeText = null;
             bool landscapeIcon = false;
-            Action<bool> open = confirm =>
+            ShowSheetSettings(CR80Template(), (dialog, field) =>
             {
-                var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
-                        .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
-                    if (confirm)
-                    {
-                        ((DevExpress.XtraEditors.RadioGroup)field("radioOrientation")).SelectedIndex = 1;
-                        ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
-                        return;
-                    }
-                    cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
-                    Func<Image, string> png = image => { using (var stream = new MemoryStream()) { image.Save(stream, System.Drawing.Imaging.ImageFormat.Png); return Convert.ToBase64String(stream.ToArray()); } };
-                    landscapeIcon = png(((System.Windows.Forms.PictureBox)field("pictureBoxPortrait")).Image) == png(ELBETO.AsureID.Printing.Dialogs.Properties.Resources.Landscape_Icon);
-                    dialog.Close();
-                };
-                timer.Start();
-                using (timer)
-                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
-            };
-            try
+                ((DevExpress.XtraEditors.RadioGroup)field("radioOrientation")).SelectedIndex = 1;
+                ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
+            }, (dialog, field) =>
             {
-                open(true);
-                open(false);
-            }
-            finally
-            {
-                SheetPrinting.DefaultSettings = saved;
-            }
+                cardSizeText = ((DevExpress.XtraEditors.ComboBoxEdit)field("ddlCardSize")).Text;
+                Func<Image, string> png = image => { using (var stream = new MemoryStream()) { image.Save(stream, System.Drawing.Imaging.ImageFormat.Png); return Convert.ToBase64String(stream.ToArray()); } };
+                landscapeIcon = png(((System.Windows.Forms.PictureBox)field("pictureBoxPortrait")).Image) == png(ELBETO.AsureID.Printing.Dialogs.Properties.Resources.Landscape_Icon);
+                dialog.Close();
+            });
             Assert.Equal("CR80", cardSizeText);
             Assert.True(landscapeIcon);
         }
@@ -456,34 +440,14 @@ namespace AsureID.Tests
         [Fact]
         public void SheetSettingsShowTheCardSizeInTheirFormat()
         {
-            PrintQueue.EnsureReady();
             CardTemplate template = CR80Template();
             DA.Config.Update("CardDesignRulerUnits", "Inch");
-            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
-            SheetPrinting.DefaultSettings = null;
             string[] shown = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            ShowSheetSettings(template, (dialog, field) =>
             {
-                var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
-                if (dialog == null)
-                    return;
-                timer.Stop();
-                Func<string, string> text = n => ((DevExpress.XtraEditors.TextEdit)typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
-                    .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog)).Text;
-                shown = new[] { text("txtCardWidth"), text("txtCardHeight") };
+                shown = new[] { ((DevExpress.XtraEditors.TextEdit)field("txtCardWidth")).Text, ((DevExpress.XtraEditors.TextEdit)field("txtCardHeight")).Text };
                 dialog.Close();
-            };
-            timer.Start();
-            try
-            {
-                using (timer)
-                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
-            }
-            finally
-            {
-                SheetPrinting.DefaultSettings = saved;
-            }
+            });
             Assert.Equal(new[] { 3.33m.ToString("f3"), 2.123m.ToString("f3") }, shown);
         }
 
@@ -495,24 +459,12 @@ namespace AsureID.Tests
         [Fact]
         public void EmptiedSheetMarginAndCountBoxesHoldZero()
         {
-            PrintQueue.EnsureReady();
             CardTemplate template = CR80Template();
             DA.Config.Update("CardDesignRulerUnits", "Inch");
-            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
-            SheetPrinting.DefaultSettings = null;
             Exception error = null;
             string shown = null;
-            float margin = -1;
-            int across = -1;
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            SheetPrintingSettings confirmed = ShowSheetSettings(template, (dialog, field) =>
             {
-                var dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm>(System.Windows.Forms.Application.OpenForms));
-                if (dialog == null)
-                    return;
-                timer.Stop();
-                Func<string, object> field = n => typeof(ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm)
-                    .GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
                 var edit = (DevExpress.XtraEditors.TextEdit)field("txtLeftMargin");
                 var box = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<System.Windows.Forms.TextBox>(edit.Controls));
                 try
@@ -527,23 +479,11 @@ namespace AsureID.Tests
                     error = ex;
                 }
                 ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
-            };
-            timer.Start();
-            try
-            {
-                using (timer)
-                    ELBETO.AsureID.Printing.Dialogs.PagePrintingOptionsForm.ShowForm(template, PrintQueue.Name);
-                margin = SheetPrinting.DefaultSettings.LeftMargin;
-                across = SheetPrinting.DefaultSettings.CardsAcross;
-            }
-            finally
-            {
-                SheetPrinting.DefaultSettings = saved;
-            }
+            });
             Assert.Null(error);
             Assert.Equal(0m.ToString("f3"), shown);
-            Assert.Equal(0f, margin);
-            Assert.Equal(0, across);
+            Assert.Equal(0f, confirmed.LeftMargin);
+            Assert.Equal(0, confirmed.CardsAcross);
         }
 
         /// <summary>
