@@ -308,6 +308,78 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// All records from the Reports applet, for a user whose group has no template assigned:
+        /// the template picked is refused with the program's message and the applet stays; with
+        /// the template assigned to the group the records are listed.
+        /// </summary>
+        [Fact]
+        public void AllRecordsTellsAGroupUserWithoutTheTemplateItIsRefused()
+        {
+            string name = SaveTemplate();
+            string error;
+            var cards = new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
+            DataTable groups = DA.Group.GetDataTable();
+            DataRow group = groups.NewRow();
+            group["User ID"] = "RptG" + _unique;
+            group["Name"] = "RptG" + _unique;
+            groups.Rows.Add(group);
+            DA.Group.UpdateRecords(groups);
+            DataTable users = DA.User.GetDataTable();
+            DataRow user = users.NewRow();
+            user["User ID"] = "RptU" + _unique;
+            user["Name"] = "RptU" + _unique;
+            user["GroupID"] = "RptG" + _unique;
+            users.Rows.Add(user);
+            DA.User.UpdateRecords(users);
+            string current = ELBETO.AsureID.Common.Global.CurrentUserID;
+            ELBETO.AsureID.Common.Global.CurrentUserID = "RptU" + _unique;
+            var messages = new System.Collections.Generic.List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            using (var applet = new ELBETO.AsureID.Reports.ReportsApplet())
+            using (var suite = new Suite(applet))
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (box.Text == "Select a template")
+                        {
+                            box.Controls.OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single().Text = name;
+                            box.DialogResult = System.Windows.Forms.DialogResult.OK;
+                            continue;
+                        }
+                        messages.Add(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    applet.AppletSelectionNotification(true);
+                    messages.Clear();
+                    var allRecords = applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>().Single(item => ReportType.DataEntryAllRecords.Equals(item.Tag));
+                    allRecords.PerformClick();
+                    Assert.Equal(new[] { "User RptU" + _unique + " doesn't have access to " + name + " Template. " }, messages);
+
+                    groups = DA.Group.GetDataTable();
+                    groups.Rows.Cast<DataRow>().Single(r => (string)r["User ID"] == "RptG" + _unique)["TemplateID"] = DA.Template.GetIDByName(name).ToString();
+                    DA.Group.UpdateRecords(groups);
+                    messages.Clear();
+                    allRecords.PerformClick();
+                    Assert.Empty(messages);
+                    var grid = applet.Controls.Find("reportGridControl1", true).OfType<ReportGridControl>().Single();
+                    Assert.True(grid.ReportDataSet.Tables["RecordsTable"].Columns.Contains("BadgeID"));
+                }
+                finally
+                {
+                    ELBETO.AsureID.Common.Global.CurrentUserID = current;
+                    cards.RemoveCardRecordTable();
+                    DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+                }
+            }
+        }
+
         [Fact]
         public void AllRecordsShowsAndPrintsTheRecordsPhoto()
         {

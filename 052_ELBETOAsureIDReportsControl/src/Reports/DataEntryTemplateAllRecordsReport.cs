@@ -131,6 +131,8 @@ namespace ELBETO.AsureID.ReportsControl.Reports
                 errorMsg = string.Format("Error opening template \"{0}\".", _lastGeneratedTemplateName);
                 return columnEditorTable;
             }
+            if (template == null)
+                return columnEditorTable;
 
             foreach (ITemplateField field in template.DataFieldManager) {
                 // Field types without a case get no entry and keep the grid's default editor.
