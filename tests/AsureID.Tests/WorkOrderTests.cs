@@ -123,9 +123,10 @@ namespace AsureID.Tests
 
         /// <summary>
         /// Runs <paramref name="action"/> while a timer hands each modal form it shows to
-        /// <paramref name="read"/> and cancels it; what read returned last is returned.
+        /// <paramref name="read"/> and cancels it (or closes it with <paramref name="answer"/>); what
+        /// read returned last is returned.
         /// </summary>
-        private static string ReadModal(Action action, Func<Form, string> read)
+        private static string ReadModal(Action action, Func<Form, string> read, DialogResult answer = DialogResult.Cancel)
         {
             string result = null;
             HashSet<Form> open = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -135,7 +136,7 @@ namespace AsureID.Tests
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && open.Add(f)).ToList())
                 {
                     result = read(form);
-                    form.DialogResult = DialogResult.Cancel;
+                    form.DialogResult = answer;
                 }
             };
             timer.Start();
@@ -519,6 +520,29 @@ namespace AsureID.Tests
                 Assert.True(group.ClientRectangle.Contains(rename.Bounds));
                 Assert.Equal("New work order name", ReadModal(() => rename.ShowBrowser(null), box => box.Text));
             }
+        }
+
+        /// <summary>Two renames in one rename window: each renames the order picked, and both new names are listed.</summary>
+        [Fact]
+        public void TwoRenamesInOneManageWindowListBothNewNames()
+        {
+            int id;
+            foreach (string name in new[] { _name + "A", _name + "B" })
+                Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(name, "<WorkOrder Name=\"" + name + "\" />", out id));
+            using (var dialog = new ManageWorkOrdersDialog(ManageWorkOrderMode.Edit, _control))
+            {
+                dialog.Show();
+                ImageListBoxControl list = Find<ImageListBoxControl>(dialog, "workOrderItemListBox");
+                foreach (var rename in new[] { Tuple.Create("A", "R"), Tuple.Create("B", "C") })
+                {
+                    list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == _name + rename.Item1);
+                    ReadModal(() => Find<HyperLinkEdit>(dialog, "renameHyperLink").ShowBrowser(null),
+                        box => ((ELBETO.AsureID.Common.Controls.TextEntryDialog)box).TextEntry = _name + rename.Item2, DialogResult.OK);
+                }
+                Assert.Equal(new[] { _name + "C", _name + "R" }, Enumerable.Range(0, list.ItemCount).Select(list.GetItemText));
+            }
+            Assert.NotNull(Record(_name + "R"));
+            Assert.NotNull(Record(_name + "C"));
         }
 
         [Fact]

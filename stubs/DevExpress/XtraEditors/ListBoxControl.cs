@@ -181,14 +181,24 @@ namespace DevExpress.XtraEditors
             {
                 return;
             }
-            object selected = ListBox.SelectedItem;
-            ListBox.BeginUpdate();
-            ListBox.Items.Clear();
             var items = Items.ToArray();
             if (SortOrder != SortOrder.None)
             {
                 items = (SortOrder == SortOrder.Ascending ? items.OrderBy(i => i?.ToString()) : items.OrderByDescending(i => i?.ToString())).ToArray();
+                // Items keep the shown order, as the editor's do, so an index means one item in both;
+                // putting them in order raises this again.
+                if (!items.SequenceEqual(Items))
+                {
+                    Items.BeginUpdate();
+                    Items.Clear();
+                    Items.AddRange(items);
+                    Items.EndUpdate();
+                    return;
+                }
             }
+            object selected = ListBox.SelectedItem;
+            ListBox.BeginUpdate();
+            ListBox.Items.Clear();
             ListBox.Items.AddRange(items);
             ListBox.EndUpdate();
             if (selected != null)
