@@ -60,4 +60,12 @@ cat > "$DATA_DIR/ReaderConfigPlugins.xml" <<XML
 <Plugin FullClassName="ReaderConfigPlugins.TextReaderConfigPlugin" FileLocation="$PWD/bin/TextReaderConfigPlugin.dll" PluginName="Text reader configuration" Enabled="True" HiveFileName="ConfigCardProgrammer" />
 </ReaderConfigPlugins>
 XML
+# The custom-data plug-ins (047) and the key store (062) that work orders import and export with,
+# built into bin/, with the configs that list them: copied into the program data folders their
+# managers read (a new file each time, so a program that has the old one loaded keeps it).
+if [ -f bin/ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins.dll ]; then
+  mkdir -p "$DATA_DIR/Custom Data Plugins" "$DATA_DIR/Custom Key Store Plugins"
+  cp --remove-destination bin/CustomDataPluginConfig.xml bin/ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll "$DATA_DIR/Custom Data Plugins/"
+  cp --remove-destination bin/CustomKeyStorePluginConfig.xml bin/ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins.dll "$DATA_DIR/Custom Key Store Plugins/"
+fi
 echo "database: $DB_NAME on 127.0.0.1:3306 ready"

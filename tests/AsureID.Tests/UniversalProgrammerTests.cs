@@ -151,22 +151,20 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Installs the custom-data plug-ins and their config in the fixed program data folder the
-        /// manager reads, and has the manager read them again (it keeps its table for the process).
+        /// The custom-data plug-ins and their config as the setup (.ci/database.sh) installs them in
+        /// the fixed program data folder the manager reads; the manager reads them again (it keeps
+        /// its table for the process).
         /// </summary>
-        internal static void InstallCustomDataPlugins()
+        internal static void ReadInstalledCustomDataPlugins()
         {
-            string pluginDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ELBETO Global", "Asure ID", "Custom Data Plugins");
-            Directory.CreateDirectory(pluginDir);
-            foreach (string file in new[] { "CustomDataPluginConfig.xml", "ELBETO.UniversalProgrammer.DefaultCustomDataPlugins.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(pluginDir, file), true);
+            NativeDatabase.EnsureReady();
             typeof(CustomDataPluginManager).GetField("_customDataPluginTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         [Fact]
         public void CustomDataPluginsLoadFromTheirConfigAndFormatTheirData()
         {
-            InstallCustomDataPlugins();
+            ReadInstalledCustomDataPlugins();
 
             SortedList<uint, ICustomDataPlugin> plugins = CustomDataPluginManager.CustomDataPluginTable;
             Assert.Equal(new uint[] { 1, 6, 7, 8, 9 }, plugins.Keys.ToArray());

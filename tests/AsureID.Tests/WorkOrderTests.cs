@@ -269,7 +269,7 @@ namespace AsureID.Tests
         [Fact]
         public void TheiClassWizardListsEveryCustomDataPlugin()
         {
-            UniversalProgrammerTests.InstallCustomDataPlugins();
+            UniversalProgrammerTests.ReadInstalledCustomDataPlugins();
 
             string listed = InspectiClassWizard(wizard =>
                 string.Join(",", Find<ComboBoxEdit>(wizard, "customDataPluginsComboBox").Properties.Items.Cast<object>()));
@@ -313,7 +313,7 @@ namespace AsureID.Tests
         /// </summary>
         private DevExpress.XtraGrid.Views.Grid.GridView OpenCustomDataWorkOrder(uint customPluginID, string name = null, params WorkInstructionType[] types)
         {
-            UniversalProgrammerTests.InstallCustomDataPlugins();
+            UniversalProgrammerTests.ReadInstalledCustomDataPlugins();
             WorkOrder workOrder = new WorkOrder { Name = name ?? _name };
             foreach (WorkInstructionType type in types.Length > 0 ? types : new[] { WorkInstructionType.Write, WorkInstructionType.Read })
             {
@@ -439,6 +439,70 @@ namespace AsureID.Tests
             IList<int> imported;
             Assert.True(DefaultCustomKeyStorePlugin.ImportIsxExportPackage(_dataManager, null, package.ToString(), "secret", out imported));
             _control.OpenWorkOrder(imported.Single());
+            Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
+        }
+
+        /// <summary>
+        /// Import work order with the key store the setup installs in the program data folder: a
+        /// package the key store wrote is picked in the file dialog, its passphrase entered, and the
+        /// work order in it is imported and opened.
+        /// </summary>
+        [Fact]
+        public void ImportWithTheInstalledKeyStoreAsksForTheFileAndPassphraseAndOpensTheWorkOrder()
+        {
+            WorkOrder saved = SaveAndOpenNewWorkOrder();
+            ExportParameters export = new ExportParameters(null, _dataManager, "Encoder 1")
+            {
+                WorkOrderRecords = new List<WorkOrderRecord> { Record(_name) },
+                EncoderAdminKeys = new SnmpEncoderAdminKeys { AuthKey = "00112233445566778899AABBCCDDEEFF", PrivacyKey = "FFEEDDCCBBAA99887766554433221100", SecureChannelKey = "0123456789ABCDEF0123456789ABCDEF" }
+            };
+            // No encoder is attached: the engine ID the SAM would give is set by hand.
+            SamAuthentication.SetCurrentReader(_dataManager.SamAuthManager, "Encoder 1");
+            SamAuthentication.CurrentSam.EngineID = "E1";
+            string file = Path.Combine(_dir, "IseDataExport.xml");
+            using (XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8))
+                DefaultCustomKeyStorePlugin.CreateIseExportPackage(export, "E1", writer, "secret");
+            _control.CloseWorkOrder();
+            _dataManager.WorkOrderManager.Remove(Record(_name));
+
+            // The key stores as the applet reads them: from the program data folder, afresh.
+            PluginManager.RootProgramDataDir = Global.AppDataUserPath;
+            typeof(ELBETO.UniversalProgrammer.Core.ExportManager).GetField("_keyStores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            List<string> asked = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer answer = new Timer { Interval = 50 };
+            answer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ELBETO.UniversalProgrammer.Core.ProgressDialog) && seen.Add(f)).ToList())
+                {
+                    asked.Add(box.Text);
+                    object fileDialog = box.GetType().GetField("owner", field)?.GetValue(box);
+                    if (fileDialog is OpenFileDialog)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", field).GetValue(fileDialog)).Text = file;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", field).GetValue(fileDialog)).PerformClick();
+                    }
+                    else if (box is ELBETO.UniversalProgrammer.Core.PasswordForm)
+                    {
+                        ((TextBox)box.GetType().GetField("_passwordTextBox", field).GetValue(box)).Text = "secret";
+                        box.BeginInvoke((Action)box.AcceptButton.PerformClick);
+                    }
+                    else
+                        box.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                _control.ImportWorkOrderFromFile();
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+
+            Assert.Equal(new[] { "Open", "Passphrase" }, asked);
             Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
         }
 
