@@ -123,9 +123,10 @@ namespace AsureID.Tests
 
         /// <summary>
         /// Runs <paramref name="action"/> while a timer hands each modal form it shows to
-        /// <paramref name="read"/> and cancels it; what read returned last is returned.
+        /// <paramref name="read"/> and cancels it (or closes it with <paramref name="answer"/>); what
+        /// read returned last is returned.
         /// </summary>
-        private static string ReadModal(Action action, Func<Form, string> read)
+        private static string ReadModal(Action action, Func<Form, string> read, DialogResult answer = DialogResult.Cancel)
         {
             string result = null;
             HashSet<Form> open = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -135,7 +136,7 @@ namespace AsureID.Tests
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && open.Add(f)).ToList())
                 {
                     result = read(form);
-                    form.DialogResult = DialogResult.Cancel;
+                    form.DialogResult = answer;
                 }
             };
             timer.Start();
@@ -268,7 +269,7 @@ namespace AsureID.Tests
         [Fact]
         public void TheiClassWizardListsEveryCustomDataPlugin()
         {
-            UniversalProgrammerTests.InstallCustomDataPlugins();
+            UniversalProgrammerTests.ReadInstalledCustomDataPlugins();
 
             string listed = InspectiClassWizard(wizard =>
                 string.Join(",", Find<ComboBoxEdit>(wizard, "customDataPluginsComboBox").Properties.Items.Cast<object>()));
@@ -312,7 +313,7 @@ namespace AsureID.Tests
         /// </summary>
         private DevExpress.XtraGrid.Views.Grid.GridView OpenCustomDataWorkOrder(uint customPluginID, string name = null, params WorkInstructionType[] types)
         {
-            UniversalProgrammerTests.InstallCustomDataPlugins();
+            UniversalProgrammerTests.ReadInstalledCustomDataPlugins();
             WorkOrder workOrder = new WorkOrder { Name = name ?? _name };
             foreach (WorkInstructionType type in types.Length > 0 ? types : new[] { WorkInstructionType.Write, WorkInstructionType.Read })
             {
@@ -441,6 +442,70 @@ namespace AsureID.Tests
             Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
         }
 
+        /// <summary>
+        /// Import work order with the key store the setup installs in the program data folder: a
+        /// package the key store wrote is picked in the file dialog, its passphrase entered, and the
+        /// work order in it is imported and opened.
+        /// </summary>
+        [Fact]
+        public void ImportWithTheInstalledKeyStoreAsksForTheFileAndPassphraseAndOpensTheWorkOrder()
+        {
+            WorkOrder saved = SaveAndOpenNewWorkOrder();
+            ExportParameters export = new ExportParameters(null, _dataManager, "Encoder 1")
+            {
+                WorkOrderRecords = new List<WorkOrderRecord> { Record(_name) },
+                EncoderAdminKeys = new SnmpEncoderAdminKeys { AuthKey = "00112233445566778899AABBCCDDEEFF", PrivacyKey = "FFEEDDCCBBAA99887766554433221100", SecureChannelKey = "0123456789ABCDEF0123456789ABCDEF" }
+            };
+            // No encoder is attached: the engine ID the SAM would give is set by hand.
+            SamAuthentication.SetCurrentReader(_dataManager.SamAuthManager, "Encoder 1");
+            SamAuthentication.CurrentSam.EngineID = "E1";
+            string file = Path.Combine(_dir, "IseDataExport.xml");
+            using (XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8))
+                DefaultCustomKeyStorePlugin.CreateIseExportPackage(export, "E1", writer, "secret");
+            _control.CloseWorkOrder();
+            _dataManager.WorkOrderManager.Remove(Record(_name));
+
+            // The key stores as the applet reads them: from the program data folder, afresh.
+            PluginManager.RootProgramDataDir = Global.AppDataUserPath;
+            typeof(ELBETO.UniversalProgrammer.Core.ExportManager).GetField("_keyStores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            List<string> asked = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer answer = new Timer { Interval = 50 };
+            answer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is ELBETO.UniversalProgrammer.Core.ProgressDialog) && seen.Add(f)).ToList())
+                {
+                    asked.Add(box.Text);
+                    object fileDialog = box.GetType().GetField("owner", field)?.GetValue(box);
+                    if (fileDialog is OpenFileDialog)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", field).GetValue(fileDialog)).Text = file;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", field).GetValue(fileDialog)).PerformClick();
+                    }
+                    else if (box is ELBETO.UniversalProgrammer.Core.PasswordForm)
+                    {
+                        ((TextBox)box.GetType().GetField("_passwordTextBox", field).GetValue(box)).Text = "secret";
+                        box.BeginInvoke((Action)box.AcceptButton.PerformClick);
+                    }
+                    else
+                        box.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                _control.ImportWorkOrderFromFile();
+            }
+            finally
+            {
+                answer.Dispose();
+            }
+
+            Assert.Equal(new[] { "Open", "Passphrase" }, asked);
+            Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
+        }
+
         [Fact]
         public void TheAppletCopiesTheShippedWorkOrderDatabaseOnFirstStart()
         {
@@ -519,6 +584,29 @@ namespace AsureID.Tests
                 Assert.True(group.ClientRectangle.Contains(rename.Bounds));
                 Assert.Equal("New work order name", ReadModal(() => rename.ShowBrowser(null), box => box.Text));
             }
+        }
+
+        /// <summary>Two renames in one rename window: each renames the order picked, and both new names are listed.</summary>
+        [Fact]
+        public void TwoRenamesInOneManageWindowListBothNewNames()
+        {
+            int id;
+            foreach (string name in new[] { _name + "A", _name + "B" })
+                Assert.True(_dataManager.WorkOrderManager.SaveWorkOrder(name, "<WorkOrder Name=\"" + name + "\" />", out id));
+            using (var dialog = new ManageWorkOrdersDialog(ManageWorkOrderMode.Edit, _control))
+            {
+                dialog.Show();
+                ImageListBoxControl list = Find<ImageListBoxControl>(dialog, "workOrderItemListBox");
+                foreach (var rename in new[] { Tuple.Create("A", "R"), Tuple.Create("B", "C") })
+                {
+                    list.SelectedIndex = Enumerable.Range(0, list.ItemCount).Single(i => list.GetItemText(i) == _name + rename.Item1);
+                    ReadModal(() => Find<HyperLinkEdit>(dialog, "renameHyperLink").ShowBrowser(null),
+                        box => ((ELBETO.AsureID.Common.Controls.TextEntryDialog)box).TextEntry = _name + rename.Item2, DialogResult.OK);
+                }
+                Assert.Equal(new[] { _name + "C", _name + "R" }, Enumerable.Range(0, list.ItemCount).Select(list.GetItemText));
+            }
+            Assert.NotNull(Record(_name + "R"));
+            Assert.NotNull(Record(_name + "C"));
         }
 
         [Fact]
