@@ -759,6 +759,31 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A template with the command-line technology and a MiFare chip opens with both (every second
+        /// technology was stepped over on reading).
+        /// </summary>
+        [Fact]
+        public void ATemplateWithTwoTechnologiesOpensWithBoth()
+        {
+            AsDesignControl design = NewDesign();
+            design.TechList.Add(new AsDesignObjectCmdLineTechnology(new TemplateCommandLineTechnology(), design.TechTree));
+            design.TechList.Add(new AsDesignObjectTechnology(null, "MiFare", design.TechTree));
+            string name = "TechTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+            try
+            {
+                TemplateManager.NewTemplate(m_applet, design);
+                Assert.True(TemplateManager.OpenTemplate(design, m_applet, name));
+                Assert.Equal(new[] { "TemplateCommandLineTechnology", "TemplateIDirectorTechnology" }, design.TechnologyObjects.Select(t => t.GetType().Name));
+            }
+            finally
+            {
+                ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+                TemplateManager.NewTemplate(m_applet, design);
+            }
+        }
+
+        /// <summary>
         /// Runs the test on the iDirector volume entries of the technology menu, as a selected applet shows
         /// them at the trial level; then the menu is closed and the design is a new template again.
         /// </summary>

@@ -53,13 +53,15 @@ namespace ELBETO.AsureID.Template
             /// <summary>
             /// Reads sibling elements until it reaches one that is not a known technology name. An
             /// iDirector object is read under the element name "TemplateObjectTechnology", not
-            /// under its type name. Each serializer is created lazily, only once per call.
+            /// under its type name. Each serializer is created lazily, only once per call. A
+            /// Deserialize leaves the reader on the next technology, which is not read past.
             /// </summary>
             public void ReadXml(System.Xml.XmlReader reader)
             {
                 XmlSerializer idirectorSerializer = null, cmdLineSerializer = null, iseSerializer = null, miniSerializer = null;
+                int depth = reader.Depth;
 
-                while (reader.Read())
+                while ((reader.Depth > depth && reader.NodeType == XmlNodeType.Element) || reader.Read())
                 {
                     if (reader.Name.Equals("TemplateObjectTechnology"))
                     {
