@@ -50,6 +50,16 @@ namespace ELBETO.AsureID.CardDesign.Control
                     continue;
                 iDirectorAppControl appControl = new iDirectorAppControl(application.Value, technology, dataSourceManager);
                 appControl.Dock = DockStyle.Fill;
+                // A field added on the page gets its data field, or only its link, as the fields
+                // of an application added to the chip do.
+                appControl.FieldAdded += (sender, parentAppObj, addedField, fieldDataType, fieldAccess, autoCreateDataField, textFieldIsUnicode, maxTextChars) =>
+                {
+                    if (autoCreateDataField)
+                        technology.CreateDataFieldForAppField(dataSourceManager, parentAppObj, addedField, fieldDataType, fieldAccess, textFieldIsUnicode, maxTextChars);
+                    else
+                        technology.TemplateIDirectorObject.SetDataFieldInfo(parentAppObj.ID, addedField, string.Empty, fieldAccess);
+                    technology.UpdateTechnologyTree();
+                };
                 TabPage page = new TabPage(application.Value.Name);
                 page.Controls.Add(appControl);
                 tabs.TabPages.Add(page);

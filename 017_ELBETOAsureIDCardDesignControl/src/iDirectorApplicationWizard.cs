@@ -85,7 +85,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                     return;
                 uint id = 0;
                 string name = m_fieldName.Text;
-                AddedField = m_application.AddObject(m_application.ID, ref id, ref name, ObjectType.Data, null);
+                AddedField = m_application.AddObject(DirRootObject.DriverRootObjectID, ref id, ref name, ObjectType.Data, null);
             }
             else
             {

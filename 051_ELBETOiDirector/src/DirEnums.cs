@@ -33,7 +33,8 @@ namespace ELBETO.iDirector
         ReadOnly,
         ACCESS = ReadWrite,
         AUTHENTICATE = Change,
-        WRITE = Write
+        // Writing an application (adding or removing its fields): the drivers' SetReadWrite.
+        WRITE = SetReadWrite
     }
 
     /// <summary>

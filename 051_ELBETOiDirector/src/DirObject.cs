@@ -57,7 +57,11 @@ namespace ELBETO.iDirector
         public virtual uint ID { get { return m_id; } }
         public virtual string Name { get { return Driver.GetObjectName(m_id); } }
         public virtual string Description { get { return Driver.GetObjectDescription(m_id); } }
-        public IDrvObject DrvObject { get { return Driver.GetObject(m_id); } }
+        /// <summary>
+        /// The driver's object for the id; for the driver root, when the driver gives none, the
+        /// driver itself (as NorvoLio's and the Custom driver's roots are).
+        /// </summary>
+        public IDrvObject DrvObject { get { return Driver.GetObject(m_id) ?? (m_id == DirRootObject.DriverRootObjectID ? Driver as IDrvObject : null); } }
         public uint[] SubObjectIDs { get { return Driver.GetSubObjectIDs(m_id) ?? new uint[0]; } }
 
         public IEnumerable<DirObject> SubObjects

@@ -13,7 +13,7 @@ namespace ELBETO.iDirector.Driver.CustomApplication
     public enum CardType { PROX, iCLASS, MiFare, DesFire, ISO7816 }; // Add more memory management unit type if there are additional
                                                                        // available parameter in related card structure
 
-    public class CustomAppDriver : IApplicationDriver
+    public class CustomAppDriver : IApplicationDriver, IDrvObject
     {
         public CardType TargetCardType { get; protected set; } // it  must be accessible to public in regardless of the usage of XXXObjCreator
         internal DirProtectedDevice m_devObject = null;

@@ -784,6 +784,59 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Chip properties of a MiFare chip's Custom application offer Add Field; the field added
+        /// there gets its data field, and the chip lists it with its link once the template is saved
+        /// and opened again (the row was missing, the add was refused and made no data field, and the
+        /// template read back had no fields).
+        /// </summary>
+        [Fact]
+        public void AFieldAddedInChipPropertiesGetsItsDataFieldAndStaysAfterReopening()
+        {
+            AsDesignControl design = NewDesign();
+            string name = "ChipTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] added = null, reopened = null;
+            WithIDirectorVolumes(design, volumes =>
+            {
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box =>
+                {
+                    if (box is TechnologyPropertiesDialog)
+                    {
+                        var tree = ChipFields(box);
+                        tree.Selection.Set(tree.AllNodes().Single(n => "Add Field".Equals(n.Tag)));
+                        WithDialog(wizard =>
+                        {
+                            ((TextBox)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = "Badge";
+                            wizard.AcceptButton.PerformClick();
+                        }, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { EventArgs.Empty }));
+                        added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
+                    }
+                    box.AcceptButton.PerformClick();
+                });
+                Assert.NotNull(design.TemplateDataFieldList.FindByName("Badge"));
+                Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
+                try
+                {
+                    TemplateManager.NewTemplate(m_applet, design);
+                    Assert.True(TemplateManager.OpenTemplate(design, m_applet, name));
+                    WhileAnswering(() => ((AsDesignObjectTechnology)design.TechList.Single()).ShowProperties(design.DataSourceManager, false),
+                        box => reopened = ChipFields(box).AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray());
+                }
+                finally
+                {
+                    string error;
+                    new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error)).RemoveCardRecordTable();
+                    ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
+                }
+            });
+            Assert.Equal(new[] { "Badge", "<<Badge>>", "Add Field" }, added.Select(text => text.Split(new[] { " (" }, StringSplitOptions.None)[0]));
+            Assert.Equal(added, reopened);
+        }
+
+        /// <summary>The fields tree of the (only) application page of a Chip properties dialog.</summary>
+        private static DevExpress.XtraTreeList.TreeList ChipFields(Form box) =>
+            (DevExpress.XtraTreeList.TreeList)typeof(iDirectorAppControl).GetField("treeList1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AllControls(box).OfType<iDirectorAppControl>().Single());
+
+        /// <summary>
         /// Runs the test on the iDirector volume entries of the technology menu, as a selected applet shows
         /// them at the trial level; then the menu is closed and the design is a new template again.
         /// </summary>

@@ -37,6 +37,7 @@ namespace ELBETO.AsureID.Template.Objects
         public class FieldLink
         {
             public uint ID { get; set; }
+            public string Name { get; set; }
             public string DataFieldName { get; set; }
             public FieldAccess Access { get; set; }
         }
@@ -314,7 +315,23 @@ namespace ELBETO.AsureID.Template.Objects
         [XmlIgnore]
         public SortedList<uint, DirApplicationObject> ActiveApplicationObjects
         {
-            get { return m_appObjects; }
+            get
+            {
+                // The applications of a template read back are opened again, with the fields it
+                // links that their driver doesn't hold (a Custom application starts empty).
+                foreach (ApplicationLink link in Applications.Where(a => !m_appObjects.ContainsKey(a.ID)))
+                {
+                    DirApplicationObject app = TechnologyDriver.OpenApplication(link.Name);
+                    foreach (FieldLink fieldLink in link.Fields.Where(f => !app.SubObjectIDs.Contains(f.ID)))
+                    {
+                        uint id = fieldLink.ID;
+                        string name = fieldLink.Name;
+                        app.AddObject(DirRootObject.DriverRootObjectID, ref id, ref name, ObjectType.Data, null);
+                    }
+                    m_appObjects[link.ID] = app;
+                }
+                return m_appObjects;
+            }
         }
 
         [XmlIgnore]
@@ -404,6 +421,7 @@ namespace ELBETO.AsureID.Template.Objects
             FieldLink link = FindField(appID, fieldID);
             if (link == null)
                 app.Fields.Add(link = new FieldLink { ID = fieldID });
+            link.Name = GetApplicationField(appID, fieldID).Name;
             link.DataFieldName = dataFieldName;
             link.Access = accessType;
             return true;
@@ -587,13 +605,13 @@ namespace ELBETO.AsureID.Template.Objects
         public DirObject GetApplicationField(uint appID, uint appFieldID)
         {
             DirApplicationObject app;
-            return m_appObjects.TryGetValue(appID, out app) ? app.GetObject(appFieldID) : null;
+            return ActiveApplicationObjects.TryGetValue(appID, out app) ? app.GetObject(appFieldID) : null;
         }
 
         public List<DirObject> GetApplicationFields(uint appID)
         {
             DirApplicationObject app;
-            if (!m_appObjects.TryGetValue(appID, out app))
+            if (!ActiveApplicationObjects.TryGetValue(appID, out app))
                 return new List<DirObject>();
             return app.SubObjectIDs.Select(id => app.GetObject(id)).Where(o => o != null).ToList();
         }
