@@ -794,7 +794,7 @@ namespace AsureID.Tests
         {
             AsDesignControl design = NewDesign();
             string name = "ChipTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string[] added = null, reopened = null;
+            string[] added = null, reopened = null, dataTypes = null;
             WithIDirectorVolumes(design, volumes =>
             {
                 WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box =>
@@ -806,6 +806,8 @@ namespace AsureID.Tests
                         WithDialog(wizard =>
                         {
                             ((TextBox)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = "Badge";
+                            var dataType = (ComboBox)wizard.GetType().GetField("m_dataType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+                            dataTypes = dataType.Items.Cast<object>().Select(dataType.GetItemText).ToArray();
                             wizard.AcceptButton.PerformClick();
                         }, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { EventArgs.Empty }));
                         added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
@@ -830,6 +832,7 @@ namespace AsureID.Tests
             });
             Assert.Equal(new[] { "Badge", "<<Badge>>", "Add Field" }, added.Select(text => text.Split(new[] { " (" }, StringSplitOptions.None)[0]));
             Assert.Equal(added, reopened);
+            Assert.Equal(new[] { "Text", "Number", "Date", "Photo", "Signature" }, dataTypes);
         }
 
         /// <summary>The fields tree of the (only) application page of a Chip properties dialog.</summary>
