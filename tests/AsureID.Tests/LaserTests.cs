@@ -204,6 +204,33 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Power typed over its maximum (100) and applied at once, the focus still in the box: the box keeps
+        /// its limit, as when Tab is pressed first.
+        /// </summary>
+        [Fact]
+        public void APowerTypedOverItsMaximumAndAppliedAtOnceKeepsTheMaximum()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (PenText dialog = new PenText(new LaserTextPen { Name = name, Power = 100 }))
+            {
+                dialog.Show();
+                Control power = Field<Control>(dialog, "spinEdit_laserPower");
+                power.Focus();
+                Application.DoEvents();
+                // Typed: the text goes into the spin box's own text box.
+                power.Controls.OfType<NumericUpDown>().Single().Controls.OfType<TextBox>().Single().Text = "1502";
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+                Assert.Equal(100, dialog.LaserTextPens.Power);
+            }
+        }
+
+        /// <summary>
         /// Add Text Pen in the pen management, with Apply in the pen dialog, stores one pen.
         /// </summary>
         [Fact]

@@ -599,6 +599,13 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>Commits the typed text, as leaving does (the spin box reads it back within its limits), then validates.</summary>
+        public override bool DoValidate()
+        {
+            _ = ((NumericUpDown)Inner).Value;
+            return base.DoValidate();
+        }
+
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemSpinEdit();
 
         protected override Control CreateInner() => new NumericUpDown { Minimum = decimal.MinValue, Maximum = decimal.MaxValue };
