@@ -305,6 +305,63 @@ namespace AsureID.Tests
             Assert.False(kept);
         }
 
+        /// <summary>
+        /// A pen's row clicked twice (its cell then edits), Edit Pen ▸ Apply, then the row clicked again: Delete
+        /// removes the pen (the dialog's close leaves the grid, and the click enters it again).
+        /// </summary>
+        [Fact]
+        public void APenPickedAgainAfterAnEditIsDeletedByTheRibbonDelete()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            Assert.True(pens.Add(new LaserTextPen { Name = name }));
+            using (LaserPenManagement management = new LaserPenManagement())
+            {
+                management.Show();
+                GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
+                DataGridView table = grid.Controls.OfType<DataGridView>().Single();
+                System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).LocateByValue("Name", name), false);
+                Click(table, row.X + 40, row.Y + 5);
+                Click(table, row.X + 40, row.Y + 5);
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    PenText dialog = Application.OpenForms.OfType<PenText>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible)
+                        return;
+                    timer.Stop();
+                    Click(All(dialog).OfType<ButtonBase>().Single(b => b.Text == "Apply"), 5, 5);
+                };
+                timer.Start();
+                Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Edit Pen"), 5, 5);
+                timer.Dispose();
+                Click(table, row.X + 40, row.Y + 5);
+                Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete"), 5, 5);
+            }
+            pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            bool kept = pens.FindByName(name);
+            if (kept)
+                pens.Delete(pens.GetByName(name).ID);
+            Assert.False(kept);
+        }
+
+        /// <summary>A left click at (<paramref name="x"/>, <paramref name="y"/>) as the mouse gives it.</summary>
+        private static void Click(Control control, int x, int y)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (int msg in new[] { 0x201, 0x202 })
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(y << 16 | x)) });
+            Application.DoEvents();
+        }
+
         private static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

@@ -41,7 +41,7 @@ namespace DevExpress.XtraGrid
         public const int NewItemRowHandle = -2147483647;
         private BaseView m_mainView;
         private int m_init, m_update;
-        private bool m_newList;
+        private bool m_newList, m_entered;
         internal readonly DataGridView Table;
 
         public GridControl()
@@ -64,7 +64,14 @@ namespace DevExpress.XtraGrid
             Table.MouseMove += (s, e) => OnMouseMove(e);
             Table.KeyDown += (s, e) => OnKeyDown(e);
             Table.KeyUp += (s, e) => OnKeyUp(e);
+            // A cell edit ended as the grid is left (a dialog's close moves the focus to the ribbon) makes Mono
+            // select the table again, and the grid stays its form's active control: clicked again, only the table
+            // is entered, so the grid raises its Enter then.
+            Table.Enter += (s, e) => { if (!m_entered) OnEnter(e); };
         }
+
+        protected override void OnEnter(EventArgs e) { m_entered = true; base.OnEnter(e); }
+        protected override void OnLeave(EventArgs e) { m_entered = false; base.OnLeave(e); }
 
         public ViewRepositoryCollection ViewCollection { get; private set; }
         public GridLevelTree LevelTree { get; } = new GridLevelTree();
