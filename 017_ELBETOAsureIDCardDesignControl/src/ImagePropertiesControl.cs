@@ -42,6 +42,8 @@ namespace ELBETO.AsureID.CardDesign.Control
             DataSourceManager = dataSourceManager;
             m_fieldType.DropDownStyle = ComboBoxStyle.DropDownList;
             m_fieldType.Items.AddRange(new object[] { DataFieldType.Image, DataFieldType.Photo, DataFieldType.Signature });
+            m_fieldType.FormattingEnabled = true;
+            m_fieldType.Format += FormatDataType;
             m_image.Text = "...";
             m_image.Size = new Size(64, 48);
             m_image.BackgroundImageLayout = ImageLayout.Zoom;

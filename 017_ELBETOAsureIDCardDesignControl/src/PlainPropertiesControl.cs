@@ -79,6 +79,29 @@ namespace ELBETO.AsureID.CardDesign.Control
             return combo;
         }
 
+        /// <summary>Shows a data type list's type by its name (an enum's ToString may give an alias on Mono).</summary>
+        internal static void FormatDataType(object sender, ListControlConvertEventArgs e)
+        {
+            switch ((Template.DataField.DataFieldType)e.ListItem)
+            {
+            case Template.DataField.DataFieldType.Image:
+                e.Value = "Image";
+                break;
+            case Template.DataField.DataFieldType.Number64:
+                e.Value = Properties.Resources.DataFieldTypeNumeric;
+                break;
+            case Template.DataField.DataFieldType.Photo:
+                e.Value = Properties.Resources.ImageTypePhoto;
+                break;
+            case Template.DataField.DataFieldType.Signature:
+                e.Value = Properties.Resources.ImageTypeSignature;
+                break;
+            default:
+                e.Value = DataFieldProperties.GetDataFieldTypeString((Template.DataField.DataFieldType)e.ListItem);
+                break;
+            }
+        }
+
         protected static NumericUpDown CreateNumber(decimal minimum, decimal maximum)
         {
             NumericUpDown number = new NumericUpDown();

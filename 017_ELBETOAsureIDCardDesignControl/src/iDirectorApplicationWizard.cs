@@ -58,7 +58,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
             m_access.SelectedIndex = 0;
             // The lists show names of their own: an enum's ToString may give an alias on Mono.
             m_dataType.FormattingEnabled = m_access.FormattingEnabled = true;
-            m_dataType.Format += (s, e) => e.Value = DataTypeName((DataFieldType)e.ListItem);
+            m_dataType.Format += ELBETO.AsureID.CardDesign.Control.PlainPropertiesControl.FormatDataType;
             m_access.Format += (s, e) => e.Value = (FieldAccess)e.ListItem == FieldAccess.ReadWrite ? "Read and write" : (FieldAccess)e.ListItem == FieldAccess.Read ? "Read only" : "Write only";
             m_autoCreate.Checked = true;
             m_maxChars.Maximum = 100000;
@@ -105,20 +105,6 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
         public DirApplicationObject AddedApplication { get; private set; }
 
         public DirObject AddedField { get; private set; }
-
-        private static string DataTypeName(DataFieldType type)
-        {
-            switch (type)
-            {
-            case DataFieldType.Number64:
-                return ELBETO.AsureID.CardDesign.Control.Properties.Resources.DataFieldTypeNumeric;
-            case DataFieldType.Photo:
-                return ELBETO.AsureID.CardDesign.Control.Properties.Resources.ImageTypePhoto;
-            case DataFieldType.Signature:
-                return ELBETO.AsureID.CardDesign.Control.Properties.Resources.ImageTypeSignature;
-            }
-            return ELBETO.AsureID.CardDesign.Control.DataFieldProperties.GetDataFieldTypeString(type);
-        }
 
         public DataFieldType AddedFieldDataType
         {
