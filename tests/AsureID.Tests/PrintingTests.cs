@@ -546,5 +546,44 @@ namespace AsureID.Tests
                 Assert.DoesNotContain("File", texts);
             }
         }
+
+        /// <summary>
+        /// The card preview draws a barcode as the printed card does: it reads back the record's
+        /// value (the preview drew the side in no mode, in which a barcode has no data).
+        /// </summary>
+        [Fact]
+        public void CardPreviewDrawsTheRecordsBarcode()
+        {
+            TemplateObjectImage photo;
+            TemplateObjectText name;
+            CardTemplate template = PhotoCard(out photo, out name);
+            TemplateObjectBarcode barcode = new TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new Point(60, 300), Size = new Size(500, 250) };
+            barcode.DataFieldNames.Add("Name");
+            template.Cards[0].FrontSide.Panels[0].Add(barcode);
+            using (Bitmap card = ShownPreview(template, false))
+                Assert.Equal("MMMMMMMM", new ZXing.BarcodeReader().Decode(card)?.Text);
+        }
+
+        /// <summary>The picture the card preview form shows as it opens, or null when none opens.</summary>
+        private static Bitmap ShownPreview(CardTemplate template, bool pagePreview)
+        {
+            Bitmap shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form is ELBETO.AsureID.Printing.Dialogs.CardPreviewForm preview)
+                    {
+                        timer.Stop();
+                        shown = new Bitmap(preview.PreviewImage);
+                        preview.Close();
+                        return;
+                    }
+            };
+            timer.Start();
+            using (timer)
+                ELBETO.AsureID.Printing.Dialogs.CardPreviewForm.ShowForm(template, pagePreview, false);
+            return shown;
+        }
     }
 }

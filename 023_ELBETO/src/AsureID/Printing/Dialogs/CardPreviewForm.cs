@@ -214,7 +214,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
                 // side 0 or 1.
                 var cardRendering = new CardRendering(_template.Cards[0].CardSides[_viewingCardSide % 2]);
                 cardRendering.DrawRoundedCorners = true;
-                _previewImage = cardRendering.RenderToImage();
+                _previewImage = cardRendering.RenderToImage(CardMode.Preview);
             }
 
         }
