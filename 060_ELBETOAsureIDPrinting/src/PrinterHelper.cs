@@ -1513,9 +1513,8 @@ namespace ELBETO.AsureID.Printing
                 printers = new PRINTER_INFO_2[rtnRecords];
 
                 // Each record is read at a fixed stride of Marshal.SizeOf(PRINTER_INFO_2_INTERNAL)
-                // from the buffer start. The pointer goes through ToInt32, so addresses above 32
-                // bits cannot be held and this walk assumes a 32-bit process.
-                Int32 calcPointer = ((IntPtr)pPrintersBuffer).ToInt32();
+                // from the buffer start.
+                Int64 calcPointer = ((IntPtr)pPrintersBuffer).ToInt64();
                 for (int i = 0; i < rtnRecords; i++)
                 {
                     PRINTER_INFO_2_INTERNAL rawPrinterInfo = (PRINTER_INFO_2_INTERNAL)Marshal.PtrToStructure(new IntPtr(calcPointer), typeof(PRINTER_INFO_2_INTERNAL));
