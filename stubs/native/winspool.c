@@ -1,11 +1,13 @@
 /* Native stand-in for winspool.drv (the Windows print spooler): a printer that CUPS lists opens
-   (its handle holds the name) and its property sheet returns as if closed without changes;
-   enumerations return nothing and adding or querying a printer fails. */
+   (its handle holds the name), EnumPrintersA lists the CUPS queues and a printer's property sheet
+   returns as if closed without changes; the other enumerations return nothing and adding or
+   querying a printer fails. */
 #include <stdint.h>
 #include <stddef.h>
 #include <stdlib.h>
 #include <string.h>
 #include <dlfcn.h>
+#include <errno.h>
 typedef uint32_t u32;
 #define ZERO(p) do { if (p) *(p) = 0; } while (0)
 #define DEVMODEW_SIZE 220
@@ -52,7 +54,41 @@ static int open_printer(char *name, void **printer)
 int OpenPrinterW(const void *name, void **printer, const void *defaults) { ZERO(printer); return name && open_printer(narrow(name), printer); }
 int OpenPrinterA(const void *name, void **printer, const void *defaults) { ZERO(printer); return name && open_printer(strdup(name), printer); }
 int ClosePrinter(void *printer) { free(printer); return 1; }
-int EnumPrintersA(u32 flags, const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
+/* cups_dest_t, and PRINTER_INFO_2A: the level PrinterHelper.GetPrinters reads, a queue's name
+   standing as its printer and driver name (as PrinterHelper.GetPrinter gives on Unix). */
+typedef struct { char *name, *instance; int is_default, num_options; void *options; } cups_dest;
+typedef struct { char *server, *printer, *share, *port, *driver, *comment, *location; void *devmode; char *sepfile, *processor, *datatype, *parameters; void *security; u32 attributes, priority, default_priority, start, until, status, jobs, ppm; } printer_info_2;
+int EnumPrintersA(u32 flags, const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned)
+{
+    ZERO(needed); ZERO(returned);
+    void *cups = level == 2 ? dlopen("libcups.so.2", RTLD_LAZY) : NULL;
+    int (*get_dests)(cups_dest **) = cups ? (int (*)(cups_dest **))dlsym(cups, "cupsGetDests") : NULL;
+    void (*free_dests)(int, cups_dest *) = cups ? (void (*)(int, cups_dest *))dlsym(cups, "cupsFreeDests") : NULL;
+    if (!get_dests || !free_dests) return 1;
+    cups_dest *dests = NULL;
+    int count = get_dests(&dests);
+    u32 total = 0, n = 0;
+    for (int i = 0; i < count; i++)
+        if (!dests[i].instance) { total += sizeof(printer_info_2) + strlen(dests[i].name) + 1; n++; }
+    if (needed) *needed = total;
+    int fits = total <= size && (buf || !total);
+    if (fits && total) {
+        printer_info_2 *info = buf;
+        char *text = (char *)(info + n);
+        memset(buf, 0, total);
+        for (int i = 0; i < count; i++)
+            if (!dests[i].instance) {
+                info->printer = info->driver = strcpy(text, dests[i].name);
+                text += strlen(text) + 1;
+                info++;
+            }
+    }
+    if (fits && returned) *returned = n;
+    free_dests(count, dests);
+    /* Mono reads a call's last error from errno: ERROR_INSUFFICIENT_BUFFER asks for the size. */
+    if (!fits) errno = 122;
+    return fits;
+}
 int EnumPortsA(const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
 int EnumMonitorsA(const char *name, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }
 int EnumPrinterDriversA(const char *name, const char *env, u32 level, void *buf, u32 size, u32 *needed, u32 *returned) { ZERO(needed); ZERO(returned); return 1; }

@@ -564,6 +564,23 @@ namespace AsureID.Tests
                 Assert.Equal("MMMMMMMM", new ZXing.BarcodeReader().Decode(card)?.Text);
         }
 
+        /// <summary>
+        /// The sheet preview opens on the sheet's first page, the card in its place (it opened
+        /// nothing when the spooler listed no printer).
+        /// </summary>
+        [Fact]
+        public void SheetPreviewOpensOnTheFirstPage()
+        {
+            PrintQueue.EnsureReady();
+            TemplateObjectImage photo;
+            TemplateObjectText name;
+            using (Bitmap page = ShownPreview(PhotoCard(out photo, out name), true))
+            {
+                Assert.NotNull(page);
+                Assert.True(page.Height > page.Width && Pixels(page, new Rectangle(Point.Empty, page.Size), true, true) > 0);
+            }
+        }
+
         /// <summary>The picture the card preview form shows as it opens, or null when none opens.</summary>
         private static Bitmap ShownPreview(CardTemplate template, bool pagePreview)
         {
