@@ -138,12 +138,7 @@ namespace AsureID.Tests
         [Fact]
         public void ATextPenAppliedInThePenDialogIsStoredAndListedByThePenManagement()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
-            {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
+            OpenDatabase();
             string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (PenText dialog = new PenText())
             {
@@ -183,12 +178,7 @@ namespace AsureID.Tests
         [Fact]
         public void AnImagePenEditedInItsDialogApplies()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
-            {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
+            OpenDatabase();
             var pen = new LaserImagePen { Power = 60 };
             using (PenImage dialog = new PenImage(pen))
             {
@@ -210,12 +200,7 @@ namespace AsureID.Tests
         [Fact]
         public void APowerTypedOverItsMaximumAndAppliedAtOnceKeepsTheMaximum()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
-            {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
+            OpenDatabase();
             string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (PenText dialog = new PenText(new LaserTextPen { Name = name, Power = 100 }))
             {
@@ -236,12 +221,7 @@ namespace AsureID.Tests
         [Fact]
         public void ATextPenAddedInThePenManagementIsStoredOnce()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
-            {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
+            OpenDatabase();
             string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -273,36 +253,13 @@ namespace AsureID.Tests
         [Fact]
         public void APenPickedInThePenManagementIsDeletedByAClickOnTheRibbonDelete()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
+            Assert.True(DeletedByTheRibbon((management, grid, name) =>
             {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
-            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            DA.LaserTextPens pens = new DA.LaserTextPens();
-            Assert.True(pens.Open(false));
-            Assert.True(pens.Add(new LaserTextPen { Name = name }));
-            using (LaserPenManagement management = new LaserPenManagement())
-            {
-                management.Show();
-                GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
                 var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
                 grid.Focus();
                 view.FocusedRowHandle = view.LocateByValue("Name", name);
                 Application.DoEvents();
-                Control delete = All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete");
-                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-                foreach (int msg in new[] { 0x201, 0x202 })
-                    wndProc.Invoke(delete, new object[] { Message.Create(delete.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(5 << 16 | 5)) });
-                Application.DoEvents();
-            }
-            pens = new DA.LaserTextPens();
-            Assert.True(pens.Open(false));
-            bool kept = pens.FindByName(name);
-            if (kept)
-                pens.Delete(pens.GetByName(name).ID);
-            Assert.False(kept);
+            }));
         }
 
         /// <summary>
@@ -312,20 +269,8 @@ namespace AsureID.Tests
         [Fact]
         public void APenPickedAgainAfterAnEditIsDeletedByTheRibbonDelete()
         {
-            NativeDatabase.EnsureReady();
-            if (!DA.Database.IsOpen)
+            Assert.True(DeletedByTheRibbon((management, grid, name) =>
             {
-                DA.Database.PreOpen();
-                DA.Database.Open();
-            }
-            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            DA.LaserTextPens pens = new DA.LaserTextPens();
-            Assert.True(pens.Open(false));
-            Assert.True(pens.Add(new LaserTextPen { Name = name }));
-            using (LaserPenManagement management = new LaserPenManagement())
-            {
-                management.Show();
-                GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
                 DataGridView table = grid.Controls.OfType<DataGridView>().Single();
                 System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).LocateByValue("Name", name), false);
                 Click(table, row.X + 40, row.Y + 5);
@@ -343,6 +288,24 @@ namespace AsureID.Tests
                 Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Edit Pen"), 5, 5);
                 timer.Dispose();
                 Click(table, row.X + 40, row.Y + 5);
+            }));
+        }
+
+        /// <summary>
+        /// A new text pen, picked in the shown pen management's grid by <paramref name="pick"/>, then a click on
+        /// the ribbon's Delete: whether the pen is gone from the native database.
+        /// </summary>
+        private static bool DeletedByTheRibbon(Action<LaserPenManagement, GridControl, string> pick)
+        {
+            OpenDatabase();
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false));
+            Assert.True(pens.Add(new LaserTextPen { Name = name }));
+            using (LaserPenManagement management = new LaserPenManagement())
+            {
+                management.Show();
+                pick(management, Field<GridControl>(management, "TextPens_gridControl"), name);
                 Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete"), 5, 5);
             }
             pens = new DA.LaserTextPens();
@@ -350,7 +313,17 @@ namespace AsureID.Tests
             bool kept = pens.FindByName(name);
             if (kept)
                 pens.Delete(pens.GetByName(name).ID);
-            Assert.False(kept);
+            return !kept;
+        }
+
+        private static void OpenDatabase()
+        {
+            NativeDatabase.EnsureReady();
+            if (!DA.Database.IsOpen)
+            {
+                DA.Database.PreOpen();
+                DA.Database.Open();
+            }
         }
 
         /// <summary>A left click at (<paramref name="x"/>, <paramref name="y"/>) as the mouse gives it.</summary>
