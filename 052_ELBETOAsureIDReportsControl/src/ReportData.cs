@@ -232,6 +232,8 @@ namespace ELBETO.AsureID.ReportsControl
 					bool foundKeyField = false;
 					string errMsg;
 					ITemplate templ = CardTemplate.Open(templateName, false, true, out errMsg, false);
+					if (templ == null)
+						continue;
 					// The row layout is template name, key field name and type, then up to two
 					// other fields as name/type pairs: 1 + 2 + 2*2 = 7 values.
 					List<object> rowList = new List<object>(TEMPLATE_DATA_FIELD_COLUMN_MAX);

@@ -247,7 +247,7 @@ namespace AsureID.Tests
 
         private string SaveTemplate(params DataFieldType[] otherFields)
         {
-            string name = "RptTemplate" + _unique;
+            string name = "RptTemplate" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var template = new CardTemplate();
             template.TemplateName = name;
             template.TableName = name;
@@ -309,20 +309,16 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// All records from the Reports applet, for a user whose group has no template assigned:
-        /// the template picked is refused with the program's message and the applet stays; with
-        /// the template assigned to the group the records are listed.
+        /// Makes the group RptG and its user RptU, the group given the templates named, and signs
+        /// the user in; gives the user signed in before.
         /// </summary>
-        [Fact]
-        public void AllRecordsTellsAGroupUserWithoutTheTemplateItIsRefused()
+        private string SignInAsGroupUser(params string[] templates)
         {
-            string name = SaveTemplate();
-            string error;
-            var cards = new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
             DataTable groups = DA.Group.GetDataTable();
             DataRow group = groups.NewRow();
             group["User ID"] = "RptG" + _unique;
             group["Name"] = "RptG" + _unique;
+            group["TemplateID"] = string.Join(",", templates.Select(t => DA.Template.GetIDByName(t)));
             groups.Rows.Add(group);
             DA.Group.UpdateRecords(groups);
             DataTable users = DA.User.GetDataTable();
@@ -334,6 +330,21 @@ namespace AsureID.Tests
             DA.User.UpdateRecords(users);
             string current = ELBETO.AsureID.Common.Global.CurrentUserID;
             ELBETO.AsureID.Common.Global.CurrentUserID = "RptU" + _unique;
+            return current;
+        }
+
+        /// <summary>
+        /// All records from the Reports applet, for a user whose group has no template assigned:
+        /// the template picked is refused with the program's message and the applet stays; with
+        /// the template assigned to the group the records are listed.
+        /// </summary>
+        [Fact]
+        public void AllRecordsTellsAGroupUserWithoutTheTemplateItIsRefused()
+        {
+            string name = SaveTemplate();
+            string error;
+            var cards = new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
+            string current = SignInAsGroupUser();
             var messages = new System.Collections.Generic.List<string>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             using (var applet = new ELBETO.AsureID.Reports.ReportsApplet())
@@ -362,7 +373,7 @@ namespace AsureID.Tests
                     allRecords.PerformClick();
                     Assert.Equal(new[] { "User RptU" + _unique + " doesn't have access to " + name + " Template. " }, messages);
 
-                    groups = DA.Group.GetDataTable();
+                    DataTable groups = DA.Group.GetDataTable();
                     groups.Rows.Cast<DataRow>().Single(r => (string)r["User ID"] == "RptG" + _unique)["TemplateID"] = DA.Template.GetIDByName(name).ToString();
                     DA.Group.UpdateRecords(groups);
                     messages.Clear();
@@ -466,6 +477,36 @@ namespace AsureID.Tests
             finally
             {
                 DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        /// <summary>
+        /// All templates data fields lists a group user the group's templates and leaves out the
+        /// others (it ended the program at the first template the group lacks); admin gets all.
+        /// </summary>
+        [Fact]
+        public void AllTemplatesDataFieldsListsAGroupUserTheGroupsTemplates()
+        {
+            string allowed = SaveTemplate(), refused = SaveTemplate();
+            string current = SignInAsGroupUser(allowed);
+            try
+            {
+                using (ReportGridControl grid = new ReportGridControl())
+                {
+                    grid.RunReport(ReportType.MultiTemplateDataFields);
+                    var names = grid.ReportDataSet.Tables[0].Rows.Cast<DataRow>().Select(r => (string)r[0]).ToList();
+                    Assert.Contains(allowed, names);
+                    Assert.DoesNotContain(refused, names);
+                    ELBETO.AsureID.Common.Global.CurrentUserID = "admin";
+                    grid.RunReport(ReportType.MultiTemplateDataFields);
+                    Assert.Contains(grid.ReportDataSet.Tables[0].Rows.Cast<DataRow>(), r => (string)r[0] == refused);
+                }
+            }
+            finally
+            {
+                ELBETO.AsureID.Common.Global.CurrentUserID = current;
+                DA.Template.Delete(DA.Template.GetByName(allowed).TemplateID);
+                DA.Template.Delete(DA.Template.GetByName(refused).TemplateID);
             }
         }
 
