@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,8 +20,11 @@ namespace AsureID.Tests
     /// <summary>The SDK for outside callers (039) against the native database in trial.</summary>
     public class SdkTests
     {
-        /// <summary>An exported template with a key field BadgeID and a field LastName, in a temp file.</summary>
-        private static string ExportTestTemplate(string name)
+        /// <summary>
+        /// An exported template with a key field BadgeID and a field LastName, in a temp file; with
+        /// barcodes, two-sided with a barcode of BadgeID on each side.
+        /// </summary>
+        private static string ExportTestTemplate(string name, bool barcodes = false)
         {
             NativeDatabase.EnsureReady();
             DA.Database.PreOpen();
@@ -28,14 +32,22 @@ namespace AsureID.Tests
             var template = new CardTemplate();
             template.TemplateName = name;
             template.TableName = name;
-            var card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            var card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, barcodes ? CardNumberOfSides.TwoSides : CardNumberOfSides.OneSide);
             template.Cards.Add(card);
             card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            if (barcodes)
+                card.BackSide.Panels.Add(new CardTemplate.CardPanel(card.BackSide, PanelType.K_PANEL));
             template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
             template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "LastName");
             // Fields placed on the card: the SDK drops data fields no card object shows.
             foreach (string field in new[] { "BadgeID", "LastName" })
                 card.FrontSide.Panels[0].Add(new TemplateObjectText(template.DataFieldManager, field, DataFieldType.Text));
+            foreach (ICardSide side in barcodes ? new[] { card.FrontSide, card.BackSide } : new ICardSide[0])
+            {
+                var barcode = new TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new Point(60, 300), Size = new Size(500, 250) };
+                barcode.DataFieldNames.Add("BadgeID");
+                side.Panels[0].Add(barcode);
+            }
             string file = Path.Combine(Path.GetTempPath(), name + ".aid");
             using (FileStream stream = File.Create(file))
             {
@@ -128,6 +140,36 @@ namespace AsureID.Tests
             finally
             {
                 SdkTemplate.Delete(name);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The card manager's front and back images show each card's barcode (they were drawn in no
+        /// card mode, in which a barcode has no data).
+        /// </summary>
+        [Fact]
+        public void CardManagerImagesShowEachCardsBarcode()
+        {
+            string file = ExportTestTemplate("SdkImg" + Guid.NewGuid().ToString("N").Substring(0, 8), true);
+            try
+            {
+                SdkTemplate template = SdkTemplate.LoadTemplateFromFile(file);
+                var manager = new ELBETO.AsureID.SDK.CardManager(template);
+                foreach (string badge in new[] { "A1", "B2" })
+                {
+                    var card = new SdkCard(template);
+                    card.DataFields["BadgeID"].Value = badge;
+                    manager.AddCard(card);
+                }
+                foreach (SdkCard card in manager.Cards)
+                {
+                    Assert.Equal(card.DataFields["BadgeID"].Value, new ZXing.BarcodeReader().Decode(manager.PreviewCardImageFront(card))?.Text);
+                    Assert.Equal(card.DataFields["BadgeID"].Value, new ZXing.BarcodeReader().Decode(manager.PreviewCardImageBack(card))?.Text);
+                }
+            }
+            finally
+            {
                 File.Delete(file);
             }
         }

@@ -154,7 +154,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
 
             CardRendering rendering = new CardRendering(Template.Cards[0].CardSides[0]);
             rendering.DrawRoundedCorners = true;
-            return rendering.RenderToImage();
+            return rendering.RenderToImage(CardMode.Preview);
         }
         
         public static Bitmap GetPreviewImageBack(CardTemplate Template)
@@ -167,7 +167,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
             // Requires a second card side. Single-sided templates have no index 1.
             CardRendering rendering = new CardRendering(Template.Cards[0].CardSides[1]);
             rendering.DrawRoundedCorners = true;
-            return rendering.RenderToImage();
+            return rendering.RenderToImage(CardMode.Preview);
         }
 
         #endregion // Static Methods
