@@ -116,6 +116,59 @@ namespace AsureID.Tests
             return page;
         }
 
+        /// <summary>
+        /// The report's preview, titled Print Preview, prints the report to the printer its Print
+        /// button asks for (Mono's preview left that button unimplemented).
+        /// </summary>
+        [Fact]
+        public void PreviewPrintPrintsTheReportToTheChosenPrinter()
+        {
+            PrintQueue.EnsureReady();
+            string title = null, printer = null;
+            bool? previewed = null;
+            int step = 0;
+            DateTime end = DateTime.Now.AddSeconds(30);
+            using (ReportGridControl grid = new ReportGridControl())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                grid.RunReport(ReportType.UserList);
+                timer.Tick += (s, e) =>
+                {
+                    var forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
+                    var preview = forms.OfType<System.Windows.Forms.PrintPreviewDialog>().FirstOrDefault();
+                    var ok = forms.Where(f => f != preview).SelectMany(f => f.Controls.Cast<System.Windows.Forms.Control>()).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (preview != null && step == 0)
+                    {
+                        step = 1;
+                        title = preview.Text;
+                        // The Print button as a click raises it.
+                        var toolBar = preview.Controls.OfType<System.Windows.Forms.ToolBar>().Single();
+                        var print = toolBar.Buttons.Cast<System.Windows.Forms.ToolBarButton>().Single(b => Equals(b.Tag, 0));
+                        preview.BeginInvoke((Action)(() => typeof(System.Windows.Forms.ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(toolBar, new object[] { new System.Windows.Forms.ToolBarButtonClickEventArgs(print) })));
+                    }
+                    else if (ok != null && step == 1)
+                    {
+                        step = 2;
+                        // The print dialog (Mono's form keeps it as its owner) prints its document where it says.
+                        var dialog = (System.Windows.Forms.PrintDialog)ok.FindForm().GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ok.FindForm());
+                        dialog.Document.EndPrint += (s2, e2) => { previewed = dialog.Document.PrintController.IsPreview; printer = dialog.Document.PrinterSettings.PrinterName; };
+                        ok.PerformClick();
+                    }
+                    else if (preview != null && ok == null && (step == 2 || DateTime.Now > end))
+                    {
+                        timer.Stop();
+                        preview.Close();
+                    }
+                };
+                timer.Start();
+                grid.PrintPreview();
+            }
+            Assert.Equal("Print Preview", title);
+            Assert.Equal(false, previewed);
+            Assert.Equal(PrintQueue.Name, printer);
+        }
+
         [Fact]
         public void PrintedReportWrapsACellWiderThanItsColumn()
         {
