@@ -87,7 +87,11 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
             {
                 if (m_application == null || m_fieldName.Text.Length == 0)
                     return;
+                // The field takes an id no other field of the application holds (the Custom driver
+                // keeps the id it is given).
                 uint id = 0;
+                while (Array.IndexOf(m_application.SubObjectIDs, id) >= 0)
+                    id++;
                 string name = m_fieldName.Text;
                 AddedField = m_application.AddObject(DirRootObject.DriverRootObjectID, ref id, ref name, ObjectType.Data, null);
             }

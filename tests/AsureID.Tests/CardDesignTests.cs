@@ -784,13 +784,14 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Chip properties of a MiFare chip's Custom application offer Add Field; the field added
-        /// there gets its data field, and the chip lists it with its link once the template is saved
-        /// and opened again (the row was missing, the add was refused and made no data field, and the
-        /// template read back had no fields).
+        /// Chip properties of a MiFare chip's Custom application offer Add Field; each field added
+        /// there (a Text, then a Number) gets its own data field, and the chip lists both with their
+        /// links once the template is saved and opened again (the row was missing, the add was refused
+        /// and made no data field, and the template read back had no fields; the second field took the
+        /// first's id, so the first was listed twice, linked to Badge_0, and one was left on reopening).
         /// </summary>
         [Fact]
-        public void AFieldAddedInChipPropertiesGetsItsDataFieldAndStaysAfterReopening()
+        public void FieldsAddedInChipPropertiesGetTheirDataFieldsAndStayAfterReopening()
         {
             AsDesignControl design = NewDesign();
             string name = "ChipTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -802,19 +803,18 @@ namespace AsureID.Tests
                     if (box is TechnologyPropertiesDialog)
                     {
                         var tree = ChipFields(box);
-                        tree.Selection.Set(tree.AllNodes().Single(n => "Add Field".Equals(n.Tag)));
-                        WithDialog(wizard =>
+                        AddChipField(tree, "Badge", wizard =>
                         {
-                            ((TextBox)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = "Badge";
-                            var dataType = (ComboBox)wizard.GetType().GetField("m_dataType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
+                            var dataType = WizardList(wizard, "m_dataType");
                             dataTypes = dataType.Items.Cast<object>().Select(dataType.GetItemText).ToArray();
-                            wizard.AcceptButton.PerformClick();
-                        }, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { EventArgs.Empty }));
+                        });
+                        AddChipField(tree, "Serial", wizard => WizardList(wizard, "m_dataType").SelectedIndex = 1);
                         added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
                     }
                     box.AcceptButton.PerformClick();
                 });
                 Assert.NotNull(design.TemplateDataFieldList.FindByName("Badge"));
+                Assert.Equal(ELBETO.AsureID.Template.DataField.DataFieldType.Number64, design.TemplateDataFieldList.FindByName("Serial")?.FieldType);
                 Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
                 try
                 {
@@ -830,10 +830,25 @@ namespace AsureID.Tests
                     ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
                 }
             });
-            Assert.Equal(new[] { "Badge", "<<Badge>>", "Add Field" }, added.Select(text => text.Split(new[] { " (" }, StringSplitOptions.None)[0]));
+            Assert.Equal(new[] { "Badge", "<<Badge>>", "Serial", "<<Serial>>", "Add Field" }, added.Select(text => text.Split(new[] { " (" }, StringSplitOptions.None)[0]));
             Assert.Equal(added, reopened);
             Assert.Equal(new[] { "Text", "Number", "Date", "Photo", "Signature" }, dataTypes);
         }
+
+        /// <summary>Chip properties ▸ Add Field: the field wizard gets the name, then fill, then OK.</summary>
+        private static void AddChipField(DevExpress.XtraTreeList.TreeList tree, string name, Action<Form> fill)
+        {
+            tree.Selection.Set(tree.AllNodes().Single(n => "Add Field".Equals(n.Tag)));
+            WithDialog(wizard =>
+            {
+                ((TextBox)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = name;
+                fill(wizard);
+                wizard.AcceptButton.PerformClick();
+            }, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { EventArgs.Empty }));
+        }
+
+        private static ComboBox WizardList(Form wizard, string name) =>
+            (ComboBox)wizard.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard);
 
         /// <summary>The fields tree of the (only) application page of a Chip properties dialog.</summary>
         private static DevExpress.XtraTreeList.TreeList ChipFields(Form box) =>
