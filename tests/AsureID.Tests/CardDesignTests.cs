@@ -835,6 +835,36 @@ namespace AsureID.Tests
             Assert.Equal(new[] { "Text", "Number", "Date", "Photo", "Signature" }, dataTypes);
         }
 
+        /// <summary>
+        /// A Custom chip field added with Access "Read and write" is listed as such and its data field
+        /// takes a value; one added "Read only" stays read-only (both read as "(Read)" with read-only
+        /// data fields: the chip's answer was taken, and the Custom driver's fields answer no plain Read
+        /// or Write).
+        /// </summary>
+        [Fact]
+        public void AChipFieldAddedReadAndWriteIsWritableAndOneAddedReadOnlyIsNot()
+        {
+            AsDesignControl design = NewDesign();
+            string[] added = null;
+            WithIDirectorVolumes(design, volumes =>
+            {
+                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box =>
+                {
+                    if (box is TechnologyPropertiesDialog)
+                    {
+                        var tree = ChipFields(box);
+                        AddChipField(tree, "Badge", wizard => { });
+                        AddChipField(tree, "Code", wizard => WizardList(wizard, "m_access").SelectedIndex = 1);
+                        added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
+                    }
+                    box.AcceptButton.PerformClick();
+                });
+                Assert.False(design.TemplateDataFieldList.FindByName("Badge").InternalDataField.IsReadOnlyField);
+                Assert.True(design.TemplateDataFieldList.FindByName("Code").InternalDataField.IsReadOnlyField);
+            });
+            Assert.Equal(new[] { "Badge (Read/Write)", "<<Badge>>", "Code (Read)", "<<Code>>", "Add Field" }, added);
+        }
+
         /// <summary>Chip properties ▸ Add Field: the field wizard gets the name, then fill, then OK.</summary>
         private static void AddChipField(DevExpress.XtraTreeList.TreeList tree, string name, Action<Form> fill)
         {

@@ -618,11 +618,18 @@ namespace ELBETO.AsureID.Template.Objects
 
         public bool GetApplicationFieldIsReadOnly(uint appID, DirObject fieldObj)
         {
-            return fieldObj.GetAccessLevel(AccessType.Write) == AccessLevel.Denied;
+            return GetFieldReadWriteAccess(appID, fieldObj.ID) == FieldAccess.Read;
         }
 
+        /// <summary>
+        /// The access the field is linked with, else what the chip allows (a Custom application's
+        /// fields answer no plain Read or Write, so they take the access chosen when added).
+        /// </summary>
         public FieldAccess GetFieldReadWriteAccess(uint appID, uint fieldID)
         {
+            FieldLink link = FindField(appID, fieldID);
+            if (link != null)
+                return link.Access;
             DirObject field = GetApplicationField(appID, fieldID);
             if (field == null)
                 return FieldAccess.ReadWrite;
