@@ -171,6 +171,7 @@ namespace ELBETO.AsureID.Printing
 
 
 			ICard card = _cardTemplate.Cards[0];
+			int currentIndex = (int)_cardTemplate.CardDatabase.CurrentIndex;
 			for (int i = 0; i < _cardTemplate.CardDatabase.RecordCount; i++)
 			{
 				// GetRecordAt is called to make the record current, because IsSelected is read
@@ -179,6 +180,7 @@ namespace ELBETO.AsureID.Printing
 				if (_cardTemplate.CardDatabase.CurrentCardRecord.IsSelected)
 					_cardIndexesToPrint.Add(i);
 			}
+			_cardTemplate.CardDatabase.GetRecordAt(currentIndex);
 			PutItemsToPrintQueue();
 			if (_printRecordQueue.Count > 0)
 				PrintInternal();
@@ -296,6 +298,8 @@ namespace ELBETO.AsureID.Printing
 		{
 			CardRendering cardRendering = new CardRendering(_cardTemplate.Cards[0].FrontSide);
 			cardRendering.DrawRoundedCorners = true;
+			// The record current before the cards are drawn is made current again after them.
+			int currentIndex = _cardTemplate.IsDataBound ? (int)_cardTemplate.CardDatabase.CurrentIndex : -1;
 
 			// Check for orientation
 			if (_cardTemplate.Cards[0].Orientation == CardOrientation.Portrait
@@ -321,7 +325,7 @@ namespace ELBETO.AsureID.Printing
 				{
 					// A short last page leaves its remaining grid cells blank.
 					if (_printRecordQueue.Count == 0)
-						return;
+						break;
 
 					int cardIndexToPrint = _printRecordQueue.Dequeue();
 					CardRecord cardRecord = null;
@@ -353,6 +357,7 @@ namespace ELBETO.AsureID.Printing
 					g.Restore(graphicsState);
 				}
 			}
+			_cardTemplate.CardDatabase?.GetRecordAt(currentIndex);
 		}
 	}
 }

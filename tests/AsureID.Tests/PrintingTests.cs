@@ -258,14 +258,10 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// Print sheet prints with the layout saved in Sheet print settings: Letter across, 2 x 2
-        /// (cups-pdf writes the page as a PDF into ~/PDF).
+        /// A saved template of key field BadgeID, opened bound to its records A, B, C and D.
         /// </summary>
-        [Fact]
-        public void PrintSheetUsesTheSavedSheetSettings()
+        private static CardTemplate SheetTemplate(string name)
         {
-            PrintQueue.EnsureReady();
-            string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
             CardTemplate template = CR80Template();
             template.TemplateName = name;
             template.TableName = name;
@@ -282,6 +278,37 @@ namespace AsureID.Tests
                 new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID) VALUES ('A'), ('B'), ('C'), ('D')", connection).ExecuteNonQuery();
             }
             opened.CardDatabase.Open();
+            return opened;
+        }
+
+        /// <summary>
+        /// A sheet preview and a sheet print of the ticked records (none here) leave the record the
+        /// grid focused current, the one Print Sheet's current card and Preview Card use (they left
+        /// the last record drawn or read current).
+        /// </summary>
+        [Fact]
+        public void SheetPreviewAndPrintKeepTheFocusedRecordCurrent()
+        {
+            PrintQueue.EnsureReady();
+            CardTemplate opened = SheetTemplate("SheetKeep" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            opened.CardDatabase.GetRecordAt(1);
+            SheetPrinting sheet = new SheetPrinting(opened);
+            sheet.PreviewFirstPage().Dispose();
+            Assert.Equal("B", opened.DataFieldManager.KeyField.GetDisplayValue(opened.DataFieldManager));
+            sheet.PrintSelectedCards();
+            Assert.Equal("B", opened.DataFieldManager.KeyField.GetDisplayValue(opened.DataFieldManager));
+        }
+
+        /// <summary>
+        /// Print sheet prints with the layout saved in Sheet print settings: Letter across, 2 x 2
+        /// (cups-pdf writes the page as a PDF into ~/PDF).
+        /// </summary>
+        [Fact]
+        public void PrintSheetUsesTheSavedSheetSettings()
+        {
+            PrintQueue.EnsureReady();
+            string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate opened = SheetTemplate(name);
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
