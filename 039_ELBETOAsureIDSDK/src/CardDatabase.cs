@@ -477,6 +477,8 @@ namespace ELBETO.AsureID.SDK
         /// <param name="printAsync">Whether to print asyncronously using another thread.</param>
         public void PrintCard(Card card, string printerName, bool showPrintDialog, bool printAsync)
         {
+            // A bound template prints the database's current record: the card's is made current.
+            _cardDatabase.MoveToRecordPosition(card.RecordIndex);
             Template.CardTemplate.DataFieldManager.CardRecord =
                 _cardDatabase.CurrentRecordSet.CardRecords[card.RecordIndex];
 

@@ -198,14 +198,12 @@ namespace ELBETO.AsureID.SDK
             // The timeout is measured from before the print call, so any time the dialog spends
             // open counts toward the 10-minute limit.
             DateTime startTime = DateTime.Now;
+            // Set before printing starts, as the completion event may clear it before the call returns.
+            this._printInProgress = true;
             this.PrintCardAsync(printerName, showPrintDialog);
 
             if (!printAsync)
             {
-                // The flag is set after PrintCardAsync returns. If a completion event has already
-                // cleared it, the wait still runs until completion is reported again or the
-                // timeout is reached.
-                this._printInProgress = true;
                 // Polls every 250 ms until a completion status or CancelPrint clears the flag, or
                 // until 600000 ms pass, whichever comes first.
                 while (this._printInProgress && (DateTime.Now - startTime).TotalMilliseconds < PRINT_TIMEOUT)

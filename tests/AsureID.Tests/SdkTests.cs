@@ -132,6 +132,55 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>An imported test template's card database with a card per key, in that order.</summary>
+        private static SdkCardDatabase CardsOf(string name, params string[] keys)
+        {
+            string file = ExportTestTemplate(name);
+            SdkTemplate.Import(file);
+            SdkTemplate template = SdkTemplate.LoadTemplateFromFile(file);
+            File.Delete(file);
+            var cards = new SdkCardDatabase(template);
+            cards.Open();
+            foreach (string key in keys)
+            {
+                var card = new SdkCard(template);
+                card.DataFields["BadgeID"].Value = key;
+                cards.AddCard(card);
+            }
+            return cards;
+        }
+
+        /// <summary>
+        /// PrintCard prints the card given (it printed the database's current record, the last
+        /// one read).
+        /// </summary>
+        [Fact]
+        public void PrintCardPrintsTheCardGiven()
+        {
+            PrintQueue.EnsureReady();
+            string name = "SdkPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SdkCardDatabase cards = CardsOf(name, "A1", "B2");
+            SdkCard first = cards.GetFirstCard();
+            cards.GetNextCard();
+            cards.PrintCard(first, PrintQueue.Name, false, false);
+            Assert.True(DA.ActivityLog.Find(name, name, "BadgeID", "A1", ActivityLog.ActivityType.Printed));
+            Assert.False(DA.ActivityLog.Find(name, name, "BadgeID", "B2", ActivityLog.ActivityType.Printed));
+        }
+
+        /// <summary>
+        /// PrintCard without printAsync returns once the card has printed (it waited for its
+        /// 10-minute timeout when the print completed before the call returned).
+        /// </summary>
+        [Fact]
+        public void PrintCardWithoutAsyncReturnsOnceTheCardHasPrinted()
+        {
+            PrintQueue.EnsureReady();
+            SdkCardDatabase cards = CardsOf("SdkWait" + Guid.NewGuid().ToString("N").Substring(0, 8), "A1");
+            Stopwatch watch = Stopwatch.StartNew();
+            cards.PrintCard(cards.GetFirstCard(), PrintQueue.Name, false, false);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "returned after " + watch.Elapsed);
+        }
+
         [Fact]
         public void CardDesignLaunchStartsAsureIdWithArgumentsCmdLineInfoParses()
         {
