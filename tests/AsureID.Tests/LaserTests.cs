@@ -292,6 +292,25 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// The shown pen management's ribbon shows its six buttons at once, all inside its page (the designer's
+        /// 95 px left Add Image Pen and Copy Pen below the visible strip).
+        /// </summary>
+        [Fact]
+        public void ThePenManagementRibbonShowsAllSixButtons()
+        {
+            OpenDatabase();
+            using (LaserPenManagement management = new LaserPenManagement())
+            {
+                management.Show();
+                Application.DoEvents();
+                TabPage page = All(management).OfType<TabPage>().Single();
+                System.Drawing.Rectangle shown = page.RectangleToScreen(page.ClientRectangle);
+                Assert.Equal(new[] { "Add Image Pen", "Add Text Pen", "Copy Pen", "Delete", "Edit Pen", "Restore Default Pens" },
+                    All(page).OfType<ButtonBase>().Where(b => shown.Contains(b.RectangleToScreen(b.ClientRectangle))).Select(b => b.Text).OrderBy(t => t));
+            }
+        }
+
+        /// <summary>
         /// A new text pen, picked in the shown pen management's grid by <paramref name="pick"/>, then a click on
         /// the ribbon's Delete: whether the pen is gone from the native database.
         /// </summary>

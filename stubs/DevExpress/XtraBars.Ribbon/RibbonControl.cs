@@ -74,6 +74,8 @@ namespace DevExpress.XtraBars.Ribbon
         private RibbonControl m_mergedRibbon;
         private int m_initCount;
         private bool m_rebuildPosted, m_building;
+        // the height of the header strip, the tabs and the groups: the ribbon sizes itself, as the real one does
+        private const int OwnHeight = 150;
 
         public RibbonControl()
         {
@@ -83,7 +85,7 @@ namespace DevExpress.XtraBars.Ribbon
             PageHeaderItemLinks = new BarItemLinkCollection(this);
             Toolbar = new RibbonQuickAccessToolbar(this);
             Dock = DockStyle.Top;
-            Height = 150;
+            Height = OwnHeight;
             Controls.Add(m_tabs);
             Controls.Add(m_header);
             m_tabs.SelectedIndexChanged += (s, e) =>
@@ -266,6 +268,7 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Rebuild(); }
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) { base.SetBoundsCore(x, y, width, OwnHeight, specified); }
 
         private void PageHeaderItemLinks_Changed() { PageHeaderItemLinks.CollectionChanged += (s, e) => LayoutChanged(); Toolbar.ItemLinks.CollectionChanged += (s, e) => LayoutChanged(); }
 
