@@ -311,6 +311,57 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Only the pen grid that Delete acts on shows its picked row: on opening the text pens', after a click on
+        /// an image pen's row the image pens', and Delete then removes that image pen.
+        /// </summary>
+        [Fact]
+        public void OnlyTheGridDeleteActsOnShowsItsPickedRow()
+        {
+            OpenDatabase();
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DA.LaserTextPens textPens = new DA.LaserTextPens();
+            DA.LaserImagePens imagePens = new DA.LaserImagePens();
+            Assert.True(textPens.Open(false) && textPens.Add(new LaserTextPen { Name = name }));
+            Assert.True(imagePens.Open(false) && imagePens.Add(new LaserImagePen { Name = name }));
+            try
+            {
+                using (LaserPenManagement management = new LaserPenManagement())
+                {
+                    management.Show();
+                    Application.DoEvents();
+                    GridControl text = Field<GridControl>(management, "TextPens_gridControl"), image = Field<GridControl>(management, "ImagePens_gridControl");
+                    Assert.Equal(new[] { true, false }, new[] { Picked(text), Picked(image) });
+                    DataGridView table = image.Controls.OfType<DataGridView>().Single();
+                    System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)image.MainView).LocateByValue("Name", name), false);
+                    Click(table, row.X + 40, row.Y + 5);
+                    Assert.Equal(new[] { false, true }, new[] { Picked(text), Picked(image) });
+                    Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete"), 5, 5);
+                }
+                Assert.True(textPens.FindByName(name));
+                Assert.False(imagePens.FindByName(name));
+            }
+            finally
+            {
+                textPens.Delete(textPens.GetByName(name).ID);
+                if (imagePens.FindByName(name))
+                    imagePens.Delete(imagePens.GetByName(name).ID);
+            }
+        }
+
+        /// <summary>Whether the screen shows the grid's focused row in the selection colour (at the row's blank right end).</summary>
+        private static bool Picked(GridControl grid)
+        {
+            DataGridView table = grid.Controls.OfType<DataGridView>().Single();
+            System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView).FocusedRowHandle, false);
+            using (var shown = new System.Drawing.Bitmap(1, 1))
+            using (var graphics = System.Drawing.Graphics.FromImage(shown))
+            {
+                graphics.CopyFromScreen(table.PointToScreen(new System.Drawing.Point(row.Right - 5, row.Y + row.Height / 2)), System.Drawing.Point.Empty, shown.Size);
+                return shown.GetPixel(0, 0).ToArgb() == table.DefaultCellStyle.SelectionBackColor.ToArgb();
+            }
+        }
+
+        /// <summary>
         /// A new text pen, picked in the shown pen management's grid by <paramref name="pick"/>, then a click on
         /// the ribbon's Delete: whether the pen is gone from the native database.
         /// </summary>

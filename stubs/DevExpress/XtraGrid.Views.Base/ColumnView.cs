@@ -111,6 +111,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             Columns = new GridColumnCollection(this);
             SortInfo = new GridColumnSortInfoCollection(this);
+            OptionsSelection.Changed = Invalidate;
         }
 
         public GridColumnCollection Columns { get; private set; }
@@ -714,6 +715,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.DataError += Table_DataError;
             t.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
             t.CellFormatting += Table_CellFormatting;
+            t.CellPainting += Table_CellPainting;
             t.ColumnWidthChanged += Table_ColumnWidthChanged;
         }
 
@@ -734,6 +736,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.DataError -= Table_DataError;
             t.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
             t.CellFormatting -= Table_CellFormatting;
+            t.CellPainting -= Table_CellPainting;
             t.ColumnWidthChanged -= Table_ColumnWidthChanged;
         }
 
@@ -879,6 +882,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.FormattingApplied = true;
             }
             StyleCell(e.RowIndex, column, e.CellStyle);
+        }
+
+        /// <summary>Without the focused-row highlight the focused row, its indicator too, looks as the others.</summary>
+        private void Table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (OptionsSelection.EnableAppearanceFocusedRow || e.RowIndex != m_focusedRowHandle) return;
+            e.CellStyle.SelectionBackColor = e.CellStyle.BackColor;
+            e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
         }
 
         internal virtual void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style) { }

@@ -28,8 +28,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsSelection
     {
+        private bool m_focusedRow = true;
+        internal System.Action Changed;
         public bool MultiSelect { get; set; }
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
+        /// <summary>Whether the focused row is drawn picked; the view repaints when it changes.</summary>
+        public bool EnableAppearanceFocusedRow { get { return m_focusedRow; } set { m_focusedRow = value; Changed?.Invoke(); } }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceHideSelection { get; set; } = true;
         public bool InvertSelection { get; set; }
