@@ -785,10 +785,12 @@ namespace AsureID.Tests
 
         /// <summary>
         /// Chip properties of a MiFare chip's Custom application offer Add Field; each field added
-        /// there (a Text, then a Number) gets its own data field, and the chip lists both with their
-        /// links once the template is saved and opened again (the row was missing, the add was refused
-        /// and made no data field, and the template read back had no fields; the second field took the
-        /// first's id, so the first was listed twice, linked to Badge_0, and one was left on reopening).
+        /// there (a Text "Read and write", then a Number "Read only") gets its own data field, writable
+        /// or read-only as chosen, and the chip lists both with their links and access once the template
+        /// is saved and opened again (the row was missing, the add was refused and made no data field,
+        /// and the template read back had no fields; the second field took the first's id, so the first
+        /// was listed twice, linked to Badge_0, and one was left on reopening; every field read "(Read)"
+        /// with a read-only data field, as the Custom driver's fields answer no plain Read or Write).
         /// </summary>
         [Fact]
         public void FieldsAddedInChipPropertiesGetTheirDataFieldsAndStayAfterReopening()
@@ -808,13 +810,15 @@ namespace AsureID.Tests
                             var dataType = WizardList(wizard, "m_dataType");
                             dataTypes = dataType.Items.Cast<object>().Select(dataType.GetItemText).ToArray();
                         });
-                        AddChipField(tree, "Serial", wizard => WizardList(wizard, "m_dataType").SelectedIndex = 1);
+                        AddChipField(tree, "Serial", wizard => { WizardList(wizard, "m_dataType").SelectedIndex = 1; WizardList(wizard, "m_access").SelectedIndex = 1; });
                         added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
                     }
                     box.AcceptButton.PerformClick();
                 });
                 Assert.NotNull(design.TemplateDataFieldList.FindByName("Badge"));
                 Assert.Equal(ELBETO.AsureID.Template.DataField.DataFieldType.Number64, design.TemplateDataFieldList.FindByName("Serial")?.FieldType);
+                Assert.False(design.TemplateDataFieldList.FindByName("Badge").InternalDataField.IsReadOnlyField);
+                Assert.True(design.TemplateDataFieldList.FindByName("Serial").InternalDataField.IsReadOnlyField);
                 Assert.True(TemplateManager.SaveTemplateAs(name, design, SaveType.Save));
                 try
                 {
@@ -830,39 +834,9 @@ namespace AsureID.Tests
                     ELBETO.AsureID.AppData.DA.Template.Delete(ELBETO.AsureID.AppData.DA.Template.GetByName(name).TemplateID);
                 }
             });
-            Assert.Equal(new[] { "Badge", "<<Badge>>", "Serial", "<<Serial>>", "Add Field" }, added.Select(text => text.Split(new[] { " (" }, StringSplitOptions.None)[0]));
+            Assert.Equal(new[] { "Badge (Read/Write)", "<<Badge>>", "Serial (Read)", "<<Serial>>", "Add Field" }, added);
             Assert.Equal(added, reopened);
             Assert.Equal(new[] { "Text", "Number", "Date", "Photo", "Signature" }, dataTypes);
-        }
-
-        /// <summary>
-        /// A Custom chip field added with Access "Read and write" is listed as such and its data field
-        /// takes a value; one added "Read only" stays read-only (both read as "(Read)" with read-only
-        /// data fields: the chip's answer was taken, and the Custom driver's fields answer no plain Read
-        /// or Write).
-        /// </summary>
-        [Fact]
-        public void AChipFieldAddedReadAndWriteIsWritableAndOneAddedReadOnlyIsNot()
-        {
-            AsDesignControl design = NewDesign();
-            string[] added = null;
-            WithIDirectorVolumes(design, volumes =>
-            {
-                WhileAnswering(() => volumes.Single(v => v.Text == "MiFare").PerformClick(), box =>
-                {
-                    if (box is TechnologyPropertiesDialog)
-                    {
-                        var tree = ChipFields(box);
-                        AddChipField(tree, "Badge", wizard => { });
-                        AddChipField(tree, "Code", wizard => WizardList(wizard, "m_access").SelectedIndex = 1);
-                        added = tree.AllNodes().Select(n => (string)n.GetValue("FIELDS")).ToArray();
-                    }
-                    box.AcceptButton.PerformClick();
-                });
-                Assert.False(design.TemplateDataFieldList.FindByName("Badge").InternalDataField.IsReadOnlyField);
-                Assert.True(design.TemplateDataFieldList.FindByName("Code").InternalDataField.IsReadOnlyField);
-            });
-            Assert.Equal(new[] { "Badge (Read/Write)", "<<Badge>>", "Code (Read)", "<<Code>>", "Add Field" }, added);
         }
 
         /// <summary>Chip properties ▸ Add Field: the field wizard gets the name, then fill, then OK.</summary>

@@ -193,34 +193,23 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// PrintCard prints the card given (it printed the database's current record, the last
-        /// one read).
+        /// PrintCard without printAsync prints the card given and returns once it has printed (it
+        /// printed the database's current record, the last one read, and waited for its 10-minute
+        /// timeout when the print completed before the call returned).
         /// </summary>
         [Fact]
-        public void PrintCardPrintsTheCardGiven()
+        public void PrintCardPrintsTheCardGivenAndReturnsOnceItHasPrinted()
         {
             PrintQueue.EnsureReady();
             string name = "SdkPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
             SdkCardDatabase cards = CardsOf(name, "A1", "B2");
             SdkCard first = cards.GetFirstCard();
             cards.GetNextCard();
+            Stopwatch watch = Stopwatch.StartNew();
             cards.PrintCard(first, PrintQueue.Name, false, false);
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "returned after " + watch.Elapsed);
             Assert.True(DA.ActivityLog.Find(name, name, "BadgeID", "A1", ActivityLog.ActivityType.Printed));
             Assert.False(DA.ActivityLog.Find(name, name, "BadgeID", "B2", ActivityLog.ActivityType.Printed));
-        }
-
-        /// <summary>
-        /// PrintCard without printAsync returns once the card has printed (it waited for its
-        /// 10-minute timeout when the print completed before the call returned).
-        /// </summary>
-        [Fact]
-        public void PrintCardWithoutAsyncReturnsOnceTheCardHasPrinted()
-        {
-            PrintQueue.EnsureReady();
-            SdkCardDatabase cards = CardsOf("SdkWait" + Guid.NewGuid().ToString("N").Substring(0, 8), "A1");
-            Stopwatch watch = Stopwatch.StartNew();
-            cards.PrintCard(cards.GetFirstCard(), PrintQueue.Name, false, false);
-            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "returned after " + watch.Elapsed);
         }
 
         [Fact]
