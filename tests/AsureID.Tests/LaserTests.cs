@@ -223,24 +223,15 @@ namespace AsureID.Tests
         {
             OpenDatabase();
             string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                PenText dialog = Application.OpenForms.OfType<PenText>().FirstOrDefault();
-                if (dialog == null || !dialog.Visible)
-                    return;
-                timer.Stop();
-                Field<Control>(dialog, "textEdit_penName").Text = name;
-                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
-            };
             DA.LaserTextPens pens = new DA.LaserTextPens();
             Assert.True(pens.Open(false));
             using (LaserPenManagement management = new LaserPenManagement())
+            using (AnswerPenText(dialog =>
             {
-                timer.Start();
+                Field<Control>(dialog, "textEdit_penName").Text = name;
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+            }))
                 Field<BarItem>(management, "addTextPen_ButtonItem").PerformClick();
-                timer.Dispose();
-            }
             List<long> ids = pens.GetDataSetSortedByName().Tables[0].Rows.Cast<DataRow>().Where(row => (string)row[1] == name).Select(row => (long)row[0]).ToList();
             ids.ForEach(id => pens.Delete(id));
             Assert.Single(ids);
@@ -272,21 +263,11 @@ namespace AsureID.Tests
             Assert.True(DeletedByTheRibbon((management, grid, name) =>
             {
                 DataGridView table = grid.Controls.OfType<DataGridView>().Single();
-                System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).LocateByValue("Name", name), false);
+                System.Drawing.Rectangle row = RowOf(grid, name);
                 Click(table, row.X + 40, row.Y + 5);
                 Click(table, row.X + 40, row.Y + 5);
-                var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    PenText dialog = Application.OpenForms.OfType<PenText>().FirstOrDefault();
-                    if (dialog == null || !dialog.Visible)
-                        return;
-                    timer.Stop();
-                    Click(All(dialog).OfType<ButtonBase>().Single(b => b.Text == "Apply"), 5, 5);
-                };
-                timer.Start();
-                Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Edit Pen"), 5, 5);
-                timer.Dispose();
+                using (AnswerPenText(dialog => Click(All(dialog).OfType<ButtonBase>().Single(b => b.Text == "Apply"), 5, 5)))
+                    Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Edit Pen"), 5, 5);
                 Click(table, row.X + 40, row.Y + 5);
             }));
         }
@@ -332,7 +313,7 @@ namespace AsureID.Tests
                     GridControl text = Field<GridControl>(management, "TextPens_gridControl"), image = Field<GridControl>(management, "ImagePens_gridControl");
                     Assert.Equal(new[] { true, false }, new[] { Picked(text), Picked(image) });
                     DataGridView table = image.Controls.OfType<DataGridView>().Single();
-                    System.Drawing.Rectangle row = table.GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)image.MainView).LocateByValue("Name", name), false);
+                    System.Drawing.Rectangle row = RowOf(image, name);
                     Click(table, row.X + 40, row.Y + 5);
                     Assert.Equal(new[] { false, true }, new[] { Picked(text), Picked(image) });
                     Click(All(management).OfType<ButtonBase>().Single(b => b.Text == "Delete"), 5, 5);
@@ -346,6 +327,26 @@ namespace AsureID.Tests
                 if (imagePens.FindByName(name))
                     imagePens.Delete(imagePens.GetByName(name).ID);
             }
+        }
+
+        /// <summary>Where the grid shows the pen named.</summary>
+        private static System.Drawing.Rectangle RowOf(GridControl grid, string name) =>
+            grid.Controls.OfType<DataGridView>().Single().GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).LocateByValue("Name", name), false);
+
+        /// <summary>A started timer that hands <paramref name="answer"/> the pen text dialog once it shows.</summary>
+        private static System.Windows.Forms.Timer AnswerPenText(Action<PenText> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                PenText dialog = Application.OpenForms.OfType<PenText>().FirstOrDefault();
+                if (dialog == null || !dialog.Visible)
+                    return;
+                timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>Whether the screen shows the grid's focused row in the selection colour (at the row's blank right end).</summary>

@@ -640,8 +640,7 @@ namespace ELBETO.AsureID.Template.Objects
 
         public void SetDataFieldName(uint appID, DirObject fieldObj, string dataFieldName)
         {
-            FieldLink link = FindField(appID, fieldObj.ID);
-            UpdateLinkedDataField(appID, fieldObj.ID, dataFieldName, (link != null) ? link.Access : GetFieldReadWriteAccess(appID, fieldObj.ID));
+            UpdateLinkedDataField(appID, fieldObj.ID, dataFieldName, GetFieldReadWriteAccess(appID, fieldObj.ID));
         }
 
         public void SetDataFieldInfo(uint appID, DirObject fieldObj, string dataFieldName, FieldAccess accessType)
