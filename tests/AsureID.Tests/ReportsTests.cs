@@ -488,6 +488,52 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// All records sorted by a click on a field's column header, then User list from the
+        /// Reports applet: the user list shows its rows (the field's sort stayed with the grid,
+        /// "Cannot find column", and the program ended).
+        /// </summary>
+        [Fact]
+        public void UserListAfterAllRecordsSortedByAFieldShowsItsRows()
+        {
+            string name = SaveTemplate(DataFieldType.Text), field = DataFieldType.Text + "Field";
+            string error;
+            var cards = new ELBETO.AsureID.CardData.CardDatabase(CardTemplate.Open(name, false, out error));
+            using (var applet = new ELBETO.AsureID.Reports.ReportsApplet())
+            using (var suite = new Suite(applet))
+            {
+                try
+                {
+                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                    {
+                        connection.Open();
+                        new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, " + field + ") VALUES ('S1', 'B'), ('S2', 'A')", connection).ExecuteNonQuery();
+                    }
+                    suite.Globals["ActiveTemplate"] = name;
+                    applet.AppletSelectionNotification(true);
+                    applet.Show();
+                    var table = applet.Controls.Find("reportGridControl1", true).Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Concat(new[] { c })).OfType<System.Windows.Forms.DataGridView>().First();
+                    applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>().Single(item => ReportType.DataEntryAllRecords.Equals(item.Tag)).PerformClick();
+                    System.Windows.Forms.Application.DoEvents();
+                    var header = table.GetCellDisplayRectangle(table.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.DataPropertyName == field).Index, -1, false);
+                    var wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    foreach (int msg in new[] { 0x201, 0x202 })
+                        wndProc.Invoke(table, new object[] { System.Windows.Forms.Message.Create(table.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((header.Top + header.Height / 2) << 16 | (header.Left + header.Width / 2))) });
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("S2", table.Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "BadgeID").Value);
+
+                    applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>().Single(item => ReportType.UserList.Equals(item.Tag)).PerformClick();
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("admin", Shows(table, "UserID", "admin", "UserID"));
+                }
+                finally
+                {
+                    cards.RemoveCardRecordTable();
+                    DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+                }
+            }
+        }
+
         [Fact]
         public void TemplateListShowsTheCardAndWhoCreatedIt()
         {

@@ -201,7 +201,8 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn Add() { var c = new GridColumn(); Add(c); return c; }
 
         protected override void InsertItem(int index, GridColumn column) { base.InsertItem(index, column); column.View = m_view; m_view.ColumnsChanged(); }
-        protected override void RemoveItem(int index) { this[index].View = null; base.RemoveItem(index); m_view.ColumnsChanged(); }
-        protected override void ClearItems() { foreach (var c in this) c.View = null; base.ClearItems(); m_view.ColumnsChanged(); }
+        // a column that leaves the view leaves its sort too
+        protected override void RemoveItem(int index) { if (this[index].SortIndex >= 0) this[index].SortOrder = DevExpress.Data.ColumnSortOrder.None; this[index].View = null; base.RemoveItem(index); m_view.ColumnsChanged(); }
+        protected override void ClearItems() { if (m_view.SortInfo.Count > 0) m_view.SortInfo.Clear(); foreach (var c in this) c.View = null; base.ClearItems(); m_view.ColumnsChanged(); }
     }
 }
