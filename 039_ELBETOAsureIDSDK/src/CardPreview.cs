@@ -98,6 +98,9 @@ namespace ELBETO.AsureID.SDK
             this._frontRendered = false;
             this._backRendered = false;
 
+            // Mono's preview leaves its own controller on the document and a later dialog prints
+            // through it, getting no pages: each dialog starts from a plain controller.
+            this._printDocument.PrintController = new StandardPrintController();
             this._printPreviewDialog = new PrintPreviewDialog();
             this._printPreviewDialog.StartPosition = FormStartPosition.CenterScreen;
             this._printPreviewDialog.Document = this._printDocument;
@@ -111,10 +114,10 @@ namespace ELBETO.AsureID.SDK
         /// <param name="e">The <see cref="System.Drawing.Printing.PrintEventArgs"/> instance containing the event data.</param>
         private void _printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
-            // The preview dialog's print button starts a real print run on this document. That run
-            // is cancelled here and sent through CardPrinting instead, so the card prints with the
-            // card printer path rather than as a plain page.
-            if (e.PrintAction != PrintAction.PrintToPreview)
+            // A run whose print controller is no preview one (the preview dialog's print button) is a
+            // real print: it is cancelled here and sent through CardPrinting instead, so the card
+            // prints with the card printer path rather than as a plain page.
+            if (!this._printDocument.PrintController.IsPreview)
             {
                 e.Cancel = true;
                 this._printPreviewDialog.Hide();

@@ -174,6 +174,72 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// CardManager.PreviewCard opens a preview window showing each card's front and back with
+        /// its barcode, and returns once it is closed (on Mono the preview's own run was taken for a
+        /// print and the window disposed while it opened, the call blocking; a later preview on the
+        /// same document showed no pages). It runs in a program of its own.
+        /// </summary>
+        [Fact]
+        public void PreviewCardShowsEachCardInAPreviewWindow()
+        {
+            string file = ExportTestTemplate("SdkPreview" + Guid.NewGuid().ToString("N").Substring(0, 8), true);
+            Environment.SetEnvironmentVariable("SDK_PREVIEW_TEMPLATE", file);
+            try
+            {
+                ProbeProgram.Run("PreviewProbe", typeof(SdkTests).GetMethod(nameof(PreviewEachCard)), out string output, out string error);
+                Assert.Contains("shown: A1 A1,B2 B2" + Environment.NewLine, output);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Previews each of two cards of the template SDK_PREVIEW_TEMPLATE names through its card
+        /// manager, closing each window once it shows its pages; writes the barcodes of the pages
+        /// each window showed.
+        /// </summary>
+        public static int PreviewEachCard()
+        {
+            DA.Database.PreOpen();
+            DA.Database.Open();
+            SdkTemplate template = SdkTemplate.LoadTemplateFromFile(Environment.GetEnvironmentVariable("SDK_PREVIEW_TEMPLATE"));
+            var manager = new ELBETO.AsureID.SDK.CardManager(template);
+            foreach (string badge in new[] { "A1", "B2" })
+            {
+                var card = new SdkCard(template);
+                card.DataFields["BadgeID"].Value = badge;
+                manager.AddCard(card);
+            }
+            var shown = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                // The pages the window shows (Mono's preview control keeps them once it has made them).
+                var preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+                var pages = preview == null ? null : (System.Drawing.Printing.PreviewPageInfo[])typeof(PrintPreviewControl)
+                    .GetField("page_infos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview.PrintPreviewControl);
+                if (pages == null)
+                    return;
+                // Each page read as the window's 500% zoom draws it (its 100 dpi image reads poorly).
+                shown.Add(string.Join(" ", pages.Select(p =>
+                {
+                    var page = new Bitmap(p.Image.Width * 5, p.Image.Height * 5);
+                    using (Graphics graphics = Graphics.FromImage(page))
+                        graphics.DrawImage(p.Image, 0, 0, page.Width, page.Height);
+                    return new ZXing.BarcodeReader().Decode(page)?.Text;
+                })));
+                preview.Close();
+            };
+            timer.Start();
+            foreach (SdkCard card in manager.Cards)
+                manager.PreviewCard(card);
+            Console.WriteLine("shown: " + string.Join(",", shown));
+            return 0;
+        }
+
         /// <summary>An imported test template's card database with a card per key, in that order.</summary>
         private static SdkCardDatabase CardsOf(string name, params string[] keys)
         {
