@@ -209,6 +209,64 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// The table list shows a name with an underscore whole: its row is high enough for the font,
+        /// so the underscore is not cut and no gap is left between the name's parts on screen.
+        /// </summary>
+        [Fact]
+        public void TheTableListShowsTheUnderscoreOfATableName()
+        {
+            NativeDatabase.EnsureReady();
+            if (!ELBETO.AsureID.AppData.DA.Database.IsOpen)
+            {
+                ELBETO.AsureID.AppData.DA.Database.PreOpen();
+                ELBETO.AsureID.AppData.DA.Database.Open();
+            }
+            string file = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xlsx");
+            try
+            {
+                using (var doc = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+                {
+                    WorkbookPart book = doc.AddWorkbookPart();
+                    book.Workbook = new Workbook();
+                    WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
+                    sheet.Worksheet = new Worksheet(new SheetData());
+                    book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "IM8_src" }));
+                }
+                using (var wizard = new XtraImportWizForm())
+                {
+                    wizard.Show();
+                    Field<ListBoxControl>(wizard, "listboxDataSources").SelectedItem = "MS Excel";
+                    var pages = Field<WizardControl>(wizard, "DataImportWizard");
+                    pages.SetNextPage();
+                    pages.SetNextPage();
+                    Field<ExcelFileConnection>(wizard, "excelFileConnection1").FileName = file;
+                    pages.SetNextPage();
+                    var tables = Field<ListBoxControl>(wizard, "listBoxTables");
+                    Assert.Equal("IM8_src$", tables.GetItemText(0));
+                    ListBox list = tables.Controls.OfType<ListBox>().Single();
+                    list.Refresh();
+                    Application.DoEvents();
+                    System.Drawing.Rectangle row = tables.GetItemRectangle(0);
+                    using (var shown = new System.Drawing.Bitmap(row.Width, row.Height))
+                    {
+                        using (var graphics = System.Drawing.Graphics.FromImage(shown))
+                            graphics.CopyFromScreen(list.PointToScreen(row.Location), System.Drawing.Point.Empty, row.Size);
+                        // The columns with text in them, against the row's blank right end (inside
+                        // the outer pixels, where a focus rectangle may be drawn).
+                        int back = shown.GetPixel(row.Width - 2, row.Height / 2).ToArgb();
+                        List<int> text = Enumerable.Range(1, row.Width - 2).Where(x => Enumerable.Range(1, row.Height - 2).Any(y => shown.GetPixel(x, y).ToArgb() != back)).ToList();
+                        Assert.NotEmpty(text);
+                        Assert.True(text.Zip(text.Skip(1), (a, b) => b - a).Max() <= 3, "a gap in the shown name: columns " + string.Join(",", text));
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void AFailedAccessSourceNamesItsFileInTheTablesError()
         {

@@ -48,6 +48,9 @@ namespace DevExpress.XtraEditors
             ListBox.IntegralHeight = false;
             ListBox.DrawMode = DrawMode.OwnerDrawFixed;
             ListBox.DrawItem += OnDrawListItem;
+            // Rows are high enough for their font from the start, as the editor's are.
+            ListBox.ItemHeight = ListBox.Font.Height + 2;
+            ListBox.FontChanged += (s, e) => ListBox.ItemHeight = Math.Max(ListBox.ItemHeight, ListBox.Font.Height + 2);
             ListBox.SelectedIndexChanged += (s, e) => { OnSelectedIndexChanged(e); SelectedValueChanged?.Invoke(this, e); };
             // Mono's list scrolls a selection made before it has any height one row past it; once
             // sized it shows the selection again, as the editor does.
@@ -61,7 +64,7 @@ namespace DevExpress.XtraEditors
             Controls.Add(ListBox);
             Items = CreateItems();
             Items.CollectionChanged += (s, e) => FillItems();
-            Appearance.Changed += (s, e) => { Appearance.ApplyTo(ListBox); ListBox.ItemHeight = Math.Max(ListBox.ItemHeight, ListBox.Font.Height + 2); };
+            Appearance.Changed += (s, e) => Appearance.ApplyTo(ListBox);
         }
 
         public event EventHandler SelectedIndexChanged;
