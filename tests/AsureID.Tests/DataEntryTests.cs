@@ -965,6 +965,51 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A saved preview panel size only 4 pixels high (saved when the main window was made
+        /// small) loads on a two-sided template: the panel takes the saved width and keeps its
+        /// height, and the previews keep their size (the panel took the height until the next
+        /// layout, the previews drew at none and the program ended).
+        /// </summary>
+        [Fact]
+        public void ASmallSavedPreviewPanelSizeKeepsThePreviews()
+        {
+            string name = CreateTemplate();
+            CardTemplate template = CardTemplate.Open(name, false, out string error);
+            template.Cards[0] = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.TwoSides);
+            template.Save();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            string saved = DA.Config.GetStringValue("DataEntryDockPanelProp");
+            try
+            {
+                InApplet(name, (applet, entry, messages) =>
+                {
+                    DA.Config.Update("DataEntryDockPanelProp", "Size : {Width=280, Height=4} |");
+                    var failures = new List<Exception>();
+                    System.Threading.ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception);
+                    Application.ThreadException += failed;
+                    try
+                    {
+                        entry.LoadDataEntryDockInfo();
+                    }
+                    finally
+                    {
+                        Application.ThreadException -= failed;
+                    }
+                    Assert.Empty(failures);
+                    var panel = (DevExpress.XtraBars.Docking.DockPanel)typeof(AsEntryControl).GetField("dockPanel1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
+                    var back = (Control)typeof(AsEntryControl).GetField("cardPreviewControl2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
+                    Assert.Equal(280, panel.Width);
+                    Assert.InRange(back.Height, 100, int.MaxValue);
+                    Assert.True(messages.Count == 0, string.Join(" | ", messages));
+                });
+            }
+            finally
+            {
+                DA.Config.Update("DataEntryDockPanelProp", saved);
+            }
+        }
+
         [Fact]
         public void SelectRecordRangeGivesTheRowsOfTheRecordsNamed()
         {
