@@ -168,6 +168,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.panelControl2.Controls.Add(this.cardPreviewControl2);
 			this.panelControl2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelControl2.Name = "panelControl2";
+			this.panelControl2.MinimumSize = new System.Drawing.Size(0, 200);
 			this.cardPreviewControl2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.cardPreviewControl2.Name = "cardPreviewControl2";
 			this.cardPreviewControl2.DoubleClick += new System.EventHandler(this.cardPreviewControl2_DoubleClick);

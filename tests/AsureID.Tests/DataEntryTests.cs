@@ -969,7 +969,8 @@ namespace AsureID.Tests
         /// A saved preview panel size only 4 pixels high (saved when the main window was made
         /// small) loads on a two-sided template: the panel takes the saved width and keeps its
         /// height, and the previews keep their size (the panel took the height until the next
-        /// layout, the previews drew at none and the program ended).
+        /// layout, the previews drew at none and the program ended). Making the window that small
+        /// leaves the back preview its height too (it drew at none and the program ended).
         /// </summary>
         [Fact]
         public void ASmallSavedPreviewPanelSizeKeepsThePreviews()
@@ -991,6 +992,10 @@ namespace AsureID.Tests
                     try
                     {
                         entry.LoadDataEntryDockInfo();
+                        // the main window made small, as when such a size is saved
+                        applet.Size = new System.Drawing.Size(1200, 30);
+                        Application.DoEvents();
+                        applet.Size = new System.Drawing.Size(1200, 900);
                     }
                     finally
                     {
