@@ -1129,6 +1129,39 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// The Export Wizard's field list shows a field named with an underscore whole: its rows are
+        /// high enough for the font (the checked list cut the underscore).
+        /// </summary>
+        [Fact]
+        public void ExportWizardFieldListShowsTheUnderscoreOfAFieldName()
+        {
+            string name = CreateTemplate();
+            CardTemplate template = CardTemplate.Open(name, false, out string error);
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Last_Name");
+            template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "Title");
+            template.Save();
+            Scalar("ALTER TABLE `" + name + "` ADD Last_Name VARCHAR(50), ADD Title VARCHAR(50)");
+            try
+            {
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    Func<string, object> field = n => typeof(XPortForm).GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(wizard);
+                    var fields = (DevExpress.XtraEditors.CheckedListBoxControl)field("listFields");
+                    ((DevExpress.XtraWizard.WizardControl)field("wizardControl1")).SelectedPage = (DevExpress.XtraWizard.WizardPage)field("pageFields");
+                    int row = Enumerable.Range(0, fields.ItemCount).Single(i => fields.GetItemText(i) == "Last_Name");
+                    // the text, right of the row's check box
+                    ImportTests.AssertRowShownWhole(fields.Controls.OfType<ListBox>().Single(), row, fields.GetItemRectangle(row).Height + 4);
+                }
+            }
+            finally
+            {
+                Scalar("DROP TABLE `" + name + "`");
+            }
+        }
+
+        /// <summary>
         /// Export selected of the applet's ribbon includes the record ticked last, whose tick the
         /// table still holds in its editor (the wizard opened without it).
         /// </summary>

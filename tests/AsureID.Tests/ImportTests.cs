@@ -244,26 +244,36 @@ namespace AsureID.Tests
                     pages.SetNextPage();
                     var tables = Field<ListBoxControl>(wizard, "listBoxTables");
                     Assert.Equal("IM8_src$", tables.GetItemText(0));
-                    ListBox list = tables.Controls.OfType<ListBox>().Single();
-                    list.Refresh();
-                    Application.DoEvents();
-                    System.Drawing.Rectangle row = tables.GetItemRectangle(0);
-                    using (var shown = new System.Drawing.Bitmap(row.Width, row.Height))
-                    {
-                        using (var graphics = System.Drawing.Graphics.FromImage(shown))
-                            graphics.CopyFromScreen(list.PointToScreen(row.Location), System.Drawing.Point.Empty, row.Size);
-                        // The columns with text in them, against the row's blank right end (inside
-                        // the outer pixels, where a focus rectangle may be drawn).
-                        int back = shown.GetPixel(row.Width - 2, row.Height / 2).ToArgb();
-                        List<int> text = Enumerable.Range(1, row.Width - 2).Where(x => Enumerable.Range(1, row.Height - 2).Any(y => shown.GetPixel(x, y).ToArgb() != back)).ToList();
-                        Assert.NotEmpty(text);
-                        Assert.True(text.Zip(text.Skip(1), (a, b) => b - a).Max() <= 3, "a gap in the shown name: columns " + string.Join(",", text));
-                    }
+                    AssertRowShownWhole(tables.Controls.OfType<ListBox>().Single(), 0, 1);
                 }
             }
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The row of a list shows its text whole from the pixel column given on: no gap of more than
+        /// three blank columns, as where an underscore is cut.
+        /// </summary>
+        internal static void AssertRowShownWhole(ListBox list, int index, int from)
+        {
+            list.Refresh();
+            Application.DoEvents();
+            // the row as far as it shows in its window
+            System.Drawing.Rectangle row = list.RectangleToScreen(list.GetItemRectangle(index));
+            row.Intersect(list.FindForm().RectangleToScreen(list.FindForm().ClientRectangle));
+            using (var shown = new System.Drawing.Bitmap(row.Width, row.Height))
+            {
+                using (var graphics = System.Drawing.Graphics.FromImage(shown))
+                    graphics.CopyFromScreen(row.Location, System.Drawing.Point.Empty, row.Size);
+                // The columns with text in them, against the row's background, its commonest colour
+                // (inside the outer pixels, where a focus rectangle may be drawn).
+                int back = Enumerable.Range(0, row.Width).SelectMany(x => Enumerable.Range(0, row.Height).Select(y => shown.GetPixel(x, y).ToArgb())).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+                List<int> text = Enumerable.Range(from, row.Width - 1 - from).Where(x => Enumerable.Range(1, row.Height - 2).Any(y => shown.GetPixel(x, y).ToArgb() != back)).ToList();
+                Assert.NotEmpty(text);
+                Assert.True(text.Zip(text.Skip(1), (a, b) => b - a).Max() <= 3, "a gap in the shown name: columns " + string.Join(",", text));
             }
         }
 

@@ -361,7 +361,10 @@ namespace DevExpress.XtraEditors
         public void UnCheckAll() { for (int i = 0; i < ItemCount; i++) SetItemChecked(i, false); }
         public void SetItemChecked(object value, bool isChecked) { int i = FindItemByValue(value); if (i >= 0) SetItemChecked(i, isChecked); }
 
-        protected override ListBox CreateListBox() => new CheckedListBox { CheckOnClick = true };
+        protected override ListBox CreateListBox() => new RowsCheckedListBox { CheckOnClick = true };
+
+        /// <summary>Mono's checked list keeps rows lower than its font, which cuts an underscore, and takes no other height: rows high enough for their font.</summary>
+        private class RowsCheckedListBox : CheckedListBox { public override int ItemHeight { get => Font.Height + 4; set { } } }
         protected override ListBoxItemCollection CreateItems() => new CheckedListBoxItemCollection();
 
         protected override void FillItems()
