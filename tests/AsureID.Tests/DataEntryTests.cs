@@ -1002,8 +1002,8 @@ namespace AsureID.Tests
                         Application.ThreadException -= failed;
                     }
                     Assert.Empty(failures);
-                    var panel = (DevExpress.XtraBars.Docking.DockPanel)typeof(AsEntryControl).GetField("dockPanel1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
-                    var back = (Control)typeof(AsEntryControl).GetField("cardPreviewControl2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(entry);
+                    var panel = ImportTests.Field<DevExpress.XtraBars.Docking.DockPanel>(entry, "dockPanel1");
+                    var back = ImportTests.Field<Control>(entry, "cardPreviewControl2");
                     Assert.Equal(280, panel.Width);
                     Assert.InRange(back.Height, 100, int.MaxValue);
                     Assert.True(messages.Count == 0, string.Join(" | ", messages));
@@ -1147,9 +1147,8 @@ namespace AsureID.Tests
                 {
                     wizard.TemplateName = name;
                     wizard.Show();
-                    Func<string, object> field = n => typeof(XPortForm).GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(wizard);
-                    var fields = (DevExpress.XtraEditors.CheckedListBoxControl)field("listFields");
-                    ((DevExpress.XtraWizard.WizardControl)field("wizardControl1")).SelectedPage = (DevExpress.XtraWizard.WizardPage)field("pageFields");
+                    var fields = ImportTests.Field<DevExpress.XtraEditors.CheckedListBoxControl>(wizard, "listFields");
+                    ImportTests.Field<DevExpress.XtraWizard.WizardControl>(wizard, "wizardControl1").SelectedPage = ImportTests.Field<DevExpress.XtraWizard.WizardPage>(wizard, "pageFields");
                     int row = Enumerable.Range(0, fields.ItemCount).Single(i => fields.GetItemText(i) == "Last_Name");
                     // the text, right of the row's check box
                     ImportTests.AssertRowShownWhole(fields.Controls.OfType<ListBox>().Single(), row, fields.GetItemRectangle(row).Height + 4);

@@ -21,7 +21,7 @@ namespace AsureID.Tests
     /// <summary>The import wizard (050) over the text connector and the native MariaDB database (029).</summary>
     public class ImportTests
     {
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }

@@ -398,7 +398,7 @@ namespace AsureID.Tests
         }
 
         /// <summary>A left click at (<paramref name="x"/>, <paramref name="y"/>) as the mouse gives it.</summary>
-        private static void Click(Control control, int x, int y)
+        internal static void Click(Control control, int x, int y)
         {
             MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (int msg in new[] { 0x201, 0x202 })

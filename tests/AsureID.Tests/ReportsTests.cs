@@ -319,8 +319,11 @@ namespace AsureID.Tests
             form.Controls.Add(grid);
             form.Show();
             System.Windows.Forms.Application.DoEvents();
-            return grid.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Concat(new[] { c })).OfType<System.Windows.Forms.DataGridView>().First();
+            return TableOf(grid);
         }
+
+        /// <summary>The table a report grid shows its rows in.</summary>
+        private static System.Windows.Forms.DataGridView TableOf(System.Windows.Forms.Control grid) => grid.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Concat(new[] { c })).OfType<System.Windows.Forms.DataGridView>().First();
 
         private static string Shows(System.Windows.Forms.DataGridView table, string keyColumn, string key, string column)
         {
@@ -512,14 +515,11 @@ namespace AsureID.Tests
                     suite.Globals["ActiveTemplate"] = name;
                     applet.AppletSelectionNotification(true);
                     applet.Show();
-                    var table = applet.Controls.Find("reportGridControl1", true).Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Concat(new[] { c })).OfType<System.Windows.Forms.DataGridView>().First();
+                    var table = TableOf(applet.Controls.Find("reportGridControl1", true).Single());
                     applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>().Single(item => ReportType.DataEntryAllRecords.Equals(item.Tag)).PerformClick();
                     System.Windows.Forms.Application.DoEvents();
                     var header = table.GetCellDisplayRectangle(table.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.DataPropertyName == field).Index, -1, false);
-                    var wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                    foreach (int msg in new[] { 0x201, 0x202 })
-                        wndProc.Invoke(table, new object[] { System.Windows.Forms.Message.Create(table.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((header.Top + header.Height / 2) << 16 | (header.Left + header.Width / 2))) });
-                    System.Windows.Forms.Application.DoEvents();
+                    LaserTests.Click(table, header.Left + header.Width / 2, header.Top + header.Height / 2);
                     Assert.Equal("S2", table.Rows[0].Cells.Cast<System.Windows.Forms.DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "BadgeID").Value);
 
                     applet.Ribbon.Items.Cast<DevExpress.XtraBars.BarItem>().Single(item => ReportType.UserList.Equals(item.Tag)).PerformClick();

@@ -363,7 +363,7 @@ namespace DevExpress.XtraEditors
 
         protected override ListBox CreateListBox() => new RowsCheckedListBox { CheckOnClick = true };
 
-        /// <summary>Mono's checked list keeps rows lower than its font, which cuts an underscore, and takes no other height: rows high enough for their font.</summary>
+        /// <summary>Mono's checked list keeps rows lower than its font, which cuts an underscore, and takes no other height: rows high enough for their font inside the focus frame.</summary>
         private class RowsCheckedListBox : CheckedListBox { public override int ItemHeight { get => Font.Height + 4; set { } } }
         protected override ListBoxItemCollection CreateItems() => new CheckedListBoxItemCollection();
 
