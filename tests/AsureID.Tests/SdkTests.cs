@@ -183,6 +183,8 @@ namespace AsureID.Tests
         [Fact]
         public void PreviewCardShowsEachCardInAPreviewWindow()
         {
+            // Mono's preview lays its pages out on the default printer's page.
+            PrintQueue.EnsureReady();
             string file = ExportTestTemplate("SdkPreview" + Guid.NewGuid().ToString("N").Substring(0, 8), true);
             Environment.SetEnvironmentVariable("SDK_PREVIEW_TEMPLATE", file);
             try
