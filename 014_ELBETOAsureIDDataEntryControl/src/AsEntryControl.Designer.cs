@@ -86,6 +86,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.layoutView1.FocusedColumnChanged += new DevExpress.XtraGrid.Views.Base.FocusedColumnChangedEventHandler(this.view_FocusedColumnChanged);
 			this.layoutView1.InitNewRow += new DevExpress.XtraGrid.Views.Grid.InitNewRowEventHandler(this.InitNewRow);
 			this.layoutView1.EndSorting += new System.EventHandler(this.layoutView1_EndSorting);
+			this.layoutView1.ColumnFilterChanged += new System.EventHandler(this.ColumnFilterChanged);
 			this.layoutView1.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.layoutView1_ValidatingEditor);
 			// 
 			// gridView1
@@ -106,6 +107,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.gridView1.ShowFilterPopupDate += new DevExpress.XtraGrid.Views.Grid.FilterPopupDateEventHandler(this.gridView1_ShowFilterPopupDate);
 			this.gridView1.EndGrouping += new System.EventHandler(this.gridView1_EndGrouping);
 			this.gridView1.EndSorting += new System.EventHandler(this.gridView1_EndSorting);
+			this.gridView1.ColumnFilterChanged += new System.EventHandler(this.ColumnFilterChanged);
 			this.gridView1.ColumnPositionChanged += new System.EventHandler(this.gridView1_ColumnPositionChanged);
 			this.gridView1.ColumnWidthChanged += new DevExpress.XtraGrid.Views.Base.ColumnEventHandler(this.gridView1_ColumnWidthChanged);
 			this.gridView1.ValidatingEditor += new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler(this.gridView1_ValidatingEditor);

@@ -423,6 +423,36 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>A Quick filter, the first filter since the template opened, lists only the matching records.</summary>
+        [Fact]
+        public void QuickFilterListsOnlyTheMatchingRecordsFromTheStart()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Oak'), ('C3', 'Clark')");
+            var messages = new List<string>();
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                using (var timer = new Timer { Interval = 10 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (QuickFilterForm filter in Application.OpenForms.OfType<QuickFilterForm>().Where(f => f.Visible).ToList())
+                        {
+                            filter.Controls["LastName"].Text = "Oak";
+                            ((IButtonControl)filter.AcceptButton).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    Assert.True(entry.QuickFilterRecords());
+                }
+                ColumnView view = ViewOf(entry);
+                Assert.Equal(new object[] { "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).ToArray());
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The find window is titled Find, and a find without a hit says so in a sentence.</summary>
         [Fact]
         public void FindWindowAndItsMissReadAsText()
