@@ -255,5 +255,34 @@ namespace AsureID.Tests
             Assert.True(DA.Group.IsName(name));
             Assert.True(DA.Group.Get(name).ReportsAuth);
         }
+
+        /// <summary>Reports ▸ User list shows who added a user in the users grid and who last changed its rights, and when.</summary>
+        [Fact]
+        public void UserListShowsWhoAddedAndWhoLastChangedAUser()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8), current = ELBETO.AsureID.Common.Global.CurrentUserID;
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                using (var form = new Form())
+                {
+                    var control = ShowUsers(form);
+                    ELBETO.AsureID.Common.Global.CurrentUserID = "admin";
+                    AddUser(control, id, "Eve", false);
+                    ELBETO.AsureID.Common.Global.CurrentUserID = id + "x";
+                    var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+                    view.SetRowCellValue(view.LocateByValue("User ID", id), "Reports", true);
+                    control.SaveUsers();
+                }
+            }
+            finally
+            {
+                ELBETO.AsureID.Common.Global.CurrentUserID = current;
+            }
+            string error;
+            System.Data.DataRow row = new ELBETO.AsureID.ReportsControl.Reports.UserListReport().GenerateReport(out error).Tables["User"].Rows.Cast<System.Data.DataRow>().Single(r => (string)r["UserID"] == id);
+            Assert.Equal(new object[] { "admin", id + "x" }, new[] { row["CreateBy"], row["ModifyBy"] });
+            Assert.All(new[] { row["CreateDateTime"], row["ModifyDateTime"] }, date => Assert.InRange((DateTime)date, start, DateTime.Now.AddSeconds(1)));
+        }
     }
 }

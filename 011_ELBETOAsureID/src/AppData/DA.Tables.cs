@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Common;
 using ELBETO.AsureID.Data;
@@ -575,7 +576,8 @@ namespace ELBETO.AsureID.AppData
 
         /// <summary>
         /// Users and groups share the User table; a group is a row with IsGroup set. The grids
-        /// show the columns under these names.
+        /// show the columns under these names (the users and groups grids leave out the four that
+        /// tell who created and last changed a row, by these names).
         /// </summary>
         private static readonly Dictionary<string, string> UserDisplayNames = new Dictionary<string, string>
         {
@@ -590,6 +592,10 @@ namespace ELBETO.AsureID.AppData
             { "UserConfigAuth", "User Config" },
             { "DataEntryAuthLevel", "Data Entry" },
             { "iClassSeAuthLevel", "iCLASS SE" },
+            { "CreateBy", "Create By" },
+            { "CreateDateTime", "Create Date Time" },
+            { "ModifyBy", "Modify By" },
+            { "ModifyDateTime", "Modify Date Time" },
         };
 
         private static readonly NativeTable _userTable = new NativeTable("User",
@@ -609,7 +615,11 @@ namespace ELBETO.AsureID.AppData
             "iClassSeAuthLevel", DataFieldType.Number64,
             "TemplateID", DataFieldType.Text,
             "TemplateGroup", DataFieldType.Text,
-            "WorkOrderID", DataFieldType.Text);
+            "WorkOrderID", DataFieldType.Text,
+            "CreateBy", DataFieldType.Text,
+            "CreateDateTime", DataFieldType.Date,
+            "ModifyBy", DataFieldType.Text,
+            "ModifyDateTime", DataFieldType.Date);
 
         private static AppData.User GetUserRow(string userID, bool isGroup)
         {
@@ -651,6 +661,29 @@ namespace ELBETO.AsureID.AppData
             return table;
         }
 
+        /// <summary>
+        /// Writes the rows of a table from GetUserDataTable back, stamped as the Template table
+        /// stamps its own: a row added by the current user now, a row whose values changed as
+        /// last changed by them now (the users grid fills a member's rights and group name in
+        /// from its group, which alone changes nothing).
+        /// </summary>
+        private static void UpdateUserRecords(DataTable table)
+        {
+            foreach (DataRow row in table.Rows)
+            {
+                if (row.RowState == DataRowState.Added)
+                {
+                    row["Create By"] = Global.CurrentUserID ?? string.Empty;
+                    row["Create Date Time"] = DateTime.Now;
+                }
+                else if (row.RowState != DataRowState.Modified || table.Columns.Cast<DataColumn>().All(c => c.ColumnName == "Group Name" || Equals(row[c, DataRowVersion.Original], row[c])))
+                    continue;
+                row["Modify By"] = Global.CurrentUserID ?? string.Empty;
+                row["Modify Date Time"] = DateTime.Now;
+            }
+            _userTable.UpdateRecords(table, UserDisplayNames);
+        }
+
         public static class User
         {
             internal static bool Open()
@@ -674,7 +707,7 @@ namespace ELBETO.AsureID.AppData
 
             public static void UpdateRecords(DataTable table)
             {
-                _userTable.UpdateRecords(table, UserDisplayNames);
+                UpdateUserRecords(table);
             }
 
             public static bool IsName(string name)
@@ -720,7 +753,7 @@ namespace ELBETO.AsureID.AppData
 
             public static void UpdateRecords(DataTable table)
             {
-                _userTable.UpdateRecords(table, UserDisplayNames);
+                UpdateUserRecords(table);
             }
 
             public static bool IsId(string groupID)
