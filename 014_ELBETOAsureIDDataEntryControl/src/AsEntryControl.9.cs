@@ -349,6 +349,10 @@ namespace ELBETO.AsureID.DataEntry.Control
             return null;
         }
 
+        // The panel's size is saved only once the saved one has been read: the layouts before (the
+        // applet made, then placed in the main window) would save the designer's width over it.
+        private bool m_dockInfoLoaded;
+
         public void LoadDataEntryDockInfo()
         {
             Dictionary<string, string> DockingProperties = new Dictionary<string, string>();
@@ -387,12 +391,14 @@ namespace ELBETO.AsureID.DataEntry.Control
                     this.dockPanel1.Size = new Size(width, height);
                 }
             }
+            m_dockInfoLoaded = true;
         }
         private void dockPanel1_SizeChanged(object sender, EventArgs e)
         {
             DockPanel obj = sender as DockPanel;
-            // Size changes made while the panel is auto-hidden are not saved.
-            if (obj != null && obj.State != DockPanelState.AutoHidden)
+            // Size changes made while the panel is auto-hidden, or before the saved size is loaded,
+            // are not saved.
+            if (obj != null && obj.State != DockPanelState.AutoHidden && m_dockInfoLoaded)
             {
                 List<string> WriteConfigInfo = new List<string>();
                 bool AlreadyHave = false;

@@ -1015,6 +1015,37 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// The preview panel comes back at its saved width when the applet is made and selected
+        /// in the main window, and the saved value keeps that width (the layouts before the
+        /// selection saved the designer's 320 over it).
+        /// </summary>
+        [Fact]
+        public void ThePreviewPanelComesBackAtItsSavedWidth()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            string saved = DA.Config.GetStringValue("DataEntryDockPanelProp");
+            var messages = new List<string>();
+            try
+            {
+                DA.Config.Update("DataEntryDockPanelProp", "Size : {Width=260, Height=807} |");
+                using (CloseBoxes(messages))
+                using (var host = new Host())
+                using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+                {
+                    host.Globals["ActiveTemplate"] = string.Empty;
+                    host.SelectApplet(applet);
+                    Assert.Equal(260, ImportTests.Field<DevExpress.XtraBars.Docking.DockPanel>(entry, "dockPanel1").Width);
+                    Assert.Contains("Width=260", DA.Config.GetStringValue("DataEntryDockPanelProp"));
+                }
+            }
+            finally
+            {
+                DA.Config.Update("DataEntryDockPanelProp", saved);
+            }
+        }
+
         [Fact]
         public void SelectRecordRangeGivesTheRowsOfTheRecordsNamed()
         {
