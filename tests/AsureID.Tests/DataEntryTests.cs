@@ -1015,6 +1015,39 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// The preview panel is sized by dragging its inner edge with the mouse: over the edge the
+        /// pointer shows the sizing cursor, and the width dragged to is saved for the next start.
+        /// </summary>
+        [Fact]
+        public void DraggingThePreviewPanelsEdgeSizesItAndSavesTheWidth()
+        {
+            string name = CreateTemplate();
+            string saved = DA.Config.GetStringValue("DataEntryDockPanelProp");
+            try
+            {
+                InApplet(name, (applet, entry, messages) =>
+                {
+                    var panel = ImportTests.Field<DevExpress.XtraBars.Docking.DockPanel>(entry, "dockPanel1");
+                    int width = panel.Width, y = panel.Height / 2;
+                    var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    Action<int, int, int> mouse = (msg, button, x) => wndProc.Invoke(panel, new object[] { Message.Create(panel.Handle, msg, (IntPtr)button, (IntPtr)(y << 16 | x & 0xFFFF)) });
+                    mouse(0x200, 0, 1);
+                    Assert.Equal(Cursors.SizeWE, panel.Cursor);
+                    // pressed on the edge, dragged 60 px towards the table and released
+                    mouse(0x201, 1, 1);
+                    mouse(0x200, 1, -59);
+                    mouse(0x202, 0, 1);
+                    Assert.Equal(width + 60, panel.Width);
+                    Assert.Contains("Width=" + (width + 60) + ",", DA.Config.GetStringValue("DataEntryDockPanelProp"));
+                });
+            }
+            finally
+            {
+                DA.Config.Update("DataEntryDockPanelProp", saved);
+            }
+        }
+
         [Fact]
         public void SelectRecordRangeGivesTheRowsOfTheRecordsNamed()
         {

@@ -129,17 +129,19 @@ namespace DevExpress.XtraBars.Docking
         }
     }
 
-    /// <summary>A panel docked at one edge of a form, with a caption, holding a ControlContainer.</summary>
+    /// <summary>A panel docked at one edge of a form, with a caption, holding a ControlContainer, sized by dragging its inner edge.</summary>
     public class DockPanel : Panel
     {
         private DockVisibility m_visibility = DockVisibility.Visible;
         private DockingStyle m_dock = DockingStyle.Left;
         private const int CaptionHeight = 20;
+        private const int SizingEdge = 4;
+        private const int MinSize = 40;
+        private int m_sizing = -1;
 
         public DockPanel()
         {
-            Padding = new Padding(0, CaptionHeight, 0, 0);
-            base.Dock = DockStyle.Left;
+            Dock = DockingStyle.Left;
             Width = 200;
             SetStyle(ControlStyles.ResizeRedraw, true);
         }
@@ -179,8 +181,50 @@ namespace DevExpress.XtraBars.Docking
                     case DockingStyle.Float: base.Dock = DockStyle.None; break;
                     default: base.Dock = DockStyle.Left; break;
                 }
+                // the sizing edge faces the middle; at the bottom it is the caption's top
+                Padding = new Padding(base.Dock == DockStyle.Right ? SizingEdge : 0, CaptionHeight, base.Dock == DockStyle.Left ? SizingEdge : 0, base.Dock == DockStyle.Top ? SizingEdge : 0);
             }
         }
+
+        private bool Across => base.Dock == DockStyle.Left || base.Dock == DockStyle.Right;
+
+        /// <summary>The width (at the left or right, else the height) the panel takes with its inner edge at the point; -1 floating or filling.</summary>
+        private int Reach(Point p)
+        {
+            switch (base.Dock)
+            {
+                case DockStyle.Left: return p.X;
+                case DockStyle.Right: return Width - p.X;
+                case DockStyle.Top: return p.Y;
+                case DockStyle.Bottom: return Height - p.Y;
+                default: return -1;
+            }
+        }
+
+        private bool OnSizingEdge(Point p) { int off = (Across ? Width : Height) - Reach(p); return Reach(p) >= 0 && off >= 0 && off <= SizingEdge; }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && OnSizingEdge(e.Location)) { m_sizing = (Across ? Width : Height) - Reach(e.Location); Capture = true; }
+        }
+
+        /// <summary>Over the sizing edge the cursor shows the way it sizes; dragging it sizes the panel, leaving the middle (the site's fill control) at least MinSize.</summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            // Mono keeps Cursor.Current over every window until it is cleared (Windows drops it at the next move), so a Default the program set after its hourglass would hide the edge's cursor
+            if (Cursor.Current == Cursors.Default) Cursor.Current = null;
+            if (m_sizing < 0) { Cursor = OnSizingEdge(e.Location) ? (Across ? Cursors.SizeWE : Cursors.SizeNS) : null; return; }
+            int max = int.MaxValue;
+            Control site = Parent is AutoHideContainer ? Parent : this;
+            if (site.Parent != null) foreach (Control c in site.Parent.Controls) if (c.Dock == DockStyle.Fill && c.Visible) max = (Across ? Width + c.Width : Height + c.Height) - MinSize;
+            int size = Math.Max(MinSize, Math.Min(Reach(e.Location) + m_sizing, max));
+            if (Across) Width = size; else Height = size;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); m_sizing = -1; Capture = false; }
+        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); if (m_sizing < 0) Cursor = null; }
 
         /// <summary>Shown, hidden or auto-hidden (shown as a docked panel here); a change raises VisibilityChanged.</summary>
         public DockVisibility Visibility
@@ -224,7 +268,7 @@ namespace DevExpress.XtraBars.Docking
             base.OnPaint(e);
             var caption = new Rectangle(0, 0, Width, CaptionHeight);
             e.Graphics.FillRectangle(SystemBrushes.ActiveCaption, caption);
-            TextRenderer.DrawText(e.Graphics, Text, Font, caption, SystemColors.ActiveCaptionText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            TextRenderer.DrawText(e.Graphics, Text, Font, caption, SystemColors.ActiveCaptionText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
         }
     }
 
