@@ -1089,6 +1089,8 @@ namespace AsureID.Tests
             {
                 InApplet(name, (applet, entry, messages) =>
                 {
+                    // the saved size is read as selecting the applet reads it; sizes are saved from then on
+                    entry.LoadDataEntryDockInfo();
                     var panel = ImportTests.Field<DevExpress.XtraBars.Docking.DockPanel>(entry, "dockPanel1");
                     int width = panel.Width, y = panel.Height / 2;
                     var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
