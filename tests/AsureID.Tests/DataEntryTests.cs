@@ -433,6 +433,8 @@ namespace AsureID.Tests
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                string status = null;
+                entry.recordCountNotificationEvents += (s, e) => status = e.TotalRecordsStatus;
                 using (var timer = new Timer { Interval = 10 })
                 {
                     timer.Tick += (s, e) =>
@@ -448,6 +450,7 @@ namespace AsureID.Tests
                 }
                 ColumnView view = ViewOf(entry);
                 Assert.Equal(new object[] { "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).ToArray());
+                Assert.Equal("Filtered Records: 1   Total Records: 3", status);
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }
             Scalar("DROP TABLE `" + name + "`");
