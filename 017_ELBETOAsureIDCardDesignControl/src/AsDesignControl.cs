@@ -1808,6 +1808,10 @@ namespace ELBETO.AsureID.CardDesign.Control
             DA.Config.Update(_configKey, cardDesignPanelRecordForSave);
         }
 
+        // The panel's size is saved only once the saved one has been read: the layouts before (the
+        // applet made, then placed in the main window) would save the designer's size over it.
+        private bool m_dockInfoLoaded;
+
         ///<summary>
         /// This method loads some stored information about docking.
         ///</summary>
@@ -1841,14 +1845,15 @@ namespace ELBETO.AsureID.CardDesign.Control
                 // throws on a value that is not numeric.
                 if (width != 0 && height != 0) this.dockPanel1.Size = new Size(width, height);
             }
+            m_dockInfoLoaded = true;
         }
 
         private void dockPanel1_SizeChanged(object sender, EventArgs e)
         {
             var tempDockPanel = sender as DockPanel;
 
-            // Size changes while the panel is Hidden are not saved.
-            if (tempDockPanel != null && tempDockPanel.State != DockPanelState.Hidden)
+            // Size changes while the panel is Hidden, or before the saved size is loaded, are not saved.
+            if (tempDockPanel != null && tempDockPanel.State != DockPanelState.Hidden && m_dockInfoLoaded)
             {
                 List<string> list = new List<string>();
                 bool isExist = false;

@@ -1261,6 +1261,44 @@ namespace AsureID.Tests
             Assert.InRange(edges, 40, int.MaxValue);
         }
 
+        /// <summary>
+        /// The Settings panel comes back at its saved width when an applet is made and selected in
+        /// a main window, and the saved value keeps that width (the layouts before the selection
+        /// saved the designer's 200 over it).
+        /// </summary>
+        [Fact]
+        public void TheSettingsPanelComesBackAtItsSavedWidth()
+        {
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            string saved = ELBETO.AsureID.AppData.DA.Config.GetStringValue("CardDesignDockPanelProp");
+            try
+            {
+                ELBETO.AsureID.AppData.DA.Config.Update("CardDesignDockPanelProp", "Size : {Width=300, Height=500} |");
+                using (var host = new Host())
+                using (var applet = new CardDesignApplet { AppletParentForm = host })
+                {
+                    try
+                    {
+                        applet.Show();
+                        host.Globals["ActiveTemplate"] = string.Empty;
+                        host.SelectApplet(applet);
+                        AsDesignControl design = ImportTests.Field<AsDesignControl>(applet, "asDesignControl1");
+                        Assert.Equal(300, ImportTests.Field<DevExpress.XtraBars.Docking.DockPanel>(design, "dockPanel1").Width);
+                        Assert.Contains("Width=300", ELBETO.AsureID.AppData.DA.Config.GetStringValue("CardDesignDockPanelProp"));
+                    }
+                    finally
+                    {
+                        // The applet subscribed to the static TemplateAccessed; the next test's saves would reach it disposed.
+                        TemplateManager.TemplateAccessed -= (EventHandler<TemplateAccessedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<TemplateAccessedEventArgs>), applet, "TemplateManager_FileAccessed");
+                    }
+                }
+            }
+            finally
+            {
+                ELBETO.AsureID.AppData.DA.Config.Update("CardDesignDockPanelProp", saved);
+            }
+        }
+
         /// <summary>The most changes between dark and light along one row of a picture (a row through barcode bars changes at each bar).</summary>
         internal static int MostEdgesInARow(Bitmap picture)
         {
