@@ -245,6 +245,39 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Data Field Properties opens with the default name selected in its name box, highlighted
+        /// down to the foot of its underscore (Mono's highlight ended above it and the underscore
+        /// showed white on white: "Data_1" read "Data 1").
+        /// </summary>
+        [Fact]
+        public void DataFieldPropertiesHighlightsTheWholeDefaultName()
+        {
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                TextBox box = AllControls(dialog).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Controls.OfType<TextBox>().Single();
+                Assert.Matches("^Data_[0-9]+$", box.SelectedText);
+                // the rows of the name (left of the caret) in the given colour, or in any other than the box's
+                Func<Color?, int[]> rows = colour =>
+                {
+                    box.Refresh();
+                    Application.DoEvents();
+                    Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(box.GetPositionFromCharIndex(0).X, 0, box.GetPositionFromCharIndex(box.TextLength).X, box.ClientSize.Height));
+                    using (var shown = new Bitmap(name.Width, name.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(shown))
+                            g.CopyFromScreen(name.Location, Point.Empty, name.Size);
+                        return Enumerable.Range(0, name.Height).Where(y => Enumerable.Range(0, name.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
+                    }
+                };
+                int[] highlighted = rows(SystemColors.Highlight);
+                box.Select(box.TextLength, 0);
+                int[] drawn = rows(null);
+                Assert.True(drawn.Min() >= highlighted.Min() && drawn.Max() <= highlighted.Max(), "name drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted));
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+        }
+
+        /// <summary>
         /// A Number data field's Advanced data options open from Data Field Properties with a
         /// caption for every choice, within 1024x768 (building the dialog threw).
         /// </summary>

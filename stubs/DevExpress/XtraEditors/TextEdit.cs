@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -89,7 +90,7 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemTextEdit();
 
-        protected override Control CreateInner() => new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D };
+        protected override Control CreateInner() => new EditBox { BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D };
 
         /// <summary>
         /// A numeric mask keeps a number in the box, as the real mask does: emptied, the box holds zero (selected, so
@@ -182,6 +183,111 @@ namespace DevExpress.XtraEditors
             if (Inner is ComboBox combo) return Tuple.Create(combo.SelectionStart, combo.SelectionLength);
             return Tuple.Create(0, 0);
         }
+    }
+
+    /// <summary>
+    /// The one-line text box of the text editors. Mono lays its line out as high as the font's height but draws the
+    /// text lower: the tails of g, p, q and an underscore fall below the line, out of the selection's highlight (white
+    /// on white, "Data_10" read "Data 10") and out of what Mono paints again as the text changes (an underscore stayed
+    /// where it had been). After each paint the box below the line is painted again as Mono paints the line.
+    /// </summary>
+    internal sealed class EditBox : TextBox
+    {
+        // Mono's text layout: its horizontal scroll (GetPositionFromCharIndex adds it, the text is drawn less it) and the caret
+        private static readonly FieldInfo s_document = typeof(TextBoxBase).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly FieldInfo s_scroll = s_document?.FieldType.GetField("viewport_x", BindingFlags.Instance | BindingFlags.NonPublic);
+        private static readonly PropertyInfo s_caret = s_document?.FieldType.GetProperty("CaretPosition", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F && !Multiline)
+            {
+                PaintLine(this, this, Rectangle.FromLTRB(0, GetPositionFromCharIndex(0).Y + FontHeight, ClientSize.Width, ClientSize.Height));
+            }
+        }
+
+        /// <summary>Paints on <paramref name="surface"/>, within <paramref name="band"/>, what of the line of <paramref name="box"/> falls there, as Mono paints the line.</summary>
+        internal static void PaintLine(TextBox box, Control surface, Rectangle band)
+        {
+            if (band.Height <= 0 || s_scroll == null || s_caret == null)
+            {
+                return;
+            }
+            Point offset = surface == box ? Point.Empty : box.Location;
+            object document = s_document.GetValue(box);
+            int scroll = 2 * (int)s_scroll.GetValue(document), top = offset.Y + box.GetPositionFromCharIndex(0).Y;
+            bool selection = box.SelectionLength > 0 && (surface.ContainsFocus || !box.HideSelection);
+            int from = selection ? box.SelectionStart : box.TextLength, to = selection ? from + box.SelectionLength : box.TextLength;
+            Func<int, int> x = i => offset.X + box.GetPositionFromCharIndex(i).X - scroll;
+            Color back = box.Enabled || box.BackColor != SystemColors.Window ? box.BackColor : SystemColors.Control;
+            Color fore = box.Enabled || box.ForeColor != SystemColors.WindowText ? box.ForeColor : SystemColors.GrayText;
+            using (var g = surface.CreateGraphics())
+            using (var backBrush = new SolidBrush(back))
+            using (var foreBrush = new SolidBrush(fore))
+            {
+                g.SetClip(band);
+                if (surface == box)
+                {
+                    // the caret's foot (Mono inverts the caret's pixels to show and to hide it)
+                    g.SetClip(new Rectangle(x((int)s_caret.GetValue(document)), band.Top, 1, 1), System.Drawing.Drawing2D.CombineMode.Exclude);
+                }
+                g.FillRectangle(backBrush, band);
+                g.FillRectangle(SystemBrushes.Highlight, x(from), band.Top, x(to) - x(from), band.Height);
+                if (box.PasswordChar == '\0' && !box.UseSystemPasswordChar)
+                {
+                    foreach (var part in new[] { Tuple.Create(0, from, (Brush)foreBrush), Tuple.Create(from, to, SystemBrushes.HighlightText), Tuple.Create(to, box.TextLength, (Brush)foreBrush) })
+                    {
+                        if (part.Item1 < part.Item2)
+                        {
+                            g.DrawString(box.Text.Substring(part.Item1, part.Item2 - part.Item1), box.Font, part.Item3, x(part.Item1), top, StringFormat.GenericTypographic);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The combo box of the combo editors. Mono's combo box keeps its text box (one of its own) as high as the
+    /// font's height, which cuts the tails of g, p, q and an underscore ("RK9_pq2" read "RK9 pq2"): the rest of
+    /// the text box's line is painted below it, on the combo box, whenever the text box is painted.
+    /// </summary>
+    internal sealed class EditCombo : ComboBox
+    {
+        private static readonly FieldInfo s_textBox = typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        public EditCombo()
+        {
+            Watch();
+        }
+
+        protected override void OnDropDownStyleChanged(EventArgs e)
+        {
+            base.OnDropDownStyleChanged(e);
+            Watch();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F && s_textBox?.GetValue(this) is TextBox box && box.Visible)
+            {
+                EditBox.PaintLine(box, this, Below(box));
+            }
+        }
+
+        /// <summary>Paints the combo box below its text box (a new one with each drop-down style) as the text box is painted.</summary>
+        private void Watch()
+        {
+            if (s_textBox?.GetValue(this) is TextBox box)
+            {
+                box.Invalidated += (s, e) => Invalidate(Below(box));
+            }
+        }
+
+        // down to the combo box's border
+        private Rectangle Below(Control box) => Rectangle.FromLTRB(box.Left, box.Bottom, box.Right, ClientSize.Height - 2);
     }
 
     /// <summary>A multi-line text box.</summary>
@@ -409,7 +515,7 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemComboBox();
 
-        protected override Control CreateInner() => new ComboBox { DropDownStyle = ComboBoxStyle.DropDown, IntegralHeight = false };
+        protected override Control CreateInner() => new EditCombo { DropDownStyle = ComboBoxStyle.DropDown, IntegralHeight = false };
 
         protected override bool ShowsButton(EditorButton button) => button.Visible && button.Kind != ButtonPredefines.Combo && button.Kind != ButtonPredefines.DropDown;
 
