@@ -20,7 +20,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
         private DirApplicationObject m_application;
         private bool m_addField;
         private ComboBox m_applications = new ComboBox();
-        private TextBox m_fieldName = new TextBox();
+        private DevExpress.XtraEditors.TextEdit m_fieldName = new DevExpress.XtraEditors.TextEdit();
         private ComboBox m_dataType = new ComboBox();
         private ComboBox m_access = new ComboBox();
         private CheckBox m_autoCreate = new CheckBox();

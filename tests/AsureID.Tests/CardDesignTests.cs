@@ -878,7 +878,7 @@ namespace AsureID.Tests
             tree.Selection.Set(tree.AllNodes().Single(n => "Add Field".Equals(n.Tag)));
             WithDialog(wizard =>
             {
-                ((TextBox)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = name;
+                ((Control)wizard.GetType().GetField("m_fieldName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard)).Text = name;
                 fill(wizard);
                 wizard.AcceptButton.PerformClick();
             }, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { EventArgs.Empty }));
