@@ -212,6 +212,31 @@ namespace AsureID.Tests
             Assert.True(login.ValidateUser(id + "b", string.Empty));
         }
 
+        /// <summary>The users grid's cell of a user's field, the user's row focused.</summary>
+        private static DataGridViewCell FocusCell(AsUsersControl control, string userID, string field)
+        {
+            var grid = Field<GridControl>(control, "gridControl1");
+            var view = (ColumnView)grid.FocusedView;
+            view.FocusedRowHandle = view.LocateByValue("User ID", userID);
+            var table = grid.Controls.OfType<DataGridView>().Single();
+            return table.Rows[view.FocusedRowHandle].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == field);
+        }
+
+        /// <summary>A user without a group, saved and the users grid opened again, has its rights edited (its empty group reads None).</summary>
+        [Fact]
+        public void RightsOfASavedUserWithoutAGroupEditAfterReopening()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+                AddUser(ShowUsers(form), id, "Fay", false);
+            using (var form = new Form())
+            {
+                DataGridViewCell cell = FocusCell(ShowUsers(form), id, "Card Printing");
+                cell.DataGridView.CurrentCell = cell;
+                Assert.True(cell.DataGridView.BeginEdit(true));
+            }
+        }
+
         /// <summary>Change Password with the new password entered in its dialog, then Save.</summary>
         private static void ChangePassword(AsUsersControl control, string password)
         {

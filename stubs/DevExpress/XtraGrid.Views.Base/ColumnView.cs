@@ -254,8 +254,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (column == null) return string.Empty;
             var value = GetRowCellValue(rowHandle, column);
-            string text = value == null || value is DBNull ? string.Empty
-                : column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value)
+            // an empty cell's text comes from its editor too (a combo's CustomDisplayText may show "None")
+            string text = column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value)
                 : column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : Convert.ToString(value);
             if (CustomColumnDisplayText != null)
             {
