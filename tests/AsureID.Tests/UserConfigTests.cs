@@ -237,6 +237,23 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>A right ticked in the users grid is saved by Save Users while its row keeps the focus.</summary>
+        [Fact]
+        public void RightTickedIsSavedWithoutLeavingItsRow()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form { Size = new System.Drawing.Size(800, 600) })
+            {
+                var control = ShowUsers(form);
+                AddUser(control, id, "Gil", false);
+                DataGridViewCell cell = FocusCell(control, id, "Card Printing");
+                var box = cell.DataGridView.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+                LaserTests.Click(cell.DataGridView, box.X + box.Width / 2, box.Y + box.Height / 2);
+                control.SaveUsers();
+            }
+            Assert.True(DA.User.Get(id).CardPrintingAuth);
+        }
+
         /// <summary>Change Password with the new password entered in its dialog, then Save.</summary>
         private static void ChangePassword(AsUsersControl control, string password)
         {

@@ -424,9 +424,10 @@ namespace DevExpress.XtraGrid.Views.Base
             SetFocusedRow(handle, prev, true);
         }
 
-        /// <summary>Validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
+        /// <summary>Posts the cell being edited, validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
         public override bool UpdateCurrentRow()
         {
+            PostEditor();
             if (!IsValidRowHandle(m_focusedRowHandle)) return true;
             var row = GetRow(m_focusedRowHandle);
             var e = new ValidateRowEventArgs(m_focusedRowHandle, row);
