@@ -254,8 +254,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (column == null) return string.Empty;
             var value = GetRowCellValue(rowHandle, column);
-            string text = value == null || value is DBNull ? string.Empty
-                : column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value)
+            // an empty cell's text comes from its editor too (a combo's CustomDisplayText may show "None")
+            string text = column.DisplayFormat != null && !column.DisplayFormat.IsEmpty ? column.DisplayFormat.GetDisplayText(value)
                 : column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : Convert.ToString(value);
             if (CustomColumnDisplayText != null)
             {
@@ -424,9 +424,10 @@ namespace DevExpress.XtraGrid.Views.Base
             SetFocusedRow(handle, prev, true);
         }
 
-        /// <summary>Validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
+        /// <summary>Posts the cell being edited, validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
         public override bool UpdateCurrentRow()
         {
+            PostEditor();
             if (!IsValidRowHandle(m_focusedRowHandle)) return true;
             var row = GetRow(m_focusedRowHandle);
             var e = new ValidateRowEventArgs(m_focusedRowHandle, row);
