@@ -72,6 +72,9 @@ namespace AsureID.Tests
             NativeDatabase.EnsureReady();
             var control = new AsUsersControl { Dock = DockStyle.Fill };
             form.Controls.Add(control);
+            // wide enough for all the columns: in a form's default 300x300 Mono's table painted itself without end
+            // (its paint showing and hiding the scroll bars in turn) once the users the tests add filled it
+            if (form.Width < 800) form.Size = new System.Drawing.Size(1000, 700);
             form.Show();
             control.PopulateControl();
             Application.DoEvents();
@@ -247,8 +250,11 @@ namespace AsureID.Tests
                 var control = ShowUsers(form);
                 AddUser(control, id, "Gil", false);
                 DataGridViewCell cell = FocusCell(control, id, "Card Printing");
-                var box = cell.DataGridView.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
-                LaserTests.Click(cell.DataGridView, box.X + box.Width / 2, box.Y + box.Height / 2);
+                // ticked as a click ticks it: the cell in edit, its value changed but not yet posted
+                cell.DataGridView.CurrentCell = cell;
+                Assert.True(cell.DataGridView.BeginEdit(true));
+                ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = true;
+                cell.DataGridView.NotifyCurrentCellDirty(true);
                 control.SaveUsers();
             }
             Assert.True(DA.User.Get(id).CardPrintingAuth);
