@@ -178,14 +178,7 @@ namespace AsureID.Tests
             {
                 string bad = Path.Combine(dir, "bad.xlsx"), good = Path.Combine(dir, "people.xlsx");
                 File.WriteAllText(bad, "not a workbook");
-                using (var doc = SpreadsheetDocument.Create(good, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart book = doc.AddWorkbookPart();
-                    book.Workbook = new Workbook();
-                    WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
-                    sheet.Worksheet = new Worksheet(new SheetData());
-                    book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "People" }));
-                }
+                WriteWorkbook(good, "People");
                 using (var wizard = new XtraImportWizForm())
                 {
                     wizard.Show();
@@ -209,6 +202,19 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>An Excel workbook with one empty sheet of that name.</summary>
+        private static void WriteWorkbook(string path, string sheetName)
+        {
+            using (var doc = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart book = doc.AddWorkbookPart();
+                book.Workbook = new Workbook();
+                WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
+                sheet.Worksheet = new Worksheet(new SheetData());
+                book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = sheetName }));
+            }
+        }
+
         /// <summary>
         /// The table list shows a name with an underscore whole: its row is high enough for the font,
         /// so the underscore is not cut and no gap is left between the name's parts on screen.
@@ -225,14 +231,7 @@ namespace AsureID.Tests
             string file = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xlsx");
             try
             {
-                using (var doc = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-                {
-                    WorkbookPart book = doc.AddWorkbookPart();
-                    book.Workbook = new Workbook();
-                    WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
-                    sheet.Worksheet = new Worksheet(new SheetData());
-                    book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "IM8_src" }));
-                }
+                WriteWorkbook(file, "IM8_src");
                 using (var wizard = new XtraImportWizForm())
                 {
                     wizard.Show();
