@@ -258,7 +258,7 @@ namespace DevExpress.XtraBars.Docking
         /// <summary>A size set from code on a docked panel keeps its dock site's height at the left or right (its width at the top or bottom).</summary>
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
-            if (Parent != null && (specified & BoundsSpecified.Height) != 0 && (base.Dock == DockStyle.Left || base.Dock == DockStyle.Right)) height = Height;
+            if (Parent != null && (specified & BoundsSpecified.Height) != 0 && Across) height = Height;
             if (Parent != null && (specified & BoundsSpecified.Width) != 0 && (base.Dock == DockStyle.Top || base.Dock == DockStyle.Bottom)) width = Width;
             base.SetBoundsCore(x, y, width, height, specified);
         }
