@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Text;
 using System.Windows.Forms;
 using ELBETO.AsureID.Template;
 
@@ -15,7 +14,8 @@ namespace ELBETO.AsureID.CardDesign.Control
     public class TextFormattingControl : UserControl
     {
         private TableLayoutPanel m_table = new TableLayoutPanel();
-        private ComboBox m_fontName = new ComboBox();
+        // the editor lists the installed fonts and shows a name's underscore and descenders whole (a plain combo box cut them on Mono)
+        private DevExpress.XtraEditors.FontEdit m_fontName = new DevExpress.XtraEditors.FontEdit();
         private NumericUpDown m_fontHeight = new NumericUpDown();
         private CheckBox m_bold = new CheckBox();
         private CheckBox m_italic = new CheckBox();
@@ -47,11 +47,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             m_table.AutoScroll = true;
             Controls.Add(m_table);
 
-            using (InstalledFontCollection fonts = new InstalledFontCollection())
-            {
-                foreach (FontFamily family in fonts.Families)
-                    m_fontName.Items.Add(family.Name);
-            }
+            m_fontName.Width = m_hAlign.Width;
             m_fontHeight.DecimalPlaces = 1;
             m_fontHeight.Minimum = 1;
             m_fontHeight.Maximum = 500;

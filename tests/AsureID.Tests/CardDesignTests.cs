@@ -1351,5 +1351,40 @@ namespace AsureID.Tests
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
+
+        /// <summary>
+        /// The text formatting's font box shows a font name whole, its underscore and the tails of
+        /// g, p, q, y too (a plain combo box cut them: "gpq_y" read "apa v").
+        /// </summary>
+        [Fact]
+        public void TheFontBoxShowsTheWholeName()
+        {
+            PlaceWithTool("dataFieldButtonItem", dialog =>
+            {
+                AllControls(dialog).OfType<TextFormattingControl>().Single().FontName = "gpq_y";
+                ComboBox box = AllControls(dialog).OfType<ComboBox>().Single(c => c.Text == "gpq_y");
+                // Mono's combo box keeps its text box out of its Controls
+                TextBox line = (TextBox)typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                // the rows with ink of the name as the box shows it, and as drawn whole
+                Func<Bitmap, int[]> ink = shown => Enumerable.Range(0, shown.Height).Where(y => Enumerable.Range(0, shown.Width).Any(x => shown.GetPixel(x, y).GetBrightness() < 0.5f)).ToArray();
+                box.Refresh();
+                Application.DoEvents();
+                Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(line.Left, 2, line.Right, box.ClientSize.Height - 2));
+                using (var shown = new Bitmap(name.Width, name.Height))
+                using (var whole = new Bitmap(name.Width, 40))
+                {
+                    using (Graphics g = Graphics.FromImage(shown))
+                        g.CopyFromScreen(name.Location, Point.Empty, name.Size);
+                    using (Graphics g = Graphics.FromImage(whole))
+                    {
+                        g.Clear(Color.White);
+                        g.DrawString("gpq_y", box.Font, Brushes.Black, 0, 0, StringFormat.GenericTypographic);
+                    }
+                    int[] rows = ink(shown), wholeRows = ink(whole);
+                    Assert.True(rows.Length >= wholeRows.Length, "name shown in rows " + string.Join(",", rows) + ", drawn whole in " + string.Join(",", wholeRows));
+                }
+                dialog.DialogResult = DialogResult.Cancel;
+            });
+        }
     }
 }
