@@ -260,6 +260,27 @@ namespace AsureID.Tests
             Assert.True(DA.User.Get(id).CardPrintingAuth);
         }
 
+        /// <summary>The error the users grid shows on the focused row's User ID cell.</summary>
+        private static string UserIDError(AsUsersControl control)
+        {
+            var table = Field<GridControl>(control, "gridControl1").Controls.OfType<DataGridView>().Single();
+            return table.CurrentRow.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "User ID").ErrorText;
+        }
+
+        /// <summary>Save Users with an added user's User ID left empty saves nothing and marks its User ID cell with the reason.</summary>
+        [Fact]
+        public void UserWithoutAUserIDIsNotSavedAndItsCellShowsWhy()
+        {
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                control.AddUserRecord();
+                control.SaveUsers();
+                Assert.Equal("Value required 'User ID'", UserIDError(control));
+            }
+            Assert.Null(DA.User.Get(string.Empty));
+        }
+
         /// <summary>Change Password with the new password entered in its dialog, then Save.</summary>
         private static void ChangePassword(AsUsersControl control, string password)
         {

@@ -478,7 +478,25 @@ namespace DevExpress.XtraGrid.Views.Base
             Dictionary<GridColumn, string> errors;
             if (!m_columnErrors.TryGetValue(m_focusedRowHandle, out errors)) m_columnErrors[m_focusedRowHandle] = errors = new Dictionary<GridColumn, string>();
             if (string.IsNullOrEmpty(errorText)) errors.Remove(column ?? new GridColumn()); else errors[column ?? new GridColumn()] = errorText;
+            ShowColumnErrors(m_focusedRowHandle);
         }
+
+        /// <summary>A row's cells show the errors set on it, as the grid marks them: the table draws a cell's ErrorText as an error icon whose tip gives the text.</summary>
+        private void ShowColumnErrors(int rowHandle)
+        {
+            var t = GridControl?.Table;
+            if (t == null || GridControl.MainView != this || rowHandle < 0 || rowHandle >= t.RowCount) return;
+            Dictionary<GridColumn, string> errors; string text;
+            m_columnErrors.TryGetValue(rowHandle, out errors);
+            foreach (DataGridViewCell cell in t.Rows[rowHandle].Cells)
+                cell.ErrorText = errors != null && cell.OwningColumn.Tag is GridColumn column && errors.TryGetValue(column, out text) ? text : string.Empty;
+            // Mono's table repaints no cell for a changed ErrorText
+            t.InvalidateRow(rowHandle);
+        }
+
+        /// <summary>Mono's table hides an error icon's tip only when the mouse moves within a cell that shows an error; leaving a cell hides it here.</summary>
+        private static readonly System.Reflection.MethodInfo s_hideErrorTip = typeof(DataGridView).GetMethod("MouseLeftErrorIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        private void Table_CellMouseLeave(object sender, DataGridViewCellEventArgs e) { s_hideErrorTip?.Invoke(sender, new object[] { null }); }
 
         public bool HasColumnErrors
         {
@@ -491,7 +509,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return m_columnErrors.TryGetValue(m_focusedRowHandle, out e) && e.TryGetValue(column ?? new GridColumn(), out text) ? text : string.Empty;
         }
 
-        public void ClearColumnErrors() { m_columnErrors.Remove(m_focusedRowHandle); }
+        public void ClearColumnErrors() { m_columnErrors.Remove(m_focusedRowHandle); ShowColumnErrors(m_focusedRowHandle); }
 
         // ---- refresh, filter, sort
 
@@ -714,6 +732,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.KeyDown += Table_KeyDown;
             t.KeyUp += Table_KeyUp;
             t.DataError += Table_DataError;
+            t.CellMouseLeave += Table_CellMouseLeave;
             t.ColumnHeaderMouseClick += Table_ColumnHeaderMouseClick;
             t.CellFormatting += Table_CellFormatting;
             t.CellPainting += Table_CellPainting;
@@ -735,6 +754,7 @@ namespace DevExpress.XtraGrid.Views.Base
             t.KeyDown -= Table_KeyDown;
             t.KeyUp -= Table_KeyUp;
             t.DataError -= Table_DataError;
+            t.CellMouseLeave -= Table_CellMouseLeave;
             t.ColumnHeaderMouseClick -= Table_ColumnHeaderMouseClick;
             t.CellFormatting -= Table_CellFormatting;
             t.CellPainting -= Table_CellPainting;
