@@ -281,6 +281,24 @@ namespace AsureID.Tests
             Assert.Null(DA.User.Get(string.Empty));
         }
 
+        /// <summary>A User ID entered after Save Users refused the empty one is saved by the next Save Users.</summary>
+        [Fact]
+        public void UserIDEnteredAfterTheEmptyOneWasRefusedIsSaved()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                control.AddUserRecord();
+                control.SaveUsers();
+                var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+                view.SetRowCellValue(view.FocusedRowHandle, "User ID", id);
+                control.SaveUsers();
+                Assert.Empty(UserIDError(control));
+            }
+            Assert.NotNull(DA.User.Get(id));
+        }
+
         /// <summary>Change Password with the new password entered in its dialog, then Save.</summary>
         private static void ChangePassword(AsUsersControl control, string password)
         {

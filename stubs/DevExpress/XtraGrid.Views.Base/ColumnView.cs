@@ -430,6 +430,8 @@ namespace DevExpress.XtraGrid.Views.Base
             PostEditor();
             if (!IsValidRowHandle(m_focusedRowHandle)) return true;
             var row = GetRow(m_focusedRowHandle);
+            // the row is validated anew: the errors it keeps are those its validation sets
+            ClearColumnErrors();
             var e = new ValidateRowEventArgs(m_focusedRowHandle, row);
             ValidateRow?.Invoke(this, e);
             if (!e.Valid)
