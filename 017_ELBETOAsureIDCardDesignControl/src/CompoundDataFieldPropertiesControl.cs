@@ -19,10 +19,10 @@ namespace ELBETO.AsureID.CardDesign.Control
         private TemplateCompoundFieldList m_fieldList = new TemplateCompoundFieldList(4);
         private Queue<IDataFieldAction> m_dataFieldActions = new Queue<IDataFieldAction>();
         private TextFormattingControl m_formatting = new TextFormattingControl();
-        private TextBox m_name = new TextBox();
+        private DevExpress.XtraEditors.TextEdit m_name = new DevExpress.XtraEditors.TextEdit();
         private ListBox m_parts = new ListBox();
         private ComboBox m_fields = new ComboBox();
-        private TextBox m_label = new TextBox();
+        private DevExpress.XtraEditors.TextEdit m_label = new DevExpress.XtraEditors.TextEdit();
         private Button m_okButton = new Button();
         private Button m_cancelButton = new Button();
 

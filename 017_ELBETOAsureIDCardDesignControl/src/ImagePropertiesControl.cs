@@ -16,7 +16,7 @@ namespace ELBETO.AsureID.CardDesign.Control
     /// </summary>
     public class ImagePropertiesControl : PlainPropertiesControl
     {
-        private TextBox m_fieldName = new TextBox();
+        private DevExpress.XtraEditors.TextEdit m_fieldName = new DevExpress.XtraEditors.TextEdit();
         private ComboBox m_fieldType = new ComboBox();
         private Button m_image = new Button();
         private NumericUpDown[] m_position = new NumericUpDown[4];

@@ -349,7 +349,7 @@ namespace AsureID.Tests
             PlaceWithTool("compoundDataFieldButton", dialog =>
             {
                 Button add = AllControls(dialog).OfType<Button>().Single(b => b.Text == "Add label");
-                add.Parent.Controls.OfType<TextBox>().Single().Text = "Card";
+                add.Parent.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Card";
                 add.PerformClick();
                 dialog.DialogResult = DialogResult.OK;
             }, front);
@@ -1350,6 +1350,38 @@ namespace AsureID.Tests
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        /// <summary>
+        /// Photo Properties opens with the default name selected in its name box, highlighted down
+        /// to the foot of its underscore (its plain text box showed "Photo_1" as "Photo 1").
+        /// </summary>
+        [Fact]
+        public void PhotoPropertiesHighlightsTheWholeDefaultName()
+        {
+            PlaceWithTool("insertPhotoFieldButton", dialog =>
+            {
+                TextBox box = AllControls(dialog).OfType<TextBox>().Single(t => t.Text.StartsWith("Photo_"));
+                Assert.Equal(box.Text, box.SelectedText);
+                // the rows of the name in the given colour, or in any other than the box's
+                Func<Color?, int[]> rows = colour =>
+                {
+                    box.Refresh();
+                    Application.DoEvents();
+                    Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(box.GetPositionFromCharIndex(0).X, 0, box.GetPositionFromCharIndex(box.TextLength).X, box.ClientSize.Height));
+                    using (var shown = new Bitmap(name.Width, name.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(shown))
+                            g.CopyFromScreen(name.Location, Point.Empty, name.Size);
+                        return Enumerable.Range(0, name.Height).Where(y => Enumerable.Range(0, name.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
+                    }
+                };
+                int[] highlighted = rows(SystemColors.Highlight);
+                box.Select(box.TextLength, 0);
+                int[] drawn = rows(null);
+                Assert.True(drawn.Min() >= highlighted.Min() && drawn.Max() <= highlighted.Max(), "name drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted));
+                dialog.DialogResult = DialogResult.Cancel;
+            });
         }
     }
 }
