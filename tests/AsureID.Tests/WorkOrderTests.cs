@@ -749,5 +749,47 @@ namespace AsureID.Tests
                 Assert.Empty(failures);
             }
         }
+
+        /// <summary>
+        /// Text typed into a grid cell shows its underscore and tails while the cell is edited, and
+        /// highlighted when selected (Mono's box of the cell is only as high as the line and cut
+        /// them: "Ivy_jq" read "Ivy jq").
+        /// </summary>
+        [Fact]
+        public void TextTypedIntoACellShowsItsTailsWhileEdited()
+        {
+            using (var host = new Form { Size = new System.Drawing.Size(900, 400) })
+            {
+                _control.Dock = DockStyle.Fill;
+                host.Controls.Add(_control);
+                host.Show();
+                OpenCustomDataWorkOrder(6);
+                DataGridView table = Find<DataGridView>(_control, "");
+                table.CurrentCell = table.Rows[0].Cells["colWO3Name"];
+                table.Focus();
+                table.BeginEdit(true);
+                TextBox box = (TextBox)table.EditingControl;
+                box.Text = "Ivy_jq";
+                // the rows of the text (up to its q), from the box's top down to the cell's grid line, in the given colour or in any other than the box's
+                Func<System.Drawing.Color?, int[]> rows = colour =>
+                {
+                    box.Refresh();
+                    table.Refresh();
+                    Application.DoEvents();
+                    System.Drawing.Rectangle text = table.RectangleToScreen(System.Drawing.Rectangle.FromLTRB(box.Left, box.Top, box.Left + box.GetPositionFromCharIndex(5).X, table.GetCellDisplayRectangle(table.CurrentCell.ColumnIndex, 0, false).Bottom - 1));
+                    using (var shown = new System.Drawing.Bitmap(text.Width, text.Height))
+                    {
+                        using (var g = System.Drawing.Graphics.FromImage(shown))
+                            g.CopyFromScreen(text.Location, System.Drawing.Point.Empty, text.Size);
+                        return Enumerable.Range(0, text.Height).Where(y => Enumerable.Range(0, text.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
+                    }
+                };
+                box.SelectAll();
+                int[] highlighted = rows(System.Drawing.SystemColors.Highlight);
+                box.Select(box.TextLength, 0);
+                int[] drawn = rows(null);
+                Assert.True(drawn.Max() >= box.Height && drawn.Max() <= highlighted.Max(), "text drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted) + ", of a box " + box.Height + " high");
+            }
+        }
     }
 }

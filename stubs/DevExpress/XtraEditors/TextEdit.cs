@@ -207,8 +207,8 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Paints on <paramref name="surface"/>, within <paramref name="band"/>, what of the line of <paramref name="box"/> falls there, as Mono paints the line.</summary>
-        internal static void PaintLine(TextBox box, Control surface, Rectangle band)
+        /// <summary>Paints on <paramref name="surface"/> (or with its <paramref name="graphics"/> as it paints), within <paramref name="band"/>, what of the line of <paramref name="box"/> falls there, as Mono paints the line.</summary>
+        internal static void PaintLine(TextBox box, Control surface, Rectangle band, Graphics graphics = null)
         {
             if (band.Height <= 0 || s_scroll == null || s_caret == null)
             {
@@ -222,10 +222,11 @@ namespace DevExpress.XtraEditors
             Func<int, int> x = i => offset.X + box.GetPositionFromCharIndex(i).X - scroll;
             Color back = box.Enabled || box.BackColor != SystemColors.Window ? box.BackColor : SystemColors.Control;
             Color fore = box.Enabled || box.ForeColor != SystemColors.WindowText ? box.ForeColor : SystemColors.GrayText;
-            using (var g = surface.CreateGraphics())
+            using (var own = graphics == null ? surface.CreateGraphics() : null)
             using (var backBrush = new SolidBrush(back))
             using (var foreBrush = new SolidBrush(fore))
             {
+                Graphics g = graphics ?? own;
                 g.SetClip(band);
                 if (surface == box)
                 {

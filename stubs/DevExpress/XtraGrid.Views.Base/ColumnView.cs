@@ -7,6 +7,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
@@ -962,9 +963,34 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ShowRibbonPrintPreview() { ShowPrintPreview(); }
     }
 
-    /// <summary>A text cell whose typed text becomes its value through the column's repository item (ParseEditValue, raised by its editor).</summary>
+    /// <summary>
+    /// A text cell whose typed text becomes its value through the column's repository item (ParseEditValue, raised by its editor).
+    /// It is edited in an EditCellBox; below the box it paints the rest of the box's line (the box is only as high as the line).
+    /// </summary>
     internal sealed class EditTextCell : DataGridViewTextBoxCell
     {
+        // Mono's text cell edits in a box of its own, not in the one the table made of EditType
+        private static readonly FieldInfo s_editingControl = typeof(DataGridViewTextBoxCell).GetField("editingControl", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        public override Type EditType => typeof(EditCellBox);
+
+        public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+        {
+            s_editingControl?.SetValue(this, DataGridView.EditingControl as EditCellBox);
+            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+        }
+
+        protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+        {
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+            if (IsInEditMode && DataGridView.EditingControl is EditCellBox box)
+            {
+                var state = graphics.Save();
+                DevExpress.XtraEditors.EditBox.PaintLine(box, DataGridView, Rectangle.FromLTRB(box.Left, box.Bottom, box.Right, cellBounds.Bottom - 1), graphics);
+                graphics.Restore(state);
+            }
+        }
+
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
             var item = (OwningColumn?.Tag as GridColumn)?.ColumnEdit;
@@ -977,6 +1003,25 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
             }
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+    }
+
+    /// <summary>
+    /// The box a text cell is edited in. Mono keeps a one-line box as high as the font's height but draws the text lower:
+    /// the tails of g, p, q and an underscore fell below the box ("Ivy_jq" read "Ivy jq"). The cell paints them on the
+    /// table below the box, so the box has the table paint there again whenever the box is painted again.
+    /// </summary>
+    internal sealed class EditCellBox : DataGridViewTextBoxEditingControl
+    {
+        public EditCellBox()
+        {
+            BorderStyle = System.Windows.Forms.BorderStyle.None;
+        }
+
+        protected override void OnInvalidated(InvalidateEventArgs e)
+        {
+            base.OnInvalidated(e);
+            Parent?.Invalidate(new Rectangle(Left, Bottom, Width, Height));
         }
     }
 
