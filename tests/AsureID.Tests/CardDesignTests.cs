@@ -256,25 +256,31 @@ namespace AsureID.Tests
             {
                 TextBox box = AllControls(dialog).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Controls.OfType<TextBox>().Single();
                 Assert.Matches("^Data_[0-9]+$", box.SelectedText);
-                // the rows of the name (left of the caret) in the given colour, or in any other than the box's
-                Func<Color?, int[]> rows = colour =>
-                {
-                    box.Refresh();
-                    Application.DoEvents();
-                    Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(box.GetPositionFromCharIndex(0).X, 0, box.GetPositionFromCharIndex(box.TextLength).X, box.ClientSize.Height));
-                    using (var shown = new Bitmap(name.Width, name.Height))
-                    {
-                        using (Graphics g = Graphics.FromImage(shown))
-                            g.CopyFromScreen(name.Location, Point.Empty, name.Size);
-                        return Enumerable.Range(0, name.Height).Where(y => Enumerable.Range(0, name.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
-                    }
-                };
-                int[] highlighted = rows(SystemColors.Highlight);
-                box.Select(box.TextLength, 0);
-                int[] drawn = rows(null);
-                Assert.True(drawn.Min() >= highlighted.Min() && drawn.Max() <= highlighted.Max(), "name drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted));
+                AssertTheWholeNameIsHighlighted(box);
                 dialog.DialogResult = DialogResult.Cancel;
             });
+        }
+
+        /// <summary>The selected name in <paramref name="box"/> is highlighted on every row it is drawn in.</summary>
+        private static void AssertTheWholeNameIsHighlighted(TextBox box)
+        {
+            // the rows of the name (left of the caret) in the given colour, or in any other than the box's
+            Func<Color?, int[]> rows = colour =>
+            {
+                box.Refresh();
+                Application.DoEvents();
+                Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(box.GetPositionFromCharIndex(0).X, 0, box.GetPositionFromCharIndex(box.TextLength).X, box.ClientSize.Height));
+                using (var shown = new Bitmap(name.Width, name.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(shown))
+                        g.CopyFromScreen(name.Location, Point.Empty, name.Size);
+                    return Enumerable.Range(0, name.Height).Where(y => Enumerable.Range(0, name.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
+                }
+            };
+            int[] highlighted = rows(SystemColors.Highlight);
+            box.Select(box.TextLength, 0);
+            int[] drawn = rows(null);
+            Assert.True(drawn.Min() >= highlighted.Min() && drawn.Max() <= highlighted.Max(), "name drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted));
         }
 
         /// <summary>
@@ -1398,23 +1404,7 @@ namespace AsureID.Tests
             {
                 TextBox box = AllControls(dialog).OfType<TextBox>().Single(t => t.Text.StartsWith("Photo_"));
                 Assert.Equal(box.Text, box.SelectedText);
-                // the rows of the name in the given colour, or in any other than the box's
-                Func<Color?, int[]> rows = colour =>
-                {
-                    box.Refresh();
-                    Application.DoEvents();
-                    Rectangle name = box.RectangleToScreen(Rectangle.FromLTRB(box.GetPositionFromCharIndex(0).X, 0, box.GetPositionFromCharIndex(box.TextLength).X, box.ClientSize.Height));
-                    using (var shown = new Bitmap(name.Width, name.Height))
-                    {
-                        using (Graphics g = Graphics.FromImage(shown))
-                            g.CopyFromScreen(name.Location, Point.Empty, name.Size);
-                        return Enumerable.Range(0, name.Height).Where(y => Enumerable.Range(0, name.Width).Any(x => colour.HasValue ? shown.GetPixel(x, y).ToArgb() == colour.Value.ToArgb() : shown.GetPixel(x, y).ToArgb() != box.BackColor.ToArgb())).ToArray();
-                    }
-                };
-                int[] highlighted = rows(SystemColors.Highlight);
-                box.Select(box.TextLength, 0);
-                int[] drawn = rows(null);
-                Assert.True(drawn.Min() >= highlighted.Min() && drawn.Max() <= highlighted.Max(), "name drawn in rows " + string.Join(",", drawn) + ", highlighted in " + string.Join(",", highlighted));
+                AssertTheWholeNameIsHighlighted(box);
                 dialog.DialogResult = DialogResult.Cancel;
             });
         }

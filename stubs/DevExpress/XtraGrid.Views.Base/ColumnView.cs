@@ -498,7 +498,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Mono's table hides an error icon's tip only when the mouse moves within a cell that shows an error; leaving a cell hides it here.</summary>
-        private static readonly System.Reflection.MethodInfo s_hideErrorTip = typeof(DataGridView).GetMethod("MouseLeftErrorIcon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        private static readonly MethodInfo s_hideErrorTip = typeof(DataGridView).GetMethod("MouseLeftErrorIcon", BindingFlags.Instance | BindingFlags.NonPublic);
         private void Table_CellMouseLeave(object sender, DataGridViewCellEventArgs e) { s_hideErrorTip?.Invoke(sender, new object[] { null }); }
 
         public bool HasColumnErrors
