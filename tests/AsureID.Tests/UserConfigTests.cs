@@ -189,6 +189,23 @@ namespace AsureID.Tests
             Assert.False(login.ValidateUser(id, string.Empty));
         }
 
+        /// <summary>A saved user's User ID changed in the users grid is stored by Save Users: the new ID logs in, the old one is gone.</summary>
+        [Fact]
+        public void RenamedUserIDIsStoredAndLogsIn()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                AddUser(control, id, "Hal", false);
+                var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+                view.SetRowCellValue(view.LocateByValue("User ID", id), "User ID", id + "2");
+                control.SaveUsers();
+            }
+            Assert.Null(DA.User.Get(id));
+            Assert.True(new LoginDialog(null).ValidateUser(id + "2", string.Empty));
+        }
+
         /// <summary>A user highlighted by a click on its row header gets the changed password.</summary>
         [Fact]
         public void PasswordChangeReachesTheUserPickedByItsRowHeader()

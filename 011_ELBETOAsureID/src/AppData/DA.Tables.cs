@@ -128,7 +128,8 @@ namespace ELBETO.AsureID.AppData
             }
 
             /// <summary>
-            /// Writes the given values into the row whose key is keyValue.
+            /// Writes the given values into the row whose key is keyValue; a key among them is
+            /// written too (the row is updated where its key was keyValue).
             /// </summary>
             internal bool Update(object keyValue, Dictionary<string, object> values)
             {
@@ -136,10 +137,7 @@ namespace ELBETO.AsureID.AppData
                 if (cardRecordSet.CardRecords.Count == 0)
                     return false;
                 foreach (KeyValuePair<string, object> value in values)
-                {
-                    if (value.Key != KeyName)
-                        cardRecordSet.CardRecords[0].Fields[value.Key].Value = value.Value;
-                }
+                    cardRecordSet.CardRecords[0].Fields[value.Key].Value = value.Value;
                 _cardDB.Update(cardRecordSet);
                 return true;
             }
