@@ -94,7 +94,8 @@ namespace ELBETO.AsureID.KeyManagement
         private static GridControl NewGrid(string name)
         {
             GridControl grid = new GridControl { Name = name, Dock = DockStyle.Fill };
-            grid.MainView = new GridView(grid);
+            // the grids only list: the applet's actions change the keys and key sets
+            grid.MainView = new GridView(grid) { OptionsBehavior = { Editable = false } };
             return grid;
         }
 

@@ -165,6 +165,50 @@ namespace AsureID.Tests
             Assert.Equal("0A01" + _unique + ", 0A02" + _unique, view.GetRowCellDisplayText(0, "KeySetItems"));
         }
 
+        /// <summary>
+        /// The key and key-set grids only list what the applet's actions store: their cells don't go
+        /// into edit, and Delete Key Set, answered Yes, deletes the set of the focused row.
+        /// </summary>
+        [Fact]
+        public void KeyGridsOnlyListAndDeleteKeySetDeletesTheFocusedSet()
+        {
+            string engineID = "E" + _unique;
+            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
+            SamAuthentication.CurrentSam.EngineID = engineID;
+            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
+            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
+                "<Item Type=\"Key\" Oid=\"0A0C" + _unique + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
+                "</Configuration></Artemis>");
+            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            Assert.True(keyManagement.ImportKeys(keyFile));
+            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", "0A0C" + _unique } });
+
+            EventHandler answer = (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    box.DialogResult = DialogResult.Yes;
+            };
+            using (var form = new Form { Size = new System.Drawing.Size(800, 600) })
+            {
+                form.Controls.Add(keyManagement.AppletControl);
+                form.Show();
+                foreach (DevExpress.XtraTab.XtraTabPage page in Find<DevExpress.XtraTab.XtraTabControl>(form).TabPages)
+                {
+                    Find<DevExpress.XtraTab.XtraTabControl>(form).SelectedTabPage = page;
+                    Application.DoEvents();
+                    DataGridView table = Find<DataGridView>(page);
+                    if (table.RowCount == 0)
+                        continue;
+                    table.CurrentCell = table.Rows[0].Cells[0];
+                    Assert.False(table.BeginEdit(true), page.Text);
+                }
+                Application.Idle += answer;
+                keyManagement.AppletRibbon.Items["deleteKeySetButton"].PerformClick();
+                Application.Idle -= answer;
+            }
+            Assert.Empty(new iClassSeDataManager().KeyManager.ListKeySetNames(engineID));
+        }
+
         [Fact]
         public void ReaderConfigurationSavesAndReopensAConfiguration()
         {
