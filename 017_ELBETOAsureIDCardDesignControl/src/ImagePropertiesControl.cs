@@ -14,7 +14,7 @@ namespace ELBETO.AsureID.CardDesign.Control
     /// field name (photo and signature fields), position, frame, fill, rotation, transparency,
     /// alignment, print panel, visibility and field options.
     /// </summary>
-    public class ImagePropertiesControl : PlainPropertiesControl
+    public class ImagePropertiesControl : PlainPropertiesControl, ICancelablePropertiesControl
     {
         private DevExpress.XtraEditors.TextEdit m_fieldName = new DevExpress.XtraEditors.TextEdit();
         private ComboBox m_fieldType = new ComboBox();
@@ -35,6 +35,10 @@ namespace ELBETO.AsureID.CardDesign.Control
         private CheckBox m_mandatory = new CheckBox();
         private CheckBox m_readOnly = new CheckBox();
         private Image m_picture;
+        /// <summary>
+        /// The first name given through FieldName: the field's own name is no duplicate.
+        /// </summary>
+        private string m_originalFieldName = "";
 
         public ImagePropertiesControl(DataSourceManager dataSourceManager)
             : base(Properties.Resources.PropertyCaptionImage)
@@ -108,7 +112,12 @@ namespace ELBETO.AsureID.CardDesign.Control
         public string FieldName
         {
             get { return m_fieldName.Text; }
-            set { m_fieldName.Text = value; }
+            set
+            {
+                m_fieldName.Text = value;
+                if (m_originalFieldName.Length == 0)
+                    m_originalFieldName = value;
+            }
         }
 
         public DataFieldType FieldType
@@ -241,6 +250,27 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// </summary>
         public void HideLaserFunctionalities()
         {
+        }
+
+        /// <summary>
+        /// As Data Field Properties: OK with an empty name, or with a name other than the original
+        /// that another field has, shows the warning and keeps the dialog open. A fixed image is
+        /// placed without a name and holds no data field, so it may stay unnamed.
+        /// </summary>
+        public void PropertiesDialogClosing(object sender, FormClosingEventArgs e)
+        {
+            if ((sender as Form).DialogResult == DialogResult.OK &&
+                ((FieldName.Length == 0 && FieldType != DataFieldType.Image) ||
+                    (!FieldName.Equals(m_originalFieldName) && DataSourceManager.ContainsFieldWithName(FieldName))))
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show(Properties.Resources.FieldNameChangeWarning,
+                    Properties.Resources.WarningDialogCaption,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Warning);
+                m_fieldName.Focus();
+                m_fieldName.SelectAll();
+                e.Cancel = true;
+            }
         }
     }
 }

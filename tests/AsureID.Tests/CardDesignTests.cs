@@ -226,6 +226,61 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Photo Properties refuses an empty name and another photo's name with Data Field
+        /// Properties' warning and stays open, and takes its own name (it took an empty name: the
+        /// photo left the Data Fields panel and the template held a data field named "").
+        /// </summary>
+        [Fact]
+        public void PhotoPropertiesRefusesAnEmptyOrUsedNameAsDataFieldPropertiesDoes()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            AsCardSideControl front = PlaceWithTool("insertPhotoFieldButton", dialog => dialog.DialogResult = DialogResult.OK);
+            string used = front.AllObjectList.OfType<AsDesignObjectImageField>().Single().FieldName, own = null;
+            // null: the name the dialog opened with
+            var names = new System.Collections.Generic.Queue<string>(new[] { "", used, null });
+            Field<BarItem>("insertPhotoFieldButton").PerformClick();
+            // Each tick answers the warning, or types the next name and clicks OK once the last warning is answered.
+            using (var timer = new Timer { Interval = 50 })
+            {
+                bool waiting = false;
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (!(box is PropertiesDialog))
+                        {
+                            shown.Add(BoxText(box));
+                            box.Close();
+                            waiting = false;
+                        }
+                        else if (!waiting && names.Count == 0)
+                            box.DialogResult = DialogResult.Cancel;
+                        else if (!waiting)
+                        {
+                            waiting = true;
+                            DevExpress.XtraEditors.TextEdit name = AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single();
+                            own = own ?? name.Text;
+                            name.Text = names.Dequeue() ?? own;
+                            box.BeginInvoke((Action)(() => box.AcceptButton.PerformClick()));
+                        }
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    front.HandleAddObject(front.TypeAdding);
+                }
+                finally
+                {
+                    Field<BarItem>("selectToolButtonItem").PerformClick();
+                }
+            }
+            string warning = "The field name is empty or already used by another field. Enter a different name.";
+            Assert.Equal(new[] { warning, warning }, shown);
+            Assert.Equal(new[] { used, own }, front.AllObjectList.OfType<AsDesignObjectImageField>().Select(o => o.FieldName));
+        }
+
+        /// <summary>
         /// Date picked in Data Field Properties (whose type items all have the value "") makes a
         /// Date data field; the type items stand in rows tall enough to show them.
         /// </summary>
