@@ -205,9 +205,17 @@ namespace ELBETO.AsureID.CardDesign.Control
                         }
                     }
                     // Applies the common text settings first, then takes the part list that was
-                    // edited in the dialog.
+                    // edited in the dialog. The parts draw the text, each in its own font and in
+                    // its fill colour, so they take the formatting too.
                     ApplyTextFieldProperties(prop);
                     FieldList = tempcDFPAC.FieldList;
+                    foreach (TemplateObjectText part in FieldList)
+                    {
+                        part.FontName = FontName;
+                        part.FontHeight = FontHeight;
+                        part.FontStyle = FontStyle;
+                        part.FillColor = FontColor;
+                    }
                     // When the object is being added, no data field actions are recorded; they are
                     // only kept, and queued to the handler, for edits of an existing field.
                     if (!addingObject)

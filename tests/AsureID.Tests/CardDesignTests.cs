@@ -363,6 +363,48 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A compound field given URW Gothic 14 pt bold red in Compound Field Properties draws its
+        /// parts so, as a text field so formatted draws the same text (its parts kept Arial 12).
+        /// </summary>
+        [Fact]
+        public void ACompoundFieldDrawsItsPartsInTheFontChosenForIt()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            foreach (AsDesignObjectDrawn other in front.AllObjectList.OfType<AsDesignObjectDrawn>().ToList())
+                front.RemoveObject(other);
+            PlaceWithTool("compoundDataFieldButton", dialog =>
+            {
+                TextFormattingControl formatting = AllControls(dialog).OfType<TextFormattingControl>().Single();
+                formatting.FontName = "URW Gothic";
+                formatting.FontHeight = 14;
+                formatting.FontStyle = FontStyle.Bold;
+                formatting.FontColor = Color.Red;
+                Button add = AllControls(dialog).OfType<Button>().Single(b => b.Text == "Add label");
+                add.Parent.Controls.OfType<DevExpress.XtraEditors.TextEdit>().Single().Text = "Card";
+                add.PerformClick();
+                dialog.DialogResult = DialogResult.OK;
+            }, front);
+            TemplateObjectText label = new TemplateObjectText { LabelText = "Card", FieldType = DataFieldType.StaticText, FontName = "URW Gothic", FontHeight = 14, FontStyle = FontStyle.Bold, TextColor = Color.Blue };
+            front.AddObject(typeof(AsDesignObjectStringField), new Rectangle(100, 1200, 900, 150), label, PanelType.CYM_PANEL);
+            // the size of the ink of each colour
+            Size red, blue;
+            using (Bitmap surface = new Bitmap(1400, 1000))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    front.DrawToGraphics(g);
+                Func<Color, Size> ink = colour =>
+                {
+                    var points = (from x in Enumerable.Range(0, surface.Width) from y in Enumerable.Range(0, surface.Height)
+                                  where surface.GetPixel(x, y).ToArgb() == colour.ToArgb() select new Point(x, y)).ToList();
+                    return points.Count == 0 ? Size.Empty : new Size(points.Max(p => p.X) - points.Min(p => p.X), points.Max(p => p.Y) - points.Min(p => p.Y));
+                };
+                red = ink(Color.Red);
+                blue = ink(Color.Blue);
+            }
+            Assert.True(Math.Abs(red.Width - blue.Width) <= 2 && Math.Abs(red.Height - blue.Height) <= 2, "compound field's ink " + red + ", the text field's " + blue);
+        }
+
+        /// <summary>
         /// A Date field's Advanced data options fit a 1024x768 screen with OK, name the six offset
         /// boxes, the offset a new field has (After) reads After, and its format list offers the
         /// date formats (the window was 441x1323, the boxes unlabelled, the two offset captions
