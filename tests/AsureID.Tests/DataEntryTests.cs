@@ -246,6 +246,41 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// A value typed in a text field shorter than its Min chars is refused on the cell with the
+        /// program's message, its editor left open, and not saved; a long enough one is saved.
+        /// </summary>
+        [Fact]
+        public void AValueShorterThanMinCharsIsRefusedOnItsCell()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            template.DataFieldManager["LastName"].MinChars = 3;
+            template.Save();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                DataGridView table = FindControl<DataGridView>(entry);
+                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.BeginEdit(true);
+                table.EditingControl.Text = "Ab";
+                entry.SaveRecords();
+                Assert.True(table.IsCurrentCellInEditMode);
+                Assert.Equal(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMinCharError, table.CurrentCell.ErrorText);
+                Assert.Equal("Adams", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'"));
+                table.EditingControl.Text = "Abe";
+                entry.SaveRecords();
+                Assert.Equal("Abe", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'"));
+                Assert.Equal(string.Empty, table.CurrentCell.ErrorText);
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>Save keeps the edited record focused (not the grid's first row).</summary>
         [Fact]
         public void SaveKeepsTheEditedRecordFocused()

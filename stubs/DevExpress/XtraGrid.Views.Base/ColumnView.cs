@@ -428,7 +428,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Posts the cell being edited, validates the focused row (ValidateRow); an invalid row raises InvalidRowException.</summary>
         public override bool UpdateCurrentRow()
         {
-            PostEditor();
+            if (!PostEditor()) return false;
             if (!IsValidRowHandle(m_focusedRowHandle)) return true;
             var row = GetRow(m_focusedRowHandle);
             // the row is validated anew: the errors it keeps are those its validation sets
@@ -463,7 +463,23 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void CancelUpdateCurrentRow() { (GetFocusedRow() as DataRowView)?.CancelEdit(); RefreshData(); }
-        public override bool PostEditor() { var t = GridControl?.Table; if (t != null && t.IsCurrentCellInEditMode) t.EndEdit(); return true; }
+        public override bool PostEditor() { var t = GridControl?.Table; return t == null || !t.IsCurrentCellInEditMode || t.EndEdit(); }
+
+        /// <summary>
+        /// A cell's typed value as its editor is closed or posted, checked by ValidatingEditor: the value written is
+        /// e.Value; a refused one is not written, its editor stays open and the cell shows why (Table_DataError).
+        /// </summary>
+        internal object ValidateEditorValue(object value)
+        {
+            if (ValidatingEditor == null) return value;
+            var e = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(value);
+            ValidatingEditor(this, e);
+            if (!e.Valid) throw new EditorValueRefusedException(e.ErrorText);
+            return e.Value;
+        }
+
+        private sealed class EditorValueRefusedException : Exception { public EditorValueRefusedException(string errorText) : base(errorText) { } }
+
         public void CloseEditor() { PostEditor(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
         public void HideEditor() { GridControl?.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
 
@@ -485,7 +501,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>A row's cells show the errors set on it, as the grid marks them: the table draws a cell's ErrorText as an error icon whose tip gives the text.</summary>
-        private void ShowColumnErrors(int rowHandle)
+        internal void ShowColumnErrors(int rowHandle)
         {
             var t = GridControl?.Table;
             if (t == null || GridControl.MainView != this || rowHandle < 0 || rowHandle >= t.RowCount) return;
@@ -679,9 +695,12 @@ namespace DevExpress.XtraGrid.Views.Base
             var grid = GridControl;
             if (grid == null || grid.MainView != this || m_updateCount > 0) return;
             var table = grid.Table;
+            Tuple<object, string, string> edit = null;
             m_syncing++;
             try
             {
+                // a cell's editor whose value is refused stays open, its text and error kept, in the table built anew (a layout saved)
+                if (table.IsCurrentCellInEditMode && !table.EndEdit()) edit = Tuple.Create(table.CurrentCell.OwningColumn.Tag, table.EditingControl.Text, table.CurrentCell.ErrorText);
                 Unhook(table);
                 table.DataSource = null;
                 table.Columns.Clear();
@@ -718,6 +737,13 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             finally { m_syncing--; }
             SyncTableFocus();
+            var cell = edit == null || table.CurrentCell == null ? null : table.CurrentCell.OwningRow.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.OwningColumn.Tag == edit.Item1) as EditTextCell;
+            if (cell == null) return;
+            table.CurrentCell = cell;
+            table.BeginEdit(false);
+            table.EditingControl.Text = edit.Item2;
+            ((TextBox)table.EditingControl).Select(edit.Item2.Length, 0);
+            cell.ShowEditorError(edit.Item3);
         }
 
         private void Hook(DataGridView t)
@@ -918,7 +944,18 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void StyleCell(int rowHandle, GridColumn column, DataGridViewCellStyle style) { }
 
-        private void Table_DataError(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; }
+        /// <summary>
+        /// A typed value the cell can't take (a bad date, text in a number cell) or one ValidatingEditor refused keeps
+        /// the editor open; the cell shows why as a column error shows: the refusal's ErrorText, else the invalid-value text.
+        /// </summary>
+        private void Table_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            e.ThrowException = false;
+            var table = (DataGridView)sender;
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) == 0 || e.RowIndex < 0 || e.RowIndex >= table.RowCount) return;
+            string text = (e.Exception as EditorValueRefusedException)?.Message;
+            (table.Rows[e.RowIndex].Cells[e.ColumnIndex] as EditTextCell)?.ShowEditorError(string.IsNullOrEmpty(text) ? new DevExpress.XtraEditors.Controls.Localizer().GetLocalizedString(DevExpress.XtraEditors.Controls.StringId.InvalidValueText) : text);
+        }
 
         private void Table_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -986,7 +1023,8 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>
-    /// A text cell whose typed text becomes its value through the column's repository item (ParseEditValue, raised by its editor).
+    /// A text cell whose typed text becomes its value through the column's repository item (ParseEditValue, raised by its editor)
+    /// and the view's ValidatingEditor.
     /// It is edited in an EditCellBox; below the box it paints the rest of the box's line (the box is only as high as the line).
     /// </summary>
     internal sealed class EditTextCell : DataGridViewTextBoxCell
@@ -1015,16 +1053,37 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
-            var item = (OwningColumn?.Tag as GridColumn)?.ColumnEdit;
+            var column = OwningColumn?.Tag as GridColumn;
+            var item = column?.ColumnEdit;
+            var value = formattedValue;
             if (item != null)
             {
                 using (var editor = item.CreateEditor())
-                {
-                    var value = item.RaiseParseEditValue(editor, formattedValue);
-                    if (!ReferenceEquals(value, formattedValue)) return value;
-                }
+                    value = item.RaiseParseEditValue(editor, formattedValue);
             }
+            value = column?.View != null ? column.View.ValidateEditorValue(value) : value;
+            if (!ReferenceEquals(value, formattedValue)) return value;
             return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+
+        /// <summary>
+        /// The error of a value refused while the editor stays open: the cell's error icon (its tip the text), drawn
+        /// right of the editor, which Mono lays over the whole cell.
+        /// </summary>
+        internal void ShowEditorError(string text)
+        {
+            ErrorText = text;
+            var editor = DataGridView.EditingControl;
+            var icon = GetErrorIconBounds(null, InheritedStyle, RowIndex);
+            if (editor != null) editor.Width = Math.Max(0, DataGridView.GetCellDisplayRectangle(ColumnIndex, RowIndex, false).Left + icon.Left - editor.Left);
+            DataGridView.InvalidateCell(this);
+        }
+
+        /// <summary>The editor closed (its value written, or Escape): the cell shows its column error again, not the editor's.</summary>
+        public override void DetachEditingControl()
+        {
+            base.DetachEditingControl();
+            (OwningColumn?.Tag as GridColumn)?.View?.ShowColumnErrors(RowIndex);
         }
     }
 
