@@ -329,6 +329,60 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A text pen renamed in the pen management's grid is stored when its row is left (a click on another
+        /// pen's row); renamed to another pen's name, leaving its row is refused with the program's message.
+        /// </summary>
+        [Fact]
+        public void APenRenamedInTheGridIsStoredAndOneGivenAnothersNameIsRefused()
+        {
+            OpenDatabase();
+            string name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8), message = null;
+            DA.LaserTextPens pens = new DA.LaserTextPens();
+            Assert.True(pens.Open(false) && pens.Add(new LaserTextPen { Name = name }) && pens.Add(new LaserTextPen { Name = name + "b" }));
+            try
+            {
+                using (LaserPenManagement management = new LaserPenManagement())
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    management.Show();
+                    GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
+                    DataGridView table = grid.Controls.OfType<DataGridView>().Single();
+                    int index = ((DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView).LocateByValue("Name", name);
+                    System.Drawing.Rectangle row = RowOf(grid, name), other = RowOf(grid, name + "b");
+                    Action<string> rename = text =>
+                    {
+                        Click(table, row.X + 40, row.Y + 5);
+                        Click(table, row.X + 40, row.Y + 5);
+                        table.EditingControl.Text = text;
+                        Click(table, other.X + 40, other.Y + 5);
+                    };
+                    rename(name + "a");
+                    Assert.True(pens.FindByName(name + "a"));
+                    // Mono's message box keeps its text in msgbox_text.
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        {
+                            message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                            box.Close();
+                        }
+                    };
+                    timer.Start();
+                    rename(name + "b");
+                    Assert.Equal(index, table.CurrentCell.RowIndex);
+                }
+                Assert.Equal("A pen with this name already exists.", message);
+                Assert.True(pens.FindByName(name + "a"));
+            }
+            finally
+            {
+                foreach (string pen in new[] { name, name + "a", name + "b" })
+                    if (pens.FindByName(pen))
+                        pens.Delete(pens.GetByName(pen).ID);
+            }
+        }
+
         /// <summary>Where the grid shows the pen named.</summary>
         private static System.Drawing.Rectangle RowOf(GridControl grid, string name) =>
             grid.Controls.OfType<DataGridView>().Single().GetRowDisplayRectangle(((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).LocateByValue("Name", name), false);

@@ -281,6 +281,22 @@ namespace AsureID.Tests
             Assert.Null(DA.User.Get(string.Empty));
         }
 
+        /// <summary>Add User Template pressed three times: the added user without a User ID stays the one added, its cell marked.</summary>
+        [Fact]
+        public void UserAddedAgainBeforeTheAddedOneHasAUserIDIsRefusedWithItsCellMarked()
+        {
+            using (var form = new Form())
+            {
+                var control = ShowUsers(form);
+                var view = (ColumnView)Field<GridControl>(control, "gridControl1").FocusedView;
+                int rows = view.RowCount;
+                for (int i = 0; i < 3; i++)
+                    control.AddUserRecord();
+                Assert.Equal(rows + 1, view.RowCount);
+                Assert.Equal("Value required 'User ID'", UserIDError(control));
+            }
+        }
+
         /// <summary>A User ID entered after Save Users refused the empty one is saved by the next Save Users.</summary>
         [Fact]
         public void UserIDEnteredAfterTheEmptyOneWasRefusedIsSaved()

@@ -400,6 +400,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Adds a row to the source, focuses it and raises InitNewRow.</summary>
         public void AddNewRow()
         {
+            // A row added before and not yet committed is committed first, as the grid does; a refused one stays.
+            if (IsPendingNew(m_focusedRowHandle) && !UpdateCurrentRow()) return;
             int prev = m_focusedRowHandle;
             if (m_dataView != null)
             {
@@ -439,6 +441,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 var ex = new InvalidRowExceptionEventArgs(m_focusedRowHandle, row, e.ErrorText, null);
                 InvalidRowException?.Invoke(this, ex);
+                if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
                 return false;
             }
             // RowUpdated tells of a row whose pending edit was saved; a row with none raises nothing.
@@ -856,17 +859,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Table_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
         {
-            if (m_syncing > 0 || ValidateRow == null || !IsValidRowHandle(e.RowIndex)) return;
-            var row = GetRow(e.RowIndex);
-            var drv = row as DataRowView;
-            if (drv != null && !drv.IsEdit) return;
-            var args = new ValidateRowEventArgs(e.RowIndex, row);
-            ValidateRow(this, args);
-            if (args.Valid) { RowUpdated?.Invoke(this, new RowObjectEventArgs(e.RowIndex, row)); return; }
-            var ex = new InvalidRowExceptionEventArgs(e.RowIndex, row, args.ErrorText, null);
-            InvalidRowException?.Invoke(this, ex);
-            if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
-            e.Cancel = ex.ExceptionMode != DevExpress.XtraEditors.Controls.ExceptionMode.Ignore;
+            if (m_syncing > 0 || ValidateRow == null || e.RowIndex != m_focusedRowHandle || !IsValidRowHandle(e.RowIndex)) return;
+            // The row left is posted as UpdateCurrentRow posts it when its values changed; Mono's table may have
+            // ended its edit already, so it is put in edit again. A refused row keeps the focus.
+            var drv = GetRow(e.RowIndex) as DataRowView;
+            if (drv != null && !drv.IsNew && drv.Row.RowState == DataRowState.Unchanged && !(drv.Row.HasVersion(DataRowVersion.Proposed)
+                && drv.Row.Table.Columns.Cast<DataColumn>().Any(c => !Equals(drv.Row[c, DataRowVersion.Proposed], drv.Row[c, DataRowVersion.Current])))) return;
+            if (drv != null && !drv.IsEdit && !drv.IsNew) drv.BeginEdit();
+            e.Cancel = !UpdateCurrentRow();
         }
 
         /// <summary>The blank picture of an image cell that has none (Mono draws a red cross for no image).</summary>
@@ -945,9 +945,12 @@ namespace DevExpress.XtraGrid.Views.Base
         private void Table_MouseDown(object sender, MouseEventArgs e) { RaiseMouseDown(e); }
         private void Table_MouseUp(object sender, MouseEventArgs e)
         {
-            // Mono selects a row whose header is clicked but leaves the current cell: the click focuses the row
-            var hit = ((DataGridView)sender).HitTest(e.X, e.Y);
-            if (hit.Type == DataGridViewHitTestType.RowHeader && hit.RowIndex >= 0 && hit.RowIndex != m_focusedRowHandle) SetFocusedRow(hit.RowIndex, m_focusedRowHandle, false);
+            // Mono selects a row whose header is clicked but leaves the current cell: the click moves it to the row,
+            // as a click on a cell does (the row left is posted first)
+            var t = (DataGridView)sender;
+            var hit = t.HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader && hit.RowIndex >= 0 && hit.RowIndex != m_focusedRowHandle)
+                t.CurrentCell = t.Rows[hit.RowIndex].Cells[t.CurrentCell?.ColumnIndex ?? t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
             RaiseMouseUp(e);
         }
         private void Table_KeyDown(object sender, KeyEventArgs e) { RaiseKeyDown(e); }

@@ -60,7 +60,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class InvalidRowExceptionEventArgs : EventArgs
     {
-        public InvalidRowExceptionEventArgs(int rowHandle, object row, string errorText, Exception exception) { RowHandle = rowHandle; Row = row; ErrorText = errorText; Exception = exception; }
+        public InvalidRowExceptionEventArgs(int rowHandle, object row, string errorText, Exception exception) { RowHandle = rowHandle; Row = row; ErrorText = errorText; Exception = exception; ExceptionMode = DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError; }
         public int RowHandle { get; private set; }
         public object Row { get; private set; }
         public string ErrorText { get; set; }

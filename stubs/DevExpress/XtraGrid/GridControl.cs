@@ -214,6 +214,26 @@ namespace DevExpress.XtraGrid
             }
 
             /// <summary>
+            /// Mono's table raises no RowValidating: as .NET's, the table ends the cell's edit and raises it before
+            /// the current cell leaves its row, and a cancel keeps the cell there, its row selected again once the
+            /// click or key is done (Mono selects the row clicked, or none).
+            /// </summary>
+            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+            {
+                var cell = CurrentCell;
+                if (cell != null && rowIndex >= 0 && rowIndex != cell.RowIndex)
+                {
+                    if (IsCurrentCellInEditMode && !EndEdit()) return false;
+                    var e = new DataGridViewCellCancelEventArgs(cell.ColumnIndex, cell.RowIndex);
+                    OnRowValidating(e);
+                    if (e.Cancel && IsHandleCreated) BeginInvoke((Action)(() => { if (CurrentRow != null) { ClearSelection(); CurrentRow.Selected = true; } }));
+                    // a handler of the row's posting may have read the rows anew
+                    if (e.Cancel || rowIndex >= RowCount || columnIndex >= ColumnCount) return false;
+                }
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+
+            /// <summary>
             /// Mono keeps the first column drawn when the columns go (a work order closed while
             /// scrolled right) and its paint then indexes past them: it starts again at the first.
             /// </summary>
