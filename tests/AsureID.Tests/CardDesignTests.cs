@@ -186,42 +186,8 @@ namespace AsureID.Tests
         [Fact]
         public void ADataFieldWithNoNameIsRefusedWithItsReason()
         {
-            var shown = new System.Collections.Generic.List<string>();
             AsCardSideControl front = NewDesign().Sides[Side.Front];
-            Field<BarItem>("dataFieldButtonItem").PerformClick();
-            // OK is clicked after the tick, so the next ticks answer the box it shows and then cancel.
-            using (var timer = new Timer { Interval = 50 })
-            {
-                bool clicked = false;
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        if (!(box is PropertiesDialog))
-                        {
-                            shown.Add(BoxText(box));
-                            box.Close();
-                        }
-                        else if (shown.Count > 0)
-                            box.DialogResult = DialogResult.Cancel;
-                        else if (!clicked)
-                        {
-                            clicked = true;
-                            AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit").Text = "";
-                            box.BeginInvoke((Action)(() => box.AcceptButton.PerformClick()));
-                        }
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    front.HandleAddObject(front.TypeAdding);
-                }
-                finally
-                {
-                    Field<BarItem>("selectToolButtonItem").PerformClick();
-                }
-            }
+            var shown = AddNaming("dataFieldButtonItem", front, box => AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit"), out _, "");
             Assert.Equal(new[] { "The field name is empty or already used by another field. Enter a different name." }, shown);
         }
 
@@ -233,13 +199,28 @@ namespace AsureID.Tests
         [Fact]
         public void PhotoPropertiesRefusesAnEmptyOrUsedNameAsDataFieldPropertiesDoes()
         {
-            var shown = new System.Collections.Generic.List<string>();
             AsCardSideControl front = PlaceWithTool("insertPhotoFieldButton", dialog => dialog.DialogResult = DialogResult.OK);
-            string used = front.AllObjectList.OfType<AsDesignObjectImageField>().Single().FieldName, own = null;
+            string used = front.AllObjectList.OfType<AsDesignObjectImageField>().Single().FieldName, own;
             // null: the name the dialog opened with
-            var names = new System.Collections.Generic.Queue<string>(new[] { "", used, null });
-            Field<BarItem>("insertPhotoFieldButton").PerformClick();
-            // Each tick answers the warning, or types the next name and clicks OK once the last warning is answered.
+            var shown = AddNaming("insertPhotoFieldButton", front, box => AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(), out own, "", used, null);
+            string warning = "The field name is empty or already used by another field. Enter a different name.";
+            Assert.Equal(new[] { warning, warning }, shown);
+            Assert.Equal(new[] { used, own }, front.AllObjectList.OfType<AsDesignObjectImageField>().Select(o => o.FieldName));
+        }
+
+        /// <summary>
+        /// Adds an object with the tool <paramref name="tool"/>: each of <paramref name="names"/> in turn is typed into
+        /// its properties dialog's name box and OK clicked (null: the name the dialog opened with, given in
+        /// <paramref name="own"/>), each box shown is answered, and the dialog is cancelled once the names are used.
+        /// The texts of the boxes shown.
+        /// </summary>
+        private System.Collections.Generic.List<string> AddNaming(string tool, AsCardSideControl front, Func<Form, DevExpress.XtraEditors.TextEdit> nameBox, out string own, params string[] names)
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            var queue = new System.Collections.Generic.Queue<string>(names);
+            string opened = null;
+            Field<BarItem>(tool).PerformClick();
+            // OK is clicked after the tick, so the next ticks answer the box it shows, then type the next name or cancel.
             using (var timer = new Timer { Interval = 50 })
             {
                 bool waiting = false;
@@ -253,14 +234,14 @@ namespace AsureID.Tests
                             box.Close();
                             waiting = false;
                         }
-                        else if (!waiting && names.Count == 0)
+                        else if (!waiting && queue.Count == 0)
                             box.DialogResult = DialogResult.Cancel;
                         else if (!waiting)
                         {
                             waiting = true;
-                            DevExpress.XtraEditors.TextEdit name = AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single();
-                            own = own ?? name.Text;
-                            name.Text = names.Dequeue() ?? own;
+                            DevExpress.XtraEditors.TextEdit name = nameBox(box);
+                            opened = opened ?? name.Text;
+                            name.Text = queue.Dequeue() ?? opened;
                             box.BeginInvoke((Action)(() => box.AcceptButton.PerformClick()));
                         }
                     }
@@ -275,9 +256,8 @@ namespace AsureID.Tests
                     Field<BarItem>("selectToolButtonItem").PerformClick();
                 }
             }
-            string warning = "The field name is empty or already used by another field. Enter a different name.";
-            Assert.Equal(new[] { warning, warning }, shown);
-            Assert.Equal(new[] { used, own }, front.AllObjectList.OfType<AsDesignObjectImageField>().Select(o => o.FieldName));
+            own = opened;
+            return shown;
         }
 
         /// <summary>

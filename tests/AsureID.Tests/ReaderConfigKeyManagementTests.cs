@@ -92,17 +92,7 @@ namespace AsureID.Tests
         [Fact]
         public void KeysAndKeySetsAddedInKeyManagementAreListedAfterAReload()
         {
-            string engineID = "E" + _unique;
-            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
-            SamAuthentication.CurrentSam.EngineID = engineID;
-            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
-            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
-                "<Item Type=\"Key\" Oid=\"0A0B" + _unique + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
-                "</Configuration></Artemis>");
-
-            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
-            Assert.True(keyManagement.ImportKeys(keyFile));
-            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", "0A0B" + _unique } });
+            KeyManagementApplet keyManagement = KeyManagementWithAKeySet("0A0B" + _unique);
 
             // Another instance, as after a restart; the work-order applet's refresh message lists them.
             KeyManagementApplet reloaded = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
@@ -113,6 +103,25 @@ namespace AsureID.Tests
             KeySet keySet = ((IEnumerable)Find<GridControl>(reloaded.AppletControl, "keySetsGrid").DataSource).Cast<KeySet>().Single();
             Assert.Equal("Lobby" + _unique, keySet.KeySetName);
             Assert.Equal("0A0B" + _unique, keySet.KeySetItems.Single().KeyOID);
+        }
+
+        /// <summary>
+        /// Key Management with the key <paramref name="oid"/> imported for this test's encoder and the
+        /// key set "Lobby" made of it.
+        /// </summary>
+        private KeyManagementApplet KeyManagementWithAKeySet(string oid)
+        {
+            string engineID = "E" + _unique;
+            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
+            SamAuthentication.CurrentSam.EngineID = engineID;
+            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
+            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
+                "<Item Type=\"Key\" Oid=\"" + oid + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
+                "</Configuration></Artemis>");
+            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
+            Assert.True(keyManagement.ImportKeys(keyFile));
+            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", oid } });
+            return keyManagement;
         }
 
         /// <summary>
@@ -172,16 +181,7 @@ namespace AsureID.Tests
         [Fact]
         public void KeyGridsOnlyListAndDeleteKeySetDeletesTheFocusedSet()
         {
-            string engineID = "E" + _unique;
-            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
-            SamAuthentication.CurrentSam.EngineID = engineID;
-            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
-            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
-                "<Item Type=\"Key\" Oid=\"0A0C" + _unique + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
-                "</Configuration></Artemis>");
-            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
-            Assert.True(keyManagement.ImportKeys(keyFile));
-            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", "0A0C" + _unique } });
+            KeyManagementApplet keyManagement = KeyManagementWithAKeySet("0A0C" + _unique);
 
             EventHandler answer = (sender, e) =>
             {
@@ -206,7 +206,7 @@ namespace AsureID.Tests
                 keyManagement.AppletRibbon.Items["deleteKeySetButton"].PerformClick();
                 Application.Idle -= answer;
             }
-            Assert.Empty(new iClassSeDataManager().KeyManager.ListKeySetNames(engineID));
+            Assert.Empty(new iClassSeDataManager().KeyManager.ListKeySetNames("E" + _unique));
         }
 
         [Fact]
