@@ -281,6 +281,33 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// Escape in a cell's editor leaves the focus on the table (Mono's table lost it with the editor), so the keys
+        /// that follow move and edit its records.
+        /// </summary>
+        [Fact]
+        public void EscapeInACellLeavesTheFocusOnTheTable()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                DataGridView table = FindControl<DataGridView>(entry);
+                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.Focus();
+                table.BeginEdit(true);
+                PumpUntil(() => table.EditingControl != null && table.EditingControl.Focused);
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(table, new object[] { new KeyEventArgs(Keys.Escape) });
+                Assert.False(table.IsCurrentCellInEditMode);
+                Assert.True(table.Focused);
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>Save keeps the edited record focused (not the grid's first row).</summary>
         [Fact]
         public void SaveKeepsTheEditedRecordFocused()

@@ -1082,10 +1082,16 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridView.InvalidateCell(this);
         }
 
-        /// <summary>The editor closed (its value written, or Escape): the cell shows its column error again, not the editor's.</summary>
+        /// <summary>
+        /// The editor closed (its value written, or Escape): the cell shows its column error again, not the editor's.
+        /// An editor that had the focus gives it back to the table (Mono's table loses it with the editor on Escape).
+        /// </summary>
         public override void DetachEditingControl()
         {
+            var table = DataGridView;
+            bool focused = table.EditingControl?.Focused == true;
             base.DetachEditingControl();
+            if (focused) table.Focus();
             (OwningColumn?.Tag as GridColumn)?.View?.ShowColumnErrors(RowIndex);
         }
     }
