@@ -45,6 +45,23 @@ namespace AsureID.Tests
             Assert.Equal("long enough", dialog.NewPassword);
         }
 
+        /// <summary>The key dialog's byte-array entry (hex digits) keeps its key when "xyz" is typed and takes "0B1".</summary>
+        [Fact]
+        public void TheKeyDialogsByteArrayEntryRefusesWhatIsNoHex()
+        {
+            using (var dialog = new ELBETO.AsureID.Common.Controls.iDirector.iDirectorKeyManagementDialog())
+            {
+                dialog.Show();
+                dialog.KeyConvertType = ELBETO.AsureID.Template.ByteConvertType.ByteArray;
+                dialog.Key = "0A";
+                TextBox typed = Field<Control>(dialog, "newKeyTextEdit").Controls.OfType<TextBox>().Single();
+                typed.Text = "xyz";
+                Assert.Equal("0A", dialog.Key);
+                typed.Text = "0B1";
+                Assert.Equal("0B1", dialog.Key);
+            }
+        }
+
         /// <summary>
         /// Runs the save dialog's name check, closing the message box it shows for a refused name;
         /// returns that message's text, or null when none was shown.

@@ -281,6 +281,32 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>A text field's cell takes no more characters than the field's Max chars: "Marketing" typed in a 6-character field gives "Market".</summary>
+        [Fact]
+        public void ACellTakesNoMoreCharactersThanItsFieldsMaxChars()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            template.DataFieldManager["LastName"].MaxChars = 6;
+            template.Save();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                DataGridView table = FindControl<DataGridView>(entry);
+                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.BeginEdit(true);
+                var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                foreach (char typed in "Marketing")
+                    wndProc.Invoke(table.EditingControl, new object[] { Message.Create(table.EditingControl.Handle, 0x0102, (IntPtr)typed, IntPtr.Zero) });
+                Assert.Equal("Market", table.EditingControl.Text);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>Save keeps the edited record focused (not the grid's first row).</summary>
         [Fact]
         public void SaveKeepsTheEditedRecordFocused()

@@ -359,6 +359,21 @@ namespace AsureID.Tests
                 _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows[0]["WO3Name"]);
         }
 
+        /// <summary>An Integer custom-data cell refuses a text its mask does not match: its editor stays open with "Invalid Value" and nothing is stored.</summary>
+        [Fact]
+        public void AnIntegerCustomDataCellRefusesTextItsMaskDoesNotMatch()
+        {
+            OpenCustomDataWorkOrder(8);
+            DataGridView table = Find<Control>(_control, "gridControl1").Controls.OfType<DataGridView>().Single();
+            table.CurrentCell = table.Rows[0].Cells["colWO3Name"];
+            table.BeginEdit(true);
+            table.EditingControl.Text = "abc";
+            table.EndEdit();
+            Assert.True(table.IsCurrentCellInEditMode);
+            Assert.Equal("Invalid Value", table.CurrentCell.ErrorText);
+            Assert.Equal(DBNull.Value, _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows[0]["WO3Name"]);
+        }
+
         [Fact]
         public void ACustomDataCellShowsItsValueAsThePluginFormatsIt()
         {

@@ -94,10 +94,15 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// A numeric mask keeps a number in the box, as the real mask does: emptied, the box holds zero (selected, so
-        /// typing replaces it); a text that is no number is refused and the value's text comes back.
+        /// typing replaces it); a text that is no number is refused and the value's text comes back. A RegEx or Regular
+        /// mask keeps the value while the text does not match its expression in full (the value's text comes back on leaving).
         /// </summary>
         private bool KeepsNumber()
         {
+            if (Properties.Mask.Refuses(Inner.Text))
+            {
+                return false;
+            }
             if (Properties.Mask.MaskType != Mask.MaskType.Numeric || !(Inner is TextBox) || decimal.TryParse(Inner.Text, NumberStyles.Number, Properties.Mask.Culture, out _))
             {
                 return true;

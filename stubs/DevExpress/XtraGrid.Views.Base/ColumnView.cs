@@ -721,6 +721,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     col.Tag = c;
                     if (c.Width > 0) col.Width = c.Width;
                     col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
+                    // the editor's MaxLength (Mono's cells take it from their template, not from the column)
+                    if (col.CellTemplate is EditTextCell textCell && c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTextEdit textEdit && textEdit.MaxLength > 0) textCell.MaxInputLength = textEdit.MaxLength;
                     col.SortMode = c.OptionsColumn.AllowSort != DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
                     if (c.DisplayFormat != null && !string.IsNullOrEmpty(c.DisplayFormat.FormatString)) col.DefaultCellStyle.Format = c.DisplayFormat.FormatString;
                     table.Columns.Add(col);
@@ -1059,6 +1061,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var column = OwningColumn?.Tag as GridColumn;
             var item = column?.ColumnEdit;
             var value = formattedValue;
+            // a text its RegEx or Regular mask refuses is an invalid value (Table_DataError)
+            if ((item as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit)?.Mask.Refuses(formattedValue as string ?? string.Empty) == true) throw new FormatException();
             if (item != null)
             {
                 using (var editor = item.CreateEditor())

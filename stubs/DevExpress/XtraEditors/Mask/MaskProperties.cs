@@ -1,5 +1,6 @@
 // Stand-in for DevExpress (not the real library): mask settings of a text editor (kept; the text is not forced).
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace DevExpress.XtraEditors.Mask
 {
@@ -16,6 +17,12 @@ namespace DevExpress.XtraEditors.Mask
         public bool BeepOnError { get; set; }
         public AutoCompleteType AutoComplete { get; set; }
         public CultureInfo Culture { get; set; }
+
+        /// <summary>A RegEx or Regular mask refuses a text its expression does not match in full (an empty text passes if IgnoreMaskBlank).</summary>
+        internal bool Refuses(string text)
+        {
+            return (MaskType == MaskType.RegEx || MaskType == MaskType.Regular) && !(text.Length == 0 && IgnoreMaskBlank) && !Regex.IsMatch(text, @"\A(?:" + EditMask + @")\z");
+        }
 
         public void Assign(MaskProperties source)
         {
