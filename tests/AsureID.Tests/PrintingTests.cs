@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Microsoft.Win32;
@@ -345,6 +346,65 @@ namespace AsureID.Tests
                 }
                 DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
             }
+        }
+
+        /// <summary>
+        /// A printed text is filled as designed: on the page cups-pdf writes (in printer dots, at
+        /// 300 dpi), no line in the text's colour is stroked wider than a dot (libgdiplus outlined
+        /// the glyphs with a line a point wide, closing up the letters).
+        /// </summary>
+        [Fact]
+        public void PrintedTextIsNotOutlinedWiderThanAPrinterDot()
+        {
+            PrintQueue.EnsureReady();
+            CardTemplate template = PhotoCard(out _, out TemplateObjectText name);
+            name.TextColor = Color.FromArgb(51, 0, 102);
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            CardPrinting printing = new CardPrinting(template);
+            printing.PrinterName = PrintQueue.Name;
+            printing.PrintCard();
+            // The page in the text's colour, 0.2 0 0.4.
+            Func<string[], int, bool> textColour = (ops, i) => ops[i - 3].StartsWith("0.199") && ops[i - 2] == "0" && ops[i - 1].StartsWith("0.399");
+            string[] page = null;
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (page == null && DateTime.Now < end)
+            {
+                System.Threading.Thread.Sleep(500);
+                if (Directory.Exists(pdfs))
+                    foreach (string pdf in Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= start))
+                    {
+                        string[] ops = PdfPage(File.ReadAllBytes(pdf));
+                        if (Enumerable.Range(3, ops.Length - 3).Any(i => ops[i] == "rg" && textColour(ops, i)))
+                            page = ops;
+                    }
+            }
+            Assert.True(page != null, "no page filling the text's colour in " + pdfs);
+            string width = "1";
+            bool textStroke = false;
+            for (int i = 3; i < page.Length; i++)
+                if (page[i] == "w")
+                    width = page[i - 1];
+                else if (page[i] == "RG")
+                    textStroke = textColour(page, i);
+                else if (page[i] == "S" && textStroke)
+                    Assert.True(float.Parse(width, System.Globalization.CultureInfo.InvariantCulture) <= 1, "the text is outlined " + width + " dots wide");
+        }
+
+        /// <summary>
+        /// The operators and operands of a written PDF's page (its first stream, as ghostscript
+        /// writes it), inline images left out; none while the file is still being written.
+        /// </summary>
+        private static string[] PdfPage(byte[] pdf)
+        {
+            string text = System.Text.Encoding.GetEncoding(28591).GetString(pdf);
+            int begin = text.IndexOf("/FlateDecode>>\nstream\n") + "/FlateDecode>>\nstream\n".Length;
+            if (!text.Contains("%%EOF") || begin < "/FlateDecode>>\nstream\n".Length)
+                return new string[0];
+            // The stream after its two-byte zlib header.
+            using (var inflate = new System.IO.Compression.DeflateStream(new MemoryStream(pdf, begin + 2, text.IndexOf("endstream", begin) - begin - 2), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new StreamReader(inflate, System.Text.Encoding.GetEncoding(28591)))
+                return System.Text.RegularExpressions.Regex.Replace(reader.ReadToEnd(), @"\bBI\b.*?\bEI\b", "", System.Text.RegularExpressions.RegexOptions.Singleline).Split(' ', '\n');
         }
 
         /// <summary>
