@@ -1359,12 +1359,13 @@ namespace ELBETO.AsureID.CardDesign.Control
             gr.PageScale = 1;
             gr.TranslateTransform(-asureBoundsLocation.X, -asureBoundsLocation.Y);
 
-            // Clip to the card outline inflated by the frame width, excluding the card itself,
-            // so that only the frame around the card is painted.
-            gr.SetClip(CreateCardOutlineGraphicsPath(new Point(cardOrigin.X - CARD_FRAME_WIDTH_IN_PIXELS, cardOrigin.Y - CARD_FRAME_WIDTH_IN_PIXELS), new Size(cardSize.Width + CARD_FRAME_WIDTH_IN_PIXELS * 2, cardSize.Height + CARD_FRAME_WIDTH_IN_PIXELS * 2), cornerWidthCard.X));
-            gr.SetClip(CreateCardOutlineGraphicsPath(cardOrigin, cardSize, cornerWidthCard.X), CombineMode.Exclude);
+            // The card outline inflated by the frame width and the card outline, filled together
+            // with the path's alternate fill mode, paint only the frame around the card.
+            GraphicsPath frame = CreateCardOutlineGraphicsPath(new Point(cardOrigin.X - CARD_FRAME_WIDTH_IN_PIXELS, cardOrigin.Y - CARD_FRAME_WIDTH_IN_PIXELS), new Size(cardSize.Width + CARD_FRAME_WIDTH_IN_PIXELS * 2, cardSize.Height + CARD_FRAME_WIDTH_IN_PIXELS * 2), cornerWidthCard.X);
+            frame.AddPath(CreateCardOutlineGraphicsPath(cardOrigin, cardSize, cornerWidthCard.X), false);
             // Hard-coded color since PrintCardRegion.DarkSharp is defined in CardPrinting.dll
-            gr.Clear(Color.FromArgb(32, 32, 32));
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(32, 32, 32)))
+                gr.FillPath(brush, frame);
 
             gr.Restore(gs);
         }

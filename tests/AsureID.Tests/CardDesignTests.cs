@@ -192,6 +192,20 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A data field name that differs from another's only in letter case is refused (it was
+        /// taken, and Data Entry could not make the table: the database's column names ignore case).
+        /// </summary>
+        [Fact]
+        public void ADataFieldNameDifferingFromAnothersOnlyInCaseIsRefused()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            Func<Form, DevExpress.XtraEditors.TextEdit> nameBox = box => AllControls(box).OfType<DevExpress.XtraEditors.TextEdit>().Single(t => t.Name == "nameTextEdit");
+            AddNaming("dataFieldButtonItem", front, nameBox, out _, "CD12_Surname");
+            var shown = AddNaming("dataFieldButtonItem", front, nameBox, out _, "cd12_SURNAME");
+            Assert.Equal(new[] { "The field name is empty or already used by another field. Enter a different name." }, shown);
+        }
+
+        /// <summary>
         /// Photo Properties refuses an empty name and another photo's name with Data Field
         /// Properties' warning and stays open, and takes its own name (it took an empty name: the
         /// photo left the Data Fields panel and the template held a data field named "").
@@ -684,6 +698,31 @@ namespace AsureID.Tests
             finally
             {
                 Field<BarItem>("zoomOutButtonItem").PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// At 800% the card is drawn with its frame (the frame's path clip made libgdiplus refuse
+        /// a bitmap that large, and the program ended).
+        /// </summary>
+        [Fact]
+        public void ZoomingTo800PercentDrawsTheCardWithItsFrame()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            Point scrolled = front.ScrollbarOffsetInPixels;
+            for (int i = 0; i < 3; i++)
+                Field<BarItem>("zoomInButtonItem").PerformClick();
+            try
+            {
+                Assert.Equal(8F, front.ZoomFactor);
+                Assert.True(CountPixels(front, Color.FromArgb(32, 32, 32)) > 0);
+            }
+            finally
+            {
+                for (int i = 0; i < 3; i++)
+                    Field<BarItem>("zoomOutButtonItem").PerformClick();
+                // Zooming in scrolls the small unshown surface, and zooming out keeps that scroll.
+                front.ScrollableCardSurface.AutoScrollPosition = scrolled;
             }
         }
 

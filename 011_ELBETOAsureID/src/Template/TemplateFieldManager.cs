@@ -503,7 +503,7 @@ namespace ELBETO.AsureID.Template
             string validdbName = Global.CreateValidDBName(dbName);
             foreach (var field in this)
             {
-                if (field.DataSource.IsDataEntryDataSource && field.DBName.Equals(validdbName))
+                if (field.DataSource.IsDataEntryDataSource && field.DBName.Equals(validdbName, StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }
