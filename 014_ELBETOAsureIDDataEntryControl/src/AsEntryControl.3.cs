@@ -165,11 +165,11 @@ namespace ELBETO.AsureID.DataEntry.Control
         }
 
         /// <summary>
-        /// The text a bool field shows for a state, in the field's format (e.g. "Yes"/"No").
+        /// The text a bool field shows for a state, in the field's format (e.g. "Yes"/"No"); empty for a column of no bool field (Select).
         /// </summary>
         private string GetBoolStringByColumn(string columnName, bool boolState)
         {
-            return FieldBool.GetBooleanString(boolState, ((FieldBool)CurrentTemplate.DataFieldManager[columnName]).Format);
+            return FieldBool.GetBooleanString(boolState, (CurrentTemplate.DataFieldManager[columnName] as FieldBool)?.Format);
         }
 
         private void gridView1_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)

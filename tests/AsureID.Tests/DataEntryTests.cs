@@ -306,6 +306,31 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>Cut clears a LastName cell and puts its text on the clipboard; Paste puts it in another record's cell; Save stores both.</summary>
+        [Fact]
+        public void CutAndPasteMoveACellsTextToAnotherRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                DataGridView table = FindControl<DataGridView>(entry);
+                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                entry.CutToClipboard();
+                Assert.Equal("Adams", Clipboard.GetText());
+                table.CurrentCell = table.Rows[1].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                entry.PasteFromClipboard();
+                entry.SaveRecords();
+                Assert.Equal(string.Empty, Convert.ToString(Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'")));
+                Assert.Equal("Adams", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'B2'"));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>
         /// The last column of a wide table can be scrolled to: the table takes only the room the
         /// preview panel leaves it, and the right end of its scroll bar shows the last column.
@@ -988,6 +1013,30 @@ namespace AsureID.Tests
                 // an error while painting the row closes the window
                 Assert.False(host.IsDisposed);
                 Assert.Equal(1, ViewOf(entry).RowCount);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>A right-click on a photo cell leaves the program running and shows the program's photo menu (the view's mouse events are DX ones, its editor the cell's).</summary>
+        [Fact]
+        public void RightClickOnAPhotoCellShowsThePhotoMenu()
+        {
+            string name = CreateTemplate(DataFieldType.Photo);
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form { Size = new System.Drawing.Size(800, 400) })
+            {
+                AsEntryControl entry = OpenInEntryControl(host, name, messages);
+                DataGridView table = FindControl<DataGridView>(entry);
+                System.Drawing.Rectangle cell = table.GetCellDisplayRectangle(table.Columns.Cast<DataGridViewColumn>().Single(c => c is DataGridViewImageColumn).Index, 0, false);
+                var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                // the right button pressed on the cell
+                wndProc.Invoke(table, new object[] { Message.Create(table.Handle, 0x204, (IntPtr)2, (IntPtr)((cell.Y + 5) << 16 | (cell.X + 5))) });
+                var menu = (DevExpress.XtraBars.PopupMenu)typeof(AsEntryControl).GetField("popupMenuPhoto", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(entry);
+                Assert.True(menu.Visible);
+                menu.HidePopup();
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }
             Scalar("DROP TABLE `" + name + "`");
         }

@@ -284,6 +284,25 @@ namespace AsureID.Tests
             return table.CurrentRow.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "User ID").ErrorText;
         }
 
+        /// <summary>Windows authentication ticked for a user no Windows account has: the program's check marks its User ID cell.</summary>
+        [Fact]
+        public void WindowsAuthenticationTickedForAnUnknownUserMarksItsUserID()
+        {
+            string id = "uc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var form = new Form { Size = new System.Drawing.Size(800, 600) })
+            {
+                var control = ShowUsers(form);
+                // as the applet listens (the check tells it whether the user may change a password)
+                control.userControlEvents += (sender, e) => { };
+                AddUser(control, id, "Hal", false);
+                DataGridViewCell cell = FocusCell(control, id, "Use Windows Authentication");
+                // a click on the check box
+                cell.DataGridView.CurrentCell = cell;
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cell.DataGridView, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex) });
+                Assert.Equal("Invalid Windows User", UserIDError(control));
+            }
+        }
+
         /// <summary>Save Users with an added user's User ID left empty saves nothing and marks its User ID cell with the reason.</summary>
         [Fact]
         public void UserWithoutAUserIDIsNotSavedAndItsCellShowsWhy()

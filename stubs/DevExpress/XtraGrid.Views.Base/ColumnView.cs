@@ -59,8 +59,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
         internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
-        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
-        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
+        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, DevExpress.Utils.DXMouseEventArgs.GetMouseArgs(e)); }
+        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, DevExpress.Utils.DXMouseEventArgs.GetMouseArgs(e)); }
         internal void RaiseMouseMove(MouseEventArgs e) { MouseMove?.Invoke(this, e); }
         internal void RaiseMouseWheel(MouseEventArgs e) { MouseWheel?.Invoke(this, e); }
         internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
@@ -123,7 +123,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
         public ColumnViewOptionsPrint OptionsPrint { get; } = new ColumnViewOptionsPrint();
         public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
-        public override DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
+        private DevExpress.XtraEditors.BaseEdit m_activeEditor;
+        /// <summary>The editor open in the focused cell, made from its column's repository item; null while no cell is edited.</summary>
+        public override DevExpress.XtraEditors.BaseEdit ActiveEditor => m_activeEditor;
         public object EditingValue { get; set; }
         public bool IsEditing => GridControl != null && GridControl.Table.IsCurrentCellInEditMode;
 
@@ -483,17 +485,44 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private sealed class EditorValueRefusedException : Exception { public EditorValueRefusedException(string errorText) : base(errorText) { } }
 
-        public void CloseEditor() { PostEditor(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
-        public void HideEditor() { GridControl?.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        public void CloseEditor() { PostEditor(); EndActiveEditor(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        public void HideEditor() { GridControl?.Table.CancelEdit(); EndActiveEditor(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
 
         public override void ShowEditor()
         {
             var e = new CancelEventArgs();
             ShowingEditor?.Invoke(this, e);
             if (e.Cancel) return;
-            GridControl?.Table.BeginEdit(true);
+            // the editor opens in the focused cell: the table's current cell moves to the focused column
+            var table = GridControl?.Table;
+            var focused = table?.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == FocusedColumn);
+            if (focused != null && table.CurrentCell != null && table.CurrentCell.ColumnIndex != focused.Index) table.CurrentCell = table.CurrentCell.OwningRow.Cells[focused.Index];
+            table?.BeginEdit(true);
+            // a picture cell is not edited in the table: its editor opens here
+            if (table?.CurrentCell is DataGridViewImageCell cell) OpenActiveEditor(cell);
             ShownEditor?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>
+        /// Opens the editor of a cell: one of its column's repository item (a check, picture or text editor for a column without one),
+        /// holding the cell's value before the item's events are its own, so opening it changes nothing. A text set on a text cell's
+        /// editor is the text in the cell's box, which posting writes.
+        /// </summary>
+        private void OpenActiveEditor(DataGridViewCell cell)
+        {
+            EndActiveEditor();
+            var column = cell.OwningColumn.Tag as GridColumn;
+            var item = column?.ColumnEdit ?? (cell is DataGridViewCheckBoxCell ? new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit()
+                : cell is DataGridViewImageCell ? new DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit() : (DevExpress.XtraEditors.Repository.RepositoryItem)new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit());
+            m_activeEditor = ((DevExpress.XtraEditors.Repository.RepositoryItem)Activator.CreateInstance(item.GetType())).CreateEditor();
+            m_activeEditor.EditValue = GetRowCellValue(cell.RowIndex, column);
+            m_activeEditor.Properties.Assign(item);
+            m_activeEditor.Properties.OnPropertiesChanged();
+            if (cell is EditTextCell) m_activeEditor.EditValueChanging += (s, a) => { if (!a.Cancel && GridControl?.Table.EditingControl is TextBox box) box.Text = Convert.ToString(a.NewValue); };
+        }
+
+        /// <summary>The cell's editor closed (its value written or dropped, or the focus moved on).</summary>
+        internal void EndActiveEditor() { m_activeEditor?.Dispose(); m_activeEditor = null; }
 
         public void SetColumnError(GridColumn column, string errorText)
         {
@@ -550,7 +579,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public override void RefreshData()
         {
             int prev = m_focusedRowHandle;
-            if (m_dataView == null && GridControl != null) m_rows = GridControl.ResolveList() ?? m_rows;
+            // a list read anew is read through its own fields (a view populated from another source kept that source's)
+            if (m_dataView == null && GridControl != null) { m_rows = GridControl.ResolveList() ?? m_rows; m_properties = ListBindingHelper.GetListItemProperties(m_rows); }
             ApplyFilterAndSort();
             GridControl?.Table.Refresh();
             if (!IsValidRowHandle(prev)) { m_focusedRowHandle = InvalidRowHandle; SetFocusedRow(m_rows.Count > 0 ? Math.Min(Math.Max(prev, 0), m_rows.Count - 1) : InvalidRowHandle, prev, true); }
@@ -712,7 +742,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     var type = Property(c.FieldName)?.PropertyType ?? typeof(string);
                     // bytes and images show as pictures unless the column edits them in a text editor
                     // (an image editor derives from the text editor too)
-                    DataGridViewColumn col = type == typeof(bool) ? new DataGridViewCheckBoxColumn()
+                    DataGridViewColumn col = type == typeof(bool) ? new DataGridViewCheckBoxColumn { CellTemplate = new EditCheckCell() }
                         : (type == typeof(byte[]) || typeof(Image).IsAssignableFrom(type)) && (!(c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemTextEdit) || c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemImageEdit) ? (DataGridViewColumn)new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }
                         : new DataGridViewTextBoxColumn { CellTemplate = new EditTextCell() };
                     col.DataPropertyName = c.FieldName;
@@ -822,6 +852,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Table_CurrentCellChanged(object sender, EventArgs e)
         {
+            EndActiveEditor();
             if (m_syncing > 0) return;
             var cell = ((DataGridView)sender).CurrentCell;
             if (cell == null) return;
@@ -849,8 +880,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var args = new CancelEventArgs();
             ShowingEditor?.Invoke(this, args);
             e.Cancel = args.Cancel;
-            if (!args.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
             var table = (DataGridView)sender;
+            if (!args.Cancel) { OpenActiveEditor(table.Rows[e.RowIndex].Cells[e.ColumnIndex]); ShownEditor?.Invoke(this, EventArgs.Empty); }
             var column = table.Columns[e.ColumnIndex].Tag as GridColumn;
             if (!e.Cancel && column?.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemComboBox)
             {
@@ -1087,7 +1118,28 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             base.DetachEditingControl();
             (OwningColumn?.Tag as GridColumn)?.View?.ShowColumnErrors(RowIndex);
+            (OwningColumn?.Tag as GridColumn)?.View?.EndActiveEditor();
         }
+    }
+
+    /// <summary>
+    /// A check cell: a toggle (a click or Space) sets its check editor's value, as a click on the grid's check editor does,
+    /// and its value is checked by the view's ValidatingEditor as it is written.
+    /// </summary>
+    internal sealed class EditCheckCell : DataGridViewCheckBoxCell
+    {
+        private ColumnView View => (OwningColumn?.Tag as GridColumn)?.View;
+
+        protected override void OnContentClick(DataGridViewCellEventArgs e) { base.OnContentClick(e); Toggled(); }
+        protected override void OnKeyUp(KeyEventArgs e, int rowIndex) { base.OnKeyUp(e, rowIndex); Toggled(); }
+        private void Toggled() { if (IsInEditMode && View?.ActiveEditor != null) View.ActiveEditor.EditValue = EditingCellFormattedValue; }
+
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            return base.ParseFormattedValue(View != null ? View.ValidateEditorValue(formattedValue) : formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
+
+        public override void DetachEditingControl() { base.DetachEditingControl(); View?.EndActiveEditor(); }
     }
 
     /// <summary>
