@@ -85,7 +85,7 @@ namespace AsureID.Tests
         /// Closes every modal box the control opens while the test runs (checked on a timer) and
         /// keeps its text in messages.
         /// </summary>
-        private static Timer CloseBoxes(List<string> messages)
+        internal static Timer CloseBoxes(List<string> messages)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>

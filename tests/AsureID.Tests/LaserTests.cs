@@ -331,7 +331,8 @@ namespace AsureID.Tests
 
         /// <summary>
         /// A text pen renamed in the pen management's grid is stored when its row is left (a click on another
-        /// pen's row); renamed to another pen's name, leaving its row is refused with the program's message.
+        /// pen's row); renamed to another pen's name, leaving its row is refused with the program's message, which
+        /// asks whether to correct the value: Yes keeps the name typed in the row, No puts the stored name back.
         /// </summary>
         [Fact]
         public void APenRenamedInTheGridIsStoredAndOneGivenAnothersNameIsRefused()
@@ -348,7 +349,8 @@ namespace AsureID.Tests
                     management.Show();
                     GridControl grid = Field<GridControl>(management, "TextPens_gridControl");
                     DataGridView table = grid.Controls.OfType<DataGridView>().Single();
-                    int index = ((DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView).LocateByValue("Name", name);
+                    var view = (DevExpress.XtraGrid.Views.Base.ColumnView)grid.MainView;
+                    int index = view.LocateByValue("Name", name);
                     System.Drawing.Rectangle row = RowOf(grid, name), other = RowOf(grid, name + "b");
                     Action<string> rename = text =>
                     {
@@ -359,20 +361,30 @@ namespace AsureID.Tests
                     };
                     rename(name + "a");
                     Assert.True(pens.FindByName(name + "a"));
-                    // Mono's message box keeps its text in msgbox_text.
+                    // Mono's message box keeps its text in msgbox_text; asked whether to correct the value, the
+                    // message is answered Yes, then No
+                    var answers = new Queue<string>(new[] { "Yes", "No" });
                     timer.Tick += (s, e) =>
                     {
                         foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                         {
                             message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                            box.Close();
+                            string answer = answers.Dequeue();
+                            Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
+                            if (button != null) button.PerformClick(); else box.Close();
                         }
                     };
                     timer.Start();
                     rename(name + "b");
+                    // Yes: the row keeps the name typed and the focus
                     Assert.Equal(index, table.CurrentCell.RowIndex);
+                    Assert.Equal(name + "b", view.GetRowCellValue(index, "Name"));
+                    // No: the row's name is put back and the row is left
+                    Click(table, other.X + 40, other.Y + 5);
+                    Assert.Equal(name + "a", view.GetRowCellValue(index, "Name"));
+                    Assert.NotEqual(index, table.CurrentCell.RowIndex);
                 }
-                Assert.Equal("A pen with this name already exists.", message);
+                Assert.Equal("A pen with this name already exists." + Environment.NewLine + Environment.NewLine + "Do you want to correct the value?", message);
                 Assert.True(pens.FindByName(name + "a"));
             }
             finally

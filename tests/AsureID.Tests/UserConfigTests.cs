@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -311,6 +312,40 @@ namespace AsureID.Tests
                     control.AddUserRecord();
                 Assert.Equal(rows + 1, view.RowCount);
                 Assert.Equal("Value required 'User ID'", UserIDError(control));
+            }
+        }
+
+        /// <summary>The main window's host form: it holds the applets' shared values.</summary>
+        private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
+
+        /// <summary>
+        /// "admin" typed as an added user's User ID in the applet's grid and Tab pressed: the program's refusal shows
+        /// once (closing it gives the applet's ribbon the focus), the added row goes and the applet goes on.
+        /// </summary>
+        [Fact]
+        public void AdminTypedAsAnAddedUsersIDIsRefusedOnceAndTheRowGoes()
+        {
+            NativeDatabase.EnsureReady();
+            var messages = new List<string>();
+            using (var host = new Host())
+            using (var applet = new ELBETO.AsureID.UserConfig.UserConfigApplet { AppletParentForm = host })
+            {
+                host.Globals["CurrentUser"] = new User();
+                applet.Show();
+                applet.AppletSelectionNotification(true);
+                var control = Field<AsUsersControl>(applet, "usersControl");
+                var grid = Field<GridControl>(control, "gridControl1");
+                var view = (ColumnView)grid.FocusedView;
+                int rows = view.RowCount;
+                control.AddUserRecord();
+                var table = grid.Controls.OfType<DataGridView>().Single();
+                table.CurrentCell = table.CurrentRow.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "User ID");
+                table.BeginEdit(true);
+                table.EditingControl.Text = "admin";
+                using (DataEntryTests.CloseBoxes(messages))
+                    typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { Keys.Tab });
+                Assert.Equal(new[] { "Changes to the admin user are not allowed." }, messages);
+                Assert.Equal(rows, view.RowCount);
             }
         }
 

@@ -104,6 +104,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private string m_filter = string.Empty;
         private bool m_filterEnabled = true;
         private int m_updateCount, m_syncing;
+        private bool m_postingCell;
         // the focused record when the filter or sort changed (its values): the rows it gives focus it again
         private string m_followed;
         private readonly Dictionary<int, Dictionary<GridColumn, string>> m_columnErrors = new Dictionary<int, Dictionary<GridColumn, string>>();
@@ -441,8 +442,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 var ex = new InvalidRowExceptionEventArgs(m_focusedRowHandle, row, e.ErrorText, null);
                 InvalidRowException?.Invoke(this, ex);
-                if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
-                return false;
+                return GiveUpInvalidRow(ex);
             }
             // RowUpdated tells of a row whose pending edit was saved; a row with none raises nothing.
             var drv = row as DataRowView;
@@ -457,7 +457,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 // InvalidRowException with the source's message; the row stays in edit.
                 var ex = new InvalidRowExceptionEventArgs(m_focusedRowHandle, row, err.Message, err);
                 InvalidRowException?.Invoke(this, ex);
-                if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError) MessageBox.Show(ex.ErrorText, ex.WindowCaption ?? "Error");
+                if (GiveUpInvalidRow(ex)) return true;
                 if (ex.ExceptionMode == DevExpress.XtraEditors.Controls.ExceptionMode.ThrowException) throw;
                 return false;
             }
@@ -465,7 +465,20 @@ namespace DevExpress.XtraGrid.Views.Base
             return true;
         }
 
-        public void CancelUpdateCurrentRow() { (GetFocusedRow() as DataRowView)?.CancelEdit(); RefreshData(); }
+        /// <summary>
+        /// The message for an invalid row (DisplayError) asks whether to correct the value: Yes keeps the row in edit,
+        /// No puts the row's values back (CancelUpdateCurrentRow) and the row is given up.
+        /// </summary>
+        private bool GiveUpInvalidRow(InvalidRowExceptionEventArgs ex)
+        {
+            if (ex.ExceptionMode != DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError
+                || MessageBox.Show(ex.ErrorText + Environment.NewLine + Environment.NewLine + "Do you want to correct the value?", ex.WindowCaption ?? "Error", MessageBoxButtons.YesNo) != DialogResult.No) return false;
+            CancelUpdateCurrentRow();
+            return true;
+        }
+
+        /// <summary>Closes the cell's editor without its value and puts the focused row's values back; a new row goes.</summary>
+        public void CancelUpdateCurrentRow() { GridControl?.Table.CancelEdit(); (GetFocusedRow() as DataRowView)?.CancelEdit(); RefreshData(); }
         public override bool PostEditor() { var t = GridControl?.Table; return t == null || !t.IsCurrentCellInEditMode || t.EndEdit(); }
 
         /// <summary>
@@ -839,9 +852,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Table_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (m_syncing > 0 || e.RowIndex < 0) return;
+            // a value is posted once: Mono commits the still-open editor again when a handler's message box, closed,
+            // gives the ribbon the focus
+            if (m_syncing > 0 || e.RowIndex < 0 || m_postingCell) return;
             var column = ((DataGridView)sender).Columns[e.ColumnIndex].Tag as GridColumn;
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+            m_postingCell = true;
+            try { CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column))); }
+            finally { m_postingCell = false; }
         }
 
         private void Table_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)

@@ -230,7 +230,19 @@ namespace DevExpress.XtraGrid
                     // a handler of the row's posting may have read the rows anew
                     if (e.Cancel || rowIndex >= RowCount || columnIndex >= ColumnCount) return false;
                 }
+                // a move within the row ends the cell's edit first, as the table does: a handler of the edit may have taken the row away (CancelUpdateCurrentRow)
+                else if (cell != null && rowIndex == cell.RowIndex && IsCurrentCellInEditMode && (!EndEdit() || rowIndex >= RowCount)) return false;
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+
+            /// <summary>
+            /// A cell's edit puts its row in edit, as the grid does, so that CancelUpdateCurrentRow can put the row's values
+            /// back: Mono's table does so only until the row's edit was once ended, a row edited again took the value at once.
+            /// </summary>
+            protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+            {
+                base.OnCellBeginEdit(e);
+                if (!e.Cancel && e.RowIndex >= 0) (Rows[e.RowIndex].DataBoundItem as System.ComponentModel.IEditableObject)?.BeginEdit();
             }
 
             /// <summary>
