@@ -595,7 +595,7 @@ namespace AsureID.Tests
         }
 
         /// <summary>The main window's host form: it holds the applets' shared values.</summary>
-        private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
+        internal sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
 
         /// <summary>The applet on a shown host, logged in with full rights, with its entry control.</summary>
         private static DataEntryApplet OpenApplet(Host host, out AsEntryControl entry)

@@ -334,9 +334,6 @@ namespace AsureID.Tests
             }
         }
 
-        /// <summary>The main window's host form: it holds the applets' shared values.</summary>
-        private sealed class Host : ELBETO.RibbonApp.SuiteRibbonForm { }
-
         /// <summary>
         /// "admin" typed as an added user's User ID in the applet's grid and Tab pressed: the program's refusal shows
         /// once (closing it gives the applet's ribbon the focus), the added row goes and the applet goes on.
@@ -346,7 +343,7 @@ namespace AsureID.Tests
         {
             NativeDatabase.EnsureReady();
             var messages = new List<string>();
-            using (var host = new Host())
+            using (var host = new DataEntryTests.Host())
             using (var applet = new ELBETO.AsureID.UserConfig.UserConfigApplet { AppletParentForm = host })
             {
                 host.Globals["CurrentUser"] = new User();
