@@ -1363,14 +1363,9 @@ namespace ELBETO.AsureID.CardDesign.Control
             // with the path's alternate fill mode, paint only the frame around the card.
             GraphicsPath frame = CreateCardOutlineGraphicsPath(new Point(cardOrigin.X - CARD_FRAME_WIDTH_IN_PIXELS, cardOrigin.Y - CARD_FRAME_WIDTH_IN_PIXELS), new Size(cardSize.Width + CARD_FRAME_WIDTH_IN_PIXELS * 2, cardSize.Height + CARD_FRAME_WIDTH_IN_PIXELS * 2), cornerWidthCard.X);
             frame.AddPath(CreateCardOutlineGraphicsPath(cardOrigin, cardSize, cornerWidthCard.X), false);
-            // libgdiplus outlines a filled path one pixel wide unless the world transform scales: the
-            // path at half size under a doubled transform fills the same pixels without it.
-            using (Matrix half = new Matrix(0.5F, 0, 0, 0.5F, 0, 0))
-                frame.Transform(half);
-            gr.ScaleTransform(2F, 2F);
             // Hard-coded color since PrintCardRegion.DarkSharp is defined in CardPrinting.dll
             using (SolidBrush brush = new SolidBrush(Color.FromArgb(32, 32, 32)))
-                gr.FillPath(brush, frame);
+                TextDraw.FillPathWithoutOutline(gr, brush, frame);
 
             gr.Restore(gs);
         }

@@ -129,6 +129,21 @@ namespace AsureID.Tests
             return entry;
         }
 
+        /// <summary>The template's LastName field, changed and saved.</summary>
+        private static void ChangeLastNameField(string name, Action<ITemplateField> change)
+        {
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            change(template.DataFieldManager["LastName"]);
+            template.Save();
+        }
+
+        /// <summary>The LastName cell of a record in the entry control's table.</summary>
+        private static DataGridViewCell LastNameCell(DataGridView table, int row)
+        {
+            return table.Rows[row].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+        }
+
         private static ColumnView ViewOf(AsEntryControl entry)
         {
             return (ColumnView)FindControl<GridControl>(entry).FocusedView;
@@ -222,10 +237,7 @@ namespace AsureID.Tests
         public void AnEmptyMandatoryTextFieldIsRefusedOnSave()
         {
             string name = CreateTemplate();
-            string error;
-            CardTemplate template = CardTemplate.Open(name, false, out error);
-            template.DataFieldManager["LastName"].IsMandatory = true;
-            template.Save();
+            ChangeLastNameField(name, field => field.IsMandatory = true);
             var messages = new List<string>();
             using (CloseBoxes(messages))
             using (var host = new Form())
@@ -255,17 +267,14 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
-            string error;
-            CardTemplate template = CardTemplate.Open(name, false, out error);
-            template.DataFieldManager["LastName"].MinChars = 3;
-            template.Save();
+            ChangeLastNameField(name, field => field.MinChars = 3);
             var messages = new List<string>();
             using (CloseBoxes(messages))
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
-                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.CurrentCell = LastNameCell(table, 0);
                 table.BeginEdit(true);
                 table.EditingControl.Text = "Ab";
                 entry.SaveRecords();
@@ -296,7 +305,7 @@ namespace AsureID.Tests
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
-                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.CurrentCell = LastNameCell(table, 0);
                 table.Focus();
                 table.BeginEdit(true);
                 PumpUntil(() => table.EditingControl != null && table.EditingControl.Focused);
@@ -314,17 +323,14 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
-            string error;
-            CardTemplate template = CardTemplate.Open(name, false, out error);
-            template.DataFieldManager["LastName"].MaxChars = 6;
-            template.Save();
+            ChangeLastNameField(name, field => field.MaxChars = 6);
             var messages = new List<string>();
             using (CloseBoxes(messages))
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
-                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.CurrentCell = LastNameCell(table, 0);
                 table.BeginEdit(true);
                 var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 foreach (char typed in "Marketing")
@@ -371,10 +377,10 @@ namespace AsureID.Tests
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
-                table.CurrentCell = table.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.CurrentCell = LastNameCell(table, 0);
                 entry.CutToClipboard();
                 Assert.Equal("Adams", Clipboard.GetText());
-                table.CurrentCell = table.Rows[1].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                table.CurrentCell = LastNameCell(table, 1);
                 entry.PasteFromClipboard();
                 entry.SaveRecords();
                 Assert.Equal(string.Empty, Convert.ToString(Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'")));
@@ -438,7 +444,7 @@ namespace AsureID.Tests
                 {
                     Assert.True(entry.OpenTemplate(name), string.Join(" | ", messages));
                     // the text the table paints in the cell
-                    DataGridViewCell cell = FindControl<DataGridView>(entry).Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "LastName");
+                    DataGridViewCell cell = LastNameCell(FindControl<DataGridView>(entry), 0);
                     Assert.Equal("Adams", cell.FormattedValue);
                 }
                 finally

@@ -346,15 +346,22 @@ namespace AsureID.Tests
             Assert.Same(edit.Tag, edit.Buttons[0].Tag);
         }
 
-        [Fact]
-        public void TextTypedIntoACustomDataCellIsSavedAsThePluginsBytes()
+        /// <summary>The text typed into the first row's custom-data cell of a work order whose column uses plug-in 8, its editor then closed.</summary>
+        private DataGridView TypeIntoCustomDataCell(string text)
         {
             OpenCustomDataWorkOrder(8);
             DataGridView table = Find<Control>(_control, "gridControl1").Controls.OfType<DataGridView>().Single();
             table.CurrentCell = table.Rows[0].Cells["colWO3Name"];
             table.BeginEdit(true);
-            table.EditingControl.Text = "4711";
+            table.EditingControl.Text = text;
             table.EndEdit();
+            return table;
+        }
+
+        [Fact]
+        public void TextTypedIntoACustomDataCellIsSavedAsThePluginsBytes()
+        {
+            TypeIntoCustomDataCell("4711");
             Assert.Equal(CustomDataPluginManager.CustomDataPluginTable[8].GetBytesFromDisplayValue("4711"),
                 _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows[0]["WO3Name"]);
         }
@@ -363,12 +370,7 @@ namespace AsureID.Tests
         [Fact]
         public void AnIntegerCustomDataCellRefusesTextItsMaskDoesNotMatch()
         {
-            OpenCustomDataWorkOrder(8);
-            DataGridView table = Find<Control>(_control, "gridControl1").Controls.OfType<DataGridView>().Single();
-            table.CurrentCell = table.Rows[0].Cells["colWO3Name"];
-            table.BeginEdit(true);
-            table.EditingControl.Text = "abc";
-            table.EndEdit();
+            DataGridView table = TypeIntoCustomDataCell("abc");
             Assert.True(table.IsCurrentCellInEditMode);
             Assert.Equal("Invalid Value", table.CurrentCell.ErrorText);
             Assert.Equal(DBNull.Value, _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows[0]["WO3Name"]);

@@ -277,18 +277,27 @@ namespace ELBETO.AsureID.Template
 				{
 					// The glyphs as a path in page units, the em being the font's point size.
 					path.AddString(strText, m_fontCache.FontFamily, (int)m_fontCache.Style, m_fontCache.SizeInPoints * 96F / 72F * monoScale, rectString, stringFormat);
-					// libgdiplus outlines a filled path with a line one device unit wide (a point on a
-					// printer's page, closing up the letters) unless the world transform scales: there
-					// the path is filled at half size under a doubled transform, which is the same fill.
-					using (Matrix world = gr.Transform)
-						if (world.Elements[0] == 1F && world.Elements[3] == 1F)
-						{
-							using (Matrix half = new Matrix(0.5F, 0, 0, 0.5F, 0, 0))
-								path.Transform(half);
-							gr.ScaleTransform(2F, 2F);
-						}
-					gr.FillPath(brush, path);
+					FillPathWithoutOutline(gr, brush, path);
 				}
+			gr.Restore(state);
+		}
+
+		/// <summary>
+		/// Fills a path as GDI+ does: libgdiplus outlines a filled path with a line one device unit wide
+		/// (a point on a printer's page, closing up the letters) unless the world transform scales, so
+		/// there the path is filled at half size under a doubled transform, which is the same fill.
+		/// </summary>
+		public static void FillPathWithoutOutline(Graphics gr, Brush brush, GraphicsPath path)
+		{
+			GraphicsState state = gr.Save();
+			using (Matrix world = gr.Transform)
+				if (world.Elements[0] == 1F && world.Elements[3] == 1F)
+				{
+					using (Matrix half = new Matrix(0.5F, 0, 0, 0.5F, 0, 0))
+						path.Transform(half);
+					gr.ScaleTransform(2F, 2F);
+				}
+			gr.FillPath(brush, path);
 			gr.Restore(state);
 		}
 
