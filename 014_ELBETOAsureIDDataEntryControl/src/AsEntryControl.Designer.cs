@@ -180,7 +180,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 			this.filterTabPage.Controls.Add(this.filterManagerControl1);
 			this.filterTabPage.Name = "filterTabPage";
 			this.filterTabPage.PageVisible = false;
-			this.filterTabPage.Text = Resources.strFilteredRecords;
+			this.filterTabPage.Text = "Filter";
 			this.filterManagerControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.filterManagerControl1.Name = "filterManagerControl1";
 			this.filterManagerControl1.FilterChanged += new System.EventHandler(this.filterManagerControl1_FilterChanged);

@@ -661,6 +661,20 @@ namespace AsureID.Tests
             typeof(DataEntryApplet).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
         }
 
+        /// <summary>Show filter opens the filter tab under a caption with no unfilled placeholder.</summary>
+        [Fact]
+        public void ShowFilterOpensATabCaptionedFilter()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            InApplet(name, (applet, entry, messages) =>
+            {
+                ClickApplet(applet, "barButtonShowFilter_ItemClick");
+                Assert.Equal("Filter", FindControl<DevExpress.XtraTab.XtraTabControl>(entry).SelectedTabPage.Text);
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            });
+        }
+
         /// <summary>
         /// A Quick print of a data-bound card to the PDF queue (.ci/printer.sh) ends the applet's
         /// printing state: Delete and the other record commands are enabled again.
