@@ -359,13 +359,23 @@ namespace AsureID.Tests
             PrintQueue.EnsureReady();
             CardTemplate template = PhotoCard(out _, out TemplateObjectText name);
             name.TextColor = Color.FromArgb(51, 0, 102);
-            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             CardPrinting printing = new CardPrinting(template);
             printing.PrinterName = PrintQueue.Name;
             printing.PrintCard();
-            // The page in the text's colour, 0.2 0 0.4.
+            // The text's colour, 0.2 0 0.4.
             Func<string[], int, bool> textColour = (ops, i) => ops[i - 3].StartsWith("0.199") && ops[i - 2] == "0" && ops[i - 1].StartsWith("0.399");
+            AssertTextIsNotOutlinedWiderThanADot(start, (ops, i) => ops[i] == "rg" && textColour(ops, i), (ops, i) => ops[i] == "RG" && textColour(ops, i));
+        }
+
+        /// <summary>
+        /// On the page cups-pdf writes after start (in printer dots, at 300 dpi) that has an operator
+        /// printed tells (such as a fill in the text's colour), no line in the text's colour is
+        /// stroked wider than a dot; stroke tells whether operator i sets that colour for stroking.
+        /// </summary>
+        internal static void AssertTextIsNotOutlinedWiderThanADot(DateTime start, Func<string[], int, bool> printed, Func<string[], int, bool> stroke)
+        {
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             string[] page = null;
             DateTime end = DateTime.Now.AddSeconds(60);
             while (page == null && DateTime.Now < end)
@@ -375,7 +385,7 @@ namespace AsureID.Tests
                     foreach (string pdf in Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= start))
                     {
                         string[] ops = PdfPage(File.ReadAllBytes(pdf));
-                        if (Enumerable.Range(3, ops.Length - 3).Any(i => ops[i] == "rg" && textColour(ops, i)))
+                        if (Enumerable.Range(3, ops.Length - 3).Any(i => printed(ops, i)))
                             page = ops;
                     }
             }
@@ -385,8 +395,8 @@ namespace AsureID.Tests
             for (int i = 3; i < page.Length; i++)
                 if (page[i] == "w")
                     width = page[i - 1];
-                else if (page[i] == "RG")
-                    textStroke = textColour(page, i);
+                else if (page[i] == "RG" || page[i] == "G")
+                    textStroke = stroke(page, i);
                 else if (page[i] == "S" && textStroke)
                     Assert.True(float.Parse(width, System.Globalization.CultureInfo.InvariantCulture) <= 1, "the text is outlined " + width + " dots wide");
         }

@@ -191,6 +191,29 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A report printed to the printer its print dialog asks for fills its black text as the
+        /// preview shows it, without outlining the letters a point wide.
+        /// </summary>
+        [Fact]
+        public void PrintedReportTextIsNotOutlinedWiderThanAPrinterDot()
+        {
+            PrintQueue.EnsureReady();
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            using (ReportGridControl grid = new ReportGridControl())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                grid.RunReport(ReportType.UserList);
+                // The print dialog's OK prints to the default printer, the PDF queue.
+                timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().SelectMany(f => f.Controls.Cast<System.Windows.Forms.Control>())
+                    .OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+                timer.Start();
+                grid.Print();
+            }
+            // The page stroking the grid's gray lines; its text is black.
+            PrintingTests.AssertTextIsNotOutlinedWiderThanADot(start, (ops, i) => ops[i] == "G" && ops[i - 1] == "0.501953", (ops, i) => ops[i] == "G" && ops[i - 1] == "0");
+        }
+
         [Fact]
         public void SaveCustomReportDialogReadsFromTheNameDownToOkThenCancel()
         {
