@@ -1,4 +1,5 @@
 // Shared by the barcode stand-ins: turns a ZXing bit matrix into a bitmap.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using ZXing;
@@ -22,10 +23,14 @@ namespace Barcodes
 
         /// <summary>
         /// Draws each module as a moduleWidth x rowHeight block, inside a quiet zone of margin pixels.
+        /// The bitmap keeps the screen's resolution, as the libraries' images do: the caller takes
+        /// its part of the image by the screen DPI over the image's, infinite for a new bitmap's 0.
         /// </summary>
         internal static Bitmap Render(BitMatrix matrix, int moduleWidth, int rowHeight, int margin, Color fore, Color back)
         {
             Bitmap bmp = new Bitmap(matrix.Width * moduleWidth + 2 * margin, matrix.Height * rowHeight + 2 * margin);
+            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
+                bmp.SetResolution(screen.DpiX, screen.DpiY);
             using (Graphics g = Graphics.FromImage(bmp))
             using (SolidBrush brush = new SolidBrush(fore))
             {

@@ -1417,6 +1417,35 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A QR Code or PDF417 on a data field is drawn in the designer as its whole symbol, which
+        /// reads back its test data (the field stayed empty: its image had no resolution).
+        /// </summary>
+        [Theory]
+        [InlineData(BarcodeHelper.BarcodeType.QR_Code)]
+        [InlineData(BarcodeHelper.BarcodeType.PDF417)]
+        public void ATwoDimensionalBarcodeOnADataFieldIsDrawnWholeInTheDesigner(BarcodeHelper.BarcodeType type)
+        {
+            AsCardSideControl front = PlaceWithTool("dataFieldButtonItem", dialog => dialog.DialogResult = DialogResult.OK);
+            string field = front.AllObjectList.OfType<AsDesignObjectStringField>().Single(o => o.FieldType == DataFieldType.Text && o.Visibility == FieldVisibility.Visible).FieldName;
+            PlaceWithTool("insertBarcodeButton", dialog =>
+            {
+                Descendants(dialog).OfType<FieldChooserControl>().Single().SelectedFields = new System.Collections.Generic.List<string> { field };
+                dialog.DialogResult = DialogResult.OK;
+            }, front);
+            AsDesignObjectBarcode barcode = front.AllObjectList.OfType<AsDesignObjectBarcode>().Single();
+            barcode.BCType = type;
+            barcode.Coordinates = new Rectangle(150, 200, 800, 400);
+            foreach (AsDesignObjectDrawn other in front.AllObjectList.OfType<AsDesignObjectDrawn>().Where(o => o != barcode).ToList())
+                front.RemoveObject(other);
+            using (Bitmap surface = new Bitmap(1400, 1000))
+            {
+                using (Graphics g = Graphics.FromImage(surface))
+                    front.DrawToGraphics(g);
+                Assert.Equal(barcode.TestString, new ZXing.BarcodeReader().Decode(surface)?.Text);
+            }
+        }
+
+        /// <summary>
         /// The Settings panel comes back at its saved width when an applet is made and selected in
         /// a main window, and the saved value keeps that width (the layouts before the selection
         /// saved the designer's 200 over it).

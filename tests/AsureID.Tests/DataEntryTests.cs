@@ -813,18 +813,7 @@ namespace AsureID.Tests
         [Fact]
         public void ThePreviewDrawsTheRecordsBarcode()
         {
-            string name = CreateTemplate();
-            string error;
-            CardTemplate template = CardTemplate.Open(name, false, out error);
-            var panel = new CardTemplate.CardPanel(template.Cards[0].FrontSide, PanelType.K_PANEL);
-            template.Cards[0].FrontSide.Panels.Add(panel);
-            // The barcode takes its data from the card's LastName field, placed below the bars.
-            panel.Add(new ELBETO.AsureID.Template.Objects.TemplateObjectText(template.DataFieldManager, "LastName", DataFieldType.Text) { Position = new System.Drawing.Point(100, 450), Size = new System.Drawing.Size(400, 100) });
-            var barcode = new ELBETO.AsureID.Template.Objects.TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new System.Drawing.Point(100, 100), Size = new System.Drawing.Size(800, 300) };
-            barcode.DataFieldNames.Add("LastName");
-            panel.Add(barcode);
-            template.Save();
-            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'ADAMS12345')");
+            string name = BarcodeTemplate(ELBETO.AsureID.Template.Objects.BarcodeHelper.BarcodeType.Code39);
             InApplet(name, (applet, entry, messages) =>
             {
                 entry.UpdatePreview();
@@ -839,6 +828,38 @@ namespace AsureID.Tests
                 // watermark alone change some 40 times.
                 Assert.InRange(edges, 80, int.MaxValue);
             });
+        }
+
+        /// <summary>
+        /// A template whose card has a barcode of the type on its LastName field, the name placed
+        /// below it, and one record, ADAMS12345.
+        /// </summary>
+        private static string BarcodeTemplate(ELBETO.AsureID.Template.Objects.BarcodeHelper.BarcodeType type, string testString = null)
+        {
+            string name = CreateTemplate();
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            var panel = new CardTemplate.CardPanel(template.Cards[0].FrontSide, PanelType.K_PANEL);
+            template.Cards[0].FrontSide.Panels.Add(panel);
+            panel.Add(new ELBETO.AsureID.Template.Objects.TemplateObjectText(template.DataFieldManager, "LastName", DataFieldType.Text) { Position = new System.Drawing.Point(100, 450), Size = new System.Drawing.Size(400, 100) });
+            var barcode = new ELBETO.AsureID.Template.Objects.TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new System.Drawing.Point(100, 100), Size = new System.Drawing.Size(800, 300), Type = type, TestString = testString };
+            barcode.DataFieldNames.Add("LastName");
+            panel.Add(barcode);
+            template.Save();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'ADAMS12345')");
+            return name;
+        }
+
+        /// <summary>
+        /// A template with a QR Code (and its test data, as Card Design gives it) opens with no
+        /// message (the symbol's image had no resolution: the preview's graphics were left in
+        /// error and a GDI+ InvalidParameter box showed).
+        /// </summary>
+        [Fact]
+        public void ATemplateWithAQrCodeOpensWithoutAnError()
+        {
+            InApplet(BarcodeTemplate(ELBETO.AsureID.Template.Objects.BarcodeHelper.BarcodeType.QR_Code, "QR Code"),
+                (applet, entry, messages) => Assert.True(messages.Count == 0, string.Join(" | ", messages)));
         }
 
         /// <summary>The Print and Load From File drop-downs caption each of their items.</summary>

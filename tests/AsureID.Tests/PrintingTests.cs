@@ -652,6 +652,30 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A PDF417 is printed whole: the card drawn in print mode on a 300 dpi page reads back
+        /// the record's value (its area was blank, the symbol's image having no resolution).
+        /// </summary>
+        [Fact]
+        public void APrintedPdf417ReadsBackTheRecordsValue()
+        {
+            CardTemplate template = PhotoCard(out _, out _);
+            ICardSide front = template.Cards[0].FrontSide;
+            TemplateObjectBarcode barcode = new TemplateObjectBarcode { DataFieldManager = template.DataFieldManager, Position = new Point(60, 300), Size = new Size(500, 250), Type = BarcodeHelper.BarcodeType.PDF417 };
+            barcode.DataFieldNames.Add("Name");
+            front.Panels[0].Add(barcode);
+            using (Bitmap printed = new Bitmap(front.CardSize.Width, front.CardSize.Height))
+            {
+                printed.SetResolution(300, 300);
+                using (Graphics g = Graphics.FromImage(printed))
+                {
+                    g.Clear(Color.White);
+                    new CardRendering(front).RenderToGraphics(g, CardMode.Print);
+                }
+                Assert.Equal("MMMMMMMM", new ZXing.BarcodeReader().Decode(printed)?.Text);
+            }
+        }
+
+        /// <summary>
         /// The sheet preview opens on the sheet's first page, the card in its place (it opened
         /// nothing when the spooler listed no printer).
         /// </summary>
