@@ -23,14 +23,10 @@ namespace Barcodes
 
         /// <summary>
         /// Draws each module as a moduleWidth x rowHeight block, inside a quiet zone of margin pixels.
-        /// The bitmap keeps the screen's resolution, as the libraries' images do: the caller takes
-        /// its part of the image by the screen DPI over the image's, infinite for a new bitmap's 0.
         /// </summary>
         internal static Bitmap Render(BitMatrix matrix, int moduleWidth, int rowHeight, int margin, Color fore, Color back)
         {
-            Bitmap bmp = new Bitmap(matrix.Width * moduleWidth + 2 * margin, matrix.Height * rowHeight + 2 * margin);
-            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
-                bmp.SetResolution(screen.DpiX, screen.DpiY);
+            Bitmap bmp = NewBitmap(matrix.Width * moduleWidth + 2 * margin, matrix.Height * rowHeight + 2 * margin);
             using (Graphics g = Graphics.FromImage(bmp))
             using (SolidBrush brush = new SolidBrush(fore))
             {
@@ -44,6 +40,18 @@ namespace Barcodes
                     }
                 }
             }
+            return bmp;
+        }
+
+        /// <summary>
+        /// A bitmap at the screen's resolution, as the libraries' images are: the caller takes its
+        /// part of the image by the screen DPI over the image's, infinite for a new bitmap's 0.
+        /// </summary>
+        internal static Bitmap NewBitmap(int width, int height)
+        {
+            Bitmap bmp = new Bitmap(width, height);
+            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
+                bmp.SetResolution(screen.DpiX, screen.DpiY);
             return bmp;
         }
     }

@@ -80,9 +80,7 @@ namespace AbcnetLib
             // The bitmap keeps the screen's resolution, as the library's images do: the caller
             // takes its part of the image by the screen DPI over the image's, so a 300 DPI tag
             // cut the drawing down to the symbol's first third.
-            Bitmap bmp = new Bitmap(width, barsHeight + textHeight + 2 * bearer);
-            using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
-                bmp.SetResolution(screen.DpiX, screen.DpiY);
+            Bitmap bmp = BarcodeRenderer.NewBitmap(width, barsHeight + textHeight + 2 * bearer);
             using (Graphics bg = Graphics.FromImage(bmp))
             using (SolidBrush brush = new SolidBrush(ForeColor))
             {
