@@ -129,6 +129,19 @@ namespace AsureID.Tests
             return entry;
         }
 
+        /// <summary>
+        /// Opens the template in the entry control on a shown form, runs the test with the messages
+        /// shown, then drops the template's table.
+        /// </summary>
+        private static void InEntryControl(string name, Action<AsEntryControl, List<string>> test)
+        {
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Form())
+                test(OpenInEntryControl(host, name, messages), messages);
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The template's LastName field, changed and saved.</summary>
         private static void ChangeLastNameField(string name, Action<ITemplateField> change)
         {
@@ -165,11 +178,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 bool added = false, voided = false, deleted = false;
                 entry.NotifyRecordAddComplete += (s, e) => added = true;
                 entry.NotifyRecordVoidComplete += (s, e) => voided = true;
@@ -198,8 +208,7 @@ namespace AsureID.Tests
                 PumpUntil(() => deleted);
                 Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'A1'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -210,11 +219,8 @@ namespace AsureID.Tests
         public void RecordEditedRightAfterAddingIsSaved()
         {
             string name = CreateTemplate();
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 bool added = false;
                 entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
@@ -228,8 +234,7 @@ namespace AsureID.Tests
                 Assert.Equal("K7", view.GetRowCellValue(view.FocusedRowHandle, "BadgeID"));
                 Assert.Equal("Klein", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'K7'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>A record whose mandatory text field is empty is refused on Save and not written.</summary>
@@ -238,11 +243,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             ChangeLastNameField(name, field => field.IsMandatory = true);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 bool added = false;
                 entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
@@ -254,8 +256,7 @@ namespace AsureID.Tests
                 Assert.Contains(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMandatoryMissing, messages[0]);
                 Assert.DoesNotContain("{0}", messages[0]);
                 Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'M1'"));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -268,11 +269,8 @@ namespace AsureID.Tests
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
             ChangeLastNameField(name, field => field.MinChars = 3);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
                 table.CurrentCell = LastNameCell(table, 0);
                 table.BeginEdit(true);
@@ -286,8 +284,7 @@ namespace AsureID.Tests
                 Assert.Equal("Abe", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'"));
                 Assert.Equal(string.Empty, table.CurrentCell.ErrorText);
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -299,11 +296,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
                 table.CurrentCell = LastNameCell(table, 0);
                 table.Focus();
@@ -313,8 +307,7 @@ namespace AsureID.Tests
                 Assert.False(table.IsCurrentCellInEditMode);
                 Assert.True(table.Focused);
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>A text field's cell takes no more characters than the field's Max chars: "Marketing" typed in a 6-character field gives "Market".</summary>
@@ -324,11 +317,8 @@ namespace AsureID.Tests
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
             ChangeLastNameField(name, field => field.MaxChars = 6);
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
                 table.CurrentCell = LastNameCell(table, 0);
                 table.BeginEdit(true);
@@ -336,8 +326,7 @@ namespace AsureID.Tests
                 foreach (char typed in "Marketing")
                     wndProc.Invoke(table.EditingControl, new object[] { Message.Create(table.EditingControl.Handle, 0x0102, (IntPtr)typed, IntPtr.Zero) });
                 Assert.Equal("Market", table.EditingControl.Text);
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>Save keeps the edited record focused (not the grid's first row).</summary>
@@ -346,11 +335,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 ColumnView view = ViewOf(entry);
                 view.FocusedRowHandle = view.RowCount - 1;
                 object key = view.GetFocusedRowCellValue("BadgeID");
@@ -361,8 +347,7 @@ namespace AsureID.Tests
                 Assert.Equal(key, view.GetFocusedRowCellValue("BadgeID"));
                 Assert.Equal("Edited", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = '" + key + "'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>Cut clears a LastName cell and puts its text on the clipboard; Paste puts it in another record's cell; Save stores both.</summary>
@@ -371,11 +356,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 DataGridView table = FindControl<DataGridView>(entry);
                 table.CurrentCell = LastNameCell(table, 0);
                 entry.CutToClipboard();
@@ -386,8 +368,7 @@ namespace AsureID.Tests
                 Assert.Equal(string.Empty, Convert.ToString(Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'")));
                 Assert.Equal("Adams", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'B2'"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>
@@ -524,11 +505,8 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark'), ('D4', 'Dean'), ('E5', 'Evans')");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 ColumnView view = ViewOf(entry);
                 entry.ClearFilterControl();
                 view.ActiveFilterString = "[LastName] = 'Dean' Or [LastName] = 'Evans'";
@@ -538,8 +516,7 @@ namespace AsureID.Tests
                 Assert.Equal(5, view.RowCount);
                 Assert.Equal("E5", view.GetFocusedRowCellValue("BadgeID"));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>A Quick filter, the first filter since the template opened, lists only the matching records.</summary>
@@ -924,15 +901,11 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName, Voided) VALUES ('A1', 'Adams', 1)");
-            var messages = new List<string>();
-            using (CloseBoxes(messages))
-            using (var host = new Form())
+            InEntryControl(name, (entry, messages) =>
             {
-                AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 ColumnView view = ViewOf(entry);
                 Assert.Equal("Yes", view.GetRowCellDisplayText(0, view.Columns["Voided"]));
-            }
-            Scalar("DROP TABLE `" + name + "`");
+            });
         }
 
         /// <summary>The void dialog names the number of selected records in its second choice.</summary>

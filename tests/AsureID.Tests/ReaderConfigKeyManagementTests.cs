@@ -111,16 +111,23 @@ namespace AsureID.Tests
         /// </summary>
         private KeyManagementApplet KeyManagementWithAKeySet(string oid)
         {
+            KeyManagementApplet keyManagement = KeyManagementWithKeys("<Item Type=\"Key\" Oid=\"" + oid + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />");
+            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", oid } });
+            return keyManagement;
+        }
+
+        /// <summary>
+        /// Key Management with the key items imported from a key file for this test's encoder.
+        /// </summary>
+        private KeyManagementApplet KeyManagementWithKeys(string items)
+        {
             string engineID = "E" + _unique;
             SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
             SamAuthentication.CurrentSam.EngineID = engineID;
             string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
-            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
-                "<Item Type=\"Key\" Oid=\"" + oid + "\" KeyID=\"CredentialDebitKey\" DisplayName=\"Debit\" Value=\"00112233\" SNMP=\"30AA\" />" +
-                "</Configuration></Artemis>");
+            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" + items + "</Configuration></Artemis>");
             KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
             Assert.True(keyManagement.ImportKeys(keyFile));
-            keyManagement.AddKeySet("Lobby" + _unique, "SO", new Dictionary<string, string> { { "SO_ENCRYPTION_KEY", oid } });
             return keyManagement;
         }
 
@@ -131,16 +138,9 @@ namespace AsureID.Tests
         [Fact]
         public void AddKeySetPromptsShowEveryChoiceAndTheGridListsTheSetsKeys()
         {
-            string engineID = "E" + _unique;
-            SamAuthentication.SetCurrentReader(new iClassSeDataManager().SamAuthManager, "Encoder " + _unique);
-            SamAuthentication.CurrentSam.EngineID = engineID;
-            string keyFile = Path.Combine(PluginManager.RootProgramDataDir, "Site.Main.xml");
-            File.WriteAllText(keyFile, "<Artemis><Configuration><TargetDevice DeviceID=\"" + engineID + "\" />" +
+            KeyManagementApplet keyManagement = KeyManagementWithKeys(
                 "<Item Type=\"Key\" Oid=\"0A01" + _unique + "\" KeyID=\"SnmpAuthKey\" DisplayName=\"Auth\" Value=\"00112233\" SNMP=\"30AA\" />" +
-                "<Item Type=\"Key\" Oid=\"0A02" + _unique + "\" KeyID=\"SnmpPrivacyKey\" DisplayName=\"Privacy\" Value=\"44556677\" SNMP=\"30AB\" />" +
-                "</Configuration></Artemis>");
-            KeyManagementApplet keyManagement = Load<KeyManagementApplet>("ELBETO.AsureID.KeyManagement.dll");
-            Assert.True(keyManagement.ImportKeys(keyFile));
+                "<Item Type=\"Key\" Oid=\"0A02" + _unique + "\" KeyID=\"SnmpPrivacyKey\" DisplayName=\"Privacy\" Value=\"44556677\" SNMP=\"30AB\" />");
 
             var cutOff = new List<string>();
             EventHandler answer = (sender, e) =>
