@@ -562,6 +562,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                     {
                         // map the current template fields to database record columns
                         CurrentDatabase.GetRecordAt((gridControl1.FocusedView as ColumnView).GetDataSourceRowIndex((gridControl1.FocusedView as ColumnView).FocusedRowHandle));
+                        // The record now focused, after a filter too, is the one printing names.
+                        m_currentKeyValueInViewer = m_cardTemplate.DataFieldManager.KeyField.GetDisplayValue(m_cardTemplate.DataFieldManager);
 
                         //27181 The refresh row only refreshes the image required I added the refresh record
                         (gridControl1.FocusedView as ColumnView).RefreshRow((gridControl1.FocusedView as ColumnView).FocusedRowHandle);

@@ -126,7 +126,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                                 // gets DefaultValue.
                                 if (prevMaxValue.Value == UInt64.MaxValue || prevMaxValue.Value >= fp.MaxValue)
                                 {                                    
-                                    UpdateStatusBar(string.Format(Properties.Resources.MaxValue_0_ExceededForParam_1_RevertingToDefault, fp.MaxValue, fp.ParamName));
+                                    UpdateStatusBar(string.Format(Properties.Resources.MaxValue_0_ExceededForParam_1_RevertingToDefault, fp.MaxValue, fp.ParamName, fp.DefaultValue));
                                     newRow[columnName] = prevMaxValue = fp.DefaultValue;
                                     prevRowAutoIncrementInfo[columnName] = UInt64.MaxValue;
                                     addedFieldNames.Add(columnName);

@@ -419,10 +419,11 @@ namespace ELBETO.AsureID.Printing
             else
             {
                 // A template reused by jobs that may already be running is refreshed under the
-                // shared lock, so no job reads it mid-refresh.
+                // shared lock, so no job reads it mid-refresh. It takes this job's filter, or none
+                // for a null context, as a newly opened one does.
                 lock (CardDatabaseLock)
                 {
-                    _template.CardDatabase.Refresh();
+                    _template.CardDatabase.Refresh(context ?? new QueryContext());
                 }
             }
                         

@@ -90,7 +90,8 @@ namespace AsureID.Tests
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                // A Quick filter's dialog is filled in by its test (QuickFilterOnLastName).
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is QuickFilterForm)).ToList())
                 {
                     // Mono's message box paints its text, which it keeps in msgbox_text.
                     messages.Add(box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string ?? TextOf(box));
@@ -531,25 +532,31 @@ namespace AsureID.Tests
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
                 string status = null;
                 entry.recordCountNotificationEvents += (s, e) => status = e.TotalRecordsStatus;
-                using (var timer = new Timer { Interval = 10 })
-                {
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (QuickFilterForm filter in Application.OpenForms.OfType<QuickFilterForm>().Where(f => f.Visible).ToList())
-                        {
-                            filter.Controls["LastName"].Text = "Oak";
-                            ((IButtonControl)filter.AcceptButton).PerformClick();
-                        }
-                    };
-                    timer.Start();
-                    Assert.True(entry.QuickFilterRecords());
-                }
+                QuickFilterOnLastName("Oak", () => Assert.True(entry.QuickFilterRecords()));
                 ColumnView view = ViewOf(entry);
                 Assert.Equal(new object[] { "B2" }, Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellValue(r, "BadgeID")).ToArray());
                 Assert.Equal("Filtered Records: 1   Total Records: 3", status);
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             }
             Scalar("DROP TABLE `" + name + "`");
+        }
+
+        /// <summary>Runs a Quick filter (<paramref name="open"/> opens its dialog) for the records with this last name.</summary>
+        private static void QuickFilterOnLastName(string lastName, Action open)
+        {
+            using (var timer = new Timer { Interval = 10 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (QuickFilterForm filter in Application.OpenForms.OfType<QuickFilterForm>().Where(f => f.Visible).ToList())
+                    {
+                        filter.Controls["LastName"].Text = lastName;
+                        ((IButtonControl)filter.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                open();
+            }
         }
 
         /// <summary>The find window is titled Find, and a find without a hit says so in a sentence.</summary>
@@ -687,6 +694,28 @@ namespace AsureID.Tests
                     QuickPrint(applet);
                     Assert.Equal(key, PrintedKeys(name).Split(',').Last());
                 }
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            });
+        }
+
+        /// <summary>
+        /// Quick print after a Quick filter that leaves one record, not the focused one, prints
+        /// that record; so does the next Quick print under another such filter (the print queue
+        /// keeps its copy of the template between them).
+        /// </summary>
+        [Fact]
+        public void QuickPrintUnderAFilterPrintsTheRecordItLeaves()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark')");
+            InApplet(name, (applet, entry, messages) =>
+            {
+                foreach (string lastName in new[] { "Clark", "Brown" })
+                {
+                    QuickFilterOnLastName(lastName, () => ClickApplet(applet, "findQuickFilter_ItemClick"));
+                    QuickPrint(applet);
+                }
+                Assert.Equal("C3,B2", PrintedKeys(name));
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
             });
         }

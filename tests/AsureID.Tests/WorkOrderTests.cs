@@ -59,7 +59,7 @@ namespace AsureID.Tests
         /// An iCLASS and a Prox instruction, as the plug-ins' wizards leave them, in a new
         /// work order saved as the applet saves one; opened in the control.
         /// </summary>
-        private WorkOrder SaveAndOpenNewWorkOrder()
+        private WorkOrder SaveAndOpenNewWorkOrder(ulong cardNumberMax = 65535, List<AutoNumberSequence> cardNumberRanges = null)
         {
             WorkOrder workOrder = new WorkOrder { Name = _name };
             foreach (uint pluginID in new uint[] { 1, 4 })
@@ -71,7 +71,7 @@ namespace AsureID.Tests
                 instruction.FormatInfo = new Format("H10301", new List<FormatParameter>
                 {
                     new FormatParameter("F", "Facility Code", FormatParamType.Static, 12, 0, 255, 1, new List<AutoNumberSequence>(), false, false),
-                    new FormatParameter("C", "Card Number", FormatParamType.AutoNumber, 1, 1, 65535, 1, new List<AutoNumberSequence>(), true, true)
+                    new FormatParameter("C", "Card Number", FormatParamType.AutoNumber, 1, 1, cardNumberMax, 1, cardNumberRanges ?? new List<AutoNumberSequence>(), true, true)
                 });
                 workOrder.WorkInstructions.Add(instruction);
             }
@@ -438,6 +438,20 @@ namespace AsureID.Tests
             Assert.True(_dataManager.WorkOrderManager.Remove(Record(newName)));
             Assert.Null(Record(newName));
             Assert.False(_dataManager.DynamicWorkOrderDataMan.TableExists(newName));
+        }
+
+        [Fact]
+        public void AddRecordPastTheCountersMaximumAddsARowWithTheDefaultAndSaysSo()
+        {
+            SaveAndOpenNewWorkOrder(5, new List<AutoNumberSequence> { new AutoNumberSequence { StartNumber = 1, EndNumber = 5 } });
+            List<string> messages = new List<string>();
+            _control.StatusUpdate += (sender, e) => messages.Add(e.StatusMessage);
+            for (int i = 0; i < 6; i++)
+                _control.AddRecord();
+            System.Data.DataTable records = _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name);
+            Assert.Equal(6, records.Rows.Count);
+            Assert.Equal("1 2 3 4 5 1", string.Join(" ", records.Rows.Cast<System.Data.DataRow>().Select(r => r[_dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Card Number")])));
+            Assert.Contains("The counter's maximum value, 5 has been exceeded for Card Number. The initial value will be reverted to the default value, 1.", messages);
         }
 
         [Fact]
