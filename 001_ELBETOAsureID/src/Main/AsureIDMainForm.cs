@@ -403,6 +403,14 @@ namespace ELBETO.AsureID.Main
             {
                 Logging.Instance.LogEvent( this, TraceEventType.Error, "Error while processing possible upgrade of database and templates" );
                 Logging.Instance.LogException( this, TraceEventType.Error, ex );
+                ProgressBarForm failedProgressForm = ProgressForm as ProgressBarForm;
+                if ( failedProgressForm != null && failedProgressForm.IsHandleCreated )
+                {
+                    failedProgressForm.Invoke( (MethodInvoker)delegate()
+                    {
+                        failedProgressForm.Close();
+                    } );
+                }
             }
         }
 
