@@ -157,7 +157,7 @@ namespace ELBETO.AsureID.Common.Controls
         /// <summary>
         /// list of SQL Server instances
         /// </summary>
-        private IList<string> _SqlServerInstances;
+        private IList<string> _SqlServerInstances = new List<string>();
         /// <summary>
         /// Set only in FinishClick, from BuildConnectionString.
         /// </summary>
@@ -378,6 +378,7 @@ namespace ELBETO.AsureID.Common.Controls
                         return this.mySQLConnection1.IsReadOnly;
 
                     case DataSource.ProviderTypeEnum.ODBCOracle:
+                    case DataSource.ProviderTypeEnum.OracleProvider:
                         return this.oracleConnection1.IsReadOnly;
 
                     case DataSource.ProviderTypeEnum.SQLServer:
@@ -1487,11 +1488,10 @@ namespace ELBETO.AsureID.Common.Controls
             {
                 if (!_IsUpdate)
                 {
-                    // The explicit cast needs _SqlServerInstances to be a List<string>. Another
-                    // IList implementation throws InvalidCastException, and the parameterless
-                    // constructor leaves the field null. Server names are offered only for new
+                    // ToList takes any IList implementation; the parameterless constructor keeps
+                    // the empty list of the field. Server names are offered only for new
                     // data sources; in edit mode the stored server is already filled in.
-                    serverList = new ArrayList((List<string>)_SqlServerInstances);
+                    serverList = new ArrayList(_SqlServerInstances.ToList());
 
                     // Both controls get the same names each time either page is entered.
                     if (!mssqlConnection1.IsDisposed && !SIFConnection1.IsDisposed)
@@ -2862,7 +2862,7 @@ namespace ELBETO.AsureID.Common.Controls
                         {
                             item.Appearance.Font = new Font(item.Font, FontStyle.Bold);
                             item.Appearance.Options.UseFont = true;
-                            if ((ti.KeyColumnName.Equals(column.Name)))
+                            if (ti.KeyColumnName != null && ti.KeyColumnName.Equals(column.Name))
                             {
                                 item.Glyph = Resources.Key;
                             }
