@@ -86,9 +86,9 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (_assignValue)
             {
-                // Commas are removed because the display text may contain group separators, e.g.
-                // "1,500" becomes 1500. Convert.ToInt32 throws on empty or non-numeric text.
-                _pen.PolyDelay = Convert.ToInt32(spinEdit_polyDelay.Text.Replace(",",""));
+                // The numeric value is read instead of the display text, so group separators
+                // and empty text do not matter.
+                _pen.PolyDelay = Convert.ToInt32(spinEdit_polyDelay.Value);
             }
         }
 
@@ -101,7 +101,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (_assignValue)
             {
-                _pen.LaserOffDelay = Convert.ToInt32(spinEdit_laserOffDelay.Text.Replace(",", ""));
+                _pen.LaserOffDelay = Convert.ToInt32(spinEdit_laserOffDelay.Value);
             }
         }
 
@@ -114,7 +114,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (_assignValue)
             {
-                _pen.LaserOnDelay = Convert.ToInt32(spinEdit_laserOnDelay.Text.Replace(",", ""));
+                _pen.LaserOnDelay = Convert.ToInt32(spinEdit_laserOnDelay.Value);
             }
         }
 
@@ -127,7 +127,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (_assignValue)
             {
-                _pen.MarkDelay = Convert.ToInt32(spinEdit_markDelay.Text.Replace(",", ""));
+                _pen.MarkDelay = Convert.ToInt32(spinEdit_markDelay.Value);
             }
         }
 
@@ -140,7 +140,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (_assignValue)
             {
-                _pen.JumpDelay = Convert.ToInt32(spinEdit_jumpDelay.Text.Replace(",", ""));
+                _pen.JumpDelay = Convert.ToInt32(spinEdit_jumpDelay.Value);
             }
         }
 
