@@ -171,6 +171,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
                 if (!penDa.Add(_laserImagePen))
                 {
                     DialogResult = DialogResult.Cancel;
+                    return;
                 }
             }
             else
@@ -178,6 +179,7 @@ namespace ELBETO.AsureID.Common.Controls.Laser
                 if (!penDa.Update(_laserImagePen))
                 {
                     DialogResult = DialogResult.Cancel;
+                    return;
                 }
             }
 
