@@ -139,11 +139,13 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         if (!da.Add(_laserTextPen))
         {
           DialogResult = DialogResult.Cancel;
+          return;
         }
       }
       else if (!da.Update(_laserTextPen))
       {
         DialogResult = DialogResult.Cancel;
+        return;
       }
       this.DialogResult = DialogResult.OK;
     }
