@@ -85,12 +85,14 @@ namespace ELBETO.AsureID.Common.Controls.Laser
       // ValueChanged fires only when the value actually changes. Writing -1 first makes the preset
       // write below a change even when a field already shows the preset, so every pen zone and
       // swatch is refreshed.
+      _assignValue = false;
       spinEdit_Zone0.Text = Convert.ToString(-1);
       spinEdit_Zone1.Text = Convert.ToString(-1);
       spinEdit_Zone2.Text = Convert.ToString(-1);
       spinEdit_Zone3.Text = Convert.ToString(-1);
       spinEdit_Zone4.Text = Convert.ToString(-1);
       spinEdit_Zone5.Text = Convert.ToString(-1);
+      _assignValue = true;
       
       spinEdit_Zone0.Text = Convert.ToString(Core.Common.Leonardo.PixelMapConfig.Zone0);
       spinEdit_Zone1.Text = Convert.ToString(Core.Common.Leonardo.PixelMapConfig.Zone1);
