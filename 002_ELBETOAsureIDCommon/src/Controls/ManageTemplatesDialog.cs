@@ -213,7 +213,7 @@ namespace ELBETO.AsureID.Common.Controls
                 {
                     string newTemplateName = textDialog.TextEntry;
                     //if template does not change
-                    if (newTemplateName == templateName)
+                    if (newTemplateName == templateName || newTemplateName == Path.GetFileNameWithoutExtension(templateName))
                         return false;
 
                     // An invalid name ends the rename with no message.
@@ -250,16 +250,18 @@ namespace ELBETO.AsureID.Common.Controls
                         // The template is loaded from the system's bytes before the old copies are
                         // deleted, because the new entry is saved from this in-memory copy.
                         CardTemplate cardTemplate = CardTemplate.Open(CMSAccess.GetTemplate(templateName));
-                        if (oldTemplate != null)
-                        {
-                            AppData.DA.Template.Delete(oldTemplate.TemplateID);
-                        }
-                        // The old system entry is removed before the new one is saved. If the save
-                        // fails, the template exists under neither name.
-                        CMSAccess.DeleteTemplate(templateName);
+                        if (cardTemplate == null)
+                            return false;
+                        // The new system entry is saved before the old copies are removed. If the
+                        // save fails, the template stays under its old name.
                         cardTemplate.TemplateName = newTemplateName;
                         if (CMSAccess.SaveTemplate(newTemplateName, cardTemplate.ToByteArray()))
                         {
+                            if (oldTemplate != null)
+                            {
+                                AppData.DA.Template.Delete(oldTemplate.TemplateID);
+                            }
+                            CMSAccess.DeleteTemplate(templateName);
                             // The list is refreshed before TemplateRenamed is raised, so handlers
                             // see the new list.
                             RepopulateLists();
