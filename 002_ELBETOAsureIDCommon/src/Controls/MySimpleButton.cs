@@ -50,6 +50,7 @@ namespace ELBETO.AsureID.Common.Controls
     /// </summary>
     private void OnBarButtonItemItemClick(object sender, ItemClickEventArgs e)
     {
+      if (!Enabled || !Visible) return;
       OnClick(EventArgs.Empty);
     }
     #endregion
