@@ -154,10 +154,14 @@ namespace ELBETO.AsureID.Common.Controls.Options
             // Stored as the combo index, 0 to 2 for its three items.
             printer.LaserSupport = laserSupportLevelComboBox.SelectedIndex;
             printer.MagTildaOnBack = chkMagTildaOnBack.Checked;            
-            // A blank delay leaves EncodeDelay as it was on the existing or new object.
+            // A blank or non-numeric delay leaves EncodeDelay as it was on the existing or new object.
             if ( !string.IsNullOrWhiteSpace( txtEncodeDelay.Text ) )
             {
-                printer.EncodeDelay = Int32.Parse( txtEncodeDelay.Text );
+                int encodeDelay;
+                if ( Int32.TryParse( txtEncodeDelay.Text, out encodeDelay ) )
+                {
+                    printer.EncodeDelay = encodeDelay;
+                }
             }
 
 
