@@ -38,8 +38,10 @@ namespace ELBETO.AsureID.Common.Controls
         {
           foreach (string templateName in templateNames)
             {
-              // Two names that are equal once extensions are dropped give the same key, and
-              // SortedList.Add throws on a duplicate key.
+              // Two names that are equal once extensions are dropped give the same key, so only
+              // the first of them is listed.
+              if (m_templateItemTable.ContainsKey(Path.GetFileNameWithoutExtension(templateName)))
+                continue;
               m_templateItemTable.Add(Path.GetFileNameWithoutExtension(templateName), new TemplateListItem(templateName, string.Empty));
               templateItemListBox.Items.Add(Path.GetFileNameWithoutExtension(templateName));
             }
