@@ -196,7 +196,7 @@ namespace ELBETO.AsureID.Common.Controls
                         case ImageLocation.MiddleCenter:
                             location = new PointF(
                                 Width / 2 - (size.Width / 2),
-                                (imageRect.Bottom - Bottom)/2 - (size.Height / 2));
+                                (imageRect.Bottom + Height)/2 - (size.Height / 2));
                             break;
                     }
                 }
