@@ -27,7 +27,7 @@ namespace ELBETO.AsureID.Common.Controls.WizardControls
                 // that is only filled at run time.
                 if (!DesignMode)
                 {
-                    return comboBoxEdit1.SelectedItem.ToString();
+                    return (comboBoxEdit1.SelectedItem ?? string.Empty).ToString();
                 }
 
                 return string.Empty;
