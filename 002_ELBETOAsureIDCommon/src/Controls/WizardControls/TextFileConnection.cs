@@ -26,9 +26,9 @@ namespace ELBETO.AsureID.Common.Controls.WizardControls
         public char TextFileDelimiter
         {
             set { this.txtTextDelimiter.Text = value.ToString(); }
-            // The box must hold at least one character. MaxLength is 1, so this reads the only
-            // character.
-            get { return this.txtTextDelimiter.Text.ToCharArray(0, 1)[0]; }
+            // An empty box falls back to the culture's list separator. MaxLength is 1, so this
+            // reads the only character.
+            get { return this.txtTextDelimiter.Text.Length > 0 ? this.txtTextDelimiter.Text.ToCharArray(0, 1)[0] : CultureInfo.CurrentCulture.TextInfo.ListSeparator[0]; }
         }
 
         /// <summary>
