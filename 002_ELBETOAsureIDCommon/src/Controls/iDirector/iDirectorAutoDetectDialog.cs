@@ -164,7 +164,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                     {
                         // If the worker has already finished, Cancel is ignored and the dialog
                         // closes with whatever was detected.
-                        if (detectThread.ThreadState == System.Threading.ThreadState.Running)
+                        if (detectThread.IsAlive)
                         {
                             detectThread.Abort();
                             // Keeps this dialog open so the user can pick another reader or port.
