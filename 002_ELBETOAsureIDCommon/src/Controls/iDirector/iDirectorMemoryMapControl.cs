@@ -151,7 +151,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
             else
             {
                 MemoryMapNodeInfo nodeInfo = node.Tag as MemoryMapNodeInfo;
-                if (nodeInfo.MappedField == null && nodeInfo.Writable)
+                if (nodeInfo.MappedField == null && !nodeInfo.IsChildOfMappedField && nodeInfo.Writable)
                     numBlocks++;
             }
 
@@ -527,7 +527,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                 {
                     MemoryMapNodeInfo nodeInfo = node.Tag as MemoryMapNodeInfo;
 
-                    if (nodeInfo.MappedField != null)
+                    if (nodeInfo.MappedField != null || nodeInfo.IsChildOfMappedField)
                     {
                         this.statusLabel.Text = Resources.iDirectorMemLocationAlreadyMapped;
                     }
