@@ -86,6 +86,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                 // The data source must be bound before the editors are added, because the grid
                 // only creates its rows, found by field name, on binding.
                 vGridControl1.DataSource = tbl;
+                this.vGridControl1.Visible = true;
                 foreach (DirProperty prop in ipropList)
                 {
                     AddRepositoryItemForProperty(prop);
@@ -111,7 +112,7 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                 if (values != null)
                 {
                     RepositoryItemComboBox edit = new RepositoryItemComboBox();
-                    if (prop.ValueRangeMode == DataRangeMode.Array_Editable) edit.TextEditStyle = TextEditStyles.HideTextEditor;
+                    if (prop.ValueRangeMode == DataRangeMode.Array_Fixed) edit.TextEditStyle = TextEditStyles.HideTextEditor;
                     foreach (object val in values)
                     {
                         edit.Items.Add(val.ToString());
