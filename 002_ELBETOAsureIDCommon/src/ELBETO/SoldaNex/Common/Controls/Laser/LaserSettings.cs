@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Core.Common.Leonardo;
@@ -71,14 +72,16 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             if (!_assignValue) { return; }
 
             // The edit text can hold group separators, so "1,500" becomes 1500 before parsing.
-            _pen.PulseLength = Convert.ToInt32( this.spinEdit_pulseLength.Text.Replace(",", "") );
+            int value;
+            if (TryParseSpinText(this.spinEdit_pulseLength.Text, out value)) { _pen.PulseLength = value; }
         }
 
         private void SpinEdit_jumpSpeed_ValueChanged(object sender, EventArgs e)
         {
             if (!_assignValue) { return; }
 
-            _pen.JumpSpeed = Convert.ToInt32(this.spinEdit_jumpSpeed.Text.Replace(",", ""));
+            int value;
+            if (TryParseSpinText(this.spinEdit_jumpSpeed.Text, out value)) { _pen.JumpSpeed = value; }
         }
 
         /// <summary>
@@ -90,7 +93,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (!_assignValue) { return; }
 
-            _pen.FirstPulse = Convert.ToInt32(this.spinEdit_firstPulse.Text.Replace(",", ""));
+            int value;
+            if (TryParseSpinText(this.spinEdit_firstPulse.Text, out value)) { _pen.FirstPulse = value; }
         }
 
         /// <summary>
@@ -102,7 +106,17 @@ namespace ELBETO.AsureID.Common.Controls.Laser
         {
             if (!_assignValue) { return; }
 
-            _pen.LoopCount = Convert.ToInt32(this.spinEdit_loopCount.Text.Replace(",", ""));
+            int value;
+            if (TryParseSpinText(this.spinEdit_loopCount.Text, out value)) { _pen.LoopCount = value; }
+        }
+
+        private static bool TryParseSpinText(string text, out int value)
+        {
+            decimal parsed;
+            bool ok = decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out parsed)
+                && parsed >= int.MinValue && parsed <= int.MaxValue;
+            value = ok ? Convert.ToInt32(parsed) : 0;
+            return ok;
         }
 
         /// <summary>
