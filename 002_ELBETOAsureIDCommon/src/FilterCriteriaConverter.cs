@@ -55,10 +55,9 @@ namespace ELBETO.AsureID.Common
                 foreach (ITemplateField fld in dataFieldManager)
                 {
 
-                    // This is a plain substring test, so a field also counts as present when its
-                    // name only appears inside another field's name or inside a value. That is
-                    // enough to trigger the early returns below.
-                    if (!filterBy.Contains(fld.Name))
+                    // A field counts as present only when its name appears enclosed in square
+                    // brackets, as "[Name]".
+                    if (!filterBy.Contains(String.Format("[{0}]", fld.Name)))
                         continue;
                     //field will either have been specified as
                     //the change user profile field or as a field
