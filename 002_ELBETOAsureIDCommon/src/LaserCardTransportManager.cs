@@ -107,6 +107,7 @@ namespace ELBETO.AsureID.Common
         }
         catch (Exception ex)
         {
+          result = false;
           Logging.Instance.LogEvent("LaserCardTransportManager", TraceEventType.Error, "Error Trying to start image capture from laser during vision profile operation.");
           Logging.Instance.LogException("LaserCardTransportManager", TraceEventType.Error, ex);
         }
@@ -175,7 +176,6 @@ namespace ELBETO.AsureID.Common
       thread.IsBackground = true;
       thread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
       thread.Name = "Print/Laser Card Feeding Thread";
-      thread.Start();
 
       parentControl.Invoke((System.Windows.Forms.MethodInvoker)(() =>
       {
@@ -185,6 +185,7 @@ namespace ELBETO.AsureID.Common
           _progressBar.Text = TemplateResources.FeedingCard;
           _progressBar.StartProgressCycle();
           _progressBar.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+          _progressBar.Shown += (sender, e) => thread.Start();
 
           if (_progressBar.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
           {
@@ -193,7 +194,7 @@ namespace ELBETO.AsureID.Common
         }
       }));
 
-      return !_cancelCardFeed;
+      return !_cancelCardFeed && _cardDockedInLaser;
     }
   }
 }
