@@ -42,6 +42,9 @@ namespace ELBETO.AsureID.Common
         private static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword,
              int dwLogonType, int dwLogonProvider, ref IntPtr phTopken);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         public static string GetCurrentUserID()
         {
             string ID = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
@@ -129,6 +132,11 @@ namespace ELBETO.AsureID.Common
                 // succeeds.
                 returnValue = LogonUser(pwd, domain, password, LOGON32_LOGON_NETWORK, 
                     LOGON32_PROVIDER_DEFAULT, ref accessToken);
+                if (accessToken != IntPtr.Zero)
+                {
+                    CloseHandle(accessToken);
+                    accessToken = IntPtr.Zero;
+                }
 
             }
             catch (Exception ex)
