@@ -129,9 +129,9 @@ namespace ELBETO.AsureID.Laser
             {
                 return false;
             }
-            // ExecuteFtpCommand appends CRLF itself, so this command goes out ending in two CRLF
-            // pairs.
-            return ExecuteFtpCommand(this._ftpSock, String.Format("CWD {0}\r\n", directoryName), true);
+            // ExecuteFtpCommand appends CRLF itself, so this command goes out ending in one CRLF
+            // pair.
+            return ExecuteFtpCommand(this._ftpSock, String.Format("CWD {0}", directoryName), true);
         }
 
         public bool GotoParentWorkingDirectory()
@@ -140,7 +140,7 @@ namespace ELBETO.AsureID.Laser
             {
                 return false;
             }
-            return ExecuteFtpCommand(this._ftpSock, "CDUP\r\n", true);
+            return ExecuteFtpCommand(this._ftpSock, "CDUP", true);
         }
 
         internal bool DeleteFile(string fileName)
@@ -149,7 +149,7 @@ namespace ELBETO.AsureID.Laser
             {
                 return false;
             }
-            return ExecuteFtpCommand(this._ftpSock, String.Format("DELE {0}\r\n", fileName), true);
+            return ExecuteFtpCommand(this._ftpSock, String.Format("DELE {0}", fileName), true);
         }
 
         private Socket CreateSocketConnection(string ipAddress, int port)
