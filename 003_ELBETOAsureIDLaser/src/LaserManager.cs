@@ -274,11 +274,14 @@ namespace ELBETO.AsureID.Laser
                         // Note: This event handler was implemented inline in order 
                         // to make this method self-contained.
                         socketArgs.Completed += (sender, e) => {
-                            socketConnected = true;
+                            socketConnected = e.SocketError == SocketError.Success;
                         };
 
                         // Make an asynchronous Connect request over the socket
-                        socket.ConnectAsync(socketArgs);
+                        if (!socket.ConnectAsync(socketArgs))
+                        {
+                            return socketArgs.SocketError == SocketError.Success;
+                        }
 
                         DateTime waitStart = DateTime.Now;
                         while (!socketConnected)
@@ -1044,8 +1047,9 @@ namespace ELBETO.AsureID.Laser
                         }
 
                         using (MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(base64Image)))
+                        using (Image streamImage = Image.FromStream(stream, true))
                         {
-                            return Image.FromStream(stream, true);
+                            return new Bitmap(streamImage);
                         }
                     }
                 }
@@ -1454,8 +1458,13 @@ namespace ELBETO.AsureID.Laser
                                     {
                                         cookiedData = b64Data.Substring(currentLocation, asciiCodesDecoded);
                                     }
-                                    // A chunk of odd length gets one "=" appended before decoding.
-                                    if (cookiedData.Length % 2 == 1)
+                                    // A lone trailing character holds no whole byte and is dropped;
+                                    // the chunk is then padded with "=" to a multiple of 4.
+                                    if (cookiedData.Length % 4 == 1)
+                                    {
+                                        cookiedData = cookiedData.Substring(0, cookiedData.Length - 1);
+                                    }
+                                    while (cookiedData.Length % 4 != 0)
                                     {
                                         cookiedData = cookiedData + "=";
                                     }
@@ -1504,10 +1513,13 @@ namespace ELBETO.AsureID.Laser
         /// <param name="rotate180">Feed the card to the back side first (mag str down) if true</param>
         public LaserTransportOperationResult FeedCardIntoEngraver(bool waitForTransport, bool rotate180)
         {
-            using (TelnetSessionManager telnetSession = new TelnetSessionManager(this.IpAddress, DEFAULT_LASER_MOVEMENT_PORT))
+            TelnetSessionManager telnetSession = new TelnetSessionManager(this.IpAddress, DEFAULT_LASER_MOVEMENT_PORT);
+            LaserTransportOperationResult result = this.FeedCardIntoEngraver(telnetSession, waitForTransport, rotate180);
+            if (result != LaserTransportOperationResult.Success)
             {
-                return this.FeedCardIntoEngraver(telnetSession, waitForTransport, rotate180);
+                telnetSession.Dispose();
             }
+            return result;
         }
 
         public LaserTransportOperationResult FeedCardIntoEngraver(TelnetSessionManager telnetSession, bool waitForTransport, bool rotate180)
@@ -1921,6 +1933,7 @@ namespace ELBETO.AsureID.Laser
             catch (Exception exception)
             {
                 Log(exception.Message);
+                return _cancelMarking ? LaserEngraveResult.UserCancelled : LaserEngraveResult.UnknownFailure;
             }
             // The cancel flag decides the outcome here. A cancel raised at any point of the send
             // turns the result into UserCancelled.
