@@ -107,8 +107,9 @@ namespace ELBETO.AsureID.FiveXImportWizard
             {
                 // Each entry is "server\instance", e.g. "DB01" and "SQLEXPRESS" give
                 // "DB01\SQLEXPRESS"; a default instance has an empty InstanceName and gives
-                // "DB01\".
-                servers.Add(string.Format(@"{0}\{1}", dataTable.Rows[i]["ServerName"].ToString(), dataTable.Rows[i]["InstanceName"].ToString()));
+                // just "DB01".
+                string instanceName = dataTable.Rows[i]["InstanceName"].ToString();
+                servers.Add(string.IsNullOrEmpty(instanceName) ? dataTable.Rows[i]["ServerName"].ToString() : string.Format(@"{0}\{1}", dataTable.Rows[i]["ServerName"].ToString(), instanceName));
             }
             return servers;
         }
@@ -123,6 +124,8 @@ namespace ELBETO.AsureID.FiveXImportWizard
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             frmTaskDialog.Close();
+            if (e.Error != null || serverList == null)
+                return;
             foreach (string serverName in serverList)
             {
                 mssqlConnection1.AddServerName(serverName);
@@ -510,6 +513,11 @@ namespace ELBETO.AsureID.FiveXImportWizard
 
         private void Import_ImporterEvent(ImportExportEventArgs e)
         {
+            if (listboxStatus.InvokeRequired)
+            {
+                listboxStatus.Invoke(new ImportExportEventHandler(Import_ImporterEvent), e);
+                return;
+            }
             listboxStatus.Items.Add(e.Message);
 
             // Scrolls so the newest line sits at the bottom, e.g. a 200-pixel list with 20-pixel
@@ -534,7 +542,7 @@ namespace ELBETO.AsureID.FiveXImportWizard
             if (e.Error != null || (bool)e.Result == false)
             {
                 pageMigrating.AllowNext = false;
-                // Queued per-template messages reach the log only in this failure branch.
+                // Queued per-template messages are written to the log before the result line.
                 while (_workerThreadMessageQueue.Count > 0)
                 {
                     listboxStatus.Items.Add(_workerThreadMessageQueue.Dequeue());
@@ -547,6 +555,10 @@ namespace ELBETO.AsureID.FiveXImportWizard
                 // Next is enabled only after a successful run, so the finish page is reachable
                 // from here only after success.
                 pageMigrating.AllowNext = true;
+                while (_workerThreadMessageQueue.Count > 0)
+                {
+                    listboxStatus.Items.Add(_workerThreadMessageQueue.Dequeue());
+                }
                 listboxStatus.Items.Add(Properties.Resources.ImportComplete);
             }
         }
