@@ -182,11 +182,11 @@ namespace LorlaLio
         {
             try
             {
-                // Unlocks the object reserved in Reserve. The method returns false on both paths,
-                // so the caller always sees Clear as not done.
+                // Unlocks the object reserved in Reserve. The method returns true when the unlock
+                // succeeds and false when it throws.
                 using (DirProtectedObject protObj = ((DirProtectedDriver)m_devObject).GetObject(MemoryMap[0], AccessType.Read))
                     protObj.Unlock();
-                return false;
+                return true;
             }
             catch
             {
