@@ -147,7 +147,9 @@ namespace LorlaLio
 
         public string GetCurFmtHCode()
         {
-            // Only DER indices are handled; an EFI index is still passed to the native parser.
+            // An EFI format uses its customer name as its code, the same value SetCurFmtByHCode matches.
+            if (m_iCurIndex >= m_nDerFormatTypes)
+                return ((m_iCurIndex - m_nDerFormatTypes < m_pc3Formats.Count) ? m_pc3Formats[m_iCurIndex - m_nDerFormatTypes].CustomerName : "");
             return FormatAPI.DirGetFmtHCodeSafe(m_iCurIndex);
         }
 
