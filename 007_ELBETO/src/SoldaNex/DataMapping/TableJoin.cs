@@ -86,7 +86,10 @@ namespace ELBETO.AsureID.DataMapping
         public bool HitTest(Point HitPoint, Control DrawSurface)
         {
             // Uses the table order left by the last DrawJoinLine.
-            return GetDrawingPath(DrawSurface).IsVisible(HitPoint);
+            using (GraphicsPath path = GetDrawingPath(DrawSurface))
+            using (Pen hitPen = new Pen(DEFAULT_COLOR, 2)) {
+                return path.IsOutlineVisible(HitPoint, hitPen);
+            }
         }
 
         private GraphicsPath GetDrawingPath(Control DrawSurface)
