@@ -113,7 +113,7 @@ namespace NorvoLio
                     if (value.GetType() == typeof(string))
                         return buf.VerifyKeyStrokes((string)value);
                     else if (value.GetType() == typeof(string[]))
-                        buf.VerifyKeyStrokes((string[])value);
+                        return buf.VerifyKeyStrokes((string[])value);
                     else
                         return false;
                     break;
@@ -206,6 +206,11 @@ namespace NorvoLio
                     if (block > iNumBlk) iNumBlk = block;
                 }
 
+                if (iBook == -1)
+                {
+                    Location.NumBlocksReserved = 0;
+                    return;
+                }
                 // The map is applied field by field to the shared location entry.
                 Location.AppArea = 0;
                 Location.Book = (byte)iBook;
