@@ -92,9 +92,9 @@ namespace NorvoLio
 
                 if (m_id == PropertyID.CredSig)
                 {
-                    // VerifyValue accepts anything Convert.ToUInt16 can convert, but this unboxing
-                    // cast succeeds only for a boxed ushort.
-                    m_driver.CredentialSignature = (ushort)value;
+                    // VerifyValue accepts anything Convert.ToUInt16 can convert, and the same
+                    // conversion is used here.
+                    m_driver.CredentialSignature = Convert.ToUInt16(value);
                     return;
                 }
                 if (m_id == PropertyID.ReaderType)
