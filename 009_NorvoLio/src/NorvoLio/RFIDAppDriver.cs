@@ -247,6 +247,7 @@ namespace NorvoLio {
                     for (int i = 0; i < mmp.Length; ++i) {
                         uint newid = GetTheNextAppArea(iBook);
                         while (!AuthAppArea(newid, out ck)) {
+                            m_availAppAreas[iBook].Remove(newid);
                             newid = GetTheNextAppArea(iBook);
                             while (newid != 0 && mmp.Any(a => a == newid)) {
                                 m_availAppAreas[iBook].Remove(newid);
@@ -256,6 +257,7 @@ namespace NorvoLio {
                                 return false;   // do not have enough app areas
                         }
 
+                        m_availAppAreas[iBook].Remove(newid);
                         mmp[i] = newid;
                     }
                 }
@@ -273,7 +275,7 @@ namespace NorvoLio {
         /// <summary>
         /// Tries to reserve every mapped area. On failure it clears them again and, if allowed,
         /// remaps and retries recursively. The recursion ends because AutoSearchMMP returns false
-        /// once no areas are left. The result is true even when reservation did not succeed.
+        /// once no areas are left. The result is false when reservation did not succeed.
         /// </summary>
         public bool Reserve(bool bAutoMapMemory) {
             int dummy = -1;
@@ -287,7 +289,7 @@ namespace NorvoLio {
                 }
             }
 
-            return true;
+            return bRet;
         }
 
         /// <summary>
@@ -773,8 +775,12 @@ namespace NorvoLio {
             if (!this.mData.VerifyMemoryMap(m_card, newMemoryMaping))
                 return false;
 
-            int dummy = -1;
-            return ClearOrReserve(ClearReserveMode.Check, ref dummy);
+            CurrentKey ck;
+            foreach (uint id in newMemoryMaping) {
+                if (!AuthAppArea(id, out ck))
+                    return false;
+            }
+            return true;
         }
         #endregion
 
