@@ -80,7 +80,7 @@ namespace NorvoLio
 			byte startPos = card.GetAppAreaStartBlock(mLocations[iC].Book, mLocations[iC].Page, mLocations[iC].AppArea);
 			byte endPos = card.GetAppAreaEndBlock(mLocations[iC].Book, mLocations[iC].Page, mLocations[iC].AppArea);
 
-			int iBlks = endPos - startPos + 1;
+			int iBlks = Math.Min(endPos - startPos + 1, (int)mLocations[iC].NumBlocksReserved);
 			// A start block of 0 is treated as an area that does not exist on the card.
 			if (startPos != 0 && iBlks >= nNumBlocksNeeded)
 			{
@@ -370,11 +370,10 @@ namespace NorvoLio
 				// NOTE: ELBETO will cry if 12bits in app0
 				if (!SetMemoryMap(sBooks[0], sPages[0], sAAs[0], true, false, false, card, bSet))
 					return false;
-				// All three calls use entry 0, so with three entries the second and third are only
-				// validated, never placed.
-				if (!SetMemoryMap(sBooks[0], sPages[0], sAAs[0], false, true, false, card, bSet))
+				// Each of the three entries takes one credential, in map order.
+				if (!SetMemoryMap(sBooks[1], sPages[1], sAAs[1], false, true, false, card, bSet))
 					return false;
-				if (!SetMemoryMap(sBooks[0], sPages[0], sAAs[0], false, false, true, card, bSet))
+				if (!SetMemoryMap(sBooks[2], sPages[2], sAAs[2], false, false, true, card, bSet))
 					return false;
 			}
 
@@ -529,22 +528,24 @@ namespace NorvoLio
 
 						if (bRemoveJ)
 						{
-							// Removing at j leaves the next item at j, which the loop then skips
-							// because j still goes up.
+							// Removing at j leaves the next item at j, so j steps back to check
+							// it.
 							As.RemoveAt(j);
 							Bs.RemoveAt(j);
 							Ps.RemoveAt(j);
 							sUniqueIDs.RemoveAt(j);
+							--j;
 						}
 
 						if (bRemoveI)
 						{
-							// Once i is removed, index i holds a different entry while the inner
-							// loop goes on comparing against it.
+							// Once i is removed, index i holds a different entry, so the inner
+							// loop starts again comparing against it.
 							As.RemoveAt(i);
 							Bs.RemoveAt(i);
 							Ps.RemoveAt(i);
 							sUniqueIDs.RemoveAt(i);
+							j = i;
 						}
 
 						if (bSetI)
@@ -566,6 +567,7 @@ namespace NorvoLio
                             Bs.RemoveAt(j);
                             Ps.RemoveAt(j);
                             sUniqueIDs.RemoveAt(j);
+                            --j;
                         }
                     }
                 }
