@@ -119,8 +119,8 @@ namespace NorvoLio
 			}
 			set
 			{
-				// Unlike the pre-keystroke setter, this splits on commas only.
-				PostKeyStrokes = value.Split(',');
+				// Like the pre-keystroke setter, this splits on commas, newlines, tabs and carriage returns.
+				PostKeyStrokes = value.Split(new char[]{',', '\n', '\t', '\r'});
 			}
 		}
 
