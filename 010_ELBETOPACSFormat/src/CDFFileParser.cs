@@ -262,7 +262,7 @@ namespace ELBETO.PACSFormat
                     if (_outputBitMask[i] != '.' || _fixedBitMask[i] != '.')
                         count++;
                 }
-                return count + 1;
+                return count;
             }
         }
 
