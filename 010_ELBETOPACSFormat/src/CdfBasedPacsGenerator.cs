@@ -459,11 +459,11 @@ namespace ELBETO.PACSFormat
 
       // Drops everything up to and including the marker bit. Without a marker, the first 4 bits
       // are dropped.
-      bitList.RemoveRange(0, cuttedIndex > 0 ? cuttedIndex + 1 : 4);
+      bitList.RemoveRange(0, cuttedIndex >= 0 ? cuttedIndex + 1 : 4);
       // Checksum-generated formats are fixed at 128 bits. Other formats keep the rest of the
       // output mask length.
       int stripEnd = isGenerated ? 128
-        : cuttedIndex > 0
+        : cuttedIndex >= 0
           ? this._pc3CustomerFormat.OutputBitMask.Length - (cuttedIndex + 1)
           : this._pc3CustomerFormat.OutputBitMask.Length - 4;
       bitList.RemoveRange(stripEnd, bitList.Count - stripEnd);
@@ -514,7 +514,7 @@ namespace ELBETO.PACSFormat
       {
         char currentField = this._pc3CustomerFormat.OutputBitMask[i];
 
-        if (currentField == '.' || currentField == 'P')
+        if (currentField == '.' || currentField == 'P' || currentField == '0' || currentField == '1')
           continue;
 
         ulong bitValue = (_tempBits[i] ? (ulong)1 : (ulong)0);
