@@ -126,6 +126,7 @@ namespace ELBETO.PACSFormat
                 // dropped.
                 outbdDestinationException = new CdfException(inbdSourceException.Message);
                 ((CdfException)outbdDestinationException).SetSourceInfo(inbdSourceException);
+                ((CdfException)outbdDestinationException).m_ExceptionType = ((CdfException)inbdSourceException).m_ExceptionType;
             }
             else
                 outbdDestinationException = new System.Exception(inbdSourceException.Message);
