@@ -210,8 +210,8 @@ namespace ELBETO.PACSFormat
         if (ex is CdfException)
         {
           CdfException cfgEx = ex as CdfException;
-          // Only raises the type, never lowers it. Entries already above newType keep their value.
-          if (cfgEx.ExceptionType < newType)
+          // Sets every entry to newType, whether it was above or below it.
+          if (cfgEx.ExceptionType != newType)
             cfgEx.ExceptionType = newType;
         }
 
