@@ -365,6 +365,10 @@ namespace ELBETO.PACSFormat
         public static string GenerateProxPacsWriteByteString(byte[] efiFileBytes, List<bool> formatBits, out string errorMsg)
         {
             CDFFileParser cdfFileParser = GetFormatInfo(efiFileBytes, out errorMsg);
+            if (cdfFileParser == null)
+            {
+                throw new InvalidDataException(errorMsg);
+            }
             uint customerNum = cdfFileParser.CustomerNumber;
             int formatBitsCnt = formatBits.Count;
 
