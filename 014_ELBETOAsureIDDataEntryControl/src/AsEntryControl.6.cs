@@ -240,7 +240,14 @@ namespace ELBETO.AsureID.DataEntry.Control
         lock (m_cardDatabaseLock)
         {
           // The row handle is turned back into a data source index for the database call.
-          CurrentDatabase.VoidRecordAt((gridControl1.FocusedView as ColumnView).GetDataSourceRowIndex(rowHandle));
+          try
+          {
+            CurrentDatabase.VoidRecordAt((gridControl1.FocusedView as ColumnView).GetDataSourceRowIndex(rowHandle));
+          }
+          catch (Exception ex)
+          {
+            XtraMessageBox.Show(ex.Message, Properties.Resources.strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          }
         }
         if (m_clearSelectedAfterVoid)
         {

@@ -803,7 +803,8 @@ namespace ELBETO.AsureID.CardData
                     // There's no reason to pull in an image that will just get discarded.
                     if (index != CurrentIndex)
                     {
-                        ClearImageFieldsForCurrentRecord();
+                        if (!(_virtualRecordList.RecordModified || _virtualRecordList.RecordAdded || _virtualRecordList.RecordDeleted))
+                            ClearImageFieldsForCurrentRecord();
                         MoveToRecordPosition(index);
                     }
 
@@ -1069,7 +1070,11 @@ namespace ELBETO.AsureID.CardData
                     UpdateRecords(false, true);
                     LogActivity(CurrentCardRecord, AppData.ActivityLog.ActivityType.CardVoided);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    LogException(ex);
+                    throw;
+                }
             }
         }
 
@@ -1179,9 +1184,10 @@ namespace ELBETO.AsureID.CardData
             System.Diagnostics.Debug.WriteLine("Rolling back value for Database ID: {0}", identityKeyValue);
             int keyFieldIndex = cardRec.CardDatabase.CardDataSet.Tables[0].Columns.IndexOf(identityColumnName);
             
-            // The key value is placed into the filter text without quotes. This filter only works
-            // for numeric keys.
-            DataRow[] foundRows = _fallBackDataSet.Tables[0].Select(identityColumnName + '=' + identityKeyValue);
+            // A text key value is quoted in the filter text. Other key values are placed into
+            // the filter text without quotes.
+            string filterValue = identityKeyValue is string ? "'" + ((string)identityKeyValue).Replace("'", "''") + "'" : Convert.ToString(identityKeyValue);
+            DataRow[] foundRows = _fallBackDataSet.Tables[0].Select(identityColumnName + '=' + filterValue);
             
             for (int i = 0; i < cardRec.Fields.Count; i++)
             {
