@@ -361,12 +361,11 @@ namespace ELBETO.AsureID.CardData
 
 			// make prop descriptors from the array
 			int j = 1;
-			// j indexes both the template field and the output slot, and it only advances on kept
-			// fields. Each "(Exists)" field shortens this loop by one iteration, and a skipped
-			// field does not advance j.
-			for(int i = 1; i < colCount; i++)
+			// i walks every template field, while j indexes the output slot and only advances on
+			// kept fields, so a skipped "(Exists)" field does not advance j.
+			for(int i = 1; i < ColumnCount; i++)
 			{
-				Template.DataField.ITemplateField templateField = _dataFieldManager[j - 1];
+				Template.DataField.ITemplateField templateField = _dataFieldManager[i - 1];
 				if(!templateField.Name.EndsWith("(Exists)"))
 				{
 					foreach (DataColumn temp in _virtualDataTable.Columns)
@@ -403,7 +402,7 @@ namespace ELBETO.AsureID.CardData
 					}
 
 					columnArray[j] = 
-						new VirtualPropertyDescriptor(this, j, templateField.Name, templateField.DisplayType, templateField.IsReadOnlyField);
+						new VirtualPropertyDescriptor(this, i, templateField.Name, templateField.DisplayType, templateField.IsReadOnlyField);
 
 					_virtualDataTable.Columns.Add(new DataColumn(columnArray[j].Name, columnArray[j].PropertyType));
 					j++;
