@@ -358,12 +358,12 @@ namespace ELBETO.AsureID.Common
                             // Format eg -> {Width=198,Height=1058}
                             string[] widthValue = v.Split('=');
                             if (!string.IsNullOrEmpty(widthValue[1])) {
-                                dockingLayoutProperties.Add(widthValue[0].Replace("{","").Trim(), widthValue[1].Trim());
+                                dockingLayoutProperties[widthValue[0].Replace("{","").Trim()] = widthValue[1].Trim();
                             }
                         } else if (v.Contains("Height")) {
                             string[] heightValue = v.Split('=');
                             if (!string.IsNullOrEmpty(heightValue[1])) {
-                                dockingLayoutProperties.Add(heightValue[0].Trim(), heightValue[1].Replace("}", "").Trim());
+                                dockingLayoutProperties[heightValue[0].Trim()] = heightValue[1].Replace("}", "").Trim();
                             }
                         }
                     }
