@@ -27,8 +27,8 @@ namespace ELBETO.AsureID.Common
                 if (_settingsXmlDoc == null)
                 {
                     // Only XmlException is handled here. After the backup is copied over the file,
-                    // the document stays empty for this access and is reread only once the field
-                    // is reset.
+                    // the document stays empty for this access and is reread on the next one. Any
+                    // other failure leaves no document cached and is passed on.
                     try
                     {
                         _settingsXmlDoc = new XmlDocument();
@@ -42,6 +42,14 @@ namespace ELBETO.AsureID.Common
                         //Try to use the backup
                         RestoreOriginalXMLSettingFileFromXMLBackUp();
                         Logging.Instance.LogEvent(null, System.Diagnostics.TraceEventType.Information, "Setting file restored.");
+                        XmlDocument emptyDoc = _settingsXmlDoc;
+                        _settingsXmlDoc = null;
+                        return emptyDoc;
+                    }
+                    catch (Exception)
+                    {
+                        _settingsXmlDoc = null;
+                        throw;
                     }
                 }
 
