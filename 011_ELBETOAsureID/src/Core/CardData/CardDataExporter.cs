@@ -119,6 +119,8 @@ namespace ELBETO.AsureID.Core.CardData
         private void ExportInternal()
         {
             _writer.Open(_fileName);
+            try
+            {
             if (_writeHeader)
             {
                 _writer.StartRecord();
@@ -185,8 +187,8 @@ namespace ELBETO.AsureID.Core.CardData
                             case ELBETO.AsureID.Template.DataField.DataFieldType.Photo:
                             case ELBETO.AsureID.Template.DataField.DataFieldType.Signature:
                                 // The key field is read once per photo field, so every photo of a
-                                // record shares one base name; an empty key skips both the file
-                                // and its column cell for this record.
+                                // record shares one base name; an empty key skips the file and
+                                // leaves its column cell empty for this record.
                                 string strKey = _cardDatabase.CurrentCardRecord.Fields[_photoKeyFieldName].Value.ToString();
                                 string photoFile = String.Empty;
                                 ELBETO.AsureID.Template.DataField.FieldImage imgField = field as ELBETO.AsureID.Template.DataField.FieldImage;
@@ -219,6 +221,10 @@ namespace ELBETO.AsureID.Core.CardData
                                     WritePhoto(img, photoFile);
                                     if (_exportPhotoNames) _writer.WriteField(photoFile);
                                 }
+                                else if (_exportPhotoNames)
+                                {
+                                    _writer.WriteField(String.Empty);
+                                }
                                 
                                 // imgX counts every photo field, even ones skipped for an empty
                                 // key, so the numeric suffix always matches the field's position
@@ -232,7 +238,15 @@ namespace ELBETO.AsureID.Core.CardData
                 _writer.EndRecord();
                 
             }
-            _writer.Close();
+            }
+            catch (Exception ex)
+            {
+                ELBETO.AsureID.Common.Logging.Instance.LogException(this, TraceEventType.Error, ex);
+            }
+            finally
+            {
+                _writer.Close();
+            }
 
             // Raised only after the writer is closed, so the output file is complete when handlers
             // run.
