@@ -16,7 +16,7 @@ namespace ELBETO.AsureID.Template
 			switch (cardSizeType)
 			{
 				case CardSize.CR80:
-					return new SizeF(3.331f, 2.125f);
+					return new SizeF(3.375f, 2.125f);
 				case CardSize.CR100:
 					return new SizeF(3.88f, 2.63f);
 				case CardSize.CR90:
@@ -26,7 +26,7 @@ namespace ELBETO.AsureID.Template
 
 				// Unknown sizes, custom sizes included, fall back to CR80 dimensions.
 				default:
-					return new SizeF(3.331f, 2.125f);
+					return new SizeF(3.375f, 2.125f);
 			}
 		}
 
