@@ -704,6 +704,11 @@ namespace ELBETO.AsureID.Template
                             string errorMsg;
                             AppData.Template masterTemplate = AppData.DA.Template.Get(MasterTemplateID);
                             CardTemplate m = Open(masterTemplate.Name, false, out errorMsg);
+                            if (m == null)
+                            {
+                                Common.Logging.Instance.LogEvent(this, System.Diagnostics.TraceEventType.Error, errorMsg);
+                                return;
+                            }
                             if (m != null && m.ChildTemplateIDList.Contains(appDataTemplate.TemplateID) == false)
                             {
                                 m.ChildTemplateIDList.Add(appDataTemplate.TemplateID);
@@ -853,6 +858,8 @@ namespace ELBETO.AsureID.Template
                 AppData.Template appDataTemplate = AppData.DA.Template.GetByName(TemplateName);
                 AppData.Template masterAppDataTemplate = AppData.DA.Template.Get(MasterTemplateID);
                 CardTemplate masterTemplate = Open(masterAppDataTemplate.Name);
+                if (masterTemplate == null)
+                    return false;
                 if (masterTemplate != null && masterTemplate.ChildTemplateIDList.Contains(appDataTemplate.TemplateID))
                 {
                     masterTemplate.ChildTemplateIDList.Remove(appDataTemplate.TemplateID);
