@@ -48,11 +48,10 @@ namespace ELBETO.AsureID.Template.DataField
                 {
                     try
                     {
-                        using (System.IO.MemoryStream ms = new System.IO.MemoryStream(imageResult))
-                        {
-                            // Create an image
-                            return Image.FromStream(ms);
-                        }
+                        // The stream stays open for the life of the image, as GDI+ requires.
+                        System.IO.MemoryStream ms = new System.IO.MemoryStream(imageResult);
+                        // Create an image
+                        return Image.FromStream(ms);
                     }
                     catch
                     {
