@@ -627,11 +627,13 @@ namespace ELBETO.AsureID.Template.DataField
             clone.UsePrefix = UsePrefix;
             clone.UseSuffix = UseSuffix;
             clone.UseUnusedSpaceChar = UseUnusedSpaceChar;
+            clone.UnusedSpaceChar = UnusedSpaceChar;
             clone.Prefix = Prefix;
             clone.Suffix = Suffix;
-            // UseUnusedTrailingChar is copied, but UnusedSpaceChar, UnusedTrailingChar, IsInternal
+            // UseUnusedTrailingChar and UnusedTrailingChar are copied, but IsInternal
             // and FieldType are not; the clone keeps the constructor defaults for those.
             clone.UseUnusedTrailingChar = UseUnusedTrailingChar;
+            clone.UnusedTrailingChar = UnusedTrailingChar;
             clone.ForcedCase = ForcedCase;
             clone.PicklistAllowNullValue = PicklistAllowNullValue;
             clone.PicklistAllowTyping = PicklistAllowTyping;
