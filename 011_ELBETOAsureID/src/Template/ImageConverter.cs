@@ -139,7 +139,7 @@ namespace ELBETO.AsureID.Template
         /// </summary>
         public static Image ConvertTo8BppBitmap(Image image) //some versions of GDI+ FromBitmap returns 8bpp on get pixel
         {
-            using (MemoryStream stream = new MemoryStream())
+            MemoryStream stream = new MemoryStream();
             {
                 image.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
                 stream.Position = 0;
@@ -199,10 +199,11 @@ namespace ELBETO.AsureID.Template
                 {
                     using (Image ret = Image.FromStream(ms, true))
                     {
-                        ms.Close();
                         // An image from FromStream needs its stream for its whole life. The clone
                         // returned here does not, so both the stream and ret can be disposed.
-                        return CloneImage(ret);
+                        Image clone = CloneImage(ret);
+                        ms.Close();
+                        return clone;
                     }
                 }
             }
@@ -255,9 +256,11 @@ namespace ELBETO.AsureID.Template
                 // through GDI+.
                 if (containingHeight == 0 && containingWidth == 0)
                 {
-                    Image sourceImg = Image.FromFile(fileName);
-                    containingWidth = sourceImg.Width;
-                    containingHeight = sourceImg.Height;
+                    using (Image sourceImg = Image.FromFile(fileName))
+                    {
+                        containingWidth = sourceImg.Width;
+                        containingHeight = sourceImg.Height;
+                    }
                 }
 
                 float xScale = (float)containingWidth / (float)imageInfo.Width;
@@ -345,8 +348,11 @@ namespace ELBETO.AsureID.Template
                 int nNewHeight = (int)((float)imageInfo.Height * ratio);
                 int nNewWidth = (int)((float)imageInfo.Width * ratio);
 
-                Image containedImage = new Bitmap(Image.FromFile(fileName), new Size(nNewWidth, nNewHeight));
-                return containedImage;
+                using (Image sourceImg = Image.FromFile(fileName))
+                {
+                    Image containedImage = new Bitmap(sourceImg, new Size(nNewWidth, nNewHeight));
+                    return containedImage;
+                }
                 #endregion
             }
             catch (FileNotFoundException)
@@ -490,7 +496,7 @@ namespace ELBETO.AsureID.Template
         {
             Image imageOut;
 
-            using (MemoryStream memoryStream = new MemoryStream(arrayToConvert, 0, arrayToConvert.Length))
+            MemoryStream memoryStream = new MemoryStream(arrayToConvert, 0, arrayToConvert.Length);
             {
                 memoryStream.Write(arrayToConvert, 0, arrayToConvert.Length);
                 imageOut = Image.FromStream(memoryStream, true);
@@ -652,7 +658,7 @@ namespace ELBETO.AsureID.Template
                     g.DrawImage(img , destRect, destRect, GraphicsUnit.Pixel); // replace every pixel in destRect with the same pixel from srcRect.
                 }
                 bitMap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                return ms.GetBuffer();
+                return ms.ToArray();
             } 
         }
     }
