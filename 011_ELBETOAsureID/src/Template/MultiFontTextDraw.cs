@@ -467,7 +467,7 @@ namespace ELBETO.AsureID.Template
                 SizeF retSizeF = SizeF.Empty;
                 string strChunk;
                 Font defaultFont = this.TextFont;
-                using (Font mixedFont = new Font(defaultFont.Name, defaultFont.Height - 2, defaultFont.Style))
+                using (Font mixedFont = new Font(defaultFont.Name, defaultFont.Size - 2, defaultFont.Style, defaultFont.Unit))
                 {
                     while (!string.IsNullOrEmpty(strChunk = GetNextTextChunk(strText, nextIndex, out curIndex)))
                     {
