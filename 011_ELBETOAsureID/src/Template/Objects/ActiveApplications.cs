@@ -18,15 +18,31 @@ namespace ELBETO.AsureID.Template.Objects
 
         public void ReadXml(System.Xml.XmlReader reader)
         {
-            // Each match moves the reader onto a MiniEncodingApplication element anywhere after
-            // the current position, so entries are collected in document order; when none is left
-            // the loop ends and the list keeps what it already held.
-            while (reader.ReadToFollowing("MiniEncodingApplication"))
+            // Each MiniEncodingApplication child of this element is read in document order; other
+            // children are skipped, and the loop ends at this element's end tag, keeping what the
+            // list already held.
+            bool isEmpty = reader.IsEmptyElement;
+            reader.ReadStartElement();
+            if (isEmpty)
             {
+                return;
+            }
+            reader.MoveToContent();
+            while (reader.NodeType != System.Xml.XmlNodeType.EndElement && reader.NodeType != System.Xml.XmlNodeType.None)
+            {
+                if (reader.NodeType == System.Xml.XmlNodeType.Element && reader.LocalName == "MiniEncodingApplication")
+                {
                     var serializer = new XmlSerializer(typeof(MiniEncodingApplication));
                     var partModule = (MiniEncodingApplication) serializer.Deserialize(reader);
                    MiniEncodingApplications.Add(partModule);
+                }
+                else
+                {
+                    reader.Skip();
+                }
+                reader.MoveToContent();
             }
+            reader.ReadEndElement();
         }
 
         public System.Xml.Schema.XmlSchema GetSchema()
