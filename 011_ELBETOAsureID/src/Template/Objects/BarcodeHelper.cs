@@ -279,11 +279,12 @@ namespace ELBETO.AsureID.Template.Objects
             int nSum = 0;
 
             // The two loops take alternate digits from the right and together add every digit
-            // once, with no weighting, so the check character is the digit sum modulo 10. Example:
-            // "1234" sums to 10 and gives "12340"; "987" sums to 24 and gives "9874".
+            // once, the rightmost and every second one weighted by 3, so the check character is
+            // what brings the weighted sum to a multiple of 10. Example:
+            // "1234" sums to 22 and gives "12348"; "987" sums to 56 and gives "9874".
             for (int nChar = (chars.Length) - 1; nChar >= 0; nChar -= 2)
             {
-                nSum += Convert.ToInt32(chars[nChar].ToString());
+                nSum += 3 * Convert.ToInt32(chars[nChar].ToString());
             }
 
             for (int nChar = (chars.Length) - 2; nChar >= 0; nChar -= 2)
@@ -291,7 +292,7 @@ namespace ELBETO.AsureID.Template.Objects
                 nSum += Convert.ToInt32(chars[nChar].ToString());
             }
             // nModulus is 0 to 9, so CheckChar is always a single digit.
-            int nModulus = nSum % 10;
+            int nModulus = (10 - (nSum % 10)) % 10;
             CheckChar = nModulus.ToString();
 
             strResult = String.Format("{0}{1}", input, CheckChar);
