@@ -74,8 +74,8 @@ namespace ELBETO.AsureID.Template.Objects
             this.Name = formatParam.Name;
             this.LinkedDataFieldName = formatParam.LinkedDataFieldName;
             this.UseDescription = false;
-            this.Readable = formatParam.AccessType == FieldAccess.Read;
-            this.Writable = formatParam.AccessType == FieldAccess.Write;
+            this.Readable = formatParam.AccessType == FieldAccess.Read || formatParam.AccessType == FieldAccess.Read_Write;
+            this.Writable = formatParam.AccessType == FieldAccess.Write || formatParam.AccessType == FieldAccess.Read_Write;
         }
     }
 }
