@@ -348,6 +348,7 @@ namespace ELBETO.AsureID.Template.Objects
 					// do-while here to handle retrying the command
 					do
 					{
+						encodeResult = EncodeResult.Success;
 						// The parameter string is rebuilt on every attempt, so print counters
 						// advance on retries as well as on new records.
 						StringBuilder paramBuilder = new StringBuilder();
@@ -442,7 +443,8 @@ namespace ELBETO.AsureID.Template.Objects
 								else
 								{
 									// try to read the failure message from the return file
-									errorMessage = File.ReadAllText(cmdLineApp.ReturnFilePath, Encoding.ASCII);
+									errorMessage = !string.IsNullOrEmpty(cmdLineApp.ReturnFilePath) && File.Exists(cmdLineApp.ReturnFilePath) ?
+										File.ReadAllText(cmdLineApp.ReturnFilePath, Encoding.ASCII) : string.Empty;
 
 									encodeResult = EncodeResult.UnkownError;
 								}
