@@ -405,8 +405,7 @@ namespace ELBETO.AsureID.Template.Objects
             // Ensure work order assigned to all active apps:
             try
             {
-                // A failure opening the work order is only logged. The loop below then reads
-                // _workOrder, which may be null or left from an earlier call.
+                // A failure opening the work order is logged and ends the call.
                 _workOrder = OpenWorkOrder(encodeInfo.DataManager.WorkOrderManager, WorkOrderId, out descriptiveInfo);
                 for (int i = 0; i < WorkOrder.WorkInstructions.Count; ++i)
                 {
@@ -417,6 +416,7 @@ namespace ELBETO.AsureID.Template.Objects
             {
                 Logging.Instance.LogEvent(this, TraceEventType.Error, "Error: unable to opn Work Order \"{0}\".", WorkOrderId);
                 Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                return false;
             }
 
             foreach (IWorkOrderInstruction instruction in _workOrder.WorkInstructions)
@@ -496,9 +496,8 @@ namespace ELBETO.AsureID.Template.Objects
                     UpdateEncodingStatus(statusMessage);
                 };
 
-                // A work order that fails to deserialize stops encoding here. Exceptions elsewhere
-                // in this block are only logged, and encoding goes on with whatever state was
-                // reached.
+                // A work order that fails to deserialize stops encoding here. An exception
+                // anywhere in this block also stops encoding.
                 _workOrder = OpenWorkOrder(encodeInfo.DataManager.WorkOrderManager, WorkOrderId, out errorMessage);
                 if (_workOrder == null)
                     return EncodeResult.UnkownError;
@@ -509,12 +508,20 @@ namespace ELBETO.AsureID.Template.Objects
                 WorkOrderExecuteInfo workOrderExecuteInfo = new WorkOrderExecuteInfo(encodeInfo.Reader, dbKeys, keySetItems, dbCustomServicesKeys, encodeInfo.BatchIndex, null, encodeInfo.DataManager.FormatManager, new LoggingNotifier());
                 foreach (IWorkOrderInstruction instruction in _workOrder.WorkInstructions)
                 {
-                    // encodingApps is overwritten on each instruction, so only the last
-                    // instruction's list reaches the upload call, while referencedKeys collects
-                    // keys from all of them.
-                    foreach (string key in instruction.GetReferencedKeyInfo(workOrderExecuteInfo, out encodingApps))
+                    // encodingApps collects the apps of every instruction, as referencedKeys
+                    // collects keys from all of them.
+                    IList<String> instructionApps;
+                    foreach (string key in instruction.GetReferencedKeyInfo(workOrderExecuteInfo, out instructionApps))
                     {
                         referencedKeys.Add(key);
+                    }
+                    if (instructionApps != null)
+                    {
+                        foreach (string app in instructionApps)
+                        {
+                            if (!encodingApps.Contains(app))
+                                encodingApps.Add(app);
+                        }
                     }
                 }
 
@@ -554,6 +561,8 @@ namespace ELBETO.AsureID.Template.Objects
             {
                 Logging.Instance.LogEvent(this, TraceEventType.Error, "Error: unable to opn Work Order \"{0}\".", WorkOrderId);
                 Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                errorMessage = ex.Message;
+                return EncodeResult.UnkownError;
             }
 
             if (encodeInfo.LoggedInUser != null)
@@ -639,10 +648,8 @@ namespace ELBETO.AsureID.Template.Objects
 
             for (int appIndex = 0; appIndex < encodeApps.Count; ++appIndex)
             {
-                // Indexes ActiveApplications, not encodeApps. For a read-back with one entry, this
-                // means the first active application is used even when a different one was chosen
-                // as best.
-                iClassSeEncodingApplication iseApp = ActiveApplications[appIndex];
+                // For a read-back, encodeApps holds only the application chosen as best.
+                iClassSeEncodingApplication iseApp = encodeApps[appIndex];
                 IWorkOrderInstruction instruction = iseApp.ApplicationWorkInstruction;
                 ITemplateDataContainer csnContainer = GetCsnDataField(iseApp, encodeInfo.DataFieldList);
                 ITemplateDataContainer pinContainer = (instruction.SupportsPINEntry && !String.IsNullOrEmpty(instruction.DefaultPIN)) ? GetPinDataField(iseApp, encodeInfo.DataFieldList) : null;
