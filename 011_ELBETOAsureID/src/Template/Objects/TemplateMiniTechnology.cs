@@ -820,6 +820,8 @@ namespace ELBETO.AsureID.Template.Objects
             {
                 // We're done, unhook
                 SCardInterop.SCardDisconnect(card, CardDispositionMode.LeaveCard);
+                if (hContext != IntPtr.Zero)
+                    SCardInterop.SCardReleaseContext(hContext);
             }
             return (result);
         }
@@ -879,6 +881,7 @@ namespace ELBETO.AsureID.Template.Objects
             IntPtr hContext = new IntPtr();
             IntPtr card = new IntPtr();
             ProtocolType protocolType = ProtocolType.PCSC_T0 | ProtocolType.PCSC_T1;
+            IntPtr cardContext = IntPtr.Zero;
             var ioRequest = new IORequest(ProtocolType.PCSC_T1);
             byte[] _receivedBytes = new byte[128];  // Maximum size, related to T=1?
             uint _numReceivedBytes = (uint)(_receivedBytes.Length);
@@ -893,13 +896,24 @@ namespace ELBETO.AsureID.Template.Objects
                     {
                         Logging.Instance.LogEvent(this, TraceEventType.Information, "Attempting to connect to card...");
 
-                        hr = SCardInterop.SCardConnect(encodeInfo.Reader, ref protocolType, out hContext, out card);
+                        if (card != IntPtr.Zero)
+                        {
+                            SCardInterop.SCardDisconnect(card, CardDispositionMode.LeaveCard);
+                            card = IntPtr.Zero;
+                        }
+                        if (cardContext != IntPtr.Zero)
+                        {
+                            SCardInterop.SCardReleaseContext(cardContext);
+                            cardContext = IntPtr.Zero;
+                        }
+                        hr = SCardInterop.SCardConnect(encodeInfo.Reader, ref protocolType, out cardContext, out card);
 
                         if (hr == ErrorType.None)
                         {
                               // _receivedBytes is reused across attempts, so if a transmit fails
                               // without writing to it, the first two bytes still hold the previous
                               // reply.
+                              _numReceivedBytes = (uint)(_receivedBytes.Length);
                               hr = SCardInterop.SCardTransmit(card, ioRequest, apduCommand, (uint)apduCommand.Length, 0, _receivedBytes, ref _numReceivedBytes);
                             //Check if the result is not equal to 0x6F 0x00 which is a Undiagnosed error.
                             //At some points even if the front end is been configured, the reader will throw this error if it is not configured within a certain time.
@@ -950,11 +964,17 @@ namespace ELBETO.AsureID.Template.Objects
             }
             catch (Exception ex)
             {
+                result = EncodeResult.UnkownError;
+                errorMessage = ex.Message;
                 Logging.Instance.LogEvent(this, TraceEventType.Error, ex.StackTrace);
             }
             finally
             {
                 SCardInterop.SCardDisconnect(card, CardDispositionMode.LeaveCard);       
+                if (cardContext != IntPtr.Zero)
+                    SCardInterop.SCardReleaseContext(cardContext);
+                if (hContext != IntPtr.Zero)
+                    SCardInterop.SCardReleaseContext(hContext);
             }
             return (result);
         }
