@@ -135,9 +135,9 @@ namespace ELBETO.AsureID.Template.Objects
             }
             set
             {
-                // Ignored while the type is None, so loading the colour value does not turn an
-                // empty background into a colour one.
-                if (BgType != BackgroundType.None)
+                // Ignored unless the type is Color, so loading the colour value does not turn an
+                // empty or image background into a colour one.
+                if (BgType == BackgroundType.Color)
                 {
                     BackgroundColour = Color.FromArgb(value);
                 }
