@@ -722,10 +722,14 @@ namespace ELBETO.AsureID.Template.Objects
             else if (m_Type == BarcodeHelper.BarcodeType.DataStrip)
             {   // Use DataStrip Library
                 // Outside print mode, the bitmap last written to the user data path is returned,
-                // so the design view shows the previous print output. Reading it fails if the file
-                // does not exist.
+                // so the design view shows the previous print output. If the file does not exist,
+                // nothing is returned and the placeholder is drawn.
                 if (displayMode != CardMode.Print)
                 {
+                    if (!File.Exists(AppGlobal.AppDataUserPath + "DatastripTester.bmp"))
+                    {
+                        return null;
+                    }
                     return System.Drawing.Image.FromFile(AppGlobal.AppDataUserPath + "DatastripTester.bmp");
                 }
                 Datastrip2DEncodeClass ds = new Datastrip2DEncodeClass();
@@ -877,6 +881,10 @@ namespace ELBETO.AsureID.Template.Objects
                         codeString = GetData(displayMode, dataFields);
                         break;
                 }
+                if (codeString == null)
+                {
+                    return null;
+                }
                 Bitmap img = null;
 
                 img = ValidateQRBarcode(qrEncoder, codeString, img);
@@ -1002,6 +1010,7 @@ namespace ELBETO.AsureID.Template.Objects
             }
 
             bool correctSize = false;
+            bool endOfRange = false;
 
             // go through possible versions until one doesn't throw it
             while(!correctSize)
@@ -1013,7 +1022,6 @@ namespace ELBETO.AsureID.Template.Objects
                 }
                 catch (IndexOutOfRangeException) // data exceeds selected version
                 {
-                    bool endOfRange = false;
                     int version = qrCodeEncoder.QRCodeVersion;
 
                     if (endOfRange)
@@ -1032,6 +1040,8 @@ namespace ELBETO.AsureID.Template.Objects
                                 qrCodeEncoder.QRCodeEncodeMode = QRCodeEncoder.ENCODE_MODE.BYTE;
                                 QrEncoding = ELBETO.AsureID.Template.Objects.BarcodeHelper.QrEncodingType.Byte;
                                 break;
+                            case QRCodeEncoder.ENCODE_MODE.BYTE:
+                                return null;
                         }
                     }
 
@@ -1203,6 +1213,10 @@ namespace ELBETO.AsureID.Template.Objects
                     
 				}
 				catch (Exception) { }
+				finally
+				{
+					img.Dispose();
+				}
 			}
 			else
 			{
