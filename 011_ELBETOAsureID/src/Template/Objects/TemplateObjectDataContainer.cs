@@ -101,8 +101,8 @@ namespace ELBETO.AsureID.Template.Objects
                     }
 					
 					// Copied before the assignment so the event carries the old name. A null old
-					// name would throw here.
-					string prevFieldName = string.Copy(Field.Name);
+					// name is passed on as null.
+					string prevFieldName = Field.Name == null ? null : string.Copy(Field.Name);
                     Field.Name = value;
 					if (FieldNameChanged != null)
 					{
@@ -169,8 +169,8 @@ namespace ELBETO.AsureID.Template.Objects
 			get
 			{
 				// A field is live-linked when its data source has a non-empty name; a null
-				// DataSource throws here.
-				return (Field.InternalDataField!=null && Field.InternalDataField.DataSource.DataSourceName!=null && Field.InternalDataField.DataSource.DataSourceName.Length>0);
+				// DataSource is not live-linked.
+				return (Field.InternalDataField!=null && Field.InternalDataField.DataSource!=null && Field.InternalDataField.DataSource.DataSourceName!=null && Field.InternalDataField.DataSource.DataSourceName.Length>0);
 			}
 		}
 		public virtual bool ChildBind
@@ -206,8 +206,8 @@ namespace ELBETO.AsureID.Template.Objects
 		{
 			get
 			{
-				// Unlike IsLiveLinkField, this does not check DataSource for null.
-				return ( Field.InternalDataField != null ) ? Field.InternalDataField.DataSource.TemplateBind : false;
+				// Like IsLiveLinkField, a null DataSource gives false.
+				return ( Field.InternalDataField != null && Field.InternalDataField.DataSource != null ) ? Field.InternalDataField.DataSource.TemplateBind : false;
 			}
 		}
         #endregion
