@@ -70,17 +70,16 @@ namespace ELBETO.UniversalProgrammer.iClassUniversalPlugin
             AppAreaIndex = (PicopassAppAreaIndex)Enum.Parse(typeof(PicopassAppAreaIndex), reader.GetAttribute("AppArea"));
             StartBlockNumber = uint.Parse(reader.GetAttribute("StartBlock"));
             EndBlockNumber = uint.Parse(reader.GetAttribute("EndBlock"));
+            reader.Skip();
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteStartElement("iClassMemoryMapLocation", "http://encoder.example/schema");
             writer.WriteAttributeString("Book", BookIndex.ToString());
             writer.WriteAttributeString("Page", PageIndex.ToString());
             writer.WriteAttributeString("AppArea", AppAreaIndex.ToString());
             writer.WriteAttributeString("StartBlock", StartBlockNumber.ToString());
             writer.WriteAttributeString("EndBlock", EndBlockNumber.ToString());
-            writer.WriteEndElement();
         }
 
         /// <summary>
