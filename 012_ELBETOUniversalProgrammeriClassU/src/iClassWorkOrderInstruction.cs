@@ -1389,8 +1389,8 @@ namespace ELBETO.UniversalProgrammer.iClassUniversalPlugin
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryDebit4));
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryEncryptionKey4));
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryDebit5));
-                                        // The list matches ConfigureCard except that
-                                        // ELBETOProprietaryEncryptionKey5 is not added here.
+                                        // The list matches the key pairs used by ConfigureCard.
+                                        keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryEncryptionKey5));
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryDebit6));
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryEncryptionKey6));
                                         keys.Add(OIDFinder(executeInfo.KeyRef, KeySetiCLASS.Configuration, KeyIdentifier.ELBETOProprietaryDebit7));
