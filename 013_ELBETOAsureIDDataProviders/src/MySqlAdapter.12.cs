@@ -9,6 +9,9 @@ namespace ELBETO.AsureID.Data.Providers
         /// MySql adds the inserted rows to the end of the table, no need to update sort orders
         private void InsertHandler(object adapter, MySqlRowUpdatedEventArgs e)
         {
+            if (e.Status == UpdateStatus.ErrorsOccurred)
+                return;
+
             e.Status = UpdateStatus.SkipCurrentRow;
 
             e.Row.AcceptChanges();
