@@ -12,6 +12,9 @@ namespace ELBETO.AsureID.Data.Providers
         /// <param name="e">Database specific event args object</param>
         private void UpdateHandler(object adapter, MySqlRowUpdatedEventArgs e)
         {
+            if (e.Errors != null)
+                return;
+
             e.Status = UpdateStatus.SkipCurrentRow;
 
             e.Row.AcceptChanges();
