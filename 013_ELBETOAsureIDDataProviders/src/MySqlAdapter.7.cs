@@ -37,7 +37,7 @@ namespace ELBETO.AsureID.Data.Providers
                 groupBy = "GROUP BY " + qContext.GroupBy;            
             string filterBy = string.Format("{0} {1} {2}",
                                             m_where,
-                                            m_where.Length > 0 ? "AND " : "",
+                                            m_where.Length > 0 && qContext.FilterBy.Trim().Length > 0 ? "AND " : "",
                                             qContext.FilterBy);
             string format = "SELECT {0} FROM {1} {2} {3} {5} {4} LIMIT {6} OFFSET {7}";           
 
@@ -87,7 +87,7 @@ namespace ELBETO.AsureID.Data.Providers
             }            
             
             string filterBy = string.Format("{0} {1} {2}",
-                m_where, m_where.Length > 0 ? "AND " : "", qContext.FilterBy);
+                m_where, m_where.Length > 0 && qContext.FilterBy.Trim().Length > 0 ? "AND " : "", qContext.FilterBy);
 
             string query;
 
@@ -111,11 +111,17 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 if (m_selectAdapter.TableMappings[0].ColumnMappings.Contains("PhotoExists"))
                 {
-                    query = "SELECT {0} FROM {1} WHERE (PhotoExists=0 OR PhotoExists IS NULL) LIMIT {3}";
+                    if (photoDoesNotExistQuery)
+                        query = "SELECT {0} FROM {1} WHERE (PhotoExists=0 OR PhotoExists IS NULL) LIMIT {3}";
+                    else
+                        query = "SELECT {0} FROM {1} WHERE PhotoExists=1 LIMIT {3}";
                 }
                 else
                 {
-                    query = "SELECT {0} FROM {1} WHERE {2} IS NULL LIMIT {3}";
+                    if (photoDoesNotExistQuery)
+                        query = "SELECT {0} FROM {1} WHERE {2} IS NULL LIMIT {3}";
+                    else
+                        query = "SELECT {0} FROM {1} WHERE {2} IS NOT NULL LIMIT {3}";
                 }
                 return string.Format(query, keyFieldName, m_from, imageFieldName, pageSize);
             } 
