@@ -16,7 +16,7 @@ namespace ELBETO.AsureID.Data.Providers
             qContext.FixFilterValues();
 
             string filterBy = string.Format("{0} {1} {2}",
-                m_where, m_where.Length > 0 ? "AND " : "", qContext.FilterBy);
+                m_where, m_where.Length > 0 && (qContext.FilterBy ?? "").Trim().Length > 0 ? "AND " : "", qContext.FilterBy);
             if (filterBy.Trim().Length > 0)
                 return string.Format("SELECT COUNT(*) FROM {0} WHERE {1}", m_from, filterBy);
             else
