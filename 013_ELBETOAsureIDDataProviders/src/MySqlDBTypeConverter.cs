@@ -29,8 +29,9 @@ namespace ELBETO.AsureID.Data.Providers
                     return typeof(byte);
                 case "smallint":
                     return typeof(short);
-                // "mediuminteger" is the only medium-sized integer name matched here; it maps to
-                // long, so its values fit without narrowing.
+                // "mediumint" and "mediuminteger" are the medium-sized integer names matched here;
+                // they map to long, so their values fit without narrowing.
+                case "mediumint":
                 case "mediuminteger":
                     return typeof(long);
                 case "int":
