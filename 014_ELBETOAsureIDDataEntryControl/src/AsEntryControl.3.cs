@@ -470,7 +470,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                 }
 
                 (gridControl1.FocusedView as ColumnView).ShowEditor();
-                ((gridControl1.FocusedView as ColumnView).ActiveEditor as ImageEdit).ShowPopup();
+                ((gridControl1.FocusedView as ColumnView).ActiveEditor as ImageEdit)?.ShowPopup();
 
                 e.Handled = true;
             }
