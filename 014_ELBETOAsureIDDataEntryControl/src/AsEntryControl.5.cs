@@ -91,9 +91,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                 return;
             }
 
-            // Splits on both carriage returns and tabs, so cells from every pasted row fall into
-            // one flat list.
-            string[] values = data.Split('\r', '\t');
+            // Takes the first pasted row only and splits it on tabs into its cells.
+            string[] values = data.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None)[0].Split('\t');
             string[] dataRow = new string[CurrentDataTable.Columns.Count];
 
             //40289 - Check to see if data is getting pasted in a row beyond data set.
@@ -469,6 +468,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                         rowHandle++;
                     } while (rowHandle <= rowEnd);
 
+                    if (!isComplete)
+                        break;
                 }
             }
               
