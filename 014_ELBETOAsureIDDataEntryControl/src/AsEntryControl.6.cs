@@ -835,7 +835,8 @@ namespace ELBETO.AsureID.DataEntry.Control
       // column's format. The editor then works on that encoding.
       if (newImage.RawFormat != imgFormat)
       {
-        using (MemoryStream ms = new MemoryStream())
+        // The stream stays open because the image built from it reads from it for its whole life.
+        MemoryStream ms = new MemoryStream();
         {
           newImage.Save(ms, imgFormat);
           ms.Position = 0;
