@@ -593,17 +593,19 @@ namespace ELBETO.AsureID.DataEntry.Control
                 //Integer in Nullable Form "Is Null"
                 var nullReplace = string.Format("[{0}] Is Null", col.FieldName);
                 // On a column that is not long, a null test is widened to also match empty
-                // strings, e.g. "[Name] Is Null" becomes "[Name] Is Null Or [Name] == ''". Print
+                // strings, e.g. "[Name] Is Null" becomes "([Name] Is Null Or [Name] == '')". Print
                 // Count is left alone because QuickFilterRecords builds its own null handling for
                 // it.
                 if (col.FilterInfo.FilterString.Contains(nullReplace) && col.FieldName != "Print Count")
                 {
-                    var replaceText = nullReplace;
+                    var replaceText = col.FilterInfo.FilterString;
 
                     //String in Nullable Form
-                    if (col.ColumnType != typeof(long))
+                    if (col.ColumnType != typeof(long)
+                        && !replaceText.Contains(string.Format("[{0}] == ''", col.FieldName))
+                        && !replaceText.Contains(string.Format("[{0}] = ''", col.FieldName)))
                     {
-                        replaceText = nullReplace.Replace(nullReplace, string.Format("{0} Or [{1}] == ''", nullReplace, col.FieldName));
+                        replaceText = replaceText.Replace(nullReplace, string.Format("({0} Or [{1}] == '')", nullReplace, col.FieldName));
                     }
 
                     col.FilterInfo = new ColumnFilterInfo(replaceText);
