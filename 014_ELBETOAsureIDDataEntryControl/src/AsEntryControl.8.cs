@@ -650,6 +650,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                 return;
             }
 
+            SaveRecords(); // print only uses saved records
+
             // The stored integer is cast straight to PrintCardRecords, so it must hold a valid
             // member of that enum.
             PrintCardRecords prCardRecords = (PrintCardRecords)AppData.DA.Config.GetIntValue("PrintCardRecords");
