@@ -141,8 +141,8 @@ namespace ELBETO.AsureID.DataEntry.Control
         /// <returns><c>true</c> if all required encoders are present, <c>false</c> otherwise.</returns>
         private bool CheckForAvailableEncoders()
         {
-            // A port found for an iDirector technology ends the whole loop with true, so
-            // technologies listed after it are not checked. ISE and Mini technologies with no
+            // A port found for an iDirector technology moves on to the next technology, so
+            // technologies listed after it are still checked. ISE and Mini technologies with no
             // readers return false without showing a message.
             foreach (var cardTechnology in CurrentTemplate.Cards[0].TechnologyObjects)
             {
@@ -161,7 +161,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                     }
                     if (foundPort)
                     {
-                        break;
+                        continue;
                     }
                     XtraMessageBox.Show(Properties.Resources.strPleaseConnectDeviceAndTryAgain, string.Format("{0} {1}", cardTechnology.Name, Properties.Resources.strDeviceNotConnected), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
