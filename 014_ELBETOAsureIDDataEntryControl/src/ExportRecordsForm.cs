@@ -238,7 +238,14 @@ namespace ELBETO.AsureID.DataEntry.Control
                                 {
                                     if (ctl is ComboBoxEdit)
                                     {
-                                        (ctl as ComboBoxEdit).SelectedItem = parts[1];
+                                        foreach (object item in (ctl as ComboBoxEdit).Properties.Items)
+                                        {
+                                            if (item.ToString() == parts[1])
+                                            {
+                                                (ctl as ComboBoxEdit).SelectedItem = item;
+                                                break;
+                                            }
+                                        }
                                     }
                                     else if (ctl is TextEdit)
                                     {
