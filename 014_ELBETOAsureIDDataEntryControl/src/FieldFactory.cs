@@ -98,6 +98,7 @@ namespace ELBETO.AsureID.DataEntry.Control
         {
             switch (type)
             {
+                case DataField.DataFieldType.AlphaNumeric:
                 case DataField.DataFieldType.Alpha:
                     {
                         TextEdit textEdit = new TextEdit();
@@ -114,7 +115,6 @@ namespace ELBETO.AsureID.DataEntry.Control
                         this._dynamicControl.Controls.Add(textEdit);
                         break;
                     }
-                case DataField.DataFieldType.AlphaNumeric:
                 case DataField.DataFieldType.Numeric:
                     {
                         TextEdit numEdit = new TextEdit();
@@ -178,7 +178,7 @@ namespace ELBETO.AsureID.DataEntry.Control
 
         public void SetEditField(string name, string val)
         {
-            (this._values[name] as TextBox).Text = val;
+            (this._values[name] as System.Windows.Forms.Control).Text = val;
         }
     }
 }
