@@ -37,6 +37,7 @@ namespace ELBETO.AsureID.DataEntry.Control
         private Thread m_encodingThread;
         private string m_printerName;
         private string m_errorMsg = string.Empty;
+        private volatile bool m_cancelRequested;
         /// <summary>
         /// Progress text hidden by a card-tracking prompt, restored when the next card is found.
         /// Empty means nothing is saved.
@@ -79,6 +80,7 @@ namespace ELBETO.AsureID.DataEntry.Control
             m_loggedInUser = loggedInUser;
             m_readBackMode = readBack;
             m_printerName = printerName;
+            m_cancelRequested = false;
 
             if(readBack)
             {
@@ -98,8 +100,16 @@ namespace ELBETO.AsureID.DataEntry.Control
             {
                 // The encoder is null between records and after the worker finishes, so only a
                 // running encode is cancelled.
+                m_cancelRequested = true;
                 if (m_encoder != null)
                     m_encoder.CancelEncoding();
+
+                // Messages are pumped while waiting, since the worker thread calls Invoke.
+                while (m_encodingThread != null && m_encodingThread.IsAlive)
+                {
+                    Application.DoEvents();
+                    m_encodingThread.Join(50);
+                }
 
                 // Cancel overrides whatever result the worker thread had set.
                 m_encodeResult = EncodeResult.Cancel;
@@ -147,6 +157,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                                     MessageBoxButtons.OKCancel,
                                     MessageBoxIcon.Question) == DialogResult.Cancel)
                                 {
+                                    m_cancelRequested = true;
                                     DialogResult = DialogResult.Cancel;
                                     Close();
                                     return;
@@ -154,6 +165,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                             }));
                         }
                     }
+                    if (m_cancelRequested)
+                        break;
                     try
                     {
                         this.Invoke(new MethodInvoker(() =>
@@ -188,6 +201,8 @@ namespace ELBETO.AsureID.DataEntry.Control
                             m_encodeResult = m_encoder.StandaloneSmartCardEncode(m_dataEntryControl.IClassSeDataManager, m_dataEntryControl.CurrentTemplate.Cards[0], true, m_readBackMode, i, out m_errorMsg)
                                                 ? EncodeResult.Success : EncodeResult.Error;
                         }
+                        else
+                            m_encodeResult = EncodeResult.Error;
 
                         // The card is ejected after every record when a printer is used, whatever
                         // the encode result.
