@@ -66,7 +66,7 @@ namespace ELBETO.AsureID.TemplateConversion
             int localoffset = offset;
             m_pField = null;
             m_act = (Action)inBuffer[localoffset++];
-            m_op =  (Operator)inBuffer[localoffset++];
+            m_op =  (Operator)(sbyte)inBuffer[localoffset++];
 
             m_iField = ACardDefs.GetBufferData<int>(inBuffer, localoffset);
             localoffset += 4;
