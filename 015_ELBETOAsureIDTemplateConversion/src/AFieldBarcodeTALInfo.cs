@@ -96,7 +96,7 @@ namespace ELBETO.AsureID.TemplateConversion
             switch (symbology)
             {
                 case Symbology.Code39Full: return BarcodeHelper.BarcodeType.Code39FullASCII;
-                case Symbology.Code39Normal: return BarcodeHelper.BarcodeType.Code39FullASCII;
+                case Symbology.Code39Normal: return BarcodeHelper.BarcodeType.Code39;
                 case Symbology.Code93: return BarcodeHelper.BarcodeType.Code93;
                 case Symbology.Code128: return BarcodeHelper.BarcodeType.Code128;
                 case Symbology.EAN13:
