@@ -132,12 +132,14 @@ namespace ELBETO.AsureID.TemplateConversion
 					return "dd/MM/yyyy";
 				case DateFormatValue.MMDDYYYY:
 					return "MM/dd/yyyy";
-				// Two-digit-year MMDDYY is widened to a four-digit year. DDMMYY and unknown values
+				// Two-digit-year MMDDYY and DDMMYY are widened to a four-digit year. Unknown values
 				// fall through to MM/dd/yyyy.
+				case DateFormatValue.DDMMYY:
+					return "dd/MM/yyyy";
 				case DateFormatValue.MMDDYY:
 					return "MM/dd/yyyy";
 				case DateFormatValue.YYMMDD:
-					return "YY/mm/dd";
+					return "yy/MM/dd";
 			}
 			return "MM/dd/yyyy";
 		}
