@@ -251,7 +251,7 @@ namespace ELBETO.AsureID.TemplateConversion
         public CardTemplate FromFile(string fileName)
         {
             FileStream fs;
-            try { fs = new FileStream(fileName, FileMode.Open); }
+            try { fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read); }
             catch (Exception e)
             {
                 e.Message.ToString();
