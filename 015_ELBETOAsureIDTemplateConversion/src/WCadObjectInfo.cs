@@ -55,7 +55,7 @@ namespace ELBETO.AsureID.TemplateConversion
         {
             get
             {
-                if (m_templateObject != null)
+                if (m_templateObject != null && (this.attr & 0x40000000u) == 0)
                 {
                     return m_templateObject;
                 }
@@ -436,8 +436,9 @@ namespace ELBETO.AsureID.TemplateConversion
 
             Point startPt = new Point(rectBoundaries[0].X, rectBoundaries[0].Y);
 
-            // Indexes the second point, so a single-point shape throws here.
-            Point endPt = new Point(rectBoundaries[1].X, rectBoundaries[1].Y);
+            // Uses the second point; a single-point shape uses the first point again.
+            int endIdx = (rectBoundaries.Length > 1) ? 1 : 0;
+            Point endPt = new Point(rectBoundaries[endIdx].X, rectBoundaries[endIdx].Y);
 
             // The first point is taken as the corner and the second as the opposite corner. For
             // (10,20) and (110,70) this gives a size of 100 by 50 before the unit conversion.
