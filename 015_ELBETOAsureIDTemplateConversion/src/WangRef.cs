@@ -16,7 +16,7 @@ namespace ELBETO.AsureID.TemplateConversion
 
             length = ACardDefs.GetBufferData<int>(inByteArray, offset);
             localoffset += 4;
-            if (length > 0 && (length + localoffset + offset) < inByteArray.Length)
+            if (length > 0 && (length + localoffset + offset) <= inByteArray.Length)
             {
                 data = new byte[length];
                 System.Buffer.BlockCopy(inByteArray, 4 + offset, data, 0, length);
