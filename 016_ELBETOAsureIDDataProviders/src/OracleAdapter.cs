@@ -132,15 +132,15 @@ namespace ELBETO.AsureID.Data.Providers
             if (oracleCtx.GroupBy.Length > 0)
                 groupByClause = "GROUP BY " + oracleCtx.GroupBy;
 
-            // m_where and the filter are joined with AND only when m_where is not empty; the
+            // m_where and the filter are joined with AND only when both are not empty; the
             // result may be whitespace only, which the Trim checks below rely on.
-            string whereClause = string.Format("{0} {1} {2}", m_where, m_where.Length > 0 ? "AND " : "", oracleCtx.FilterBy);
+            string whereClause = string.Format("{0} {1} {2}", m_where, m_where.Length > 0 && !string.IsNullOrWhiteSpace(oracleCtx.FilterBy) ? "AND " : "", oracleCtx.FilterBy);
             // Row numbers are 1-based and both bounds are inclusive: startIdx 21 with pageSize 10
             // gives rows 21 to 30.
             string whereBrowse = string.Format("WHERE r BETWEEN {0} AND {1}", startIdx, startIdx + pageSize - 1);
             // ROWNUM is assigned before ORDER BY is applied, so the sorted query is wrapped and
             // numbered in an outer select, and the page is cut from that outer number r.
-            string mask = "SELECT {0} FROM(SELECT t.*, rownum as r FROM(SELECT {1} FROM {2} {3} {4} {5} {6}) t) {7}";
+            string mask = "SELECT {0} FROM(SELECT t.*, rownum as r FROM(SELECT {1} FROM {2} {3} {4} {6} {5}) t) {7}";
 
             //List of fields
             string fieldList;
@@ -202,7 +202,7 @@ namespace ELBETO.AsureID.Data.Providers
             OracleQueryContext oracleCtx = context as OracleQueryContext;
             oracleCtx.FixFilterValues();
 
-            string whereClause = string.Format("{0} {1} {2}", m_where, m_where.Length > 0 ? "AND " : "", oracleCtx.FilterBy);
+            string whereClause = string.Format("{0} {1} {2}", m_where, m_where.Length > 0 && !string.IsNullOrWhiteSpace(oracleCtx.FilterBy) ? "AND " : "", oracleCtx.FilterBy);
 
             if (whereClause.Trim().Length > 0)
                 return string.Format("SELECT COUNT(*) FROM {0} WHERE {1}", QuoteTableName(m_from), whereClause);
@@ -221,7 +221,7 @@ namespace ELBETO.AsureID.Data.Providers
 
             string colName = string.Format("{0}.{1}", tableName, m_identityDic[tableName]);
             // The generated value is returned through the :ret_val output bound in Insert, where
-            // this clause is appended to the SelectCommand text.
+            // this clause is appended to the InsertCommand text.
             return string.Format(" RETURNING {0} INTO :ret_val", colName);
         }
 
@@ -272,9 +272,6 @@ namespace ELBETO.AsureID.Data.Providers
                     //The OracleDataAdapter does not update the record after inserting it
                     //but it updates the first record retrieved when SelectCommand is executed
                     AddRowInsertEventHandler(adapter);
-                    // The insert runs directly rather than through adapter.Update, so generated
-                    // values have to be read back separately below.
-                    adapter.InsertCommand.ExecuteNonQuery();
 
                     if (IsIdentity(m_sortedTables[i]))
                     {
@@ -284,13 +281,24 @@ namespace ELBETO.AsureID.Data.Providers
                         OracleParameter retParam = new OracleParameter(":ret_val", OracleDBTypeConverter.DbTypeToOracleDbType(linkType));
                         retParam.Direction = ParameterDirection.ReturnValue;
 
-                        adapter.SelectCommand.Parameters.Add(retParam);
-                        // The RETURNING clause is appended to the existing SelectCommand text, and
-                        // :ret_val is read after it executes.
-                        adapter.SelectCommand.CommandText += BuildSelectIdentityCmd(m_sortedTables[i]);
-                        adapter.SelectCommand.ExecuteNonQuery();
+                        string insertText = adapter.InsertCommand.CommandText;
+                        adapter.InsertCommand.Parameters.Add(retParam);
+                        // The insert runs directly rather than through adapter.Update, with the
+                        // RETURNING clause appended to the InsertCommand text for this call only,
+                        // and :ret_val is read after it executes.
+                        adapter.InsertCommand.CommandText += BuildSelectIdentityCmd(m_sortedTables[i]);
 
-                        object selVal = adapter.SelectCommand.Parameters[":ret_val"].Value;
+                        try
+                        {
+                            adapter.InsertCommand.ExecuteNonQuery();
+                        }
+                        finally
+                        {
+                            adapter.InsertCommand.CommandText = insertText;
+                            adapter.InsertCommand.Parameters.Remove(retParam);
+                        }
+
+                        object selVal = retParam.Value;
 
                         // Only the first table's generated value is written back into the link
                         // field of the first row.
@@ -498,7 +506,7 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 if (fieldDefinition.DefaultValue != null)
                 {
-                    // String defaults are bound as a parameter, while number, bool and date
+                    // String and date defaults are bound as a parameter, while number and bool
                     // defaults are written into the SQL text.
                     updCmd = string.Format("UPDATE {0} SET {1} = :defaultValue", QuoteTableName(tableName), QuoteColumnName(fieldDefinition.Name));
                     updValue = fieldDefinition.DefaultValue;
@@ -529,7 +537,8 @@ namespace ELBETO.AsureID.Data.Providers
                 // is run.
                 if (fieldDefinition.DefaultValue != null && ((DateTime)fieldDefinition.DefaultValue) != default(DateTime))
                 {
-                    updCmd = string.Format("UPDATE {0} SET {1} = '{2}'", QuoteTableName(tableName), QuoteColumnName(fieldDefinition.Name), fieldDefinition.DefaultValue);
+                    updCmd = string.Format("UPDATE {0} SET {1} = :defaultValue", QuoteTableName(tableName), QuoteColumnName(fieldDefinition.Name));
+                    updValue = fieldDefinition.DefaultValue;
                     needToUpdate = true;
                 }
             }
