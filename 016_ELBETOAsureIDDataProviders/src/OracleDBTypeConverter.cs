@@ -48,10 +48,9 @@ namespace ELBETO.AsureID.Data.Providers
 					return typeof(string);					
 				case "longtext":
 					return typeof(string);					
-				// Maps to Int16 while "money" maps to decimal, so fractional values do not fit
-				// this type.
+				// Maps to decimal, the same as "money".
 				case "smallmoney":
-					return typeof(Int16);					
+					return typeof(decimal);					
 				case "money":
 					return typeof(decimal);					
 				// A "float" name gives a four-byte float here, and "real" gives double.
@@ -98,10 +97,10 @@ namespace ELBETO.AsureID.Data.Providers
 					return DbType.StringFixedLength;					
 				case "blob":
 					return DbType.Binary;					
-				// "byte" maps to Boolean, while DbTypeToSqlStr maps Byte to "byte" and Boolean to
-				// "number", so neither converts back to where it started.
+				// DbTypeToSqlStr maps Boolean to "number", so Boolean does not convert back to
+				// where it started.
 				case "byte":
-					return DbType.Boolean;					
+					return DbType.Byte;					
 				case "number":
 					return DbType.VarNumeric;					
 				case "timestamp":
