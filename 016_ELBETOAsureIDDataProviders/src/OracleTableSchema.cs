@@ -230,9 +230,9 @@ namespace ELBETO.AsureID.Data.Providers
 
         public override Dictionary<string, string> GetAutoSeqInfo()
         {
-            // Runs with the stored name to refresh the dictionary. The returned reader is not
-            // used.
-            ExecuteSchemaCommand(this._name, "");
+            // Runs with an empty folder name, which refreshes the dictionary and opens no reader.
+            // Closing a reader would also close the caller's connection (CloseConnection).
+            ExecuteSchemaCommand(string.Empty, "");
             return m_autoSeqInfo;
         }
 
