@@ -993,7 +993,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 m_cardFrontBackLabel.Appearance.BorderColor = Color.FromArgb(WATERMARK_BG_ALPHA, Color.Gray);
                 m_cardFrontBackLabel.Appearance.ForeColor = Color.FromArgb(WATERMARK_BG_ALPHA, 40, 126, 245);
                 m_cardFrontBackLabel.Appearance.Font = new Font(WatermarkFontName, WatermarkHeightInPixels);
-                m_cardFrontBackLabel.Text = (Side == Side.Back ? Resources.CardBackWatermarkText : Resources.CardFrontWatermarkText);
+                m_cardFrontBackLabel.Text = (side == Side.Back ? Resources.CardBackWatermarkText : Resources.CardFrontWatermarkText);
                 this.Controls.Add(m_cardFrontBackLabel);
                 m_cardFrontBackLabel.BringToFront();
                 SizeF labelSize = g.MeasureString( m_cardFrontBackLabel.Text, m_cardFrontBackLabel.Appearance.Font);
@@ -1407,6 +1407,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         private void DrawObjects(Graphics gr)
         {
                 Bitmap fpanelImage = null;
+                Graphics fpanelGfx = null;
 
                 Region oldClip = gr.Clip;
 
@@ -1432,7 +1433,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                         if (panel.PanelType == ELBETO.AsureID.Template.PanelType.FPanel)
                         {
                             fpanelImage = new Bitmap(this.Width, this.Height);
-                            Graphics fpanelGfx = Graphics.FromImage(fpanelImage);
+                            fpanelGfx = Graphics.FromImage(fpanelImage);
                             Globals.SetToAsureUnits(fpanelGfx, ZoomFactor, AsureBounds);
                             fpanelGfx.TranslateTransform(m_cardOrigin.X, m_cardOrigin.Y); // Add the frame off by a bit.
                             renderInfo.GraphicsContext = fpanelGfx;
@@ -1478,6 +1479,8 @@ namespace ELBETO.AsureID.CardDesign.Control
                             Bitmap temp = CardTemplate.CardPanel.GetGrayscaleFPanelImage(fpanelImage, renderInfo.FpanelPrintMethod);
                             gr.DrawImage(temp, destRect, srcRect.X, srcRect.Y, srcRect.Width, srcRect.Height, GraphicsUnit.Pixel);
                             temp.Dispose();
+                            fpanelGfx.Dispose();
+                            fpanelImage.Dispose();
 
                             Globals.SetToAsureUnits(gr, ZoomFactor, AsureBounds);
                             gr.TranslateTransform(m_cardOrigin.X, m_cardOrigin.Y); // Add the frame off by a bit.
@@ -2022,7 +2025,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             if (obj == null || this.CurrentLayer == null)
                 return;
 
-            AsDesignObjectLayer layer = this.CurrentLayer;
+            AsDesignObjectLayer layer = GetLayerFromObject(obj);
             if (layer != null)
             {
                 if (layer == this.CurrentLayer)
@@ -2304,12 +2307,13 @@ namespace ELBETO.AsureID.CardDesign.Control
             }
             else
             {
-                Point pt = Pixel2Asure(AdjustMousePosForScrollbar(e.Location));
+                Point ptPixels = AdjustMousePosForScrollbar(e.Location);
+                Point pt = Pixel2Asure(ptPixels);
 
                 // A drag or marquee starts only after the pointer has moved more than nDragDelta
                 // from the press point on either axis, and only without Ctrl. Smaller movement
                 // counts as a click.
-                bool bMarqueeStart = m_ptClick.HasValue && ((System.Windows.Forms.Control.ModifierKeys & Keys.Control) == 0) && ((Math.Abs(pt.X - m_ptClick.Value.X) > nDragDelta) || (Math.Abs(pt.Y - m_ptClick.Value.Y) > nDragDelta));
+                bool bMarqueeStart = m_ptClick.HasValue && ((System.Windows.Forms.Control.ModifierKeys & Keys.Control) == 0) && ((Math.Abs(ptPixels.X - m_ptClick.Value.X) > nDragDelta) || (Math.Abs(ptPixels.Y - m_ptClick.Value.Y) > nDragDelta));
                 
                 // While a polyline is being added each move resizes its last segment, whether or
                 // not capture is held.
@@ -3088,7 +3092,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         internal void SpaceEvenly(AsDesignControl.Axis axis)
         {
             int minLoc = int.MaxValue, maxLoc = int.MinValue, locs = 0;
-            Dictionary<int, AsDesignObject> dict = new Dictionary<int, AsDesignObject>();
+            List<KeyValuePair<int, AsDesignObject>> dict = new List<KeyValuePair<int, AsDesignObject>>();
 
             foreach (AsDesignObject obj in SelectedObjects)
             {
@@ -3096,7 +3100,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 int axisLoc = (axis == AsDesignControl.Axis.Horizontal ? r.Left : r.Top);
                 minLoc = Math.Min(axisLoc, minLoc);
                 maxLoc = Math.Max(axisLoc, maxLoc);
-                dict[axisLoc] = obj;
+                dict.Add(new KeyValuePair<int, AsDesignObject>(axisLoc, obj));
                 ++locs;
             }
 
@@ -3110,6 +3114,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             double spaceLoc = minLoc;
             Rectangle rCoord;
 
+            dict.Sort(delegate(KeyValuePair<int, AsDesignObject> a, KeyValuePair<int, AsDesignObject> b) { return a.Key.CompareTo(b.Key); });
             foreach (KeyValuePair<int, AsDesignObject> kvp in dict)
             {
                 rCoord = kvp.Value.Coordinates;
@@ -4255,7 +4260,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                 {
                     Globals.SetToAsureUnits(g, ZoomFactor, AsureBounds);
                     //Modify based upon the "shift" key - we need the card relative coordinates to make all positions consistent.
-                    Point pt = ((System.Windows.Forms.Control.ModifierKeys & Keys.Shift) != 0 ? GetAspectRatioRectEndpoint(m_ptClick.Value, e.Location) : e.Location);
+                    Point pt = ((System.Windows.Forms.Control.ModifierKeys & Keys.Shift) != 0 ? GetAspectRatioRectEndpoint(m_ptClick.Value, AdjustMousePosForScrollbar(e.Location)) : AdjustMousePosForScrollbar(e.Location));
                     Point[] points = Globals.Pixel2Asure(g, new Point[] { m_ptClick.Value, pt });
 
                     rectDrag = new Rectangle(points[0], new Size(points[1] - new Size(points[0])));
@@ -5039,7 +5044,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             {
                 // Convert the position to the parent form control
                 Point controlPoint = this.PointToClient(new Point(e.X, e.Y));
-                PasteDragOrCopyObject(e.Data, PointToCardCoordinates(Pixel2Asure(controlPoint)));
+                PasteDragOrCopyObject(e.Data, PointToCardCoordinates(Pixel2Asure(AdjustMousePosForScrollbar(controlPoint))));
                 if (DragDropCompleted != null)
                     DragDropCompleted(this, new DragDropEventArgs(this, new DesignObjectList(0)));
             }
