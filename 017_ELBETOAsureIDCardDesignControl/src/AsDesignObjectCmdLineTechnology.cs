@@ -20,6 +20,8 @@ namespace ELBETO.AsureID.CardDesign.Control {
 
     private ITechnologyTree m_techTree;
 
+    private uint? m_addedAppID;
+
     #region Properties
 
     public TemplateCommandLineTechnology TemplateCmdLineObject {
@@ -204,6 +206,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
             return false;
           }
           selectedAppID = clAppWizard.AddedApplication.ID;
+          m_addedAppID = selectedAppID;
 
           // If a linked data field was selected above, open the associated data field to view the data
           if (clAppWizard.AddedParameter != null 
@@ -262,6 +265,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
       // This returns null when the wizard or the properties dialog is cancelled.
       if (ShowPropertiesDialog(dataSourceManager, true, null)) {
         UpdateTechnologyTree();
+        newApp = TemplateCmdLineObject.GetApplication(m_addedAppID.Value);
         return new TechnologyApplicationInfo(newApp);
       }
       else {
