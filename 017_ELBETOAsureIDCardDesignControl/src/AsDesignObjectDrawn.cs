@@ -132,7 +132,8 @@ namespace ELBETO.AsureID.CardDesign.Control
 				if ( value != m_csContainer )
 				{
 					m_csContainer = value;
-					Invalidate();
+					if ( m_csContainer != null )
+						Invalidate();
 				}
 			}
 
