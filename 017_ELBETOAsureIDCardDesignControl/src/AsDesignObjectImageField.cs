@@ -107,18 +107,18 @@ namespace ELBETO.AsureID.CardDesign.Control
 		
 		public double Transparency
 		{
-			// Stored as a whole percent. For example, 37 is read as 0.37, and writing 0.375 stores
-			// 37 because the cast truncates.
+			// Stored as a whole percent. For example, 37 is read as 0.37, and writing a value
+			// stores it rounded to the nearest whole percent.
 			get { return ((double)m_TemplateField.Transparency / 100); }
-			set { m_TemplateField.Transparency = (int)(value*100); }
+			set { m_TemplateField.Transparency = (int)Math.Round(value*100); }
 		}
 
 		public double ChromaKey
 		{
 			// Same percent scaling as Transparency. The stored value is an int out of 100, and
-			// setting it truncates to two decimals.
+			// setting it rounds to two decimals.
 			get { return ((double)m_TemplateField.ChromaKey / 100); }
-			set { m_TemplateField.ChromaKey = (int)(value * 100); }
+			set { m_TemplateField.ChromaKey = (int)Math.Round(value * 100); }
 		}
 
         public ImageFormat ImageFormat
