@@ -17,7 +17,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         private bool m_bAdding;
         /// <summary>
         /// True when the left end is at the top of the bounding rectangle. It is kept in step with
-        /// the end points on load, during a resize, and when cloned.
+        /// the end points on load, during a resize, after a properties edit, and when cloned.
         /// </summary>
         private bool m_bLeftHigher = true;
 
@@ -317,8 +317,6 @@ namespace ELBETO.AsureID.CardDesign.Control
             // restored below through m_bLeftHigher and the handle.
             NormalizeRect(ref rc);
 
-            Coordinates = rc;
-
             // After a flip, the dragged end may now be the other side. The handle and the diagonal
             // are recomputed from the cursor relative to the anchor, so the next move starts from
             // the correct anchor.
@@ -332,6 +330,8 @@ namespace ELBETO.AsureID.CardDesign.Control
                 m_hpResizeHandle = HitPos.Left;
                 m_bLeftHigher = rcArray[0].Y <= ptStart.Y;
             }
+
+            Coordinates = rc;
 
             return ResizeResult.NormalResize;
         }
@@ -416,6 +416,10 @@ namespace ELBETO.AsureID.CardDesign.Control
                     // when the dialog was filled in.
                     TemplatePolyLine[0] = ctrl.StartPoint;
                     TemplatePolyLine[1] = ctrl.EndPoint;
+                    if (ctrl.StartPoint.X > ctrl.EndPoint.X)
+                        LeftPointHigher = ctrl.StartPoint.Y >= ctrl.EndPoint.Y;
+                    else
+                        LeftPointHigher = ctrl.StartPoint.Y <= ctrl.EndPoint.Y;
                     AssignToPanel(m_csContainer, ctrl.Panel);
 
                     FrameColor = ctrl.LineColor;
