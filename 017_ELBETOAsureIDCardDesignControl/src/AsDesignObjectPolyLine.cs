@@ -272,8 +272,9 @@ namespace ELBETO.AsureID.CardDesign.Control
 				// 10x10 handle boxes checked above.
 				GraphicsPath pth = new GraphicsPath();
 				pth.AddLines(ptaPoints);
-				if (pth.IsVisible(point))
-					return HitPos.Inside;
+				using (Pen penHit = new Pen(Color.Black, Math.Max(10f, (float)this.FrameWidth)))
+					if (pth.IsVisible(point) || pth.IsOutlineVisible(point, penHit))
+						return HitPos.Inside;
 			}
 
 			return HitPos.None;
