@@ -1094,7 +1094,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 				{
 					fieldChooserControl1.SupportedDataFieldTypes.Add(DataFieldType.Integer);
 				}
-				if (!fieldChooserControl1.SupportedDataFieldTypes.Remove(DataFieldType.MultiLineCalendared))
+				if (!fieldChooserControl1.SupportedDataFieldTypes.Contains(DataFieldType.MultiLineCalendared))
 				{
 					fieldChooserControl1.SupportedDataFieldTypes.Add(DataFieldType.MultiLineCalendared);
 				}
