@@ -157,7 +157,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             // The hidden text box backs FieldName and the closing check, so it mirrors the
             // selection; no selection gives an empty name.
-            this.fieldNameTextEdit.Text = this.fieldNameComboBox.SelectedItem != null ? this.fieldNameComboBox.SelectedItem as string : string.Empty;
+            this.fieldNameTextEdit.Text = this.fieldNameComboBox.SelectedItem != null ? DataFieldDisplayNameManager.OemFingerprintFieldList[this.fieldNameComboBox.SelectedItem as string] : string.Empty;
         }
     }
 }
