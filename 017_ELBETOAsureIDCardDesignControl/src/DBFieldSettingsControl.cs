@@ -735,6 +735,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
             SelectedTableName = string.Empty;
          }
          SelectedFieldName = "";
+         SelectedFieldName2 = "";
 
          SetDataSourceButtonProperties();
       }
@@ -752,6 +753,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
       private void SelectTableItemClick( object sender, ItemClickEventArgs e ) {
          // Remove the FieldName on every table change event.
          SelectedFieldName = "";
+         SelectedFieldName2 = "";
 
          if ( SelectedDataSouce != null ) {
             if ( SelectedDataSouce.TemplateBind && e.Item.Caption.Equals( Properties.Resources.CloneTemplateField ) ) {
