@@ -422,10 +422,13 @@ namespace ELBETO.AsureID.CardDesign.Control
                                                                          this.ListDynamicDataSource);
                 }
 
-                // This runs after the date branch, so any date field gets RawDefaultValue set to
-                // DefaultValue here, even when the branch above has just cleared it for JobStart
-                // or None.
-                if (!(dataField is FieldImage))
+                // This runs after the date branch. A date field whose default source is JobStart
+                // or None keeps the null default set above; other fields get RawDefaultValue set
+                // to DefaultValue here.
+                if (!(dataField is FieldImage) &&
+                    !(dataField is FieldDate &&
+                      (DefaultDateType == DefaultDateFieldSource.JobStart ||
+                       DefaultDateType == DefaultDateFieldSource.None)))
                 {
                     dataField.RawDefaultValue                      = DefaultValue;
                 }
