@@ -190,6 +190,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             UsePrefix = prefixSuffixProps.UsePrefix;
             UseSuffix = prefixSuffixProps.UseSuffix;
+            UseFillUnusedTrailingSpaceChar = false;
             UseFillUnusedLeadingSpaceChar = prefixSuffixProps.UseLeadingChar;
             // Leading is set first. If the properties have both fills on, this line clears the
             // trailing box and shows the error box.
