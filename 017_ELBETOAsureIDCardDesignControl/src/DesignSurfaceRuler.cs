@@ -103,6 +103,13 @@ namespace ELBETO.AsureID.CardDesign.Control
             convertedRulerBuffer = ConvertInchesToUnits(RULER_BUFFER_IN_INCHES);
         }
 
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            convertedWidth = ScreenSizeToUnitSize(this, Orientation.Horizontal, Width);
+            convertedHeight = ScreenSizeToUnitSize(this, Orientation.Vertical, Height);
+        }
+
 
         #region Image Centric Implementation
 
@@ -135,10 +142,10 @@ namespace ELBETO.AsureID.CardDesign.Control
                 g.PageUnit = RulerUnits;
                 Globals.SetPageScale(g, ZoomFactor);
 
-                RectangleF clipRect = new RectangleF(ScreenSizeToUnitSize(this, Orientation.Horizontal, Left),
-                    ScreenSizeToUnitSize(this, Orientation.Vertical, Top),
-                    ScreenSizeToUnitSize(this, Orientation.Horizontal, Right),
-                    ScreenSizeToUnitSize(this, Orientation.Vertical, Bottom));
+                RectangleF clipRect = new RectangleF(0f,
+                    0f,
+                    ScreenSizeToUnitSize(this, Orientation.Horizontal, Width),
+                    ScreenSizeToUnitSize(this, Orientation.Vertical, Height));
 
                 RectangleF offsetRect;
                 if (RulerOrientation == Orientation.Horizontal)
@@ -199,6 +206,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                     DrawHighlightArea(e.Graphics, rulerImage, rulerPosition - offsetInPixels, 
                         DEFAULT_HIGHLIGHT_WIDTH_IN_PIXELS, offsetInPixels);
                 }
+                g.Dispose();
             }
             catch (Exception E)
             {
@@ -531,11 +539,11 @@ namespace ELBETO.AsureID.CardDesign.Control
                         {
                             // A band that straddles the ruler start is clipped to it. Position -1
                             // with width 2 draws 1 pixel starting at the offset.
-                            buffer.FillRectangle(securityHighlightString, Math.Max(rulerOffsetInPixels, position + rulerOffsetInPixels), Top, Math.Min(width, position + width), Height);
+                            buffer.FillRectangle(securityHighlightString, Math.Max(rulerOffsetInPixels, position + rulerOffsetInPixels), 0, Math.Min(width, position + width), Height);
                         }
                         else
                         {
-                            buffer.FillRectangle(securityHighlightString, Left, Math.Max(rulerOffsetInPixels, position + rulerOffsetInPixels), Width, Math.Min(width, position + width));
+                            buffer.FillRectangle(securityHighlightString, 0, Math.Max(rulerOffsetInPixels, position + rulerOffsetInPixels), Width, Math.Min(width, position + width));
                         }
 
                         // The stored band sets the clip for the next call to the public overload.
@@ -581,7 +589,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         /// <returns></returns>
         private float ConvertInchesToUnits(Graphics g, float inchMeasurement, GraphicsUnit unit)
         {
-            return UnitConverter.ConvertInchesToUnits(g, Orientation.Horizontal, inchMeasurement, RulerUnits);
+            return UnitConverter.ConvertInchesToUnits(g, Orientation.Horizontal, inchMeasurement, unit);
         }
 
         private float ConvertInchesToUnits(float inchMeasurement)
