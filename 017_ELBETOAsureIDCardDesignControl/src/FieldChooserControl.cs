@@ -353,8 +353,8 @@ namespace ELBETO.AsureID.CardDesign.Control
     private void field_FieldNameChanged(object sender, ObjectChangedEventArgs<string> e)
     {
       // Replace the old field name with the new one in both item collections.
-      ReplaceFieldNameInItemCollection(availableFieldsListBox.Items, e.FormerValue, e.NewValue);
-      ReplaceFieldNameInItemCollection(activeFieldsListBox.Items, e.FormerValue, e.NewValue);
+      ReplaceFieldNameInItemCollection(availableFieldsListBox.Items, DataFieldDisplayNameManager.GetFieldDisplayName(e.FormerValue), DataFieldDisplayNameManager.GetFieldDisplayName(e.NewValue));
+      ReplaceFieldNameInItemCollection(activeFieldsListBox.Items, DataFieldDisplayNameManager.GetFieldDisplayName(e.FormerValue), DataFieldDisplayNameManager.GetFieldDisplayName(e.NewValue));
     }
 
     private void addFieldButton_Click(object sender, EventArgs e)
