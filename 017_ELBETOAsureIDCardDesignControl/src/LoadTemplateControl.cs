@@ -103,7 +103,8 @@ namespace ELBETO.AsureID.CardDesign.Control
                                 string caption      = captionStrtPos >= 0 ? filePath.Substring(captionStrtPos + 1) : filePath;
 
                                 // Cache the template
-                                _templateDictionary.Add(filePath, _template);
+                                lock (_templateDictionary)
+                                    _templateDictionary.Add(filePath, _template);
 
                                 // Shares the lock with loadTimer_Tick so the queue is never
                                 // enqueued and drained at once.
@@ -132,12 +133,17 @@ namespace ELBETO.AsureID.CardDesign.Control
                         }
                     }
 
-                    // Not set when the folder path is empty or listing the folder throws; the
-                    // timer then runs until the load is cancelled.
+                    // Not set when the folder path is empty; the timer then runs until the load
+                    // is cancelled.
                     _loadComplete = true;
                 }
             }
-            catch(Exception) { }
+            catch(Exception ex)
+            {
+                Logging.Instance.LogEvent(this, TraceEventType.Error, string.Format("New Template Dialog \"Sample Gallery\" - Error loading templates from {0}", TemplateFolderPath));
+                Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                _loadComplete = true;
+            }
         }
 
         internal void CancelTemplateLoad()
@@ -237,9 +243,12 @@ namespace ELBETO.AsureID.CardDesign.Control
 
             // An uncached path updates only TemplateFilePath; the other properties keep their
             // previous values.
-            if (_templateDictionary.ContainsKey(TemplateProperties.TemplateFilePath))
+            ITemplate _template = null;
+            lock (_templateDictionary)
+                _templateDictionary.TryGetValue(TemplateProperties.TemplateFilePath, out _template);
+
+            if (_template != null)
             {
-                ITemplate _template = _templateDictionary[TemplateProperties.TemplateFilePath];
 
                 if (_template != null && _template.Cards != null && _template.Cards.Count > 0)
                 {
