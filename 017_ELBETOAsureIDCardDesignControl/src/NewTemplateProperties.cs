@@ -13,7 +13,7 @@ namespace ELBETO.AsureID.CardDesign.Control
     /// </summary>
     public class NewTemplateProperties
     {
-        public NewTemplateOperation Operation = NewTemplateOperation.Create;
+        public NewTemplateOperation Operation = NewTemplateOperation.CreateNew;
         public CardSize CardSize = CardSize.CR80;
         public bool DualSided = false;
         public CardOrientation CardOrientation = CardOrientation.LandScape;
