@@ -13,6 +13,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             // The skin background is only assigned when the look-and-feel style changes. Until
             // then Appearance.Image may be null and OnPaint skips it.
             DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged+=new EventHandler(Default_StyleChanged);
+            this.Disposed += new EventHandler(PrintPanelButton_Disposed);
 
             // The image is placed before the text because text placement reads imageLocation. Both
             // calls do nothing while the control has zero width or height.
@@ -342,6 +343,11 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             DevExpress.Skins.SkinElement skin = DevExpress.Skins.CommonSkins.GetSkin(DevExpress.LookAndFeel.UserLookAndFeel.Default.ActiveLookAndFeel)[DevExpress.Skins.CommonSkins.SkinGroupPanelCaptionTop];
             Appearance.Image = skin.Image.Image;
+        }
+
+        private void PrintPanelButton_Disposed(object sender, EventArgs e)
+        {
+            DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= new EventHandler(Default_StyleChanged);
         }
 
         private void PrintPanelButton_MouseEnter(object sender, EventArgs e)
