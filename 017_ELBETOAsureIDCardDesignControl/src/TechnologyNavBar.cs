@@ -201,7 +201,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             }
             else
             {
-                chipNode = treeList1.FindNodeByFieldValue(SMART_CHIP_FIELD_NAME, technologyObject.TechObject.Name);
+                chipNode = treeList1.FindNodeByFieldValue(SMART_CHIP_FIELD_NAME, technologyDisplayName);
             }
 
             UpdateChipApplications(chipNode, technologyObject);
@@ -212,7 +212,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             try
             {
-                TreeListNode chipNode = treeList1.FindNodeByFieldValue(SMART_CHIP_FIELD_NAME, technologyObject.TechObject.Name);
+                TreeListNode chipNode = treeList1.FindNodeByFieldValue(SMART_CHIP_FIELD_NAME, technologyObject.LocalizedName);
                 if (chipNode != null)
                 {
                     treeList1.Nodes.Remove(chipNode);
