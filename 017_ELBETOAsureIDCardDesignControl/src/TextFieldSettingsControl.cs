@@ -355,9 +355,9 @@ namespace ELBETO.AsureID.CardDesign.Control
                             longestLength = item.Length;
                         }
                     }
-                    // EditValue holds a boxed decimal. It must be unboxed as decimal before the
-                    // conversion to int.
-                    int maxLength = (int)(decimal)this.maxCharSpinEdit.EditValue;
+                    // Value gives the edit value as a decimal, whatever type EditValue holds,
+                    // before the conversion to int.
+                    int maxLength = (int)this.maxCharSpinEdit.Value;
                     if (longestLength > maxLength)
                     {
                         XtraMessageBox.Show(String.Format(Resources.PicklistInvalidMaxCharMessage, longestLength),
