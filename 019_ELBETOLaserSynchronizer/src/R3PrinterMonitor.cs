@@ -108,6 +108,7 @@ namespace ELBETO.Laser.Synchronizer
                     }
                     catch (Exception e)
                     {
+                        _running = false;
                         throw new SynchronizerPrinterCommunicationException(_printerName, _operationMode, e);
                     }
 
@@ -141,6 +142,7 @@ namespace ELBETO.Laser.Synchronizer
                     }
                     catch (Exception e)
                     {
+                        _running = false;
                         throw new SynchronizerPrinterCommunicationException(_printerName, _operationMode, e);
                     }
 
@@ -608,7 +610,10 @@ namespace ELBETO.Laser.Synchronizer
             //Make sure not to queue anything if recent ops had previously been shutdown.
             if (_running)
             {
-                _printerCommandQueue.Enqueue(Item);
+                lock (_printerCommandQueue)
+                {
+                    _printerCommandQueue.Enqueue(Item);
+                }
                 _commandWaitHandle.Set();
             }
             else
@@ -623,15 +628,23 @@ namespace ELBETO.Laser.Synchronizer
             {
                 _commandWaitHandle.WaitOne(500);
 
-                if (_printerCommandQueue.Count > 0)
+                PrinterCommandQueueItem item = null;
+                lock (_printerCommandQueue)
                 {
-                    PrinterCommandQueueItem item = _printerCommandQueue.Peek();
+                    if (_printerCommandQueue.Count > 0)
+                    {
+                        item = _printerCommandQueue.Peek();
+                    }
+                }
+
+                if (item != null)
+                {
 
                     if (item.DelayCounter == 0)
                     {
                         if (ExecuteUtilCommand(item) == PrinterCommandResult.Success)
                         {
-                            _printerCommandQueue.Dequeue();
+                            lock (_printerCommandQueue) { _printerCommandQueue.Dequeue(); }
                         }
                         else
                         {
@@ -642,7 +655,7 @@ namespace ELBETO.Laser.Synchronizer
 
                             if (item.FailedAttempts == 7)
                             {
-                                _printerCommandQueue.Dequeue();
+                                lock (_printerCommandQueue) { _printerCommandQueue.Dequeue(); }
                                 Logging.Log("Too many failed attempts in {0} queue. Dropping Command", _printerName);
                             }
                         }
@@ -685,6 +698,10 @@ namespace ELBETO.Laser.Synchronizer
                 try
                 {
                     bytes_read = _socket.Receive(BufRead);
+                    if (bytes_read == 0 && _running)
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
                 }
                 catch (SocketException ex)
                 {
