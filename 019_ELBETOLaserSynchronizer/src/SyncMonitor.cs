@@ -503,9 +503,11 @@ namespace ELBETO.Laser.Synchronizer {
                 // or an event handler sets _wh; AutoResetEvent means several Sets before a wait
                 // collapse into one wake.
                 _wh.WaitOne(MONITOR_INTERVAL);
-				// Runs outside _lockJobCollection, unlike the removal in OnSyncCommunicationEvent.
+				// Runs under _lockJobCollection, like the removal in OnSyncCommunicationEvent.
 				if(finishedJob != null) {
-                    RemoveJob(finishedJob);
+					lock(_lockJobCollection) {
+						RemoveJob(finishedJob);
+					}
 					finishedJob = null;
 				}
 				lock(_lockJobCollection) {
