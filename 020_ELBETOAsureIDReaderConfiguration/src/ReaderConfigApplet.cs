@@ -73,7 +73,7 @@ namespace ELBETO.AsureID.ReaderConfiguration
           readerConfigControl1_DockPanelChanged;
 
         AppletBroadcastMessage("CheckSamFirmwareUpgradeRequired");
-        AppletProcessMessage("iClassSeCheckUnsecuredEncoder");
+        AppletBroadcastMessage("iClassSeCheckUnsecuredEncoder");
       }
       else
       {
