@@ -21,6 +21,7 @@ namespace ELBETO.Common.Crypto
         unsafe private void init()
         {
             Module1.delete(ctx);
+            ctx = null;
         }
         
         public unsafe string EncryptString(string PlainText, string IV)
