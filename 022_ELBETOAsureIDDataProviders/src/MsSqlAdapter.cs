@@ -25,7 +25,7 @@ namespace ELBETO.AsureID.Data.Providers
         private static string m_previousSelect = null;
 
         // used to store the schema applied to all tables in a provider
-        private static string m_schema = null;
+        private string m_schema = null;
 
         #region Base Adapter overrides
 
@@ -218,7 +218,7 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 foreach (TableRelationship relationship in kvpSecondary.Value)
                 {
-                    string strDetailField = string.Format("{0}.{1}.{2}", strOwnerPrefix, QuoteTableName(relationship.DetailTable), QuoteColumnName(relationship.DetailColumn));
+                    string strDetailField = string.Format("{0}{1}.{2}", strOwnerPrefix, QuoteTableName(relationship.DetailTable), QuoteColumnName(relationship.DetailColumn));
 
                     // Tables are joined in the WHERE clause, with each master and detail column
                     // pair ANDed as an equality.
@@ -645,9 +645,9 @@ namespace ELBETO.AsureID.Data.Providers
                     // only process tables that are not marked as "IsReadOnly".
                     if (Tables.ContainsKey(kvp.Key) && Tables[kvp.Key].IsReadOnly)
                     {
-                        // This return leaves Update entirely, so adapters after a read-only table
-                        // are not processed.
-                        return;
+                        // Read-only tables are skipped, and the remaining adapters are still
+                        // processed.
+                        continue;
                     }
 
                     // check to see if the recordset has defined data that is not marked as ReadOnly.  If it does, then we need to perform an update.
@@ -1009,11 +1009,19 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 strReverseSort = "ORDER BY " + mQC.ReverseSort;
             }
+            else
+            {
+                strReverseSort = "ORDER BY " + QuoteColumnName(m_keyFieldName) + " DESC";
+            }
 
             string strSortField = "";
             if (mQC.SortBy.Length > 0)
             {
                 strSortField = "ORDER BY " + mQC.SortBy;
+            }
+            else
+            {
+                strSortField = "ORDER BY " + QuoteColumnName(m_keyFieldName) + " ASC";
             }
 
 #endregion
@@ -1034,7 +1042,7 @@ namespace ELBETO.AsureID.Data.Providers
             // in reverse order, and the outer one restores the requested order. For example,
             // startIdx 11 and pageSize 10 give TOP 20 inside and TOP 10 in the middle, which is
             // rows 11 to 20. This is why startIdx is treated as 1-based.
-            string strOuterQueryFormat = "SELECT {0} FROM (SELECT TOP {1} * FROM (SELECT TOP {2} {3} FROM {4} {5} {6} {7} {8}) AS foo {9} ) AS bar {10}";
+            string strOuterQueryFormat = "SELECT {0} FROM (SELECT TOP {1} * FROM (SELECT TOP {2} {3} FROM {4} {5} {6} {8} {7}) AS foo {9} ) AS bar {10}";
  
             string strSelectFields;
 
@@ -1294,7 +1302,7 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 string columnName = CreateDbColumnName(fd.Name);
                 string[] itemRef = new string[] { MSSQL_PROVIDER, tableName, columnName };
-                DataFieldSchema dfs = new MsSqlTableSchema().GetItemSchema(connection, tableName, columnName, tableSchema);
+                DataFieldSchema dfs = new MsSqlTableSchema().GetItemSchema(connection, tableName, columnName, owner);
 
                 // A missing column schema after creation stops the link from being built.
                 if (dfs == null)
@@ -1398,7 +1406,7 @@ namespace ELBETO.AsureID.Data.Providers
                      (fieldDefinition.DataType == typeof(Nullable<DateTime>)))
             {
                 // DateTime.MinValue stands for "no default", so no update is run.
-                if ((DateTime)fieldDefinition.DefaultValue != DateTime.MinValue)
+                if (fieldDefinition.DefaultValue != null && (DateTime)fieldDefinition.DefaultValue != DateTime.MinValue)
                 {
                     defaultValueUpdateSql = string.Format("UPDATE [{0}].[{1}] SET {2} = @DefaultValue",
                                                  owner, tableName,
