@@ -544,7 +544,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
                 SaveScrollPosition();
 
                 // positive value indicates wheel was rotated forward, away from the user
-                if (((int)msg.WParam) > 0)
+                if (unchecked((int)msg.WParam.ToInt64()) > 0)
                 {
                     ZoomIn();
                 }
