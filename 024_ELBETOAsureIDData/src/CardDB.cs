@@ -544,8 +544,8 @@ namespace ELBETO.AsureID.Data
       if (!m_disposed) {
         if (disposing) {
 
-          // Close throws unless the state is Opened, so disposing while Opening or Broken throws.
-          if (m_state != CardRecordDBState.Closed) {
+          // Close throws unless the state is Opened, so it is called only in that state.
+          if (m_state == CardRecordDBState.Opened) {
             Close();
           }
         }
@@ -620,6 +620,7 @@ namespace ELBETO.AsureID.Data
           else
           {
             m_keyProvider = provider;
+            m_provContexts.Insert(0, provider);
           }
         }
         else
