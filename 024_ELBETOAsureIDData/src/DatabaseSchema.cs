@@ -488,6 +488,9 @@ namespace ELBETO.AsureID.Data
 							case "system_type":
 								string assemblyName = reader.GetAttribute("assembly_name");
 								string typeName = reader.GetAttribute("type_name");
+								// Attributes do not move the reader, so this step is needed to
+								// leave the element.
+								reader.Read();
 								// An empty system_type element, as WriteXml writes for a null
 								// type, reads back as null.
 								if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
@@ -497,9 +500,6 @@ namespace ELBETO.AsureID.Data
 								}
 								else
 									this.SystemType = null;
-								// Attributes do not move the reader, so this step is needed to
-								// leave the element.
-								reader.Read();
 								break;
                             
 							case "data_type":
@@ -557,6 +557,8 @@ namespace ELBETO.AsureID.Data
 
 				// Stops only on the end tag of the root, not on the end tags of child elements.
 				done = ((reader.LocalName == rootAttribute.ElementName) && (!reader.IsStartElement()));
+				if (done)
+					reader.ReadEndElement();
 					
 			}
 		}
