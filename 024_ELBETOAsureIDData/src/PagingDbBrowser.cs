@@ -62,14 +62,15 @@ namespace ELBETO.AsureID.Data
     public void Refresh(bool performPhotoExistsQuery)
     {
       m_prevRS = null;
+      m_nextRS = null;
       if (m_currRS != null)
         m_currRS.Clear();
       m_currRS = m_cardRecordDB.QueryDB(1, m_pageSize, m_qryContext, performPhotoExistsQuery);
       long recordCount = GetRecordCount();
-      if (recordCount > m_pageSize)
-        LoadPage(m_nextRS, (long)(m_pageSize + 1));
       m_curPos = 1;
       m_curPage = 1;
+      if (recordCount > m_pageSize)
+        LoadPage(m_nextRS, (long)(m_pageSize + 1));
     }
 
     public void Refresh()
@@ -77,12 +78,13 @@ namespace ELBETO.AsureID.Data
       m_prevRS = null;
       if (m_currRS != null)
         m_currRS.Clear();
+      m_nextRS = null;
       m_currRS = m_cardRecordDB.QueryDB(1, m_pageSize, m_qryContext);
       long recordCount = GetRecordCount();
-      if (recordCount > m_pageSize)
-        LoadPage(m_nextRS, (long)(m_pageSize + 1));
       m_curPos = 1;
       m_curPage = 1;
+      if (recordCount > m_pageSize)
+        LoadPage(m_nextRS, (long)(m_pageSize + 1));
     }
 
     public void Refresh(QueryContext qryContext)
@@ -93,13 +95,14 @@ namespace ELBETO.AsureID.Data
 
     /// <summary>
     /// Inside this method, m_prevRS refers to the parameter, not the field. The worker thread is
-    /// never joined, so this returns before the page has loaded.
+    /// joined, so this returns after the page has loaded.
     /// </summary>
     private void LoadPage(CardRecordSet m_prevRS, long startIdx)
     {
       PageFetcher fetcher = new PageFetcher(this, m_prevRS, startIdx);
       Thread worker = new Thread(new ThreadStart(fetcher.Fetch));
       worker.Start();
+      worker.Join();
     }
 
     /// <summary>
@@ -174,7 +177,7 @@ namespace ELBETO.AsureID.Data
 
     public void MoveToNext()
     {
-			long count = GetCurrentRecordCount();
+			long count = GetRecordCount();
       // Ceiling division. A count of 250 with PageSize 100 gives 3 pages.
       long maxPageNo = count % PageSize == 0 ? count / PageSize : (count / PageSize) + 1;
       if (m_curPos < PageSize)
@@ -187,7 +190,7 @@ namespace ELBETO.AsureID.Data
       }
       else
       {
-        if (m_curPos == count - (maxPageNo - 1) * PageSize) return;
+        if (m_curPage >= maxPageNo) return;
         // Fewer records than a full page means nothing exists beyond the current page.
         if (count < PageSize) return; // no more records
         m_curPage++;
@@ -200,8 +203,8 @@ namespace ELBETO.AsureID.Data
         m_currRS = m_nextRS;
         long nextPage = m_curPage + 1;
         // Prefetches the page after the new current page only when records remain beyond it.
-        if (nextPage * PageSize < count)
-          LoadPage(m_nextRS, nextPage * PageSize + 1);
+        if ((nextPage - 1) * PageSize < count)
+          LoadPage(m_nextRS, (nextPage - 1) * PageSize + 1);
       }
     }
 
@@ -220,14 +223,18 @@ namespace ELBETO.AsureID.Data
           m_nextRS.Dispose();
         m_nextRS = m_currRS;
         m_currRS = m_prevRS;
-        LoadPage(m_prevRS, 1);
         m_curPage--;
+        m_curPos = PageSize;
+        if (m_curPage > 1)
+          LoadPage(m_prevRS, (m_curPage - 2) * PageSize + 1);
+        else
+          m_prevRS = null;
       }
     }
 
     public void MoveToLast()
     {
-      long count = GetCurrentRecordCount();
+      long count = GetRecordCount();
       long maxPageNo = count % PageSize == 0 ? count / PageSize : (count / PageSize) + 1;
       // Already on the last page: jump to its final record, for example position 50 when the count
       // is 250 and PageSize is 100.
@@ -243,7 +250,7 @@ namespace ELBETO.AsureID.Data
             m_prevRS.Dispose();
           m_prevRS = m_currRS;
           m_currRS = m_nextRS;
-          m_currRS = null;
+          m_nextRS = null;
         }
         else if (m_curPage == (maxPageNo - 1))
         {
@@ -267,11 +274,13 @@ namespace ELBETO.AsureID.Data
             m_nextRS.Dispose();
           if (m_currRS != null)
             m_currRS.Clear();
-          m_currRS = m_cardRecordDB.QueryDB(maxPageNo, PageSize, m_qryContext);
-          LoadPage(m_prevRS, maxPageNo - 1);
+          m_currRS = m_cardRecordDB.QueryDB((maxPageNo - 1) * PageSize + 1, PageSize, m_qryContext);
+          m_curPage = maxPageNo;
+          LoadPage(m_prevRS, (maxPageNo - 2) * PageSize + 1);
           m_nextRS = null;
         }
-        m_curPage--;
+        m_curPage = maxPageNo;
+        m_curPos = count - (maxPageNo - 1) * PageSize;
       }
     }
 
@@ -280,9 +289,9 @@ namespace ELBETO.AsureID.Data
       // newPos is 1-based. Values outside 1 to the loaded count are ignored without an error.
       if (newPos < 1 || newPos > GetCurrentRecordCount()) return;
 			// A target on the same page only moves the position, without a query.
-			if (GetPageNumber(m_curPos) == GetPageNumber(newPos))
+			if (m_curPage == GetPageNumber(newPos))
 			{
-				m_curPos = newPos;
+				m_curPos = newPos - ((m_curPage - 1) * PageSize);
 			}
 			else
 			{
@@ -320,7 +329,7 @@ namespace ELBETO.AsureID.Data
 		{
 			long count = GetCurrentRecordCount ();
 			if (count == 0) return true;
-			return (m_curPos >= PageSize || !(m_curPos < count));
+			return ((m_curPage - 1) * PageSize + m_curPos >= GetRecordCount());
 		}
 
     public ICardRecord CurrentCardRecord
@@ -422,6 +431,10 @@ namespace ELBETO.AsureID.Data
       internal void Fetch()
       {
         m_rs = m_browser.m_cardRecordDB.QueryDB(m_startIdx, m_browser.PageSize, m_browser.QryContext);
+        if (m_startIdx <= (m_browser.m_curPage - 1) * m_browser.PageSize)
+          m_browser.m_prevRS = m_rs;
+        else
+          m_browser.m_nextRS = m_rs;
       }
     }
 
