@@ -58,7 +58,7 @@ namespace ELBETO.AsureID.Data
         {
             m_qryContext = qryContext;
             if (performPhotoExistsQuery)
-                Refresh();
+                Refresh(performPhotoExistsQuery);
             else
                 Refresh(performPhotoExistsQuery);
         }
@@ -161,6 +161,7 @@ namespace ELBETO.AsureID.Data
                 --m_curPage;
 
                 m_currRS = m_cardRecordDB.QueryDB(m_curPage, PageSize, m_qryContext);
+                m_curPos = GetCurrentRecordCount();
             }
         }
 
@@ -176,7 +177,8 @@ namespace ELBETO.AsureID.Data
             else
             {
                  m_currRS = m_cardRecordDB.QueryDB(numPages, PageSize, m_qryContext);
-                --m_curPage;
+                m_curPage = numPages;
+                m_curPos = GetCurrentRecordCount();
             }
         }
 
@@ -186,9 +188,9 @@ namespace ELBETO.AsureID.Data
             if (newPos < 1 || newPos > GetCurrentRecordCount())
                 return;
 
-            if (GetPageNumber(m_curPos) == GetPageNumber(newPos))
+            if (m_curPage == GetPageNumber(newPos))
             {
-                m_curPos = newPos;
+                m_curPos = newPos - (m_curPage - 1) * PageSize;
             }
             else
             {
@@ -293,7 +295,7 @@ namespace ELBETO.AsureID.Data
             }
             set
             {
-                m_pageSize = value + 2;
+                m_pageSize = value;
             }
         }
     }
