@@ -184,9 +184,14 @@ namespace ELBETO.iDirector.Driver.OkMiFareReader
             cmd.AddRange(pucMifareDataWrite);
             var result = PcscAPI.SCardTransmit(hCard, ref iorq, cmd.ToArray(), (uint) cmd.Count,
                                                0, rreadBuf, ref readLen);
-            // Only the transport error is returned; the card's status word in rreadBuf is not
-            // checked.
-            if (result == ErrorType.SCARD_S_SUCCESS) return ErrorType.SCARD_S_SUCCESS;
+            // Once the transport succeeds, the card's status word in the last two bytes of
+            // rreadBuf decides the result; 69 82 becomes not-authenticated.
+            if (result == ErrorType.SCARD_S_SUCCESS)
+            {
+                if (readLen >= 2 && rreadBuf[readLen - 2] == 0x90 && rreadBuf[readLen - 1] == 0x00) return ErrorType.SCARD_S_SUCCESS;
+                if (readLen >= 2 && rreadBuf[readLen - 2] == 0x69 && rreadBuf[readLen - 1] == 0x82) return ErrorType.SCARD_W_CARD_NOT_AUTHENTICATED;
+                return ErrorType.ERROR_GEN_FAILURE;
+            }
             return result;
         }
 
