@@ -262,9 +262,12 @@ namespace ELBETO.AsureID.DataConnectionWizard
         {
             this.frmTaskDialog.Close();
             
-            foreach (string serverName in serverList)
+            if (e.Error == null && serverList != null)
             {
-                mssqlConnection1.AddServerName(serverName);
+                foreach (string serverName in serverList)
+                {
+                    mssqlConnection1.AddServerName(serverName);
+                }
             }
             // Set only after the names are added, so reaching the SQL page starts the lookup once
             // per wizard run.
