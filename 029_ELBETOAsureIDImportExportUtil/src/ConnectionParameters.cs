@@ -127,6 +127,8 @@ public static class ConnectionParameters
 		set
 		{
 			_DatabasePassword = value;
+			// A password set here replaces the stored encrypted one when the values are written.
+			_EncryptedDatabasePassword = null;
 		}
 	}
 
@@ -254,14 +256,11 @@ public static class ConnectionParameters
 			BaseKey.DeleteValue("UseIntegratedSecurity", false);
 		}
 
-		if (!String.IsNullOrEmpty(_DatabasePassword))
+		if (String.IsNullOrEmpty(_EncryptedDatabasePassword) && !String.IsNullOrEmpty(_DatabasePassword))
 		{
-			BaseKey.SetValue("DatabasePassword", _DatabasePassword);
+			_EncryptedDatabasePassword = KeyEncoder.Encode(_DatabasePassword);
 		}
-		else
-		{
-			BaseKey.DeleteValue("DatabasePassword", false);
-		}
+		BaseKey.DeleteValue("DatabasePassword", false);
 
 		if (!String.IsNullOrEmpty(_DataSourcePort))
 		{
@@ -272,10 +271,15 @@ public static class ConnectionParameters
 			BaseKey.DeleteValue("DataSourcePort", false);
 		}
 
-        // The encrypted password is always removed and never written back, so after a save only
-        // the plain DatabasePassword value stays in the registry. The in-memory encrypted value
-        // still applies until the process restarts, since Retrieved stays true.
-        BaseKey.DeleteValue("EncryptedPassword", false);
+        // Only the encrypted password is written back; the plain DatabasePassword value is removed.
+        if (!String.IsNullOrEmpty(_EncryptedDatabasePassword))
+        {
+            BaseKey.SetValue("EncryptedPassword", _EncryptedDatabasePassword);
+        }
+        else
+        {
+            BaseKey.DeleteValue("EncryptedPassword", false);
+        }
 
 		BaseKey.SetValue("DatabaseType", _DatabaseType.ToString());
 	}
@@ -336,7 +340,7 @@ public static class ConnectionParameters
 			ConnBuilder.Provider = "OraOLEDB.Oracle";
 			if (UseTnsName)
 			{
-				ConnBuilder.DataSource = string.Format("Data Source={0};", TnsName);
+				ConnBuilder.DataSource = TnsName;
 			}
 			else
 			{
