@@ -450,9 +450,9 @@ namespace ELBETO.AsureID.ImportExportUtil
                         }
                     }
 
-                    // When several file-import links share one name column and none of the other
-                    // links keep it, the second Remove call finds no column and throws.
-                    if (remove) Data.Columns.Remove(link.FileImportColumnForName);
+                    // When several file-import links share one name column, or the column is
+                    // already missing, there is nothing left to remove.
+                    if (remove && Data.Columns.Contains(link.FileImportColumnForName)) Data.Columns.Remove(link.FileImportColumnForName);
                 }
             }           
         }
@@ -697,7 +697,7 @@ namespace ELBETO.AsureID.ImportExportUtil
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception) { SQLText = string.Empty; }
 
             return SQLText;
         }
@@ -735,11 +735,9 @@ namespace ELBETO.AsureID.ImportExportUtil
                 try
                 {                                        
                     object[] values = new object[Source.Columns.Count];
-                    // Column i of the row is paired with LinkArray[i] and Source column i, so this
-                    // loop relies on the incoming row having no more columns than LinkArray has
-                    // links. The value for each link is located by name through DataColumns, not
-                    // by position.
-                    for (int i = 0; i < row.ItemArray.Length; i++)
+                    // Each link LinkArray[i] is paired with Source column i. The value for each
+                    // link is located by name through DataColumns, not by position.
+                    for (int i = 0; i < LinkArray.Length; i++)
                     {
                         int index = 0;
                         // A file-import link reads the byte[] column that AddFileImportData added
@@ -803,7 +801,7 @@ namespace ELBETO.AsureID.ImportExportUtil
                         }
                         catch (Exception)
                         {
-                            OnImportExportEvent(new ImportExportEventArgs(String.Format(px.ErrorConvertingValue, row[i].ToString(), Source.Columns[i].DataType.Name)));
+                            OnImportExportEvent(new ImportExportEventArgs(String.Format(px.ErrorConvertingValue, row[index].ToString(), Source.Columns[i].DataType.Name)));
                             // The exception is rethrown so that the outer catch drops the whole
                             // row, rather than adding a row with a missing value.
                             throw;
@@ -872,8 +870,9 @@ namespace ELBETO.AsureID.ImportExportUtil
                     if (command == UpdateCommand) //Build out our parameter table to match the params...this is required to perform an UPDATE statement
                     {
                         //Add ALL parameters that are not part of the Key to the end of the statement
+                        for (int pass = 0; pass < 2; pass++)
                         for (int i = 0; i < LinkArray.Length; i++)
-                        {if (!LinkArray[i].Equals(PKLink))
+                        {if (!LinkArray[i].Equals(PKLink) && LinkArray[i].IsFileImport == (pass == 1))
                             {
                                 if (IsExport)
                                     AddParameter(QuoteParameter(LinkArray[i].ExportColumn.Name),LinkArray[i].ExportColumn.DbType,ref command);
@@ -898,8 +897,10 @@ namespace ELBETO.AsureID.ImportExportUtil
                     else
                     {
                         //Create a parameter for each column, being sure to quote the Reserved Words 
+                        for (int pass = 0; pass < 2; pass++)
                         for (int i = 0; i < LinkArray.Length; i++)
                         {
+                            if (LinkArray[i].IsFileImport != (pass == 1)) continue; // file imports last, as in the statement
                             if (IsExport)
                                 AddParameter(QuoteParameter(LinkArray[i].ExportColumn.Name), LinkArray[i].ExportColumn.DbType, ref command);
                             else
@@ -997,10 +998,10 @@ namespace ELBETO.AsureID.ImportExportUtil
             //concatenate in the statement, surrounding each column with "[" and "]" to make Access happy
             for (int i = 0; i < LinkArray.Length; i++)
             {
-                // The set list leaves out unique links, so the key column is never rewritten.
+                // The set list leaves out the key link, so the key column is never rewritten.
                 // File-import columns go after all others, and the insert statement and parameter
                 // order follow the same arrangement.
-                if (!LinkArray[i].IsUnique && !LinkArray[i].IsFileImport)
+                if (!LinkArray[i].Equals(GetPKLink()) && !LinkArray[i].IsFileImport)
                 {
                     sb.AppendFormat("{0}={1}", QuoteString(LinkArray[i].TargetColumn.DBFieldName), QuoteParameter(LinkArray[i].TargetColumn.DBFieldName));
                     sb.Append(", ");
@@ -1017,7 +1018,7 @@ namespace ELBETO.AsureID.ImportExportUtil
                 }
             }
 
-            // This assumes at least one column was appended. With no non-unique links, this would
+            // This assumes at least one column was appended. With the key link alone, this would
             // remove characters from the "Update ... set " prefix instead of a trailing separator.
             sb = sb.Remove(sb.Length - 2, 2); //trim off the trailing comma and space
             sb.Append(" WHERE ");
