@@ -212,9 +212,9 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                                 // Image files go into a folder named after the column, beside the
                                 // workbook. For example, C:\out\cards.xlsx with column Photo gives
                                 // C:\out\Photo.
-                                string ExportDirectory = Path.Combine(
+                                string ExportDirectory = String.IsNullOrEmpty(this.ImageExportDirectory) ? Path.Combine(
 										new FileInfo(DataSourceName).DirectoryName,
-										Data.Columns[columnCounter].ColumnName);
+										Data.Columns[columnCounter].ColumnName) : this.ImageExportDirectory;
 								#endregion End determine export directory
 
 								#region Begin Create unique filename for export
@@ -314,6 +314,12 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 								}
 								#endregion
 							}
+							else if (!IsExport && biometricColumns.Contains(Data.Columns[columnCounter].ColumnName) && dRow[columnCounter] is string)
+							{
+								// biometric: decode Base64 text to bytes
+								string base64Text = ((string)dRow[columnCounter]).Trim();
+								tmpRow.Add(String.IsNullOrEmpty(base64Text) ? null : Convert.FromBase64String(base64Text));
+							}
 							else // Just add the unknown value.
 							{
 								tmpRow.Add(dRow[columnCounter]);
@@ -405,9 +411,20 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 								AddParameter(QuoteParameter(LinkArray[x].ExportColumn.Name), DbType.String, ref dbComm);
 							}
 						}
-						else
+						else if (dbComm != InsertCommand || !LinkArray[x].IsFileImport)
 						{
 							AddParameter(QuoteParameter(LinkArray[x].TargetColumn.DBFieldName), LinkArray[x].TargetColumn.DBDataType, ref dbComm);
+						}
+					}
+					// The insert statement lists file-imported columns last, so their parameters follow.
+					if (!IsExport && dbComm == InsertCommand)
+					{
+						for (int x = 0; x < LinkArray.Length; x++)
+						{
+							if (LinkArray[x].IsFileImport)
+							{
+								AddParameter(QuoteParameter(LinkArray[x].TargetColumn.DBFieldName), LinkArray[x].TargetColumn.DBDataType, ref dbComm);
+							}
 						}
 					}
 					// Values are matched to parameters by quoted column name, not by position.
@@ -472,12 +489,12 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 			{
 				// Creates the workbook's folder when it is missing, since the provider creates the
 				// file but not the folder.
-				if (!Directory.Exists(new FileInfo(name).DirectoryName))
+				if (!Directory.Exists(new FileInfo(DataSourceName).DirectoryName))
 				{
 					try
 					{
 						OnImportExportEvent(new ImportExportEventArgs(Resources.CreatingDatabaseDirectory));
-						Directory.CreateDirectory(new FileInfo(name).DirectoryName);
+						Directory.CreateDirectory(new FileInfo(DataSourceName).DirectoryName);
 					}
 					catch (Exception)
 					{
@@ -487,9 +504,9 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                 
 				// A new table is created only when the workbook file does not yet exist. An
 				// existing file is used as it is and returns true.
-				if (!File.Exists(name))
+				if (!File.Exists(DataSourceName))
 				{
-					OnImportExportEvent(new ImportExportEventArgs(string.Format(Resources.CreatingDatabaseFile, name)));
+					OnImportExportEvent(new ImportExportEventArgs(string.Format(Resources.CreatingDatabaseFile, DataSourceName)));
 					using (Connection)
 					{
 						if(Connection.State != ConnectionState.Open)
@@ -688,7 +705,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 					ColumnName);
 
 			// An ImageExportDirectory, when set, replaces the per-column folder. Note that the
-			// unique-name check above looks only in the per-column folder.
+			// unique-name check in WriteData looks in the same folder.
 			if (String.IsNullOrEmpty(this.ImageExportDirectory))
 			{
 				this.WriteOutImage(ImageData, fileName, DirectoryName, ColumnName, new Size());
