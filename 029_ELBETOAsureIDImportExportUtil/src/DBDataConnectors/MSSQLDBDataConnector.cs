@@ -89,9 +89,8 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                 foreach (DataRow row in Connection.GetSchema("Tables").Rows)
                 {
                     // Only tables whose schema exactly matches SchemaName are returned. With no
-                    // schema set, the comparison is against null or "" and never matches a real
-                    // schema, so the list comes back empty.
-                    if (row["TABLE_SCHEMA"].ToString() == this.SchemaName)
+                    // schema set, tables from every schema are returned.
+                    if (string.IsNullOrEmpty(this.SchemaName) || row["TABLE_SCHEMA"].ToString() == this.SchemaName)
                         tablenames.Add(row["TABLE_NAME"].ToString());
                 }
                 if (Connection.State != ConnectionState.Closed)
