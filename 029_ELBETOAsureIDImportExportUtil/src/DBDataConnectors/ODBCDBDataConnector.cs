@@ -47,6 +47,10 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 				}
 				catch (Exception)
 				{ }
+				finally
+				{
+					testConnection.Dispose();
+				}
 
 				return new char[] { '[', ']' };
 			}
