@@ -426,9 +426,9 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                 {
                     DataTable dtTemplate = new DataTable();
 
-                    // The square-bracket quoting here differs from this class's double-quote
+                    // The identifiers here are left unquoted, unlike this class's double-quote
                     // QuoteCharacter.
-                    OracleCommand retrieveTemplateCommand = new OracleCommand(String.Format("Select * FROM [AS_Template] where [AName]={0}", QuoteParameter("AName")), (OracleConnection)Connection);
+                    OracleCommand retrieveTemplateCommand = new OracleCommand(String.Format("Select * FROM AS_Template where AName={0}", QuoteParameter("AName")), (OracleConnection)Connection);
                     retrieveTemplateCommand.Parameters.Add(new OracleParameter(QuoteParameter("AName"), templateName));
 
                     OracleDataAdapter adp = new OracleDataAdapter(retrieveTemplateCommand);
@@ -515,7 +515,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
                 {
                     DataTable dtTemplate = new DataTable();
 
-                    OracleCommand retrieveTemplateCommand = new OracleCommand(String.Format("Select * FROM [AS_Template] where [AName]={0}", QuoteParameter("AName")), (OracleConnection)Connection);
+                    OracleCommand retrieveTemplateCommand = new OracleCommand(String.Format("Select * FROM AS_Template where AName={0}", QuoteParameter("AName")), (OracleConnection)Connection);
                     retrieveTemplateCommand.Parameters.Add(new OracleParameter(QuoteParameter("AName"), TemplateName));
 
                     OracleDataAdapter adp = new OracleDataAdapter(retrieveTemplateCommand);
