@@ -326,7 +326,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 
                                     //-- check and create directory
                                     int fileCount = 0;
-                                    string directory = System.IO.Path.Combine(new FileInfo(DataSourceName).DirectoryName, Data.Columns[i].ColumnName);
+                                    string directory = string.IsNullOrEmpty(this.ImageExportDirectory) ? System.IO.Path.Combine(new FileInfo(DataSourceName).DirectoryName, Data.Columns[i].ColumnName) : this.ImageExportDirectory;
                                     bool doneChecking = false;
                                     // The file is named from the ImageNameColumn value of the row.
                                     string file = System.IO.Path.Combine(directory, oRow[this.ImageNameColumn].ToString() + "." + GetFileExtension(this.ImageExportType, IsBiometricData));
