@@ -175,7 +175,7 @@ namespace ELBETO.iDirector.Driver.OKiClassReader
 
 			List<string> readerNamesArray = new List<string>();
 
-			char[] readerName;
+			char[] readerName = null;
 
 			uint readerNamesLen;
 
@@ -185,7 +185,10 @@ namespace ELBETO.iDirector.Driver.OKiClassReader
 			for (;;)
 			{
 				// Allocate memory for the string.
-				readerName = new char[1024];
+				if (readerName == null)
+				{
+					readerName = new char[1024];
+				}
 				readerNamesLen = (uint) readerName.Length;
 
 				// Retrieve a delimited list of reader friendly names.
