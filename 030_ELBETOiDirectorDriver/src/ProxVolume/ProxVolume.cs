@@ -159,7 +159,7 @@ namespace ELBETO.iDirector.Driver.ProxVolume
 						// The ProxFormat registry value is forced to 0 before reading; any failure
 						// here, including a missing key or denied write, is swallowed so the read
 						// still goes ahead.
-						RegistryKey key = Registry.LocalMachine.OpenSubKey("System").OpenSubKey("CurrentControlSet").OpenSubKey("Control").OpenSubKey("CardMan");
+						RegistryKey key = Registry.LocalMachine.OpenSubKey("System").OpenSubKey("CurrentControlSet").OpenSubKey("Control").OpenSubKey("CardMan", true);
 						if ((int)key.GetValue("ProxFormat", 0) != 0)
 						{
 							try
