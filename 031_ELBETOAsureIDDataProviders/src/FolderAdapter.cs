@@ -436,13 +436,17 @@ namespace ELBETO.AsureID.Data.Providers
                                                 // The second argument makes GDI+ apply the image's
                                                 // embedded colour management. FromFile holds the
                                                 // file open until the image is disposed.
-                                                Image img = Image.FromFile(pictureFiles[0], true);
-                                                img.Save(ms, img.RawFormat);
+                                                using (Image img = Image.FromFile(pictureFiles[0], true))
+                                                {
+                                                    img.Save(ms, img.RawFormat);
+                                                }
                                             }
                                             else
                                             {
-                                                Image img = Image.FromFile(requiredImageFile, true);
-                                                img.Save(ms, img.RawFormat);
+                                                using (Image img = Image.FromFile(requiredImageFile, true))
+                                                {
+                                                    img.Save(ms, img.RawFormat);
+                                                }
                                             }
                                             data.Tables["fields"].Rows[j][_folderParms.ImageFieldName] = ms.ToArray();
                                         }
@@ -535,13 +539,17 @@ namespace ELBETO.AsureID.Data.Providers
 
                                             if (pictureFiles.Length == 1 || !File.Exists(requiredImageFile))
                                             {
-                                                Image img = Image.FromFile(pictureFiles[0], true);
-                                                img.Save(ms, img.RawFormat);
+                                                using (Image img = Image.FromFile(pictureFiles[0], true))
+                                                {
+                                                    img.Save(ms, img.RawFormat);
+                                                }
                                             }
                                             else
                                             {
-                                                Image img = Image.FromFile(requiredImageFile, true);
-                                                img.Save(ms, img.RawFormat);
+                                                using (Image img = Image.FromFile(requiredImageFile, true))
+                                                {
+                                                    img.Save(ms, img.RawFormat);
+                                                }
                                             }
                                             data.Tables["fields"].Rows[j][_folderParms.ImageFieldName] = ms.ToArray();
                                         }
@@ -605,13 +613,17 @@ namespace ELBETO.AsureID.Data.Providers
 
                                     if (pictureFiles.Length == 1 || !File.Exists(requiredImageFile))
                                     {
-                                        Image img = Image.FromFile(pictureFiles[0], true);
-                                        img.Save(ms, img.RawFormat);
+                                        using (Image img = Image.FromFile(pictureFiles[0], true))
+                                        {
+                                            img.Save(ms, img.RawFormat);
+                                        }
                                     }
                                     else
                                     {
-                                        Image img = Image.FromFile(requiredImageFile, true);
-                                        img.Save(ms, img.RawFormat);
+                                        using (Image img = Image.FromFile(requiredImageFile, true))
+                                        {
+                                            img.Save(ms, img.RawFormat);
+                                        }
                                     }
                                     data.Tables["fields"].Rows[j][_folderParms.ImageFieldName] = ms.ToArray();
                                 }
@@ -823,6 +835,12 @@ namespace ELBETO.AsureID.Data.Providers
                                                     SumRootKey = (tempFloatVal - tempIntegerVal2).ToString();
                                                 }
 
+                                            }
+                                            // A non-numeric operand leaves the key unresolved, so
+                                            // keyValue stays null and the row is skipped.
+                                            if (!decimal.TryParse(ConInt1, out tempFloatVal) || !decimal.TryParse(ConInt2, out tempFloatVal))
+                                            {
+                                                throw new FormatException();
                                             }
                                             ExpArray1.RemoveAt(i - 1);
                                             ExpArray1.Add(SumRootKey);
