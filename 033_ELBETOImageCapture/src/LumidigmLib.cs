@@ -64,6 +64,8 @@ namespace ELBETO.ImageCapture
     {
       // Both lists are cleared first, so an empty or failed scan leaves no stale entries. After an
       // exception the lists may be partly filled, and the message only reaches the console.
+      foreach (LumidigmSensor sensor in _sensorList.Values)
+        VCOMWrapper.VCOMWrapper.V100_Close(ref sensor.m_V100DevTransInfo);
       _deviceList.Clear();
       _sensorList.Clear();
       try
@@ -499,7 +501,7 @@ namespace ELBETO.ImageCapture
 
     public static Image ConvertTo8BppBitmap(Image image)
     {
-      using (var ms = new MemoryStream())
+      var ms = new MemoryStream();
       {
         // The GIF encoder reduces the image to a 256-colour palette, so the returned image is 8bpp
         // indexed.
@@ -538,11 +540,10 @@ namespace ELBETO.ImageCapture
 
 
             bool bSupportsID = true;
-            // Returning here ends the whole scan. Later device numbers are never opened, and
-            // because the result is false, UpdateDeviceList lists no devices at all, not even ones
-            // already put in _sensorList.
+            // A V30x without ID support is still kept, with ID support marked off, and the scan
+            // goes on to later device numbers.
             if ((V100InterfaceConfigType.Product_Id == 13348) && (V100InterfaceConfigType.ID_Rev == 0))
-              return
+              bSupportsID =
                 false; // We detected a V30x sensor without ID support
 
 

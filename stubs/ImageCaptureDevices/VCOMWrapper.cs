@@ -122,6 +122,7 @@ namespace VCOMWrapper
         }
 
         public static V100_GENERAL_ERROR_CODES V100_Open(ref V100_DEVICE_TRANSPORT_INFO dev) { return V100_GENERAL_ERROR_CODES.V100_NO_DEVICE; }
+        public static V100_GENERAL_ERROR_CODES V100_Close(ref V100_DEVICE_TRANSPORT_INFO dev) { return V100_GENERAL_ERROR_CODES.V100_GENERAL_SUCCESS; }
         public static V100_GENERAL_ERROR_CODES V100_Get_Config(ref V100_DEVICE_TRANSPORT_INFO dev, ref V100_INTERFACE_CONFIGURATION_TYPE config) { return V100_GENERAL_ERROR_CODES.V100_NO_DEVICE; }
 
         public static V100_GENERAL_ERROR_CODES V100_ID_Get_System_Metrics(ref V100_DEVICE_TRANSPORT_INFO dev, out IntPtr metrics, ref uint groupCount)
