@@ -259,7 +259,8 @@ namespace ELBETO.ImageCapture
         /// </summary>
         public void CloseSession()
             {
-            TwainSession.Shutdown();
+            if (TwainSession != null)
+                TwainSession.Shutdown();
             }
 
         #endregion
@@ -340,7 +341,8 @@ namespace ELBETO.ImageCapture
         /// </summary>
         public void CancelCapture()
             {
-            TwainSession.Shutdown();
+            if (TwainSession != null)
+                TwainSession.Shutdown();
             }
 
         #endregion
