@@ -35,6 +35,9 @@ namespace ELBETO.ImageCapture
 
         private List<WIA.DeviceInfo> m_deviceList = new List<WIA.DeviceInfo>();
         private WIA.WiaDeviceType m_deviceType = WIA.WiaDeviceType.CameraDeviceType;
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
         /// <summary>
         /// class constructor
@@ -115,7 +118,13 @@ namespace ELBETO.ImageCapture
                 // The bitmap is copied through an HBITMAP so the returned Image no longer depends
                 // on the stream, which is closed right after.
                 MemoryStream memoryStream = new MemoryStream((byte[])imgFile.FileData.get_BinaryData());
-                image = Image.FromHbitmap(new Bitmap(Image.FromStream(memoryStream)).GetHbitmap());
+                using (Image streamImage = Image.FromStream(memoryStream))
+                using (Bitmap bitmap = new Bitmap(streamImage))
+                    {
+                    IntPtr hBitmap = bitmap.GetHbitmap();
+                    try { image = Image.FromHbitmap(hBitmap); }
+                    finally { DeleteObject(hBitmap); }
+                    }
                 m_theImage = image;
                 memoryStream.Close();
                 return true;
@@ -126,7 +135,14 @@ namespace ELBETO.ImageCapture
         private Image GetImageFromFile(ImageFile imageFile)
             {
             MemoryStream memoryStream = new MemoryStream((byte[])imageFile.FileData.get_BinaryData());
-            Image image = Image.FromHbitmap(new Bitmap(Image.FromStream(memoryStream)).GetHbitmap());
+            Image image;
+            using (Image streamImage = Image.FromStream(memoryStream))
+            using (Bitmap bitmap = new Bitmap(streamImage))
+                {
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                try { image = Image.FromHbitmap(hBitmap); }
+                finally { DeleteObject(hBitmap); }
+                }
             memoryStream.Close();
             return image;
             }
