@@ -523,6 +523,9 @@ namespace ELBETO.AsureID.Data.Providers
                         if (dataRow.RowState != DataRowState.Added && dataRow.RowState != DataRowState.Modified && dataRow.RowState != DataRowState.Deleted)
                             continue;
 
+                        if (dataRow.RowState == DataRowState.Deleted)
+                            throw new ProviderException("PelveRo Provider Error: Deleting cardholders is not supported.");
+
                         var columnListBuilder = new StringBuilder(string.Empty, 500);
                         for (var i = 0; i < tableMapping.ColumnMappings.Count; i++)
                         {
