@@ -296,6 +296,10 @@ namespace ELBETO.AsureID.Data.Providers
                 throw new ProviderException(String.Format("PelveRo Provider Error: " +
                     "An error occurred trying to get the schema of {0}", _name), ex);
             }
+            finally
+            {
+                if (reader != null) { reader.Close(); }
+            }
 
             return _dataFields;
         }
