@@ -48,6 +48,10 @@ namespace ELBETO.UniversalProgrammer.Base
                     {
                         ur = UploadConfigItemsToEncoder(currentEncoder, strTargetDeviceID, items);
                     }
+                    else
+                    {
+                        ur = UploadResult.EncoderIdMismatch;
+                    }
 
                     if (ur == UploadResult.EncoderIdMismatch)
                     {
