@@ -72,6 +72,7 @@ namespace ELBETO.UniversalProgrammer.Base
             {
                 UseElbetoAccessFormat = bool.Parse(preferEncodedValue);
             }
+            reader.Skip();
         }
 
         public void WriteXml(XmlWriter writer)
