@@ -91,19 +91,19 @@ namespace ELBETO.UniversalProgrammer.Base
             try
             {
                 System.Console.WriteLine("Disposing PCSC object for RC632 ..");
-                pcscForRC632.Dispose();
+                if (pcscForRC632 != null) pcscForRC632.Dispose();
             }
             finally
             {
                 try
                 {
                     System.Console.WriteLine("Disposing reader with SAM ..");
-                    dispatcher.SAM.Dispose();
+                    if (dispatcher != null && dispatcher.SAM != null) dispatcher.SAM.Dispose();
                 }
                 finally
                 {
                     System.Console.WriteLine("Disposing Dispatcher ..");
-                    dispatcher.Dispose();
+                    if (dispatcher != null) dispatcher.Dispose();
                 }
             }
         }
