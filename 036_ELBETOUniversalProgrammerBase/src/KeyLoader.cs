@@ -178,7 +178,7 @@ namespace ELBETO.UniversalProgrammer.Base
 						// already on the encoder, plus NDEF media type entries.
 						if (uploadKeyToEncoder == false && currentlyLoadedOids != null
 							&& currentlyLoadedOids.Contains(keyNode.Attributes["Oid"].Value) == false
-							&& keyNode.Attributes["KeyID"].Value.Contains(KeyIdentifier.NdefMediaTypeIdentifier.ToString()) == false)
+							&& (keyNode.Attributes["KeyID"] == null || keyNode.Attributes["KeyID"].Value.Contains(KeyIdentifier.NdefMediaTypeIdentifier.ToString()) == false))
 						{
 							continue;
 						}
@@ -294,7 +294,7 @@ namespace ELBETO.UniversalProgrammer.Base
 
 			Logging.Instance.LogEvent(this, TraceEventType.Information, "Loading Keys from file {0}", fileName);
 
-			using (FileStream fs = File.Open(fileName, FileMode.Open))
+			using (FileStream fs = File.Open(fileName, FileMode.Open, FileAccess.Read))
 			{
 				return LoadKeysFromStream(fs, configurationName, true, null, out numRevokedKeys, out totalKeyLoaded);
 			}
@@ -471,7 +471,7 @@ namespace ELBETO.UniversalProgrammer.Base
 				{
 					using (ArtemisSam sam = dispatcher.GetArtemisSam())
 					{
-						if (strTargetDeviceID == ((SamWithSnmpSupport)sam).ChipSpecificEngineId)
+						if (sam != null && strTargetDeviceID == ((SamWithSnmpSupport)sam).ChipSpecificEngineId)
 						{
 							return readerName;
 						}
