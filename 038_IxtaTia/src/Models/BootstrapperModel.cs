@@ -522,6 +522,8 @@ namespace IxtaTia.Models
             {
                 StateMonitor.BootstrapperState = BootstrapperState.Cancelled;
                 OnExecutionError(this, new MessageEventArgs(string.Format(Resources.InstallationCancelled, BundleName)));
+                e.Result = Result.Cancel;
+                return;
             }
 
             Engine.Log(LogLevel.Verbose, $"DownloadSource - {e.DownloadSource}");
