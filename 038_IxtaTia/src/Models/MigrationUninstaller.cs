@@ -174,6 +174,7 @@ namespace IxtaTia.Models
                             return;
                         }
                         var stopwatch = Stopwatch.StartNew();
+                        var appRemoved = false;
 
                         // The uninstaller may exit before its entry is removed, so the registry is
                         // polled every 500 ms until the count drops or the timeout ends.
@@ -185,14 +186,21 @@ namespace IxtaTia.Models
                             if (currentRemainingApps > updatedRemainingApps)
                             {
                                 currentRemainingApps = updatedRemainingApps;
+                                appRemoved = true;
                                 break;
                             }
 
                             Thread.Sleep(500);
                         }
 
-                        // If the count never dropped, the same app is tried again on the next
-                        // pass, which can loop.
+                        // If the count never dropped, the app was not removed and an error is
+                        // reported.
+                        if (!appRemoved)
+                        {
+                            var errMsg = $"{msg} - TIMEOUT!";
+                            OnExecutionError?.Invoke(this, new MessageEventArgs(errMsg));
+                            return;
+                        }
                         isFirstTimeRunningUninstaller = false;
                         continue;
                     }
