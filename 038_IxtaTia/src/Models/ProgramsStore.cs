@@ -209,7 +209,7 @@ namespace IxtaTia.Models
                     }
                     else
                     {
-                        _bootstrapperModel.Engine.Log(LogLevel.Error, String.Format("An error occurred while attempting to run " + action.CheckBoxText + " from the location " + action.Path + ". Error message: " + e.Message));
+                        _bootstrapperModel.Engine.Log(LogLevel.Error, "An error occurred while attempting to run " + action.CheckBoxText + " from the location " + action.Path + ". Error message: " + e.Message);
                     }
                 }
             }
