@@ -9,7 +9,7 @@ namespace IxtaTia.ViewModels
 {
     /// <summary>
     /// Wraps one package for the selection list; checking it restores the requested state it had
-    /// when wrapped, unchecking sets Absent.
+    /// when wrapped (Present if that was Absent), unchecking sets Absent.
     /// </summary>
     internal class PackageViewModel : ViewModelBase
     {
@@ -47,13 +47,13 @@ namespace IxtaTia.ViewModels
         {
             get
             {
-                // Checked means the request equals the remembered default; any other state reads
+                // Checked means the request equals the checked state; any other state reads
                 // as unchecked.
-                return _package.RequestState == _defaultRequestState;
+                return _package.RequestState == CheckedRequestState();
             }
             set
             {
-                _package.RequestState = value ? _defaultRequestState : RequestState.Absent;
+                _package.RequestState = value ? CheckedRequestState() : RequestState.Absent;
             }
         }
 
@@ -72,11 +72,17 @@ namespace IxtaTia.ViewModels
             return Name;
         }
 
+        private RequestState CheckedRequestState()
+        {
+            return _defaultRequestState == RequestState.Absent ? RequestState.Present : _defaultRequestState;
+        }
+
         private void InitializeIsChecked()
         {
             // Required packages, packages already present, and those requested Present by default
-            // start checked.
-            IsChecked = !IsEnabled || _package.State == PackageState.Present || _defaultRequestState == RequestState.Present;
+            // start checked; one requested Absent when wrapped (uninstall, or a false install
+            // condition) starts unchecked and stays Absent.
+            IsChecked = _defaultRequestState != RequestState.Absent && (!IsEnabled || _package.State == PackageState.Present || _defaultRequestState == RequestState.Present);
         }
     }
 
