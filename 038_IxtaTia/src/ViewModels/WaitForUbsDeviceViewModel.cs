@@ -146,6 +146,10 @@ namespace IxtaTia.ViewModels
             {
                 ProgressText = Resources.Cancelled + "!";
             }
+            else if (e.Error != null)
+            {
+                ProgressText = e.Error.Message;
+            }
             else
             {
                 // With an empty driver name the result is null, and the message shows an empty
