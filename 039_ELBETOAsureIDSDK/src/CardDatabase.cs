@@ -317,10 +317,9 @@ namespace ELBETO.AsureID.SDK
                         break;
 
                     case ELBETO.AsureID.Template.DataField.DataFieldType.Int64:
-                        // Unlike the string overload, the value is not checked as a number;
-                        // Convert.ToString returns an empty string for null, giving an incomplete
-                        // filter.
-                        queryString += Convert.ToString(keyValue);
+                        // As in the string overload, only a valid Int64 reaches the filter text;
+                        // anything else throws and ends in null.
+                        queryString += Convert.ToInt64(keyValue).ToString();
                         keyValuebool = true;
 
                         break;
