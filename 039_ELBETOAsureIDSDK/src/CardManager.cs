@@ -206,8 +206,8 @@ namespace ELBETO.AsureID.SDK
         {
             int index = 0;
 
-            // The row is found by RecordIndex, which DeleteCard does not adjust; cards after a
-            // deleted one then point one row too far.
+            // The row is found by RecordIndex, which DeleteCard shifts down for cards after a
+            // deleted one.
             DataRow dataRow = CardDataTable.Rows[card.RecordIndex];
 
             foreach (var datafield in card.DataFields.Values)
@@ -263,6 +263,14 @@ namespace ELBETO.AsureID.SDK
             if (CardDataTable.Rows.Count > index)
             {
                 CardDataTable.Rows.RemoveAt(index);
+
+                foreach (var other in Cards)
+                {
+                    if (other.RecordIndex > card.RecordIndex)
+                    {
+                        other.RecordIndex--;
+                    }
+                }
             }
         }
 
