@@ -167,7 +167,8 @@ namespace ELBETO.AsureID.SDK
         {
             // The handler removes itself after one print, so each call to this method allows one
             // print from the dialog. If the dialog is closed without printing, the handler stays
-            // subscribed, and a second call adds it again.
+            // subscribed until the next call, which removes it before adding it again.
+            CardPreviewForm.Print -= this.printEventHandler;
             CardPreviewForm.Print += this.printEventHandler;
             CardPreviewForm.ShowForm(this._template, true);
         }
