@@ -41,11 +41,12 @@ namespace ELBETO.AsureID.SDK
         /// </summary>
         private static void BindEvent()
         {
-            // The printing dialog's Print is forwarded only when someone listens here. Each call
-            // adds another subscription to the static dialog event, so repeated ShowForm calls can
-            // raise Print more than once per click.
+            // The printing dialog's Print is forwarded only when someone listens here. Any earlier
+            // subscription to the static dialog event is removed first, so repeated ShowForm calls
+            // raise Print once per click.
             if (Print != null)
             {
+                ELBETO.AsureID.Printing.Dialogs.CardPreviewForm.Print -= printEventHandler;
                 ELBETO.AsureID.Printing.Dialogs.CardPreviewForm.Print += printEventHandler;
             }
         }
