@@ -130,23 +130,23 @@ namespace ELBETO.AsureID.SDK
         /// </summary>
         public static void Import(Stream s, string templateName, bool removeRecordID, bool openDataSourceOnly, bool overwriteTemplate)
         {
-            // The existing template is deleted before the import starts. If Import or Save then
-            // throws, the old template is already gone.
-            if (overwriteTemplate)
-            {
-                if (CardTemplate.TemplateNameExists(templateName))
-                {
-                    CardTemplate chkTemplate = CardTemplate.Open(templateName);
-                    if (chkTemplate != null)
-                    {
-                        Delete(templateName);
-                    }
-                }
-            }
+            // The existing template is deleted after the stream is imported and before Save. If
+            // Save then throws, the old template is already gone.
             CardTemplate template = CardTemplate.Import(s, removeRecordID, openDataSourceOnly);
             if (!String.IsNullOrEmpty(templateName))
             {
                 template.TemplateName = templateName;
+            }
+            if (overwriteTemplate)
+            {
+                if (CardTemplate.TemplateNameExists(template.TemplateName))
+                {
+                    CardTemplate chkTemplate = CardTemplate.Open(template.TemplateName);
+                    if (chkTemplate != null)
+                    {
+                        Delete(template.TemplateName);
+                    }
+                }
             }
             template.Save();
         }
