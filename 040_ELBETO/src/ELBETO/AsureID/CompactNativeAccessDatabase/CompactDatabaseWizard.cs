@@ -180,7 +180,7 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
 
 
             // A leftover temp file from an earlier run is removed first. If the delete fails, the
-            // error is only reported and the run goes on.
+            // error is reported and the run stops.
             if (File.Exists(compactedAsureIdTempDbName))
             {
                 try
@@ -190,6 +190,7 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
                 catch (Exception ex)
                 {
                     OutputExceptionMessage(ex, Resources.ErrorDeletingTempDb);
+                    return;
                 }
             }
 
@@ -229,9 +230,9 @@ namespace ELBETO.AsureID.CompactNativeAccessDatabase
                 }
                 catch (Exception ex)
                 {
-                    // The error is only reported. The copy-back step below still runs, and it
-                    // returns with an error if no temp file exists.
+                    // The error is reported and the run stops before the copy-back step.
                     OutputExceptionMessage(ex, Resources.ErrorCompactingDb);
+                    return;
                 }
 
                 try
