@@ -275,8 +275,8 @@ namespace ELBETO.AsureID.CardDesign
         private void PreviewCurrentTemplate()
         {
             var template = TemplateManager.DesignControlToCardTemplate(this.asDesignControl1);
-            var user = (User)AppletParentForm.Globals["CurrentUser"];
-            CardPreviewForm.ShowForm(template, false, user.CardPrintingAuth);
+            var user = AppletParentForm.Globals.ContainsKey("CurrentUser") ? (User)AppletParentForm.Globals["CurrentUser"] : null;
+            CardPreviewForm.ShowForm(template, false, user == null || user.CardPrintingAuth);
         }
 
         private void SetRulerAndGridSettings(GraphicsUnit gUnit, float snapSize)
@@ -477,7 +477,7 @@ namespace ELBETO.AsureID.CardDesign
             using (var ms = new MemoryStream())
             {
                 this.m_openRecentControl.Save(ms);
-                Config.Update("RecentItemsCardDesign", Encoding.ASCII.GetString(ms.GetBuffer()));
+                Config.Update("RecentItemsCardDesign", Encoding.ASCII.GetString(ms.GetBuffer(), 0, (int)ms.Length));
             }
         }
 
