@@ -49,8 +49,8 @@ namespace ELBETO.UniversalProgrammer.ProxUniversalPlugin
 
         public Image LargePluginImage
         {
-            // A zero-sized bitmap, so no large image is shown.
-            get { return new Bitmap(0, 0); }
+            // A one-pixel bitmap, so no large image is shown.
+            get { return new Bitmap(1, 1); }
         }
 
         public string AppletDefinedFormatName
