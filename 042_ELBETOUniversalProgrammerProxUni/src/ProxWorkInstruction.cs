@@ -252,7 +252,7 @@ namespace ELBETO.UniversalProgrammer.ProxUniversalPlugin
                 programmer.ConfigureForWriting();
 
                 // The returned cdfParser is not used in this method.
-                var cdfParser = _formatStore.GetFormatInfo(FormatInfo.FormatName, out errorMsg);
+                var cdfParser = _formatStore != null ? _formatStore.GetFormatInfo(FormatInfo.FormatName, out errorMsg) : null;
 
                 string writeBytes = null;
 
