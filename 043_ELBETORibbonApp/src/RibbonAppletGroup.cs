@@ -20,6 +20,7 @@ namespace ELBETO.RibbonApp
 			this.m_groupImage = groupImage;
 			this.m_name = name;
 			this.m_applets = applets;
+			m_index = applets != null ? applets.Length : 0;
 		}
 
 		public RibbonAppletGroup(Image groupImage, string name, IRibbonApplet[] applets, string staticName)
@@ -28,12 +29,14 @@ namespace ELBETO.RibbonApp
 			this.m_name = name;
 			this.m_applets = applets;
 			m_staticName = staticName;
+			m_index = applets != null ? applets.Length : 0;
 		}
 
 		public RibbonAppletGroup(string name, IRibbonApplet[] applets)
 		{
 			this.m_name = name;
 			m_applets = applets;
+			m_index = applets != null ? applets.Length : 0;
 		}
 
 		public RibbonAppletGroup(string name)
