@@ -82,10 +82,10 @@ namespace ELBETO.RibbonApp
         public static bool CheckIfMultipleInstance(Form mainForm, MultipleInstanceAction multipleInstanceAction)
         {
             // Only the first instance hooks the release, since it alone owns the mutex. This
-            // overload releases when the main form starts closing rather than at application exit.
+            // overload releases when the main form has closed rather than at application exit.
             if (IsFirstInstance())
             {
-                mainForm.FormClosing += OnMainFormClosing;
+                mainForm.FormClosed += OnMainFormClosing;
             }
             else
             {
