@@ -16,6 +16,7 @@ namespace ELBETO.RibbonApp
         private static SplashForm s_splashForm;
         private static bool s_formClosed;
         private static float s_fadeInOpacityIncrement;
+        private static readonly object s_closeLock = new object();
         private static readonly System.Threading.ManualResetEvent s_shown = new System.Threading.ManualResetEvent(false);
         #endregion
 
@@ -93,14 +94,17 @@ namespace ELBETO.RibbonApp
         /// </summary>
         public static void CloseSplashScreen()
         {
-            if (s_splashForm != null && s_splashForm.IsHandleCreated)
+            lock (s_closeLock)
             {
-                // Invoke runs DelayedClose on the splash thread, which owns the form.
-                s_splashForm.Invoke(new System.Threading.ThreadStart(s_splashForm.DelayedClose));
-            }
-            else
-            {
-                s_formClosed = true;
+                if (s_splashForm != null && s_splashForm.IsHandleCreated)
+                {
+                    // BeginInvoke queues DelayedClose on the splash thread, which owns the form.
+                    s_splashForm.BeginInvoke(new System.Threading.ThreadStart(s_splashForm.DelayedClose));
+                }
+                else
+                {
+                    s_formClosed = true;
+                }
             }
         }
 
@@ -128,7 +132,7 @@ namespace ELBETO.RibbonApp
         /// <param name="status">The new status text.</param>
         public static void UpdateStatusText(string status)
         {
-            if (s_splashForm == null)
+            if (s_splashForm == null || !s_splashForm.IsHandleCreated)
             {
                 return;
             }
@@ -226,6 +230,14 @@ namespace ELBETO.RibbonApp
 
         private void SplashForm_Load(object sender, System.EventArgs e)
         {
+            lock (s_closeLock)
+            {
+                if (s_formClosed)
+                {
+                    DelayedClose();
+                    return;
+                }
+            }
             // In a remote session the fade is skipped, and the form shows fully opaque at once.
             if (SystemInformation.TerminalServerSession)
             {
