@@ -323,7 +323,10 @@ namespace ELBETO.AsureID.Common.Controls
                     foreach (string template in list)
                     {
                         // The key and display text drop the extension. The item keeps the full
-                        // name, so rename and delete get the name the system uses.
+                        // name, so rename and delete get the name the system uses. Of two names
+                        // that are equal once extensions are dropped, only the first is listed.
+                        if (m_templateItemTable.ContainsKey(Path.GetFileNameWithoutExtension(template)))
+                            continue;
                         m_templateItemTable.Add(Path.GetFileNameWithoutExtension(template), new TemplateListItem(template, string.Empty));
                         templateItemListBox.Items.Add(Path.GetFileNameWithoutExtension(template));
                     }
