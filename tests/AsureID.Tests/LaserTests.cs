@@ -172,24 +172,33 @@ namespace AsureID.Tests
         }
 
         /// <summary>
-        /// An image pen edited in its dialog applies with the focus still in a whole-number box
+        /// A stored image pen edited in its dialog applies with the focus still in a whole-number box
         /// (mask "d"; Apply on the ribbon leaves the focus there): the box reads 1750, not 1750.00.
         /// </summary>
         [Fact]
         public void AnImagePenEditedInItsDialogApplies()
         {
             OpenDatabase();
-            var pen = new LaserImagePen { Power = 60 };
-            using (PenImage dialog = new PenImage(pen))
+            var pen = new LaserImagePen { Name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8), Power = 60 };
+            DA.LaserImagePens pens = new DA.LaserImagePens();
+            Assert.True(pens.Open(false) && pens.Add(pen));
+            try
             {
-                dialog.Show();
-                Field<Control>(dialog, "spinEdit_laserPower").Text = "70";
-                Field<Control>(dialog, "spinEdit_laserSpeed").Focus();
-                Application.DoEvents();
-                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
-                Assert.Equal(DialogResult.OK, dialog.DialogResult);
-                Assert.Equal(70, dialog.LaserImagePen.Power);
-                Assert.Equal(pen.Speed, dialog.LaserImagePen.Speed);
+                using (PenImage dialog = new PenImage(pen))
+                {
+                    dialog.Show();
+                    Field<Control>(dialog, "spinEdit_laserPower").Text = "70";
+                    Field<Control>(dialog, "spinEdit_laserSpeed").Focus();
+                    Application.DoEvents();
+                    Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                    Assert.Equal(70, dialog.LaserImagePen.Power);
+                    Assert.Equal(pen.Speed, dialog.LaserImagePen.Speed);
+                }
+            }
+            finally
+            {
+                pens.Delete(pen.ID);
             }
         }
 
