@@ -203,6 +203,21 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// An image pen that the store cannot update (it holds no such pen) is not applied: the
+        /// dialog closes with Cancel, so the pen management does not take it as saved.
+        /// </summary>
+        [Fact]
+        public void AnImagePenTheStoreCannotUpdateClosesWithCancel()
+        {
+            OpenDatabase();
+            using (PenImage dialog = new PenImage(new LaserImagePen { Name = "Pen " + Guid.NewGuid().ToString("N").Substring(0, 8) }))
+            {
+                Field<BarItem>(dialog, "barButtonItem_apply").PerformClick();
+                Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
+            }
+        }
+
+        /// <summary>
         /// Power typed over its maximum (100) and applied at once, the focus still in the box: the box keeps
         /// its limit, as when Tab is pressed first.
         /// </summary>
