@@ -54,6 +54,20 @@ namespace AsureID.Tests
                 FilterCriteriaConverter.FilterCriteriaToQueryContext(criteria, fields).FilterBy);
         }
 
+        /// <summary>A field of another table whose name lies inside the filtered field's name ("ID" in "Card ID") leaves the filter in force.</summary>
+        [Fact]
+        public void AFieldOfAnotherTableNamedInsideTheFilteredFieldKeepsTheFilter()
+        {
+            var source = new DataSource { ProviderType = DataSource.ProviderTypeEnum.MySQL };
+            var fields = new DataFieldManager(false, false);
+            var key = new FieldText { Name = "Card ID", DBName = "card_id", TableName = "cards", DataSource = source };
+            fields.Add(new FieldText { Name = "ID", DBName = "id", TableName = "photos", DataSource = source });
+            fields.Add(key);
+            fields.KeyField = key;
+
+            Assert.Equal("[card_id] = '7'", FilterCriteriaConverter.FilterCriteriaToQueryContext(new BinaryOperator("Card ID", "7"), fields).FilterBy);
+        }
+
         [Fact]
         public void WhereClauseSelectsTheRowsOfTheDataEntryFilters()
         {
