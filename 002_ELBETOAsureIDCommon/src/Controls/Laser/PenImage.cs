@@ -147,11 +147,11 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             }
 
             _laserImagePen.Name = textEdit_penName.Text;
-            // Comma group separators are stripped so text like 20,000 converts to 20000.
-            // Convert.ToInt32 throws on text it cannot parse.
-            _laserImagePen.Power = Convert.ToInt32(spinEdit_laserPower.Text.Replace(",", ""));
-            _laserImagePen.Speed = Convert.ToInt32(spinEdit_laserSpeed.Text.Replace(",", ""));
-            _laserImagePen.Frequency = Convert.ToInt32(spinEdit_laserFrequency.Text.Replace(",", ""));
+            // The numeric values are read instead of the display text, so group separators
+            // such as those of 20,000 or 20.000 do not matter.
+            _laserImagePen.Power = Convert.ToInt32(spinEdit_laserPower.Value);
+            _laserImagePen.Speed = Convert.ToInt32(spinEdit_laserSpeed.Value);
+            _laserImagePen.Frequency = Convert.ToInt32(spinEdit_laserFrequency.Value);
             // Any text other than Horizontal maps to true, the inverse of AssignValuesToUiFields.
             // Both mappings must stay in step with the combo items.
             _laserImagePen.ScanDirection = comboBox_scanDirection.Text == "Horizontal" ? false: true;
