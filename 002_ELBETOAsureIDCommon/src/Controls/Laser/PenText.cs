@@ -122,10 +122,10 @@ namespace ELBETO.AsureID.Common.Controls.Laser
       }
       _laserTextPen.Name = textEdit_penName.Text;
       _laserTextPen.Power = Convert.ToInt32(spinEdit_laserPower.Text);
-      // Strips group separators that the display format can put in large values, such as "20,000"
-      // becoming "20000", before Convert.ToInt32 parses them.
-      _laserTextPen.Speed = Convert.ToInt32(spinEdit_laserSpeed.Text.Replace(",", ""));
-      _laserTextPen.Frequency = Convert.ToInt32(spinEdit_laserFrequency.Text.Replace(",", ""));
+      // The numeric values are read instead of the display text, so the group separators that
+      // the display format can put in large values, such as "20,000" or "20.000", do not matter.
+      _laserTextPen.Speed = Convert.ToInt32(spinEdit_laserSpeed.Value);
+      _laserTextPen.Frequency = Convert.ToInt32(spinEdit_laserFrequency.Value);
       _laserTextPen.BeamComp = float.Parse(spinEdit_beamComp.Text);
       _laserTextPen.MarkContour = checkBox_markContour.Checked;
       _laserTextPen.MarkHatch = checkBox_markHatch.Checked;
