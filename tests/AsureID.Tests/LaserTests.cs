@@ -107,6 +107,21 @@ namespace AsureID.Tests
             Assert.Equal(LaserDeviceStatus.Unknown, new LaserManager("127.0.0.1", closedPort).GetDeviceStatus());
         }
 
+        /// <summary>
+        /// A layout sent to an engraver that is not there is not reported as sent, so no card is
+        /// engraved without its job.
+        /// </summary>
+        [Fact]
+        public void SendingALayoutToAnEngraverThatIsNotThereFails()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            LaserManager manager = new LaserManager("127.0.0.1", closedPort);
+            Assert.Equal(LaserEngraveResult.UnknownFailure, manager.SendLayoutToLaser(LaserEngraveMode.FrontOnly, null, LaserElementType.All, new List<LaserPen>(), false));
+        }
+
         [Fact]
         public void GetLogJoinsTheBase64LogSpreadOverSeveralReplyLines()
         {
