@@ -8,17 +8,18 @@ namespace AsureID.Tests
 {
     public class PacsFormatTests
     {
-        // The standard 26-bit format: even parity, 8-bit facility code, 16-bit card number, odd parity.
-        private static CDFFileParser Load26Bit()
+        // The standard 26-bit format: even parity, 8-bit facility code, 16-bit card number, odd parity,
+        // behind lead unused positions of the output mask.
+        private static CDFFileParser Load26Bit(int lead = 22)
         {
             var lines = new List<string> { "Standard 26", "6", "15", "110", "A", "0", "2", "B", "2", "0", "0", "" };
             lines.Add("Facility,0,255,MSB,BIN");
             lines.Add("Card,1,65535,MSB,BIN");
             lines.AddRange(Enumerable.Repeat("", 6));
-            lines.Add(new string('.', 22) + "P" + new string('A', 8) + new string('B', 16) + "P");
+            lines.Add(new string('.', lead) + "P" + new string('A', 8) + new string('B', 16) + "P");
             lines.Add(new string('.', 48));
-            lines.Add(new string('.', 22) + "E" + new string('X', 12) + new string('.', 13));
-            lines.Add(new string('.', 35) + new string('X', 12) + "O");
+            lines.Add(new string('.', lead) + "E" + new string('X', 12) + new string('.', 13));
+            lines.Add(new string('.', lead + 13) + new string('X', 12) + "O");
             lines.AddRange(Enumerable.Repeat("", 6));
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cdf");
             try
@@ -63,6 +64,13 @@ namespace AsureID.Tests
             Assert.Equal(string.Empty, error);
             Assert.Equal(123ul, values["Facility"]);
             Assert.Equal(4567ul, values["Card"]);
+        }
+
+        [Fact]
+        public void AFormatWhoseBitsStartAtTheSecondPositionKeepsThemAll()
+        {
+            bool[] bits = FormatUtils.GeneratePACBits(Load26Bit(1), new List<ulong> { 123, 4567 });
+            Assert.Equal("10111101100010001110101110", string.Concat(bits.Select(b => b ? '1' : '0')));
         }
 
         [Fact]
