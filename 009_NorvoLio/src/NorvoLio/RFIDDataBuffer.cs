@@ -53,9 +53,8 @@ namespace NorvoLio
 		}
 		public bool VerifyKeyStrokes(string kss)
 		{
-			// Splits only on commas, unlike the PreKeyStrokesString setter, which also splits on
-			// newlines, tabs and carriage returns.
-			return VerifyKeyStrokes(kss.Split(','));
+			// Splits like the keystroke string setters, on commas, newlines, tabs and carriage returns.
+			return VerifyKeyStrokes(kss.Split(new char[]{',', '\n', '\t', '\r'}));
 		}
 		public string PreKeyStrokesString
 		{
