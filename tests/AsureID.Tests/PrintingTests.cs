@@ -545,7 +545,7 @@ namespace AsureID.Tests
                 shown = new[] { ((DevExpress.XtraEditors.TextEdit)field("txtCardWidth")).Text, ((DevExpress.XtraEditors.TextEdit)field("txtCardHeight")).Text };
                 dialog.Close();
             });
-            Assert.Equal(new[] { 3.33m.ToString("f3"), 2.123m.ToString("f3") }, shown);
+            Assert.Equal(new[] { 3.373m.ToString("f3"), 2.123m.ToString("f3") }, shown);
         }
 
         /// <summary>
