@@ -115,5 +115,32 @@ namespace AsureID.Tests
             Assert.True(template.DataFieldManager["Print Count"].IsInternal);
             Assert.True(template.DataFieldManager.FieldExists("Void By"));
         }
+
+        /// <summary>
+        /// A card side's image background opens back as an image (the colour value, read after
+        /// the image, turned it into a colour background and dropped the image).
+        /// </summary>
+        [Fact]
+        public void AnImageBackgroundSavesAndOpensBack()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            CardTemplate template = new CardTemplate();
+            template.TemplateName = "Backdrop";
+            template.TableName = "Backdrop";
+            CardTemplate.Card card = new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide);
+            template.Cards.Add(card);
+            card.FrontSide.AddBackground(new TemplateObjectBackground { BackgroundImage = new Bitmap(16, 8) });
+
+            byte[] file;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                template.Export(ms);
+                file = ms.ToArray();
+            }
+            TemplateObjectBackground opened = CardTemplate.Import(file).Cards.Single().FrontSide.BackgroundObjects.Last();
+            Assert.Equal(BackgroundType.Image, opened.BgType);
+            Assert.Equal(new Size(16, 8), opened.BackgroundImage.Size);
+        }
     }
 }
