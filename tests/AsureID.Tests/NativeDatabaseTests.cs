@@ -164,5 +164,43 @@ namespace AsureID.Tests
             Assert.Equal(2, cardDatabase.RecordCount);
             cardDatabase.RemoveCardRecordTable();
         }
+
+        /// <summary>
+        /// A record edited in the grid keeps its edit when another record of a template with a
+        /// photo is read before the save (reading it blanked the edited record's photo and marked
+        /// the whole row unchanged, so the save wrote nothing).
+        /// </summary>
+        [Fact]
+        public void AGridEditIsSavedAfterAnotherRecordIsRead()
+        {
+            var template = new CardTemplate();
+            template.TemplateName = "Photos " + Unique;
+            template.TableName = "Photos " + Unique;
+            DataFieldManager fields = template.DataFieldManager;
+            fields.CreateAndAddDataField(DataFieldType.Text, "Badge ID", null, fields.DataEntryDataSource, template.TableName, string.Empty, true);
+            fields.CreateAndAddDataField(DataFieldType.Text, "Last Name", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
+            fields.CreateAndAddDataField(DataFieldType.Photo, "Photo", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
+            template.CheckForExistingTable();
+            var cardDatabase = new CardDatabase(template);
+            cardDatabase.Open();
+            IBindingList records = cardDatabase.VirtualRecordList;
+            foreach (string id in new[] { "A1", "B2" })
+            {
+                records.AddNew();
+                fields["Badge ID"].SetRawValue(fields, id);
+                fields["Last Name"].SetRawValue(fields, "Adams");
+                ((FieldImage)fields["Photo"]).SetImage(fields, new System.Drawing.Bitmap(8, 8));
+                cardDatabase.UpdateRecords(false);
+            }
+            cardDatabase.Refresh(new QueryContext());
+
+            cardDatabase.GetRecordAt(0);
+            ((ITypedList)records).GetItemProperties(null)["Last Name"].SetValue(0, "Carter");
+            cardDatabase.GetRecordAt(1);
+            cardDatabase.UpdateRecords(true);
+            cardDatabase.Refresh(new QueryContext());
+            Assert.Equal("Carter", cardDatabase.GetRecordAt(0).Fields["Last_Name"].Value);
+            cardDatabase.RemoveCardRecordTable();
+        }
     }
 }
