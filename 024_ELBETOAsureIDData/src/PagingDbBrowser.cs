@@ -406,8 +406,7 @@ namespace ELBETO.AsureID.Data
       }
       set
       {
-        // The stored size is the given value plus 2. Setting 100 stores 102.
-        m_pageSize = value + 2;
+        m_pageSize = value;
       }
     }
 
