@@ -58,11 +58,8 @@ namespace ELBETO.AsureID.Data.Providers
                     return typeof(string);
                 case "longtext":
                     return typeof(string);
-                // "smallmoney" maps to short here and to DbType.Int16 below, while
-                // MySqlStrToOleDBType maps it to Decimal, so the three maps disagree for this
-                // name.
                 case "smallmoney":
-                    return typeof(short);
+                    return typeof(decimal);
                 case "money":
                     return typeof(decimal);
                 case "float":
@@ -108,6 +105,7 @@ namespace ELBETO.AsureID.Data.Providers
                     return DbType.Byte;
                 case "smallint":
                     return DbType.Int16;
+                case "mediumint":
                 case "mediuminteger":
                     return DbType.Int64;
                 case "int":
@@ -137,7 +135,7 @@ namespace ELBETO.AsureID.Data.Providers
                 case "longtext":
                     return DbType.String;
                 case "smallmoney":
-                    return DbType.Int16;
+                    return DbType.Decimal;
                 case "money":
                     return DbType.Decimal;
                 case "float":
@@ -178,6 +176,7 @@ namespace ELBETO.AsureID.Data.Providers
                     return OleDbType.TinyInt;
                 case "smallint":
                     return OleDbType.SmallInt;
+                case "mediumint":
                 case "mediuminteger":
                     return OleDbType.UnsignedInt;
                 case "int":
