@@ -608,6 +608,9 @@ namespace ELBETO.AsureID.Data.Providers
         /// </summary>
         private void InsertHandler(object adapter, OracleRowUpdatedEventArgs e)
         {
+            if (e.Status == UpdateStatus.ErrorsOccurred)
+                return;
+
             e.Status = UpdateStatus.SkipCurrentRow;
             e.Row.AcceptChanges();
             e.Row.SetAdded();
