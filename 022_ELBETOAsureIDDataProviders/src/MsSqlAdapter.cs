@@ -1035,7 +1035,7 @@ namespace ELBETO.AsureID.Data.Providers
             // m_where holds the join conditions between linked tables, and the user filter is
             // ANDed after them. When both are empty the result is only spaces, which is why
             // callers test the trimmed length.
-            string strFilterBy = string.Format("{0} {1} {2}", m_where, ((m_where.Length > 0) ? "AND " : ""), mQC.FilterBy);            
+            string strFilterBy = string.Format("{0} {1} {2}", m_where, ((m_where.Length > 0 && mQC.FilterBy.Trim().Length > 0) ? "AND " : ""), mQC.FilterBy);            
             
             // Pages by nesting TOP queries. The innermost takes the first startIdx + pageSize - 1
             // rows in sort order, the middle one keeps the last pageSize of those by reading them
@@ -1178,7 +1178,7 @@ namespace ELBETO.AsureID.Data.Providers
 
             // Counting uses the same join and filter composition as browsing, so the count and the
             // page agree.
-            string strFilterBy = string.Format("{0} {1} {2}", m_where, ((m_where.Length > 0) ? "AND " : ""), mQC.FilterBy);
+            string strFilterBy = string.Format("{0} {1} {2}", m_where, ((m_where.Length > 0 && mQC.FilterBy.Trim().Length > 0) ? "AND " : ""), mQC.FilterBy);
 
             if (strFilterBy.Trim().Length > 0)
             {
