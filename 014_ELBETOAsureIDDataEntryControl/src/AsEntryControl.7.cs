@@ -615,12 +615,12 @@ namespace ELBETO.AsureID.DataEntry.Control
                 var nonNullReplace = string.Format("[{0}] Is Not Null", col.FieldName);
                 if (col.FilterInfo.FilterString.Contains(nonNullReplace))
                 {
-                    var replaceText = nonNullReplace;
+                    var replaceText = col.FilterInfo.FilterString;
 
                     //String in Non-Nullable Form
-                    if (col.ColumnType != typeof(long))
+                    if (col.ColumnType != typeof(long) && !replaceText.Contains(string.Format("[{0}] != ''", col.FieldName)))
                     {
-                        replaceText = nonNullReplace.Replace(nonNullReplace, string.Format("{0} And [{1}] != ''", nonNullReplace, col.FieldName));
+                        replaceText = replaceText.Replace(nonNullReplace, string.Format("({0} And [{1}] != '')", nonNullReplace, col.FieldName));
                     }
 
                     col.FilterInfo = new ColumnFilterInfo(replaceText);
