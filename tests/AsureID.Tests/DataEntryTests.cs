@@ -261,6 +261,35 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// With two mandatory fields, a record whose first one is empty is refused on Save and not
+        /// written, though its second one is filled.
+        /// </summary>
+        [Fact]
+        public void AnEmptyMandatoryFieldIsRefusedBesideAFilledOne()
+        {
+            string name = CreateTemplate();
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            template.DataFieldManager["LastName"].IsMandatory = true;
+            template.DataFieldManager["Void By"].IsMandatory = true;
+            template.Save();
+            InEntryControl(name, (entry, messages) =>
+            {
+                bool added = false;
+                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                ColumnView view = ViewOf(entry);
+                entry.AddRecords(1);
+                PumpUntil(() => added);
+                view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "M1");
+                view.SetRowCellValue(view.FocusedRowHandle, "Void By", "Filled");
+                entry.SaveRecords();
+                PumpUntil(() => messages.Count > 0);
+                Assert.Contains(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strMandatoryMissing, messages[0]);
+                Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM `" + name + "` WHERE BadgeID = 'M1'"));
+            });
+        }
+
+        /// <summary>
         /// A value typed in a text field shorter than its Min chars is refused on the cell with the
         /// program's message, its editor left open, and not saved; a long enough one is saved.
         /// </summary>
