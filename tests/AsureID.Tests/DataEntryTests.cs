@@ -728,6 +728,26 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Quick print right after an edit saves the edit first, as Print does, so the card is
+        /// printed from the edited record and not from the stored one.
+        /// </summary>
+        [Fact]
+        public void QuickPrintAfterAnEditSavesItFirst()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            InApplet(name, (applet, entry, messages) =>
+            {
+                ColumnView view = ViewOf(entry);
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Baker");
+                QuickPrint(applet);
+                Assert.Equal("Baker", Scalar("SELECT LastName FROM `" + name + "` WHERE BadgeID = 'A1'"));
+                Assert.Equal("A1", PrintedKeys(name));
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+            });
+        }
+
+        /// <summary>
         /// Quick print after a Quick filter that leaves one record, not the focused one, prints
         /// that record; so does the next Quick print under another such filter (the print queue
         /// keeps its copy of the template between them).
