@@ -89,6 +89,23 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A shape stored with a single point, which the record reader accepts, converts to a
+        /// shape at that point (the bounds read a second point and the conversion threw).
+        /// </summary>
+        [Fact]
+        public void AtpShapeWithOnePointConvertsAtThatPoint()
+        {
+            byte[] rect = WCadObject(2, "Dot", 0, new Point(100, 50));
+            byte[] buffer = Atp("Dot", 1, new[] { Descriptor("Dot", 1, 0) }, rect.Concat(new byte[700]).ToArray());
+
+            TemplateConversion conversion = new TemplateConversion();
+            CardTemplate template = conversion.FromBuffer(buffer);
+
+            TemplateObjectRectangle box = template.Cards.Single().FrontSide.TemplateObjects.OfType<TemplateObjectRectangle>().Single();
+            Assert.Equal(ACardDefs.ConvertToNewUnits(new Rectangle(100, 50, 0, 0)).Location, box.BoundingRect.Location);
+        }
+
+        /// <summary>
         /// A header whose field count runs past the buffer is reported as a corrupt template and
         /// nothing is converted.
         /// </summary>
@@ -128,13 +145,13 @@ namespace AsureID.Tests
         /// The common object record WCadObjectInfo reads: attributes, colours, line width, name,
         /// point count, page, order, script, points and the condition flag.
         /// </summary>
-        private static byte[] WCadObject(int attr, string name, int page, Point from, Point to)
+        private static byte[] WCadObject(int attr, string name, int page, params Point[] points)
         {
             List<byte> bytes = new List<byte>();
             foreach (int value in new[] { attr, 0, 0, 2, name.Length })
                 bytes.AddRange(BitConverter.GetBytes(value));
             bytes.AddRange(Encoding.ASCII.GetBytes(name));
-            foreach (int value in new[] { 2, page, 1, 0, from.X, from.Y, to.X, to.Y })
+            foreach (int value in new[] { points.Length, page, 1, 0 }.Concat(points.SelectMany(p => new[] { p.X, p.Y })))
                 bytes.AddRange(BitConverter.GetBytes(value));
             bytes.Add(0);
             return bytes.ToArray();
