@@ -684,6 +684,22 @@ namespace AsureID.Tests
             Assert.NotNull(shape);
         }
 
+        /// <summary>
+        /// A click on the line of a straight polyline, which encloses no area, hits the polyline
+        /// (only a fill test was made, and such a line could not be selected).
+        /// </summary>
+        [Fact]
+        public void AClickOnAStraightPolylinesLineHitsIt()
+        {
+            AsCardSideControl front = NewDesign().Sides[Side.Front];
+            TemplateObjectPolyline polyline = new TemplateObjectPolyline();
+            polyline.Points.Add(new Point(100, 600));
+            polyline.Points.Add(new Point(700, 600));
+            AsDesignObjectDrawn line = front.AddObject(typeof(AsDesignObjectPolyLine), new Rectangle(100, 600, 600, 0), polyline, PanelType.CYM_PANEL);
+            Point[] ends = polyline.Points.ToArray();
+            Assert.Equal(AsDesignObjectDrawn.HitPos.Inside, line.HitTest(new Point((ends[0].X + ends[1].X) / 2, ends[0].Y + 2)));
+        }
+
         [Fact]
         public void ZoomingTo200PercentDrawsTheObjectsTwiceAsLarge()
         {
