@@ -92,7 +92,11 @@ namespace ELBETO.UniversalProgrammer.iClassUniversalPlugin
             writer.WriteAttributeString("CardConfiguration", CardConfiguration.ToString());
             writer.WriteAttributeString("ExpectsConfiguredCard", ExpectsConfiguredCard ? "true" : "false");
             foreach (iClassMemoryMapLocation location in SelectedMemoryLocations)
+            {
+                writer.WriteStartElement("iClassMemoryMapLocation", "http://encoder.example/schema");
                 location.WriteXml(writer);
+                writer.WriteEndElement();
+            }
         }
     }
 }
