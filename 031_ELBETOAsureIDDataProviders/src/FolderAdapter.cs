@@ -367,8 +367,7 @@ namespace ELBETO.AsureID.Data.Providers
                                                 if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
                                                     // Subtraction has no text fallback. If either side
-                                                    // is not a number, tempString keeps its value from
-                                                    // the last operation.
+                                                    // is not a number, the row is skipped below.
                                                     tempString = (tempIntegerVal1 - tempIntegerVal2).ToString();
                                                 }
                                                 else if (decimal.TryParse(ConInt2, out tempFloatVal))
@@ -388,6 +387,10 @@ namespace ELBETO.AsureID.Data.Providers
                                                     tempString = (tempFloatVal - tempIntegerVal2).ToString();
                                                 }
 
+                                            }
+                                            if (!decimal.TryParse(ConInt1, out tempFloatVal) || !decimal.TryParse(ConInt2, out tempFloatVal))
+                                            {
+                                                throw new FormatException();
                                             }
                                             ExpArray1.RemoveAt(i - 1);
                                             ExpArray1.Add(tempString);
