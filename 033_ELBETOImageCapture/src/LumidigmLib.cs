@@ -558,6 +558,8 @@ namespace ELBETO.ImageCapture
               // display name.
               _sensorList.Add((uint) i, pSensor);
             }
+            else
+              VCOMWrapper.VCOMWrapper.V100_Close(ref V100DevTransInfo);
           }
         }
       }
