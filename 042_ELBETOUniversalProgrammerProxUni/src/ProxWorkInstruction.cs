@@ -171,12 +171,12 @@ namespace ELBETO.UniversalProgrammer.ProxUniversalPlugin
 
                 Data = fullBitString.GetBytes();
 
-                var cdfParser = _formatStore.GetFormatInfo(FormatInfo.FormatName, out errorMsg);
+                var cdfParser = _formatStore != null ? _formatStore.GetFormatInfo(FormatInfo.FormatName, out errorMsg) : null;
 
                 // For customer number 74 with a clock-and-data field 'A', a leading '0' digit is
                 // put in front of the hex string before it is turned into bits. The customer
                 // number is then stripped from Data.
-                if(cdfParser.CustomerNumber == 74 && cdfParser.GetFieldDefinition('A').Type == CDFFileParser.FieldDefinition.TType.ClockAndData)
+                if(cdfParser != null && cdfParser.CustomerNumber == 74 && cdfParser.GetFieldDefinition('A').Type == CDFFileParser.FieldDefinition.TType.ClockAndData)
                 {
                     StringBuilder newFullBitString = new StringBuilder(fullBitString);
                     newFullBitString.Insert(0, 0);
