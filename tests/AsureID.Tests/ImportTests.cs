@@ -169,6 +169,46 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A CSV source whose one file-name column names both the photo and the signature files,
+        /// and is mapped to nothing else: reading it gives the row with both images.
+        /// </summary>
+        [Fact]
+        public void APhotoAndASignatureNamedByOneCsvColumnAreBothRead()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(Path.Combine(dir, "Photos"));
+            Directory.CreateDirectory(Path.Combine(dir, "Signatures"));
+            try
+            {
+                string file = Path.Combine(dir, "people.csv");
+                File.WriteAllLines(file, new[] { "BadgeID,ImageName", "A1,a1" });
+                using (var image = new System.Drawing.Bitmap(4, 3))
+                {
+                    image.Save(Path.Combine(dir, "Photos", "a1.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                    image.Save(Path.Combine(dir, "Signatures", "a1.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
+                var csv = new ELBETO.AsureID.ImportExportUtil.DBDataConnectors.TextDataConnector { DataSourceName = file };
+                csv.LinkArray = new[]
+                {
+                    new ELBETO.AsureID.ImportExportUtil.Linker(new ELBETO.AsureID.ImportExportUtil.ColumnInfo("BadgeID", 202, true),
+                        new ELBETO.AsureID.ImportExportUtil.TemplateFieldInfo("BadgeID", typeof(string), "BadgeID", true, false, System.Data.DbType.String)),
+                    new ELBETO.AsureID.ImportExportUtil.Linker { TargetColumn = new ELBETO.AsureID.ImportExportUtil.TemplateFieldInfo("Photo", typeof(byte[]), "Photo", false, false, System.Data.DbType.Binary),
+                        FileImportPath = Path.Combine(dir, "Photos"), FileImportColumnForName = "ImageName" },
+                    new ELBETO.AsureID.ImportExportUtil.Linker { TargetColumn = new ELBETO.AsureID.ImportExportUtil.TemplateFieldInfo("Signature", typeof(byte[]), "Signature", false, false, System.Data.DbType.Binary),
+                        FileImportPath = Path.Combine(dir, "Signatures"), FileImportColumnForName = "ImageName" }
+                };
+                System.Data.DataTable data = csv.ReadData();
+                Assert.Equal("A1", data.Rows.Cast<System.Data.DataRow>().Single()["BadgeID"]);
+                Assert.NotEmpty((byte[])data.Rows[0]["File1"]);
+                Assert.NotEmpty((byte[])data.Rows[0]["File2"]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void AfterAFailedSourceTheTablePageOfTheRightSourceAllowsNext()
         {
