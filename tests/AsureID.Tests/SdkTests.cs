@@ -175,6 +175,36 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// After a card manager deletes a card, UpdateCard writes a later card into that card's own
+        /// row (it kept its old row number, one past the end).
+        /// </summary>
+        [Fact]
+        public void CardManagerUpdatesACardAddedAfterADeletedOne()
+        {
+            string file = ExportTestTemplate("SdkDel" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            try
+            {
+                SdkTemplate template = SdkTemplate.LoadTemplateFromFile(file);
+                var manager = new ELBETO.AsureID.SDK.CardManager(template);
+                foreach (string badge in new[] { "A1", "B2" })
+                {
+                    var card = new SdkCard(template);
+                    card.DataFields["BadgeID"].Value = badge;
+                    manager.AddCard(card);
+                }
+                manager.DeleteCard(manager.Cards[0]);
+                SdkCard later = manager.Cards[0];
+                later.DataFields["LastName"].Value = "Brown";
+                manager.UpdateCard(later);
+                Assert.Equal("Brown", manager.CardDataTable.Rows[0]["LastName"]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// CardManager.PreviewCard opens a preview window showing each card's front and back with
         /// its barcode, and returns once it is closed (on Mono the preview's own run was taken for a
         /// print and the window disposed while it opened, the call blocking; a later preview on the
