@@ -42,6 +42,28 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A compaction that fails reports no success (the run went on to report the file compacted
+        /// and to copy back a compacted file there was none of).
+        /// </summary>
+        [Fact]
+        public void ACompactionThatFailsReportsNoSuccess()
+        {
+            NativeDatabase.EnsureReady();
+            string file = Path.GetTempFileName();
+            try
+            {
+                ProbeProgram.Run("CompactProbe", typeof(CompactNativeAccessDatabaseTests).GetMethod(nameof(CompactFromTheWizard)), out string output, out string error, "DatabaseType", "MSACCESS", "DataSource", file);
+                var resources = new ResourceManager("ELBETO.AsureID.CompactNativeAccessDatabase.Properties.Resources", Assembly.Load("CompactNativeAccessDatabase"));
+                Assert.Contains(resources.GetString("ErrorCompactingDb"), output);
+                Assert.DoesNotContain(resources.GetString("DatabaseSuccessfullyCompacted"), output);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// An Access file over 90% of the 2 GB limit gets the nearly-full warning on the wizard's
         /// utilization page; one of 2 MB none.
         /// </summary>
