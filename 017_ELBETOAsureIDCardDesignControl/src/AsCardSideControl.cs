@@ -1660,7 +1660,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             // reaches the base handler. The sign of WParam picks in or out.
             if (msg.Msg == 0x20A && !m_bDragging && !m_bDrawingMarquee)
             {
-                if ((int)msg.WParam > 0)
+                if (unchecked((int)msg.WParam.ToInt64()) > 0)
                     ZoomIncrement(ZoomDirection.In);
                 else
                     ZoomIncrement(ZoomDirection.Out);
