@@ -212,6 +212,22 @@ namespace AsureID.Tests
             });
         }
 
+        [Fact]
+        public void AVoidTheDatabaseRefusesIsReported()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            Scalar("CREATE TRIGGER `" + name + "_refuse` BEFORE UPDATE ON `" + name + "` FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'refused'");
+            InEntryControl(name, (entry, messages) =>
+            {
+                bool voided = false;
+                entry.NotifyRecordVoidComplete += (s, e) => voided = true;
+                entry.VoidFocusedRecord();
+                PumpUntil(() => voided);
+                Assert.Equal(new[] { "Database error occurred while updating a record." }, messages);
+            });
+        }
+
         /// <summary>
         /// A record added and saved is edited and saved again at once: the insert generated no
         /// id, so the row keeps its key and the update finds it.
