@@ -119,15 +119,26 @@ namespace AsureID.Tests
             Assert.True(DA.ActivityLog.Find(table, table, "Badge ID", "B1", ActivityLog.ActivityType.CardPrinted));
         }
 
-        [Fact]
-        public void ATemplatesCardTableIsCreatedAndItsRecordsKept()
+        /// <summary>
+        /// A template named (and its table) by name with the key field "Badge ID" and "Last Name";
+        /// the caller adds its other fields.
+        /// </summary>
+        private static CardTemplate TemplateWithBadgeAndName(string name)
         {
             var template = new CardTemplate();
-            template.TemplateName = "Cards " + Unique;
-            template.TableName = "Cards " + Unique;
+            template.TemplateName = name;
+            template.TableName = name;
             DataFieldManager fields = template.DataFieldManager;
             fields.CreateAndAddDataField(DataFieldType.Text, "Badge ID", null, fields.DataEntryDataSource, template.TableName, string.Empty, true);
             fields.CreateAndAddDataField(DataFieldType.Text, "Last Name", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
+            return template;
+        }
+
+        [Fact]
+        public void ATemplatesCardTableIsCreatedAndItsRecordsKept()
+        {
+            CardTemplate template = TemplateWithBadgeAndName("Cards " + Unique);
+            DataFieldManager fields = template.DataFieldManager;
             fields.CreateAndAddDataField(DataFieldType.Bool, "Voided", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
             fields.CreateAndAddDataField(DataFieldType.Text, "Void By", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
             fields.CreateAndAddDataField(DataFieldType.Date, "Void Date", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
@@ -173,12 +184,8 @@ namespace AsureID.Tests
         [Fact]
         public void AGridEditIsSavedAfterAnotherRecordIsRead()
         {
-            var template = new CardTemplate();
-            template.TemplateName = "Photos " + Unique;
-            template.TableName = "Photos " + Unique;
+            CardTemplate template = TemplateWithBadgeAndName("Photos " + Unique);
             DataFieldManager fields = template.DataFieldManager;
-            fields.CreateAndAddDataField(DataFieldType.Text, "Badge ID", null, fields.DataEntryDataSource, template.TableName, string.Empty, true);
-            fields.CreateAndAddDataField(DataFieldType.Text, "Last Name", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
             fields.CreateAndAddDataField(DataFieldType.Photo, "Photo", null, fields.DataEntryDataSource, template.TableName, string.Empty, false);
             template.CheckForExistingTable();
             var cardDatabase = new CardDatabase(template);

@@ -155,13 +155,7 @@ namespace AsureID.Tests
             try
             {
                 SdkTemplate template = SdkTemplate.LoadTemplateFromFile(file);
-                var manager = new ELBETO.AsureID.SDK.CardManager(template);
-                foreach (string badge in new[] { "A1", "B2" })
-                {
-                    var card = new SdkCard(template);
-                    card.DataFields["BadgeID"].Value = badge;
-                    manager.AddCard(card);
-                }
+                var manager = ManagerWithCards(template, "A1", "B2");
                 foreach (SdkCard card in manager.Cards)
                 {
                     Assert.Equal(card.DataFields["BadgeID"].Value, new ZXing.BarcodeReader().Decode(manager.PreviewCardImageFront(card))?.Text);
@@ -185,13 +179,7 @@ namespace AsureID.Tests
             try
             {
                 SdkTemplate template = SdkTemplate.LoadTemplateFromFile(file);
-                var manager = new ELBETO.AsureID.SDK.CardManager(template);
-                foreach (string badge in new[] { "A1", "B2" })
-                {
-                    var card = new SdkCard(template);
-                    card.DataFields["BadgeID"].Value = badge;
-                    manager.AddCard(card);
-                }
+                var manager = ManagerWithCards(template, "A1", "B2");
                 manager.DeleteCard(manager.Cards[0]);
                 SdkCard later = manager.Cards[0];
                 later.DataFields["LastName"].Value = "Brown";
@@ -238,13 +226,7 @@ namespace AsureID.Tests
             DA.Database.PreOpen();
             DA.Database.Open();
             SdkTemplate template = SdkTemplate.LoadTemplateFromFile(Environment.GetEnvironmentVariable("SDK_PREVIEW_TEMPLATE"));
-            var manager = new ELBETO.AsureID.SDK.CardManager(template);
-            foreach (string badge in new[] { "A1", "B2" })
-            {
-                var card = new SdkCard(template);
-                card.DataFields["BadgeID"].Value = badge;
-                manager.AddCard(card);
-            }
+            var manager = ManagerWithCards(template, "A1", "B2");
             var shown = new System.Collections.Generic.List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -270,6 +252,19 @@ namespace AsureID.Tests
                 manager.PreviewCard(card);
             Console.WriteLine("shown: " + string.Join(",", shown));
             return 0;
+        }
+
+        /// <summary>A card manager of the template with a card added for each badge ID.</summary>
+        private static ELBETO.AsureID.SDK.CardManager ManagerWithCards(SdkTemplate template, params string[] badges)
+        {
+            var manager = new ELBETO.AsureID.SDK.CardManager(template);
+            foreach (string badge in badges)
+            {
+                var card = new SdkCard(template);
+                card.DataFields["BadgeID"].Value = badge;
+                manager.AddCard(card);
+            }
+            return manager;
         }
 
         /// <summary>An imported test template's card database with a card per key, in that order.</summary>

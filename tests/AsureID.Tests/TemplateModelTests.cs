@@ -11,6 +11,16 @@ namespace AsureID.Tests
 {
     public class TemplateModelTests
     {
+        /// <summary>The template exported to bytes, as its file holds it, and imported back.</summary>
+        private static CardTemplate ExportedAndImported(CardTemplate template)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                template.Export(ms);
+                return CardTemplate.Import(ms.ToArray());
+            }
+        }
+
         /// <summary>
         /// A two-sided template with text, image, line, rectangle, barcode and magstripe objects
         /// and data fields is exported (its XML passed through KeyEncoder, as the template file
@@ -61,13 +71,7 @@ namespace AsureID.Tests
             card.BackSide.Panels[0].Add(barcode);
             card.BackSide.Panels[0].Add(stripe);
 
-            byte[] file;
-            using (MemoryStream ms = new MemoryStream())
-            {
-                template.Export(ms);
-                file = ms.ToArray();
-            }
-            CardTemplate opened = CardTemplate.Import(file);
+            CardTemplate opened = ExportedAndImported(template);
 
             Assert.Equal("Badge", opened.TemplateName);
             ICard openedCard = opened.Cards.Single();
@@ -132,13 +136,7 @@ namespace AsureID.Tests
             template.Cards.Add(card);
             card.FrontSide.AddBackground(new TemplateObjectBackground { BackgroundImage = new Bitmap(16, 8) });
 
-            byte[] file;
-            using (MemoryStream ms = new MemoryStream())
-            {
-                template.Export(ms);
-                file = ms.ToArray();
-            }
-            TemplateObjectBackground opened = CardTemplate.Import(file).Cards.Single().FrontSide.BackgroundObjects.Last();
+            TemplateObjectBackground opened = ExportedAndImported(template).Cards.Single().FrontSide.BackgroundObjects.Last();
             Assert.Equal(BackgroundType.Image, opened.BgType);
             Assert.Equal(new Size(16, 8), opened.BackgroundImage.Size);
         }
