@@ -57,10 +57,7 @@ namespace ELBETO.AsureID.Data
         public void Refresh(QueryContext qryContext, bool performPhotoExistsQuery)
         {
             m_qryContext = qryContext;
-            if (performPhotoExistsQuery)
-                Refresh(performPhotoExistsQuery);
-            else
-                Refresh(performPhotoExistsQuery);
+            Refresh(performPhotoExistsQuery);
         }
 
         public void Refresh()
