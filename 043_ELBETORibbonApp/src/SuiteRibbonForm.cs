@@ -614,9 +614,8 @@ namespace ELBETO.RibbonApp
 
         protected void CloseAllApplets()
         {
-            // CloseApplet must not add to or remove from OpenedApplets, or this foreach throws
-            // InvalidOperationException.
-            foreach (IRibbonApplet applet in OpenedApplets)
+            // CloseApplet removes each applet from OpenedApplets, so this loop walks a copy.
+            foreach (IRibbonApplet applet in OpenedApplets.ToArray())
             {
                 CloseApplet(applet);
             }
@@ -630,6 +629,7 @@ namespace ELBETO.RibbonApp
         {
             this.SuspendLayout();
             applet.Dispose();
+            OpenedApplets.Remove(applet);
             applet = null;
 
             if (OpenedApplets.Count == 0)
