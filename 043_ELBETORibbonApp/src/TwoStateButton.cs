@@ -209,7 +209,7 @@ namespace ELBETO.RibbonApp
 							{
 								pointText = new PointF(
 									this.Width / 2 - szText.Width / 2,
-									((rect.Bottom - this.Bottom) / 2) - (szText.Height / 2));
+									((rect.Bottom + this.Height) / 2) - (szText.Height / 2));
 							}
 							break;
 					}
