@@ -240,13 +240,14 @@ namespace ELBETO.AsureID.Data.Providers
                 dEntry = new DirectoryEntry(_SearchRoot, _UserName, _Password, _AuthType);
                 DirectorySearcher search = new DirectorySearcher(dEntry);
                 search.Filter = "(" + _keyField + "=" + EscapeFilterValue(keyValue) + ")";
-                // If no entry matches, FindOne returns null and this line throws outside the COM
-                // catch. The exception propagates to the caller.
-                singleEntry = search.FindOne().GetDirectoryEntry();
+                // If no entry matches, FindOne returns null and singleEntry stays null.
+                SearchResult singleResult = search.FindOne();
+                if (singleResult != null)
+                    singleEntry = singleResult.GetDirectoryEntry();
             }
             catch (System.Runtime.InteropServices.COMException)
             {
-                new COMException();
+                throw;
             }
 
             try
@@ -268,11 +269,13 @@ namespace ELBETO.AsureID.Data.Providers
 
                     foreach (string fieldName in FieldList)
                     {
+                        // A requested field that got no column is skipped.
+                        if (!pskData.Columns.Contains(fieldName))
+                            continue;
                         try
                         {
                             // Only the first value of a multi-valued attribute is kept. A
-                            // requested field that got no column, or has no value, lands in the
-                            // catch below.
+                            // requested field that has no value lands in the catch below.
                             tempRow[fieldName] = singleEntry.Properties[fieldName][0];
                         }
                         catch (Exception)
@@ -285,7 +288,7 @@ namespace ELBETO.AsureID.Data.Providers
                             }
                             else
                             {
-                                tempRow[fieldName] = null;
+                                tempRow[fieldName] = DBNull.Value;
                             }
                         }
                     }
