@@ -385,7 +385,7 @@ namespace ELBETO.AsureID.Data.Providers
             }
             catch (Exception ex)
             {
-                new ProviderException(string.Format("An error occurred attempting to retrieve the list from the table {0}", tableName), ex);
+                throw new ProviderException(string.Format("An error occurred attempting to retrieve the list from the table {0}", tableName), ex);
             }
 
             return ds;
@@ -1257,7 +1257,7 @@ namespace ELBETO.AsureID.Data.Providers
                             // Only the link table's identity becomes the row's key.
                             data.Tables[0].Rows[0][m_linkFieldName] = key;
                         }
-                        m_keyValues.Add(m_sortedTables[i], key);
+                        m_keyValues[m_sortedTables[i]] = key;
                     }
                     FillAutoNumbers(data, adp, transaction);
                 }
@@ -1945,7 +1945,11 @@ namespace ELBETO.AsureID.Data.Providers
                 int idx = m_selectAdapter.TableMappings[0].ColumnMappings.IndexOfDataSetColumn(filter.Operand);
                 if (idx >= 0)
                 {
-                    if (filterOperatorStr.Length > 0)
+                    if (filter.FilterOperator == Filter.Operator.IsNull || filter.FilterOperator == Filter.Operator.IsNotNull)
+                    {
+                        paramId++;
+                    }
+                    else if (filterOperatorStr.Length > 0)
                     {
                         string parameterName = string.Format("{0}{1}", QuoteParameter("parm"), paramId);
                         AddWithValue(command, string.Format("{0}", ModifyForPositionalParameter(parameterName)), filter.Value);
@@ -1998,7 +2002,7 @@ namespace ELBETO.AsureID.Data.Providers
                 int whereIdx = stmt.IndexOf(" WHERE ");
                 string selectValues = QuoteTableName(adapter.TableMappings[0].DataSetTable) + "." + autoNumbers;
                 string where = stmt.Substring(whereIdx + 7);
-                string from = stmt.Substring(fromIdx, whereIdx - fromIdx);
+                string from = fromIdx >= 5 ? stmt.Substring(fromIdx, whereIdx - fromIdx) : stmt.Substring(7, (setIdx >= 0 ? setIdx : whereIdx) - 7);
                 // This overwrites the shared select command; the next browse rebuilds it.
                 m_selectAdapter.SelectCommand.CommandText = string.Format("SELECT {0} FROM {1} WHERE {2}", selectValues, from, where);
                 m_selectAdapter.SelectCommand.Transaction = transaction;
