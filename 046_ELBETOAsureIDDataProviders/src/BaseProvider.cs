@@ -862,8 +862,7 @@ namespace ELBETO.AsureID.Data.Providers
 		}
 
 		/// <summary>
-		/// Fully specified form. The computeField argument is not stored, so Compute stays false
-		/// until it is set.
+		/// Fully specified form. Every argument, including computeField, is stored.
 		/// </summary>
 		internal BindingInfo( string linkedName, string tableName, string fieldName, DbType dbType, int scale, int precision, bool key, bool readOnly, bool bindingToKey, bool computeField, bool relationship, bool linkedToTemplate )
 		{
@@ -876,6 +875,7 @@ namespace ELBETO.AsureID.Data.Providers
 			m_readOnly		= readOnly;
 			m_key			= key;
 			m_bindingToKey	= bindingToKey;
+			m_computeField	= computeField;
 			m_relationship	= relationship;
 			m_linkedToTemplate = linkedToTemplate;
 		}
