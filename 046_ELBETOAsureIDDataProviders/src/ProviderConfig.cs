@@ -400,7 +400,7 @@ namespace ELBETO.AsureID.Data.Providers
                             scale = Convert.ToInt32(pposition.Value);
                         }
                         // Get the scale and the precition parameters Just If the DbType is VarNumeric
-                        else if (dbType == DbType.VarNumeric) {
+                        if (dbType == DbType.VarNumeric) {
                             // Get the scale parameter
                             XmlAttribute sposition = node.Attributes[@"scale"];
                             if (sposition != null) {
@@ -684,6 +684,13 @@ namespace ELBETO.AsureID.Data.Providers
                     if (folderLink.Value.BindingInfo.ContainsKey(name)) {
                         throw new ProviderException(
                             string.Format("The template record [{0}] has already been linked", name), null);
+                    }
+                    if (keyField) {
+                        foreach(var nameField in folderLink.Value.BindingInfo.Values) {
+                            if (nameField.KeyField) {
+                                throw new ProviderException(String.Format("The template record [{0}] has been already linked as the template key. Only one template field can be the key field", nameField.LinkName), null);
+                            }
+                        }
                     }
                 }
             }
@@ -983,8 +990,14 @@ namespace ELBETO.AsureID.Data.Providers
                 _databaseTables = GetProviderSchema(m_tableSchema);
             }
             if (_databaseTables.ContainsKey(nodeItemPath[0])==false) {
-                throw new ProviderException(
-                    String.Format("The table {0} could not be found in the database.", nodeItemPath[0]), null);
+                // SetNodeBinding caches only the tables it binds, so any other table is looked up
+                // on its own, as SetNodeBinding does.
+                DatabaseTableSchema newTableSchema = GetTableSchema(nodeItemPath[0]);
+                if (newTableSchema == null) {
+                    throw new ProviderException(
+                        String.Format("The table {0} could not be found in the database.", nodeItemPath[0]), null);
+                }
+                _databaseTables.Add(nodeItemPath[0], newTableSchema);
             }
             // Validate that the value column exists
             if (_databaseTables[nodeItemPath[0]].DataFields.ContainsKey(valueItem) == false) {
@@ -998,9 +1011,9 @@ namespace ELBETO.AsureID.Data.Providers
                     String.Format("The column {0} in the table {1} could not be found in the database.",
                         displayItem, nodeItemPath[0]), null);
             }
-            // At definition time, lists are keyed by "table.value.display". Adding the same list
+            // At definition time, lists are keyed by "table.value", as on load. Adding the same list
             // again does nothing and does not throw.
-            string key = string.Format("{0}.{1}.{2}", nodeItemPath[0], valueItem, displayItem);
+            string key = string.Format("{0}.{1}", nodeItemPath[0], valueItem);
             if (m_lists.ContainsKey(key)==false) {
                 m_lists.Add(key, new ListLinkInfo(nodeItemPath[0], valueItem, displayItem));
             }
