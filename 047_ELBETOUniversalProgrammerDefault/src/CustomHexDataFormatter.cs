@@ -156,14 +156,15 @@ namespace ELBETO.UniversalProgrammer.DefaultCustomDataPlugins
                     bytes.Insert(0, (byte)0x00);
                 }
 
+                byte[] padded = bytes.ToArray();
                 int j = 0;
                 // Same block reversal in reverse: with block size 2, { CC, DD, AA, BB } gives
                 // "AABBCCDD".
-                for (int i = ((int)(ba.Length / blockSizeInBytes)) - 1; i >= 0; i--)
+                for (int i = ((int)(padded.Length / blockSizeInBytes)) - 1; i >= 0; i--)
                 {
                     for (int q = 0; q < blockSizeInBytes; q++)
                     {
-                        bytes[i * (int)blockSizeInBytes + q] = ba[j++];
+                        bytes[i * (int)blockSizeInBytes + q] = padded[j++];
                     }
                 }
 
