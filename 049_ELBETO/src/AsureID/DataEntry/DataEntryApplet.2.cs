@@ -241,7 +241,7 @@ namespace ELBETO.AsureID.DataEntry
          }
 
          // With no signature device configured, a Topaz library is created if none exists. The
-         // early return skips handing the library to dataEntryControl.
+         // library is handed to dataEntryControl before the early return.
          if (strSignatureDevice.Length == 0)
          {
             if (m_signatureCaptureLib == null)
@@ -249,6 +249,7 @@ namespace ELBETO.AsureID.DataEntry
                m_signatureCaptureLib = new TopazCaptureLib();
             }
 
+            dataEntryControl.SignatureCaptureLib = m_signatureCaptureLib;
             return;
          }
 
@@ -330,6 +331,11 @@ namespace ELBETO.AsureID.DataEntry
          {
             // If anything above throws, WIA is used so that the lines below never see a null
             // library. strPhotoDevice may then still be empty.
+            m_photoCaptureLib = new WIALib();
+         }
+
+         if (m_photoCaptureLib == null)
+         {
             m_photoCaptureLib = new WIALib();
          }
 
@@ -737,9 +743,8 @@ namespace ELBETO.AsureID.DataEntry
 
       private void AppletParentForm_FormClosing(object sender, FormClosingEventArgs e)
       {
-         // The return value is ignored here, so choosing Cancel at this prompt does not stop the
-         // form from closing.
-         PromptToSaveBeforeProceeding();
+         // Choosing Cancel at this prompt, or an incomplete save, stops the form from closing.
+         e.Cancel = !PromptToSaveBeforeProceeding();
       }
 
       private void barButtonDbStatus_ItemClick(object sender, ItemClickEventArgs e)
