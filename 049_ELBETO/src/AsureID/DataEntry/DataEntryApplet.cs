@@ -515,14 +515,14 @@ namespace ELBETO.AsureID.DataEntry
                     this.m_openRecentControl.RenameRecentItem(new RecentDocument(messageInfo[0] as string), new RecentDocument(messageInfo[1] as string));
                     this.SaveRecentItems();
 
-                    if(this.dataEntryControl.CurrentTemplate != null)
+                    if(this.dataEntryControl.CurrentTemplate != null && this.dataEntryControl.CurrentTemplate.TemplateName == (messageInfo[0] as string))
                     {
                         this.dataEntryControl.CurrentTemplate.TemplateName = messageInfo[1] as string;
                     }
 
                     // Globals is written directly rather than through ActiveTemplate, so the title
                     // bar keeps the old name until it is next refreshed.
-                    if (this.AppletParentForm.Globals.ContainsKey("ActiveTemplate"))
+                    if (this.AppletParentForm.Globals.ContainsKey("ActiveTemplate") && (this.AppletParentForm.Globals["ActiveTemplate"] as string) == (messageInfo[0] as string))
                     {
                         this.AppletParentForm.Globals["ActiveTemplate"] = messageInfo[1] as string;
                     }
