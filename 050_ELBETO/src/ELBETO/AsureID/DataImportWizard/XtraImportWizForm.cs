@@ -216,7 +216,7 @@ namespace ELBETO.AsureID.DataImportWizard
           {
             // The network search for SQL Server instances runs at most once per form. The flag is
             // set only when the worker completes.
-            if (!this.SQLServerListRetrieved)
+            if (!this.SQLServerListRetrieved && !this.bgSQLServerSearcher.IsBusy)
             {
               this.Cursor = Cursors.WaitCursor;
               // The worker is started before the modal dialog is shown. RunWorkerCompleted is
@@ -462,6 +462,10 @@ namespace ELBETO.AsureID.DataImportWizard
             }
             else if (e.PrevPage == pageSelectTable)
             {
+              // The source or table may have changed, so old links are dropped. They are rebuilt
+              // by name on the field links page.
+              this.Links.Clear();
+
               if (String.IsNullOrEmpty(_TemplateName))
                 e.Page = pageChooseTemplate;
               else
@@ -526,6 +530,8 @@ namespace ELBETO.AsureID.DataImportWizard
               // Except for a CSV, since we'd want to then to file selection.
               if ((string)this.listboxDataSources.SelectedItem == ELBETO.AsureID.DataImportWizard.Properties.Resources.ImportTypeCSV)
                 e.Page = pageImportCSV;
+              else if ((string)this.listboxDataSources.SelectedItem == ELBETO.AsureID.DataImportWizard.Properties.Resources.ImportTypeSasi)
+                e.Page = pageChooseImportSource;
               else
                 e.Page = pageSelectTable;
             }
@@ -786,6 +792,8 @@ namespace ELBETO.AsureID.DataImportWizard
         {
           // Runs even when the dialog was closed early and CancelAsync was requested.
           frmTaskDialog.Close();
+          if (e.Error != null)
+            return;
           foreach (string server in serverList)
           {
             this.mssqlConnection1.AddServerName(server);
@@ -799,6 +807,12 @@ namespace ELBETO.AsureID.DataImportWizard
         /// </summary>
         private void Import_ImporterEvent(ImportExportEventArgs e)
         {
+          if (this.listboxStatus.InvokeRequired)
+          {
+            this.listboxStatus.Invoke(new ImportExportEventHandler(Import_ImporterEvent), e);
+            return;
+          }
+
           this.listboxStatus.Items.Add(e.Message);
 
           try
@@ -850,7 +864,7 @@ namespace ELBETO.AsureID.DataImportWizard
           }
           else
           {
-            // When none of these three options is checked, the target connector keeps its own
+            // When none of these four options is checked, the target connector keeps its own
             // PerformInserts and PerformUpdates values.
             if (this.checkEditUpdateAndImport.Checked)
             {
@@ -863,6 +877,11 @@ namespace ELBETO.AsureID.DataImportWizard
               targetconnector.PerformUpdates = true;
             }
             else if (this.checkEditInsertNewRecords.Checked)
+            {
+              targetconnector.PerformUpdates = false;
+              targetconnector.PerformInserts = true;
+            }
+            else if (this.checkEditImportNewRecordsOnly.Checked)
             {
               targetconnector.PerformUpdates = false;
               targetconnector.PerformInserts = true;
