@@ -33,8 +33,8 @@ namespace ELBETO.iDirector
             else
             {
                 algorithm = new AesCryptoServiceProvider();
-                bytIV = new byte[8];
-                bytKeyTmp = new byte[] { key[0], key[1], key[2], key[3], key[4], key[5], key[6], key[7] };
+                bytIV = new byte[algorithm.BlockSize / 8];
+                bytKeyTmp = key;
             }
             
             ICryptoTransform transform;
