@@ -273,7 +273,9 @@ namespace ELBETO.iDirector.Driver.CustomApplication
             {
                 // try again
                 id = GetNextAvailMM(null);
-                bSucceed = true;
+                bSucceed = id != uint.MaxValue;
+                if (bSucceed)
+                    parentObj = m_devObject.GetObject(id, AccessType.SetReadWrite);
             }
 
             if (bSucceed == false)
