@@ -595,7 +595,8 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
                     PdfExportOptions pdfExportOptions = new PdfExportOptions();
-                    pdfExportOptions.DocumentOptions.Title = _currentWorkOrder.Name;
+                    if (_currentWorkOrder != null)
+                        pdfExportOptions.DocumentOptions.Title = _currentWorkOrder.Name;
                     gridView1.ExportToPdf(dlg.FileName, pdfExportOptions);
                 }
             }
