@@ -788,7 +788,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                                 // Without async encoding, the card is ejected by sending the
                                 // printer's raw eject command. This also happens after an error.
                                 Printer info = AsureID.Printing.CardEncoding.GetPrinterSettings(_currentWorkOrderPrinterSetting.PrinterName, _currentWorkOrderPrinterSetting.PrinterName);
-                                if (_printerSettings != null)
+                                if (_printerSettings != null && info != null)
                                 {
                                     PrinterHelper.SendBytesToPrinter(_currentWorkOrderPrinterSetting.PrinterName, "", info.EjectCmd);
                                 }
