@@ -120,15 +120,15 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                             if (prevMaxValue.HasValue)
                             {
                                 // The marker value, or a previous value at or above the parameter
-                                // maximum, falls back to DefaultValue. The marker is then stored
-                                // again, so the next row goes through the same reset check. For
+                                // maximum, falls back to DefaultValue. That value is then stored,
+                                // so the next row continues the sequence from it. For
                                 // example, with MaxValue 999 and a previous value of 999, the row
                                 // gets DefaultValue.
                                 if (prevMaxValue.Value == UInt64.MaxValue || prevMaxValue.Value >= fp.MaxValue)
                                 {                                    
                                     UpdateStatusBar(string.Format(Properties.Resources.MaxValue_0_ExceededForParam_1_RevertingToDefault, fp.MaxValue, fp.ParamName, fp.DefaultValue));
                                     newRow[columnName] = prevMaxValue = fp.DefaultValue;
-                                    prevRowAutoIncrementInfo[columnName] = UInt64.MaxValue;
+                                    prevRowAutoIncrementInfo[columnName] = prevMaxValue.Value;
                                     addedFieldNames.Add(columnName);
 
                                     // Go on to next format parameter
@@ -421,9 +421,10 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                         }
 
                         // GetCaseSensitiveColumnName returns a name only when the grid already has
-                        // that column, so this adds a column that is already shown. It is filtered
+                        // that column; otherwise the generated name is used. It is filtered
                         // out below when the database column exists.
-                        string caseSensitiveColumnName = GetCaseSensitiveColumnName(this.CreateCsnNameForWorkInstruction(wi));
+                        string csnColumnName = this.CreateCsnNameForWorkInstruction(wi);
+                        string caseSensitiveColumnName = GetCaseSensitiveColumnName(csnColumnName) ?? csnColumnName;
                         if (!String.IsNullOrEmpty(caseSensitiveColumnName))
                         {
                             columns.Add(new DataColumn(caseSensitiveColumnName, typeof(String)));
@@ -687,17 +688,20 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
             // launch separate thread to import the plugin
             Thread workerThread = new Thread(new ParameterizedThreadStart(ImportPluginPackageThread));
             workerThread.Name = @"Plugin Package Installation Thread";
-            workerThread.Start(new PluginPackageInfo(packageType, packagePath, false, encoderName, refreshCredentialCounters));
 
             // start dialog in primary (main) thread
             String dialogTitle = packageType == PackageInstallType.Plugin ? Properties.Resources.InstallingPluginPackage : Properties.Resources.InstallingEncoderConfigPackage;
 
-            // _progressDlg is assigned here while the worker thread is already running. Early
-            // notifications are dropped until the dialog handle exists.
+            // _progressDlg is assigned before the worker thread starts, and the thread is
+            // started once the dialog is shown, so the dialog handle exists by then.
             using (_progressDlg = new ProgressDialog(dialogTitle))
             {
                 _progressDlg.AllowCancel = false;
                 _progressDlg.Text = dialogTitle;
+                _progressDlg.Shown += delegate
+                {
+                    workerThread.Start(new PluginPackageInfo(packageType, packagePath, false, encoderName, refreshCredentialCounters));
+                };
                 _progressDlg.ShowDialog(this);
             }
         }        
@@ -782,6 +786,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                 {
                     UpdateStatusBar(Properties.Resources.UnknownPackageInstallError);
                     Logging.Instance.LogException(this, TraceEventType.Error, e);
+                    CloseProgressDialog(_progressDlg, DialogResult.Cancel);
                 }
                 finally
                 {
