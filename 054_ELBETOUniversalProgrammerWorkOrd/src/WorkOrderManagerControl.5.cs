@@ -285,7 +285,6 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                 if (_samOpProgressDlg != null)
                     _samOpProgressDlg.Message = e.Message;
             }));
-            this.ResumeSamConnections();
         }
 
         private void gridControl1_EmbeddedNavigator_ButtonClick(object sender, DevExpress.XtraEditors.NavigatorButtonClickEventArgs e)
@@ -327,7 +326,8 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
         /// </summary>
         private void gridView1_CustomDrawCell(object sender, DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventArgs e)
         {
-            if (Convert.ToUInt64(gridView1.GetRowCellValue(e.RowHandle, "Encode_Count")) > 0)
+            object encodeCount = gridView1.GetRowCellValue(e.RowHandle, "Encode_Count");
+            if (encodeCount != DBNull.Value && Convert.ToUInt64(encodeCount) > 0)
             {
                 if (gridView1.GetSelectedRows().Contains(e.RowHandle))
                 {
