@@ -282,7 +282,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                     // when a printer was chosen. Success prints an eject document and returns
                     // cards on an async job. Error or cancel during an async job clears and resets
                     // the printer. Otherwise the sync path sends the printer's raw eject command.
-                    if (SelectedEncoderName != null && SelectedEncoderName.Contains("5127") && !String.IsNullOrEmpty(_currentWorkOrderPrinterSetting.PrinterName))
+                    if (SelectedEncoderName != null && SelectedEncoderName.Contains("5127") && _currentWorkOrderPrinterSetting != null && !String.IsNullOrEmpty(_currentWorkOrderPrinterSetting.PrinterName))
                     {
                         if(!_workOderExecutionErrorOrCancel)
                         {
