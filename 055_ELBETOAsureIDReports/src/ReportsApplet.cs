@@ -93,12 +93,19 @@ namespace ELBETO.AsureID.Reports
                 if (!_appletLoaded)
                 {
                     LoadReports();
-                    // Outside the try. An unreadable saved report here throws out of the selection
-                    // handler.
-                    AddCustomReportButtonsToRibbon(ConvertAppDataListReportToReportButtonInfoList(AppData.DA.Report.GetPrivateListByUser(Global.CurrentUserID)), 
-                                                    CustomReportAccessLevel.Private);
-                    AddCustomReportButtonsToRibbon(ConvertAppDataListReportToReportButtonInfoList(AppData.DA.Report.GetPublicList()),
-                                                    CustomReportAccessLevel.Public);
+                    // An unreadable saved report here is logged, and the remaining custom report
+                    // buttons are skipped.
+                    try
+                    {
+                        AddCustomReportButtonsToRibbon(ConvertAppDataListReportToReportButtonInfoList(AppData.DA.Report.GetPrivateListByUser(Global.CurrentUserID)), 
+                                                        CustomReportAccessLevel.Private);
+                        AddCustomReportButtonsToRibbon(ConvertAppDataListReportToReportButtonInfoList(AppData.DA.Report.GetPublicList()),
+                                                        CustomReportAccessLevel.Public);
+                    }
+                    catch (Exception ex)
+                    {
+                        AsureID.Common.Logging.Instance.LogException(this, TraceEventType.Error, ex);
+                    }
 
                     //Display old report if exist
                     try
