@@ -342,7 +342,7 @@ namespace ELBETO.ImageCaptureDialogs
 
 			int deltaX = location.X - m_mouseStartPoint.X;
 			int deltaY = location.Y - m_mouseStartPoint.Y;
-			if (!(this.Bounds).Contains(location))
+			if (!(this.ClientRectangle).Contains(location))
 			{
 				return;
 			}
@@ -422,7 +422,7 @@ namespace ELBETO.ImageCaptureDialogs
 			Rectangle temp = new Rectangle(selectionMove, newSize);
 			// The whole change is dropped if the new rectangle leaves the bounds, so the frame
 			// never partly passes the border.
-			if (!this.Bounds.Contains(temp))
+			if (!this.ClientRectangle.Contains(temp))
 				return;
 			cropArea.Size = newSize;
 			cropArea.Location = selectionMove;
