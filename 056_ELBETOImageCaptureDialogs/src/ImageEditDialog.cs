@@ -524,6 +524,7 @@ namespace ELBETO.ImageCaptureDialogs
 		/// <returns></returns>
 		private System.Drawing.Image FormatPreviewImage(System.Drawing.Image previewImage)
 		{
+			System.Drawing.Image oldPreview = previewImagePictureEdit.BackgroundImage;
 			if (previewImage != null)
 			{
 				System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(previewImagePictureEdit.Width, previewImagePictureEdit.Height);
@@ -548,9 +549,18 @@ namespace ELBETO.ImageCaptureDialogs
 					}
 				}
 				graphics.DrawImage(previewImage, rect);
+				graphics.Dispose();
+				if (oldPreview != null)
+				{
+					oldPreview.Dispose();
+				}
 				return bitmap;
 			}
 			// With no cropped image the preview background is cleared.
+			if (oldPreview != null)
+			{
+				oldPreview.Dispose();
+			}
 			return null;
 		}
 
