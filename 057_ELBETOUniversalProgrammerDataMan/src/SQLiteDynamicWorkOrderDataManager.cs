@@ -54,16 +54,18 @@ namespace ELBETO.UniversalProgrammer.DataManager
           // Every column definition is followed by ",\n", so the trailing two characters are cut
           // off before the closing parenthesis.
           cmd.CommandText = string.Format("CREATE TABLE [{0}] (", CreateValidColumnName(tableName));
+          string uniqueConstraints = string.Empty;
           foreach (DataColumn column in tableColumns)
           {
-            cmd.CommandText += string.Format("{0} {1},\n", CreateValidColumnName(column.ColumnName), GetColumnTypeDescription(column, column.ColumnName == primaryKeyColumnName));
+            cmd.CommandText += string.Format("{0} {1},\n", QuoteIdentifier(CreateValidColumnName(column.ColumnName)), GetColumnTypeDescription(column, column.ColumnName == primaryKeyColumnName));
             // A unique column adds a separate table constraint, UNIQUE(col), as another
-            // comma-separated item in the definition list.
+            // comma-separated item placed after all column definitions.
             if (column.Unique)
             {
-              cmd.CommandText += string.Format("UNIQUE({0}),\n", CreateValidColumnName(column.ColumnName));
+              uniqueConstraints += string.Format("UNIQUE({0}),\n", QuoteIdentifier(CreateValidColumnName(column.ColumnName)));
             }
           }
+          cmd.CommandText += uniqueConstraints;
           // Removes the final ",\n". With an empty column list this cuts into "CREATE TABLE [x] ("
           // instead, and the statement then fails and returns false.
           cmd.CommandText = cmd.CommandText.Substring(0, cmd.CommandText.Length - 2);
@@ -293,7 +295,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
                   // columns are left out so they take their default.
                   if (dataTable.Columns[i].ColumnName == primaryKeyName || (row[i] != null && !row[i].Equals(DBNull.Value)))
                   {
-                    columns.Append(QuoteIdentifier(dataTable.Columns[i].ColumnName));
+                    columns.Append(QuoteIdentifier(CreateValidColumnName(dataTable.Columns[i].ColumnName)));
                     // The AutoIncrement check must come before any value is read, because an
                     // auto-increment column is always written as null whatever the row holds.
                     if (dataTable.Columns[i].AutoIncrement || row[i] == DBNull.Value)
@@ -424,13 +426,15 @@ namespace ELBETO.UniversalProgrammer.DataManager
             {
               string parameterName = "@p" + parameterIndex++;
               cmd.Parameters.AddWithValue(parameterName, row[column.ColumnName].ToString());
-              commandString.Append(string.Format(" {0}={1},", QuoteIdentifier(column.ColumnName), parameterName));
+              commandString.Append(string.Format(" {0}={1},", QuoteIdentifier(CreateValidColumnName(column.ColumnName)), parameterName));
             }
             else if(column.DataType == typeof(byte[]) || column.DataType == typeof(object))
             {
-              // Byte[] and object columns are written as hex literals. The value is cast with as
-              // byte[], so a non-byte value is given to ByteArrayToHexString as null.
-              commandString.Append(string.Format(" {0}=X'{1}',", QuoteIdentifier(column.ColumnName), Helper.ByteArrayToHexString(row[column.ColumnName] as byte[])));
+              // Byte[] and object columns are bound as parameters, so a byte array is stored as a
+              // blob, DBNull as null and any other value as itself.
+              string parameterName = "@p" + parameterIndex++;
+              cmd.Parameters.AddWithValue(parameterName, row[column.ColumnName]);
+              commandString.Append(string.Format(" {0}={1},", QuoteIdentifier(CreateValidColumnName(column.ColumnName)), parameterName));
             }
             else
             {
@@ -439,11 +443,11 @@ namespace ELBETO.UniversalProgrammer.DataManager
               {
                 string parameterName = "@p" + parameterIndex++;
                 cmd.Parameters.AddWithValue(parameterName, value);
-                commandString.Append(string.Format(" {0}={1},", QuoteIdentifier(column.ColumnName), parameterName));
+                commandString.Append(string.Format(" {0}={1},", QuoteIdentifier(CreateValidColumnName(column.ColumnName)), parameterName));
               }
               else
               {
-                commandString.Append(string.Format(" {0}=null,", QuoteIdentifier(column.ColumnName)));
+                commandString.Append(string.Format(" {0}=null,", QuoteIdentifier(CreateValidColumnName(column.ColumnName))));
               }
             }
           }
@@ -453,7 +457,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
 
           object primaryKey = row[primaryKeyColumnName];
           cmd.Parameters.AddWithValue("@primaryKey", primaryKey);
-          commandString.Append(string.Format(" WHERE {0}=@primaryKey;", QuoteIdentifier(primaryKeyColumnName)));
+          commandString.Append(string.Format(" WHERE {0}=@primaryKey;", QuoteIdentifier(CreateValidColumnName(primaryKeyColumnName))));
 
           openConnection.Open();
           cmd.CommandText = commandString.ToString();
@@ -492,7 +496,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
             // A null key is bound as DBNull. In SQL, col = NULL matches no row.
             keyParameter.Value = primaryKeyList[i] ?? DBNull.Value;
             cmd.Parameters.Add(keyParameter);
-            cmd.CommandText += string.Format("{0}={1}", QuoteIdentifier(primaryKeyColumnName), keyParameter.ParameterName);
+            cmd.CommandText += string.Format("{0}={1}", QuoteIdentifier(CreateValidColumnName(primaryKeyColumnName)), keyParameter.ParameterName);
 
             if (i < primaryKeyList.Count - 1)
             {
