@@ -157,11 +157,24 @@ namespace ELBETO.AsureID.Printing.Dialogs
             {
                 _printerName = _printerSettings.PrinterName;
             }
-            // Reuse the last confirmed settings across openings. Otherwise build defaults for this
-            // printer and template.
+            // Start from a copy of the last confirmed settings across openings. Otherwise build
+            // defaults for this printer and template.
             if (SheetPrinting.DefaultSettings != null)
             {
-                _sheetPrintingSettings = SheetPrinting.DefaultSettings;
+                SheetPrintingSettings defaults = SheetPrinting.DefaultSettings;
+                _sheetPrintingSettings = new SheetPrintingSettings(defaults.PrinterName);
+                _sheetPrintingSettings.PaperSize = defaults.PaperSize;
+                _sheetPrintingSettings.PaperSource = defaults.PaperSource;
+                _sheetPrintingSettings.Landscape = defaults.Landscape;
+                _sheetPrintingSettings.CardSize = defaults.CardSize;
+                _sheetPrintingSettings.PrintFront = defaults.PrintFront;
+                _sheetPrintingSettings.PrintBack = defaults.PrintBack;
+                _sheetPrintingSettings.LeftMargin = defaults.LeftMargin;
+                _sheetPrintingSettings.TopMargin = defaults.TopMargin;
+                _sheetPrintingSettings.CardsAcross = defaults.CardsAcross;
+                _sheetPrintingSettings.HorizontalSpace = defaults.HorizontalSpace;
+                _sheetPrintingSettings.CardsDown = defaults.CardsDown;
+                _sheetPrintingSettings.VerticalSpace = defaults.VerticalSpace;
             }
             else
             {
@@ -604,9 +617,11 @@ namespace ELBETO.AsureID.Printing.Dialogs
         /// </summary>
         private float ConvertToAsure(TextEdit textEdit)
         {
+            float value;
+            float.TryParse(textEdit.Text, out value);
             return
                 UnitConverter.ConvertUnits(null, System.Windows.Forms.Orientation.Vertical,
-                Convert.ToSingle(textEdit.Text), _graphicUnit, GraphicsUnit.Document);
+                value, _graphicUnit, GraphicsUnit.Document);
         }
 
         /// <summary>
