@@ -514,6 +514,7 @@ namespace ELBETO.AsureID.UserConfig.Control
         private void ValidatingEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
         {
             DevExpress.XtraEditors.BaseEdit edit = null;
+			e.Valid = true;
 
 			string fieldname = (this.gridControl1.FocusedView as ColumnView).FocusedColumn.FieldName;
 			(this.gridControl1.FocusedView as ColumnView).SetColumnError((this.gridControl1.FocusedView as ColumnView).FocusedColumn, string.Empty);
@@ -545,7 +546,6 @@ namespace ELBETO.AsureID.UserConfig.Control
 					e.Valid = true;
 				}
 			}
-			e.Valid = true;
 			return;
         }
 
@@ -717,7 +717,7 @@ namespace ELBETO.AsureID.UserConfig.Control
             string[] localDataTable = new string[this.CurrentDataTable.Columns.Count];
 
 			int textColCtr = 0;
-            for (int ctr = 0; ctr < localDataTable.Length; ctr++)
+            for (int ctr = 0; ctr < localDataTable.Length && ctr < (this.gridControl1.FocusedView as ColumnView).Columns.Count; ctr++)
             {
                 // check that we have not exceeded the incoming text boundary
                 if (ctr >= textEntryCols.Length)
@@ -877,6 +877,10 @@ namespace ELBETO.AsureID.UserConfig.Control
 						}
 					}
 				}
+			}
+			catch (Exception ex)
+			{
+				System.Console.WriteLine(ex.Message);
 			}
 			finally
 			{

@@ -746,7 +746,7 @@ namespace DevExpress.XtraGrid.Views.Base
             try
             {
                 // a cell's editor whose value is refused stays open, its text and error kept, in the table built anew (a layout saved)
-                if (table.IsCurrentCellInEditMode && !table.EndEdit()) edit = Tuple.Create(table.CurrentCell.OwningColumn.Tag, table.EditingControl.Text, table.CurrentCell.ErrorText);
+                if (table.IsCurrentCellInEditMode && !table.EndEdit()) edit = Tuple.Create(table.CurrentCell.OwningColumn.Tag, table.EditingControl?.Text, table.CurrentCell.ErrorText);
                 Unhook(table);
                 table.DataSource = null;
                 table.Columns.Clear();
