@@ -307,10 +307,6 @@ namespace ELBETO.AsureID.UserConfig.Control
             else if(layoutView1.RowCount > 0)
             {
                 ColumnView w = gridControl1.FocusedView as ColumnView;
-                if (w.FocusedRowHandle < 0)
-                {
-                    w.DeleteSelectedRows();
-                }
                 w.DeleteSelectedRows();
                 IsNewGroup = false;
                 IsGroupNameValid = true;
