@@ -156,7 +156,7 @@ namespace ELBETO.AsureID.UserConfig.Control
 
                     if ((cmbGroup.SelectedIndex != -1) && (rowIndex != -1))
                     {
-                        if (assignedTemplateID.Contains("00"))
+                        if (assignedTemplateID.Equals("00"))
                         {
                             for (int i = 0; i < lstAvailableTemplate.ItemCount; i++)
                             {
@@ -257,7 +257,7 @@ namespace ELBETO.AsureID.UserConfig.Control
                 {
                     if ((cmbGroup.SelectedIndex != -1) && (rowIndex != -1))
                     {
-                        if (assignedTemplateID.Contains("00"))
+                        if (assignedTemplateID.Equals("00"))
                         {
                             for (int i = 0; i < lstAvailableTemplate.ItemCount; i++)
                             {
@@ -409,7 +409,7 @@ namespace ELBETO.AsureID.UserConfig.Control
                 {
                         if ((cmbGroup.SelectedIndex != -1) && (rowIndex != -1))
                         {
-                            if (assignedTemplateID.Contains("00"))
+                            if (assignedTemplateID.Equals("00"))
                             {
                                 for (int i = 0; i < lstAssignTemplateToGroup.ItemCount; i++)
                                 {
@@ -530,7 +530,7 @@ namespace ELBETO.AsureID.UserConfig.Control
                     if (cmbGroup.SelectedIndex != -1)
                     {
                         
-                        if (assignedTemplateID.Contains("00"))
+                        if (assignedTemplateID.Equals("00"))
                         {
                             for (int i = 0; i < lstAssignTemplateToGroup.ItemCount; i++)
                             {
