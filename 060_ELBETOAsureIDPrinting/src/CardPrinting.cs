@@ -32,6 +32,9 @@ namespace ELBETO.AsureID.Printing
         private const string DEFAULT_DOCUMENT_NAME = "Asure ID";
         private const int SPOOLER_POLLING_INTERVAL = 500;
 
+        [DllImport("kernel32.dll")]
+        private static extern IntPtr GlobalFree(IntPtr hMem);
+
         #region Public Print Route
 
         public PrintMethod PrintingMethod
@@ -1320,7 +1323,9 @@ namespace ELBETO.AsureID.Printing
             }
 
             if (_pDevmode != IntPtr.Zero)
-                Marshal.FreeHGlobal(_pDevmode);
+                PrinterHelper.GlobalUnlock(pHdevmode);
+            if (pHdevmode != IntPtr.Zero)
+                GlobalFree(pHdevmode);
 
             return printDoc;
         }
@@ -1418,12 +1423,13 @@ namespace ELBETO.AsureID.Printing
 
                 // On the standard Windows path one document holds the whole queue, so pages
                 // continue while items remain. On the other paths a page is followed by another
-                // only when the card is single-sided, the page just drawn is a front, and the
-                // queue is not empty. A dual-sided card on those paths ends its document after
+                // only when the card is dual-sided, the page just drawn is a front, and the next
+                // queued item is a back. A single-sided card on those paths ends its document after
                 // this page.
                 e.HasMorePages = ((_printPath == PrintPath.StandardWindowsPrinting && _cardSidePrintQueue.Count > 0) ||
-                                  (_printPath != PrintPath.StandardWindowsPrinting && _cardTemplate.Cards[0].CardNumberOfSides == CardNumberOfSides.Single
-                                    && printItem.CardSide.Side == Template.Side.Front && _cardSidePrintQueue.Count > 0));
+                                  (_printPath != PrintPath.StandardWindowsPrinting && _cardTemplate.Cards[0].CardNumberOfSides == CardNumberOfSides.Dual
+                                    && printItem.CardSide.Side == Template.Side.Front && _cardSidePrintQueue.Count > 0
+                                    && _cardSidePrintQueue.Peek().CardSide.Side == Template.Side.Back));
             }
             catch (Exception ex)
             {
@@ -1766,7 +1772,7 @@ namespace ELBETO.AsureID.Printing
 
                     // Cancel is checked before encoding and again before printing. Once Print has
                     // been called, that card is committed.
-                    if (_cancelPrinting) return;
+                    if (_cancelPrinting) { OnPrintingCompleteEvent(); return; }
                     if (printItem.CardSide.Side == Template.Side.Front)
                     {
                         if (printItem.Databound)
@@ -1823,7 +1829,7 @@ namespace ELBETO.AsureID.Printing
                     PrintingEncodingStatusArgs eArgs = new PrintingEncodingStatusArgs(_totalCards, _currentCard,
                                                                                       0, 0, true);
                     OnPrintingEncodingStatusChanged(eArgs);
-                    if (_cancelPrinting) return;
+                    if (_cancelPrinting) { OnPrintingCompleteEvent(); return; }
 
                     PrintDocument printDoc = GeneratePrintDoc(true);
                     printDoc.PrintController = new StandardPrintController();
@@ -1932,6 +1938,7 @@ namespace ELBETO.AsureID.Printing
                 // Maps are rebuilt on each run, so job IDs from an earlier batch are never
                 // matched.
                 _firstSyncJobId = -1;
+                _printingComplete = false;
                 _syncJobIdToCardRecordIndex = new SortedList<int, CardRecordPointer>();
                 _syncIdToLaserCard = new SortedList<int, GetLaserCardEventArgs>();
                 _tempSyncJobIdToCardRecordIndex = new SortedList<int, CardRecordPointer>();
