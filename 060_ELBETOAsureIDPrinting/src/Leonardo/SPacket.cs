@@ -129,9 +129,9 @@ namespace ELBETO.AsureID.Printing.Leonardo
                                 this.UsrString = System.Text.Encoding.ASCII.GetString(spacket.PayloadData, curByteIndx + 16 , lenUsrString);
 
                                 _fullCmdDataPayloadLen = BitConverter.ToInt32(spacket.PayloadData, curByteIndx + 8);
-                                if (_fullCmdDataPayloadLen < spacket.PayloadData.Length - curByteIndx)
+                                if (_fullCmdDataPayloadLen < spacket.PayloadData.Length - curByteIndx - 40)
                                 {
-                                    _fullCmdDataPayloadLen = spacket.PayloadData.Length - curByteIndx;
+                                    _fullCmdDataPayloadLen = spacket.PayloadData.Length - curByteIndx - 40;
                                 }
                                 curByteIndx += 40;
 
