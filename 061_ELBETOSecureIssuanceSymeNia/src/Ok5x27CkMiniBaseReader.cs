@@ -377,9 +377,14 @@ namespace ELBETO.SecureIssuance.SymeNia
                     if (useSecureChannel)
                     {
                         _okSecureChannel = new Ok5x27CkMiniSecureChannel();
-                        // The secure channel is kept even if its setup fails, so
-                        // UsingSecureChannel can be true after a failed Connect.
-                        return Ok5x27CkMiniSecureSession.InitSecureChannel(_okSecureChannel, this, out errorMsg);
+                        // The secure channel is dropped again if its setup fails, so
+                        // UsingSecureChannel stays false after a failed Connect.
+                        if (Ok5x27CkMiniSecureSession.InitSecureChannel(_okSecureChannel, this, out errorMsg))
+                        {
+                            return true;
+                        }
+                        _okSecureChannel = null;
+                        return false;
                     }
                 }
             }
@@ -395,6 +400,7 @@ namespace ELBETO.SecureIssuance.SymeNia
                 string errorMsg;
                 Ok5x27CkMiniSecureSession.EndSecureChannel(_okSecureChannel, this, out errorMsg);
             }
+            _okSecureChannel = null;
 
             // The context is released and the reader reinitialised, so this object can connect
             // again afterwards.
@@ -503,8 +509,8 @@ namespace ELBETO.SecureIssuance.SymeNia
             if (this._isConnected)
             {
                 // The exclusive share mode is taken to mean a secure channel was requested in
-                // Connect.
-                if (this._shareMode == ShareMode.SCARD_SHARE_EXCLUSIVE)
+                // Connect; a failed setup leaves no channel.
+                if (this._shareMode == ShareMode.SCARD_SHARE_EXCLUSIVE && UsingSecureChannel)
                 {
                     return Ok5x27CkMiniSecureSession.SecureTransceive(_okSecureChannel, this, sendBuffer, out receiveBuffer, out errorMsg);
                 }
