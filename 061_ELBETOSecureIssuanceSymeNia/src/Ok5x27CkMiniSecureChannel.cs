@@ -31,8 +31,7 @@ namespace ELBETO.SecureIssuance.SymeNia
         Byte[] clientAuthenticationData;
 
         /// <summary>
-        /// The client challenge RandA is drawn once per instance, so every handshake on this object
-        /// reuses it.
+        /// The client challenge RandA is drawn here and drawn again for every handshake in InitAuth.
         /// </summary>
         public Ok5x27CkMiniSecureChannel() {
             debugDisplayEncryptedData = false;
@@ -80,6 +79,7 @@ namespace ELBETO.SecureIssuance.SymeNia
 
             // 2 + 18 tag bytes header plus 8 bytes RandA gives the 20 bytes that p2 declares;
             // changing RandA length breaks this.
+            RandomNumberGenerator.Create().GetBytes(clientChallengeRandA);
             data = "A112A0108001008101" + ConversionUtils.ByteToHexString(secureChannelKeyReference) + "82" + ConversionUtils.ByteToHexString(clientChallengeRandALen) + ConversionUtils.BytesToHexString(clientChallengeRandA);
 
             return ConversionUtils.HexStringToByteArray(apduHead + cla + ins + p1 + p2 + data + p3);
@@ -208,9 +208,10 @@ namespace ELBETO.SecureIssuance.SymeNia
             secureMessage = new Byte[responseLen];
             Array.ConstrainedCopy(inBuffer, requestType, secureMessage, 0, responseLen);
 
-            // Unwrap returns null on a bad length and throws on a bad MAC or padding; neither case
-            // is caught here.
+            // Unwrap returns null on a bad length, reported as false; it throws on a bad MAC or
+            // padding, which is not caught here.
             byte[] Ubuffer = Unwrap(secureMessage);
+            if (Ubuffer == null) { return false; }
 
             outBufferLen = Ubuffer.Length;
 
