@@ -113,7 +113,7 @@ namespace ELBETO.SecureIssuance.SymeNia
                     }
 
                     // this case is if there are more APDUs after this one (found through the length)
-                    if (apduBytes.Length > ValueStartByte + Length)
+                    if (ValueStartByte > 0 && apduBytes.Length > ValueStartByte + Length)
                     {
                         // When trailing bytes follow the value, this sibling parse overwrites any
                         // child parsed from the value just above.
