@@ -337,9 +337,8 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
                                 responseData[tempResponse.Length+1] =(byte) status;
                                 responseRemaining = responseData.Length;
                                 responseIndex = 0;
-                                // Every new response restarts its I-block numbering at N(S) = 0
+                                // Every new response continues the alternating N(S) numbering
                                 // and sends the first chunk straight away.
-                                sendSequence = false;
 
                                 BuildInformationBlock(ref sendSequence, responseData, ref responseIndex, ref responseRemaining);
                             }
@@ -374,6 +373,8 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
                                     resyncRequest[resyncRequest.Length - 1] = ComputeEdc(resyncRequest, (ushort)(resyncRequest.Length - 1));
                                     Array.Copy(resyncRequest, 0, outputBuffer, 0, resyncRequest.Length);
                                     outputLength = resyncRequest.Length;
+                                    // A resync restarts the N(S) numbering at 0.
+                                    sendSequence = false;
                                     break;
                                 case Constants.PROTOCOL_T1_S_PCB_IFS_REQUEST:
                                     byte[] ifsRequest = new byte[Constants.NAD_CHN_SIZE + Constants.LEN_SIZE + 1 /*1 byte of info field */ + Constants.CRC_SIZE];
@@ -397,8 +398,8 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
                             }
                         }
                     }
-                    // Frame state is reset after every complete frame that was handled without
-                    // throwing.
+                    // Frame state is reset after every complete frame; when handling throws, the
+                    // finally below resets it.
                     frameBuffer = new byte[Constants.NAD_CHN_SIZE + Constants.LEN_SIZE];
                     frameLength = 0;
                 }               
@@ -407,6 +408,11 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
             {
                 if (lockStatus)
                 {
+                    if (frameLength == frameBuffer.Length)
+                    {
+                        frameBuffer = new byte[Constants.NAD_CHN_SIZE + Constants.LEN_SIZE];
+                        frameLength = 0;
+                    }
                     Monitor.Exit(syncRoot);
                 }
             }
@@ -507,6 +513,8 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis
 
                     Array.Copy(rsp, 0, outputBuffer, 0, rsp.Length);
                     outputLength = rsp.Length;
+                    // After the ATR the first I-block goes out with N(S) = 0 again.
+                    sendSequence = false;
                     
                     if (log.IsDebugEnabled)
                     {
