@@ -64,9 +64,9 @@ namespace QuaroFen.Smartcard.Simulators.Readers.Artemis {
             try {
                 // setup Callback Timer
                 m_CallbackTimer.AutoReset = true;
-                // Timer.Interval is in milliseconds, and the value is assigned unchanged. For
-                // example, 1000 requests a one-second tick. Zero throws ArgumentException.
-                m_CallbackTimer.Interval = microSeconds;
+                // Timer.Interval is in milliseconds, so the value is converted from microseconds.
+                // For example, 1000000 requests a one-second tick. Zero throws ArgumentException.
+                m_CallbackTimer.Interval = microSeconds / 1000.0;
                 // Each call adds another handler, so calling SetupClock twice runs the Elapsed
                 // handler twice per tick.
                 m_CallbackTimer.Elapsed += new ElapsedEventHandler(SetupClock);
