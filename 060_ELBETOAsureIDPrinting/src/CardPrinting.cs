@@ -963,9 +963,10 @@ namespace ELBETO.AsureID.Printing
             if (_encoder != null)
                 _encoder.CancelEncoding();
 
-            // Completion is raised here only when no worker thread exists or the worker ended in
-            // error. Otherwise the worker or the synchronizer reports completion.
-            if (_printingEndedInError || _printingThread == null)
+            // Completion is raised here only when no worker thread exists, the worker ended in
+            // error, or the worker cancels itself and returns. Otherwise the worker or the
+            // synchronizer reports completion.
+            if (_printingEndedInError || _printingThread == null || Thread.CurrentThread == _printingThread)
                 OnPrintingCompleteEvent();
         }
 
