@@ -702,6 +702,27 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A card printer's utility command response that fits in one packet (message header,
+        /// 40-byte response header, then its data) is complete with that packet and holds its data.
+        /// </summary>
+        [Fact]
+        public void AOnePacketUtilityResponseIsCompleteWithItsData()
+        {
+            byte[] data = { 1, 2, 3, 4 };
+            byte[] usr = System.Text.Encoding.ASCII.GetBytes(ELBETO.AsureID.Printing.Leonardo.UtilCommandResponse.UTIL_CMD_USR_STRING_SUCCESS);
+            byte[] payload = new byte[48 + data.Length];
+            BitConverter.GetBytes((int)ELBETO.AsureID.Printing.Leonardo.SPacketMessageType.CBUtilRes).CopyTo(payload, 0);
+            BitConverter.GetBytes(data.Length).CopyTo(payload, 16);
+            BitConverter.GetBytes(usr.Length).CopyTo(payload, 20);
+            usr.CopyTo(payload, 24);
+            data.CopyTo(payload, 48);
+            var response = new ELBETO.AsureID.Printing.Leonardo.UtilCommandResponse();
+            Assert.True(response.AddPacket(new ELBETO.AsureID.Common.Communication.SPacket { PayloadData = payload }));
+            Assert.Equal(data, response.Data);
+            Assert.Equal(ELBETO.AsureID.Printing.Leonardo.UtilCommandResult.USR_CMD_SUCCESSFUL, response.CommandResult);
+        }
+
         /// <summary>The picture the card preview form shows as it opens, or null when none opens.</summary>
         private static Bitmap ShownPreview(CardTemplate template, bool pagePreview)
         {
