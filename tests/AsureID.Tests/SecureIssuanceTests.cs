@@ -74,5 +74,14 @@ namespace AsureID.Tests
                 Assert.Equal("Error: no card detected on encoder.", error);
             }
         }
+
+        [Fact]
+        public void AShortErrorReplyToTheSecurePacsReadIsReportedAsFailed()
+        {
+            var channel = new Ok5x27CkMiniSecureChannel();
+            byte[] reply = { 0x6A, 0x82 };
+            int length = 0;
+            Assert.False(channel.GetPacsResponse(reply, reply.Length, new byte[64], ref length));
+        }
     }
 }
