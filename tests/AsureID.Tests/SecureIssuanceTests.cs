@@ -83,5 +83,13 @@ namespace AsureID.Tests
             int length = 0;
             Assert.False(channel.GetPacsResponse(reply, reply.Length, new byte[64], ref length));
         }
+
+        [Fact]
+        public void EachSecureChannelHandshakeSendsANewChallenge()
+        {
+            // The init-auth APDU differs only in the client challenge RandA it carries.
+            var channel = new Ok5x27CkMiniSecureChannel();
+            Assert.NotEqual(channel.InitAuth(), channel.InitAuth());
+        }
     }
 }
