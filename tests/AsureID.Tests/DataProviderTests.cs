@@ -105,6 +105,15 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void AListOnAnotherTableCanBeDefinedAfterTheKeyTableIsBound()
+        {
+            var config = (ProviderConfig)NativeDatabase.CreateDataSource().ProviderConfig;
+            config.SetNodeBinding(new[] { "Template", "Name" }, new[] { ProviderConfig.AsureTemplateName, "Name" });
+            config.SetListDefinition(new[] { "Config" }, "ConfigName", "ConfigValue");
+            Assert.Equal("ConfigValue", Assert.Single(config.ListLinkInfo.Values).DisplayItem);
+        }
+
+        [Fact]
         public void FolderProviderFillsTheImagesOfAFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "asureid-folder-" + Guid.NewGuid().ToString("N"));
