@@ -690,6 +690,27 @@ namespace AsureID.Tests
             typeof(DataEntryApplet).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
         }
 
+        /// <summary>
+        /// Closing the window after an unsaved edit asks to save first; Cancel there (closing the
+        /// question) keeps the window open.
+        /// </summary>
+        [Fact]
+        public void CancelAtTheSaveQuestionOnClosingKeepsTheWindowOpen()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
+            InApplet(name, (applet, entry, messages) =>
+            {
+                ColumnView view = ViewOf(entry);
+                view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Baker");
+                entry.DataModified = true; // as typing in the cell marks it
+                var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                typeof(DataEntryApplet).GetMethod("AppletParentForm_FormClosing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { applet.AppletParentForm, closing });
+                Assert.Equal(new[] { "Save any changes made to the currently selected card before proceeding." }, messages);
+                Assert.True(closing.Cancel);
+            });
+        }
+
         /// <summary>Show filter opens the filter tab under a caption with no unfilled placeholder.</summary>
         [Fact]
         public void ShowFilterOpensATabCaptionedFilter()
