@@ -711,6 +711,20 @@ namespace AsureID.Tests
             });
         }
 
+        /// <summary>Card Design renaming another layout leaves the layout open in Enroll and the active one as they are.</summary>
+        [Fact]
+        public void RenamingAnotherLayoutKeepsTheOpenLayoutsName()
+        {
+            string name = CreateTemplate();
+            InApplet(name, (applet, entry, messages) =>
+            {
+                applet.AppletParentForm.Globals["ActiveTemplate"] = name;
+                applet.AppletProcessMessage("TemplateRenamed", name + "Other", name + "Renamed");
+                Assert.Equal(name, entry.CurrentTemplate.TemplateName);
+                Assert.Equal(name, applet.AppletParentForm.Globals["ActiveTemplate"]);
+            });
+        }
+
         /// <summary>Show filter opens the filter tab under a caption with no unfilled placeholder.</summary>
         [Fact]
         public void ShowFilterOpensATabCaptionedFilter()
