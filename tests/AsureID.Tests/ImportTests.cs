@@ -255,6 +255,66 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>An Excel workbook with a sheet for each array given: its name, then the columns of its first row.</summary>
+        private static void WriteWorkbookWithColumns(string path, params string[][] sheets)
+        {
+            using (var doc = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart book = doc.AddWorkbookPart();
+                book.Workbook = new Workbook(new Sheets());
+                uint id = 1;
+                foreach (string[] sheet in sheets)
+                {
+                    WorksheetPart part = book.AddNewPart<WorksheetPart>();
+                    part.Worksheet = new Worksheet(new SheetData(new Row(sheet.Skip(1).Select(column => new Cell { DataType = CellValues.InlineString, InlineString = new InlineString(new Text(column)) }))));
+                    book.Workbook.Sheets.AppendChild(new Sheet { Id = book.GetIdOfPart(part), SheetId = id++, Name = sheet[0] });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Back from the field links to the table page and another sheet picked there: the fields
+        /// are linked anew, to that sheet's columns.
+        /// </summary>
+        [Fact]
+        public void AnotherSheetPickedAfterGoingBackIsLinkedByItsOwnColumns()
+        {
+            string name = CreateTemplate("LastName", "Title").TemplateName;
+            string file = Path.Combine(Path.GetTempPath(), name + ".xlsx");
+            WriteWorkbookWithColumns(file, new[] { "Staff", "BadgeID", "LastName" }, new[] { "Guests", "BadgeID", "Title" });
+            try
+            {
+                using (var wizard = new XtraImportWizForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.LaunchedFromDataEntry = true;
+                    wizard.Show();
+                    Field<ListBoxControl>(wizard, "listboxDataSources").SelectedItem = "MS Excel";
+                    var pages = Field<WizardControl>(wizard, "DataImportWizard");
+                    var excel = Field<ExcelFileConnection>(wizard, "excelFileConnection1");
+                    var tables = Field<ListBoxControl>(wizard, "listBoxTables");
+                    pages.SetNextPage();
+                    pages.SetNextPage();
+                    excel.FileName = file;
+                    excel.ContainsHeaderRow = true;
+                    pages.SetNextPage();
+                    tables.SelectedItem = "Staff$";
+                    pages.SetNextPage();
+                    // Back leads to the workbook page, Next to its sheets again.
+                    pages.SetPreviousPage();
+                    pages.SetNextPage();
+                    tables.SelectedItem = "Guests$";
+                    pages.SetNextPage();
+                    Assert.Same(Field<WizardPage>(wizard, "pageFieldLinks"), pages.SelectedPage);
+                    Assert.Equal(new[] { "BadgeID", "Title" }, Field<System.ComponentModel.BindingList<ELBETO.AsureID.ImportExportUtil.Linker>>(wizard, "Links").Select(link => link.SourceColumn.Name).OrderBy(n => n));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         /// <summary>
         /// The table list shows a name with an underscore whole: its row is high enough for the font,
         /// so the underscore is not cut and no gap is left between the name's parts on screen.
