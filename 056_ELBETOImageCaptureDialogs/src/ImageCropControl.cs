@@ -512,6 +512,7 @@ namespace ELBETO.ImageCaptureDialogs
 				Graphics g = Graphics.FromImage(crop);
 				g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 				g.DrawImage(m_theImage, destRect, srcRect, GraphicsUnit.Pixel);
+				g.Dispose();
 				return crop;
 			}
 			else
