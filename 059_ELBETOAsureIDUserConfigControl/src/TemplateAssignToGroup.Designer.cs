@@ -315,7 +315,7 @@ namespace ELBETO.AsureID.UserConfig.Control
                 {
                     if ((cmbGroup.SelectedIndex != -1) && (rowIndex != -1))
                     {
-                        if (assignedTemplateID.Contains("00"))
+                        if (assignedTemplateID.Equals("00"))
                         {
                             for (int i = 0; i < lstAvailableTemplate.ItemCount; i++)
                             {
@@ -485,7 +485,7 @@ namespace ELBETO.AsureID.UserConfig.Control
                 {
                     if ((cmbGroup.SelectedIndex != -1) && (rowIndex != -1))
                     {
-                        if (assignedTemplateID.Contains("00"))
+                        if (assignedTemplateID.Equals("00"))
                         {
                             for (int i = 0; i < lstAssignTemplateToGroup.ItemCount; i++)
                             {
