@@ -531,6 +531,25 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Sheet settings confirmed in landscape, opened again, turned to portrait and cancelled
+        /// stay in landscape.
+        /// </summary>
+        [Fact]
+        public void CancelledSheetSettingsLeaveTheConfirmedOnes()
+        {
+            SheetPrintingSettings settings = ShowSheetSettings(CR80Template(), (dialog, field) =>
+            {
+                ((DevExpress.XtraEditors.RadioGroup)field("radioOrientation")).SelectedIndex = 1;
+                ((DevExpress.XtraEditors.SimpleButton)field("btnOK")).PerformClick();
+            }, (dialog, field) =>
+            {
+                ((DevExpress.XtraEditors.RadioGroup)field("radioOrientation")).SelectedIndex = 0;
+                ((DevExpress.XtraEditors.SimpleButton)field("btnCancel")).PerformClick();
+            });
+            Assert.True(settings.Landscape);
+        }
+
+        /// <summary>
         /// Sheet print settings show the CR80 card size in inches through the boxes' numeric
         /// format (three decimals), not as the raw converted numbers.
         /// </summary>
