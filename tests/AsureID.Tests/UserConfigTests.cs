@@ -67,6 +67,39 @@ namespace AsureID.Tests
             DA.Template.Delete(template.TemplateID);
         }
 
+        /// <summary>In All, one template whose ID holds two zeros (as the 100th's does) assigned to a group: the group gets it alone.</summary>
+        [Fact]
+        public void TemplateWithTwoZerosInItsIDIsAssignedAlone()
+        {
+            NativeDatabase.EnsureReady();
+            string name = "UcZero" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string groupID = AddGroup(name);
+            var template = new ELBETO.AsureID.AppData.Template { Name = name };
+            var other = new ELBETO.AsureID.AppData.Template { Name = name + "b" };
+            Assert.True(DA.Template.Add(other));
+            Assert.True(DA.Template.Add(template));
+            // added again until the database gives it an ID holding "00"
+            while (!template.TemplateID.ToString().Contains("00"))
+            {
+                DA.Template.Delete(template.TemplateID);
+                Assert.True(DA.Template.Add(template));
+            }
+
+            using (var form = new TemplateAssignToGroup())
+            {
+                form.Show();
+                Application.DoEvents();
+                var groups = Field<ComboBoxEdit>(form, "cmbGroup");
+                groups.SelectedIndex = groups.Properties.Items.IndexOf(groupID);
+                Application.DoEvents();
+                Field<ListBoxControl>(form, "lstAvailableTemplate").SelectedValue = "T" + template.TemplateID;
+                Click(form, "btnAssigned_Click");
+            }
+            Assert.Equal(template.TemplateID.ToString(), DA.Group.Get(groupID).TemplateID);
+            DA.Template.Delete(template.TemplateID);
+            DA.Template.Delete(other.TemplateID);
+        }
+
         /// <summary>The users control on a shown form, filled from the native database.</summary>
         private static AsUsersControl ShowUsers(Form form)
         {
