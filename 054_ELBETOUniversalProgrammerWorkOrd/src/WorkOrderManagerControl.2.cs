@@ -163,9 +163,10 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                 int rowHand = selectedRowHandles[i];
 
                 #region Execution of Single Selected Work Order Entry
-                // A null or DBNull Encode_Count may not convert here. Any value above zero marks
-                // the row as already encoded.
-                uint currentEncodeCount = Convert.ToUInt32(gridView1.GetRowCellValue(rowHand, _dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Encode_Count")));
+                // A null or DBNull Encode_Count counts as zero. Any value above zero marks the row
+                // as already encoded.
+                object encodeCount = gridView1.GetRowCellValue(rowHand, _dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Encode_Count"));
+                uint currentEncodeCount = encodeCount != DBNull.Value ? Convert.ToUInt32(encodeCount) : 0;
 
                 List<UInt32> currentEncodedInstructionIds = new List<UInt32>();
                 bool reissueWarningOKed = false;
