@@ -108,7 +108,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
               // Passing false means no PRIMARY KEY clause, since SQLite cannot add a primary key
               // column with ALTER TABLE.
               string type = GetColumnTypeDescription(column, false);
-              cmd.CommandText = string.Format("ALTER TABLE [{0}] ADD COLUMN {1} {2}", CreateValidColumnName(tableName), CreateValidColumnName(column.ColumnName), type);
+              cmd.CommandText = string.Format("ALTER TABLE [{0}] ADD COLUMN {1} {2}", CreateValidColumnName(tableName), QuoteIdentifier(CreateValidColumnName(column.ColumnName)), type);
               // An INTEGER column with no default of its own gets DEFAULT 0, so existing rows read
               // 0 rather than null. If the column already has a default, type already ends in a
               // DEFAULT clause, the match fails and nothing is appended.
@@ -594,7 +594,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
             command.SelectCommand = new SQLiteCommand(openConnection);
             // The aggregate is aliased to the column name so the result can be read back by that
             // name.
-            command.SelectCommand.CommandText = string.Format("SELECT MAX({0}) As {0} FROM [{1}]", validColumnName, validTableName);
+            command.SelectCommand.CommandText = string.Format("SELECT MAX({0}) As {0} FROM [{1}]", QuoteIdentifier(validColumnName), validTableName);
 
             command.Fill(dataTable);
 
