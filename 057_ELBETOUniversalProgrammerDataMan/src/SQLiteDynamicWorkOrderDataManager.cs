@@ -644,7 +644,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
           {
             for (int i = 0; i < selectColumnNames.Count; i++)
             {
-              columnNames.Append(QuoteIdentifier(selectColumnNames[i]));
+              columnNames.Append(QuoteIdentifier(CreateValidColumnName(selectColumnNames[i])));
               if(i < selectColumnNames.Count-1)
               {
                 columnNames.Append(", ");
@@ -663,7 +663,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
             filterParameter.ParameterName = "@filterValue";
             filterParameter.Value = filterValue ?? DBNull.Value;
             command.SelectCommand.Parameters.Add(filterParameter);
-            command.SelectCommand.CommandText += string.Format(" WHERE {0}=@filterValue", QuoteIdentifier(filterColumn));
+            command.SelectCommand.CommandText += string.Format(" WHERE {0}=@filterValue", QuoteIdentifier(CreateValidColumnName(filterColumn)));
           }
 
           command.Fill(dataTable);
