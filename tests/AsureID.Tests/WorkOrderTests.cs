@@ -455,6 +455,15 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void RecordsAddedTogetherPastTheCountersMaximumCountOnFromTheDefault()
+        {
+            SaveAndOpenNewWorkOrder(5, new List<AutoNumberSequence> { new AutoNumberSequence { StartNumber = 1, EndNumber = 5 } });
+            _control.AddRecords(7, true, new SortedList<string, ulong>());
+            System.Data.DataTable records = _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name);
+            Assert.Equal("1 2 3 4 5 1 2", string.Join(" ", records.Rows.Cast<System.Data.DataRow>().Select(r => r[_dataManager.DynamicWorkOrderDataMan.CreateValidColumnName("Card Number")])));
+        }
+
+        [Fact]
         public void AnExportedWorkOrderImportsBack()
         {
             WorkOrder saved = SaveAndOpenNewWorkOrder();
