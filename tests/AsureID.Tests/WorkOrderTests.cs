@@ -464,6 +464,25 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void AWorkOrderWithAFieldNamedOrderGetsItsTableAndNumbersItsRecords()
+        {
+            WorkOrder workOrder = new WorkOrder { Name = _name };
+            IWorkOrderInstruction instruction = PluginManager.Instance.PluginList[1].CreateWorkOrderInstruction();
+            instruction.InstructionID = workOrder.GenerateNextInstructionID();
+            instruction.InstructionType = WorkInstructionType.Encode;
+            instruction.DataType = DataType.PACS;
+            instruction.FormatInfo = new Format("H10301", new List<FormatParameter>
+            {
+                new FormatParameter("O", "Order", FormatParamType.AutoNumber, 1, 1, 100, 1, new List<AutoNumberSequence> { new AutoNumberSequence { StartNumber = 1, EndNumber = 100 } }, true, true)
+            });
+            workOrder.WorkInstructions.Add(instruction);
+            SaveAndOpen(workOrder);
+            _control.AddRecord();
+            _control.AddRecord();
+            Assert.Equal("1 2", string.Join(" ", _dataManager.DynamicWorkOrderDataMan.GetDataForTable(_name).Rows.Cast<System.Data.DataRow>().Select(r => r["Order"])));
+        }
+
+        [Fact]
         public void AnExportedWorkOrderImportsBack()
         {
             WorkOrder saved = SaveAndOpenNewWorkOrder();
