@@ -565,6 +565,35 @@ namespace AsureID.Tests
             Assert.Equal(Serialize(saved), Serialize(_control.CurrentWorkOrder));
         }
 
+        /// <summary>
+        /// A package install that fails on its worker thread (firmware, which this control does not
+        /// install) closes its progress window, which has no Cancel, by itself.
+        /// </summary>
+        [Fact]
+        public void AFailedFirmwareInstallClosesItsProgressWindow()
+        {
+            string leftOpen = null;
+            Timer guard = new Timer { Interval = 5000 };
+            guard.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.OfType<ELBETO.UniversalProgrammer.Core.ProgressDialog>().ToList())
+                {
+                    leftOpen = box.Text;
+                    box.Close();
+                }
+            };
+            guard.Start();
+            try
+            {
+                _control.ImportPluginPackage(ELBETO.UniversalProgrammer.Core.PackageInstallType.Firmware, Path.Combine(_dir, "firmware.ise"), false, "Encoder 1", false);
+            }
+            finally
+            {
+                guard.Dispose();
+            }
+            Assert.Null(leftOpen);
+        }
+
         [Fact]
         public void TheAppletCopiesTheShippedWorkOrderDatabaseOnFirstStart()
         {
