@@ -516,6 +516,7 @@ namespace ELBETO.AsureID.SDK
             {
                 // -1 marks that no synchronized job has been started yet in this session.
                 this._firstSyncJobId = -1;
+                this._printingComplete = false;
                 this._syncCardPrinting = new BaseCardPrinting(this._template.CardTemplate);
                 // Synchronized printing is sent through the standard print path.
                 this._syncCardPrinting.ForceStandardPrintPath = true;
