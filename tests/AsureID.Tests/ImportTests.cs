@@ -218,7 +218,7 @@ namespace AsureID.Tests
             {
                 string bad = Path.Combine(dir, "bad.xlsx"), good = Path.Combine(dir, "people.xlsx");
                 File.WriteAllText(bad, "not a workbook");
-                WriteWorkbook(good, "People");
+                WriteWorkbook(good, new[] { "People" });
                 using (var wizard = new XtraImportWizForm())
                 {
                     wizard.Show();
@@ -242,21 +242,8 @@ namespace AsureID.Tests
             }
         }
 
-        /// <summary>An Excel workbook with one empty sheet of that name.</summary>
-        private static void WriteWorkbook(string path, string sheetName)
-        {
-            using (var doc = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-            {
-                WorkbookPart book = doc.AddWorkbookPart();
-                book.Workbook = new Workbook();
-                WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
-                sheet.Worksheet = new Worksheet(new SheetData());
-                book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = sheetName }));
-            }
-        }
-
         /// <summary>An Excel workbook with a sheet for each array given: its name, then the columns of its first row.</summary>
-        private static void WriteWorkbookWithColumns(string path, params string[][] sheets)
+        private static void WriteWorkbook(string path, params string[][] sheets)
         {
             using (var doc = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
             {
@@ -281,7 +268,7 @@ namespace AsureID.Tests
         {
             string name = CreateTemplate("LastName", "Title").TemplateName;
             string file = Path.Combine(Path.GetTempPath(), name + ".xlsx");
-            WriteWorkbookWithColumns(file, new[] { "Staff", "BadgeID", "LastName" }, new[] { "Guests", "BadgeID", "Title" });
+            WriteWorkbook(file, new[] { "Staff", "BadgeID", "LastName" }, new[] { "Guests", "BadgeID", "Title" });
             try
             {
                 using (var wizard = new XtraImportWizForm())
@@ -331,7 +318,7 @@ namespace AsureID.Tests
             string file = Path.Combine(Path.GetTempPath(), "ImportTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xlsx");
             try
             {
-                WriteWorkbook(file, "IM8_src");
+                WriteWorkbook(file, new[] { "IM8_src" });
                 using (var wizard = new XtraImportWizForm())
                 {
                     wizard.Show();

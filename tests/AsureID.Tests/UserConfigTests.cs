@@ -41,6 +41,22 @@ namespace AsureID.Tests
             return name;
         }
 
+        /// <summary>The assign form, showing the templates of that filter (0: All), assigning the one template to the group.</summary>
+        private static void AssignInForm(string groupID, long templateID, int filterBy)
+        {
+            using (var form = new TemplateAssignToGroup())
+            {
+                form.Show();
+                Application.DoEvents();
+                var groups = Field<ComboBoxEdit>(form, "cmbGroup");
+                Field<ComboBoxEdit>(form, "cmbFilterBy").SelectedIndex = filterBy;
+                groups.SelectedIndex = groups.Properties.Items.IndexOf(groupID);
+                Application.DoEvents();
+                Field<ListBoxControl>(form, "lstAvailableTemplate").SelectedValue = "T" + templateID;
+                Click(form, "btnAssigned_Click");
+            }
+        }
+
         [Fact]
         public void TemplateAssignedToANewGroupIsSavedWithTheGroup()
         {
@@ -50,18 +66,7 @@ namespace AsureID.Tests
             var template = new ELBETO.AsureID.AppData.Template { Name = name };
             Assert.True(DA.Template.Add(template));
 
-            using (var form = new TemplateAssignToGroup())
-            {
-                form.Show();
-                Application.DoEvents();
-                var groups = Field<ComboBoxEdit>(form, "cmbGroup");
-                Field<ComboBoxEdit>(form, "cmbFilterBy").SelectedIndex = 1;
-                groups.SelectedIndex = groups.Properties.Items.IndexOf(groupID);
-                Application.DoEvents();
-                var available = Field<ListBoxControl>(form, "lstAvailableTemplate");
-                available.SelectedValue = "T" + template.TemplateID;
-                Click(form, "btnAssigned_Click");
-            }
+            AssignInForm(groupID, template.TemplateID, 1);
             Assert.Equal(template.TemplateID.ToString(), DA.Group.Get(groupID).TemplateID);
             // A template row without a design would end the reports that open every template.
             DA.Template.Delete(template.TemplateID);
@@ -85,16 +90,7 @@ namespace AsureID.Tests
                 Assert.True(DA.Template.Add(template));
             }
 
-            using (var form = new TemplateAssignToGroup())
-            {
-                form.Show();
-                Application.DoEvents();
-                var groups = Field<ComboBoxEdit>(form, "cmbGroup");
-                groups.SelectedIndex = groups.Properties.Items.IndexOf(groupID);
-                Application.DoEvents();
-                Field<ListBoxControl>(form, "lstAvailableTemplate").SelectedValue = "T" + template.TemplateID;
-                Click(form, "btnAssigned_Click");
-            }
+            AssignInForm(groupID, template.TemplateID, 0);
             Assert.Equal(template.TemplateID.ToString(), DA.Group.Get(groupID).TemplateID);
             DA.Template.Delete(template.TemplateID);
             DA.Template.Delete(other.TemplateID);
