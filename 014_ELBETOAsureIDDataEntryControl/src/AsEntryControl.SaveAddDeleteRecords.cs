@@ -95,7 +95,7 @@ namespace ELBETO.AsureID.DataEntry.Control
             string[] values = data.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None)[0].Split('\t');
             string[] dataRow = new string[CurrentDataTable.Columns.Count];
 
-            //40289 - Check to see if data is getting pasted in a row beyond data set.
+            //Check to see if data is getting pasted in a row beyond data set.
             int row = values.Length > 1 ? 0 : (gridControl1.FocusedView as ColumnView).Columns[(gridControl1.FocusedView as ColumnView).FocusedColumn.FieldName].VisibleIndex;
             // Values are written one per column, starting at column 0 for multi-value pastes or at
             // the focused column for a single value. Writing stops when values run out or the
@@ -187,7 +187,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                 {
                     if (DataModified || CurrentDatabase.VirtualRecordList.RecordModified || CurrentDatabase.VirtualRecordList.RecordAdded || CurrentDatabase.VirtualRecordList.RecordDeleted)
                     {
-                        // check to see if we should allow Update based on mandatory field and table to be populated (1236)
+                        // check to see if we should allow Update based on mandatory field and table to be populated
                         if (IN_ADD || IsMandatoryComplete())
                         {
                             lock (this.m_cardDatabaseLock)
@@ -566,7 +566,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                         // The record now focused, after a filter too, is the one printing names.
                         m_currentKeyValueInViewer = m_cardTemplate.DataFieldManager.KeyField.GetDisplayValue(m_cardTemplate.DataFieldManager);
 
-                        //27181 The refresh row only refreshes the image required I added the refresh record
+                        //The refresh row only refreshes the image required I added the refresh record
                         (gridControl1.FocusedView as ColumnView).RefreshRow((gridControl1.FocusedView as ColumnView).FocusedRowHandle);
                     }
                 }
@@ -599,7 +599,7 @@ namespace ELBETO.AsureID.DataEntry.Control
         ///// </summary>
         private void UpdateRecordCountStatus()
         {
-            // FB 16948 - Validate environment before raising event
+            // Validate environment before raising event
             // causes a concurrency conflict due to the count query being executed
             // while the record is being saved.
             if (CurrentDatabase.IsOpen)
@@ -743,7 +743,7 @@ namespace ELBETO.AsureID.DataEntry.Control
                 }
                 else
                 {
-                    // allow add only if all mandatory are entered (28690)
+                    // allow add only if all mandatory are entered
                     if (IsMandatoryComplete())
                     {
                         (gridControl1.FocusedView as ColumnView).AddNewRow();
