@@ -434,7 +434,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             // Only applies when the user changed the data field properties; the null check guards
             // against a field with no data field.
-            if (templateField.Field.InternalDataField != null && // Should never be null, but MI-2720
+            if (templateField.Field.InternalDataField != null && // Should never be null, but it can happen
                 dataFieldProps.PropertiesModified)
                     {                                                   
                 ITemplateField templatefield = templateField.Field.InternalDataField;
@@ -492,15 +492,15 @@ namespace ELBETO.AsureID.CardDesign.Control
                     {
                         ((DataFieldPropertiesControl)prop).HideLaserFunctionalities();
                     }
-                    if (Field.InternalDataField != null)        // Should not be, but MI-1759 shows it can happen
+                    if (Field.InternalDataField != null)        // Should not be, but it can happen
                     {
                         ITemplateField templateField = Field.InternalDataField as ITemplateField;
                         DataFieldProperties dataFieldProps = DataFieldProperties.DataFieldPropertiesFromDataField(Field.InternalDataField,
                             DataFieldProperties.DoesFieldExistInCardDatabase(m_csContainer.DataSourceManager.CardDatabase, templateField));
-                        // MI-1809 We shouldn't allow field name to be modified if its in the test card database as this would
+                        // We shouldn't allow field name to be modified if its in the test card database as this would
                         // require modifying fm/cm data fields which is only valid when the design is saved with card design mode.
                         dataFieldProps.DataSourceProps.AllowModifications = 
-                            !dataFieldProps.FieldExistsInCardDatabase &&        // Shouldn't allow user to modify fields that are also in the test card database (MI-1809)
+                            !dataFieldProps.FieldExistsInCardDatabase &&        // Shouldn't allow user to modify fields that are also in the test card database
                             !TemplateDataContainer.ChildBind &&                 // Child bind/ed fields can never be modified
                             !TemplateDataContainer.MasterBind &&
                             !templateField.IsClonedField(m_csContainer.DataSourceManager.DesignControl.ActiveTableName);

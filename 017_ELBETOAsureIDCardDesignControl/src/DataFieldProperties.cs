@@ -433,7 +433,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                     dataField.RawDefaultValue                      = DefaultValue;
                 }
 
-                //AS-64257 - check for duplicate name items from 'Picklist' use of Clone patterns
+                //check for duplicate name items from 'Picklist' use of Clone patterns
                 for (int tempIndex = 0; tempIndex < dataFieldManager.Count; tempIndex++)
                 {
                     // Any field whose name contains "_Clone" is treated as a clone whose DBName
@@ -537,14 +537,13 @@ namespace ELBETO.AsureID.CardDesign.Control
             }
             else
             {
-                //AS-209599 : rtd35556 : AsDesignObjectCompoundField with FieldType == DataFieldType.CompoundField
+                //AsDesignObjectCompoundField with FieldType == DataFieldType.CompoundField
                 if (designDataField.FieldType != DataFieldType.CompoundField &&
                     designDataField.TemplateDataContainer.Field.InternalDataField != null)
                 {
                     designDataField.UndoDataFieldInfo = DataFieldPropertiesFromDataField(designDataField.TemplateDataContainer.Field.InternalDataField,
                                                                                          false);
                 }
-                //End of AS-209599
             }
         }
 
@@ -609,7 +608,6 @@ namespace ELBETO.AsureID.CardDesign.Control
                 else if (dataSourceManager.DataFieldManager.FieldExists(this.TemplateObjectFieldName) &&
                          dataSourceManager.DataFieldManager[this.TemplateObjectFieldName].DBName.Contains("_"))
                 {//may be getting use of SystemField not set for System, so set it correctly when name seems to match Sys Name + _ (not a _Clone)
-                    //AS-275812
                     string fieldName = dataSourceManager.CreateDataField(fieldType, false,
                                                                          TemplateObjectFieldName, FieldName);
 
