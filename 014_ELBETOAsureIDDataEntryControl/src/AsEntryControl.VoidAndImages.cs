@@ -502,7 +502,7 @@ namespace ELBETO.AsureID.DataEntry.Control
     private void FocusedColumnChanged(GridColumn col)
     {
       if (col == null) return;
-      ColumnView gridView = (ColumnView)col.View;
+      ColumnView gridView = col.View;
       if (col.ColumnEdit == null) return;
       string editorName = col.ColumnEdit.EditorTypeName;
       if (editorName == "PictureEdit" || editorName == "ImageEdit")
