@@ -5079,7 +5079,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             // bool.Parse throw.
             if ((keyName == "CardDesignShowDataFieldsInCompoundFields") && (value != null))
             {   // A different program has updated the CardDesignShowDataFieldsInCompoundFields key.
-                ShowDataFieldsInCompoundFields = bool.Parse((string)value);
+                ShowDataFieldsInCompoundFields = bool.Parse(value);
             }
         }
 

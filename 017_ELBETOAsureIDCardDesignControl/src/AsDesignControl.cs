@@ -527,7 +527,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 			//automatically come to focus. When clicking right button, it won't come
 			//to focus. We will force it to focus by setting ActiveCardSide property
 			//to this control.
-				ActiveCardSide = side as AsCardSideControl;
+				ActiveCardSide = side;
 
 		}
 

@@ -424,7 +424,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 
                     FrameColor = ctrl.LineColor;
                     FillColor = ctrl.FillColor;
-                    LineWidth = (uint)ctrl.LineWidth;
+                    LineWidth = ctrl.LineWidth;
                     LineStyle = ctrl.LineStyle;
                     Invalidate();
 

@@ -494,7 +494,7 @@ namespace ELBETO.AsureID.CardDesign.Control
                     }
                     if (Field.InternalDataField != null)        // Should not be, but it can happen
                     {
-                        ITemplateField templateField = Field.InternalDataField as ITemplateField;
+                        ITemplateField templateField = Field.InternalDataField;
                         DataFieldProperties dataFieldProps = DataFieldProperties.DataFieldPropertiesFromDataField(Field.InternalDataField,
                             DataFieldProperties.DoesFieldExistInCardDatabase(m_csContainer.DataSourceManager.CardDatabase, templateField));
                         // We shouldn't allow field name to be modified if its in the test card database as this would

@@ -106,7 +106,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             {
                 foreach (string key in DataFieldDisplayNameManager.OemDataFieldList.Keys)
                 {
-                    fieldNameComboBox.Properties.Items.Add(key as string);
+                    fieldNameComboBox.Properties.Items.Add(key);
                 }
                 fieldNameComboBox.Visible = true;
                 String displayName = DataFieldDisplayNameManager.GetFieldDisplayName(FieldName);

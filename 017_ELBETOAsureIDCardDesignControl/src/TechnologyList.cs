@@ -79,7 +79,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             foreach (var obj in designObjects)
             {
                 if (obj is AsDesignObjectDrawn)
-                    Add((AsDesignObjectDrawn)obj);
+                    Add(obj);
             }
         }
 

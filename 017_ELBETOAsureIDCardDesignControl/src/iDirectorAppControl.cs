@@ -379,7 +379,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             {
                 // A link node would also pass this test, but the conversion items are shown only
                 // for field nodes.
-                FieldTagInfo fieldInfo = (FieldTagInfo)(selection[0].Tag as FieldTagInfo);
+                FieldTagInfo fieldInfo = selection[0].Tag as FieldTagInfo;
                 fieldInfo.DesignTechnology.ChangeApplicationFieldAccess(DataSourceManager,
                     fieldInfo, ELBETO.AsureID.Template.FieldAccess.ReadWrite);
                 UpdateFieldTreeList();
@@ -391,7 +391,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             DevExpress.XtraTreeList.TreeListMultiSelection selection = this.treeList1.Selection;
             if (selection.Count == 1 && selection[0].Tag is FieldTagInfo)
             {
-                FieldTagInfo fieldInfo = (FieldTagInfo)(selection[0].Tag as FieldTagInfo);
+                FieldTagInfo fieldInfo = selection[0].Tag as FieldTagInfo;
                 fieldInfo.DesignTechnology.ChangeApplicationFieldAccess(DataSourceManager,
                     (selection[0].Tag as FieldTagInfo), ELBETO.AsureID.Template.FieldAccess.ReadOnly);
                 UpdateFieldTreeList();
