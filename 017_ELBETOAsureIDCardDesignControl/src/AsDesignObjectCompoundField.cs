@@ -115,8 +115,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 
         internal override object Clone()
         {
-            AsDesignObjectCompoundField cloneObj = (AsDesignObjectCompoundField)base.Clone();
-            return cloneObj;
+            return (AsDesignObjectCompoundField)base.Clone();
         }
 
         protected override ITemplateObject CreateTemplateObject()
