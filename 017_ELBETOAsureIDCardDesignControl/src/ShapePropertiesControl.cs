@@ -151,9 +151,9 @@ namespace ELBETO.AsureID.CardDesign.Control
                 // (-1) reads as Solid.
                 switch (lineStyleComboBox.SelectedIndex)
                 {
-                    case 1:
+                    case LINE_STYLE_DASHED_INDEX:
                         return DashStyle.Dash;
-                    case 2:
+                    case LINE_STYLE_DOTTED_INDEX:
                         return DashStyle.Dot;
                     default:
                         return DashStyle.Solid;
@@ -166,13 +166,13 @@ namespace ELBETO.AsureID.CardDesign.Control
                     // Styles other than Dash and Dot, such as DashDot or Custom, are shown as
                     // Solid.
                     case DashStyle.Dash:
-                        lineStyleComboBox.SelectedIndex = 1;
+                        lineStyleComboBox.SelectedIndex = LINE_STYLE_DASHED_INDEX;
                         break;
                     case DashStyle.Dot:
-                        lineStyleComboBox.SelectedIndex = 2;
+                        lineStyleComboBox.SelectedIndex = LINE_STYLE_DOTTED_INDEX;
                         break;
                     default:
-                        lineStyleComboBox.SelectedIndex = 0;
+                        lineStyleComboBox.SelectedIndex = LINE_STYLE_SOLID_INDEX;
                         break;
                 }
             }
