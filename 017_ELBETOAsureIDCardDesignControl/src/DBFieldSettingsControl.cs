@@ -836,7 +836,7 @@ namespace ELBETO.AsureID.CardDesign.Control {
          }
          // A single ToolTip is created once and reused. It appears below the control's bottom-left
          // corner for 2500 ms.
-         _disabledToolTip.Show( TemplateResources.FeatureUnavailable, this, new Point( 0, Height ), 2500 );
+         _disabledToolTip.Show( TemplateResources.FeatureUnavailable, this, new Point( 0, Height ), Globals.TOOLTIP_POPUP_DURATION );
       }
 
       private void DBFieldSettingsControl_Load( object sender, EventArgs e ) {

@@ -290,7 +290,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
           _disabledToolTip = new ToolTip();
         }
-        _disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(createDataFieldHyperLink.Location.X, createDataFieldHyperLink.Location.Y + createDataFieldHyperLink.Height), 2500);
+        _disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(createDataFieldHyperLink.Location.X, createDataFieldHyperLink.Location.Y + createDataFieldHyperLink.Height), Globals.TOOLTIP_POPUP_DURATION);
       }
     }
 

@@ -319,13 +319,13 @@ namespace ELBETO.AsureID.CardDesign.Control
                     this._disabledToolTip = new ToolTip();
                 // Shown one control height below the button's top for 2.5 seconds; the tool tip is
                 // created on the first hover.
-                this._disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(editConditionButton.Location.X, editConditionButton.Location.Y + editConditionButton.Height), 2500);
+                this._disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(editConditionButton.Location.X, editConditionButton.Location.Y + editConditionButton.Height), Globals.TOOLTIP_POPUP_DURATION);
             }
             else if (HitTest(this.conditionalDisplayCheckEdit, e.Location))
             {
                 if (this._disabledToolTip == null)
                     this._disabledToolTip = new ToolTip();
-                this._disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(this.conditionalDisplayCheckEdit.Location.X, this.conditionalDisplayCheckEdit.Location.Y + conditionalDisplayCheckEdit.Height), 2500);
+                this._disabledToolTip.Show(TemplateResources.FeatureUnavailable, this, new Point(this.conditionalDisplayCheckEdit.Location.X, this.conditionalDisplayCheckEdit.Location.Y + conditionalDisplayCheckEdit.Height), Globals.TOOLTIP_POPUP_DURATION);
             }
         }
 
