@@ -405,25 +405,25 @@ namespace ELBETO.AsureID.DataEntry.Control
 
             //clean out all the special chars from the file name
             var fileName = CurrentTemplate.TemplateName.ToCharArray();
-            char str;
-            var temp = new char[fileName.Length];
+            char cleanChar;
+            var cleanChars = new char[fileName.Length];
             for (var i = 0; i < CurrentTemplate.TemplateName.ToCharArray().Length; i++)
             {
-                str = default(char);
+                cleanChar = default(char);
                 for (var j = 0; j < specialChars.Length; j++)
                 {
                     if (CurrentTemplate.TemplateName[i].CompareTo(specialChars[j]) == 0)
                     {
-                        str = '_';
+                        cleanChar = '_';
                         break;
                     }
 
-                    str = CurrentTemplate.TemplateName[i];
+                    cleanChar = CurrentTemplate.TemplateName[i];
                 }
-                temp[i] = str;
+                cleanChars[i] = cleanChar;
             }
 
-            return new string(temp);
+            return new string(cleanChars);
         }
 
         public QueryContext GetQueryContext()
