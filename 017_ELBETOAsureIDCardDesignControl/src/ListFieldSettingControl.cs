@@ -252,8 +252,8 @@ namespace ELBETO.AsureID.CardDesign.Control
                     this.DataFieldProps.ListDynamicDataSource).DynamicList;
                 if (fieldList.ContainsKey(defaultValue.ToString()))
                 {
-                    object obj = fieldList[defaultValue.ToString()];
-                    if (this.defaultValueComboBox.Properties.Items.Contains (obj))
+                    object displayText = fieldList[defaultValue.ToString()];
+                    if (this.defaultValueComboBox.Properties.Items.Contains (displayText))
                     {
                         this.defaultValueComboBox.SelectedItem = fieldList[defaultValue.ToString()];
                     }
