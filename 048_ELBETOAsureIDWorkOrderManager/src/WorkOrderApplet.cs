@@ -305,11 +305,11 @@ namespace ELBETO.AsureID.WorkOrderManager
                     } 
                     else if (kvpProp.Key.Contains("Width"))
                     {
-                        width = (Int32)e.Size.Width;
+                        width = e.Size.Width;
                     }
                     else if (kvpProp.Key.Contains("Height"))
                     {
-                        height = (Int32)e.Size.Height;
+                        height = e.Size.Height;
                     }
                 }
                 if (width != 0 && height != 0)
