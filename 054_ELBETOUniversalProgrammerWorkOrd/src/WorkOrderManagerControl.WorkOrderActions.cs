@@ -296,7 +296,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
             List<string> pluginNameList = new List<string>();
             for (int i = 0; i < _currentWorkOrder.WorkInstructions.Count; i++)
             {
-                IWorkOrderInstruction wi = (IWorkOrderInstruction)_currentWorkOrder.WorkInstructions[i];
+                IWorkOrderInstruction wi = _currentWorkOrder.WorkInstructions[i];
                 
                 if (PluginManager.Instance.PluginList.ContainsKey(wi.PluginID))
                 {
