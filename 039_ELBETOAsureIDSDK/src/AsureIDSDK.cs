@@ -848,7 +848,7 @@ namespace ELBETO.AsureID.SDK
                         string driverName = GetDriverNameForTechType(techType);
                         // TechnologyDeviceInfo is built only to store the default reader and port.
                         // The bitmaps are placeholders that its constructor requires.
-                        var deviceInfo = new TechnologyDeviceInfo(true, true, true, driverName, driverName, (Image)new Bitmap(48, 48), (Image)new Bitmap(16, 16));
+                        var deviceInfo = new TechnologyDeviceInfo(true, true, true, driverName, driverName, new Bitmap(48, 48), new Bitmap(16, 16));
                         deviceInfo.SetDefaultReader(reader);
                         deviceInfo.SetDefaultPort(port);
                         break;
@@ -867,7 +867,7 @@ namespace ELBETO.AsureID.SDK
                 case TechnologyType.iClass:
                 case TechnologyType.MiFare:
                     string driverName = GetDriverNameForTechType(techType);
-                    var deviceInfo = new TechnologyDeviceInfo(true, true, true, driverName, driverName, (Image)new Bitmap(48, 48), (Image)new Bitmap(16, 16));
+                    var deviceInfo = new TechnologyDeviceInfo(true, true, true, driverName, driverName, new Bitmap(48, 48), new Bitmap(16, 16));
                     string reader = deviceInfo.GetDefaultReader();
                     string port = deviceInfo.GetDefaultPort();
                     // A default is returned only when both reader and port are set, in the same
