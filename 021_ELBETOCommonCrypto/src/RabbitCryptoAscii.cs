@@ -67,8 +67,7 @@ namespace ELBETO.Common.Crypto
             int len = cipherbyts.Length;
             byte* cipherTxt = (byte*)Module1.@new((uint)len);
             byte* outP = (byte*)Module1.@new((uint)len);
-            IntPtr intPtr = (IntPtr)cipherTxt;
-            Marshal.Copy(cipherbyts, 0, intPtr, len);
+            Marshal.Copy(cipherbyts, 0, (IntPtr)cipherTxt, len);
             // Rabbit XORs with the keystream, so action 1 here and 0 in EncryptString run the same
             // transform.
             Module1.ECRYPT_process_bytes(1, this.ctx, cipherTxt, outP, (uint)len);
