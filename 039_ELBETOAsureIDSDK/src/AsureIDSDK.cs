@@ -966,8 +966,7 @@ namespace ELBETO.AsureID.SDK
         {
             try
             {
-                var ports = DirRootObject.GetSupportedPortNames(GetDriverNameForTechType(techType), reader);
-                return ports ?? new string[0];
+                return DirRootObject.GetSupportedPortNames(GetDriverNameForTechType(techType), reader) ?? new string[0];
             }
             catch
             {
