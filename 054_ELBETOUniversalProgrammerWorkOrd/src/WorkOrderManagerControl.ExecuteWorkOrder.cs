@@ -565,8 +565,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                                             // thread closes it. Only OK counts as success; any
                                             // other result sets the error flag.
                                             _encodingProgressDlg.StartProgressCycle(10000, 500);
-                                            DialogResult dr = _encodingProgressDlg.ShowDialog(this.ParentForm);
-                                            if (dr == System.Windows.Forms.DialogResult.OK)
+                                            if (_encodingProgressDlg.ShowDialog(this.ParentForm) == System.Windows.Forms.DialogResult.OK)
                                             {
                                                 if (readBack)
                                                 {

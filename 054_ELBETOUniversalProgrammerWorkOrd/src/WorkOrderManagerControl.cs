@@ -276,8 +276,7 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                 // The event is raised on every assignment, even when the status does not change.
                 if (WorkOrderStatusChanged != null)
                 {
-                    WorkOrderStatusChangedEventArgs args = new WorkOrderStatusChangedEventArgs(_currentStatus);
-                    WorkOrderStatusChanged(this, args);
+                    WorkOrderStatusChanged(this, new WorkOrderStatusChangedEventArgs(_currentStatus));
                 }
             }
         }
