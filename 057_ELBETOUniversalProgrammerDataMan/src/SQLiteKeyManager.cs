@@ -293,8 +293,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
     /// </summary>
     public List<string> GetConfiguration(string EngineID, string KeyID, bool SearchKeySet, int KeyLength)
     {
-      EncoderKeyReference keyRef = new EncoderKeyReference(null, RetrieveAllKnownKeys(EngineID), RetrieveAllKeySetItems(EngineID), RetrieveAllCustomerKeys(EngineID));
-      return keyRef.GetConfiguration(KeyID, SearchKeySet, KeyLength);
+      return new EncoderKeyReference(null, RetrieveAllKnownKeys(EngineID), RetrieveAllKeySetItems(EngineID), RetrieveAllCustomerKeys(EngineID)).GetConfiguration(KeyID, SearchKeySet, KeyLength);
     }
 
     #endregion

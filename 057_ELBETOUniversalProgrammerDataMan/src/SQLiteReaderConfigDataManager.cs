@@ -18,8 +18,7 @@ namespace ELBETO.UniversalProgrammer.DataManager
     public List<Base.IConfigCard> ListAll()
     {
       List<Base.IConfigCard> cardList = new List<Base.IConfigCard>();
-      List<SQLiteConfigCard> listAll = SQLiteConfigCard.ListAll(_dataManager.ConnectionString);
-      foreach (SQLiteConfigCard card in listAll)
+      foreach (SQLiteConfigCard card in SQLiteConfigCard.ListAll(_dataManager.ConnectionString))
       {
         cardList.Add(card);
       }
