@@ -146,8 +146,7 @@ namespace ELBETO.SecureIssuance.SymeNia
                     // The list is a multi-string ending in a double NUL, followed by unused buffer
                     // space, so trailing NULs and spaces are trimmed before splitting on NUL.
                     char[] entireListTrailingCharsToTrim = new char[] { '\0', (char)32 };
-                    string[] readersArray = readerNames.TrimEnd(entireListTrailingCharsToTrim).Split('\0');
-                    return readersArray;
+                    return readerNames.TrimEnd(entireListTrailingCharsToTrim).Split('\0');
                 }
             }
 
