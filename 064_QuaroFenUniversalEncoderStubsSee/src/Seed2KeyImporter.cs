@@ -51,8 +51,7 @@ namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
 
             }
 
-            InterpreterResponse interpreterResponse = payloadResponse.Response.SamResponse2.ResponseInterpreter;
-            return interpreterResponse.CommandResponse;
+            return payloadResponse.Response.SamResponse2.ResponseInterpreter.CommandResponse;
         }
 
 
