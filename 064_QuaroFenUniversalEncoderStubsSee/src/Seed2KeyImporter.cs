@@ -18,7 +18,7 @@ namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
         {
         }
 
-        private static readonly ILog l = LogManager.GetLogger(typeof(Seed2KeyImporter));
+        private static readonly ILog log = LogManager.GetLogger(typeof(Seed2KeyImporter));
 
         public override string AppDomainName { get { return Seed2KeyImporter.DEFAULT_APPDOMAIN_NAME; }
         }
@@ -27,7 +27,7 @@ namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
         /// Sends one interpreter command on this object's secure channel and returns the raw
         /// command response, or throws on any SAM error response.
         /// </summary>
-        private byte[] sendToSamSAM(byte[] interpreterCommand)
+        private byte[] sendToSam(byte[] interpreterCommand)
         {   
             Payload req = PrepareInterpreterCommand(interpreterCommand);
             artemisSAM.CurrentClientSecureChannel = this.secClient;
@@ -77,12 +77,12 @@ namespace QuaroFen.UniversalEncoder.Stubs.Seed2KeyImporter
             commandHex += (targetOid.Length / 2).ToString("X2") + targetOid;
             commandHex += (encryptedKey.Length).ToString("X2") + Util.ByteArrayToHexString(encryptedKey);
 
-            sendToSamSAM(Util.HexStringToByteArray(commandHex));
+            sendToSam(Util.HexStringToByteArray(commandHex));
         }
 
         public void Dispose()
         {
-            l.Info("Dispose Method");
+            log.Info("Dispose Method");
             // Closing is skipped when no secure client was set.
             if (this.secClient != null)
             {
