@@ -527,28 +527,28 @@ namespace ELBETO.UniversalProgrammer.DataManager
     public string CreateValidColumnName(string p)
     {
       // Null is treated as an empty name.
-      string result = (p != null ? (string) p.Clone() : string.Empty);
+      string originalName = (p != null ? (string) p.Clone() : string.Empty);
 
-      string tmp = result;
-      if (tmp.Contains("-"))
+      string validName = originalName;
+      if (validName.Contains("-"))
       {
         //NOTE: RFID-Ready SNOS creates column names that have the dash in them and SQLite handles those column names.
         foreach (char c in SQLiteDataManager.INVALID_SQLITE_CHARS)
         {
           if (c != '-')
-            tmp = tmp.Replace(c, '_');
+            validName = validName.Replace(c, '_');
         }
       }
 
-      if(CheckIfTableNameExists(tmp))
-        return tmp;
+      if(CheckIfTableNameExists(validName))
+        return validName;
 
-      tmp = result;
+      validName = originalName;
       foreach (char c in SQLiteDataManager.INVALID_SQLITE_CHARS)
       {
-        tmp = tmp.Replace(c, '_');
+        validName = validName.Replace(c, '_');
       }
-      return tmp;
+      return validName;
     }
 
     /// <summary>
