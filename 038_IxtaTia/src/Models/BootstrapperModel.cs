@@ -776,8 +776,7 @@ namespace IxtaTia.Models
         {
             Engine.Log(LogLevel.Verbose, "Parse command line arguments:");
             
-            var cmd = Command;
-            foreach (var arg in cmd.GetCommandLineArgs())
+            foreach (var arg in Command.GetCommandLineArgs())
             {
                 Engine.Log(LogLevel.Verbose, $"   - {arg}");
 

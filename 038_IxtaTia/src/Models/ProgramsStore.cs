@@ -169,8 +169,7 @@ namespace IxtaTia.Models
                 _bootstrapperModel.Engine.Log(LogLevel.Error, "Correct run program action is not specified!");
             }
 
-            var actionsToRun = progsList.Where(x => x.IsChecked == true);
-            foreach (ExeProgram action in actionsToRun)
+            foreach (ExeProgram action in progsList.Where(x => x.IsChecked == true))
             {
                 try
                 {
