@@ -280,7 +280,7 @@ namespace ELBETO.AsureID.Template
 
                 // Loads the image already resampled to the fitted size, keeping the source bit
                 // depth.
-                RasterImage containedImage = rc.Load(fileName, nNewWidth, nNewHeight, imageInfo.BitsPerPixel, RasterSizeFlags.None, CodecsLoadByteOrder.Rgb); // SCR 155
+                RasterImage containedImage = rc.Load(fileName, nNewWidth, nNewHeight, imageInfo.BitsPerPixel, RasterSizeFlags.None, CodecsLoadByteOrder.Rgb);
 
                 if (containedImage != null)
                     return containedImage;

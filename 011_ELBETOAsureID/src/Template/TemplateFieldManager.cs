@@ -320,7 +320,7 @@ namespace ELBETO.AsureID.Template
             return null;
         }
 
-        // Bug 8153. get the dataField object by file table name, db name and fied name
+        // get the dataField object by file table name, db name and fied name
         public ITemplateField GetDataFieldByDBName(string tableName, string dbName, string fieldName)
         {
             foreach (var field in this)

@@ -28,7 +28,7 @@ namespace ELBETO.AsureID.Template.Objects
             TRACK_1 = One, TRACK_2 = Two, TRACK_3 = Three
         };
 
-        // updated as part of TFS #13210: [F25281: Card Template Designer] Magstripe Playfield ISO Compliance required under Athens
+        // Magstripe Playfield ISO Compliance
         // no min length required for non-iso magstripes
         // iso requires a min length only on track #1
         const int MAX_TRACK_1_CHARS = 78;
@@ -240,7 +240,7 @@ namespace ELBETO.AsureID.Template.Objects
 
             switch (track)
             {
-                // updated as part of TFS #13210: [F25281: Card Template Designer] Magstripe Playfield ISO Compliance required under Athens
+                // Magstripe Playfield ISO Compliance
                 case TrackNumber.One:
                     // min length here assumes card is iso
                     if (data == null ||
