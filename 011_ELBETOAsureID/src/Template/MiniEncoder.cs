@@ -56,7 +56,7 @@ namespace ELBETO.AsureID.Template
                         FormatParamType = param.ParamType,
                         ParamType = iClassSeParamType.Format,
                         IsAutoNumberSequence = false,
-                        SequenceInterval = (uint)(param.ParamType == FormatParamType.ID ? param.IncrementStep : 1),
+                        SequenceInterval = param.ParamType == FormatParamType.ID ? param.IncrementStep : 1,
                         StartNumber = param.NumberSequenceRanges.Count > 0 ? param.NumberSequenceRanges[0].StartNumber : param.DefaultValue,
                         EndNumber = param.NumberSequenceRanges.Count > 0 ? param.NumberSequenceRanges[0].EndNumber : param.MaxValue,
                         Name = param.ParamName

@@ -158,7 +158,7 @@ namespace ELBETO.AsureID.Template
                 }
                 else
                 {
-                    Font font = new Font(ti.FontName, (float)ti.FontHeight * reductionRatio, ti.FontStyle);
+                    Font font = new Font(ti.FontName, ti.FontHeight * reductionRatio, ti.FontStyle);
 
                     SizeF curSizeF = gr.MeasureString(ti.Text, font, int.MaxValue, genericSF);
 

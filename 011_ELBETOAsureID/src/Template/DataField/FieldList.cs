@@ -247,7 +247,7 @@ namespace ELBETO.AsureID.Template.DataField
             TextField dataFieldDefinition = new TextField(DBName.Equals(string.Empty) ? Name : DBName, ID);
             // The column is at least MIN_LIST_CHARS wide even when every entry is shorter; for
             // example, entries of up to 12 characters still give a column of 50.
-            dataFieldDefinition.Size = (int)System.Math.Max(MaxChars, MIN_LIST_CHARS);
+            dataFieldDefinition.Size = System.Math.Max(MaxChars, MIN_LIST_CHARS);
             dataFieldDefinition.AllowDuplicates = !IsUnique;
             dataFieldDefinition.IsReadOnly = this.IsReadOnlyField;
             return dataFieldDefinition;

@@ -107,7 +107,7 @@ namespace ELBETO.AsureID.Template.Objects
 			CommandLineEncodingApplication app = this.GetApplication(appID);
 
 			// An unknown application ID falls back to HP_Feed.
-			return app != null ? (PrinterDockCommandType)app.PrintDockCommand : PrinterDockCommandType.HP_Feed;
+			return app != null ? app.PrintDockCommand : PrinterDockCommandType.HP_Feed;
 		}
 
         public TechnologyDeviceInfo GetDeviceInfo()
@@ -629,7 +629,7 @@ namespace ELBETO.AsureID.Template.Objects
 													// without failing the read.
 													if (!string.IsNullOrEmpty(newLine))
 													{
-														dataField.InternalDataField.SetRawValue(dataField.DataFieldManager, (ulong)ulong.Parse(newLine));
+														dataField.InternalDataField.SetRawValue(dataField.DataFieldManager, ulong.Parse(newLine));
 														modified = true;
 														dataFieldManager = dataField.DataFieldManager;
 													}

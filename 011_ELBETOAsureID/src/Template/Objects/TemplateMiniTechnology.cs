@@ -1219,7 +1219,7 @@ namespace ELBETO.AsureID.Template.Objects
                                 var verifyAPDU = HexStringToBinary(iClassSetCSN);
                                 for (var j = 0; j < 44; j++)  //Need to copy only the wanted bit APDU so we are using conditional copying
                                 {
-                                    if (j < (int)verifyAPDU.Length)
+                                    if (j < verifyAPDU.Length)
                                     {
                                         apduSendToSetCSNBit[j] = verifyAPDU[j];
                                     }
@@ -1251,7 +1251,7 @@ namespace ELBETO.AsureID.Template.Objects
                             var verifyAPDU = HexStringToBinary(mifareSetCSN);
                             for (var j = 0; j < 41; j++)  //Need to copy only the wanted bit APDU so we are using conditional copying
                             {
-                                if (j < (int)verifyAPDU.Length)
+                                if (j < verifyAPDU.Length)
                                 {
                                     apduSendToSetCSNBit[j] = verifyAPDU[j];
                                 }
@@ -1278,7 +1278,7 @@ namespace ELBETO.AsureID.Template.Objects
                             var verifyAPDU = HexStringToBinary(desfireSetCSN);
                             for (var j = 0; j < 74; j++)  //Need to copy only the wanted bit APDU so we are using conditional copying
                             {
-                                if (j < (int)verifyAPDU.Length)
+                                if (j < verifyAPDU.Length)
                                 {
                                     apduSendToSetCSNBit[j] = verifyAPDU[j];
                                 }
@@ -1305,7 +1305,7 @@ namespace ELBETO.AsureID.Template.Objects
                             
                             for (var j = 0; j < 20; j++)  //Need to copy only the wanted bit APDU so we are using conditional copying
                             {
-                                if (j < (int)verifyAPDU.Length)
+                                if (j < verifyAPDU.Length)
                                 {
                                     apduSendToSetCSNBit[j] = verifyAPDU[j];
                                 }
