@@ -229,7 +229,7 @@ namespace ELBETO.AsureID.Data
                     // of range, or the set is empty.
                     if (m_currRS != null && m_curPos > 0 && m_curPos <= PageSize && m_currRS.CardRecords.Count > 0)
                     {
-                        return (ICardRecord)m_currRS.CardRecords[Convert.ToInt32(m_curPos) - 1];
+                        return m_currRS.CardRecords[Convert.ToInt32(m_curPos) - 1];
                     }
                     return null;
                 }
