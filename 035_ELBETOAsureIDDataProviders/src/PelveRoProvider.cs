@@ -38,7 +38,7 @@ namespace ELBETO.AsureID.Data.Providers
 
         public override QueryContext BuildQueryContext()
         {
-            return (QueryContext)new PelveRoQueryContext();
+            return new PelveRoQueryContext();
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace ELBETO.AsureID.Data.Providers
             // already open, since opening an open OdbcConnection throws.
             if (base.Connection == null)
             {
-                base.Connection = (DbConnection)new OdbcConnection(base.ConnString);
+                base.Connection = new OdbcConnection(base.ConnString);
             }
             if (base.Connection.State != System.Data.ConnectionState.Open)
             {
