@@ -608,7 +608,7 @@ namespace ELBETO.AsureID.Data.Providers
                     if (pageSize > 1)
                     {
                         object keyTmpObj = null;
-                        for (int i = (int)(minRow + 1); i <= maxRow; i++)
+                        for (int i = minRow + 1; i <= maxRow; i++)
                         {
                             try
                             {
