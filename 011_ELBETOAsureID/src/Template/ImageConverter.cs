@@ -239,7 +239,7 @@ namespace ELBETO.AsureID.Template
         {
             try
             {
-                #region SCR 167 Fix
+                #region Resizing
                 // Startup is paired with Shutdown in the finally block, so the codecs are shut
                 // down on every exit path.
                 RasterCodecs.Startup();
@@ -316,7 +316,7 @@ namespace ELBETO.AsureID.Template
         {
             try
             {
-                #region SCR 167 Fix
+                #region Resizing
                 RasterCodecs.Startup();
                 RasterCodecs rc = new RasterCodecs();
 
@@ -450,7 +450,7 @@ namespace ELBETO.AsureID.Template
         {
             try
             {
-                #region Mod 167 fix Resizing
+                #region Resizing
                 int[] widthHeight = ImageWidthHeight();
 
                 int containingWidth = widthHeight[0];
