@@ -979,8 +979,7 @@ namespace ELBETO.AsureID.Template.Objects
                 {
                     theBarcode.Xunit = 15; // 15 mils in this coordinate system
                 }
-                Image img = theBarcode.Barcode(g);
-                return img;
+                return theBarcode.Barcode(g);
             }
         }
 
