@@ -183,8 +183,7 @@ namespace ELBETO.AsureID.Data.Providers
                 throw new ProviderException(string.Format("PelveRo Provider Error: The table [{0}] does not contain an autoincrement column", tableName));
 
             var fieldName = string.Format("[{0}].[{1}]", tableName, m_identityDic[tableName]);
-            var cmdText = String.Format("SELECT {0} FROM [sai].[{1}] WHERE ({2} = @@IDENTITY)", fieldName, tableName, fieldName);
-            return cmdText;
+            return String.Format("SELECT {0} FROM [sai].[{1}] WHERE ({2} = @@IDENTITY)", fieldName, tableName, fieldName);
         }
 
         protected override void BuildSelectCommand(ProviderConfig baseConfig)

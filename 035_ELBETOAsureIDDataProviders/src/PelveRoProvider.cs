@@ -213,8 +213,7 @@ namespace ELBETO.AsureID.Data.Providers
             // The three values are spliced into SQL text rather than bound as parameters; the two
             // strings pass through EscapeLiteral so a quote inside them cannot close the literal
             // early, while TenantID is an int and is formatted without quotes.
-            String query = string.Format("call sai.xmlapi_get_field_list('{0}', {1}, '{2}', 2)", EscapeLiteral(PelveRoProvider.AppID), PelveRoProvider.TenantID, EscapeLiteral(PelveRoProvider.FormatName));
-            return query;
+            return string.Format("call sai.xmlapi_get_field_list('{0}', {1}, '{2}', 2)", EscapeLiteral(PelveRoProvider.AppID), PelveRoProvider.TenantID, EscapeLiteral(PelveRoProvider.FormatName));
         }
 
         private static string EscapeLiteral(string value)
