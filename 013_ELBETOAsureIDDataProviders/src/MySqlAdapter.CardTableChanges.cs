@@ -25,9 +25,9 @@ namespace ELBETO.AsureID.Data.Providers
             {
                 string dbColumnName = base.CreateDbColumnName(fldDef.Name);
 
-                string sql = (sqlfields.Length > 0) ? ", " : "";
+                string separator = (sqlfields.Length > 0) ? ", " : "";
                 sqlfields.Append(
-                    string.Format("{0}`{1}`", sql, dbColumnName));
+                    string.Format("{0}`{1}`", separator, dbColumnName));
 
                 sqlfields.Append(
                     string.Format(" {0}",
@@ -42,11 +42,11 @@ namespace ELBETO.AsureID.Data.Providers
                 if (fldDef is IAutoIncDataFieldDef)
                 {
                     // Remark the column as the identity column (auto-number column)                    
-                    IAutoIncDataFieldDef decFieldEx = fldDef as IAutoIncDataFieldDef;
+                    IAutoIncDataFieldDef autoIncField = fldDef as IAutoIncDataFieldDef;
 
-                    if (decFieldEx.AutoIncrement)
+                    if (autoIncField.AutoIncrement)
                     {
-                        if (decFieldEx.AutoIncrementStep != 1)
+                        if (autoIncField.AutoIncrementStep != 1)
                             throw new ProviderException("MySQL does not support autoincrement steps other than 1.", null);                        
                         sqlfields.Append(" AUTO_INCREMENT NOT NULL");
                     }
