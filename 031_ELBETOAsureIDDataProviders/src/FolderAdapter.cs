@@ -295,7 +295,7 @@ namespace ELBETO.AsureID.Data.Providers
                                             string ConInt2 = tempExpArray[i + 1];
                                             int tempIntegerVal1;
                                             int tempIntegerVal2;
-                                            decimal tempFloatVal;
+                                            decimal tempDecimalVal;
                                             // Int is tried before decimal, so "5"+"3" gives "8"
                                             // and "5"+"2.5" gives "7.5". If the right side is not
                                             // a number, the two are joined as text: "5"+"A" gives
@@ -306,31 +306,31 @@ namespace ELBETO.AsureID.Data.Providers
                                                 {
                                                     tempString = (tempIntegerVal1 + tempIntegerVal2).ToString();
                                                 }
-                                                else if (decimal.TryParse(ConInt2, out tempFloatVal))
+                                                else if (decimal.TryParse(ConInt2, out tempDecimalVal))
                                                 {
                                                     // Decimal text follows the current culture, as do
                                                     // the TryParse calls.
-                                                    tempString = ((Decimal)tempIntegerVal1 + tempFloatVal).ToString();
+                                                    tempString = ((Decimal)tempIntegerVal1 + tempDecimalVal).ToString();
                                                 }
                                                 else
                                                 {
                                                     tempString = tempIntegerVal1 + ConInt2;
                                                 }
                                             }
-                                            else if (decimal.TryParse(ConInt1, out tempFloatVal))
+                                            else if (decimal.TryParse(ConInt1, out tempDecimalVal))
                                             {
-                                                decimal tempFloatVal2;
-                                                if (decimal.TryParse(ConInt2, out tempFloatVal2))
+                                                decimal tempDecimalVal2;
+                                                if (decimal.TryParse(ConInt2, out tempDecimalVal2))
                                                 {
-                                                    tempString = (tempFloatVal + tempFloatVal2).ToString();
+                                                    tempString = (tempDecimalVal + tempDecimalVal2).ToString();
                                                 }
                                                 else if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
-                                                    tempString = (tempFloatVal + tempIntegerVal2).ToString();
+                                                    tempString = (tempDecimalVal + tempIntegerVal2).ToString();
                                                 }
                                                 else
                                                 {
-                                                    tempString = tempFloatVal + ConInt2;
+                                                    tempString = tempDecimalVal + ConInt2;
                                                 }
 
                                             }
@@ -361,7 +361,7 @@ namespace ELBETO.AsureID.Data.Providers
                                             string ConInt2 = tempExpArray[i + 1];
                                             int tempIntegerVal1;
                                             int tempIntegerVal2;
-                                            decimal tempFloatVal;
+                                            decimal tempDecimalVal;
                                             if (int.TryParse(ConInt1, out tempIntegerVal1))
                                             {
                                                 if (int.TryParse(ConInt2, out tempIntegerVal2))
@@ -370,25 +370,25 @@ namespace ELBETO.AsureID.Data.Providers
                                                     // is not a number, the row is skipped below.
                                                     tempString = (tempIntegerVal1 - tempIntegerVal2).ToString();
                                                 }
-                                                else if (decimal.TryParse(ConInt2, out tempFloatVal))
+                                                else if (decimal.TryParse(ConInt2, out tempDecimalVal))
                                                 {
-                                                    tempString = ((Decimal)tempIntegerVal1 - tempFloatVal).ToString();
+                                                    tempString = ((Decimal)tempIntegerVal1 - tempDecimalVal).ToString();
                                                 }
                                             }
-                                            else if (decimal.TryParse(ConInt1, out tempFloatVal))
+                                            else if (decimal.TryParse(ConInt1, out tempDecimalVal))
                                             {
-                                                decimal tempFloatVal2;
-                                                if (decimal.TryParse(ConInt2, out tempFloatVal2))
+                                                decimal tempDecimalVal2;
+                                                if (decimal.TryParse(ConInt2, out tempDecimalVal2))
                                                 {
-                                                    tempString = (tempFloatVal - tempFloatVal2).ToString();
+                                                    tempString = (tempDecimalVal - tempDecimalVal2).ToString();
                                                 }
                                                 else if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
-                                                    tempString = (tempFloatVal - tempIntegerVal2).ToString();
+                                                    tempString = (tempDecimalVal - tempIntegerVal2).ToString();
                                                 }
 
                                             }
-                                            if (!decimal.TryParse(ConInt1, out tempFloatVal) || !decimal.TryParse(ConInt2, out tempFloatVal))
+                                            if (!decimal.TryParse(ConInt1, out tempDecimalVal) || !decimal.TryParse(ConInt2, out tempDecimalVal))
                                             {
                                                 throw new FormatException();
                                             }
@@ -759,36 +759,36 @@ namespace ELBETO.AsureID.Data.Providers
                                             string ConInt2 = tempExpArray[i + 1];
                                             int tempIntegerVal1;
                                             int tempIntegerVal2;
-                                            decimal tempFloatVal;
+                                            decimal tempDecimalVal;
                                             if (int.TryParse(ConInt1, out tempIntegerVal1))
                                             {
                                                 if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
                                                     SumRootKey = (tempIntegerVal1 + tempIntegerVal2).ToString();
                                                 }
-                                                else if (decimal.TryParse(ConInt2, out tempFloatVal))
+                                                else if (decimal.TryParse(ConInt2, out tempDecimalVal))
                                                 {
-                                                    SumRootKey = ((Decimal)tempIntegerVal1 + tempFloatVal).ToString();
+                                                    SumRootKey = ((Decimal)tempIntegerVal1 + tempDecimalVal).ToString();
                                                 }
                                                 else
                                                 {
                                                     SumRootKey = tempIntegerVal1 + ConInt2;
                                                 }
                                             }
-                                            else if (decimal.TryParse(ConInt1, out tempFloatVal))
+                                            else if (decimal.TryParse(ConInt1, out tempDecimalVal))
                                             {
-                                                decimal tempFloatVal2;
-                                                if (decimal.TryParse(ConInt2, out tempFloatVal2))
+                                                decimal tempDecimalVal2;
+                                                if (decimal.TryParse(ConInt2, out tempDecimalVal2))
                                                 {
-                                                    SumRootKey = (tempFloatVal + tempFloatVal2).ToString();
+                                                    SumRootKey = (tempDecimalVal + tempDecimalVal2).ToString();
                                                 }
                                                 else if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
-                                                    SumRootKey = (tempFloatVal + tempIntegerVal2).ToString();
+                                                    SumRootKey = (tempDecimalVal + tempIntegerVal2).ToString();
                                                 }
                                                 else
                                                 {
-                                                    SumRootKey = tempFloatVal + ConInt2;
+                                                    SumRootKey = tempDecimalVal + ConInt2;
                                                 }
 
                                             }
@@ -814,34 +814,34 @@ namespace ELBETO.AsureID.Data.Providers
                                             string ConInt2 = tempExpArray[i + 1];
                                             int tempIntegerVal1;
                                             int tempIntegerVal2;
-                                            decimal tempFloatVal;
+                                            decimal tempDecimalVal;
                                             if (int.TryParse(ConInt1, out tempIntegerVal1))
                                             {
                                                 if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
                                                     SumRootKey = (tempIntegerVal1 - tempIntegerVal2).ToString();
                                                 }
-                                                else if (decimal.TryParse(ConInt2, out tempFloatVal))
+                                                else if (decimal.TryParse(ConInt2, out tempDecimalVal))
                                                 {
-                                                    SumRootKey = ((Decimal)tempIntegerVal1 - tempFloatVal).ToString();
+                                                    SumRootKey = ((Decimal)tempIntegerVal1 - tempDecimalVal).ToString();
                                                 }
                                             }
-                                            else if (decimal.TryParse(ConInt1, out tempFloatVal))
+                                            else if (decimal.TryParse(ConInt1, out tempDecimalVal))
                                             {
-                                                decimal tempFloatVal2;
-                                                if (decimal.TryParse(ConInt2, out tempFloatVal2))
+                                                decimal tempDecimalVal2;
+                                                if (decimal.TryParse(ConInt2, out tempDecimalVal2))
                                                 {
-                                                    SumRootKey = (tempFloatVal - tempFloatVal2).ToString();
+                                                    SumRootKey = (tempDecimalVal - tempDecimalVal2).ToString();
                                                 }
                                                 else if (int.TryParse(ConInt2, out tempIntegerVal2))
                                                 {
-                                                    SumRootKey = (tempFloatVal - tempIntegerVal2).ToString();
+                                                    SumRootKey = (tempDecimalVal - tempIntegerVal2).ToString();
                                                 }
 
                                             }
                                             // A non-numeric operand leaves the key unresolved, so
                                             // keyValue stays null and the row is skipped.
-                                            if (!decimal.TryParse(ConInt1, out tempFloatVal) || !decimal.TryParse(ConInt2, out tempFloatVal))
+                                            if (!decimal.TryParse(ConInt1, out tempDecimalVal) || !decimal.TryParse(ConInt2, out tempDecimalVal))
                                             {
                                                 throw new FormatException();
                                             }
