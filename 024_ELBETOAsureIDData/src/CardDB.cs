@@ -274,9 +274,7 @@ namespace ELBETO.AsureID.Data
       // Requires an Opened state and a bound key provider.
       if (m_state != CardRecordDBState.Opened || m_keyProvider == null)
         throw new InvalidOperationException("Cardholder DB is not connected or key provider is not bound");
-      QueryContext context = m_keyProvider.BuildQueryContext();
-
-      return context;
+      return m_keyProvider.BuildQueryContext();
     }
     #endregion
 
