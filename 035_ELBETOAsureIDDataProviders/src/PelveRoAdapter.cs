@@ -81,11 +81,8 @@ namespace ELBETO.AsureID.Data.Providers
         protected override string BuildSelectCommandForBrowsing(long startIdx, long pageSize, QueryContext context,
             bool keysOnly, bool includeImages)
         {
-            var selectForBrowsingCmd =
-                string.Format("call sai.xmlapi_get_cardholder_info('{0}', {1}, '{2}', 0, 'EMPID IS NOT NULL', -1, null, null, 1)",
+            return string.Format("call sai.xmlapi_get_cardholder_info('{0}', {1}, '{2}', 0, 'EMPID IS NOT NULL', -1, null, null, 1)",
                     PelveRoProvider.AppID, PelveRoProvider.TenantID, PelveRoProvider.FormatName);
-
-            return selectForBrowsingCmd;
         }
 
         protected override string BuildSelectCommandForCounting(QueryContext context)
