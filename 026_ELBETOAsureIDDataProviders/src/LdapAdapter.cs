@@ -241,9 +241,7 @@ namespace ELBETO.AsureID.Data.Providers
                 throw new ProviderException(
                     string.Format("The table [{0}] does not contain an autoincrement column", tableName), null);
 
-            string cmd = string.Empty;
-
-            return cmd;
+            return string.Empty;
         }
 
         protected override Object GetCurrentAutoIncrementNumber(DbDataAdapter adapter, string seqFieldName)
