@@ -817,7 +817,7 @@ namespace NorvoLio {
             get {
                 PropertyPacker pack = new ELBETO.iDirector.Driver.PropertyPacker();
                 bool bNotEmpty = false;
-                byte[] credstrchkinfo = (byte[])this.m_regNode.RegData[110u];
+                byte[] credstrchkinfo = this.m_regNode.RegData[110u];
 
                 // The stored signature is compared with CredentialSignature as a big-endian
                 // ushort. The encoded packet is emitted only when the value differs from the

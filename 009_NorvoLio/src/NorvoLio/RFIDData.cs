@@ -495,7 +495,7 @@ namespace NorvoLio
 
 					Bs.Add(iB);
 					Ps.Add(iP);
-					As.Add((int)iAA);
+					As.Add(iAA);
 				}
 			}
 
