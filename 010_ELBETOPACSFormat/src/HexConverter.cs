@@ -607,7 +607,7 @@ namespace ELBETO.PACSFormat
                     {
                         // For big-endian input, the first byte goes highest. For example, 01 02
                         // gives 0x0102, and little-endian input gives 0x0201.
-                        uint curVal = ((uint)((uint)bytValues[FirstIndex + i]) << (((Length) - 1 - i) * 8));
+                        uint curVal = ((uint)bytValues[FirstIndex + i] << (((Length) - 1 - i) * 8));
                         uRetVal |= curVal;
                     }
                 }
@@ -615,7 +615,7 @@ namespace ELBETO.PACSFormat
                 {
                     for (int i = 0; i < Length; i++)
                     {
-                        uint curVal = ((uint)((uint)bytValues[FirstIndex + i]) << (i * 8));
+                        uint curVal = ((uint)bytValues[FirstIndex + i] << (i * 8));
                         uRetVal |= curVal;
                     }
                 }
@@ -750,7 +750,7 @@ namespace ELBETO.PACSFormat
         /// <param name="value">The value.</param>
         public static void ReverseBits(ref byte value)
         {
-            byte oldValue = (byte)value;
+            byte oldValue = value;
             value = 0;
             for (int i = 0; i < 8; i++)
             {
@@ -759,7 +759,7 @@ namespace ELBETO.PACSFormat
                 {
                     // Bit i moves to bit 7 - i. For example, 0x01 becomes 0x80.
                     int newValue = 1 << (8 - i - 1);
-                    value = (byte)((byte)value | (byte)newValue);
+                    value = (byte)(value | (byte)newValue);
                 }
             }
         }
@@ -770,7 +770,7 @@ namespace ELBETO.PACSFormat
         /// <param name="value">The value.</param>
         public static void ReverseBits(ref uint value)
         {
-            uint oldValue = (uint)value;
+            uint oldValue = value;
             value = 0;
             for (int i = 0; i < 32; i++)
             {
