@@ -453,7 +453,7 @@ namespace ELBETO.UniversalProgrammer.iClassUniversalPlugin
             WorkInstruction.DataType = customDataRadioButton.Checked ? ELBETO.UniversalProgrammer.Base.DataType.Custom : ELBETO.UniversalProgrammer.Base.DataType.ElbetoAccessApp;
             // The plugin ID is 0 unless custom data is chosen and a plugin is selected. The field
             // name is saved even for the access application.
-            WorkInstruction.CustomInfo = new CustomDataInfo(customNameTextEdit.Text, (uint)(customDataRadioButton.Checked && customDataPluginsComboBox.SelectedItem != null ? (customDataPluginsComboBox.SelectedItem as ICustomDataPlugin).PluginID : 0), DBNull.Value);
+            WorkInstruction.CustomInfo = new CustomDataInfo(customNameTextEdit.Text, customDataRadioButton.Checked && customDataPluginsComboBox.SelectedItem != null ? (customDataPluginsComboBox.SelectedItem as ICustomDataPlugin).PluginID : 0, DBNull.Value);
             // Plugins without memory mapping store null, so a map loaded earlier is discarded.
             WorkInstruction.MemoryMapConfig = TechPlugin.SupportsMemoryMapping ? _memMapControl.MemMapConfig : null;
 
