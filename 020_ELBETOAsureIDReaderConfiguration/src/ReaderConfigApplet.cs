@@ -59,7 +59,7 @@ namespace ELBETO.AsureID.ReaderConfiguration
         // Requires Globals to be a Dictionary<string, object> holding a User under "CurrentUser".
         // A missing key throws, and a value of another type leaves user null, so the next line
         // throws.
-        var user = ((Dictionary<string, object>)AppletParentForm.Globals)["CurrentUser"] as User;
+        var user = AppletParentForm.Globals["CurrentUser"] as User;
         // An iClassSeAuthLevel of 1 passes true for the third argument. Any other level passes
         // false.
         UserAuthentication.AuthenticateAsureIdUser(user.UserID, user.Password, (user.iClassSeAuthLevel == 1));
