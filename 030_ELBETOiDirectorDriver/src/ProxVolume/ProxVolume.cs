@@ -164,7 +164,7 @@ namespace ELBETO.iDirector.Driver.ProxVolume
 						{
 							try
 							{
-								key.SetValue("ProxFormat", (int)0);
+								key.SetValue("ProxFormat", 0);
 							}
 							catch (System.Security.SecurityException e)
 							{
