@@ -56,8 +56,7 @@ namespace ELBETO.PACSFormat
                 get
                 {
                     int ascii = 65;
-                    char tag = (char)(ascii + _index);
-                    return tag;
+                    return (char)(ascii + _index);
                 }
             }
             public bool IsDefined

@@ -340,8 +340,7 @@ namespace ELBETO.PACSFormat
                 formatParamValues.Add(Convert.ToUInt64(fp.CurrentValue));
             }
 
-            bool[] formatData = GeneratePACBits(formatParser, formatParamValues);
-            return formatData;
+            return GeneratePACBits(formatParser, formatParamValues);
         }
 
         public static bool[] GeneratePACBits(CDFFileParser formatParser, List<UInt64> formatParamValues)

@@ -668,8 +668,7 @@ namespace ELBETO.PACSFormat
             // The bytes are read as packed decimal digits: their hex text is parsed as a decimal
             // number. For example, 0x12 0x34 gives 1234. A nibble A to F or an overflow throws.
             string strval = ToString(value);
-            uint retVal = uint.Parse(strval);
-            return retVal;
+            return uint.Parse(strval);
         }
 
         /// <summary>
@@ -680,8 +679,7 @@ namespace ELBETO.PACSFormat
         public static ulong ToDecUInt64(byte[] value)
         {
             string strval = ToString(value);
-            ulong retVal = ulong.Parse(strval);
-            return retVal;
+            return ulong.Parse(strval);
         }
 
         /// <summary>
