@@ -822,9 +822,9 @@ namespace NorvoLio {
                 // The stored signature is compared with CredentialSignature as a big-endian
                 // ushort. The encoded packet is emitted only when the value differs from the
                 // registry value.
-                ushort tmp = (ushort)(credstrchkinfo[0] << 8 | credstrchkinfo[1]);
+                ushort storedSignature = (ushort)(credstrchkinfo[0] << 8 | credstrchkinfo[1]);
 
-                if (tmp != this.CredentialSignature) {
+                if (storedSignature != this.CredentialSignature) {
                     byte[] credstrchkinfo_new = EncryptCredSig(
                         (byte)((CredentialSignature >> 8) & 0xff),
                         (byte)(CredentialSignature & 0xff));
