@@ -320,8 +320,8 @@ namespace ELBETO.PACSFormat
         public FieldDefinition GetFieldDefinition(char fieldTag)
         {
             int ascii = 65;
-            int num = (int)fieldTag;
-            int i = num - ascii;
+            int tagCode = (int)fieldTag;
+            int i = tagCode - ascii;
 
             if (i >= 0 && i < _fieldDefinition.Length)
                 return _fieldDefinition[i];
