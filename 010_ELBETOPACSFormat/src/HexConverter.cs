@@ -596,8 +596,8 @@ namespace ELBETO.PACSFormat
         {
             // Anything beyond 4 bytes is ignored. When FirstIndex is past the end, the result is
             // 0, but FirstIndex + Length beyond the end still throws.
-            if (Length > 4)
-                Length = 4;
+            if (Length > UINT32BYTELENGTH)
+                Length = UINT32BYTELENGTH;
             uint uRetVal = 0;
             if (FirstIndex < bytValues.Length)
             {
@@ -633,8 +633,8 @@ namespace ELBETO.PACSFormat
         public static ulong ToUInt64(byte[] bytValues, int FirstIndex, int Length, ByteOrdering byteOrdering)
         {
             // Unlike ToUInt32, there is no check that FirstIndex lies inside the array.
-            if (Length > 8)
-                Length = 8;
+            if (Length > UINT64BYTELENGTH)
+                Length = UINT64BYTELENGTH;
             ulong uRetVal = 0;
             ulong curVal;
             if (byteOrdering == ByteOrdering.BigEndian)
