@@ -31,17 +31,17 @@ namespace ELBETO.UniversalProgrammer.DefaultCustomKeyStorePlugins
         #endregion
 
         #region exportstore id / properties
-        private uint privatepropstoreid;
+        private uint storeID;
         public uint StoreID
         {
             get
             {
-                return this.privatepropstoreid;
+                return this.storeID;
             }
 
             set
             {
-                this.privatepropstoreid = value;
+                this.storeID = value;
             }
         }
         #endregion
