@@ -175,8 +175,7 @@ namespace ELBETO.PACSFormat
       int todo = bitShift;
       for (int i = 0; i < targetByteSize; i++)
       {
-        byte val = BitConverterEx.ToByte(bitValues, bitIndex, todo, BitOrdering.BigEndian);
-        result[i] = val;
+        result[i] = BitConverterEx.ToByte(bitValues, bitIndex, todo, BitOrdering.BigEndian);
         bitIndex += todo;
         todo = 8;
       }
