@@ -56,8 +56,7 @@ namespace ELBETO.UniversalProgrammer.DefaultCustomDataPlugins
                     bytes.Reverse();
                     // Fewer than eight bytes makes ToInt64 throw. The exception is logged and an
                     // empty string is shown.
-                    Int64 v = BitConverter.ToInt64(bytes.ToArray(), 0);
-                    return v.ToString();
+                    return BitConverter.ToInt64(bytes.ToArray(), 0).ToString();
                 }
                 catch (Exception ex)
                 {
