@@ -739,20 +739,20 @@ namespace ELBETO.iDirector.Driver.CustomApplication
         public int GetMinPasswordLength(AccessType at)
         {
             var pObjs = InitPObjs(at);
-            // Despite the variable name, this returns the largest minimum among the qualifying
+            // This returns the largest minimum among the qualifying
             // objects, so the result satisfies every object. It is 0 when none qualify.
-            int maxLength = 0;
+            int minLength = 0;
             for (int i = 0; i < pObjs.Length; i++)
             {
                 AccessLevel al = pObjs[i].GetAccessLevel();
                 if (al == AccessLevel.BasedOnHash_SameKey || al == AccessLevel.BasedOnHash_SameKey)
                 {
                     int len = pObjs[i].GetMinPasswordLength();
-                    if (len > maxLength)
-                        maxLength = len;
+                    if (len > minLength)
+                        minLength = len;
                 }
             }
-            return maxLength;
+            return minLength;
         }
         private DirProtectedObject[] InitPObjs(AccessType at)
         {
