@@ -368,31 +368,30 @@ namespace ELBETO.PACSFormat
                     count++;
             }
             byte byteValue = 0;
-            int firstCharValue = -1;
-            int secondCharValue = -1;
+            int lowNibble = -1;
+            int highNibble = -1;
             // For an odd count, a 0 high nibble is put in front. For example, "ABC" gives 0x0A
             // 0xBC.
             if (count % 2 != 0)
-                secondCharValue = 0;
+                highNibble = 0;
 
             for (int index = 0; index < value.Length; index++)
             {
                 char currentChar = value[index];
                 if (currentChar != ' ')
                 {
-                    // Despite the names, secondCharValue holds the high nibble and firstCharValue
-                    // the low one. A byte is added only when both are set.
-                    if (secondCharValue == -1)
-                        secondCharValue = Get4bitsValue(currentChar);
-                    else if (firstCharValue == -1)
-                        firstCharValue = Get4bitsValue(currentChar);
-                    if ((firstCharValue > -1) && (secondCharValue > -1))
+                    // A byte is added only when both nibbles are set.
+                    if (highNibble == -1)
+                        highNibble = Get4bitsValue(currentChar);
+                    else if (lowNibble == -1)
+                        lowNibble = Get4bitsValue(currentChar);
+                    if ((lowNibble > -1) && (highNibble > -1))
                     {
                         // For example, the pair 'A','B' gives (10 << 4) + 11 = 0xAB.
-                        byteValue = (byte)((secondCharValue << 4) + firstCharValue);
+                        byteValue = (byte)((highNibble << 4) + lowNibble);
                         bytes.Add(byteValue);
-                        firstCharValue = -1;
-                        secondCharValue = -1;
+                        lowNibble = -1;
+                        highNibble = -1;
                     }
                 }
             }
@@ -414,26 +413,26 @@ namespace ELBETO.PACSFormat
                     count++;
             }
             byte byteValue = 0;
-            int firstCharValue = -1;
-            int secondCharValue = -1;
+            int lowNibble = -1;
+            int highNibble = -1;
             if (count % 2 != 0)
-                secondCharValue = 0;
+                highNibble = 0;
 
             for (int index = 0; index < value.Length; index++)
             {
                 char currentChar = value[index];
                 if (currentChar != ' ')
                 {
-                    if (secondCharValue == -1)
-                        secondCharValue = Get4bitsValue(currentChar);
-                    else if (firstCharValue == -1)
-                        firstCharValue = Get4bitsValue(currentChar);
-                    if ((firstCharValue > -1) && (secondCharValue > -1))
+                    if (highNibble == -1)
+                        highNibble = Get4bitsValue(currentChar);
+                    else if (lowNibble == -1)
+                        lowNibble = Get4bitsValue(currentChar);
+                    if ((lowNibble > -1) && (highNibble > -1))
                     {
-                        byteValue = (byte)((secondCharValue << 4) + firstCharValue);
+                        byteValue = (byte)((highNibble << 4) + lowNibble);
                         bytes.Add(byteValue);
-                        firstCharValue = -1;
-                        secondCharValue = -1;
+                        lowNibble = -1;
+                        highNibble = -1;
                     }
                 }
             }
