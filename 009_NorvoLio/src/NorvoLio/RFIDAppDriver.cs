@@ -168,15 +168,15 @@ namespace NorvoLio {
             //parse ID
             int book;
             int page;
-            int koba;
+            int appArea;
             int objType;
             bool option1;
             bool option2;
             bool option3;
-            iClassObjIDBuilder.ParseID(id, out book, out option1, out page, out option2, out koba, out option3, out objType);
+            iClassObjIDBuilder.ParseID(id, out book, out option1, out page, out option2, out appArea, out option3, out objType);
             // Only IDs with option3 set that are not the all-zero position are app-area
             // candidates. Only books 0 and 1 are tracked.
-            if (option3 && !((book == 0) && (page == 0) && (koba == 0))) {
+            if (option3 && !((book == 0) && (page == 0) && (appArea == 0))) {
                 if ((book == 0) || (book == 1)) m_availAppAreas[book].Add(id);
             }
 
@@ -215,11 +215,11 @@ namespace NorvoLio {
                     uint newid = mmp[i];
                     while (!AuthAppArea(newid, out ck)) {
                         if (iBook == -1) {
-                            int book, page, koba;
+                            int page, appArea, block;
                             bool option, option2, option3;
                             // The second out parameter here receives the book, because ParseID's
                             // order is book, option, page, and so on. Only iBook is used.
-                            iClassObjIDBuilder.ParseID(mmp[i], out iBook, out option, out book, out option2, out page, out option3, out koba);
+                            iClassObjIDBuilder.ParseID(mmp[i], out iBook, out option, out page, out option2, out appArea, out option3, out block);
                         }
                         if ((iBook != 0) && (iBook != 1))
                             throw new DirExceptionInvalidMemoryMap();
@@ -330,14 +330,14 @@ namespace NorvoLio {
                                         obj.Unlock();
                                         dochange = (ck != CurrentKey.iClassDef);
                                         if (dochange) {
-                                            int book, page, koba, objType;
+                                            int book, page, appArea, objType;
                                             bool opt1, opt2, opt3;
-                                            iClassObjIDBuilder.ParseID(id, out book, out opt1, out page, out opt2, out koba, out opt3, out objType);
+                                            iClassObjIDBuilder.ParseID(id, out book, out opt1, out page, out opt2, out appArea, out opt3, out objType);
                                             // The registry slot is derived from position. Example:
-                                            // page 3, koba 2 gives slot 7. page 0 with koba 0
+                                            // page 3, appArea 2 gives slot 7. page 0 with appArea 0
                                             // wraps to uint.MaxValue because of the unchecked
                                             // cast.
-                                            uint regInfo = unchecked((uint)(page * 2 + koba - 1));
+                                            uint regInfo = unchecked((uint)(page * 2 + appArea - 1));
                                             targetpwd = m_regNode.RegData[regInfo];
                                         }
                                     }
@@ -544,7 +544,7 @@ namespace NorvoLio {
                     Array.Copy(appTag, 0, outdata, 4, 4);
                 }
 
-                // The tag object sits at koba 0 of the same book and page. Write failures on tags
+                // The tag object sits at app area 0 of the same book and page. Write failures on tags
                 // are ignored, so a data write is not rolled back.
                 uint id = iClassObjIDBuilder.MakeID(dl.Book, false, dl.Page, false, 0, false, (int)iClassObjType.Tag);
 
@@ -562,15 +562,15 @@ namespace NorvoLio {
 
         private bool WriteAppTagNoAuth(uint id, byte[] appid) {
             try {
-                int book, page, koba, objType;
+                int book, page, appArea, objType;
                 bool t1, t2, t3;
-                iClassObjIDBuilder.ParseID(id, out book, out t1, out page, out t2, out koba, out t3, out objType);
+                iClassObjIDBuilder.ParseID(id, out book, out t1, out page, out t2, out appArea, out t3, out objType);
                 uint tagid = iClassObjIDBuilder.MakeID(book, false, page, false, 0, false, (int)ObjType.Tag);
                 using (DirProtectedObject obj = ((DirProtectedDriver)m_devObject).GetObject(tagid, AccessType.Change)) {
                     byte[] writeback = obj.Value as byte[];
-                    // koba 1 uses the first 4 bytes of the 8-byte tag and any other value uses the
+                    // appArea 1 uses the first 4 bytes of the 8-byte tag and any other value uses the
                     // last 4. The other half is kept by reading the tag first.
-                    if (koba == 1) {
+                    if (appArea == 1) {
                         Array.Copy(appid, 0, writeback, 0, 4);
                     }
                     else {
