@@ -447,7 +447,7 @@ namespace NorvoLio {
             byte[] writeData;
             uint objId;
             DataLocation dataloc;
-            List<DataLocation> hmm = new List<DataLocation>();
+            List<DataLocation> writtenLocations = new List<DataLocation>();
 
             int fromInd = 0;
             bool again = true;
@@ -494,38 +494,38 @@ namespace NorvoLio {
                                 dirProtObj.ChangePassword(m_newpwd);
                         }
                         dirProtObj.Value = writeData;
-                        hmm.Add(dataloc);
+                        writtenLocations.Add(dataloc);
                     }
                 }
             } while (again);
 
 
             //// compress data !
-            for (int i = 0; i < hmm.Count; ++i) {
-                DataLocation t = hmm.ElementAt(i);
-                for (int j = i + 1; j < hmm.Count; ++j) {
-                    DataLocation tt = hmm.ElementAt(j);
+            for (int i = 0; i < writtenLocations.Count; ++i) {
+                DataLocation t = writtenLocations.ElementAt(i);
+                for (int j = i + 1; j < writtenLocations.Count; ++j) {
+                    DataLocation tt = writtenLocations.ElementAt(j);
                     if (t.Book == tt.Book && t.Page == tt.Page) {
                         if (t.AppArea == tt.AppArea) {
-                            hmm.RemoveAt(j--);
+                            writtenLocations.RemoveAt(j--);
                         }
                         else {
                             if (t.AppArea == 0)
-                                hmm.RemoveAt(j--);
+                                writtenLocations.RemoveAt(j--);
                             else {
                                 if (tt.AppArea == 0) {
-                                    hmm.RemoveAt(i--);
+                                    writtenLocations.RemoveAt(i--);
                                     break;
                                 }
-                                hmm.ElementAt(i).AppArea = 0;
-                                hmm.RemoveAt(j--);
+                                writtenLocations.ElementAt(i).AppArea = 0;
+                                writtenLocations.RemoveAt(j--);
                             }
                         }
                     }
                 }
             }
 
-            foreach (DataLocation dl in hmm) {
+            foreach (DataLocation dl in writtenLocations) {
                 byte[] appTag = DirDataConverter.UInt32ToBytes(m_appID);
                 byte[] outdata = new byte[8];
 
