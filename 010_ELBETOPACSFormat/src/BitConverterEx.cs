@@ -151,7 +151,7 @@ namespace ELBETO.PACSFormat
     /// </summary>
     public static byte ToByte(IList<bool> bitValues, int startIndex, int length, BitOrdering bitOrdering)
     {
-      if (length > 8)
+      if (length > BYTEBITLENGTH)
         CdfException.Throw("Byte length must be lower than 8.", CdfExceptionType.Error);
       return (byte)BitConverterEx.ToInt32(bitValues, startIndex, length, bitOrdering);
     }
@@ -163,12 +163,12 @@ namespace ELBETO.PACSFormat
     public static byte[] ToBytes(IList<bool> bitValues, int startIndex, int length)
     {
       byte[] result = null;
-      int targetByteSize = length / 8;
-      int bitShift = length % 8;
-      if ((length % 8) > 0)
+      int targetByteSize = length / BYTEBITLENGTH;
+      int bitShift = length % BYTEBITLENGTH;
+      if ((length % BYTEBITLENGTH) > 0)
         targetByteSize++;
       else
-        bitShift = 8;
+        bitShift = BYTEBITLENGTH;
       result = new byte[targetByteSize];
 
       int bitIndex = startIndex;
@@ -177,7 +177,7 @@ namespace ELBETO.PACSFormat
       {
         result[i] = BitConverterEx.ToByte(bitValues, bitIndex, todo, BitOrdering.BigEndian);
         bitIndex += todo;
-        todo = 8;
+        todo = BYTEBITLENGTH;
       }
 
       return result;
@@ -198,12 +198,12 @@ namespace ELBETO.PACSFormat
         if (mask[i] != '0')
           total++;
 
-      targetByteSize = total / 8;
-      bitShift = total % 8;
-      if ((total % 8) > 0)
+      targetByteSize = total / BYTEBITLENGTH;
+      bitShift = total % BYTEBITLENGTH;
+      if ((total % BYTEBITLENGTH) > 0)
         targetByteSize++;
       else
-        bitShift = 8;
+        bitShift = BYTEBITLENGTH;
       result = new byte[targetByteSize];
 
       resIndex = 0;
@@ -219,7 +219,7 @@ namespace ELBETO.PACSFormat
           if (bitShift <= 0)
           {
             resIndex++;
-            bitShift = 8;
+            bitShift = BYTEBITLENGTH;
           }
         }
       }
