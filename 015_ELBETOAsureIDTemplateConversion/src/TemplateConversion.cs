@@ -388,7 +388,7 @@ namespace ELBETO.AsureID.TemplateConversion
             for (i = 0; i < sATPFileHeader.numFields; i++)
             {
                 // Copy buffer data into local buffer. We do this so that the buffer reads from scratch.
-                Buffer.BlockCopy(buffer, (int)offset, afBuffer, 0, (int)sizeOfAFInfo);
+                Buffer.BlockCopy(buffer, offset, afBuffer, 0, sizeOfAFInfo);
                 // Each descriptor is read from offset 0 of the scratch buffer rather than straight
                 // from the main buffer at the running offset.
                 afInfoArray[i] = ACardDefs.GetBufferData<AFInfo>(afBuffer, 0);
