@@ -135,7 +135,7 @@ namespace ELBETO.AsureID.TemplateConversion
         [MarshalAs(UnmanagedType.I4, SizeConst = 4)]
         public int order;
 
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ACardDefs.AFINFO_NAME_MAX)]
         public string name;
 
         [MarshalAs(UnmanagedType.I4, SizeConst = 4)]
@@ -313,12 +313,12 @@ namespace ELBETO.AsureID.TemplateConversion
 
 
             // Read Header
-            byte[] buff = new byte[1024];
+            byte[] buff = new byte[ACardDefs.ATP_HEADER_SIZE];
             // The header fills the first 1024 bytes; object field descriptors start right after
             // it, so the offset advances by that fixed block size whatever the marshalled size of
             // ATPFileHeader is.
             ATPFileHeader sATPFileHeader = ACardDefs.GetBufferData<ATPFileHeader>(buffer, offset);
-            offset += 1024;
+            offset += ACardDefs.ATP_HEADER_SIZE;
 
             // Verify header
             // reserved should be 0!
