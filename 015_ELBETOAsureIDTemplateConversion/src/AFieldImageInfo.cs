@@ -183,29 +183,29 @@ namespace ELBETO.AsureID.TemplateConversion
             {
                 degrees = degrees + 360;
             }
-            ImageRotation tmp;
+            ImageRotation rotation;
             if (degrees > 0 && degrees < 45)
             {
-                tmp = ImageRotation.None;
+                rotation = ImageRotation.None;
             }
             else if (degrees >= 45 && degrees < 135)
             {
-                tmp = ImageRotation.Clockwise90;
+                rotation = ImageRotation.Clockwise90;
             }
             else if (degrees >= 135 && degrees < 225)
             {
-                tmp = ImageRotation.Clockwise180;
+                rotation = ImageRotation.Clockwise180;
             }
             else if (degrees >= 224 && degrees < 315)
             {
-                tmp = ImageRotation.Clockwise270;
+                rotation = ImageRotation.Clockwise270;
             }
             else
             {
-                tmp = ImageRotation.None;
+                rotation = ImageRotation.None;
             }
 
-            return tmp;
+            return rotation;
         }
 
         private void GetBitMap(WangRef wref)
