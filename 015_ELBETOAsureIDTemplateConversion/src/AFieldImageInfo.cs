@@ -217,8 +217,7 @@ namespace ELBETO.AsureID.TemplateConversion
             }
             // Only the first wref.length bytes are decoded, even if the data array is longer.
             System.IO.MemoryStream memory = new System.IO.MemoryStream(wref.data, 0, wref.length);
-            Bitmap bmap = new Bitmap(memory);
-            theImage = bmap;
+            theImage = new Bitmap(memory);
         }
     }
 }
