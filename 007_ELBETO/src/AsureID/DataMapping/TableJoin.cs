@@ -100,9 +100,9 @@ namespace ELBETO.AsureID.DataMapping
             // Horizontal tail at each end is one fifth of the gap, at least 25 px. Gap 250 gives
             // 50, and gap 100 gives 25. When the tables overlap, the gap is negative and the tails
             // cross.
-            int b = Math.Max(LINK_TAIL_LENGTH_MIN, (points[3].X - points[0].X) / 5);
-            points[1] = new Point(points[0].X + b, points[0].Y);
-            points[2] = new Point(points[3].X - b, points[3].Y);
+            int tailLength = Math.Max(LINK_TAIL_LENGTH_MIN, (points[3].X - points[0].X) / 5);
+            points[1] = new Point(points[0].X + tailLength, points[0].Y);
+            points[2] = new Point(points[3].X - tailLength, points[3].Y);
             GraphicsPath GPath = new GraphicsPath();
             GPath.AddLines(points);
             return GPath;
