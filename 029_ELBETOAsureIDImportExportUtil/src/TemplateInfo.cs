@@ -143,9 +143,9 @@ namespace ELBETO.AsureID.ImportExportUtil
                                     // no card, or the lookup throws, isBiometricData stays false.
                                     try
                                     {
-                                        ITemplateDataContainer temp = template.Cards[0].TemplateDataFieldList.FindByName( obj.Name );
-                                        if( temp != null )
-                                            fieldDefinitions[fieldDefinitions.Count-1].isBiometricData = temp.FieldType == DataFieldType.Signature;
+                                        ITemplateDataContainer templateField = template.Cards[0].TemplateDataFieldList.FindByName( obj.Name );
+                                        if( templateField != null )
+                                            fieldDefinitions[fieldDefinitions.Count-1].isBiometricData = templateField.FieldType == DataFieldType.Signature;
                                         break;
                                     }
                                     catch
