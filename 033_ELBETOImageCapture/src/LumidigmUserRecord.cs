@@ -123,11 +123,11 @@ namespace ELBETO.ImageCapture
        /// </summary>
        public int CompareTo(object obj)
        {
-           LumidigmUserRecord temp = (LumidigmUserRecord)obj;
-           int nCompared = m_strUserID.CompareTo(temp.m_strUserID);
+           LumidigmUserRecord other = (LumidigmUserRecord)obj;
+           int nCompared = m_strUserID.CompareTo(other.m_strUserID);
            if (nCompared == 0)
            {
-               nCompared = m_nFingerID.CompareTo(temp.m_nFingerID);
+               nCompared = m_nFingerID.CompareTo(other.m_nFingerID);
            }
            return nCompared;
        }
