@@ -654,9 +654,7 @@ namespace ELBETO.ImageCapture
           }
         }
         #endregion
-        var dbGroupRecord = new LumidigmGroupRecord(new LumidigmDbMetric(DbMetric), userRecords, false);
-        var groupRecord = dbGroupRecord;
-        pDBGroupRecords[j] = groupRecord;
+        pDBGroupRecords[j] = new LumidigmGroupRecord(new LumidigmDbMetric(DbMetric), userRecords, false);
       }
 
       #endregion
