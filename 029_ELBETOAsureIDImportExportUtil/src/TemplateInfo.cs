@@ -30,8 +30,7 @@ namespace ELBETO.AsureID.ImportExportUtil
 
                 TemplateFieldInfo[] objectList = new TemplateFieldInfo[m_FieldList.Count];
                 m_FieldList.CopyTo( objectList );
-                List<TemplateFieldInfo> returnValues = new List<TemplateFieldInfo>( objectList );
-                return returnValues;
+                return new List<TemplateFieldInfo>( objectList );
             }
         }
 
