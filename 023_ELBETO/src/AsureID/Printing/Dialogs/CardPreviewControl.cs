@@ -98,8 +98,7 @@ namespace ELBETO.AsureID.Printing.Dialogs
             }
             // Drawn as the final card, so each object shows the record's values (a barcode has no
             // data in an unspecified mode).
-            var rendered = cr.RenderToImage(scale, CardMode.Preview);
-            _previewImage = rendered;
+            _previewImage = cr.RenderToImage(scale, CardMode.Preview);
             // Without this, OnPaint would not draw the new image until something else repaints.
             Invalidate();
         }
