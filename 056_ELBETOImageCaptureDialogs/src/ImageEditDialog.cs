@@ -219,8 +219,7 @@ namespace ELBETO.ImageCaptureDialogs
 			int width = imageSize.Width + size.Width + m_cropBorder + m_xBorderSize;
 			// Height uses the taller of the two displays plus the frame and a fixed 150 px extra.
 			int height = Math.Max(imageSize.Height, size.Height) + m_yBorderSize + m_extraHeightForReduction;
-			System.Drawing.Size result = new System.Drawing.Size(width, height);
-			return result;
+			return new System.Drawing.Size(width, height);
 		}
 
 		/// <summary>
@@ -696,8 +695,7 @@ namespace ELBETO.ImageCaptureDialogs
 			// and preview.
 			RasterCommand command = new LightControlCommand(brightnessLevels, contrastLevels, hues, LightControlCommandType.Relative);
 			command.Run(img);
-			System.Drawing.Image image = img.ConvertToGdiPlusImage();
-			m_theCroppedImage = image;
+			m_theCroppedImage = img.ConvertToGdiPlusImage();
 			previewImagePictureEdit.BackgroundImage = FormatPreviewImage(m_theCroppedImage);
 			img.Dispose();
 			RasterCodecs.Shutdown();
