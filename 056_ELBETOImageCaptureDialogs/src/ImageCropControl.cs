@@ -419,10 +419,10 @@ namespace ELBETO.ImageCaptureDialogs
 					selectionMove.Y = selectionMove.Y + deltaY;
 					break;
 			}
-			Rectangle temp = new Rectangle(selectionMove, newSize);
+			Rectangle newCropArea = new Rectangle(selectionMove, newSize);
 			// The whole change is dropped if the new rectangle leaves the bounds, so the frame
 			// never partly passes the border.
-			if (!this.ClientRectangle.Contains(temp))
+			if (!this.ClientRectangle.Contains(newCropArea))
 				return;
 			cropArea.Size = newSize;
 			cropArea.Location = selectionMove;

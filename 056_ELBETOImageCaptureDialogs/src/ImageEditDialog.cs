@@ -74,21 +74,21 @@ namespace ELBETO.ImageCaptureDialogs
 			set
 			{
 				// A null image is ignored and leaves the current image and buttons unchanged. Past
-				// this check flag is always true.
+				// this check hasImage is always true.
 				if (value == null)
 				{
 					return;
 				}
-				bool flag = value != null;
+				bool hasImage = value != null;
 				// The format is read from the incoming image before it is passed to CloneImage.
 				ImageFormatType = value.RawFormat;
 				System.Drawing.Image image = null;
-				if (flag)
+				if (hasImage)
 				{
 					image = ImageConverter.CloneImage(value);
 				}
-				okButton.Enabled = flag;
-				editImageButton.Enabled = flag;
+				okButton.Enabled = hasImage;
+				editImageButton.Enabled = hasImage;
 				LoadImage(image);
 			}
 		}
@@ -228,53 +228,53 @@ namespace ELBETO.ImageCaptureDialogs
 		public void ResizeToScreen()
 		{
 			Screen screen = Screen.FromControl(this);
-			System.Drawing.Size size = screen.WorkingArea.Size;
+			System.Drawing.Size workingAreaSize = screen.WorkingArea.Size;
 			System.Drawing.Size originalImageDisplaySize = OriginalImageDisplaySize;
 			System.Drawing.Size cropImageDisplaySize = CropImageDisplaySize;
-			System.Drawing.Size size2 = CalculateFormSize(originalImageDisplaySize, cropImageDisplaySize);
-			float num = 0.7f;
+			System.Drawing.Size formSize = CalculateFormSize(originalImageDisplaySize, cropImageDisplaySize);
+			float shrinkThreshold = 0.7f;
 			// The form is shrunk only when its computed size reaches 70% of the working area in
 			// either dimension. On a 1920x1040 area the limits are 1344x728.
-			if ((float)size2.Width < (float)size.Width * num && (float)size2.Height < (float)size.Height * num)
+			if ((float)formSize.Width < (float)workingAreaSize.Width * shrinkThreshold && (float)formSize.Height < (float)workingAreaSize.Height * shrinkThreshold)
 			{
 				return;
 			}
-			float num2 = (float)originalImageDisplaySize.Width / (float)originalImageDisplaySize.Height;
-			float num3 = (float)cropImageDisplaySize.Width / (float)cropImageDisplaySize.Height;
+			float originalAspectRatio = (float)originalImageDisplaySize.Width / (float)originalImageDisplaySize.Height;
+			float cropAspectRatio = (float)cropImageDisplaySize.Width / (float)cropImageDisplaySize.Height;
 			// A landscape or square image gets a third of the screen width, less the frame. A
 			// portrait image gets two thirds of the height. For example, 1920 wide with a 30 px
 			// frame gives 610; at 4:3 the height becomes 457.
-			if (num2 >= 1f)
+			if (originalAspectRatio >= 1f)
 			{
-				originalImageDisplaySize.Width = size.Width / 3 - m_xBorderSize;
-				originalImageDisplaySize.Height = (int)((float)originalImageDisplaySize.Width / num2);
+				originalImageDisplaySize.Width = workingAreaSize.Width / 3 - m_xBorderSize;
+				originalImageDisplaySize.Height = (int)((float)originalImageDisplaySize.Width / originalAspectRatio);
 			}
 			else
 			{
-				originalImageDisplaySize.Height = size.Height * 2 / 3 - m_yBorderSize;
-				originalImageDisplaySize.Width = (int)((float)originalImageDisplaySize.Height * num2);
+				originalImageDisplaySize.Height = workingAreaSize.Height * 2 / 3 - m_yBorderSize;
+				originalImageDisplaySize.Width = (int)((float)originalImageDisplaySize.Height * originalAspectRatio);
 			}
 			// The preview keeps its own ratio. It is capped along the same dimension that limits
 			// the original display, so it is never larger there.
-			if (num2 > num3)
+			if (originalAspectRatio > cropAspectRatio)
 			{
 				if (cropImageDisplaySize.Height > originalImageDisplaySize.Height)
 				{
 					cropImageDisplaySize.Height = originalImageDisplaySize.Height;
-					cropImageDisplaySize.Width = (int)((float)cropImageDisplaySize.Height * num3);
+					cropImageDisplaySize.Width = (int)((float)cropImageDisplaySize.Height * cropAspectRatio);
 				}
 			}
 			else if (cropImageDisplaySize.Width > originalImageDisplaySize.Width)
 			{
 				cropImageDisplaySize.Width = originalImageDisplaySize.Width;
-				cropImageDisplaySize.Height = (int)((float)cropImageDisplaySize.Width / num3);
+				cropImageDisplaySize.Height = (int)((float)cropImageDisplaySize.Width / cropAspectRatio);
 			}
 			OriginalImageDisplaySize = originalImageDisplaySize;
 			CropImageDisplaySize = cropImageDisplaySize;
 			// The crop control is made square with the longer display edge as its side, so it
 			// holds the display at either orientation.
-			int num4 = ((originalImageDisplaySize.Width <= originalImageDisplaySize.Height) ? originalImageDisplaySize.Height : originalImageDisplaySize.Width);
-			imageCropControl1.Size = new System.Drawing.Size(num4, num4);
+			int cropControlSide = ((originalImageDisplaySize.Width <= originalImageDisplaySize.Height) ? originalImageDisplaySize.Height : originalImageDisplaySize.Width);
+			imageCropControl1.Size = new System.Drawing.Size(cropControlSide, cropControlSide);
 		}
 
 		/// <summary>
@@ -424,7 +424,7 @@ namespace ELBETO.ImageCaptureDialogs
 			}
 			// The return value is used only for synchronous devices. Asynchronous ones deliver the
 			// image through ImageEvent.
-			bool num = m_captureLib.CaptureImage();
+			bool captured = m_captureLib.CaptureImage();
 			if (((IASynchCaptureLib)m_captureLib).IsAsycnronous)
 			{
 				if (m_captureLib != null && ((IASynchCaptureLib)m_captureLib).IsAsycnronous)
@@ -432,7 +432,7 @@ namespace ELBETO.ImageCaptureDialogs
 					((IASynchCaptureLib)m_captureLib).ImageEvent += m_captureLib_ImageEvent;
 				}
 			}
-			else if (num)
+			else if (captured)
 			{
 				OriginalImage = m_captureLib.TheImage;
 			}
@@ -536,15 +536,15 @@ namespace ELBETO.ImageCaptureDialogs
 				// the width becomes 150. The 0.5 added rounds to nearest.
 				if (useAspectRatioCheckBox.Checked)
 				{
-					double num = (float)previewImage.Width / (float)previewImage.Height;
-					int num2 = (int)((double)(float)previewImagePictureEdit.Width / num + 0.5);
-					if (num2 <= rect.Height)
+					double aspectRatio = (float)previewImage.Width / (float)previewImage.Height;
+					int fittedHeight = (int)((double)(float)previewImagePictureEdit.Width / aspectRatio + 0.5);
+					if (fittedHeight <= rect.Height)
 					{
-						rect.Height = num2;
+						rect.Height = fittedHeight;
 					}
 					else
 					{
-						rect.Width = (int)((double)(float)rect.Height * num + 0.5);
+						rect.Width = (int)((double)(float)rect.Height * aspectRatio + 0.5);
 					}
 				}
 				graphics.DrawImage(previewImage, rect);
