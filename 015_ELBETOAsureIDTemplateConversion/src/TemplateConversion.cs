@@ -731,14 +731,14 @@ namespace ELBETO.AsureID.TemplateConversion
                     if (fg.bField != 0)
                     {
                         // Used field
-                        int g = fg.iField;
+                        int fieldOrder = fg.iField;
 
                         foreach (WCadObjectInfo refObj in fullList)
                         {
                             if (typeof(AFieldInfo).IsInstanceOfType(refObj))
                             {
                                 AFieldInfo refField = (AFieldInfo)refObj;
-                                if (refField.Order == g)
+                                if (refField.Order == fieldOrder)
                                 {
                                     fg.pField = refField;
                                     refField.ReferenceCount++;
