@@ -740,8 +740,8 @@ namespace ELBETO.AsureID.UserConfig.Control
 					}
 					else if (this.CurrentDataTable.Columns[(this.gridControl1.FocusedView as ColumnView).Columns[textColCtr].FieldName].DataType == typeof(bool))
 					{
-						bool nullableValue = textEntryCols[ctr].Equals(CheckState.Checked.ToString()) ? true : false;
-						(this.gridControl1.FocusedView as ColumnView).SetRowCellValue((this.gridControl1.FocusedView as ColumnView).FocusedRowHandle, (this.gridControl1.FocusedView as ColumnView).Columns[textColCtr], nullableValue);
+						bool isChecked = textEntryCols[ctr].Equals(CheckState.Checked.ToString()) ? true : false;
+						(this.gridControl1.FocusedView as ColumnView).SetRowCellValue((this.gridControl1.FocusedView as ColumnView).FocusedRowHandle, (this.gridControl1.FocusedView as ColumnView).Columns[textColCtr], isChecked);
 					}
 				}
 
