@@ -283,8 +283,8 @@ namespace ELBETO.AsureID.UserConfig.Control
                 {
                     // Deletion is allowed only for a group with no users. Members are looked up by
                     // the focused row's User ID.
-                    var getUsersFromGroup = Group.GetUserFromByGroup(layoutView1.GetDataRow(layoutView1.FocusedRowHandle)[USERID] as string);
-                    if (getUsersFromGroup.Rows.Count == 0)
+                    var groupUsers = Group.GetUserFromByGroup(layoutView1.GetDataRow(layoutView1.FocusedRowHandle)[USERID] as string);
+                    if (groupUsers.Rows.Count == 0)
                     {
                         DeleteRow();
 
