@@ -261,8 +261,8 @@ namespace ELBETO.AsureID.CardDesign
                 // flag.
                 try
                 {
-                    var snapsize = false;
-                    if (Boolean.TryParse(DA.Config.Get("CardDesignSnapObjectsToGrid").ConfigValue, out snapsize))
+                    var snapObjectsToGrid = false;
+                    if (Boolean.TryParse(DA.Config.Get("CardDesignSnapObjectsToGrid").ConfigValue, out snapObjectsToGrid))
                     {
                         SnapObjectsToGrid = bool.Parse(DA.Config.Get("CardDesignSnapObjectsToGrid").ConfigValue);
                     }
@@ -275,8 +275,8 @@ namespace ELBETO.AsureID.CardDesign
 
                 try
                 {
-                    var gld = false;
-                    if (Boolean.TryParse(DA.Config.Get("CardDesignShowGridlines").ConfigValue, out gld))
+                    var showGridlines = false;
+                    if (Boolean.TryParse(DA.Config.Get("CardDesignShowGridlines").ConfigValue, out showGridlines))
                     {
                         ShowGridlines = bool.Parse(DA.Config.Get("CardDesignShowGridlines").ConfigValue);
                     }
@@ -289,8 +289,8 @@ namespace ELBETO.AsureID.CardDesign
 
                 try
                 {
-                    var gld = false;
-                    if (Boolean.TryParse(DA.Config.Get("CardDesignShowRulers").ConfigValue, out gld))
+                    var showRulers = false;
+                    if (Boolean.TryParse(DA.Config.Get("CardDesignShowRulers").ConfigValue, out showRulers))
                     {
                         ShowRulers = bool.Parse(DA.Config.Get("CardDesignShowRulers").ConfigValue);
                     }
@@ -302,8 +302,8 @@ namespace ELBETO.AsureID.CardDesign
                 }
                 try
                 {
-                    var cdpm = false;
-                    if (Boolean.TryParse(DA.Config.Get("CardDesignPreviewMode").ConfigValue, out cdpm))
+                    var previewMode = false;
+                    if (Boolean.TryParse(DA.Config.Get("CardDesignPreviewMode").ConfigValue, out previewMode))
                     {
                         CardDesignPreviewMode = bool.Parse(DA.Config.Get("CardDesignPreviewMode").ConfigValue);
                     }
