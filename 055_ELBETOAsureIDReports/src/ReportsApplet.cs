@@ -110,12 +110,12 @@ namespace ELBETO.AsureID.Reports
                     //Display old report if exist
                     try
                     {
-                        string bla = AppData.DA.Config.GetStringValue("LastReportAccessed");
-                        if (!string.IsNullOrEmpty(bla))
+                        string lastReportAccessed = AppData.DA.Config.GetStringValue("LastReportAccessed");
+                        if (!string.IsNullOrEmpty(lastReportAccessed))
                         {
                             // Enum.Parse throws on a name that is not a ReportType. The catch
                             // below logs it and the applet opens with no report.
-                            ReportType reportFormat = (ReportType) Enum.Parse(typeof(ReportType), bla);
+                            ReportType reportFormat = (ReportType) Enum.Parse(typeof(ReportType), lastReportAccessed);
 
                             // A restore counts as successful only when a template report finds its
                             // saved template. Non-template reports still run but leave the flag
