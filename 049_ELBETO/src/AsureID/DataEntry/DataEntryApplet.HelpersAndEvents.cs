@@ -622,19 +622,19 @@ namespace ELBETO.AsureID.DataEntry
                   // a TemplateObjectDataContainer.
                   foreach (object obj in dataEntryControl.CurrentTemplate.Cards[0].TemplateDataFieldList)
                   {
-                     AsureID.Template.Objects.TemplateObjectDataContainer t1 = (AsureID.Template.Objects.TemplateObjectDataContainer)obj;
-                     if (t1.FieldType != AsureID.Template.DataField.DataFieldType.DynamicText && t1.InternalDataField != null)
+                     AsureID.Template.Objects.TemplateObjectDataContainer dataContainer = (AsureID.Template.Objects.TemplateObjectDataContainer)obj;
+                     if (dataContainer.FieldType != AsureID.Template.DataField.DataFieldType.DynamicText && dataContainer.InternalDataField != null)
                      {
-                        if (!t1.InternalDataField.IsInternal)
+                        if (!dataContainer.InternalDataField.IsInternal)
                         {
                            enabledFlag = true;
                         }
                      }
                      else
                      {
-                        if (t1 is AsureID.Template.Objects.TemplateObjectCompoundField)
+                        if (dataContainer is AsureID.Template.Objects.TemplateObjectCompoundField)
                         {
-                           foreach (AsureID.Template.Objects.TemplateObjectDataContainer field in ((AsureID.Template.Objects.TemplateObjectCompoundField)t1).CompoundFieldList)
+                           foreach (AsureID.Template.Objects.TemplateObjectDataContainer field in ((AsureID.Template.Objects.TemplateObjectCompoundField)dataContainer).CompoundFieldList)
                            {
                               if (field.FieldType != AsureID.Template.DataField.DataFieldType.DynamicText && field.InternalDataField != null)
                               {
