@@ -114,9 +114,9 @@ namespace ELBETO.AsureID.Laser
                 {
                     // de-DE formatting writes a comma as the decimal separator, for example 12,5.
                     xmlEntityElement.SetAttribute("XPos", (this.Position.X + globalObjectOffset.X).ToString(CultureInfo.CreateSpecificCulture("de-DE")));
-                    var actual = Math.Cos(rotationAngle * (Math.PI / 180));
-                    var actual2 = this.Position.Y / Math.Abs(actual);
-                    xmlEntityElement.SetAttribute("YPos", (actual2 - globalObjectOffset.Y).ToString(CultureInfo.CreateSpecificCulture("de-DE")));
+                    var cosine = Math.Cos(rotationAngle * (Math.PI / 180));
+                    var stretchedYPos = this.Position.Y / Math.Abs(cosine);
+                    xmlEntityElement.SetAttribute("YPos", (stretchedYPos - globalObjectOffset.Y).ToString(CultureInfo.CreateSpecificCulture("de-DE")));
                 }
                 else
                 {
