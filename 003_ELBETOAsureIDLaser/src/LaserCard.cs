@@ -175,8 +175,7 @@ namespace ELBETO.AsureID.Laser
             AddCardSideXmlElement(globalObjectOffset, systemList, assignedPenList, this.Mli1, xmlDoc, commandElement, "Mli1", elementType, ixlaApiVersion);
             AddCardSideXmlElement(globalObjectOffset, systemList, assignedPenList, this.Mli2, xmlDoc, commandElement, "Mli2", elementType, ixlaApiVersion);
 
-            string xmlCardDesc = XmlDocToString(xmlDoc);
-            return xmlCardDesc;
+            return XmlDocToString(xmlDoc);
         }
 
         private void AddCardSideXmlElement(PointF globalObjectOffset, List<LaserPen> systemList, List<LaserPen> assignedPenList, LaserCardSide laserCardSide, XmlDocument xmlDoc, XmlElement commandElement, string side, LaserElementType elementType, Version ixlaApiVersion)
@@ -220,8 +219,7 @@ namespace ELBETO.AsureID.Laser
             this.Mli1.AddCardSideXmlUpdateElements(xmlDoc, commandElement, ixlaApiVersion);
             this.Mli2.AddCardSideXmlUpdateElements(xmlDoc, commandElement, ixlaApiVersion);
 
-            string xmlCardDesc = XmlDocToString(xmlDoc);
-            return xmlCardDesc;
+            return XmlDocToString(xmlDoc);
         }
         #endregion
 
