@@ -247,8 +247,7 @@ namespace ELBETO.AsureID.CardDesign
 
         public override IOptionsDialogControl AppletGenerateOptionsDialogControl()
         {
-            var ctrl = new CardDesignOptionsControl();
-            return ctrl;
+            return new CardDesignOptionsControl();
         }
         #region Helpers
 
