@@ -351,11 +351,11 @@ namespace ELBETO.RibbonApp
                 {
                     if (UseLargeNavBarIcons)
                     {
-                        outlookBarGroup.LargeImage = (Image)appletGroup.GroupImage;
+                        outlookBarGroup.LargeImage = appletGroup.GroupImage;
                     }
                     else
                     {
-                        outlookBarGroup.SmallImage = (Image)appletGroup.GroupImage;
+                        outlookBarGroup.SmallImage = appletGroup.GroupImage;
                     }
                 }
 
@@ -370,12 +370,12 @@ namespace ELBETO.RibbonApp
                         // A new 32x32 or 24x24 copy of the icon is made on every rebuild, so
                         // AppletIconImage must not be null.
                         Bitmap bmpLarge = new System.Drawing.Bitmap(applet.AppletIconImage, new System.Drawing.Size(32, 32));
-                        link.Item.LargeImage = (Image)bmpLarge;
+                        link.Item.LargeImage = bmpLarge;
                     }
                     else
                     {
                         Bitmap bmpSmall = new System.Drawing.Bitmap(applet.AppletIconImage, new System.Drawing.Size(24, 24));
-                        link.Item.SmallImage = (Image)bmpSmall;
+                        link.Item.SmallImage = bmpSmall;
                     }
                     link.Item.LinkClicked += Applet_Click;
                     // Dictionary.Add throws ArgumentException on a repeated name, so applet names
