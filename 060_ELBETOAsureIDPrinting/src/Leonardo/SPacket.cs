@@ -128,7 +128,7 @@ namespace ELBETO.AsureID.Printing.Leonardo
                                 int lenUsrString = BitConverter.ToInt32(spacket.PayloadData, curByteIndx + 12);
                                 this.UsrString = System.Text.Encoding.ASCII.GetString(spacket.PayloadData, curByteIndx + 16 , lenUsrString);
 
-                                _fullCmdDataPayloadLen = BitConverter.ToInt32(spacket.PayloadData, curByteIndx + 8);
+                                _fullCmdDataPayloadLen = BitConverter.ToInt32(spacket.PayloadData, curByteIndx + UTIL_CMD_RESPONSE_DATA_LENGTH_OFFSET);
                                 if (_fullCmdDataPayloadLen < spacket.PayloadData.Length - curByteIndx - 40)
                                 {
                                     _fullCmdDataPayloadLen = spacket.PayloadData.Length - curByteIndx - 40;
