@@ -111,7 +111,7 @@ namespace ELBETO.AsureID.Common.Controls
         /// </summary>  
         private string ActiveDirectoryConnectionStringMinimal = string.Empty;
 
-        // CSSTWO-13217 - this will be used to check what wasChanged by the user - important for table derived alt keys from csv directory data sources
+        // This will be used to check what wasChanged by the user - important for table derived alt keys from csv directory data sources
         private Dictionary<string, string> unalteredIncomingFlexKeyDictionaryBeforeAnyUpdates = null;
 
         /// <summary>
@@ -1193,7 +1193,7 @@ namespace ELBETO.AsureID.Common.Controls
 
             // The incoming flexkey table dictionary's might not be available if it has been initialized in the subsequent pages.
             // This means that if a user is opening a premade data source he will esentially need to load all tables before selecting a different key. 
-            // CSSTWO-13217 - added this section to take care the issue for tables with csv alt keys, very important since the csv alt key is loaded via the directory
+            // Added this section to take care the issue for tables with csv alt keys, very important since the csv alt key is loaded via the directory
             // instead of old way of clicking each table
             unalteredIncomingFlexKeyDictionaryBeforeAnyUpdates = new Dictionary<string, String>(InternalDataSource.FlexKeyTableDictionary);
 
@@ -1377,7 +1377,7 @@ namespace ELBETO.AsureID.Common.Controls
                 }
 
                 //Drop down table lists should only has badgeformat, EmployeePhoto, print, and trackcoord tables
-                // CSSOS-2515 - Initialize data sources to make sure this.PelveRoBadgeFormat is populated
+                // Initialize data sources to make sure this.PelveRoBadgeFormat is populated
                 InitializeDataSources();
                 // When the loaded data source holds the badge format table, it becomes both the
                 // default and the primary table, and the table pages are skipped.
@@ -2591,7 +2591,7 @@ namespace ELBETO.AsureID.Common.Controls
 
         /// <summary>
         /// Handles the Leave event of the comboBoxDomainName control.
-        /// CSSSC-7012: Adding a data source does not populate the domain controller name
+        /// Adding a data source does not populate the domain controller name
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
@@ -2763,7 +2763,7 @@ namespace ELBETO.AsureID.Common.Controls
                         tag = sFlexKeyFromDictionaryTryGetValue;
                     }
 
-                    // CSSTWO-13217 - The incoming flexkey list triggered this code to be true, true certainly in the case of csv generated flex keys
+                    // The incoming flexkey list triggered this code to be true, true certainly in the case of csv generated flex keys
                     // from DS so adding check for alteredFlexKeydictionary (local unprocessed copy made with "new" none a reference copy)            
                     if (_IsUpdate && this.unalteredIncomingFlexKeyDictionaryBeforeAnyUpdates.TryGetValue(tableName, out sFlexKeyFromDictionaryTryGetValue))
                     {
@@ -2803,7 +2803,7 @@ namespace ELBETO.AsureID.Common.Controls
             string table = (this.flexibleKeyTableListBox.SelectedItem).ToString();
             DataSource ds = this.InternalDataSource;
 
-            // MAIN CSSTWO-13217: Warn when the selected column of the table is not unique.
+            // Warn when the selected column of the table is not unique.
             // If the user cancels the warning, the flexible key is left unchanged.
             if (ds.Tables[table].Columns[value].IsUnique == false &&
                 DialogResult.OK != XtraMessageBox.Show(Resources.UniqueWarningMessage, Resources.WarningText,
