@@ -115,8 +115,7 @@ namespace ELBETO.AsureID.Common
                 }
                 var userAuthCredential = new UserCredential(adminUser.Name, pwdToUse,
                     100);
-                var obfuscatedPwd = SamAuthentication.BuildKeyFromPassword(userAuthCredential, FAKE_ENGINE_ID);
-                return obfuscatedPwd;
+                return SamAuthentication.BuildKeyFromPassword(userAuthCredential, FAKE_ENGINE_ID);
             }
         }
 

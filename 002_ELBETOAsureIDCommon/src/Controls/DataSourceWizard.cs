@@ -940,8 +940,7 @@ namespace ELBETO.AsureID.Common.Controls
 
             // RETURNVALUE keeps the last string built; the StringBuilder copy yields the same
             // text.
-            System.Text.StringBuilder accessable = new System.Text.StringBuilder(connectionString);
-            RETURNVALUE = accessable.ToString();
+            RETURNVALUE = new System.Text.StringBuilder(connectionString).ToString();
             return RETURNVALUE;
 
         }
@@ -953,8 +952,7 @@ namespace ELBETO.AsureID.Common.Controls
         /// <returns>a boolean  indicating whether the file exists</returns>
         private bool DoesFileExist(string FileName)
         {
-            FileInfo fi = new FileInfo(FileName);
-            return fi.Exists;
+            return new FileInfo(FileName).Exists;
         }
 
         /// <summary>
@@ -2565,8 +2563,7 @@ namespace ELBETO.AsureID.Common.Controls
             {
                 char[] delimiters = new char[] { '/', ':' };
                 var split = searchRoot.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
-                var toReturn = split[1];
-                return toReturn;
+                return split[1];
             }
             catch (Exception)
             {
@@ -2580,8 +2577,7 @@ namespace ELBETO.AsureID.Common.Controls
             {
                 char[] delimiters = new char[] { '/', ':' };
                 var split = searchRoot.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
-                var toReturn = split[2];
-                return toReturn;
+                return split[2];
             }
             catch (Exception)
             {

@@ -66,8 +66,7 @@ namespace ELBETO.AsureID.Common.Controls
           bEncoderStringNeedsComma = true;
         }
       }
-      string retStr = String.Format("{0} {1}{2}", cardSideString, cardSizeString, encoderString);
-      return retStr;
+      return String.Format("{0} {1}{2}", cardSideString, cardSizeString, encoderString);
     }
 
   }
