@@ -167,10 +167,10 @@ namespace ELBETO.AsureID.Common
         public static DialogResult Show(string text, string caption, DetailMessageBoxIcon icon, string details)
         {
             DialogResult result;
-            using (DetailMessageBox obj = new DetailMessageBox(text, caption, icon, details, false))
+            using (DetailMessageBox messageBox = new DetailMessageBox(text, caption, icon, details, false))
             {
-                obj.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                result = obj.ShowDialog();
+                messageBox.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                result = messageBox.ShowDialog();
             }
             return result;
         }

@@ -127,8 +127,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
          {
             if( TextPens_gridControl.FocusedView is GridView view )
             {
-               var id = view.GetRow( view.FocusedRowHandle );
-               var row = ( (DataRowView)id ).Row;
+               var rowView = view.GetRow( view.FocusedRowHandle );
+               var row = ( (DataRowView)rowView ).Row;
                _laserTextPens.Delete( (long)row.ItemArray[0] );
 
                GetTextPensFromDb();
@@ -141,8 +141,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             {
                if( ImagePens_gridControl.FocusedView is GridView view )
                {
-                  var id = view.GetRow( view.FocusedRowHandle );
-                  var row = ( (DataRowView)id ).Row;
+                  var rowView = view.GetRow( view.FocusedRowHandle );
+                  var row = ( (DataRowView)rowView ).Row;
                   _laserImagePens.Delete( (long)row.ItemArray[0] );
 
                   GetImagePensFromDb();
@@ -159,8 +159,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             if( TextPens_gridControl.FocusedView is GridView view )
             {
                var focusedRowHandle = view.FocusedRowHandle;
-               var id = view.GetRow( focusedRowHandle );
-               var row = ( (DataRowView)id ).Row;
+               var rowView = view.GetRow( focusedRowHandle );
+               var row = ( (DataRowView)rowView ).Row;
                var laserTextPen = _laserTextPens.Get( (long)row.ItemArray[0] );
                using( var penText = new PenText( laserTextPen ) )
                {
@@ -182,8 +182,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
                if( ImagePens_gridControl.FocusedView is GridView view )
                {
                   var focusedRowHandle = view.FocusedRowHandle;
-                  var id = view.GetRow( focusedRowHandle );
-                  var row = ( (DataRowView)id ).Row;
+                  var rowView = view.GetRow( focusedRowHandle );
+                  var row = ( (DataRowView)rowView ).Row;
                   var imagePen = _laserImagePens.Get( (long)row.ItemArray[0] );
                   using( var penImage = new PenImage( imagePen ) )
                   {
@@ -272,19 +272,19 @@ namespace ELBETO.AsureID.Common.Controls.Laser
             if( TextPens_gridControl.FocusedView is GridView view )
             {
                var focusedRowHandle = view.FocusedRowHandle;
-               var id = view.GetRow( focusedRowHandle );
-               var row = ( (DataRowView)id ).Row;
+               var rowView = view.GetRow( focusedRowHandle );
+               var row = ( (DataRowView)rowView ).Row;
                var oldId = (long)row.ItemArray[0];
                var laserTextPen = _laserTextPens.Get( oldId ).Clone() as LaserTextPen;
                // The clone is given ID 0 so it does not carry the source pen's ID.
                laserTextPen.ID = 0;
                var copyLaserTextPenName = $"Copy of {laserTextPen.Name}";
                var i = 1;
-               var strI = string.Empty;
-               while( _laserTextPens.FindByName( string.IsNullOrEmpty( strI ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {strI}" ) )
-                  strI = Convert.ToString( i++ );
+               var suffix = string.Empty;
+               while( _laserTextPens.FindByName( string.IsNullOrEmpty( suffix ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {suffix}" ) )
+                  suffix = Convert.ToString( i++ );
 
-               laserTextPen.Name = string.IsNullOrEmpty( strI ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {strI}";
+               laserTextPen.Name = string.IsNullOrEmpty( suffix ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {suffix}";
                _laserTextPens.Add( laserTextPen );
                GetTextPensFromDb();
 
@@ -292,8 +292,8 @@ namespace ELBETO.AsureID.Common.Controls.Laser
                // rather than by its old row handle.
                for( focusedRowHandle = 0; view.IsValidRowHandle( focusedRowHandle ); ++focusedRowHandle )
                {
-                  var updatedId = view.GetRow( focusedRowHandle );
-                  var updatedRow = ( (DataRowView)updatedId ).Row;
+                  var updatedRowView = view.GetRow( focusedRowHandle );
+                  var updatedRow = ( (DataRowView)updatedRowView ).Row;
                   if( (long)updatedRow.ItemArray[0] == oldId )
                   {
                      view.FocusedRowHandle = focusedRowHandle;
@@ -310,25 +310,25 @@ namespace ELBETO.AsureID.Common.Controls.Laser
                if( ImagePens_gridControl.FocusedView is GridView view )
                {
                   var focusedRowHandle = view.FocusedRowHandle;
-                  var id = view.GetRow( focusedRowHandle );
-                  var row = ( (DataRowView)id ).Row;
+                  var rowView = view.GetRow( focusedRowHandle );
+                  var row = ( (DataRowView)rowView ).Row;
                   var oldId = (long)row.ItemArray[0];
                   var laserImagePen = _laserImagePens.Get( oldId ).Clone() as LaserImagePen;
                   laserImagePen.ID = 0;
-                  var copyLaserTextPenName = $"Copy of {laserImagePen.Name}";
+                  var copyLaserImagePenName = $"Copy of {laserImagePen.Name}";
                   var i = 1;
-                  var strI = string.Empty;
-                  while( _laserImagePens.FindByName( string.IsNullOrEmpty( strI ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {strI}" ) )
-                     strI = Convert.ToString( i++ );
+                  var suffix = string.Empty;
+                  while( _laserImagePens.FindByName( string.IsNullOrEmpty( suffix ) ? copyLaserImagePenName : $"{copyLaserImagePenName} {suffix}" ) )
+                     suffix = Convert.ToString( i++ );
 
-                  laserImagePen.Name = string.IsNullOrEmpty( strI ) ? copyLaserTextPenName : $"{copyLaserTextPenName} {strI}";
+                  laserImagePen.Name = string.IsNullOrEmpty( suffix ) ? copyLaserImagePenName : $"{copyLaserImagePenName} {suffix}";
                   _laserImagePens.Add( laserImagePen );
                   GetImagePensFromDb();
 
                   for( focusedRowHandle = 0; view.IsValidRowHandle( focusedRowHandle ); ++focusedRowHandle )
                   {
-                     var updatedId = view.GetRow( focusedRowHandle );
-                     var updatedRow = ( (DataRowView)updatedId ).Row;
+                     var updatedRowView = view.GetRow( focusedRowHandle );
+                     var updatedRow = ( (DataRowView)updatedRowView ).Row;
                      if( (long)updatedRow.ItemArray[0] == oldId )
                      {
                         view.FocusedRowHandle = focusedRowHandle;

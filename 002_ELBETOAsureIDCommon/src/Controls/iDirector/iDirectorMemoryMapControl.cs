@@ -272,12 +272,12 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                     // Names accumulate when several fields share a node: "A", then mapping B,
                     // gives "A, B".
                     string nodeValue = dirObj.Name;
-                    object obj = memNode.GetValue(COLUMN_APP_FIELD_NAME);
-                    if (obj != null && obj is string)
+                    object existingFieldNames = memNode.GetValue(COLUMN_APP_FIELD_NAME);
+                    if (existingFieldNames != null && existingFieldNames is string)
                     {
-                        if ((obj as string).Length > 0)
+                        if ((existingFieldNames as string).Length > 0)
                         {
-                            nodeValue = string.Format("{0}, {1}", obj, dirObj.Name);
+                            nodeValue = string.Format("{0}, {1}", existingFieldNames, dirObj.Name);
                         }
                     }
 
