@@ -20,10 +20,10 @@ public static class VistaSecurity
 
     internal static bool IsAdmin()
     {
-        WindowsIdentity WindowsID = WindowsIdentity.GetCurrent();
-        WindowsPrincipal WindowsPrinpal = new WindowsPrincipal(WindowsID);
+        WindowsIdentity identity = WindowsIdentity.GetCurrent();
+        WindowsPrincipal principal = new WindowsPrincipal(identity);
 
-        return (WindowsPrinpal.IsInRole(WindowsBuiltInRole.Administrator));
+        return (principal.IsInRole(WindowsBuiltInRole.Administrator));
     }
 
     internal static bool CanAcessRegistry()

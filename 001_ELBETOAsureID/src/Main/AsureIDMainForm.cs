@@ -367,13 +367,13 @@ namespace ELBETO.AsureID.Main
             string photoDevice = Config.GetStringValue( "PhotoDevice" );
             this.SetGlobalValue( "PhotoDevice", photoDevice );
 
-            string photoDevice2 = Config.GetStringValue( "SignatureDevice" );
-            this.SetGlobalValue( "SignatureDevice", photoDevice2 );
+            string signatureDevice = Config.GetStringValue( "SignatureDevice" );
+            this.SetGlobalValue( "SignatureDevice", signatureDevice );
 
             // The fingerprint value is read from FingerprintLib but stored under
             // FingerprintDevice.
-            string photoLib3 = Config.GetStringValue( "FingerprintLib" );
-            this.SetGlobalValue( "FingerprintDevice", photoLib3 );
+            string fingerprintLib = Config.GetStringValue( "FingerprintLib" );
+            this.SetGlobalValue( "FingerprintDevice", fingerprintLib );
         }
 
         private void UpdateDatabaseAndTemplates( object ProgressForm )
