@@ -67,13 +67,13 @@ namespace ELBETO.AsureID.FiveXImportWizard
             if (sideBarOverride != null)
                 AID5ImportWizard.Image = sideBarOverride;
             else
-                AID5ImportWizard.Image = (Image)Global.getLocalizedDecoratedSideBarImage();
+                AID5ImportWizard.Image = Global.getLocalizedDecoratedSideBarImage();
 
             Image headerIconOverride = Global.GetOverrideImage(ELBETO.AsureID.Common.ImageOverrideType.WizardHeaderIcon);
             if (headerIconOverride != null)
                 AID5ImportWizard.HeaderImage = headerIconOverride;
             else
-                AID5ImportWizard.HeaderImage = (Image)Global.getWizardHeaderIcon();
+                AID5ImportWizard.HeaderImage = Global.getWizardHeaderIcon();
 
             try
             {
