@@ -397,9 +397,9 @@ namespace ELBETO.AsureID.FiveXImportWizard
             {
                 using (StreamWriter sw = new StreamWriter(sfd.FileName, true, Encoding.ASCII))
                 {
-                    foreach (string str in listboxStatus.Items)
+                    foreach (string statusLine in listboxStatus.Items)
                     {
-                        sw.WriteLine(str);
+                        sw.WriteLine(statusLine);
                     }
                     sw.Close();
                 }
@@ -451,7 +451,7 @@ namespace ELBETO.AsureID.FiveXImportWizard
             }
             else  //import from DB
             {
-                foreach (string str in SelectedTemplateNames)
+                foreach (string templateName in SelectedTemplateNames)
                 {
                     // A fresh source connector per template, so the event handler, link array and
                     // table name set below do not carry over from the previous template.
@@ -461,12 +461,12 @@ namespace ELBETO.AsureID.FiveXImportWizard
 
                     try
                     {
-                        if (tmpMigration.MigrateTemplate(srcConnector.RetrieveAID5Template(str), str, true, out errMessage))
+                        if (tmpMigration.MigrateTemplate(srcConnector.RetrieveAID5Template(templateName), templateName, true, out errMessage))
                         {
                             e.Result = true;
 
                             //retrieve data from database
-                            List<Linker> lnkrs = this.SetUpLinks(str, str);
+                            List<Linker> lnkrs = this.SetUpLinks(templateName, templateName);
                             System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CurrentUICulture;
                             Linker[] lnkers = new Linker[lnkrs.Count];
                             lnkrs.CopyTo(lnkers, 0);
@@ -474,13 +474,13 @@ namespace ELBETO.AsureID.FiveXImportWizard
                             //Retrieve template data
                             srcConnector.ImportExportEvent += new ImportExportEventHandler(Import_ImporterEvent);
                             srcConnector.LinkArray = lnkers;
-                            srcConnector.TableName = srcConnector.RetrieveAID5TemplateTableName(str);
+                            srcConnector.TableName = srcConnector.RetrieveAID5TemplateTableName(templateName);
                             DataTable srctable = srcConnector.ReadData();
 
                             //Write data
                             DBDataConnector tgtConnector = getTargetDataConnector();
                             tgtConnector.ImportExportEvent += new ImportExportEventHandler(Import_ImporterEvent);
-                            tgtConnector.TableName = TemplateInfo.GetTemplateTableName(str);
+                            tgtConnector.TableName = TemplateInfo.GetTemplateTableName(templateName);
                             tgtConnector.LinkArray = lnkers;
                             // Rows are only inserted; existing rows in the target table are not
                             // updated.
