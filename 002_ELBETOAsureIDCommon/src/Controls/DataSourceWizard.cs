@@ -531,21 +531,21 @@ namespace ELBETO.AsureID.Common.Controls
             // connecting. DB_TYPE_PELVERO and ODBC go through OdbcConnection, Oracle and MySQL
             // through their own clients, and every other type, including Access, SQL Server and
             // SIF, through OleDbConnection.
-            bool _test_status = false;
-            DbConnection OleConnection;
+            bool connected = false;
+            DbConnection connection;
 
             if (((DBTypesListBox.SelectedItem).ToString() == Resources.DB_TYPE_PELVERO) ||
                 (DBTypesListBox.SelectedItem).ToString() == (Resources.DB_TYPE_ODBC))
             {
-                OleConnection = new OdbcConnection();
+                connection = new OdbcConnection();
             }
             else if ((DBTypesListBox.SelectedItem).ToString() == Resources.DB_TYPE_ORACLE)
             {
-                OleConnection = new System.Data.OracleClient.OracleConnection();
+                connection = new System.Data.OracleClient.OracleConnection();
             }
             else if ((DBTypesListBox.SelectedItem).ToString() == Resources.DB_TYPE_MYSQL)
             {
-                OleConnection = new MySqlConnection();
+                connection = new MySqlConnection();
             }
             else if ((DBTypesListBox.SelectedItem).ToString() == Resources.DB_TYPE_LDAP)
             {
@@ -557,19 +557,19 @@ namespace ELBETO.AsureID.Common.Controls
             }
             else
             {
-                OleConnection = new OleDbConnection();
+                connection = new OleDbConnection();
             }
 
             // The string is built fresh from the current page values, so this call also repeats
             // the side effects of BuildConnectionString.
-            OleConnection.ConnectionString = this.BuildConnectionString();
+            connection.ConnectionString = this.BuildConnectionString();
 
             try
             {
-                OleConnection.Open();
-                OleConnection.Close();
+                connection.Open();
+                connection.Close();
 
-                _test_status = true;
+                connected = true;
             }
             catch (Exception ex)
             {
@@ -578,7 +578,7 @@ namespace ELBETO.AsureID.Common.Controls
                 throw ex;
             }
 
-            return _test_status;
+            return connected;
         }
 
         /// <summary>
@@ -2610,7 +2610,7 @@ namespace ELBETO.AsureID.Common.Controls
             }
 
             this.Cursor = Cursors.WaitCursor;
-            Domain d = null;
+            Domain domain = null;
 
             DirectoryContext context = new DirectoryContext(DirectoryContextType.Domain, domainName, this.ADUserName, this.ADPassword);
 
@@ -2618,8 +2618,8 @@ namespace ELBETO.AsureID.Common.Controls
             {
                 // FindDomainController is called only to prove a controller is reachable with
                 // these credentials; its result is not used.
-                d = Domain.GetDomain(context);
-                d.FindDomainController();
+                domain = Domain.GetDomain(context);
+                domain.FindDomainController();
             }
             catch (System.Security.Authentication.AuthenticationException)
             {
@@ -2627,16 +2627,16 @@ namespace ELBETO.AsureID.Common.Controls
                 XtraMessageBox.Show(Resources.ConnectionError);
                 return false;
             }
-            catch (ActiveDirectoryObjectNotFoundException nex)
+            catch (ActiveDirectoryObjectNotFoundException notFoundEx)
             {
                 this.Cursor = Cursors.Default;
-                XtraMessageBox.Show(nex.Message);
+                XtraMessageBox.Show(notFoundEx.Message);
                 return false;
             }
-            catch (ActiveDirectoryServerDownException sex)
+            catch (ActiveDirectoryServerDownException serverDownEx)
             {
                 this.Cursor = Cursors.Default;
-                XtraMessageBox.Show(sex.Message);
+                XtraMessageBox.Show(serverDownEx.Message);
                 return false;
             }
             catch (Exception ex)
@@ -2651,7 +2651,7 @@ namespace ELBETO.AsureID.Common.Controls
                 // Names are only ever added, so controllers from a previously chosen domain stay
                 // listed. An error while listing is ignored, and the method still returns true
                 // because the domain itself was reached.
-                foreach (DomainController dc in d.DomainControllers)
+                foreach (DomainController dc in domain.DomainControllers)
                 {
                     if (!this.comboBoxDomainController.Properties.Items.Contains(dc.Name))
                     {
@@ -2691,21 +2691,21 @@ namespace ELBETO.AsureID.Common.Controls
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                Domain d = System.DirectoryServices.ActiveDirectory.Domain.GetDomain(new DirectoryContext(DirectoryContextType.Domain, domainName, this.ADUserName, this.ADPassword));
-                bool successfulConnection = false;
+                Domain domain = System.DirectoryServices.ActiveDirectory.Domain.GetDomain(new DirectoryContext(DirectoryContextType.Domain, domainName, this.ADUserName, this.ADPassword));
+                bool controllerFound = false;
                 // The site comes from the controller whose name matches exactly, case included;
                 // with no match the label is cleared.
-                foreach (DomainController dc in d.DomainControllers)
+                foreach (DomainController dc in domain.DomainControllers)
                 {
                     if (dc.Name == domainControllerName)
                     {
                         this.txtSiteName.Text = dc.SiteName;
-                        successfulConnection = true;
+                        controllerFound = true;
                         break;
                     }
                 }
 
-                if (!successfulConnection)
+                if (!controllerFound)
                 {
                     this.txtSiteName.Text = string.Empty;
                 }
@@ -2839,12 +2839,12 @@ namespace ELBETO.AsureID.Common.Controls
             if (this.flexibleKeyTableListBox.SelectedItem != null)
             {
 
-                string seletedTableName = (this.flexibleKeyTableListBox.SelectedItem).ToString();
+                string selectedTableName = (this.flexibleKeyTableListBox.SelectedItem).ToString();
 
                 // The menu is rebuilt from scratch each time the button gets focus, with one item
                 // per column in the table's column order.
                 this.flexibleKeyFieldPopupMenu.ClearLinks();
-                DataSource.TableInfo ti = this.InternalDataSource.Tables[seletedTableName];
+                DataSource.TableInfo ti = this.InternalDataSource.Tables[selectedTableName];
                 if (ti.Columns.Count > 0)
                 {
                     foreach (KeyValuePair<string, DataSource.ColumnInfo> kvp in ti.Columns)
