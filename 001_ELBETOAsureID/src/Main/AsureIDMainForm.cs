@@ -1492,14 +1492,14 @@ namespace ELBETO.AsureID.Main
             List<RibbonAppletGroup> ribbonAppletGroups = new List<RibbonAppletGroup>();
             foreach (KeyValuePair<string, string[]> kvp in info)
             {
-                string ng_item = kvp.Key;
-                string[] ra_item = kvp.Value;
+                string groupKey = kvp.Key;
+                string[] appletNames = kvp.Value;
 
 
                List<IRibbonApplet> applets = new List<IRibbonApplet>();
                 // A stored name that matches no loaded applet, or whose applet field is still
                 // null, is dropped from the group.
-                foreach (string item in ra_item)
+                foreach (string item in appletNames)
                 {
                    
                     if (_cardDesignApplet != null)
@@ -1563,17 +1563,17 @@ namespace ELBETO.AsureID.Main
                 Image image = null;
                 string groupName = string.Empty;
 
-                if (_home.Equals(ng_item))
+                if (_home.Equals(groupKey))
                 {
                     image = ELBETO.AsureID.Properties.Resources.home_16x16;
                     groupName = ELBETO.AsureID.Properties.Resources.HomeGroupCaption;
                 }
-                else if (_iClassEncoder.Equals(ng_item))
+                else if (_iClassEncoder.Equals(groupKey))
                 {
                     image = ELBETO.AsureID.Properties.Resources.encoder_16x16;
                     groupName = ELBETO.AsureID.Properties.Resources.iClassSeEncoderGroupCaption;
                 }
-                else if (_advance.Equals(ng_item))
+                else if (_advance.Equals(groupKey))
                 {
                     image = ELBETO.AsureID.Properties.Resources.Wrench;
                     groupName = ELBETO.AsureID.Properties.Resources.AdvancedGroupCaption;
@@ -1583,7 +1583,7 @@ namespace ELBETO.AsureID.Main
                 // caption.
                 if (image != null || String.IsNullOrEmpty(groupName))
                 {
-                    ribbonAppletGroups.Add(new RibbonAppletGroup(image, groupName, applets.ToArray(), ng_item));
+                    ribbonAppletGroups.Add(new RibbonAppletGroup(image, groupName, applets.ToArray(), groupKey));
                 }
             }
 
