@@ -235,6 +235,9 @@ namespace AsureID.Tests
                     // eCONNECT (9 bytes, protocol 1), then eGET_STATUS and eGET_ERROR: a big-endian
                     // message ID and the message length.
                     Assert.Equal(new byte[] { 0, 0, 0, 1, 0, 0, 0, 9, 1, 0, 0, 0, 2, 0, 0, 0, 8, 0, 0, 0, 9, 0, 0, 0, 8 }, reader.ReadBytes(25));
+                    // The program disconnects before the supervisor goes: closing the connection first
+                    // would leave the monitor's reconnect thread running in the test host.
+                    SyncMonitor.Shutdown();
                 }
             }
             finally
