@@ -143,6 +143,15 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>Adds a record through the entry control and waits until it is added.</summary>
+        private static void AddRecord(AsEntryControl entry)
+        {
+            bool added = false;
+            entry.NotifyRecordAddComplete += (s, e) => added = true;
+            entry.AddRecords(1);
+            PumpUntil(() => added);
+        }
+
         /// <summary>The template's LastName field, changed and saved.</summary>
         private static void ChangeLastNameField(string name, Action<ITemplateField> change)
         {
@@ -181,14 +190,12 @@ namespace AsureID.Tests
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
             InEntryControl(name, (entry, messages) =>
             {
-                bool added = false, voided = false, deleted = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                bool voided = false, deleted = false;
                 entry.NotifyRecordVoidComplete += (s, e) => voided = true;
                 entry.NotifyRecordDeleteComplete += (s, e) => deleted = true;
                 ColumnView view = ViewOf(entry);
 
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "K7");
                 view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Kline");
                 entry.SaveRecords();
@@ -238,11 +245,8 @@ namespace AsureID.Tests
             string name = CreateTemplate();
             InEntryControl(name, (entry, messages) =>
             {
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "K7");
                 view.SetRowCellValue(view.FocusedRowHandle, "LastName", "Kline");
                 entry.SaveRecords();
@@ -262,11 +266,8 @@ namespace AsureID.Tests
             ChangeLastNameField(name, field => field.IsMandatory = true);
             InEntryControl(name, (entry, messages) =>
             {
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "M1");
                 entry.SaveRecords();
                 PumpUntil(() => messages.Count > 0);
@@ -291,11 +292,8 @@ namespace AsureID.Tests
             template.Save();
             InEntryControl(name, (entry, messages) =>
             {
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "M1");
                 view.SetRowCellValue(view.FocusedRowHandle, "Void By", "Filled");
                 entry.SaveRecords();
@@ -496,12 +494,10 @@ namespace AsureID.Tests
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
-                bool added = false, deleted = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
+                bool deleted = false;
                 entry.NotifyRecordDeleteComplete += (s, e) => deleted = true;
                 ColumnView view = ViewOf(entry);
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N9");
                 entry.DeleteFocusedRecord();
                 PumpUntil(() => deleted);
@@ -530,10 +526,7 @@ namespace AsureID.Tests
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, seven, messages);
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 ViewOf(entry).SetRowCellValue(ViewOf(entry).FocusedRowHandle, "BadgeID", "A8");
                 entry.SaveRecords();
                 Assert.True(entry.OpenTemplate(three), string.Join(" | ", messages));
@@ -913,11 +906,8 @@ namespace AsureID.Tests
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams')");
             InApplet(name, (applet, entry, messages) =>
             {
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
                 ColumnView view = ViewOf(entry);
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 view.SetRowCellValue(view.FocusedRowHandle, "BadgeID", "N2");
                 entry.SaveRecords();
                 QuickPrint(applet);
@@ -1174,10 +1164,7 @@ namespace AsureID.Tests
                 using (var host = new Form())
                 {
                     AsEntryControl entry = OpenInEntryControl(host, name, messages);
-                    bool added = false;
-                    entry.NotifyRecordAddComplete += (s, e) => added = true;
-                    entry.AddRecords(1);
-                    PumpUntil(() => added);
+                    AddRecord(entry);
                     Assert.Equal(1, ViewOf(entry).RowCount);
                     Assert.Contains(messages, m => m.Contains(string.Format(ELBETO.AsureID.DataEntry.Control.Properties.Resources.strLicensedLimit, 1.ToString("n0")).Trim()));
                 }
@@ -1199,10 +1186,7 @@ namespace AsureID.Tests
             using (var host = new Form())
             {
                 AsEntryControl entry = OpenInEntryControl(host, name, messages);
-                bool added = false;
-                entry.NotifyRecordAddComplete += (s, e) => added = true;
-                entry.AddRecords(1);
-                PumpUntil(() => added);
+                AddRecord(entry);
                 host.Refresh();
                 Application.DoEvents();
                 Assert.True(messages.Count == 0, string.Join(" | ", messages));
