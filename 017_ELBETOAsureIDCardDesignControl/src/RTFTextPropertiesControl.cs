@@ -484,6 +484,7 @@ namespace ELBETO.AsureID.CardDesign.Control
             resources.ApplyResources(this.colorDropdownControl1, "colorDropdownControl1");
             this.colorDropdownControl1.Name = "colorDropdownControl1";
             this.colorDropdownControl1.SelectedColor = System.Drawing.Color.Empty;
+            this.colorDropdownControl1.ColorChanged += new System.EventHandler(this.colorEdit1_EditValueChanged);
             // 
             // strikethruCheckButton
             // 

@@ -755,6 +755,23 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A colour picked in the rich text panel's colour box colours the selected text (the box's
+        /// change reached nothing).
+        /// </summary>
+        [Fact]
+        public void AColourPickedForRichTextColoursTheSelectedText()
+        {
+            using (var panel = new RTFTextPropertiesControl())
+            {
+                RichTextBox text = Descendants(panel).OfType<RichTextBox>().Single();
+                text.Text = "Visitor";
+                panel.HighlightAllText();
+                Descendants(panel).OfType<ColorDropdownControl>().Single().SelectedColor = Color.Red;
+                Assert.Equal(Color.Red.ToArgb(), text.SelectionColor.ToArgb());
+            }
+        }
+
+        /// <summary>
         /// A template with a data field, opened and saved again twice, keeps one set of system fields
         /// (each open added another set at 100,100).
         /// </summary>
