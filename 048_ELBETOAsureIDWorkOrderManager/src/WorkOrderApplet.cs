@@ -206,14 +206,14 @@ namespace ELBETO.AsureID.WorkOrderManager
                         {
                             Logging.Instance.LogException(this, System.Diagnostics.TraceEventType.Error, ex);
                         }
+                    }
 
-                        // Only iClassSeAuthLevel 1 keeps the plugin package and format install
-                        // buttons enabled. The same level is passed as the flag to
-                        // AuthenticateAsureIdUser above.
-                        if (currentUser.iClassSeAuthLevel != 1)
-                        {
-                            installPluginPackageButton.Enabled = installFormatsButton.Enabled = false;
-                        }
+                    // Only iClassSeAuthLevel 1 keeps the plugin package and format install
+                    // buttons enabled. The same level is passed as the flag to
+                    // AuthenticateAsureIdUser above.
+                    if (currentUser.iClassSeAuthLevel != 1)
+                    {
+                        installPluginPackageButton.Enabled = installFormatsButton.Enabled = false;
                     }
 
                     // Because this is set only here, the whole initialisation block runs once per

@@ -615,6 +615,36 @@ namespace AsureID.Tests
             Assert.Equal("Shipped", new SQLiteDataManager(target, null).WorkOrderManager.GetList(false).Single().Name);
         }
 
+        private sealed class Suite : ELBETO.RibbonApp.SuiteRibbonForm { }
+
+        /// <summary>
+        /// An operator (iCLASS SE level 2) selecting the applet where there is no old SQLite work
+        /// order database gets the plug-in package and format install buttons off (they stayed on).
+        /// </summary>
+        [Fact]
+        public void AnOperatorGetsThePluginAndFormatInstallButtonsOffWithoutTheOldDatabase()
+        {
+            string oldDatabase = SQLiteWorkOrderManager.DATABASE_FULL_PATH;
+            SQLiteWorkOrderManager.DATABASE_FULL_PATH = Path.Combine(_dir, "no-old.db");
+            try
+            {
+                using (var suite = new Suite())
+                using (WorkOrderApplet applet = new WorkOrderApplet { AppletParentForm = suite })
+                {
+                    suite.Globals["CurrentUser"] = new User { UserID = "operator", Password = "", iClassSeAuthLevel = 2 };
+                    suite.Show();
+                    applet.AppletSelectionNotification(true);
+                    Func<string, bool> enabled = name => ((DevExpress.XtraBars.BarItem)typeof(WorkOrderApplet).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(applet)).Enabled;
+                    Assert.False(enabled("installPluginPackageButton"));
+                    Assert.False(enabled("installFormatsButton"));
+                }
+            }
+            finally
+            {
+                SQLiteWorkOrderManager.DATABASE_FULL_PATH = oldDatabase;
+            }
+        }
+
         [Fact]
         public void ExecutingWithNoEncoderLeavesTheRecordsUnexecutedAndSaysWhy()
         {
