@@ -898,6 +898,34 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + chip + "`");
         }
 
+        /// <summary>
+        /// A global find result in a template that is gone (deleted since the search) says that it
+        /// failed to open, and its key is not looked for in the template still open (the failure
+        /// was dropped without a word, and the open template's record B2 was selected).
+        /// </summary>
+        [Fact]
+        public void AFindResultInATemplateThatFailsToOpenSaysSoAndIsNotSoughtInTheOpenOne()
+        {
+            string name = CreateTemplateWithTwoRecords();
+            var messages = new List<string>();
+            using (CloseBoxes(messages))
+            using (var host = new Host())
+            using (DataEntryApplet applet = OpenApplet(host, out AsEntryControl entry))
+            {
+                applet.Size = new System.Drawing.Size(1200, 900);
+                typeof(DataEntryApplet).GetMethod("UpdateActiveTemplate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(applet, new object[] { name });
+                Assert.True(messages.Count == 0, string.Join(" | ", messages));
+                ColumnView view = ViewOf(entry);
+                view.FocusedRowHandle = 0;
+                typeof(DataEntryApplet).GetMethod("FindControl_ResultRecordDoubleClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(applet, new object[] { CardSearch.SearchType.Template, name + "Gone", "BadgeID", "B2" });
+                Assert.Single(messages);
+                Assert.Equal("A1", view.GetFocusedRowCellValue("BadgeID"));
+                Assert.Equal(name, applet.AppletParentForm.Globals["ActiveTemplate"]);
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>Quick print right after Add and Save prints the record just added.</summary>
         [Fact]
         public void QuickPrintAfterAddAndSavePrintsTheNewRecord()

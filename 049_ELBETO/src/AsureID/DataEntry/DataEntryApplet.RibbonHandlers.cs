@@ -40,9 +40,8 @@ namespace ELBETO.AsureID.DataEntry
         {
             try
             {
-                // Any exception from opening the template is swallowed by the empty catch below,
-                // leaving the active template, recent list and config unchanged and no message
-                // shown.
+                // Any exception from opening the template is shown by the catch below, leaving
+                // the active template, recent list and config unchanged.
                 bool result = dataEntryControl.OpenTemplate(fileName);
 
                 // The "open a template" hint is driven by whether a template is loaded after the
@@ -71,8 +70,9 @@ namespace ELBETO.AsureID.DataEntry
                     UpdateTemplateMenuOptions(null);
                 }
             }
-            catch(Exception )
+            catch(Exception ex)
             {
+                XtraMessageBox.Show(ex.Message, Properties.Resources.strError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -488,10 +488,12 @@ namespace ELBETO.AsureID.DataEntry
                         break;
                 }
 
-                if (key != null && !string.IsNullOrEmpty(keyFieldName))
+                if (key != null && !string.IsNullOrEmpty(keyFieldName) &&
+                    (searchType != SearchType.Template || templateOrDataViewName.Equals(this.ActiveTemplate)))
                 {
                     // A second explicit search covers the case where no template was reopened and
-                    // so the startup key was never applied.
+                    // so the startup key was never applied. A template that failed to open is not
+                    // searched for in the one still loaded.
                     dataEntryControl.FindMatchingRow(0, null, keyFieldName, key.ToString(), false);
                 }
 
