@@ -158,8 +158,8 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
         }
 
         /// <summary>
-        /// Exceptions from Authenticate or SetPassword are not caught here and reach the click
-        /// handler.
+        /// A rejected key is reported and the change key is left as it was; other exceptions from
+        /// Authenticate or SetPassword are not caught here and reach the click handler.
         /// </summary>
         private void ShowChangePasswordDialog(AccessType passwordAccessType)
         {
@@ -178,13 +178,20 @@ namespace ELBETO.AsureID.Common.Controls.iDirector
                 }
                 if (keyDlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
-                    // Authenticates with the entered change key for this access type only when it
-                    // is activated and access is not already ready.
-                    if (keyDlg.KeyActivated && !this.DirDriver.ReadyAccess(passwordAccessType))
+                    try
                     {
-                        this.DirDriver.Authenticate(null, keyDlg.Key, passwordAccessType);
+                        // Authenticates with the entered change key for this access type only when it
+                        // is activated and access is not already ready.
+                        if (keyDlg.KeyActivated && !this.DirDriver.ReadyAccess(passwordAccessType))
+                        {
+                            this.DirDriver.Authenticate(null, keyDlg.Key, passwordAccessType);
+                        }
+                        this.TechObj.SetPassword(PasswordType.CHANGE, this.DirDriver, keyDlg.Key, keyDlg.KeyConvertType, keyDlg.KeyActivated);
                     }
-                    this.TechObj.SetPassword(PasswordType.CHANGE, this.DirDriver, keyDlg.Key, keyDlg.KeyConvertType, keyDlg.KeyActivated);
+                    catch (DirExceptionWrongPassword)
+                    {
+                        XtraMessageBox.Show(this, Properties.Resources.SamAuthError);
+                    }
                 }
             }
         }
