@@ -792,9 +792,11 @@ namespace ELBETO.AsureID.Printing
                 pPrintProcessor = raw.pPrintProcessor;
                 pParameters = raw.pParameters;
                 pDriverName = raw.pDriverName;
-                // Unlike the PRINTER_INFO_2 constructor, this has no zero-pointer check, so a job
-                // without a DEVMODE passes IntPtr.Zero to PtrToStructure.
-                pDevMode = (DEVMODE)Marshal.PtrToStructure(raw.pDevModeInternal, typeof(DEVMODE));
+                // As in the PRINTER_INFO_2 constructor, a job without a DEVMODE gets an empty one.
+                if (raw.pDevModeInternal != IntPtr.Zero)
+                    pDevMode = (DEVMODE)Marshal.PtrToStructure(raw.pDevModeInternal, typeof(DEVMODE));
+                else
+                    pDevMode = new DEVMODE();
                 pStatus = raw.pStatus;
                 pSecurityDescriptor = raw.pSecurityDescriptor;
                 Status = raw.Status;
