@@ -1663,9 +1663,9 @@ namespace ELBETO.AsureID.Printing
                     // loop.
                     jobs = new JOB_INFO_2[iBytesUsed];
 
-                    // The job records are walked with the same fixed stride and Int32 pointer
-                    // arithmetic as GetPrintersInternal, so this also assumes a 32-bit process.
-                    Int32 pJob = ((IntPtr)pJobsBuffer).ToInt32();
+                    // The job records are walked with the same fixed stride and 64-bit pointer
+                    // arithmetic as GetPrintersInternal.
+                    Int64 pJob = ((IntPtr)pJobsBuffer).ToInt64();
                     for (int i = 0; i < iBytesUsed; i++)
                     {
                         JOB_INFO_2_INTERNAL rawJobInfo = (JOB_INFO_2_INTERNAL)Marshal.PtrToStructure(new IntPtr(pJob), typeof(JOB_INFO_2_INTERNAL));
