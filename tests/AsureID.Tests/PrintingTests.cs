@@ -120,6 +120,49 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>
+        /// A compound field on the template's first panel (made once), 500 x 120 at position, of
+        /// parts in Arial 14 black: "+" an add operator, any other a text field holding that value.
+        /// </summary>
+        private static TemplateObjectCompoundField AddCompoundField(CardTemplate template, Point position, params string[] parts)
+        {
+            CardTemplate.Card card = (CardTemplate.Card)template.Cards[0];
+            if (card.FrontSide.Panels.Count == 0)
+                card.FrontSide.Panels.Add(new CardTemplate.CardPanel(card.FrontSide, PanelType.CYM_PANEL));
+            var compound = new TemplateObjectCompoundField { Position = position, Size = new Size(500, 120) };
+            foreach (string part in parts)
+            {
+                TemplateObjectText text = part == "+" ? new TemplateObjectText { FieldType = DataFieldType.Label, FieldName = "(Add Text)" } : null;
+                if (text == null)
+                {
+                    string name = "Part" + template.DataFieldManager.Count;
+                    template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, name);
+                    text = new TemplateObjectText(template.DataFieldManager, name, DataFieldType.Text);
+                    text.Field.Value = part;
+                }
+                text.FontName = "Arial";
+                text.FontHeight = 14;
+                // A part's colour is its fill colour, as the compound field dialog sets it.
+                text.FillColor = Color.Black;
+                compound.CompoundFieldList.Add(text);
+            }
+            card.FrontSide.Panels[0].Add(compound);
+            return compound;
+        }
+
+        /// <summary>
+        /// A compound field "" + "" 5 + 3 prints its sum (the first "+", skipped for its two empty
+        /// sides, left the runs out of step and the rendering threw).
+        /// </summary>
+        [Fact]
+        public void ACompoundFieldAddsPastAnOperatorWithTwoEmptySides()
+        {
+            CardTemplate template = CR80Template();
+            TemplateObjectCompoundField compound = AddCompoundField(template, new Point(60, 150), "", "+", "", "5", "+", "3");
+            using (Bitmap side = new CardRendering(template.Cards[0].FrontSide).RenderToImage(CardMode.Print))
+                Assert.True(Pixels(side, compound.BoundingRect, true, false) > 0);
+        }
+
         [Fact]
         public void SheetPreviewPlacesTheRecordsCardsOnTheGridItsSettingsGive()
         {

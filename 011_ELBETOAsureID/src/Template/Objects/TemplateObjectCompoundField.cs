@@ -391,8 +391,8 @@ namespace ELBETO.AsureID.Template.Objects
                     sStrLhs = textInfoListSk[i - 1].Text;
                     sStrRhs = textInfoListSk[i + 1].Text;
 
-                    // If both sides are empty, nothing is reduced and nothing is copied to the
-                    // temp list; the result is still taken from textInfoListSk.
+                    // If both sides are empty, nothing is reduced and the operator is copied to the
+                    // temp list as it is, so the temp list keeps step with textInfoListSk.
                     if (!string.IsNullOrEmpty(sStrLhs) || !string.IsNullOrEmpty(sStrRhs))
                     {
                         if (int.TryParse(sStrLhs, out iLhsInt))
@@ -444,6 +444,8 @@ namespace ELBETO.AsureID.Template.Objects
                         // list.
                         i = -1;
                     }
+                    else
+                        textInfoListTemp.Add(textInfoListSk[i]);
 
 
                 }
@@ -512,6 +514,8 @@ namespace ELBETO.AsureID.Template.Objects
 
 
                     }
+                    else
+                        textInfoListTemp.Add(textInfoListSk[i]);
 
                 }
                 else
