@@ -1443,7 +1443,7 @@ namespace AsureID.Tests
                     wizard.Show();
                     wizard.Export("CSV Files", file, new[] { "BadgeID", "LastName" }, true);
                 }
-                Assert.Equal(new[] { "BadgeID, LastName", "A1, Adams", "C3, Clark" }, File.ReadAllLines(file));
+                Assert.Equal(new[] { "BadgeID,LastName", "A1,Adams", "C3,Clark" }, File.ReadAllLines(file));
 
                 // Archiving writes the records and then removes them from the template's table.
                 using (var wizard = new XPortForm())
@@ -1454,7 +1454,7 @@ namespace AsureID.Tests
                     wizard.Show();
                     wizard.Export("CSV Files", file, new[] { "BadgeID", "LastName" }, false);
                 }
-                Assert.Equal(new[] { "B2, Brown" }, File.ReadAllLines(file));
+                Assert.Equal(new[] { "B2,Brown" }, File.ReadAllLines(file));
                 using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
                 {
                     connection.Open();
@@ -1473,6 +1473,45 @@ namespace AsureID.Tests
             string name = CreateTemplate();
             Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown')");
             return name;
+        }
+
+        /// <summary>
+        /// The Export Wizard's CSV keeps a value with a comma, quotes or a line break in one cell,
+        /// which the import's CSV reader reads back whole (the row split into more columns).
+        /// </summary>
+        [Fact]
+        public void ExportWizardCsvIsReadBackWholeByTheImport()
+        {
+            string name = CreateTemplate();
+            string file = Path.Combine(Path.GetTempPath(), name + ".csv");
+            string[] lastNames = { "Adams, Jr.", "Brown \"Bo\"", "Clark\nSmith" };
+            try
+            {
+                for (int i = 0; i < lastNames.Length; i++)
+                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                    {
+                        connection.Open();
+                        var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES (@key, @name)", connection);
+                        insert.Parameters.AddWithValue("@key", "K" + i);
+                        insert.Parameters.AddWithValue("@name", lastNames[i]);
+                        insert.ExecuteNonQuery();
+                    }
+                using (var wizard = new XPortForm())
+                {
+                    wizard.TemplateName = name;
+                    wizard.Show();
+                    wizard.Export("CSV Files", file, new[] { "BadgeID", "LastName" }, true);
+                }
+                var csv = new ELBETO.AsureID.ImportExportUtil.DBDataConnectors.TextDataConnector { DataSourceName = file, DelimiterChar = ',' };
+                csv.LinkArray = new[] { "BadgeID", "LastName" }.Select(field => new ELBETO.AsureID.ImportExportUtil.Linker(new ELBETO.AsureID.ImportExportUtil.ColumnInfo(field, 202, true),
+                    new ELBETO.AsureID.ImportExportUtil.TemplateFieldInfo(field, typeof(string), field, field == "BadgeID", false, System.Data.DbType.String))).ToArray();
+                Assert.Equal(lastNames, csv.ReadData().Rows.Cast<System.Data.DataRow>().OrderBy(r => r["BadgeID"]).Select(r => r["LastName"]));
+            }
+            finally
+            {
+                File.Delete(file);
+                Scalar("DROP TABLE `" + name + "`");
+            }
         }
 
         /// <summary>
@@ -1510,7 +1549,7 @@ namespace AsureID.Tests
                     wizard.Show();
                     wizard.Export("CSV Files", file, new[] { "BadgeID", photo }, false);
                 }
-                Assert.Equal(pictures.Select(p => p.Key + ", " + Convert.ToBase64String(p.Value)), File.ReadAllLines(file).OrderBy(l => l));
+                Assert.Equal(pictures.Select(p => p.Key + "," + Convert.ToBase64String(p.Value)), File.ReadAllLines(file).OrderBy(l => l));
             }
             finally
             {

@@ -340,12 +340,14 @@ namespace ELBETO.AsureID.Core.CardData
         {
             if (_streamWriter != null)
             {
-                // Fields after the first are preceded by a comma and a space; values are written
-                // as is, with no quoting.
+                // Fields after the first are preceded by a comma; a value holding a comma, a quote
+                // or a line break is written in quotes, its quotes doubled.
+                if (Value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                    Value = "\"" + Value.Replace("\"", "\"\"") + "\"";
                 if (_fieldCounter == 0)
                     _streamWriter.Write(Value);
                 else
-                    _streamWriter.Write(", " + Value);
+                    _streamWriter.Write("," + Value);
                 _fieldCounter++;
             }
         }
