@@ -1158,6 +1158,22 @@ namespace AsureID.Tests
             Scalar("DROP TABLE `" + name + "`");
         }
 
+        /// <summary>
+        /// A global find over a data view that cannot be opened (none of that name is saved) counts
+        /// it and reports the search completed (it was never counted, so no report came).
+        /// </summary>
+        [Fact]
+        public void GlobalFindCompletesPastADataViewThatCannotBeOpened()
+        {
+            NativeDatabase.EnsureReady();
+            var search = new CardSearch();
+            search.DataViewSearchList.Add("NoSuchView" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var reports = new List<CardSearch.SearchStatus>();
+            search.IncrementalSearchResult += (results, percentComplete, status, errorMessage) => reports.Add(status);
+            search.StartSearch("Adams", CardSearch.SearchType.DataView);
+            Assert.Equal(CardSearch.SearchStatus.Completed, Assert.Single(reports));
+        }
+
         /// <summary>The applet's global find window closes from its own Close button.</summary>
         [Fact]
         public void GlobalFindWindowCloses()

@@ -341,9 +341,10 @@ namespace ELBETO.AsureID.CardData
                             queryContext = CreateQueryContext(dataFieldManager);
                             searchResults = PerformQuery(cardDatabase, queryContext, dataFieldManager, dataViewName, SearchType.DataView);
                         }
-                        _searchCounter++;
-                        GenerateIncrementalSearchResultsEvent(searchResults, string.Empty);
                     }
+                    // A view that cannot be opened is counted and reported too, with no results.
+                    _searchCounter++;
+                    GenerateIncrementalSearchResultsEvent(searchResults, string.Empty);
                 }
                 catch (Exception e)
                 {
