@@ -241,10 +241,10 @@ namespace ELBETO.AsureID.CardData
             // once so it is not left waiting.
             if (!SearchPaused && _searchCounter < _numSearchItems)
             {
-                SearchPaused = true;
                 // Called by the search loop at its next pause check, on the thread that runs the
-                // search.
+                // search. Stored before the flag is set, so a loop that sees the flag finds it.
                 _searchPausedNotification = PauseNotification;
+                SearchPaused = true;
             }
             else
             {
