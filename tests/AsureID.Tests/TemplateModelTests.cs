@@ -140,5 +140,20 @@ namespace AsureID.Tests
             Assert.Equal(BackgroundType.Image, opened.BgType);
             Assert.Equal(new Size(16, 8), opened.BackgroundImage.Size);
         }
+
+        /// <summary>
+        /// An iCLASS SE parameter that is read and written (as a work instruction other than
+        /// issuance gives it) is readable and writable (it was neither).
+        /// </summary>
+        [Fact]
+        public void AnIClassSeReadWriteParameterIsReadableAndWritable()
+        {
+            var application = new iClassSeEncodingApplication { AppID = 1 };
+            application.FormatParams.Add(new iClassSeEncodingParameter { ID = 0, Name = "Card Number", AccessType = FieldAccess.Both });
+            var technology = new TemplateIseTechnology { ActiveApplications = new[] { application } };
+            TechnologyFieldInfo field = technology.GetApplicationFieldInfo(1, 0);
+            Assert.True(field.Readable);
+            Assert.True(field.Writable);
+        }
     }
 }

@@ -62,10 +62,8 @@ namespace ELBETO.AsureID.Template.Objects
             this.Name = formatParam.Name;
             this.LinkedDataFieldName = formatParam.LinkedDataFieldName;
             this.UseDescription = false;
-            // Access is matched exactly, so a Read_Write parameter leaves both Readable and
-            // Writable false.
-            this.Readable = formatParam.AccessType == FieldAccess.Read;
-            this.Writable = formatParam.AccessType == FieldAccess.Write;
+            this.Readable = formatParam.AccessType == FieldAccess.Read || formatParam.AccessType == FieldAccess.Read_Write;
+            this.Writable = formatParam.AccessType == FieldAccess.Write || formatParam.AccessType == FieldAccess.Read_Write;
         }
 
         public TechnologyFieldInfo(MiniEncodingParameter formatParam, uint id)
