@@ -540,6 +540,10 @@ namespace ELBETO.AsureID.Data
 							case "long":
 								this.Long = Convert.ToBoolean(reader.ReadElementContentAsString("long", "http://asureid.net/schema"));
 								break;
+
+							case "is_unique":
+								this.IsUnique = Convert.ToBoolean(reader.ReadElementContentAsString("is_unique", "http://asureid.net/schema"));
+								break;
                             
 							default:
 								reader.Read();
@@ -585,6 +589,7 @@ namespace ELBETO.AsureID.Data
 			writer.WriteElementString("key_field", this.KeyField.ToString());
 			writer.WriteElementString("identity", this.Identity.ToString());
 			writer.WriteElementString("long", this.Long.ToString());
+			writer.WriteElementString("is_unique", this.IsUnique.ToString());
 		}
 		#endregion
 	}

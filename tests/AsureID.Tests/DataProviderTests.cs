@@ -151,5 +151,22 @@ namespace AsureID.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// A field schema of a unique column is written and read back unique (the flag was lost).
+        /// </summary>
+        [Fact]
+        public void AFieldSchemaKeepsItsUniqueFlagThroughXml()
+        {
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(DataFieldSchema));
+            using (var stream = new MemoryStream())
+            {
+                serializer.Serialize(stream, new DataFieldSchema { Name = "BadgeID", DataType = DbType.String, IsUnique = true });
+                stream.Position = 0;
+                DataFieldSchema read = (DataFieldSchema)serializer.Deserialize(stream);
+                Assert.Equal("BadgeID", read.Name);
+                Assert.True(read.IsUnique);
+            }
+        }
     }
 }
