@@ -142,6 +142,20 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A card design holding a command-line technology is not magnetic, one holding a
+        /// magstripe technology is (any technology made it magnetic).
+        /// </summary>
+        [Fact]
+        public void OnlyAMagstripeTechnologyMakesACardMagnetic()
+        {
+            AsCard card = new AsCard();
+            card.TechnologyObjects.Add(new TemplateCommandLineTechnology());
+            Assert.False(card.TechnologyObjects.IsMagnetic);
+            card.TechnologyObjects.Add(new TemplateIDirectorTechnology("MAGSTRIPE"));
+            Assert.True(card.TechnologyObjects.IsMagnetic);
+        }
+
+        /// <summary>
         /// An iCLASS SE parameter that is read and written (as a work instruction other than
         /// issuance gives it) is readable and writable (it was neither).
         /// </summary>

@@ -37,7 +37,8 @@ namespace ELBETO.AsureID.Template
                 {
                     foreach (SerializableObject o in this)
                     {
-                        return true;
+                        if (o is ITemplateTechnology && ((ITemplateTechnology)o).TechType == TechnologyType.Magstripe)
+                            return true;
                     }
                     return false;
                 }
