@@ -163,6 +163,28 @@ namespace AsureID.Tests
                 Assert.True(Pixels(side, compound.BoundingRect, true, false) > 0);
         }
 
+        /// <summary>
+        /// A compound field 5 + 3 prints its sum as high as a compound field of the number 8
+        /// (the sum's height was converted to document units a second time, three times as high
+        /// on the bitmap and cut off).
+        /// </summary>
+        [Fact]
+        public void ACompoundFieldPrintsItsSumAsHighAsItsParts()
+        {
+            CardTemplate template = CR80Template();
+            TemplateObjectCompoundField sum = AddCompoundField(template, new Point(60, 150), "5", "+", "3");
+            TemplateObjectCompoundField number = AddCompoundField(template, new Point(60, 400), "8");
+            using (Bitmap side = new CardRendering(template.Cards[0].FrontSide).RenderToImage(CardMode.Print))
+            {
+                Func<Rectangle, int> inkHeight = area =>
+                {
+                    var rows = Enumerable.Range(area.Top, area.Height).Where(y => Enumerable.Range(area.Left, area.Width).Any(x => side.GetPixel(x, y).R < 100)).ToList();
+                    return rows.Count == 0 ? 0 : rows.Max() - rows.Min();
+                };
+                Assert.InRange(inkHeight(sum.BoundingRect), 1, inkHeight(number.BoundingRect) + 2);
+            }
+        }
+
         [Fact]
         public void SheetPreviewPlacesTheRecordsCardsOnTheGridItsSettingsGive()
         {

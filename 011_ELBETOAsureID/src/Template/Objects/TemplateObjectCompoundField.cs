@@ -429,9 +429,9 @@ namespace ELBETO.AsureID.Template.Objects
                         // remove all the 3 elements (LHS, + and RHS) and insert the result as a new textInfo
                         Graphics g = renderInfo.GraphicsContext;
                         textInfoListTemp.RemoveAt(i - 1);
-                        // The run is converted from document units again, even though FontHeight
-                        // is already in document units.
-                        textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, UnitConverter.ConvertUnits(g, Orientation.Vertical, textInfoListSk[i].FontHeight, g.PageUnit, GraphicsUnit.Document), textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
+                        // The run keeps the operator's font height, which is already in document
+                        // units.
+                        textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
 
                         //i - 1 //i //skip i + 1
                         for (int j = i + 2; j < textInfoListSk.Count; j++)
@@ -484,7 +484,7 @@ namespace ELBETO.AsureID.Template.Objects
                         {
                             Graphics g = renderInfo.GraphicsContext;
                             textInfoListTemp.RemoveAt(i - 1);
-                            textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, UnitConverter.ConvertUnits(g, Orientation.Vertical, textInfoListSk[i].FontHeight, g.PageUnit, GraphicsUnit.Document), textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
+                            textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
 
                             //i - 1 //i //skip i + 1
                             for (int j = i + 2; j < textInfoListSk.Count; j++)
@@ -500,7 +500,7 @@ namespace ELBETO.AsureID.Template.Objects
                             Graphics g = renderInfo.GraphicsContext;
                             // A failed subtraction replaces the operator with an empty run and
                             // keeps the right-hand side. Example: "A" - "B" becomes "A","","B".
-                            textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, UnitConverter.ConvertUnits(g, Orientation.Vertical, textInfoListSk[i].FontHeight, g.PageUnit, GraphicsUnit.Document), textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
+                            textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
 
                             //i //i + 1
                             for (int j = i + 1; j < textInfoListSk.Count; j++)
@@ -521,7 +521,7 @@ namespace ELBETO.AsureID.Template.Objects
                 else
                 {
                     Graphics g = renderInfo.GraphicsContext;
-                    textInfoListTemp.Add(new TextInfo(textInfoListSk[i].Text, textInfoListSk[i].FontName, UnitConverter.ConvertUnits(g, Orientation.Vertical, textInfoListSk[i].FontHeight, g.PageUnit, GraphicsUnit.Document), textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
+                    textInfoListTemp.Add(new TextInfo(textInfoListSk[i].Text, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
                 }
             }
 
