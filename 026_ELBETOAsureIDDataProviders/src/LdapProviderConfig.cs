@@ -46,9 +46,9 @@ namespace ELBETO.AsureID.Data.Providers
 
         public override DatabaseTableSchema GetTableSchema(string tableName)
         {
-            // This constructor leaves _ldapParms at its default, so GetDataFields on this object
-            // has no search root to use.
-            return new LdapTableSchema(m_connString, tableName);
+            // Built from _ldapParms as LdapSchema builds its table, so GetDataFields has the
+            // search root and credentials to use.
+            return new LdapTableSchema(_ldapParms);
         }
     }
 }

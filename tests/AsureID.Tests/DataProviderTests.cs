@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using ELBETO.AsureID.CardData;
 using ELBETO.AsureID.Data;
 using ELBETO.AsureID.Data.Providers;
@@ -111,6 +113,39 @@ namespace AsureID.Tests
             config.SetNodeBinding(new[] { "Template", "Name" }, new[] { ProviderConfig.AsureTemplateName, "Name" });
             config.SetListDefinition(new[] { "Config" }, "ConfigName", "ConfigValue");
             Assert.Equal("ConfigValue", Assert.Single(config.ListLinkInfo.Values).DisplayItem);
+        }
+
+        /// <summary>
+        /// Binding a field of the LDAP table a node binding named reads its attributes from the
+        /// configured directory (the table's schema had no search root and asked none).
+        /// </summary>
+        [Fact]
+        public void LdapFieldBindingReadsTheConfiguredDirectory()
+        {
+            var directory = new TcpListener(IPAddress.Loopback, 0);
+            directory.Start();
+            try
+            {
+                // A directory that refuses every bind: it answers the first request (the bind, its
+                // message ID at byte 4) with invalidCredentials.
+                var asked = directory.AcceptTcpClientAsync().ContinueWith(t =>
+                {
+                    NetworkStream stream = t.Result.GetStream();
+                    var request = new byte[256];
+                    stream.Read(request, 0, request.Length);
+                    stream.Write(new byte[] { 0x30, 0x0c, 0x02, 0x01, request[4], 0x61, 0x07, 0x0a, 0x01, 0x31, 0x04, 0x00, 0x04, 0x00 }, 0, 14);
+                });
+                // The config LdapProvider makes (the provider itself needs OLE DB, which Mono lacks).
+                var config = new LdapProviderConfig(new LdapParms("LDAP://127.0.0.1:" + ((IPEndPoint)directory.LocalEndpoint).Port + "/dc=example", "", "", "Anonymous", 10, "person", "uid"));
+                config.SetNodeBinding(new[] { "person", "uid" }, new[] { ProviderConfig.AsureTemplateName, "uid" });
+                Exception refused = Assert.ThrowsAny<Exception>(() => config.SetDataBinding("uid", new[] { "person", "uid" }));
+                Assert.True(asked.Wait(5000));
+                Assert.Equal("Invalid Credentials", refused.Message);
+            }
+            finally
+            {
+                directory.Stop();
+            }
         }
 
         [Fact]
