@@ -43,7 +43,7 @@ namespace ELBETO.AsureID.Data.Providers
         // define the schema for ActiveDirectory
         public override DatabaseTableSchema GetTableSchema( string tableName )
         {
-            return new ActiveDirectoryTableSchema(m_connString, tableName);
+            return new ActiveDirectoryTableSchema(_activeDirectoryParms);
         }
     }
 }
