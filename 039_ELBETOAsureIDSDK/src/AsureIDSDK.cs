@@ -299,13 +299,14 @@ namespace ELBETO.AsureID.SDK
             {
                 //For initializing the CardManager in AsureId
                 card.CardManager.SetCurrentCardRecord(card);
-                // The caller's handlers are attached only for this call and removed in the finally
-                // block, so repeated calls do not stack subscriptions.
-                _cardEncoding.PromptForSamPassword += PasswordPromptEventHandler;
-                _cardEncoding.EncodingErrorNotification += EncodingErrorEventHandler;
 
                 try
                 {
+                    // The caller's handlers are attached only for this call and removed in the finally
+                    // block, so repeated calls do not stack subscriptions.
+                    _cardEncoding.PromptForSamPassword += PasswordPromptEventHandler;
+                    _cardEncoding.EncodingErrorNotification += EncodingErrorEventHandler;
+
                     var cardTemplate = card.CardManager.CardTemplate;
                     // Only the first card of the template is encoded.
                     var cardTech = cardTemplate.Cards[0];
@@ -376,8 +377,12 @@ namespace ELBETO.AsureID.SDK
                 }
                 finally
                 {
-                    _cardEncoding.PromptForSamPassword -= PasswordPromptEventHandler;
-                    _cardEncoding.EncodingErrorNotification -= EncodingErrorEventHandler;
+                    // A cancel leaves no encoder to detach from.
+                    if (_cardEncoding != null)
+                    {
+                        _cardEncoding.PromptForSamPassword -= PasswordPromptEventHandler;
+                        _cardEncoding.EncodingErrorNotification -= EncodingErrorEventHandler;
+                    }
                 }
             }
 

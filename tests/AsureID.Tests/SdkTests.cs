@@ -254,6 +254,40 @@ namespace AsureID.Tests
             return 0;
         }
 
+        /// <summary>
+        /// EncodeCard after CancelEncoding on the same instance shows its error and returns false
+        /// (the null encoder was met before the try and thrown to the caller).
+        /// </summary>
+        [Fact]
+        public void EncodeCardAfterCancelEncodingShowsTheErrorAndReturnsFalse()
+        {
+            string file = ExportTestTemplate("SdkEnc" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            try
+            {
+                SdkCard card = ManagerWithCards(SdkTemplate.LoadTemplateFromFile(file), "A1").Cards[0];
+                var encoding = new ELBETO.AsureID.SDK.CardEncoding();
+                encoding.CancelEncoding();
+                int shown = 0;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        shown++;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                Assert.False(encoding.EncodeCard(null, card));
+                timer.Dispose();
+                Assert.Equal(1, shown);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         /// <summary>A card manager of the template with a card added for each badge ID.</summary>
         private static ELBETO.AsureID.SDK.CardManager ManagerWithCards(SdkTemplate template, params string[] badges)
         {
