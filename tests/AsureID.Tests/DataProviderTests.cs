@@ -124,16 +124,18 @@ namespace AsureID.Tests
         {
             var directory = new TcpListener(IPAddress.Loopback, 0);
             directory.Start();
+            System.Threading.Tasks.Task<TcpClient> asked = null;
             try
             {
                 // A directory that refuses every bind: it answers the first request (the bind, its
                 // message ID at byte 4) with invalidCredentials.
-                var asked = directory.AcceptTcpClientAsync().ContinueWith(t =>
+                asked = directory.AcceptTcpClientAsync().ContinueWith(t =>
                 {
                     NetworkStream stream = t.Result.GetStream();
                     var request = new byte[256];
                     stream.Read(request, 0, request.Length);
                     stream.Write(new byte[] { 0x30, 0x0c, 0x02, 0x01, request[4], 0x61, 0x07, 0x0a, 0x01, 0x31, 0x04, 0x00, 0x04, 0x00 }, 0, 14);
+                    return t.Result;
                 });
                 // The config LdapProvider makes (the provider itself needs OLE DB, which Mono lacks).
                 var config = new LdapProviderConfig(new LdapParms("LDAP://127.0.0.1:" + ((IPEndPoint)directory.LocalEndpoint).Port + "/dc=example", "", "", "Anonymous", 10, "person", "uid"));
@@ -144,6 +146,10 @@ namespace AsureID.Tests
             }
             finally
             {
+                // Closing the directory's end lets the client connection's reader thread end by
+                // itself; left open, the connection's finalizer aborts that thread in its read.
+                if (asked != null && asked.Wait(5000))
+                    asked.Result.Close();
                 directory.Stop();
             }
         }
