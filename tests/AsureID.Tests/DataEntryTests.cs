@@ -1439,17 +1439,7 @@ namespace AsureID.Tests
             string file = Path.Combine(Path.GetTempPath(), name + ".csv");
             try
             {
-                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
-                {
-                    connection.Open();
-                    foreach (var person in new[] { new[] { "A1", "Adams" }, new[] { "B2", "Brown" }, new[] { "C3", "Clark" } })
-                    {
-                        var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES (@key, @name)", connection);
-                        insert.Parameters.AddWithValue("@key", person[0]);
-                        insert.Parameters.AddWithValue("@name", person[1]);
-                        insert.ExecuteNonQuery();
-                    }
-                }
+                InsertRecords(name, new[] { "A1", "Adams" }, new[] { "B2", "Brown" }, new[] { "C3", "Clark" });
 
                 using (var wizard = new XPortForm())
                 {
@@ -1491,6 +1481,22 @@ namespace AsureID.Tests
             return name;
         }
 
+        /// <summary>Inserts a record of BadgeID and LastName into the template's table for each pair.</summary>
+        private static void InsertRecords(string name, params string[][] people)
+        {
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                foreach (string[] person in people)
+                {
+                    var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES (@key, @name)", connection);
+                    insert.Parameters.AddWithValue("@key", person[0]);
+                    insert.Parameters.AddWithValue("@name", person[1]);
+                    insert.ExecuteNonQuery();
+                }
+            }
+        }
+
         /// <summary>
         /// The Export Wizard's CSV keeps a value with a comma, quotes or a line break in one cell,
         /// which the import's CSV reader reads back whole (the row split into more columns).
@@ -1503,15 +1509,7 @@ namespace AsureID.Tests
             string[] lastNames = { "Adams, Jr.", "Brown \"Bo\"", "Clark\nSmith" };
             try
             {
-                for (int i = 0; i < lastNames.Length; i++)
-                    using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
-                    {
-                        connection.Open();
-                        var insert = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES (@key, @name)", connection);
-                        insert.Parameters.AddWithValue("@key", "K" + i);
-                        insert.Parameters.AddWithValue("@name", lastNames[i]);
-                        insert.ExecuteNonQuery();
-                    }
+                InsertRecords(name, lastNames.Select((lastName, i) => new[] { "K" + i, lastName }).ToArray());
                 using (var wizard = new XPortForm())
                 {
                     wizard.TemplateName = name;

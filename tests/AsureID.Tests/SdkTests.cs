@@ -267,20 +267,10 @@ namespace AsureID.Tests
                 SdkCard card = ManagerWithCards(SdkTemplate.LoadTemplateFromFile(file), "A1").Cards[0];
                 var encoding = new ELBETO.AsureID.SDK.CardEncoding();
                 encoding.CancelEncoding();
-                int shown = 0;
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        shown++;
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                Assert.False(encoding.EncodeCard(null, card));
-                timer.Dispose();
-                Assert.Equal(1, shown);
+                var messages = new System.Collections.Generic.List<string>();
+                using (DataEntryTests.CloseBoxes(messages))
+                    Assert.False(encoding.EncodeCard(null, card));
+                Assert.Single(messages);
             }
             finally
             {

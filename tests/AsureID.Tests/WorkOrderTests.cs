@@ -615,8 +615,6 @@ namespace AsureID.Tests
             Assert.Equal("Shipped", new SQLiteDataManager(target, null).WorkOrderManager.GetList(false).Single().Name);
         }
 
-        private sealed class Suite : ELBETO.RibbonApp.SuiteRibbonForm { }
-
         /// <summary>
         /// An operator (iCLASS SE level 2) selecting the applet where there is no old SQLite work
         /// order database gets the plug-in package and format install buttons off (they stayed on).
@@ -628,7 +626,7 @@ namespace AsureID.Tests
             SQLiteWorkOrderManager.DATABASE_FULL_PATH = Path.Combine(_dir, "no-old.db");
             try
             {
-                using (var suite = new Suite())
+                using (var suite = new DataEntryTests.Host())
                 using (WorkOrderApplet applet = new WorkOrderApplet { AppletParentForm = suite })
                 {
                     suite.Globals["CurrentUser"] = new User { UserID = "operator", Password = "", iClassSeAuthLevel = 2 };
