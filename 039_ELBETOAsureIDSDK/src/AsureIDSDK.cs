@@ -69,12 +69,13 @@ namespace ELBETO.AsureID.SDK
         public static void SetNativeMsSqlDataSource(string serverName, string initialCatalog, string userName, string password, bool useWindowsAuthentication)
         {
             ConnectionParameters.DBType = ConnectionParameters.DatabaseType.NativeMsSql;
-            // With Windows authentication the stored user name and password are left unchanged,
-            // and UseIntegratedSecurity is never reset to false on this path.
+            // With Windows authentication the stored user name and password are left unchanged;
+            // SQL Server authentication turns integrated security off.
             if (!useWindowsAuthentication)
             {
                 ConnectionParameters.DatabasePassword = password;
                 ConnectionParameters.DatabaseUserID = userName;
+                ConnectionParameters.UseIntegratedSecurity = false;
             }
             else
             {

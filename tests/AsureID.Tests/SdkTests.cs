@@ -66,6 +66,35 @@ namespace AsureID.Tests
             Assert.Equal("Invalid Asure ID SDK License", Assert.Throws<Exception>(() => new SdkTemplate("any")).Message);
         }
 
+        /// <summary>
+        /// SQL Server authentication set after Windows authentication is what the registry keeps:
+        /// the user ID given, and integrated security off.
+        /// </summary>
+        [Fact]
+        public void SqlServerAuthenticationSetAfterWindowsAuthenticationTurnsIntegratedSecurityOff()
+        {
+            NativeDatabase.EnsureReady();
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ELBETO Global\Asure ID", true);
+            var saved = key.GetValueNames().ToDictionary(name => name, name => key.GetValue(name));
+            try
+            {
+                ELBETO.AsureID.SDK.AsureIDSDK.SetNativeMsSqlDataSource("db01", "AsureID", null, null, true);
+                ELBETO.AsureID.SDK.AsureIDSDK.SetNativeMsSqlDataSource("db01", "AsureID", "sa", "Secret1", false);
+
+                Assert.Null(key.GetValue("UseIntegratedSecurity"));
+                Assert.Equal("sa", key.GetValue("DatabaseUserID"));
+            }
+            finally
+            {
+                foreach (string name in key.GetValueNames())
+                    key.DeleteValue(name);
+                foreach (var value in saved)
+                    key.SetValue(value.Key, value.Value);
+                // The next read takes the restored values, not the ones set here.
+                typeof(ConnectionParameters).GetField("Retrieved", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
+        }
+
         [Fact]
         public void TemplateImportExportRenameAndDelete()
         {
