@@ -210,14 +210,15 @@ namespace ELBETO.AsureID.SDK
 
         public static void Launch()
         {
-            // AsureIDLocation is stored but never used. The install path always comes from the
+            // An AsureIDLocation given is used; without one the install path comes from the
             // registry.
-            if (AsureIDSDK.InstallPath == string.Empty)
+            var installPath = String.IsNullOrEmpty(AsureIDLocation) ? AsureIDSDK.InstallPath : AsureIDLocation;
+            if (installPath == string.Empty)
             {
                 throw new Exception("Asure ID is not installed");
             }
 
-            var asureIdExe = String.Format("{0}\\{1}", AsureIDSDK.InstallPath, "AsureID.exe");
+            var asureIdExe = String.Format("{0}\\{1}", installPath, "AsureID.exe");
             // The credentials go on the command line without quoting, so a value containing a
             // space splits into separate arguments.
             // The option names are the ones AsureID.exe's CmdLineInfo parses.

@@ -403,6 +403,34 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Launch with an install location starts AsureID.exe from that location, not from the
+        /// registry's InstallPath.
+        /// </summary>
+        [Fact]
+        public void CardDesignLaunchWithALocationStartsAsureIdFromThere()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "SdkLaunch" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            string started = Path.Combine(dir, "started");
+            // Stands in for AsureID.exe: leaves a file behind when it is started.
+            string exe = Path.Combine(dir, "AsureID.exe");
+            File.WriteAllText(exe, "#!/bin/sh\ntouch '" + started + "'\n");
+            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            try
+            {
+                ELBETO.AsureID.SDK.CardDesign.Launch(dir, "operator", "secret");
+                for (int i = 0; i < 100 && !File.Exists(started); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(File.Exists(started));
+            }
+            finally
+            {
+                ELBETO.AsureID.SDK.CardDesign.AsureIDLocation = null;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
         /// After setup, Launch starts AsureID.exe from the InstallPath setup wrote (this checkout's
         /// bin): the program loads there and waits at its trial notice.
         /// </summary>
