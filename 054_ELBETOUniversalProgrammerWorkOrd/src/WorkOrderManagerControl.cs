@@ -611,10 +611,6 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
         {
             if (null != newCustomKeyList && newCustomKeyList.Count > 0)
             {
-                (new Thread(SamUploadNewCustomKeys)
-                {
-                    Name = "SAM Custom Key Upload Thread"
-                }).Start(newCustomKeyList);
                 using (_samOpProgressDlg = new ProgressDialog(Properties.Resources.InstallingPluginPackage))
                 {
                     _samOpProgressDlg.AllowCancel = false;
@@ -622,6 +618,15 @@ namespace ELBETO.UniversalProgrammer.WorkOrderControl
                     // The first key's label is shown straight away; the upload thread updates the
                     // message for each key. A non-empty list is guaranteed by the check above.
                     _samOpProgressDlg.Message = Properties.Resources.UploadingKey + " " + newCustomKeyList[0].KeyLabel;
+                    // The upload thread starts once this dialog is shown, so the dialog it updates
+                    // and closes is this one, even when it ends at once (e.g. login fails).
+                    _samOpProgressDlg.Shown += delegate
+                    {
+                        (new Thread(SamUploadNewCustomKeys)
+                        {
+                            Name = "SAM Custom Key Upload Thread"
+                        }).Start(newCustomKeyList);
+                    };
                     _samOpProgressDlg.ShowDialog(this);
                     // Returning true means an upload was attempted, not that it succeeded; per-key
                     // failures only go to the status bar.

@@ -594,6 +594,41 @@ namespace AsureID.Tests
             Assert.Null(leftOpen);
         }
 
+        /// <summary>
+        /// A custom key upload whose encoder login fails at once (no encoder) closes its progress
+        /// window, which has no Cancel, by itself.
+        /// </summary>
+        [Fact]
+        public void ACustomKeyUploadThatFailsAtOnceClosesItsProgressWindow()
+        {
+            System.Reflection.PropertyInfo currentSam = typeof(SamAuthentication).GetProperty("CurrentSam");
+            object sam = currentSam.GetValue(null);
+            SamAuthentication.SetCurrentReader(_dataManager.SamAuthManager, null);
+            string leftOpen = null;
+            Timer guard = new Timer { Interval = 5000 };
+            guard.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.OfType<ELBETO.UniversalProgrammer.Core.ProgressDialog>().ToList())
+                {
+                    leftOpen = box.Text;
+                    box.Close();
+                }
+            };
+            guard.Start();
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                    typeof(WorkOrderManagerControl).GetMethod("StartNewCustomKeyUploadThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(_control, new object[] { new List<Key> { new Key { KeyLabel = "K" + i } } });
+            }
+            finally
+            {
+                guard.Dispose();
+                currentSam.SetValue(null, sam);
+            }
+            Assert.Null(leftOpen);
+        }
+
         [Fact]
         public void TheAppletCopiesTheShippedWorkOrderDatabaseOnFirstStart()
         {
