@@ -263,7 +263,7 @@ namespace ELBETO.ImageCapture
             }
 
         /// <summary>
-        /// Connects to DefaultDevice, asks it to take a new picture and transfers it as BMP.
+        /// Connects to the named device, asks it to take a new picture and transfers it as BMP.
         /// TheImage is cleared first, so any failure leaves it null.
         /// </summary>
         public bool CaptureImage(string deviceName)
@@ -271,8 +271,8 @@ namespace ELBETO.ImageCapture
             m_theImage = null;
             DeviceInfo devInfo = null;
 
-            if (m_defaultDevice != "")
-                devInfo = GetDeviceInfo(m_defaultDevice);
+            if (deviceName != "")
+                devInfo = GetDeviceInfo(deviceName);
 
             if (devInfo == null)
                 return false;
