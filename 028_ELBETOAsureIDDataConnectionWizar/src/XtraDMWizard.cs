@@ -381,6 +381,7 @@ namespace ELBETO.AsureID.DataConnectionWizard
                     {
                         ConnectionParameters.DatabasePassword = mssqlConnection1.Password;
                         ConnectionParameters.DatabaseUserID = mssqlConnection1.UserName;
+                        ConnectionParameters.UseIntegratedSecurity = false;
                     }
                     else
                     {
@@ -478,6 +479,7 @@ namespace ELBETO.AsureID.DataConnectionWizard
                 {
                     ConnectionParameters.DatabasePassword = mssqlConnection1.Password;
                     ConnectionParameters.DatabaseUserID = mssqlConnection1.UserName;
+                    ConnectionParameters.UseIntegratedSecurity = false;
                 }
                 else
                 {
