@@ -272,16 +272,17 @@ namespace ELBETO.AsureID.CardDesign.Control
 
 
             //Only if the Date is null
-            if (specificDateEdit.EditValue == null && specificTimeEdit.EditValue == null)
+            if (specificDateEdit.EditValue == null)
             {
                 props.DefaultValue = null;
             }
             else
             {
                 // Only the date editor's value is taken as the day. The time editor adds its time
-                // of day, so a day at midnight plus 14:30 gives that day at 14:30.
+                // of day, so a day at midnight plus 14:30 gives that day at 14:30; an empty time
+                // editor adds none.
                 DateTime date = (DateTime)specificDateEdit.EditValue;
-                DateTime time = (DateTime)specificTimeEdit.EditValue;
+                DateTime time = specificTimeEdit.EditValue as DateTime? ?? DateTime.MinValue;
                 props.DefaultValue = date.AddTicks(time.TimeOfDay.Ticks);
             }
 

@@ -507,6 +507,23 @@ namespace AsureID.Tests
             Assert.Null(failed);
         }
 
+        /// <summary>
+        /// A Date field's default moved from the print date to a specific date, with the day picked
+        /// and the time left empty, is saved as that day (the empty time editor threw on closing).
+        /// </summary>
+        [Fact]
+        public void ADateFieldsSpecificDayWithNoTimeIsSavedAsItsDefault()
+        {
+            var props = new DataFieldProperties("Expiry", DataFieldType.Date, true) { DefaultDateType = DefaultDateFieldSource.Printing };
+            using (var control = new DateTimeSettingControl(NewDesign().DataSourceManager, props))
+            {
+                AllControls(control).OfType<DevExpress.XtraEditors.CheckEdit>().Single(c => c.Name == "specifyDateCheckEdit").Checked = true;
+                AllControls(control).OfType<DevExpress.XtraEditors.DateEdit>().Single(c => c.Name == "specificDateEdit").EditValue = new DateTime(2030, 5, 1);
+                control.PropertiesDialogClosing(null, null);
+                Assert.Equal(new DateTime(2030, 5, 1), control.DataFieldProps.DefaultValue);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
 
         /// <summary>
