@@ -132,7 +132,7 @@ namespace ELBETO.AsureID.CardDesign.Control
 
         public bool ReadOnlyStatus
         {
-            get { return defaultsGroupControl.Enabled; }
+            get { return !defaultsGroupControl.Enabled; }
             set { defaultsGroupControl.Enabled = !value; }
         }
 

@@ -103,7 +103,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             get
             {
-                return defaultValueComboBox.Enabled;
+                return !defaultValueComboBox.Enabled;
             }
 
             set       

@@ -103,7 +103,7 @@ namespace ELBETO.AsureID.CardDesign.Control
         {
             get
             {
-                return defaultValueTextEdit.Enabled;
+                return !defaultValueTextEdit.Enabled;
             }
             set
             {
