@@ -202,11 +202,11 @@ namespace ELBETO.AsureID.ImportExportUtil
 
         public override string ToString()
         {
-            // The plain form reads TargetColumn.ObjectName, so TargetColumn must be set. For
-            // example, source Id and target Badge give "Id -> Badge (Unique)", or "Id -> Badge"
+            // The plain form names TargetColumn, or ExportColumn for a link to an export column.
+            // For example, source Id and target Badge give "Id -> Badge (Unique)", or "Id -> Badge"
             // after Trim. The equality operators compare these strings.
             if( !_IsFileImport )
-                return string.Format( "{0} -> {1} {2}", _SourceColumn, _TargetColumn.ObjectName, (_IsUnique ? "(Unique)" : "") ).Trim();
+                return string.Format( "{0} -> {1} {2}", _SourceColumn, (object)_TargetColumn ?? _ExportColumn, (_IsUnique ? "(Unique)" : "") ).Trim();
             else
                 return string.Format( "{1}\\{2} -> {0}", _TargetColumn, _FileImportPath, _FileImportColumnForName ).Trim();
         }
@@ -227,8 +227,8 @@ namespace ELBETO.AsureID.ImportExportUtil
         #region Operator Overlodings
         public static bool operator ==(Linker left, Linker Right)
         {
-            // Two null references are equal. If exactly one side is null, or ToString throws for a
-            // link without TargetColumn, the exception is caught and the result is false.
+            // Two null references are equal. If exactly one side is null, the exception is caught
+            // and the result is false.
             if ((object)left == null && (object)Right == null)
                 return true;
             try

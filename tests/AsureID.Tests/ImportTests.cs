@@ -209,6 +209,15 @@ namespace AsureID.Tests
             }
         }
 
+        /// <summary>A link of a source column to an export column reads as the two names (it threw for want of a template field).</summary>
+        [Fact]
+        public void AnExportLinkReadsAsItsTwoColumns()
+        {
+            var link = new ELBETO.AsureID.ImportExportUtil.Linker(new ELBETO.AsureID.ImportExportUtil.ColumnInfo("BadgeID", 202, true),
+                new ELBETO.AsureID.ImportExportUtil.ColumnInfo("Badge", 202, true)) { IsUnique = true };
+            Assert.Equal("BadgeID -> Badge (Unique)", link.DisplayInfo);
+        }
+
         [Fact]
         public void AfterAFailedSourceTheTablePageOfTheRightSourceAllowsNext()
         {
