@@ -218,6 +218,17 @@ namespace AsureID.Tests
             Assert.Equal("BadgeID -> Badge (Unique)", link.DisplayInfo);
         }
 
+        /// <summary>
+        /// An ODBC source that can't be reached gives its error when the table's columns are read
+        /// (it gave a table of no columns, as if the table had none).
+        /// </summary>
+        [Fact]
+        public void AnOdbcSourceThatCannotBeReachedGivesItsErrorForTheColumns()
+        {
+            var odbc = new ELBETO.AsureID.ImportExportUtil.DBDataConnectors.ODBCDBDataConnector { DataSourceName = "NoSuchSource", TableName = "people" };
+            Assert.Throws<System.Data.Odbc.OdbcException>(() => odbc.GetTableInfo());
+        }
+
         [Fact]
         public void AfterAFailedSourceTheTablePageOfTheRightSourceAllowsNext()
         {

@@ -66,19 +66,16 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
 		{
 			DataTable tmpTable = new DataTable(TableName);
 
-			try
+			// A source that can't be reached or a table that can't be read throws to the caller,
+			// which shows the error, instead of giving a table of no columns.
+			using (Connection)
 			{
-				using (Connection)
-				{
-					OdbcDataAdapter da = new OdbcDataAdapter(String.Format("Select * from {0}", QuoteString(TableName)), (OdbcConnection)Connection);
-					if (Connection.State != ConnectionState.Open)
-						Connection.Open();
+				OdbcDataAdapter da = new OdbcDataAdapter(String.Format("Select * from {0}", QuoteString(TableName)), (OdbcConnection)Connection);
+				if (Connection.State != ConnectionState.Open)
+					Connection.Open();
 
-					da.FillSchema(tmpTable, SchemaType.Source);
-				}
+				da.FillSchema(tmpTable, SchemaType.Source);
 			}
-			catch (Exception)
-			{ }
 			return GetTableInfo(tmpTable);
 		}
 
