@@ -34,9 +34,9 @@ namespace ELBETO.AsureID.ImportExportUtil
         public Image GetJpg()
         {
             Bitmap JPG;
+            // The stream stays open: GDI+ reads the image from it for as long as the image lives.
             MemoryStream memStr = new MemoryStream( stripBytes( _InputBytes ) );
             JPG = (Bitmap)Image.FromStream( memStr );
-            memStr.Close();
             return JPG;
         }
 
