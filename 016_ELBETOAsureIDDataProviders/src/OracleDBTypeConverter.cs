@@ -80,7 +80,7 @@ namespace ELBETO.AsureID.Data.Providers
 
 		/// <summary>
 		/// Names are matched exactly and in lowercase. "varchar" and "varchar2" both give
-		/// AnsiString, but DbTypeToSqlStr turns String back into "varchar2".
+		/// AnsiString, which DbTypeToSqlStr turns back into "varchar".
 		/// </summary>
 		public static DbType SqlStrToDbType(string dbTypeName)
 		{
@@ -130,7 +130,7 @@ namespace ELBETO.AsureID.Data.Providers
 				case DbType.AnsiString:
 					return("varchar");					
 				case DbType.String:
-					return("varchar2");					
+					return("nvarchar2");					
 				case DbType.AnsiStringFixedLength:
 					return("char");					
 				case DbType.StringFixedLength:

@@ -115,6 +115,14 @@ namespace AsureID.Tests
             Assert.Equal("ConfigValue", Assert.Single(config.ListLinkInfo.Values).DisplayItem);
         }
 
+        /// <summary>The Oracle provider gives a Unicode string column the national type nvarchar2 (it gave varchar2, an ANSI column).</summary>
+        [Fact]
+        public void OracleNamesAUnicodeStringColumnWithTheNationalType()
+        {
+            Type converter = typeof(OracleProvider).Assembly.GetType("ELBETO.AsureID.Data.Providers.OracleDBTypeConverter");
+            Assert.Equal("nvarchar2", converter.GetMethod("DbTypeToSqlStr").Invoke(null, new object[] { DbType.String }));
+        }
+
         /// <summary>
         /// Binding a field of the LDAP table a node binding named reads its attributes from the
         /// configured directory (the table's schema had no search root and asked none).
