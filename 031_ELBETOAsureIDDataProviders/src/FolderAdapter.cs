@@ -962,15 +962,9 @@ namespace ELBETO.AsureID.Data.Providers
 
                                         if (img != null)
                                         {
-                                            try
-                                            {
-                                                // Write failures are ignored. The exists flag below
-                                                // still reflects what is really in the folder.
-                                                img.Save(requiredImageFile, imgFormat);
-                                            }
-                                            catch (Exception)
-                                            {
-                                            }
+                                            // A failed write throws to the caller, which reports
+                                            // the save as failed.
+                                            img.Save(requiredImageFile, imgFormat);
                                         }
                                         break;
                                     case DataRowState.Deleted:
