@@ -937,7 +937,7 @@ namespace ELBETO.AsureID.Data.Providers
                                 }
                                 else
                                 {
-                                    requiredImageFile = string.Format("{0}\\{1}.{2}", _folderParms.FolderPath, Convert.ToString(keyValue), _folderParms.ImageFormat);
+                                    requiredImageFile = Path.Combine(_folderParms.FolderPath, string.Format("{0}.{1}", Convert.ToString(keyValue), _folderParms.ImageFormat));
                                     imgFormat = GetImageFormatForFileExtension(_folderParms.ImageFormat);
                                 }
                                 // Zero means no file exists yet, so the read-only test below

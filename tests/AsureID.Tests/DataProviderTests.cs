@@ -202,6 +202,47 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// The photo of a record that has no file yet is written into the folder (on Mono it went
+        /// beside the folder, named with the folder and a backslash).
+        /// </summary>
+        [Fact]
+        public void FolderProviderWritesANewPhotoIntoTheFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "asureid-folder-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var dataSource = new DataSource(DataSource.ProviderTypeEnum.Folder) { FolderPath = folder, FolderImageFieldName = "Photo", FolderKeyFieldName = "BadgeID", FolderImageFormat = DataSource.ImageFormat.PNG };
+                IBaseProvider provider = dataSource.DataProvider;
+                IProviderConfig config = provider.ProviderConfig;
+                config.SetNodeBinding(new[] { "#FOLDER#", "BadgeID" }, new[] { ProviderConfig.AsureTemplateName, "BadgeID" });
+                config.SetDataBinding("Photo", new[] { "#FOLDER#", "Photo" });
+                config.SetBindingKey("BadgeID", new[] { "#FOLDER#", "BadgeID" });
+                provider.Bind(dataSource.ConnectionString, config.SaveConfig(), null);
+
+                var data = new DataSet(BaseAdapter.CardRecordDataSetName);
+                DataTable fields = data.Tables.Add(BaseAdapter.CardRecordTableName);
+                fields.Columns.Add("BadgeID", typeof(string));
+                fields.Columns.Add("Photo", typeof(byte[]));
+                fields.Columns.Add("Photo" + BaseAdapter.IMAGE_EXITS_SUFFIX, typeof(bool));
+                using (var image = new Bitmap(4, 3))
+                using (var png = new MemoryStream())
+                {
+                    image.Save(png, ImageFormat.Png);
+                    fields.Rows.Add("B2", png.ToArray(), false);
+                }
+                provider.Update(data, false);
+
+                Assert.Equal(new[] { Path.Combine(folder, "B2.png") }, Directory.GetFiles(folder));
+                Assert.True((bool)fields.Rows[0][2]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
         /// A field schema of a unique column is written and read back unique (the flag was lost).
         /// </summary>
         [Fact]
