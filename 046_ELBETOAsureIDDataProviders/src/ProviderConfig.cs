@@ -465,7 +465,7 @@ namespace ELBETO.AsureID.Data.Providers
                                 String.Format("The folder {0} is is already been linked to a list field",
                                 folderName), null);
                         }
-                        m_lists.Add(key, new ListLinkInfo(folderName, dispItem, valueItem));
+                        m_lists.Add(key, new ListLinkInfo(folderName, valueItem, dispItem));
                     }
                 }
             }

@@ -115,6 +115,18 @@ namespace AsureID.Tests
             Assert.Equal("ConfigValue", Assert.Single(config.ListLinkInfo.Values).DisplayItem);
         }
 
+        /// <summary>A list keeps its value and display columns through its saved configuration (loading swapped them).</summary>
+        [Fact]
+        public void AListKeepsItsValueAndDisplayColumnsThroughTheSavedConfiguration()
+        {
+            var config = (ProviderConfig)NativeDatabase.CreateDataSource().ProviderConfig;
+            config.SetNodeBinding(new[] { "Template", "Name" }, new[] { ProviderConfig.AsureTemplateName, "Name" });
+            config.SetListDefinition(new[] { "Config" }, "ConfigName", "ConfigValue");
+            config.LoadConfig(config.SaveConfig());
+            ListLinkInfo list = Assert.Single(config.ListLinkInfo.Values);
+            Assert.Equal(new[] { "ConfigName", "ConfigValue" }, new[] { list.ValueItem, list.DisplayItem });
+        }
+
         /// <summary>The Oracle provider gives a Unicode string column the national type nvarchar2 (it gave varchar2, an ANSI column).</summary>
         [Fact]
         public void OracleNamesAUnicodeStringColumnWithTheNationalType()
