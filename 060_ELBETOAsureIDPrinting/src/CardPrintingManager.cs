@@ -56,7 +56,7 @@ namespace ELBETO.AsureID.Printing
 
         /// <summary>
         /// Cached template and card database, reused while jobs keep naming the same template and
-        /// reopened when the name changes.
+        /// reopened when the name changes or a queued job still holds it.
         /// </summary>
         private static ITemplate _template = null;
 
@@ -401,10 +401,10 @@ namespace ELBETO.AsureID.Printing
         {
             // clone the template
             // fix the device infos
-            if (_template == null || _template.TemplateName != cardPrinting.CardTemplate.TemplateName)
+            if (_template == null || _template.TemplateName != cardPrinting.CardTemplate.TemplateName || _batchList.Count > 0)
             {
                 // Opening the template and binding a new CardDatabase replaces the cache. Earlier
-                // jobs keep the template object they were given.
+                // jobs keep the template object they were given, with their own devices and records.
                 _template = CardTemplate.Open(cardPrinting.CardTemplate.TemplateName);
                 CardDatabase cardDatabase = new CardDatabase(_template as CardTemplate, false, null);
                 cardDatabase.Name = "Card Personalization";
@@ -418,9 +418,9 @@ namespace ELBETO.AsureID.Printing
             }
             else
             {
-                // A template reused by jobs that may already be running is refreshed under the
-                // shared lock, so no job reads it mid-refresh. It takes this job's filter, or none
-                // for a null context, as a newly opened one does.
+                // A template no queued job holds any more is reused, refreshed under the shared
+                // lock. It takes this job's filter, or none for a null context, as a newly opened
+                // one does.
                 lock (CardDatabaseLock)
                 {
                     _template.CardDatabase.Refresh(context ?? new QueryContext());
@@ -428,7 +428,7 @@ namespace ELBETO.AsureID.Printing
             }
                         
             // Only the first card's technology objects are matched, by name. This copies the
-            // caller's reader and port choices onto the shared template's device infos.
+            // caller's reader and port choices onto this job's template's device infos.
             foreach (ITemplateTechnology tt1 in cardPrinting.CardTemplate.Cards[0].TechnologyObjects)
                 foreach (ITemplateTechnology tt2 in _template.Cards[0].TechnologyObjects)
                     if (tt1.Name == tt2.Name)

@@ -417,6 +417,52 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A second job of a template, queued for another encoder while the first job of that
+        /// template prints, leaves the first job's encoder as that job chose it (the queue's one
+        /// copy of the template took the second job's encoder under the running job).
+        /// </summary>
+        [Fact]
+        public void ASecondJobOfATemplateLeavesTheRunningJobsEncoder()
+        {
+            PrintQueue.EnsureReady();
+            string name = "QueueEncoder" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate opened = SheetTemplate(name);
+            opened.Cards[0].TechnologyObjects.Add(new TemplateIseTechnology());
+            opened.Save();
+            Func<string, CardPrinting> job = encoder =>
+            {
+                CardTemplate template = CardTemplate.Open(name);
+                ((TemplateIseTechnology)template.Cards[0].TechnologyObjects[0]).SelectedEncoderName = encoder;
+                new CardDatabase(template).Open();
+                CardPrinting printing = new CardPrinting(template) { PrinterName = PrintQueue.Name, ForceStandardPrintPath = true };
+                printing.SetRecordsToPrint(new System.Collections.Generic.List<object> { "A" });
+                return printing;
+            };
+            CardPrinting first = job("Encoder 1"), second = job("Encoder 2");
+            EventHandler<CardPrintingManager.CardPrintingQueueStatusChangedEventArgs> queueSecond = (s, e) =>
+            {
+                if (e.QueueItem.CardPrinting == first && e.UpdatedStatus == CardPrintingManager.CardPrintingQueueStatus.Personalizing)
+                    CardPrintingManager.AddPrintJob(second, null);
+            };
+            CardPrintingManager.CardPrintingQueueStatusChangedEvent += queueSecond;
+            try
+            {
+                CardPrintingManager.AddPrintJob(first, null);
+                Assert.Equal("Encoder 1", ((TemplateIseTechnology)first.CardTemplate.Cards[0].TechnologyObjects[0]).SelectedEncoderName);
+            }
+            finally
+            {
+                CardPrintingManager.CardPrintingQueueStatusChangedEvent -= queueSecond;
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
+                }
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        /// <summary>
         /// A printed text is filled as designed: on the page cups-pdf writes (in printer dots, at
         /// 300 dpi), no line in the text's colour is stroked wider than a dot (libgdiplus outlined
         /// the glyphs with a line a point wide, closing up the letters).
