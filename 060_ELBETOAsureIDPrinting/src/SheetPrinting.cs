@@ -148,8 +148,9 @@ namespace ELBETO.AsureID.Printing
 			}
 			_printRecordQueue = new Queue<int>();
 
-			// Indexes add to _cardIndexesToPrint, which is never cleared, so a second print call
-			// on the same instance also prints the earlier indexes.
+			// The indexes of an earlier print call on this instance are dropped, so each call
+			// prints its own records once.
+			_cardIndexesToPrint.Clear();
 			for (int i = 0; i < _cardTemplate.CardDatabase.RecordCount; i++)
 				_cardIndexesToPrint.Add(i);
 			PutItemsToPrintQueue();
@@ -168,7 +169,7 @@ namespace ELBETO.AsureID.Printing
 			}
 
 			_printRecordQueue = new Queue<int>();
-
+			_cardIndexesToPrint.Clear();
 
 			ICard card = _cardTemplate.Cards[0];
 			int currentIndex = (int)_cardTemplate.CardDatabase.CurrentIndex;

@@ -369,6 +369,28 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// Printing all the records' sheet twice from one sheet printer, as the page preview's Print
+        /// button does, logs each record printed once per print (the second print also printed
+        /// the first print's records).
+        /// </summary>
+        [Fact]
+        public void SheetPrintedTwicePrintsEachRecordOncePerPrint()
+        {
+            PrintQueue.EnsureReady();
+            string name = "SheetTwice" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SheetPrinting sheet = new SheetPrinting(SheetTemplate(name)) { PrinterName = PrintQueue.Name };
+            sheet.PrintAllCards();
+            sheet.PrintAllCards();
+            using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+            {
+                connection.Open();
+                Assert.Equal("A,B,C,D,A,B,C,D", new MySql.Data.MySqlClient.MySqlCommand("SELECT GROUP_CONCAT(KeyValue ORDER BY ActivityLogID) FROM ActivityLog WHERE TemplateName = '" + name + "'", connection).ExecuteScalar());
+                new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
+            }
+            DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+        }
+
+        /// <summary>
         /// Print sheet prints with the layout saved in Sheet print settings: Letter across, 2 x 2
         /// (cups-pdf writes the page as a PDF into ~/PDF).
         /// </summary>
