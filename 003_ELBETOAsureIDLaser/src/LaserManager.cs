@@ -2069,10 +2069,10 @@ namespace ELBETO.AsureID.Laser
 
                     commandStartTime = DateTime.Now;
                     PointF autoPositionOffsetBack = PointF.Empty;
-                    // As written, FrontOnly takes the back side's vision profile for the back
-                    // pass, and every other mode takes the front side's profile.
-                    LaserVisionProfile backVisionProfile = engraveMode == LaserEngraveMode.FrontOnly ?
-                        laserCard.Back.VisionProfile : laserCard.Front.VisionProfile;
+                    // The back pass takes the back side's vision profile, or in reverse mode the
+                    // front side's, the one the front pass left.
+                    LaserVisionProfile backVisionProfile = engraveMode == LaserEngraveMode.ReverseFrontAndBack ?
+                        laserCard.Front.VisionProfile : laserCard.Back.VisionProfile;
 
                     if (backVisionProfile != null)
                     {

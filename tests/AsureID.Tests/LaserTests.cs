@@ -122,6 +122,47 @@ namespace AsureID.Tests
             Assert.Equal(LaserEngraveResult.UnknownFailure, manager.SendLayoutToLaser(LaserEngraveMode.FrontOnly, null, LaserElementType.All, new List<LaserPen>(), false));
         }
 
+        /// <summary>
+        /// A two-sided card engraved front and back, each side with its vision profile, has its back
+        /// auto-positioned with the back's pattern (it took the front's). The card is turned on a
+        /// second engraver port, as the movement port.
+        /// </summary>
+        [Fact]
+        public void TheBackOfATwoSidedCardIsAutoPositionedWithTheBacksPattern()
+        {
+            Func<string, string[]> reply = cmd =>
+            {
+                string name = cmd.Split('"')[1];
+                if (name == "machinestatus")
+                    return new[] { "<command name=\"machinestatus\" valid=\"true\" laserstatus=\"ready\" transportstatus=\"ready\"/>" };
+                if (name == "autoposition")
+                    return new[] { "<command name=\"autoposition\" valid=\"true\" XOffset=\"0\" YOffset=\"0\"/>" };
+                return new[] { "<command name=\"" + name + "\" valid=\"true\"/>", "<command name=\"" + name + "\" executed=\"true\"/>" };
+            };
+            int movementPort = LaserManager.DEFAULT_LASER_MOVEMENT_PORT;
+            using (FakeEngraver engraver = new FakeEngraver(reply))
+            using (FakeEngraver movement = new FakeEngraver(reply))
+            {
+                LaserManager.DEFAULT_LASER_MOVEMENT_PORT = movement.Port;
+                try
+                {
+                    LaserCard card = new LaserCard(LaserCardOrientation.Landscape);
+                    card.Front.LaserObjectList.Add(new LaserText("Name"));
+                    card.Front.VisionProfile = new LaserVisionProfile { Name = "FrontPattern" };
+                    card.Back.LaserObjectList.Add(new LaserText("Number"));
+                    card.Back.VisionProfile = new LaserVisionProfile { Name = "BackPattern" };
+
+                    Assert.Equal(LaserEngraveResult.Success, new LaserManager("127.0.0.1", engraver.Port).EngraveCard(card, LaserEngraveMode.FrontAndBack));
+                    lock (engraver.Received)
+                        Assert.Equal(new[] { "FrontPattern", "BackPattern" }, engraver.Received.Where(c => c.Contains("\"autoposition\"")).Select(c => c.Split('"')[3]));
+                }
+                finally
+                {
+                    LaserManager.DEFAULT_LASER_MOVEMENT_PORT = movementPort;
+                }
+            }
+        }
+
         [Fact]
         public void GetLogJoinsTheBase64LogSpreadOverSeveralReplyLines()
         {
