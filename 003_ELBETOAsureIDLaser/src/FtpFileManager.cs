@@ -40,8 +40,7 @@ namespace ELBETO.AsureID.Laser
 
                 if (this.ExecuteFtpCommand(this._ftpSock, String.Format("USER {0}", userName), true))
                 {
-                    // A true result only means some reply arrived; the FTP reply code is never
-                    // checked, so a rejected password still returns true.
+                    // A rejected user name or password (a 4xx or 5xx reply) returns false.
                     return this.ExecuteFtpCommand(this._ftpSock, String.Format("PASS {0}", password), true);
                 }
             }
@@ -95,10 +94,8 @@ namespace ELBETO.AsureID.Laser
                 {
                     if (this.ExecuteFtpCommand(this._ftpSock, (isBinaryData) ? "TYPE I" : "TYPE A", true))
                     {
-                        // Returns true once the transfer method finishes; the server's reply to
-                        // STOR is logged but never checked.
-                        this.FtpFileTranser(sourceDataStream, destFileName);
-                        return true;
+                        // True only when the server took STOR and then reported the file stored.
+                        return this.FtpFileTranser(sourceDataStream, destFileName);
                     }
                 }
                 catch (Exception ex)
@@ -174,7 +171,9 @@ namespace ELBETO.AsureID.Laser
             {
                 Console.WriteLine("Reply:");
                 Console.WriteLine(reply);
-                return true;
+                // Replies 1xx to 3xx are positive; 4xx and 5xx refuse or abort the command, and an
+                // empty reply is a closed connection.
+                return reply.Length > 0 && reply[0] < '4';
             }
             return false;
         }
@@ -222,7 +221,7 @@ namespace ELBETO.AsureID.Laser
             return this.LogSocketReply(ftpSocket);
         }
 
-        private void FtpFileTranser(Stream dataStream, string destFileName)
+        private bool FtpFileTranser(Stream dataStream, string destFileName)
         {
             byte[] dataBytes = new byte[1024];
             var compareBytesList = new List<byte>(1024);
@@ -242,14 +241,17 @@ namespace ELBETO.AsureID.Laser
             // expects the passive connection to be ready for the transfer.
             using (Socket ftpDataSocket = this.CreateFtpDataSocketFromFtpSocket(this._ftpSock))
             {
-                this.ExecuteFtpCommand(this._ftpSock, String.Format("STOR {0}", destFileName), true);
+                if (!this.ExecuteFtpCommand(this._ftpSock, String.Format("STOR {0}", destFileName), true))
+                {
+                    return false;
+                }
                 // Disposing the data socket at the end of the using block closes the connection,
                 // which tells the server the file has ended. Only after that is the final transfer
                 // reply read below.
                 ftpDataSocket.Send(compareBytesList.ToArray());
             }
 
-            this.LogSocketReply(this._ftpSock);
+            return this.LogSocketReply(this._ftpSock);
         }
 
         private Socket CreateFtpDataSocketFromFtpSocket(Socket ftpSocket)

@@ -32,7 +32,7 @@ namespace AsureID.Tests
             private readonly Thread _thread;
             public readonly List<string> Received = new List<string>();
 
-            public FakeEngraver(Func<string, string[]> reply)
+            public FakeEngraver(Func<string, string[]> reply, string greeting = null)
             {
                 _listener.Start();
                 _thread = new Thread(() =>
@@ -45,6 +45,7 @@ namespace AsureID.Tests
                             using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8))
                             using (StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.UTF8) { NewLine = "\r\n", AutoFlush = true })
                             {
+                                if (greeting != null) writer.WriteLine(greeting);
                                 string line;
                                 while ((line = reader.ReadLine()) != null)
                                 {
@@ -160,6 +161,35 @@ namespace AsureID.Tests
                 {
                     LaserManager.DEFAULT_LASER_MOVEMENT_PORT = movementPort;
                 }
+            }
+        }
+
+        /// <summary>
+        /// A file the engraver's FTP server refuses to store (550 to STOR) is not reported as sent
+        /// (SendFile returned true whatever the server answered).
+        /// </summary>
+        [Fact]
+        public void AFileTheFtpServerRefusesToStoreIsNotReportedAsSent()
+        {
+            TcpListener data = new TcpListener(IPAddress.Loopback, 0);
+            data.Start();
+            int dataPort = ((IPEndPoint)data.LocalEndpoint).Port;
+            try
+            {
+                using (FakeEngraver server = new FakeEngraver(cmd =>
+                    cmd.StartsWith("USER") ? new[] { "331 Password required" } :
+                    cmd.StartsWith("PASS") ? new[] { "230 Logged in" } :
+                    cmd.StartsWith("PASV") ? new[] { "227 Entering Passive Mode (127,0,0,1," + (dataPort >> 8) + "," + (dataPort & 255) + ")" } :
+                    cmd.StartsWith("STOR") ? new[] { "550 Permission denied" } : new[] { "200 OK" }, "220 Engraver FTP ready"))
+                {
+                    FtpFileManager ftp = new FtpFileManager("127.0.0.1", server.Port);
+                    Assert.True(ftp.Connect("laser", "laser"));
+                    Assert.False(ftp.SendFile(new MemoryStream(Encoding.ASCII.GetBytes("<layout/>")), false, "card.xml"));
+                }
+            }
+            finally
+            {
+                data.Stop();
             }
         }
 
