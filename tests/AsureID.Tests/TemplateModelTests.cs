@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using ELBETO.AsureID.AppData;
 using ELBETO.AsureID.Template;
 using ELBETO.AsureID.Template.DataField;
@@ -99,6 +101,26 @@ namespace AsureID.Tests
             Assert.Equal(new[] { "Badge No" }, openedBarcode.DataFieldNames);
             Assert.True(openedCard.HasMagstripe);
             Assert.Equal(new[] { "Badge No" }, openedCard.MagstripeObject.Track2DataFieldNames);
+        }
+
+        /// <summary>
+        /// A template whose fields cannot be read (an unknown field type) is refused, not opened
+        /// without them (the error was dropped, so a later save lost the fields).
+        /// </summary>
+        [Fact]
+        public void ATemplateWithAFieldThatCannotBeReadIsRefused()
+        {
+            NativeDatabase.EnsureReady();
+            DA.Database.Open();
+            var template = new CardTemplate();
+            template.Cards.Add(new CardTemplate.Card(template, CardSize.CR80, CardOrientation.Landscape, CardNumberOfSides.OneSide));
+            template.DataFieldManager.SetKeyField(template.DataFieldManager.CreateAndAddDataField(DataFieldType.Text, "BadgeID"));
+            using (MemoryStream ms = new MemoryStream())
+            {
+                template.SaveInternal(ms);
+                string xml = Encoding.UTF8.GetString(ms.ToArray()).Replace("<FieldType>Text</FieldType>", "<FieldType>Bogus</FieldType>");
+                Assert.Throws<InvalidOperationException>(() => CardTemplate.OpenInternalStream(new MemoryStream(Encoding.UTF8.GetBytes(xml)), false, false, false));
+            }
         }
 
         /// <summary>

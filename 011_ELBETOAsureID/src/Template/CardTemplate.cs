@@ -262,7 +262,9 @@ namespace ELBETO.AsureID.Template
                 else
                 {
                     newCardTemplate = new CardTemplate();
-                    System.Xml.XmlReader reader = System.Xml.XmlReader.Create(s);
+                    // Whitespace between the elements is skipped, as the serializer's own reader
+                    // does above; the data sources are read one element at a time.
+                    System.Xml.XmlReader reader = System.Xml.XmlReader.Create(s, new System.Xml.XmlReaderSettings { IgnoreWhitespace = true });
                     while (reader.LocalName != "template")
                     {
                         if (reader.Read() == false)
@@ -1895,6 +1897,7 @@ namespace ELBETO.AsureID.Template
                     catch (Exception e)
                     {
                         Debug.Write(e);
+                        throw;
                     }
                 }
                 else
