@@ -512,6 +512,35 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// After a delete the database refused, deleting a later record deletes that record (the
+        /// refused row stayed in the table, so the next delete took the row before it).
+        /// </summary>
+        [Fact]
+        public void DeletingARecordAfterARefusedDeleteDeletesThatRecord()
+        {
+            string name = CreateTemplate();
+            Scalar("INSERT INTO `" + name + "` (BadgeID, LastName) VALUES ('A1', 'Adams'), ('B2', 'Brown'), ('C3', 'Clark'), ('D4', 'Drake')");
+            Scalar("CREATE TRIGGER `" + name + "_refuse` BEFORE DELETE ON `" + name + "` FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'refused'");
+            InEntryControl(name, (entry, messages) =>
+            {
+                bool deleted = false;
+                entry.NotifyRecordDeleteComplete += (s, e) => deleted = true;
+                ColumnView view = ViewOf(entry);
+                view.FocusedRowHandle = 1;
+                entry.DeleteFocusedRecord();
+                PumpUntil(() => deleted);
+                Assert.NotEmpty(messages);
+                Scalar("DROP TRIGGER `" + name + "_refuse`");
+                deleted = false;
+                view.FocusedRowHandle = 2;
+                Assert.Equal("D4", view.GetRowCellValue(view.FocusedRowHandle, "BadgeID"));
+                entry.DeleteFocusedRecord();
+                PumpUntil(() => deleted);
+                Assert.Equal("A1,C3", Scalar("SELECT GROUP_CONCAT(BadgeID ORDER BY BadgeID) FROM `" + name + "`"));
+            });
+        }
+
+        /// <summary>
         /// Opening a template with fewer records while a late row of the open one is focused
         /// shows the new template's rows (the list set while the grid updates is its at once).
         /// </summary>

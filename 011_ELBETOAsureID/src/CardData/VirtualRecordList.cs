@@ -477,11 +477,13 @@ namespace ELBETO.AsureID.CardData
 				}
 				else
 				{
-					// The dataset row and the record list are updated at the same index, so both must
-					// stay aligned; the record goes first, because a row added since the last save
-					// leaves the table at once. For the soft delete above, only the record leaves the list.
+					// The index is the record's, not the table's: a row deleted and not yet saved stays
+					// in the table but leaves the records, so the row is taken from its record. The
+					// record goes first, because a row added since the last save leaves the table at
+					// once. For the soft delete above, only the record leaves the list.
+					DataRow row = _cardDatabase.CurrentRecordSet.CardRecords[index].CardRow;
 					_cardDatabase.CurrentRecordSet.CardRecords.RemoveAt(index);
-					_cardDatabase.CurrentRecordSet.CardDataSet.Tables[0].Rows[index].Delete();
+					row.Delete();
 				}
 
 				this._recordDeleted = true;
