@@ -1203,6 +1203,41 @@ namespace AsureID.Tests
             Assert.Equal(CardSearch.SearchStatus.Completed, Assert.Single(reports));
         }
 
+        /// <summary>
+        /// A global find over a template whose fields span two tables, the second missing, keeps
+        /// the record limit for later queries (lifted for the search, it stayed lifted when the
+        /// open threw).
+        /// </summary>
+        [Fact]
+        public void GlobalFindKeepsTheRecordLimitPastATemplateThatCannotBeOpened()
+        {
+            string name = CreateTemplate();
+            string error;
+            CardTemplate template = CardTemplate.Open(name, false, out error);
+            DataSource source = NativeDatabase.CreateDataSource();
+            source.DataSourceName = "localhost";
+            template.DataFieldManager.DataSourceList[source.DataSourceName] = source;
+            template.DataFieldManager["LastName"].DataSource = source;
+            template.DataFieldManager["LastName"].TableName = name + "Other";
+            template.Save();
+            var search = new CardSearch();
+            search.TemplateSearchList.Add(name);
+            var reports = new List<CardSearch.SearchStatus>();
+            search.IncrementalSearchResult += (results, percentComplete, status, errorMessage) => reports.Add(status);
+            int limit = Global.MaxQueryRecords;
+            try
+            {
+                search.StartSearch("Adams", CardSearch.SearchType.Template);
+                Assert.True(Assert.Single(reports).HasFlag(CardSearch.SearchStatus.Error));
+                Assert.Equal(limit, Global.MaxQueryRecords);
+            }
+            finally
+            {
+                Global.MaxQueryRecords = limit;
+            }
+            Scalar("DROP TABLE `" + name + "`");
+        }
+
         /// <summary>The applet's global find window closes from its own Close button.</summary>
         [Fact]
         public void GlobalFindWindowCloses()

@@ -437,94 +437,101 @@ namespace ELBETO.AsureID.CardData
                 queryContext = new QueryContext();
 				Global.MaxQueryRecords = int.MaxValue;
             }
-            if (IsDateSearch)
+            try
             {
-                // Date searches drop the database filters, so every record is read and compared by
-                // calendar day in memory.
-                queryContext.FilterItems.Clear();
-            }
-            cardDatabase.Open(queryContext);
-            cardDatabase.MoveToFirstRecord();
-            // The record count is capped at int.MaxValue before it is used as the list capacity.
-            List<Object[]> results = new List<object[]>((int)(cardDatabase.RecordCount > int.MaxValue ? int.MaxValue : cardDatabase.RecordCount));
-            while (true)
-            {
-                if (cardDatabase.CurrentCardRecord != null)
+                if (IsDateSearch)
                 {
-                    foreach (ITemplateField field in dataFieldManager)
+                    // Date searches drop the database filters, so every record is read and compared by
+                    // calendar day in memory.
+                    queryContext.FilterItems.Clear();
+                }
+                cardDatabase.Open(queryContext);
+                cardDatabase.MoveToFirstRecord();
+                // The record count is capped at int.MaxValue before it is used as the list capacity.
+                List<Object[]> results = new List<object[]>((int)(cardDatabase.RecordCount > int.MaxValue ? int.MaxValue : cardDatabase.RecordCount));
+                while (true)
+                {
+                    if (cardDatabase.CurrentCardRecord != null)
                     {
-                        // Internal fields are searched only when they are listed as system fields.
-                        if (field.IsInternal && !Global.SystemFields.Contains(field.Name))
+                        foreach (ITemplateField field in dataFieldManager)
                         {
-                            //skip internal fields
-                            continue;
-                        }
-                        else
-                        {
-                            object o = field.GetRawValue(dataFieldManager); 
-                            if (o != null)
+                            // Internal fields are searched only when they are listed as system fields.
+                            if (field.IsInternal && !Global.SystemFields.Contains(field.Name))
                             {
-                                bool isSkipRecord = false;
-                                // Text and 64-bit number fields are compared as lower-cased
-                                // strings, so matching ignores case.
-                                if (IsStringSearch && (field.FieldType == DataFieldType.Text || field.FieldType == DataFieldType.Number64))
+                                //skip internal fields
+                                continue;
+                            }
+                            else
+                            {
+                                object o = field.GetRawValue(dataFieldManager); 
+                                if (o != null)
                                 {
-                                    string data = field.GetRawValue(dataFieldManager).ToString().ToLower();
-                                    string searchValue = SearchString.ToLower();
-                                    switch (SearchOperator)
+                                    bool isSkipRecord = false;
+                                    // Text and 64-bit number fields are compared as lower-cased
+                                    // strings, so matching ignores case.
+                                    if (IsStringSearch && (field.FieldType == DataFieldType.Text || field.FieldType == DataFieldType.Number64))
                                     {
-                                        case CardSearchOperator.Contains:
-                                            isSkipRecord = !data.Contains(searchValue);
-                                            break;
-                                        case CardSearchOperator.Equals:
-                                            isSkipRecord = (data != searchValue);
-                                            break;
+                                        string data = field.GetRawValue(dataFieldManager).ToString().ToLower();
+                                        string searchValue = SearchString.ToLower();
+                                        switch (SearchOperator)
+                                        {
+                                            case CardSearchOperator.Contains:
+                                                isSkipRecord = !data.Contains(searchValue);
+                                                break;
+                                            case CardSearchOperator.Equals:
+                                                isSkipRecord = (data != searchValue);
+                                                break;
+                                        }
                                     }
-                                }
-                                else if ( IsDateSearch && o is DateTime)
-                                {
-                                    DateTime val = (DateTime)o;
-                                    // Only the calendar day is compared, so any time of day on the
-                                    // searched date matches.
-                                    isSkipRecord = val.Date.Day != SearchDate.Date.Day || val.Date.Month != SearchDate.Date.Month  ||  val.Date.Year != SearchDate.Date.Year;
-                                }
-                                else
-                                {
-                                    // Any other field type, or a type that does not fit the search
-                                    // value, never matches.
-                                    isSkipRecord =  true;
-                                }
-                                if (!isSkipRecord)
-                                {
-                                    // The element order follows the columns of CreateResultsTable.
-                                    object[] result = new object[]
-                                    { 
-                                        searchType == SearchType.Template ? SEARCH_TYPE_COLUMN_NAME_TEMPLATE : SEARCH_TYPE_COLUMN_NAME_DATA_VIEW,
-                                        name,
-                                        dataFieldManager.KeyField.Name,
-                                        dataFieldManager.KeyField.GetFormattedDisplayValue(dataFieldManager),
-                                        field.DBName,
-                                        o
-                                    };
-                                    results.Add(result);
-                                    // Each match goes both to the list for this item's progress
-                                    // event and to the cumulative table.
-                                    _searchResultsTable.Rows.Add(result);
+                                    else if ( IsDateSearch && o is DateTime)
+                                    {
+                                        DateTime val = (DateTime)o;
+                                        // Only the calendar day is compared, so any time of day on the
+                                        // searched date matches.
+                                        isSkipRecord = val.Date.Day != SearchDate.Date.Day || val.Date.Month != SearchDate.Date.Month  ||  val.Date.Year != SearchDate.Date.Year;
+                                    }
+                                    else
+                                    {
+                                        // Any other field type, or a type that does not fit the search
+                                        // value, never matches.
+                                        isSkipRecord =  true;
+                                    }
+                                    if (!isSkipRecord)
+                                    {
+                                        // The element order follows the columns of CreateResultsTable.
+                                        object[] result = new object[]
+                                        { 
+                                            searchType == SearchType.Template ? SEARCH_TYPE_COLUMN_NAME_TEMPLATE : SEARCH_TYPE_COLUMN_NAME_DATA_VIEW,
+                                            name,
+                                            dataFieldManager.KeyField.Name,
+                                            dataFieldManager.KeyField.GetFormattedDisplayValue(dataFieldManager),
+                                            field.DBName,
+                                            o
+                                        };
+                                        results.Add(result);
+                                        // Each match goes both to the list for this item's progress
+                                        // event and to the cumulative table.
+                                        _searchResultsTable.Rows.Add(result);
+                                    }
                                 }
                             }
                         }
                     }
+                    if (cardDatabase.CurrentRecordIsAtEnd)
+                    {
+                        break;
+                    }
+                    cardDatabase.MoveToNextRecord();
                 }
-                if (cardDatabase.CurrentRecordIsAtEnd)
-                {
-                    break;
-                }
-                cardDatabase.MoveToNextRecord();
+                System.GC.Collect();
+                return results;
             }
-			// Puts back the record limit that was saved before the multi-table change.
-			Global.MaxQueryRecords = defaultMaxRecords;
-            System.GC.Collect();
-            return results;
+            finally
+            {
+                // Puts back the record limit that was saved before the multi-table change, also
+                // when the open or the record walk throws.
+                Global.MaxQueryRecords = defaultMaxRecords;
+            }
         }
 
         QueryContext CreateQueryContext(DataFieldManager dataFieldManager)
