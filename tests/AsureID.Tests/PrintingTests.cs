@@ -164,6 +164,19 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A compound field 5 + ending in its operator prints (the operator read past the list's
+        /// end and the rendering threw).
+        /// </summary>
+        [Fact]
+        public void ACompoundFieldEndingInAnOperatorPrints()
+        {
+            CardTemplate template = CR80Template();
+            TemplateObjectCompoundField compound = AddCompoundField(template, new Point(60, 150), "5", "+");
+            using (Bitmap side = new CardRendering(template.Cards[0].FrontSide).RenderToImage(CardMode.Print))
+                Assert.True(Pixels(side, compound.BoundingRect, true, false) > 0);
+        }
+
+        /// <summary>
         /// A compound field 5 + 3 prints its sum as high as a compound field of the number 8
         /// (the sum's height was converted to document units a second time, three times as high
         /// on the bitmap and cut off).

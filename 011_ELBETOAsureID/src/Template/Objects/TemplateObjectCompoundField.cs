@@ -383,9 +383,9 @@ namespace ELBETO.AsureID.Template.Objects
             {
                 string sResult = string.Empty;
                 // Any child whose text is exactly "+" or "-" is treated as an operator, whether it
-                // is an operator field or not. An operator at the very start or end reads outside
-                // the list and throws.
-                if (string.Equals(textInfoListSk[i].Text, "+"))
+                // is an operator field or not. An operator at the very start or end has no side to
+                // take and is copied as it is.
+                if (string.Equals(textInfoListSk[i].Text, "+") && i > 0 && i < textInfoListSk.Count - 1)
                 {
                     //perform calc here
                     sStrLhs = textInfoListSk[i - 1].Text;
@@ -449,7 +449,7 @@ namespace ELBETO.AsureID.Template.Objects
 
 
                 }
-                else if (string.Equals(textInfoListSk[i].Text, "-"))
+                else if (string.Equals(textInfoListSk[i].Text, "-") && i > 0 && i < textInfoListSk.Count - 1)
                 {
 
                     //perform calc here
