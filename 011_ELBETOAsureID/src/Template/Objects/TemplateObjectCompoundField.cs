@@ -427,7 +427,6 @@ namespace ELBETO.AsureID.Template.Objects
                         }
 
                         // remove all the 3 elements (LHS, + and RHS) and insert the result as a new textInfo
-                        Graphics g = renderInfo.GraphicsContext;
                         textInfoListTemp.RemoveAt(i - 1);
                         // The run keeps the operator's font height, which is already in document
                         // units.
@@ -482,7 +481,6 @@ namespace ELBETO.AsureID.Template.Objects
 
                         if (!string.IsNullOrEmpty(sResult))
                         {
-                            Graphics g = renderInfo.GraphicsContext;
                             textInfoListTemp.RemoveAt(i - 1);
                             textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
 
@@ -497,7 +495,6 @@ namespace ELBETO.AsureID.Template.Objects
                         }
                         else
                         {
-                            Graphics g = renderInfo.GraphicsContext;
                             // A failed subtraction replaces the operator with an empty run and
                             // keeps the right-hand side. Example: "A" - "B" becomes "A","","B".
                             textInfoListTemp.Add(new TextInfo(sResult, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
@@ -520,7 +517,6 @@ namespace ELBETO.AsureID.Template.Objects
                 }
                 else
                 {
-                    Graphics g = renderInfo.GraphicsContext;
                     textInfoListTemp.Add(new TextInfo(textInfoListSk[i].Text, textInfoListSk[i].FontName, textInfoListSk[i].FontHeight, textInfoListSk[i].FontStyle, textInfoListSk[i].FontColor));
                 }
             }
