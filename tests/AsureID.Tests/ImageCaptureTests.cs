@@ -110,6 +110,27 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// With the image size set to the image's own, the size an effect falls back to is the
+        /// picture's own size, as the loaders keep it (it was empty).
+        /// </summary>
+        [Fact]
+        public void TheDefaultSizeForTheImagesOwnSizeIsThePicturesSize()
+        {
+            NativeDatabase.EnsureReady();
+            ELBETO.AsureID.AppData.DA.Database.Open();
+            string saved = ELBETO.AsureID.AppData.DA.Config.GetStringValue("ImageWidthAndHeight");
+            try
+            {
+                ELBETO.AsureID.AppData.DA.Config.Update("ImageWidthAndHeight", "Use Image Width & Height");
+                Assert.Equal(new Size(200, 100), ELBETO.AsureID.Template.ImageConverter.GetDefaultImageSize(RedBlue()));
+            }
+            finally
+            {
+                ELBETO.AsureID.AppData.DA.Config.Update("ImageWidthAndHeight", saved);
+            }
+        }
+
+        /// <summary>
         /// The edit dialog sizes its window around the image group; with a small picture every
         /// control still lies inside its window and the picture and its preview inside the group,
         /// and OK, Cancel and Capture image stay below the group.

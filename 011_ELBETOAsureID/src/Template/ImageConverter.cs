@@ -429,6 +429,12 @@ namespace ELBETO.AsureID.Template
 
             int containingWidth = widthHeight[0];
             int containingHeight = widthHeight[1];
+            // Zero for both values keeps the source size.
+            if (containingWidth == 0 && containingHeight == 0)
+            {
+                containingWidth = image.Width;
+                containingHeight = image.Height;
+            }
 
             float xScale = (float)containingWidth / (float)image.Width;
             float yScale = (float)containingHeight / (float)image.Height;
