@@ -529,6 +529,9 @@ internal class DirReg
 	{
 		var vols = Nodes.Where(a => a is DirRegVolume).Select(a => a as DirRegVolume);
 
+		foreach (DirRegBase node in Nodes)
+			node.Written = false;
+
 		writer.WriteStartElement("Volumes");
 		foreach (DirRegVolume vol in vols)
 		{

@@ -139,6 +139,20 @@ namespace AsureID.Tests
         }
 
         [Fact]
+        public void DirRegSavedTwiceKeepsItsDrivers()
+        {
+            DirRootObject.GetSupportedVolumeTypes();
+            DirPluginManager pm = new DirPluginManager();
+            pm.LoadDirReg();
+            pm.Save();
+            pm.Save();
+            pm = new DirPluginManager();
+            pm.LoadDirReg();
+            Assert.Equal(new[] { "Fake Prox Reader", "ELBETO pcProx Reader", "Tortenix Prox Reader" }, DirRootObject.GetSupportedDeviceNames("prox"));
+            Assert.Contains("NorvoLio Playback", DirRootObject.GetSupportedApplicationNames("iCLASS", null));
+        }
+
+        [Fact]
         public void OpeningAPcscReaderReportsNoneAttached()
         {
             Assert.Empty(DirRootObject.GetSupportedPortNames("PROX", "Tortenix Prox Reader"));
