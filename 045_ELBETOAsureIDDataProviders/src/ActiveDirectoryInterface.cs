@@ -295,9 +295,9 @@ namespace ELBETO.AsureID.Data.Providers
                     pskData.Rows.Add(tempRow);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string se = e.Message;
+                throw;
             }
             return pskData;
         }
