@@ -1240,9 +1240,10 @@ namespace ELBETO.AsureID.ImportExportUtil
             }
             catch (Exception)
             {
-                // On failure, the list is returned empty or partial. With updates enabled, rows
-                // whose key is not in the list are then inserted.
+                // A failure stops the import: with an empty or partial list, rows already in the
+                // table would be inserted again instead of updated.
                 OnImportExportEvent(new ImportExportEventArgs(px.ErrorRetrievingKeyValues));
+                throw;
             }
             finally
             {

@@ -374,9 +374,9 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             }
             catch (Exception)
             {
-                // A failure produces an empty list and an event rather than an exception.
+                // A failure gives an event and stops the import, as the base class does.
                 OnImportExportEvent(new ImportExportEventArgs(Resources.ErrorRetrievingKeyValues));
-                // there is a potential that there are no keys.
+                throw;
             }
             finally
             {

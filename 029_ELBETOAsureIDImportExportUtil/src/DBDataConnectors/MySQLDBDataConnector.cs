@@ -127,6 +127,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             catch (Exception)
             {
                 OnImportExportEvent(new ImportExportEventArgs(Resources.ErrorRetrievingKeyValues));
+                throw;
             }
             return keys;
         }

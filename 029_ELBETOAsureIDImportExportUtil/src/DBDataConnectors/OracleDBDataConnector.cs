@@ -343,6 +343,7 @@ namespace ELBETO.AsureID.ImportExportUtil.DBDataConnectors
             catch (Exception)
             {
                 OnImportExportEvent(new ImportExportEventArgs(Properties.Resources.ErrorRetrievingKeyValues));
+                throw;
             }
             finally
             {
