@@ -112,7 +112,8 @@ namespace ELBETO.AsureID.Data
 
         public void MoveToNext()
         {
-            long recCount = GetCurrentRecordCount();
+            // The records up to the end of the loaded page.
+            long recCount = (m_curPage - 1) * PageSize + GetCurrentRecordCount();
             // Rounds the page count up. For example, 120 records at 50 per page give 3 pages, and
             // the last page holds 120 - 2*50 = 20.
             long numPages = recCount % PageSize == 0 ? recCount / PageSize : recCount / PageSize + 1;
@@ -127,15 +128,15 @@ namespace ELBETO.AsureID.Data
             }
             else
             {
-                // There is no further page to fetch when already on the last record or when
-                // everything fits on one page.
-                if (m_curPos == recCount - (numPages - 1) * PageSize || recCount < PageSize)
+                // There is no further page to fetch when the query counts no record past this
+                // page.
+                if (m_cardRecordDB.GetCardRecordCount(m_qryContext) <= recCount)
                     return;
 
                 ++m_curPage;
                 m_curPos = 1;
 
-                m_currRS = m_cardRecordDB.QueryDB(m_curPage, PageSize, m_qryContext);
+                m_currRS = m_cardRecordDB.QueryDB((m_curPage - 1) * PageSize + 1, PageSize, m_qryContext);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -75,6 +76,51 @@ namespace AsureID.Tests
                 set.CardDataSet.Tables[0].Rows[0].Delete();
                 cardDB.Update(set);
                 Assert.Equal(2, cardDB.QueryDB(1, 10, cardDB.NewQueryContext()).CardRecords.Count);
+                cardDB.Close();
+            }
+            finally
+            {
+                provider.RemoveCardRecordDB(dataSource.ConnectionString, definition);
+            }
+        }
+
+        /// <summary>A browser with pages of 3 over 5 records steps from the last record of page 1 onto page 2.</summary>
+        [Fact]
+        public void SimpleDbBrowserStepsOntoTheNextPage()
+        {
+            WithFiveRecords((cardDB, context) =>
+            {
+                var browser = new SimpleDbBrowser(cardDB, context, 3);
+                var keys = new List<object> { browser.CurrentCardRecord.Fields["BadgeID"].Value };
+                for (int i = 0; i < 4; i++)
+                {
+                    browser.MoveToNext();
+                    keys.Add(browser.CurrentCardRecord.Fields["BadgeID"].Value);
+                }
+                Assert.Equal(new object[] { "A1", "A2", "A3", "A4", "A5" }, keys);
+            });
+        }
+
+        /// <summary>A MySQL card table holding A1 to A5, opened through CardDB with a context sorted by BadgeID.</summary>
+        private static void WithFiveRecords(Action<CardDB, QueryContext> test)
+        {
+            DataSource dataSource = NativeDatabase.CreateDataSource();
+            var definition = new CardRecordDefinition("BrowserTest_" + Guid.NewGuid().ToString("N").Substring(0, 8), Guid.NewGuid());
+            var key = new TextField("BadgeID", 1) { Size = 20 };
+            definition.FieldDefinitions.Add(key);
+            definition.KeyField = key;
+            IBaseProvider provider = dataSource.DataProvider;
+            provider.CreateCardRecordDB(dataSource.ConnectionString, definition, null);
+            try
+            {
+                CardDB cardDB = Open(dataSource, definition);
+                CardRecordSet set = cardDB.QueryDB(1, 10, cardDB.NewQueryContext());
+                for (int i = 1; i <= 5; i++)
+                    set.CardDataSet.Tables[0].Rows.Add("A" + i);
+                cardDB.Update(set);
+                QueryContext context = cardDB.NewQueryContext();
+                context.SortingItems.Add(new SortCriteria("BadgeID", SortDirection.Ascending));
+                test(cardDB, context);
                 cardDB.Close();
             }
             finally
