@@ -286,8 +286,9 @@ namespace ELBETO.AsureID.Data
 
 		public void MoveToRecordPos(int newPos)
 		{
-      // newPos is 1-based. Values outside 1 to the loaded count are ignored without an error.
-      if (newPos < 1 || newPos > GetCurrentRecordCount()) return;
+      // newPos is 1-based. Values below 1, or past both the loaded records and the query's count,
+      // are ignored without an error.
+      if (newPos < 1 || (newPos > GetCurrentRecordCount() && newPos > m_cardRecordDB.GetCardRecordCount(m_qryContext))) return;
 			// A target on the same page only moves the position, without a query.
 			if (m_curPage == GetPageNumber(newPos))
 			{
@@ -298,7 +299,7 @@ namespace ELBETO.AsureID.Data
 				m_curPage = GetPageNumber(newPos);
         if (m_currRS != null)
           m_currRS.Clear();
-				m_currRS = m_cardRecordDB.QueryDB(m_curPage, PageSize, m_qryContext);
+				m_currRS = m_cardRecordDB.QueryDB((m_curPage - 1) * PageSize + 1, PageSize, m_qryContext);
 				// Converts the position to a page-relative one. With PageSize 100, newPos 250
 				// gives page 3, position 50.
 				m_curPos = newPos - ((m_curPage - 1) * PageSize);

@@ -158,7 +158,7 @@ namespace ELBETO.AsureID.Data
                     
                 --m_curPage;
 
-                m_currRS = m_cardRecordDB.QueryDB(m_curPage, PageSize, m_qryContext);
+                m_currRS = m_cardRecordDB.QueryDB((m_curPage - 1) * PageSize + 1, PageSize, m_qryContext);
                 m_curPos = GetCurrentRecordCount();
             }
         }
@@ -183,7 +183,7 @@ namespace ELBETO.AsureID.Data
         public void MoveToRecordPos(int newPos)
         {
             // Positions out of range are ignored and the current record stays as it is.
-            if (newPos < 1 || newPos > GetCurrentRecordCount())
+            if (newPos < 1 || (newPos > GetCurrentRecordCount() && newPos > m_cardRecordDB.GetCardRecordCount(m_qryContext)))
                 return;
 
             if (m_curPage == GetPageNumber(newPos))
@@ -196,7 +196,7 @@ namespace ELBETO.AsureID.Data
                 if (m_currRS != null)
                     m_currRS.Clear();
 
-                m_currRS = m_cardRecordDB.QueryDB(m_curPage, PageSize, m_qryContext);
+                m_currRS = m_cardRecordDB.QueryDB((m_curPage - 1) * PageSize + 1, PageSize, m_qryContext);
                 // Converts the absolute position to a position inside the page. For example, 120
                 // at 50 per page gives page 3, position 20.
                 m_curPos = newPos - (m_curPage - 1) * PageSize;

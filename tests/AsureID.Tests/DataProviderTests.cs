@@ -101,6 +101,20 @@ namespace AsureID.Tests
             });
         }
 
+        /// <summary>Both browsers, with pages of 3 over 5 records, move to record 4 on page 2.</summary>
+        [Fact]
+        public void DbBrowsersMoveToARecordOnAnotherPage()
+        {
+            WithFiveRecords((cardDB, context) =>
+            {
+                foreach (ICardDBBrowser browser in new ICardDBBrowser[] { new SimpleDbBrowser(cardDB, context, 3), new PagingDbBrowser(cardDB, context, 3) })
+                {
+                    browser.MoveToRecordPos(4);
+                    Assert.Equal("A4", browser.CurrentCardRecord.Fields["BadgeID"].Value);
+                }
+            });
+        }
+
         /// <summary>A MySQL card table holding A1 to A5, opened through CardDB with a context sorted by BadgeID.</summary>
         private static void WithFiveRecords(Action<CardDB, QueryContext> test)
         {
