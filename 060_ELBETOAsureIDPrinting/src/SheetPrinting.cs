@@ -266,7 +266,7 @@ namespace ELBETO.AsureID.Printing
 				_printerName = PrinterHelper.GetDefaultPrinterName();
 
 			if (_sheetPrintingSettings == null)
-				_sheetPrintingSettings = GetDefaultSettings(_printerName, _cardTemplate);
+				_sheetPrintingSettings = g_sheetPrintingSetting ?? GetDefaultSettings(_printerName, _cardTemplate);
 
 			PrintDocument printDoc = new PrintDocument();
 			printDoc.PrintPage += new PrintPageEventHandler(this.printDoc_PrintPage);

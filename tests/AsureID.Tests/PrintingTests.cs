@@ -452,6 +452,56 @@ namespace AsureID.Tests
         }
 
         /// <summary>
+        /// A sheet printer given no settings prints with the saved sheet layout, as its preview
+        /// shows it: Letter across, one card a page, so the four records take four pages (it
+        /// printed the printer's own layout, A4 upright).
+        /// </summary>
+        [Fact]
+        public void SheetPrintWithoutSettingsUsesTheSavedLayout()
+        {
+            PrintQueue.EnsureReady();
+            string name = "SheetSaved" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CardTemplate opened = SheetTemplate(name);
+            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            try
+            {
+                SheetPrintingSettings settings = new SheetPrintingSettings(PrintQueue.Name);
+                foreach (PaperSize size in new PrinterSettings { PrinterName = PrintQueue.Name }.PaperSizes)
+                    if (size.Kind == PaperKind.Letter)
+                        settings.PaperSize = size;
+                settings.Landscape = true;
+                settings.CardSize = opened.Cards[0].FrontSide.CardSize;
+                settings.CardsAcross = 1;
+                settings.CardsDown = 1;
+                SheetPrinting.DefaultSettings = settings;
+                new SheetPrinting(opened) { PrinterName = PrintQueue.Name }.PrintAllCards();
+
+                Func<bool> printed = () => Directory.Exists(pdfs) && Array.Exists(Directory.GetFiles(pdfs, "*.pdf"), f =>
+                {
+                    string text = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(f));
+                    return File.GetLastWriteTime(f) >= start && text.Contains("/MediaBox [0 0 792 612]")
+                        && System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page\b").Count == 4;
+                });
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (!printed() && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(500);
+                Assert.True(printed(), "no four Letter landscape pages in " + pdfs);
+            }
+            finally
+            {
+                SheetPrinting.DefaultSettings = saved;
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
+                }
+                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
+            }
+        }
+
+        /// <summary>
         /// A second job of a template, queued for another encoder while the first job of that
         /// template prints, leaves the first job's encoder as that job chose it (the queue's one
         /// copy of the template took the second job's encoder under the running job).
