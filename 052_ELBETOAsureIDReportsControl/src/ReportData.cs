@@ -125,6 +125,10 @@ namespace ELBETO.AsureID.ReportsControl
 			{
 				return new ActivityLogDataSet();
 			}
+			finally
+			{
+				adapter.SelectCommand.Connection.Close();
+			}
 		}
 
 		#region Activity
@@ -379,7 +383,9 @@ namespace ELBETO.AsureID.ReportsControl
 			{
 				string tableName = "Template";
 				TemplateDataSet templateDataSet = new TemplateDataSet();
-				TemplateListDataAdapter.Fill(templateDataSet, tableName);
+				DbDataAdapter adapter = TemplateListDataAdapter;
+				adapter.Fill(templateDataSet, tableName);
+				adapter.SelectCommand.Connection.Close();
 				DataTable dt = templateDataSet.Tables[tableName];
 				// The table stores numbers; the column formatters read the names.
 				ReplaceColumn(dt, "CardOrientation", "CardOrientation", typeof(string), v => ((CardOrientation)v).ToString());
@@ -469,7 +475,9 @@ namespace ELBETO.AsureID.ReportsControl
 				UserDataSet userDataSet = new UserDataSet();
 				// The query uses select *, so the User table must contain every column named in
 				// the caption lines below.
-				UserDataAdapter.Fill(userDataSet, tableName);
+				DbDataAdapter adapter = UserDataAdapter;
+				adapter.Fill(userDataSet, tableName);
+				adapter.SelectCommand.Connection.Close();
 				DataTable dt = userDataSet.Tables[tableName];
 				// Data entry is Read/Write at level 1 (Read/Write) and 2 (Standard Read/Write).
 				ReplaceColumn(dt, "DataEntryAuthLevel", "DataEntryAuth", typeof(bool), v => v == 1 || v == 2);

@@ -639,5 +639,35 @@ namespace AsureID.Tests
             DataRow admin = new UserListReport().GenerateReport(out error).Tables["User"].Rows.Cast<DataRow>().Single(r => (string)r["UserID"] == "admin");
             Assert.Equal(true, admin["DataEntryAuth"]);
         }
+
+        /// <summary>
+        /// Running the user list, the template list and the print history again and again holds
+        /// no more database connections than running them once (each report left its connection
+        /// open).
+        /// </summary>
+        [Fact]
+        public void ReportsLeaveNoConnectionOpen()
+        {
+            Func<long> connections = () =>
+            {
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
+                {
+                    connection.Open();
+                    return Convert.ToInt64(new MySql.Data.MySqlClient.MySqlCommand("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE DB = DATABASE()", connection).ExecuteScalar());
+                }
+            };
+            string error;
+            Action run = () =>
+            {
+                new UserListReport().GenerateReport(out error);
+                new TemplateListReport().GenerateReport(out error);
+                new PrintHistoryReport().GenerateReport(out error);
+            };
+            run();
+            long once = connections();
+            for (int i = 0; i < 5; i++)
+                run();
+            Assert.Equal(once, connections());
+        }
     }
 }
