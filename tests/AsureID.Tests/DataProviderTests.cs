@@ -247,18 +247,9 @@ namespace AsureID.Tests
                     image.Save(Path.Combine(folder, "C3.jpg"), ImageFormat.Jpeg);
                 }
                 var dataSource = new DataSource(DataSource.ProviderTypeEnum.Folder) { FolderPath = folder, FolderImageFieldName = "Photo", FolderKeyFieldName = "BadgeID" };
-                IBaseProvider provider = dataSource.DataProvider;
-                IProviderConfig config = provider.ProviderConfig;
-                config.SetNodeBinding(new[] { "#FOLDER#", "BadgeID" }, new[] { ProviderConfig.AsureTemplateName, "BadgeID" });
-                config.SetDataBinding("Photo", new[] { "#FOLDER#", "Photo" });
-                config.SetBindingKey("BadgeID", new[] { "#FOLDER#", "BadgeID" });
-                provider.Bind(dataSource.ConnectionString, config.SaveConfig(), null);
-
-                var data = new DataSet(BaseAdapter.CardRecordDataSetName);
-                DataTable fields = data.Tables.Add(BaseAdapter.CardRecordTableName);
-                fields.Columns.Add("BadgeID", typeof(string));
-                fields.Columns.Add("Photo", typeof(byte[]));
-                fields.Columns.Add("Photo" + BaseAdapter.IMAGE_EXITS_SUFFIX, typeof(bool));
+                DataSet data;
+                IBaseProvider provider = BindFolder(dataSource, out data);
+                DataTable fields = data.Tables[0];
                 foreach (string badge in new[] { "A1", "B2", "C3" })
                     fields.Rows.Add(badge, null, false);
                 provider.FillData(data, 0, 3, null, false, true);
@@ -285,18 +276,9 @@ namespace AsureID.Tests
             try
             {
                 var dataSource = new DataSource(DataSource.ProviderTypeEnum.Folder) { FolderPath = folder, FolderImageFieldName = "Photo", FolderKeyFieldName = "BadgeID", FolderImageFormat = DataSource.ImageFormat.PNG };
-                IBaseProvider provider = dataSource.DataProvider;
-                IProviderConfig config = provider.ProviderConfig;
-                config.SetNodeBinding(new[] { "#FOLDER#", "BadgeID" }, new[] { ProviderConfig.AsureTemplateName, "BadgeID" });
-                config.SetDataBinding("Photo", new[] { "#FOLDER#", "Photo" });
-                config.SetBindingKey("BadgeID", new[] { "#FOLDER#", "BadgeID" });
-                provider.Bind(dataSource.ConnectionString, config.SaveConfig(), null);
-
-                var data = new DataSet(BaseAdapter.CardRecordDataSetName);
-                DataTable fields = data.Tables.Add(BaseAdapter.CardRecordTableName);
-                fields.Columns.Add("BadgeID", typeof(string));
-                fields.Columns.Add("Photo", typeof(byte[]));
-                fields.Columns.Add("Photo" + BaseAdapter.IMAGE_EXITS_SUFFIX, typeof(bool));
+                DataSet data;
+                IBaseProvider provider = BindFolder(dataSource, out data);
+                DataTable fields = data.Tables[0];
                 using (var image = new Bitmap(4, 3))
                 using (var png = new MemoryStream())
                 {
@@ -312,6 +294,27 @@ namespace AsureID.Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        /// <summary>
+        /// Binds the folder's provider with BadgeID as its key and Photo as its image, and gives
+        /// the card record set it fills: BadgeID, Photo and the photo-exists flag.
+        /// </summary>
+        private static IBaseProvider BindFolder(DataSource dataSource, out DataSet data)
+        {
+            IBaseProvider provider = dataSource.DataProvider;
+            IProviderConfig config = provider.ProviderConfig;
+            config.SetNodeBinding(new[] { "#FOLDER#", "BadgeID" }, new[] { ProviderConfig.AsureTemplateName, "BadgeID" });
+            config.SetDataBinding("Photo", new[] { "#FOLDER#", "Photo" });
+            config.SetBindingKey("BadgeID", new[] { "#FOLDER#", "BadgeID" });
+            provider.Bind(dataSource.ConnectionString, config.SaveConfig(), null);
+
+            data = new DataSet(BaseAdapter.CardRecordDataSetName);
+            DataTable fields = data.Tables.Add(BaseAdapter.CardRecordTableName);
+            fields.Columns.Add("BadgeID", typeof(string));
+            fields.Columns.Add("Photo", typeof(byte[]));
+            fields.Columns.Add("Photo" + BaseAdapter.IMAGE_EXITS_SUFFIX, typeof(bool));
+            return provider;
         }
 
         /// <summary>

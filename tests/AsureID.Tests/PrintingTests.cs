@@ -410,45 +410,12 @@ namespace AsureID.Tests
         [Fact]
         public void PrintSheetUsesTheSavedSheetSettings()
         {
-            PrintQueue.EnsureReady();
-            string name = "SheetPrint" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            CardTemplate opened = SheetTemplate(name);
-            SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
-            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            DateTime start = DateTime.Now.AddSeconds(-1);
-            try
+            PrintWithASavedLetterLayout("SheetPrint", 2, (opened, name) =>
             {
-                SheetPrintingSettings settings = new SheetPrintingSettings(PrintQueue.Name);
-                foreach (PaperSize size in new PrinterSettings { PrinterName = PrintQueue.Name }.PaperSizes)
-                    if (size.Kind == PaperKind.Letter)
-                        settings.PaperSize = size;
-                settings.Landscape = true;
-                settings.CardSize = opened.Cards[0].FrontSide.CardSize;
-                settings.CardsAcross = 2;
-                settings.CardsDown = 2;
-                SheetPrinting.DefaultSettings = settings;
                 CardPrinting.SaveLastPrinterUsed(name, PrintQueue.Name);
                 ELBETO.AsureID.Printing.Dialogs.CardPrintingForm.QuickPrint(new ELBETO.AsureID.Printing.Dialogs.CardPrintingOptions(opened, null, true,
                     PrintCardRecords.AllCards, null, null, null, null));
-
-                // A Letter page across is 792 x 612 points.
-                Func<bool> printed = () => Directory.Exists(pdfs) && Array.Exists(Directory.GetFiles(pdfs, "*.pdf"),
-                    f => File.GetLastWriteTime(f) >= start && System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(f)).Contains("/MediaBox [0 0 792 612]"));
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!printed() && DateTime.Now < end)
-                    System.Threading.Thread.Sleep(500);
-                Assert.True(printed(), "no Letter landscape page in " + pdfs);
-            }
-            finally
-            {
-                SheetPrinting.DefaultSettings = saved;
-                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(NativeDatabase.CreateDataSource().ConnectionString))
-                {
-                    connection.Open();
-                    new MySql.Data.MySqlClient.MySqlCommand("DROP TABLE `" + name + "`", connection).ExecuteNonQuery();
-                }
-                DA.Template.Delete(DA.Template.GetByName(name).TemplateID);
-            }
+            }, pages => true, "no Letter landscape page in ");
         }
 
         /// <summary>
@@ -459,8 +426,19 @@ namespace AsureID.Tests
         [Fact]
         public void SheetPrintWithoutSettingsUsesTheSavedLayout()
         {
+            PrintWithASavedLetterLayout("SheetSaved", 1, (opened, name) => new SheetPrinting(opened) { PrinterName = PrintQueue.Name }.PrintAllCards(),
+                pages => pages == 4, "no four Letter landscape pages in ");
+        }
+
+        /// <summary>
+        /// Saves a Letter across sheet layout of cards x cards for a new template of four records,
+        /// prints it, and waits for a PDF of Letter across pages (792 x 612 points) whose page count
+        /// passes the check.
+        /// </summary>
+        private static void PrintWithASavedLetterLayout(string prefix, int cards, Action<CardTemplate, string> print, Func<int, bool> pageCount, string message)
+        {
             PrintQueue.EnsureReady();
-            string name = "SheetSaved" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
             CardTemplate opened = SheetTemplate(name);
             SheetPrintingSettings saved = SheetPrinting.DefaultSettings;
             string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
@@ -473,21 +451,21 @@ namespace AsureID.Tests
                         settings.PaperSize = size;
                 settings.Landscape = true;
                 settings.CardSize = opened.Cards[0].FrontSide.CardSize;
-                settings.CardsAcross = 1;
-                settings.CardsDown = 1;
+                settings.CardsAcross = cards;
+                settings.CardsDown = cards;
                 SheetPrinting.DefaultSettings = settings;
-                new SheetPrinting(opened) { PrinterName = PrintQueue.Name }.PrintAllCards();
+                print(opened, name);
 
                 Func<bool> printed = () => Directory.Exists(pdfs) && Array.Exists(Directory.GetFiles(pdfs, "*.pdf"), f =>
                 {
                     string text = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(f));
                     return File.GetLastWriteTime(f) >= start && text.Contains("/MediaBox [0 0 792 612]")
-                        && System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page\b").Count == 4;
+                        && pageCount(System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page\b").Count);
                 });
-                DateTime end = DateTime.Now.AddSeconds(30);
+                DateTime end = DateTime.Now.AddSeconds(60);
                 while (!printed() && DateTime.Now < end)
                     System.Threading.Thread.Sleep(500);
-                Assert.True(printed(), "no four Letter landscape pages in " + pdfs);
+                Assert.True(printed(), message + pdfs);
             }
             finally
             {

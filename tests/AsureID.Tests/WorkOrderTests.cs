@@ -572,26 +572,8 @@ namespace AsureID.Tests
         [Fact]
         public void AFailedFirmwareInstallClosesItsProgressWindow()
         {
-            string leftOpen = null;
-            Timer guard = new Timer { Interval = 5000 };
-            guard.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.OfType<ELBETO.UniversalProgrammer.Core.ProgressDialog>().ToList())
-                {
-                    leftOpen = box.Text;
-                    box.Close();
-                }
-            };
-            guard.Start();
-            try
-            {
-                _control.ImportPluginPackage(ELBETO.UniversalProgrammer.Core.PackageInstallType.Firmware, Path.Combine(_dir, "firmware.ise"), false, "Encoder 1", false);
-            }
-            finally
-            {
-                guard.Dispose();
-            }
-            Assert.Null(leftOpen);
+            Assert.Null(ProgressWindowLeftOpen(() =>
+                _control.ImportPluginPackage(ELBETO.UniversalProgrammer.Core.PackageInstallType.Firmware, Path.Combine(_dir, "firmware.ise"), false, "Encoder 1", false)));
         }
 
         /// <summary>
@@ -604,6 +586,29 @@ namespace AsureID.Tests
             System.Reflection.PropertyInfo currentSam = typeof(SamAuthentication).GetProperty("CurrentSam");
             object sam = currentSam.GetValue(null);
             SamAuthentication.SetCurrentReader(_dataManager.SamAuthManager, null);
+            string leftOpen;
+            try
+            {
+                leftOpen = ProgressWindowLeftOpen(() =>
+                {
+                    for (int i = 0; i < 2; i++)
+                        typeof(WorkOrderManagerControl).GetMethod("StartNewCustomKeyUploadThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(_control, new object[] { new List<Key> { new Key { KeyLabel = "K" + i } } });
+                });
+            }
+            finally
+            {
+                currentSam.SetValue(null, sam);
+            }
+            Assert.Null(leftOpen);
+        }
+
+        /// <summary>
+        /// Runs the action with a guard that, every 5 seconds, closes any progress window still
+        /// open (they have no Cancel), and gives the title of the last one it had to close.
+        /// </summary>
+        private static string ProgressWindowLeftOpen(Action run)
+        {
             string leftOpen = null;
             Timer guard = new Timer { Interval = 5000 };
             guard.Tick += (sender, e) =>
@@ -617,16 +622,13 @@ namespace AsureID.Tests
             guard.Start();
             try
             {
-                for (int i = 0; i < 2; i++)
-                    typeof(WorkOrderManagerControl).GetMethod("StartNewCustomKeyUploadThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(_control, new object[] { new List<Key> { new Key { KeyLabel = "K" + i } } });
+                run();
             }
             finally
             {
                 guard.Dispose();
-                currentSam.SetValue(null, sam);
             }
-            Assert.Null(leftOpen);
+            return leftOpen;
         }
 
         [Fact]
